@@ -41,14 +41,16 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             try
             {
                 // Every record returned here is processed in one pass. Any exception for a single
-                // record, such as a short parameter list or a missing template, is caught by the
-                // outer catch and ends the run for all remaining records.
+                // record, such as a short parameter list, is caught inside the loop and the
+                // remaining records are still processed.
                 List<LetterNotificationDto> letterNotificationDtos = _CorrespondenceQueryService.getLetterNotificationDtos(new string[] { "SENT", "ERROR", "FAIL" });
                 batchResponse.TotalRecords = letterNotificationDtos.Count;
                 List<LetterNotificationDto> letterNotificationDtosWithError = new List<LetterNotificationDto>();
                 List<LetterNotificationDto> letterNotificationDtosWithEmptyEmailTempId = new List<LetterNotificationDto>();
                 foreach (LetterNotificationDto dto in letterNotificationDtos)
                 {
+                    try
+                    {
                     // NotifyParameters is a '~'-separated list, so no field value can contain '~'.
                     // Field 0 is always the MT URL, and the meaning of each later position depends
                     // on the template. A null value throws here.
@@ -397,15 +399,15 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     letterTemplateDtos.OrderByDescending((a) => { return a.TemplateVersion; });
                     String database = dto.EmailTemplateId;
                     // The file name comes from the last entry in the list. If the query returns no
-                    // templates, this throws and the whole run ends in the catch block.
-                    String fileName = letterTemplateDtos[letterTemplateDtos.Count - 1].FileName;
+                    // templates, the file name is empty and the record is not sent.
+                    String fileName = letterTemplateDtos.Count > 0 ? letterTemplateDtos[letterTemplateDtos.Count - 1].FileName : string.Empty;
                     // The template path is the configured root plus the template id folder plus
                     // the file name, joined with a backslash.
                     String path = StringUtil.resolvePath(Constants.UtilSettings.EmailTemplate + dto.EmailTemplateId + "\\" + fileName);
 
                     // This check comes after the template lookup above has already used the id.
-                    // Records with a blank id are only reported later and are not sent.
-                    if (StringUtil.isNotBlank(dto.EmailTemplateId))
+                    // Records with a blank id or no template rows are only reported later and are not sent.
+                    if (StringUtil.isNotBlank(dto.EmailTemplateId) && letterTemplateDtos.Count > 0)
                     {
                         baseMailSender = new MailSender(string.Empty, dto.NotificationTarget, "", database, path, true, 
                             vo,
@@ -450,6 +452,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     // Every record is saved, including blank-id ones, which keep whatever status
                     // they had when read.
                     _CorrespondenceCommandService.updateLetterNotificationDto(context, dto);
+                    }
+                    catch (Exception ex)
+                    {
+                        flag = false;
+                        batchResponse.Info.AppendLine(string.Format("Notification ID: {0}   Error: {1}", dto.NotificationId, ex.Message));
+                        logHandle.CommonProcess("Exception for Notification ID " + dto.NotificationId + ": " + ex.Message);
+                    }
                 }
                 // This runs after the main loop, so ERROR replaces the SENT or FAIL saved above.
                 // Each such record is therefore written twice.
