@@ -536,7 +536,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             batchlogger.FilePrefix = "CarrierNVehicle_";
             batchlogger.CommonProcess("\r\nEntering in executeDumpCarrierNVehicleFileDetails().");
             string model = mode ? "Refresh" : "Update";
-            string transDetail = _CodeTableQueryService.getCodeTableDescWithHyphen("PROCESSMODE", model, context.UserLanguagePref);
+            string transDetail = _CodeTableQueryService.getCodeTableDescWithHyphen("PROCESSMODE", mode ? "R" : "U", context.UserLanguagePref);
             OnlineBatchProcessDto onlineBatchProcessDto = batchProcessStartTask(context, Constants.EntBatchProcessCode.UPLOAD_CARRIER_AND_VEHICLE_FILE, "", transDetail);
             var source = new CancellationTokenSource();
             CancellationToken token = source.Token;
