@@ -266,13 +266,18 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 batchLogger.CommonProcess("Exiting executePayReceiptFinancialInterface().");
 
                 if (batchLogger != null) batchLogger.DisplayLog();
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PAYMENT_RECEIPT_FINANCIAL_INTERFACE, batchProcess.BatchId);
-                String subject = "Payment Receipt Financial Interface Batch Process";
-                Mailsender(subject, batchLogger, batchResponse, context);
-                // Cancel comes last so the host is still being pinged while Mailsender runs. If
-                // anything in this finally throws first, Cancel is never reached and the
-                // keep-alive loop never ends.
-                cancellationTokenSource.Cancel();
+                try
+                {
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PAYMENT_RECEIPT_FINANCIAL_INTERFACE, batchProcess.BatchId);
+                    String subject = "Payment Receipt Financial Interface Batch Process";
+                    Mailsender(subject, batchLogger, batchResponse, context);
+                }
+                finally
+                {
+                    // Cancel comes last so the host is still being pinged while Mailsender runs.
+                    // It still runs if the end task or the mail throws.
+                    cancellationTokenSource.Cancel();
+                }
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executePayReceiptFinancialInterface()");
             return batchResponse;
@@ -338,11 +343,17 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 insertBatchProcessDetail(batchProcess, "Exiting executeRenewalNotice()");
                 batchLogger.CommonProcess("Exiting executeRenewalNotice().");
                 if (batchLogger != null) batchLogger.DisplayLog();
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PERMIT_RENEWAL_NOTICE, batchProcess.BatchId);
+                try
+                {
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PERMIT_RENEWAL_NOTICE, batchProcess.BatchId);
 
-                string subject = AppResources.lblPmtRenewalNoticeBatch;
-                Mailsender(subject, batchLogger, batchResponse, context);
-                cancellationTokenSource.Cancel();
+                    string subject = AppResources.lblPmtRenewalNoticeBatch;
+                    Mailsender(subject, batchLogger, batchResponse, context);
+                }
+                finally
+                {
+                    cancellationTokenSource.Cancel();
+                }
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executeRenewalNotice()");
             return batchResponse;
@@ -365,10 +376,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     try
                     {
-                        // The request is not awaited, so the success log below only means the
-                        // request was started. A failed request never reaches the catch, and the
-                        // loop keeps going.
-                        client.GetAsync(urlForActivateIIS);
+                        // The request is waited on before the client is disposed, so the success
+                        // log below means a response came back. A failed request reaches the catch.
+                        client.GetAsync(urlForActivateIIS).GetAwaiter().GetResult();
                         logger.info("IIS - Pinged successfully on url: " + urlForActivateIIS + ", Process Start DateTime: " + StartDateTime.ToString() + ", Process Code: " + ProcessCode);
 
                         // The cancel check runs after the ping, so the last ping still goes out
@@ -384,7 +394,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                     catch (Exception ex)
                     {
-                        // Any synchronous error while building or sending the ping ends the
+                        // Any error while building or sending the ping, or a request that fails, ends the
                         // keep-alive for good. The batch keeps running without pings.
                         logger.info("Exception in thread while pinging on url: " + urlForActivateIIS + ", Process Start DateTime: " + StartDateTime.ToString() + ", Process Code: " + ProcessCode + "; Exception: " + ex.Message);
                         break;
@@ -516,10 +526,6 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             int ReturnCode = Constants.ReturnCode.NoError;
             CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
             CancellationToken cancellationToken = cancellationTokenSource.Token;
-            // The keep-alive starts before the batch row is created. If the operation code is not
-            // in PermitwOperationCodeDic, the lookup below throws before any try, and the ping
-            // loop is never cancelled.
-            Task task = Task.Factory.StartNew(() => KeepAliveIIS(DateTime.Now, Constants.EntBatchProcessCode.PERMIT_CVIEW_DAILY, cancellationToken, cancellationTokenSource), cancellationToken);
 
             // permitoperationCode must be a key of PermitwOperationCodeDic, or this throws
             // KeyNotFoundException outside any try.
@@ -540,6 +546,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             // date was given.
             if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 insertBatchProcessDetail(batchProcess, "For Date: " + toDate.ToString());
+            // The keep-alive starts just before the try whose finally cancels it.
+            Task task = Task.Factory.StartNew(() => KeepAliveIIS(DateTime.Now, Constants.EntBatchProcessCode.PERMIT_CVIEW_DAILY, cancellationToken, cancellationTokenSource), cancellationToken);
             //run process
             try
             {
