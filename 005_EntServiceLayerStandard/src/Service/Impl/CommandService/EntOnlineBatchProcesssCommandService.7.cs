@@ -100,9 +100,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     SessionContext sessionContext = new SessionContext(session);
                     // Each record gets its own context copy carrying that supplement's session
                     // number. CompletePostPayment also writes vehicle counts into this copy, and
-                    // the CSV reads them back later. This line throws when getSupplemtDto returns
-                    // null, even though later code checks supplementDto for null.
-                    sessionContext.SessionNbr = supplementDto.SessionNbr;
+                    // the CSV reads them back later. The session number is set only when
+                    // getSupplemtDto returns a supplement.
+                    if (supplementDto != null)
+                    {
+                        sessionContext.SessionNbr = supplementDto.SessionNbr;
+                    }
                     bool isSupplementAvailable = false;
                     // The batch detail is looked up again on every pass, so any session activity
                     // that an earlier record tagged with this batch id and left active is marked
@@ -432,6 +435,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             {
                 logger.fatal("Exception in EntOnlineBatchProcesssCommandService.GenerateCSVFileForResubmitPaidTransaction(): ", ex);
                 batchLogger.CommonProcess("Exception Message(EntOnlineBatchProcesssCommandService.GenerateCSVFileForResubmitPaidTransaction()):" + ex.Message);
+                csvPath = string.Empty;
             }
             logger.info("Existing from EntOnlineBatchProcesssCommandService.GenerateCSVFileForResubmitPaidTransaction()");
             return csvPath;
