@@ -299,7 +299,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             batchResponse.SuccessFlag = false;
             batchResponse.AddPara("RunDate", StringUtil.DateToString(runDate));
             Utility.Standard.Dto.Enterprise.CodeTableDto codeTableDto = _CodeTableDao.getCodeTableDtoByCode("OPRMODE", operationMode);
-            batchResponse.AddPara("Operation Mode", codeTableDto == null ? operationMode : operationMode);
+            batchResponse.AddPara("Operation Mode", codeTableDto == null ? operationMode : _CodeTableQueryService.getCodeTableDescWithHyphen("OPRMODE", operationMode, sessionContext.UserLanguagePref));
             batchResponse.Info.AppendLine("Entered in EntOnlineBatchProcesssCommandService.executeRefundBatchProcess()");
             var refundBatchProcessLogger = new BatchLogger("ApprovedRefunds");
 
@@ -604,7 +604,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 if (batchLogger != null)
                     batchLogger.DisplayLog();
                 batchProcessEndTask(sessionContext, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.INVENTORY_BATCH_PROCESS, processDto.BatchId);
-                string jobName = "Cart Cleanup Batch Process";
+                string jobName = "Inventory Batch Process";
                 Mailsender(jobName, batchLogger, batchResponse, sessionContext);
             }
 
