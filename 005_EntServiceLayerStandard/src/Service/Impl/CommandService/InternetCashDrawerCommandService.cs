@@ -117,7 +117,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     // A fresh AppErrors for each entry means the success check below sees only
                     // this entry's errors.
                     apperrors = new AppErrors();
-                    webUserId1 = webLocids[1];
+                    webUserId1 = webLocids.Length > 1 ? webLocids[1] : string.Empty;
                     // Each entry must have the form "user#location". An entry without '#' throws
                     // IndexOutOfRangeException, and the outer catch then ends the whole batch.
                     webLocId = webLocids[0].Split('#')[1];
@@ -420,6 +420,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 else
                 {
                     BatchResponse.Info.AppendLine(webLocId + ":Role does not exist for UserID (" + webUserId + ").");
+                    BatchResponse.SuccessFlag = false;
                 }
             }
             catch (Exception e)
@@ -461,11 +462,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         // Counted equals system amount, so each reconcile records no difference.
                         cdReconPayTypeVO.Amt = cdReconPayTypeVO.TotSysAmt;
                     }
-                    errs = _cashDrawerCommandService.reconcileCashDrawer(reconcileCashDrawerVO.CashDrId, reconcileCashDrawerVO.ReconcileId, true,
+                    AppErrors drawerErrs = _cashDrawerCommandService.reconcileCashDrawer(reconcileCashDrawerVO.CashDrId, reconcileCashDrawerVO.ReconcileId, true,
                    0.00m, 0.00m,
                    cdReconPayTypeVos, false, "", new List<DenominationVo>(),
                        new List<DenominationVo>(), new List<CommentDtoVO>(), context, null);
-                    batchResponse.Info.AppendLine(webLocId + ":" + AppUtil.extractStringWithComma(errs));
+                    errs.addAppErrors(drawerErrs);
+                    batchResponse.Info.AppendLine(webLocId + ":" + AppUtil.extractStringWithComma(drawerErrs));
                 }
 
             }
@@ -1277,8 +1279,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 if (batchresponse.SuccessFlag) totalSucessRecords++;
                                 totalsuccessCount = 0;//for every new location we reset totalsucess count
                             }
-                            // The same apperrors instance is merged after every mode.
+                            // The apperrors instance is merged after every mode and then replaced.
                             errors.addAppErrors(apperrors);
+                            apperrors = new AppErrors();
 
                         }
                     }
