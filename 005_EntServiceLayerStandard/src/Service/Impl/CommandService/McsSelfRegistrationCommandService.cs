@@ -138,6 +138,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             transactionOptions.Timeout = new TimeSpan(0, UtilSettings.TransactionTimeout, 0);
             bool isQuestionAnswerCorrect = true;
             bool showOverlayForBadAnswer = false;
+            List<Tuple<McsSelfRegDocDto, string, string>> movedDocs = new List<Tuple<McsSelfRegDocDto, string, string>>();
             try
             {
                 using (var suppressScope = new TransactionScope(TransactionScopeOption.Required, transactionOptions))
@@ -151,7 +152,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                     else
                     {
-                        McsSelfRegistrationHistDto mcsSelfRegistrationHistDto = new McsSelfRegistrationHistDto(mcsSelfRegistrationDto);
+                        McsSelfRegistrationHistDto mcsSelfRegistrationHistDto = new McsSelfRegistrationHistDto(_mcsSelfRegistrationQueryService.getMcsSelfRegistrationDto(mcsSelfRegistrationDto.SelfRegUid1));
                         int mcsSelfRegistrationHistDtoId = _mcsSelfRegistrationHistDao.getSelfRegHistUIDSeqId();
                         mcsSelfRegistrationHistDto.HistUid1 = mcsSelfRegistrationHistDtoId;
                         _mcsSelfRegistrationHistDao.insertMcsSelfRegistrationHistDto(mcsSelfRegistrationHistDto);
@@ -249,6 +250,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 System.IO.Directory.CreateDirectory(Constants.ReportFolderPath.Enterprise.SelfRegistrationFilePath);
                             }
                             System.IO.File.Move(item.Path + item.FileName, ScanningFolderpath);
+                            movedDocs.Add(Tuple.Create(item, item.Path, item.FileName));
                             item.Path = ScanningFolderpath;
                             item.FileName = name;
                             _mcsSelfRegDocDao.insertMcsSelfRegDocDto(item);
@@ -309,6 +311,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             }
             catch (Exception e)
             {
+                foreach (var moved in movedDocs)
+                {
+                    if (System.IO.File.Exists(moved.Item1.Path))
+                        System.IO.File.Move(moved.Item1.Path, moved.Item2 + moved.Item3);
+                    moved.Item1.Path = moved.Item2;
+                    moved.Item1.FileName = moved.Item3;
+                }
                 logger.fatal("Exception in fetching McsSelfRegistrationCommandService.InsertSelfRegistrationDetails() -Data[" + AppUtil.GiveStringOfParas(parameters) + "]" + e.Message, e);
                 throw new Exception("Exception while McsSelfRegistrationCommandService.InsertSelfRegistrationDetails() from database." + e.Message, e);
             }
