@@ -444,13 +444,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 string result = (string)uicOut.ResponseDto;
                                 if(StringUtil.isNotBlank(result))
                                 {
-                                    result.Trim();
+                                    result = result.Trim();
                                     // A response starting with "E:" stores "E"; any other
                                     // non-blank response stores "S". For example, "E: invalid
                                     // vendor" gives "E" and "Loaded 12" gives "S". A blank
                                     // response leaves the status as an empty string.
                                     apBatchStatus = result.Substring(0,1);
-                                    if(result.Substring(0,2) != "E:") apBatchStatus = "S";
+                                    if(!result.StartsWith("E:")) apBatchStatus = "S";
                                     batchResponse.Info.AppendLine();
                                     batchResponse.Info.AppendLine("AP Web Service Response");
                                     batchResponse.Info.AppendLine(result);
