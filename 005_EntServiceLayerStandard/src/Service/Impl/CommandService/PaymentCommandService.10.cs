@@ -56,9 +56,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     EmailVo dtoEmailVo = new EmailVo();
                     dtoEmailVo.Subject = AppResources.lblhunterpermit;
                     string eTxt = Constants.EmailTemplateTxt.Template;
-                    // The email call's result replaces the errors passed in by ref, so errors
-                    // added earlier by report generation are not kept.
-                    errors = _CorrespondenceCommandService.sendEmailForAllApp(context, AppDefaults.ENT, new List<string>() { reportPath }, dtoEmailVo, permitSuppDto.ElecDelDetail, eTxt, AppResources.tbCredentials, null);
+                    // The email call's result is added to the errors passed in by ref, so errors
+                    // added earlier by report generation are kept.
+                    errors.addAppErrors(_CorrespondenceCommandService.sendEmailForAllApp(context, AppDefaults.ENT, new List<string>() { reportPath }, dtoEmailVo, permitSuppDto.ElecDelDetail, eTxt, AppResources.tbCredentials, null));
                 }
                 else if (permitSuppDto.ElecDelType.equalsIgnoreCase("P"))
                 {
@@ -260,12 +260,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             // Credentials are generated only for invoices that resolve to an
                             // enterprise invoice. Others are skipped silently but still appear in
                             // invNbrs.
+                            AppErrors invErrors = new AppErrors();
                             if(dtoEntinvoice != null)
-                            errors = generateCredentials(dtoEntinvoice.InvoiceNo, (int)dtoMvInvPayDto.FinTransId, dtoEntinvoice.ProgramArea, context, dtoMvFinPayDto.CashDrId,false,isFromResubmitBatch);
+                            invErrors = generateCredentials(dtoEntinvoice.InvoiceNo, (int)dtoMvInvPayDto.FinTransId, dtoEntinvoice.ProgramArea, context, dtoMvFinPayDto.CashDrId,false,isFromResubmitBatch);
 
-                            if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
+                            if (Constants.AppUtil.extractErrors(invErrors) != null || Constants.AppUtil.extractMessages(invErrors) != null)
                             {
-                                context.AppErrors.addAppErrors(errors);
+                                errors.addAppErrors(invErrors);
                             }
                         }
 
@@ -322,7 +323,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                             if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(paymentActivityResponse.ApplErrors) != null)
                             {
-                                context.AppErrors.addAppErrors(errors);
+                                context.AppErrors.addAppErrors(paymentActivityResponse.ApplErrors);
                             }
                         }
                         context.IrpMessage = Constants.AppUtil.extractString(errors);
