@@ -41,6 +41,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                 foreach (EntInvoiceDto entInvoiceDtoObj in invDto)
                 {
+                    flagToCancelPaymentByDateCheck = false;
                     MvInvPayDto mvInvPayDto = new MvInvPayDto();
 
                     MvFinPayDto mvFinPayDto = new MvFinPayDto();
