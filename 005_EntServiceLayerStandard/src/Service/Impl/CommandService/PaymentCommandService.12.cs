@@ -89,7 +89,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             context.setSupplementNbr((short)permitDto.SupNo);
                             context.setFleetNumber((short)permitDto.FleetNbr);
                             context.setSessionNbr(invoice.SessionNbr);
-                            backOutErrors = _TransLogCommandService.permitBackOut(serviceTransId, string.Empty, context, string.Empty, UtilSettings.BaseJuris,null);
+                            backOutErrors.addAppErrors(_TransLogCommandService.permitBackOut(serviceTransId, string.Empty, context, string.Empty, UtilSettings.BaseJuris,null));
                         }
                     }
                 }
