@@ -172,9 +172,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             MvCustCrEscrowDto mvCustCrEscrowDto;
             McsOnMpgResponseDto mcsOnMpgResponseDto = getMcsOnMpgResponseDto(mvWebPayDto.TransactionId);
             List<MvInvPayDto> invPayDtoList = _MvInvPayDao.getInvPayDtosGivenPayRefId(mvWebPayDto.PayRefId);
-            // This line dereferences the first linked invoice before the invDto null check below,
-            // so that check only covers a lookup that returns null for an existing invoice id.
-            var invDto = _EntInvoiceQueryService.fetchInvDtls(StringUtil.ConvertToInt(invPayDtoList.FirstOrDefault().InvId));
+            // When no invoice is linked to the payment, invDto stays null and the escrow path
+            // below supplies the program area.
+            var firstInvPay = invPayDtoList.FirstOrDefault();
+            var invDto = firstInvPay == null ? null : _EntInvoiceQueryService.fetchInvDtls(StringUtil.ConvertToInt(firstInvPay.InvId));
             string appCode = string.Empty;
             string feeCode = string.Empty;
             string appType = string.Empty;
