@@ -465,11 +465,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                     for (int i = 0; i < mvWebPayDtoList.Count; i++)
                     {
-                        // When the web payment rows are checked against the card list,
-                        // lcsCreditCardDto must not be null. A row is handled only if some card
+                        // When a card list is passed, the web payment rows are checked against
+                        // it. A row is then handled only if some card
                         // entry pairs with it: program code 0303 or 0308 with CICRD/CIDEC, or 0309
                         // with UICRD/UIDEC.
-                        if (!lcsCreditCardDto.Any(x => ((StringUtil.equalsIgnoreCaseOr(x.ProgramCode, new string[] { "0303", "0308" }) && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, new string[] { "CICRD", "CIDEC" }))
+                        if (null != lcsCreditCardDto && !lcsCreditCardDto.Any(x => ((StringUtil.equalsIgnoreCaseOr(x.ProgramCode, new string[] { "0303", "0308" }) && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, new string[] { "CICRD", "CIDEC" }))
                                                               || (StringUtil.equalsIgnoreCase(x.ProgramCode, "0309") && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, new string[] { "UICRD", "UIDEC" })) )))
                             continue;
 
@@ -848,7 +848,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 escaccCan = escssCartDto.PayerCan;
                             }
                         }
-                        avlblCustCrEscrowDtos = _MvCustCrEscrowDao.getMaxAvailableProcessedCustCrEscrowDtoList(cartDto.PayerCan,
+                        avlblCustCrEscrowDtos = _MvCustCrEscrowDao.getMaxAvailableProcessedCustCrEscrowDtoList(escaccCan,
                            programArea, new List<int>(), escrowPaymentType,
                            Constants.paymentStatusInd.AVIALABLE, true, false);
                         if (avlblCustCrEscrowDtos == null || avlblCustCrEscrowDtos.Count == 0)
@@ -1244,22 +1244,20 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     {
                         // LogCardPayment is called only when the setting is on and both card
                         // entries and web payment rows exist.
-                        if (lcsCreditCardDto.Count > 0 && mvWebPayDtoList.Count() > 0)
+                        if (null != lcsCreditCardDto && lcsCreditCardDto.Count > 0 && mvWebPayDtoList.Count() > 0)
                         {
                             MvCartDto mvCartDto = _CartQueryService.getMvCartDto(context.CartId);
                             bool isNullResult = false;
-                            MvWebPayDto mvWebPayDto = new MvWebPayDto();
                             for (int k = 0; k < lcsCreditCardDto.Count; k++)
                             {
+                                MvWebPayDto mvWebPayDto = null;
 
                                 for (int i = 0; i < mvWebPayDtoList.Count; i++)
                                 {
                                     // The card entry is matched to a web payment by exact amount
                                     // and by the pairing of program code with pay type. When
                                     // several rows match, the last one wins. When none match,
-                                    // mvWebPayDto keeps what it held before this iteration: a
-                                    // blank instance on the first pass, or the previous card's
-                                    // match on later passes.
+                                    // the card entry is not logged.
                                     if (StringUtil.ConvertToDecimal(lcsCreditCardDto[k].Amount) == mvWebPayDtoList[i].PayAmt)
                                     {
                                         if ((StringUtil.equalsIgnoreCaseOr(lcsCreditCardDto[k].ProgramCode, new string[] { "0303", "0308" }) && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, new string[] { "CICRD", "CIDEC" })) || (StringUtil.equalsIgnoreCase(lcsCreditCardDto[k].ProgramCode, "0309") && StringUtil.equalsIgnoreCaseOr(mvWebPayDtoList[i].PayType, new string[]{ "UICRD", "UIDEC" })))
@@ -1270,6 +1268,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 }
 
 
+                                if (null == mvWebPayDto)
+                                    continue;
                                 long txId = _TransLog.insertTransLog(context, context.TransectionId, DBTablesNames.CARDPAYMENTUPDATE, "U", "B", TransLog.MICRO_PAYMENT_PROCESS, "");
 								if (StringUtil.isNotBlank(mvWebPayDto.TransactionId))
                                 {
@@ -1480,7 +1480,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                     };
                                     uicOutputForDenial = _iUICConnectorQueryService.execute(uicInputForDenial, context);
 
-                                    if (null != Constants.AppUtil.extractErrors(uicOutputForDenial.AppErrors))
+                                    if (null != uicOutputForDenial && null != Constants.AppUtil.extractErrors(uicOutputForDenial.AppErrors))
                                     {
                                         _transLogDao.updateTransLogForError(context.getTransectionId(), txId, context.UserId, "");
                                         localAppErrors.addAppErrors(uicOutputForDenial.AppErrors);
@@ -1628,10 +1628,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         (int)context.getSupplementNbr(),
                         string.Empty, 0, context.IsInternal, context);
 
-                            _TransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_INVOICE, "U", "B", Constants.ProgArea.PAY, inv.getString());
+                            EntInvoiceDto invDb = _EntInvoiceDao.fetchInvDtls(inv.InvoiceNo, "");
+                            _TransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_INVOICE, "U", "B", Constants.ProgArea.PAY, invDb.getString());
                             inv.InvoiceStatus = "P";
-                            _EntInvoiceDao.updateEntInv(inv);
-                            _TransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_INVOICE, "U", "A", Constants.ProgArea.PAY, inv.getString());
+                            invDb.InvoiceStatus = "P";
+                            _EntInvoiceDao.updateEntInv(invDb);
+                            _TransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_INVOICE, "U", "A", Constants.ProgArea.PAY, invDb.getString());
                             PostPaymentActivityResponse postPaymentActivityResponse = new PostPaymentActivityResponse();
                             postPaymentActivityResponse.ErrorMessage = "Post Payment is done successfully.";
                             localAppErrors.addAppError(postPaymentActivityResponse.ErrorMessage);
