@@ -546,7 +546,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 else if (invClassification == "O/O")
                 {
                     // for in case of online payment we are not generating decal 
-                    if (!StringUtil.containsIgnoreCase(invoeDetail.Description, "PRE-PAID"))
+                    if (invoeDetail == null || !StringUtil.containsIgnoreCase(invoeDetail.Description, "PRE-PAID"))
                     {
                         postpaymentActivityRequest.ScriptToOpenActiveXForCredential = context.ScriptToOpenActiveXForCredential;
                         // CurrentData2 carries the merged permit report path from one O/O invoice
@@ -593,8 +593,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                     }
 
-                    if (AppUtil.extractErrors(postpaymentActivityResponse.ApplErrors) != null
-                             || AppUtil.extractMessages(postpaymentActivityResponse.ApplErrors) != null)
+                    if (postpaymentActivityResponse != null && (AppUtil.extractErrors(postpaymentActivityResponse.ApplErrors) != null
+                             || AppUtil.extractMessages(postpaymentActivityResponse.ApplErrors) != null))
                     {
                         appErrors.addAppErrors(postpaymentActivityResponse.ApplErrors);
                     }
