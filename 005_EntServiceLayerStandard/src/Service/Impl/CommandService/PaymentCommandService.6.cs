@@ -294,7 +294,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     CdSrvcFeeTypeDto selectedSrvcFeeType =
                         cdSrvcFeeTypeDto.Where(
                             a =>
-                                a.ApplicationType.Equals("E") &&
+                                a.ApplicationType.Equals("E") && entInvoiceDto.Description != null &&
                                 StringUtil.containsIgnoreCase(entInvoiceDto.Description.ToUpper(), a.CdDesc.ToUpper()))
                             .FirstOrDefault();
                     if (selectedSrvcFeeType != null)
@@ -491,9 +491,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     var esEscrowList = _paymentQueryService.getPrepaidEscrowDto(can,
                         paymentType, appType, sessionId);
                     MvCustCrEscrowDto custCrEscrowDto = esEscrowList.FirstOrDefault();
-                    // A refund larger than the current balance returns PREPAID15 before Complete.
+                    // A refund larger than the current balance, or with no available row, returns
+                    // PREPAID15 before Complete.
                     // Nothing has been written yet at this point, so the scope simply disposes.
-                    if (custCrEscrowDto.CrAmtCur < entAmt)
+                    if (custCrEscrowDto == null || custCrEscrowDto.CrAmtCur < entAmt)
                     {
                         appErrors.addAppError(
                             Constants.UtilSettings.ApplicationMessages("PREPAID15", AppResources.lblRefundAmt));
