@@ -402,6 +402,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 case "UIBNDIFT":
                 case "FBD":
                 case "UIESCIFT":
+                case "FED":
                     applicationType = "IFTA";
                     break;
                 case "UIBNDPMT":
