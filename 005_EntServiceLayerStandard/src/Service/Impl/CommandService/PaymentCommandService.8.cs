@@ -241,10 +241,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     context.InvoiceNbrs = new List<int>();
                 }
                
-                app_err = insertUpdatePaymentTables(fpDto, paymentList, mvFinPayMethodDto,
+                // ENTPAY109 is only a message, so the payment is still saved; the save result is
+                // added to app_err so that the message is kept.
+                app_err.addAppErrors(insertUpdatePaymentTables(fpDto, paymentList, mvFinPayMethodDto,
                     mvCustCrEscrowDtos, mvCustEscrLckDto, mvCartDto, 0, totalInvAmtUs, context, mvTransFeeDistDtos, inList, mvInvAdjDtos,
-                    fxRatesMap, totalReceipt, mcsRefundTrans, mvCustCrEscrowdtos, null, initialAllocEscrw, true, null, false);
-                if (Constants.AppUtil.extractErrors(retErrors) != null)
+                    fxRatesMap, totalReceipt, mcsRefundTrans, mvCustCrEscrowdtos, null, initialAllocEscrw, true, null, false));
+                if (Constants.AppUtil.extractErrors(app_err) != null)
                 {
                     context.AppErrors.addAppErrors(Constants.AppUtil.extractErrors(app_err));
                 }
