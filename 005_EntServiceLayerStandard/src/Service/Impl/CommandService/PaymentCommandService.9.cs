@@ -290,10 +290,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 mvFinPayList[i].WorkstationId = context.WorkstationId;
                             }
 
-                            errors.addAppErrors(insertUpdatePaymentTables(mvFinPayDto, mvFinPayList, cashDrRefMethDto, newEscrow,
+                            var insertErrors = insertUpdatePaymentTables(mvFinPayDto, mvFinPayList, cashDrRefMethDto, newEscrow,
                                 custEscrLckDto, cartDto, 0, payableAmount,
                                 context, feeDistList, entInvoiceDtoList, mvInvAdjDtoList, vendorAmountMap, overpaymentAmount, mcsRefundTransDto, storedCreditUsed,
-                                errors3, resiDtlUpdateSet, true, null, false));
+                                errors3, resiDtlUpdateSet, true, null, false);
+                            errors.addAppErrors(insertErrors);
 
                             // Errors that the insert step recorded on the context are merged into
                             // this request's errors.
@@ -301,7 +302,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             // For the batch office, Data is "FinTransId#invoice#CashDrId" and no
                             // receipt is generated. Other offices get a fourth "#reportName"
                             // field, along with a GEN24 message for the payment receipt.
-                            if (UtilSettings.BatchOfficeLocation == context.OfficeId)
+                            if (Constants.AppUtil.extractErrors(insertErrors) != null)
+                            {
+                                // A payment that was not saved gets no data and no receipt.
+                            }
+                            else if (UtilSettings.BatchOfficeLocation == context.OfficeId)
                             {
                                 responseDto.Data = mvFinPayDto.FinTransId.ToString() + "#" + requestDto.InvoiceNbrs[0].ToString() + "#" + mvFinPayDto.CashDrId.ToString();
                             }
