@@ -561,6 +561,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
             foreach (DepositDetail deposit in depositDetails)
             {
+                int depositStartLength = sb.Length;
                 try
                 {
                     List<MvEVREVANGlDistDto> mvEvrevanGlDistDtos = this._mvEvrevanGlDistDao.getMvEvrevanGlDistDtosByDepositId(deposit.DepositDto.DepId).ToList();
@@ -587,6 +588,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             previousFinancialTrans = gLDetail.FinancialTrans;
                         }
 
+                        // Revenue line
+                        createLineForGlDocument(sb, GL_REVENUE_LINE, deposit.DepositDto.DepositDt, gLDetail, previousFinancialTrans, busName, cartId);
+
                         // Cash line
                         createLineForGlDocument(sb, GL_CASH_LINE, deposit.DepositDto.DepositDt, gLDetail, previousFinancialTrans, busName, cartId);
                     }
@@ -597,6 +601,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     this.batchResponse.SuccessFlag = false;
                     logger.fatal("Exception in PeopleSoftCommandService.generatePeoplesoftGLFileForGivenDeposits(): " + ex?.ToString(), ex);
                     this.batchResponse.InsertException(ex, "PeopleSoftCommandService.generatePeoplesoftGLFileForGivenDeposits() while processing deposit: " + deposit.DepositDto.DepId);
+                    sb.Length = depositStartLength;
 
                     checkIfFailedDepositAlreadyExistsAndAddIfNot(deposit.DepositDto.DepId);
                 }
