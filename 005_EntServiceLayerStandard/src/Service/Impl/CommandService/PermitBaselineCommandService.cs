@@ -100,7 +100,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             {
                 xw.WriteProcessingInstruction("xml", "version='1.0'");
                 string N = "http://www.safersys.org/namespaces/" + messageName + "V1";
-                xw.WriteStartElement(messageName, string.Empty);
+                xw.WriteStartElement(messageName, N);
             }
         }
     }
