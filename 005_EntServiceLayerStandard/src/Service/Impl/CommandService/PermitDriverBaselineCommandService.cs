@@ -104,6 +104,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     try
                     {
                         permitDriverDaily = permitDriverDailyDtoList[i];
+                        validateMessage = null;
 
                         // Mandatory fields are validated only for records with a non-blank
                         // VehicleType.
@@ -206,8 +207,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     int Records_Written = 0;
 
-                    // Errors during generation are written to logString and not rethrown, so the
-                    // method still returns true.
+                    // Errors during generation are written to logString and not rethrown, and the
+                    // method then returns false.
                     try
                     {
                  
@@ -322,6 +323,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                     catch (Exception ex)
                     {
+                        success = false;
+                        if (xw != null)
+                        {
+                            xw.Close();
+                            xw = null;
+                        }
                         logString.AppendLine(ex.Message);
                         logString.AppendLine("Number of records written successfully. - " + iTotalPermitsRead);
 
@@ -363,7 +370,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                 insertBatchProcessDetail(onlineBatchProcessDto, "No. of Records moved to history for Permit CVIEW : " + copiedRecords);
                 logString.AppendLine("Total Permit CVIEW Driver Records copied to History:" + copiedRecords);
-                logString.AppendLine("Total Permit CVIEW Driver Records deleted:" + copiedRecords);
+                logString.AppendLine("Total Permit CVIEW Driver Records deleted:" + deletedRecords);
                 logString.AppendLine("");
 
 
@@ -392,6 +399,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 xw.WriteStartElement("PERMIT_DATA");
 
                 int DOTNUM = permitDriverDailyDto[0].UsdotNbr;
+                accountNumber = permitDriverDailyDto[0].AccountNbr;
                 xw.WriteElementString("APP_TYPE", "CRS");
                 xw.WriteElementString("ACCOUNT_NUMBER", permitDriverDailyDto[0].AccountNbr.ToString());
                 xw.WriteElementString("PERMIT_NUMBER", permitDriverDailyDto[0].PermitNbr);
@@ -433,13 +441,14 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                 xw.WriteEndElement();
 
-                // Only the first row of the group is stamped before the rows are updated.
-                permitDriverDailyDto[0].XmlGenerationTs = DateTime.Now;
+                // Every row of the group is stamped before it is updated.
+                DateTime generationTs = DateTime.Now;
                              
                 // Rows are updated after the element has gone to the writer. A database failure
                 // here leaves that element in the file while the exception stops the run.
                 for (int i = 0; i < permitDriverDailyDto.Count; i++)
                 { 
+                   permitDriverDailyDto[i].XmlGenerationTs = generationTs;
                    _permitDriverDao.updatePermitDriverDailyDto(permitDriverDailyDto[i]);
                 }
 
