@@ -169,6 +169,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     try
                     {
                         driverDailyDto = driverDailyDtoList[i];
+                        validation = null;
                         // Mandatory-field validation is called only for records that have a
                         // VehicleType.
                         if(StringUtil.isNotBlank(driverDailyDto.VehicleType))
@@ -389,6 +390,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     }
                     catch (Exception itd)
                     {
+                        success = false;
+                        if (xw != null)
+                        {
+                            xw.Close();
+                            xw = null;
+                        }
                         logString.AppendLine("[" + DateTime.Now.ToString() + "]" + "FAILED Permit CVIEW Daily for Account No.:" + accountNumber.ToString());
                         logString.AppendLine(itd.Message);
                         logString.AppendLine("Number of records written successfully. - " + writtenRecords.ToString());
@@ -497,6 +504,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
             try
             {
+                accountNo = permitDriverDailyDto[0].AccountNbr;
                 xw.WriteStartElement("PERMIT_DATA");
 
                 int accountNo1 = permitDriverDailyDto[0].UsdotNbr;
@@ -715,7 +723,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     DirectoryInfo info = new DirectoryInfo(location);
                     if (info.Exists)
                     {
-                        String destLocation = UtilSettings.OutPutPath + "PermitCviewDaily\\" + currentTransDirName + "\\" + UtilSettings.ZipFilesFolderName + "\\";
+                        String destLocation = UtilSettings.OutPutPath + currentTransDirName + "\\" + UtilSettings.ZipFilesFolderName + "\\";
                         DirectoryInfo infoDir = new DirectoryInfo(destLocation);
                         if (!infoDir.Exists)
                             infoDir.Create();
