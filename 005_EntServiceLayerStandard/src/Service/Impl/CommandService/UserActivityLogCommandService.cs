@@ -66,6 +66,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
         /// time the class is loaded.
         /// </summary>
         private static DateTime lastUserTimeStamp = System.DateTime.Now;
+        private static readonly object lastUserTimeStampLock = new object();
 
         public void setActivityLogService(char logMode, McsUserActivityDto activityDto, SessionContext sessionContext)
         {
@@ -73,15 +74,19 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
             try
             {
-                DateTime currentTimeStamp = DateTime.Now;
-                // Each UserTs must be more than 4 ms after the previous one, so it steps forward
-                // in 4 ms increments. Example: last = t and now = t+2 ms gives t+6 ms. A clock
-                // that moved backwards also ends up past the last value.
-                while (currentTimeStamp <= lastUserTimeStamp.AddMilliseconds(4))
+                DateTime currentTimeStamp;
+                lock (lastUserTimeStampLock)
                 {
-                    currentTimeStamp = currentTimeStamp.AddMilliseconds(4);
+                    currentTimeStamp = DateTime.Now;
+                    // Each UserTs must be more than 4 ms after the previous one, so it steps forward
+                    // in 4 ms increments. Example: last = t and now = t+2 ms gives t+6 ms. A clock
+                    // that moved backwards also ends up past the last value.
+                    while (currentTimeStamp <= lastUserTimeStamp.AddMilliseconds(4))
+                    {
+                        currentTimeStamp = currentTimeStamp.AddMilliseconds(4);
+                    }
+                    lastUserTimeStamp = currentTimeStamp;
                 }
-                lastUserTimeStamp = currentTimeStamp;
 
                 // UserTs can run ahead of the clock, while LastUpdTs keeps the real current time.
                 activityDto.UserTs = currentTimeStamp;
