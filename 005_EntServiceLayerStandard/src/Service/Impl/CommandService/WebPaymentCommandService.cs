@@ -453,7 +453,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 {
                     if (StringUtil.isEmptyTrim(mvWebPayDto.Auth))
                     {
-                        errors.addAppErrors(output.AppErrors);
+                        if (output != null)
+                        {
+                            errors.addAppErrors(output.AppErrors);
+                        }
                         mvWebPayDto.PayStatInd = "D";
                         mvWebPayDto.Auth = String.Empty;
                         mvWebPayDto.TotPayAmt = Decimal.Zero;
@@ -784,7 +787,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                 mvFinPayMethodDtoListToSave[i].LastUpdUserid = context.UserId;
                                                 mvFinPayMethodDtoListToSave[i].OfficeId = context.OfficeId;
                                                 mvFinPayMethodDtoListToSave[i].WorkstationId = context.WorkstationId;
-                                                mvFinPayMethodDtoListToSave[i].PayRefNbr = webPayDto.Auth;
+                                                mvFinPayMethodDtoListToSave[i].PayRefNbr = mvWebPayDto.Auth;
                                             }
                                             context.CurrentData2 = string.Empty;
                                             LcsCreditCardDto dto = null;
@@ -847,18 +850,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                 if (isSkipped)
                                                 {
                                                     _BatchResponse.SuccessFlag = true;
-                                                    if (successRecord != 0)
-                                                    {
-                                                        successRecord--;
-                                                    }
                                                 }
                                                 else
                                                 {
                                                     _BatchResponse.SuccessFlag = false;
-                                                    if (successRecord != 0)
-                                                    {
-                                                        successRecord--;
-                                                    }
                                                     logger.info(DateTime.Now.ToString() + " PaymentServiceImpl.InternetCardpaymentCompletionBatch() - Fail record - Webpayid is " + webPayDto.WebPayUid.ToString() + " PayRefId is " + webPayDto.PayRefId.ToString());
                                                 }
                                             }
@@ -873,6 +868,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                 if (context.InvoiceNbrs.Count > 0)
                                                 {
                                                     List<MvInvPayDto> mvInvPayDtosNew = _CartQueryService.getInvPayDtosGivenPayRefId(webPayDtonn.PayRefId);
+                                                    invfeeError = new AppErrors();
                                                     foreach (var item in mvInvPayDtosNew)
                                                     {
                                                         EntInvoiceDto entInvoiceDto = _EntInvoiceQueryService.fetchInvDtls(item.InvId);
@@ -884,7 +880,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                             !StringUtil.contains(entInvoiceDto.getProgramTxn(), Utility.Standard.Util.Constants.PayTypedESC.PRE_PAY) &&
                                                             !StringUtil.equalsIgnoreCase(entInvoiceDto.getProgramArea(), "O/O"))
                                                         {
-                                                            invfeeError = _paymentCommandService.generateCredentials(item.InvId, item.FinTransId.Value, entInvoiceDto.ProgramArea, context, finPayDto.CashDrId, true, false, false, "");
+                                                            invfeeError.addAppErrors(_paymentCommandService.generateCredentials(item.InvId, item.FinTransId.Value, entInvoiceDto.ProgramArea, context, finPayDto.CashDrId, true, false, false, ""));
                                                         }
                                                     }
                                                     if (AppUtil.extractErrors(invfeeError) != null)
