@@ -32,8 +32,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             try
             {
                 returnAavtDepositDto = _McsAavtDepositDao.getMcsAavtDepositDto(uid1);
-                returnAavtDepositDto.LastUpdUserid = AppUtil.TruncatedUserId(returnAavtDepositDto.LastUpdUserid);
-                returnAavtDepositDto.CreateUserid = AppUtil.TruncatedUserId(returnAavtDepositDto.CreateUserid);
+                if (returnAavtDepositDto != null)
+                {
+                    returnAavtDepositDto.LastUpdUserid = AppUtil.TruncatedUserId(returnAavtDepositDto.LastUpdUserid);
+                    returnAavtDepositDto.CreateUserid = AppUtil.TruncatedUserId(returnAavtDepositDto.CreateUserid);
+                }
 
             }
             catch (Exception e)
