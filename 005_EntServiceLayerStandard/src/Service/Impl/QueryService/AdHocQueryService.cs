@@ -231,7 +231,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             {
                 appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ADHOC02"), AppResources.lblNoOfRowsPerPage));
             }
-            else if (Convert.ToInt32(model.NoOfRows) < 1 || Convert.ToInt32(model.NoOfRows) > Convert.ToInt32(IrpSettings.AdHocMaxRows))
+            else if (!long.TryParse(model.NoOfRows.Trim(), out long noOfRows) || noOfRows < 1 || noOfRows > Convert.ToInt32(IrpSettings.AdHocMaxRows))
             {
                 appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ADHOC03"), AppResources.lblNoOfRowsPerPage, "1", IrpSettings.AdHocMaxRows));
             }
