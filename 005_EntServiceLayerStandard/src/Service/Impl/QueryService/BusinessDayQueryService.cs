@@ -195,7 +195,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 foreach (MvBusinessDayDto businessDayDto in businessDayDtoList)
                 {
                     CdLocationDto cdlocationDto = _CdLocationDao.getCdLocation(DateTime.Now, businessDayDto.LocId);
-                    businessDayDto.LocName = cdlocationDto.LocName;
+                    if (cdlocationDto != null)
+                    {
+                        businessDayDto.LocName = cdlocationDto.LocName;
+                    }
                 }
             }
             catch (Exception e)
@@ -242,11 +245,15 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     StringBuilder lstBusinessDayDates = new StringBuilder();
                     foreach (MvBusinessDayDto mybusDto in mvBusinessDayDtoList)/*List of Business Dates with "Open" status for particular Location */
                     {
+                        if (lstBusinessDayDates.Length > 0)
+                        {
+                            lstBusinessDayDates.Append(", ");
+                        }
                         lstBusinessDayDates.Append(StringUtil.DateToString(mybusDto.BusDt.Date));//including all dates
                     }
                     CdLocationDto cdLocation = _CdLocationDao.getCdLocation(DateTime.Now, locId); /*getting Lcoation Name for particular Location*/
                     string strLstBusDates = lstBusinessDayDates.ToString();
-                    appErrors.addAppError(UtilSettings.ApplicationMessages("FM_573", new[] { strLstBusDates, cdLocation.LocName })); /*getting Open Business days*/
+                    appErrors.addAppError(UtilSettings.ApplicationMessages("FM_573", new[] { strLstBusDates, cdLocation != null ? cdLocation.LocName : locId })); /*getting Open Business days*/
 
                 }
                 #endregion Can't open a new business day for a location if there are any open business day for the selected location.
@@ -337,7 +344,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 foreach (MvBusinessDayDto businessDayDto in mvBusinessDayDto)
                 {
                     CdLocationDto cdlocationDto = _CdLocationDao.getCdLocation(DateTime.Now, businessDayDto.LocId);
-                    businessDayDto.LocName = cdlocationDto.LocName;
+                    if (cdlocationDto != null)
+                    {
+                        businessDayDto.LocName = cdlocationDto.LocName;
+                    }
                 }
             }
             catch (Exception e)
@@ -368,7 +378,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 {
                     DateTime time = businessDayDto.StartTs;
                     CdLocationDto cdlocationDto = _CdLocationDao.getCdLocation(DateTime.Now, businessDayDto.LocId);
-                    businessDayDto.LocName = cdlocationDto.LocName;
+                    if (cdlocationDto != null)
+                    {
+                        businessDayDto.LocName = cdlocationDto.LocName;
+                    }
                 }
             }
             catch (Exception e)
