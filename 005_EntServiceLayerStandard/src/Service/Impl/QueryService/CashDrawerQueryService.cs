@@ -353,7 +353,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                         "\n Cash Drawer: " + cashDrId.ToString() +
                         "\nRecon: " + reconId.ToString() +
                         "CMVSFunction: " + cmvsFunction, e);
-                throw new Exception("e");
+                throw new Exception("Exception in CashDrawerService.getCashDrawerInitMap: " + e.Message, e);
             }
             finally
             {
@@ -423,7 +423,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             MvCashDrDto mvCashDrDto = null;
             try
             {
-                mvCashDrDto = this._cashDrDao.getCashDrByUserId(userId, "O", locId);
+                mvCashDrDto = this._cashDrDao.getCashDrByUserId(userId, status, locId);
             }
             catch (Exception e)
             {
@@ -1185,6 +1185,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 foreach (MvCartDto mvCartDto in mvCartDtos)
                 {
                     cashDrawerTransReportVO = new CashDrawerTransReportVO();
+                    mvFinPayDto = new MvFinPayDto();
                     cashDrawerTransReportVO.CartId = mvCartDto.CartId;
                     cashDrawerTransReportVO.Can = mvCartDto.PayerCan;
                     cashDrawerTransReportVO.Name = _customerQueryService.getCustomerName(		mvCartDto.PayerCan);
@@ -1311,10 +1312,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 for (int i = 0; i < cashDrawerTransReportVOs.Count; i++)
                 {
                     ii++;
-                    // A row joins the current group when it is the first row, when its date string
-                    // equals the previous row's date, or when it is the last row. count drops to 0
-                    // to flush the group on a date change or at the last row.
-                    if (i == 0 || (i != 0 && StringUtil.DateToString(cashDrawerTransReportVOs[i - 1].FinPayDt).CompareTo(StringUtil.DateToString(cashDrawerTransReportVOs[i].FinPayDt)) == 0 || cashDrawerTransReportVOs.Count == ii && StringUtil.DateToString(cashDrawerTransReportVOs[i - 1].FinPayDt).CompareTo(StringUtil.DateToString(cashDrawerTransReportVOs[i].FinPayDt)) != 0))
+                    // A row joins the current group when it is the first row or when its date
+                    // string equals the previous row's date. count drops to 0 to flush the group on
+                    // a date change or at the last row, and to -1 to flush twice when the last row
+                    // starts a new date.
+                    if (i == 0 || (i != 0 && StringUtil.DateToString(cashDrawerTransReportVOs[i - 1].FinPayDt).CompareTo(StringUtil.DateToString(cashDrawerTransReportVOs[i].FinPayDt)) == 0))
                     {                     
                         tempReportVOsByDate.Add(cashDrawerTransReportVOs[i]);
                         if (cashDrawerTransReportVOs.Count == ii)
@@ -1328,11 +1330,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     }
                     else
                     {
-                        count = 0;
+                        count = cashDrawerTransReportVOs.Count == ii ? -1 : 0;
                     }
                     // On flush, per-date totals are summed by pay type, and the group is added to
                     // the date list. A fresh group is then started containing the current row.
-                    if (count == 0)
+                    while (count <= 0)
                     {
 
                         foreach (CashDrawerTransReportVO cashDrawerTransReportVO1 in tempReportVOsByDate)
@@ -1373,6 +1375,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                         payTypeTotal = new List<DepositCashDrawerVO>();
                         cashDrawerTransVOsByDt = new CashDrawerTransVOsByDt();
                         tempReportVOsByDate.Add(cashDrawerTransReportVOs[i]);
+                        count++;
                     }
 
                     // The grand total spans all rows regardless of date, seeded from the first
@@ -1817,7 +1820,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     //Explanation:
                     //Throw Error when hold all recon is having value E or W.
                     //Throw Information when hold all recon is having value O.
-                    if (openCashDrs < 0)
+                    if (openCashDrs > 0)
                     {
                         string holdReconDrs = Constants.UtilSettings.CashDrawerHoldAllRecon;
                         CdLocationDto cdLocationDto = _cdTableLocationDao.getCdLocationDto(context.LocId);
