@@ -2176,7 +2176,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     }
                     else
                     {
-                        isValid = System.Text.RegularExpressions.Regex.IsMatch(NscCode, dictFilteredJur.First().Key);
+                        isValid = System.Text.RegularExpressions.Regex.IsMatch(NscCode, dictFilteredJur.First().Value);
                     }
 
                     if (!isValid)
@@ -2586,8 +2586,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             {
                 // A legal name alone must match at least one client by legal name. Otherwise
                 // ENTCLT101 is added.
-                dto = getClientsDetByMultiFields(0, 0, 0, "", "", customerDto.LegalName.Trim());
-                if (dto.Count == 0)
+                List<EntClientDto> nameDto = getClientsDetByMultiFields(0, 0, 0, "", "", customerDto.LegalName.Trim());
+                if (nameDto.Count == 0)
                 {
                     appErrors.addAppError(UtilSettings.ApplicationMessages(MastersErrorMessages.ENTCLT101, Resources.AppResources.lblExemptionCode));
                 }
@@ -2657,8 +2657,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 }
                 else
                 {
-                    // Reached when dto is still null, meaning no TIN search and no legal-name
-                    // search ran. USDOT duplicates are checked instead.
+                    // Reached when dto is still null, meaning no TIN search ran. USDOT duplicates
+                    // are checked instead.
                     string accs = string.Empty;
                     List<EntClientDto> entClientDtos = new List<EntClientDto>();
                     List<EntClientDto> entClientDtosGratisId = new List<EntClientDto>();
@@ -2681,7 +2681,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                             }
                             if (!StringUtil.isBlank(accs))
                                 appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT174"),
-                                  new[] { Resources.AppResources.lblTin, accs }));
+                                  new[] { Resources.AppResources.lblUsdot, accs }));
                         }
                     }
                     else
@@ -2704,7 +2704,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                                 }
                                 if (!StringUtil.isBlank(accs))
                                     appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("ENTCLT174"),
-                                      new[] { Resources.AppResources.lblTin, accs }));
+                                      new[] { Resources.AppResources.lblUsdot, accs }));
                             }
                         }
                     }
