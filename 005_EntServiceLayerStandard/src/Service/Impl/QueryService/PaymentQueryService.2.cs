@@ -162,7 +162,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
                     // The program area's first space-separated word is collected once per distinct
                     // value, and every invoice number is gathered for the credit queries.
-                    var app_indic = mvInvoiceDtos.First().ProgramArea.Split(' ')[0];
+                    var app_indic = mvInvoiceDtos[i].ProgramArea.Split(' ')[0];
 
                     if (!programAreas.Contains(app_indic))
                     {
