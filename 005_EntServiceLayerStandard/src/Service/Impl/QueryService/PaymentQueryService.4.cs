@@ -559,7 +559,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     {
                         for (int i = 0; i < combinedpostpaymentsearchdto.Count; i++)
                         {
-                            postpaymentsearchdtoList.AddRange(_PostPaymentDao.getOOPostPaymentVobyInvoiceid(postPaymentDto));
+                            postpaymentsearchdtoList.Add(combinedpostpaymentsearchdto[i]);
                         }
                     }
                     else
