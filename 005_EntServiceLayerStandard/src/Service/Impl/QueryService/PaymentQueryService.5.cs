@@ -193,7 +193,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                             errors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages("GEN4291"), displayCurrencyType)));
                         }
                     }
-                    else if (Math.Round(totAmtDue) < totPaymentAmt)
+                    else if (Math.Round(totAmtDue, MidpointRounding.AwayFromZero) < totPaymentAmt)
                     {
                         if (StringUtil.equalsIgnoreCase(userType, "W"))
                         {
@@ -323,10 +323,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 {
                     bool isPaymentTypeFromEscrow = false;
                     List<MvFinPayMethodDto> method = paymentList;
-                    // PayType must not be null here or the StartsWith call throws. Only "CI" lines
+                    // Lines with a null PayType are skipped here. Only "CI" lines
                     // that appear in the escrow full-forms map take part in the duplicate and
                     // escrow-balance checks.
-                    List<MvFinPayMethodDto> a3 = method.Where(a => a.PayType.StartsWith("CI")).ToList();
+                    List<MvFinPayMethodDto> a3 = method.Where(a => a.PayType != null && a.PayType.StartsWith("CI")).ToList();
                     for (int i = 0; i < a3.Count; i++)
                     {
                         isPaymentTypeFromEscrow = false;
@@ -372,7 +372,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
 
                 decimal totalCashPaymentAmount = 0.00M;
-                List<MvFinPayMethodDto> UIPaymentList = paymentList.Where(a => a.PayType.StartsWith("UI")).ToList();
+                List<MvFinPayMethodDto> UIPaymentList = paymentList.Where(a => a.PayType != null && a.PayType.StartsWith("UI")).ToList();
                 // A shallow copy of paymentList; the DTOs themselves are shared.
                 List<MvFinPayMethodDto> paymentListForCa = paymentList.ToList();
                 DateTime startDateTimeForIrp = DateTime.MinValue;
@@ -702,13 +702,12 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             catch (Exception ex)
             {
                 // The log line reads the first element of paymentList, escrowPaymentTypeAmountList
-                // and invoiceVOs. If any of them is empty or null, a new exception from this line
-                // replaces the original one.
+                // and invoiceVOs when present; empty or null lists log blank values.
                 logger.fatal("Exception while fetching PaymentCommandService.validateCardPaymt() from database." +
                     "totPaymentAmt" + totPaymentAmt + "escrowCredit" + escrowCredit + "totAmtDue" + totAmtDue +
-                    "paymentList" + paymentList[0].PayType + "receiptDelPrinterTyp" + receiptDelPrinterTyp + "receiptDelFax" + receiptDelFax +
-                    "credDelPrinterTyp" + credDelPrinterTyp + "escrowPaymentTypeAmountList" + escrowPaymentTypeAmountList[0].PayAmt + "invoiceVOs[0].TransDetail" +
-                    invoiceVOs[0].TransDetails + "changeAmount" + changeAmount + "overPayAmt" + overPayAmt + "netAmtPaid" + netAmtPaid + "accountNo" + accountNo + "invoiceApplicationArea" + invoiceApplicationArea, ex);
+                    "paymentList" + paymentList?.FirstOrDefault()?.PayType + "receiptDelPrinterTyp" + receiptDelPrinterTyp + "receiptDelFax" + receiptDelFax +
+                    "credDelPrinterTyp" + credDelPrinterTyp + "escrowPaymentTypeAmountList" + escrowPaymentTypeAmountList?.FirstOrDefault()?.PayAmt + "invoiceVOs[0].TransDetail" +
+                    invoiceVOs?.FirstOrDefault()?.TransDetails + "changeAmount" + changeAmount + "overPayAmt" + overPayAmt + "netAmtPaid" + netAmtPaid + "accountNo" + accountNo + "invoiceApplicationArea" + invoiceApplicationArea, ex);
                 // Rethrows as a plain Exception wrapping the original, so callers see one
                 // exception type whatever failed.
                 throw new Exception("Exception while fetching PaymentCommandService.validateCardPaymt() from database." + ex.Message, ex);
