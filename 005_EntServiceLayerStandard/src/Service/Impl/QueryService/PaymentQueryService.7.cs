@@ -322,8 +322,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             if (StringUtil.containsIgnoreCase(invoiceDtos.FirstOrDefault().Description, "PRE-PAID")
                 && StringUtil.containsIgnoreCase(invoiceDtos.FirstOrDefault().AppType, "O/O"))
             {
-                payTypeCadDictionary.Remove("UIIPR");
-                payTypeCadDictionary.Remove("UIISC");
+                payTypeUsDictionary.Remove("UIIPR");
+                payTypeUsDictionary.Remove("UIISC");
             }
             foreach (CdPayTypeDto dto in allCadList)
             {
@@ -448,25 +448,25 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     paymentVos[i].AllPayTypesCAD = payTypeCadList;
                     if (!(((BaseSessionContext)context).IsInternal))
                     {
-                        if (paymentVos[i].AllPayTypes != null && paymentVos[i].AllPayTypes.Count() > 0)
+                        if (paymentVos[i].AllPayTypesCAD != null && paymentVos[i].AllPayTypesCAD.Count() > 0)
                         {
                             if (payCollModel != null && payCollModel.invoiceVOs != null && payCollModel.invoiceVOs.Count() > 0)
                             {
                                 String PgmArea = payCollModel.invoiceVOs[0].PgmArea;
                                 if (PgmArea.Contains("PRE-PAID"))
                                 {
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CIISC").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CICSH").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CICEF").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CICHQ").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CIDEC").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CIISC").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CICSH").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CICEF").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CICHQ").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CIDEC").FirstOrDefault());
                                 }
                                 else
                                 {
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CICSH").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CICEF").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CICHQ").FirstOrDefault());
-                                    paymentVos[i].AllPayTypes.Remove(paymentVos[i].AllPayTypes.Where(x => x.Value == "CIDEC").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CICSH").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CICEF").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CICHQ").FirstOrDefault());
+                                    paymentVos[i].AllPayTypesCAD.Remove(paymentVos[i].AllPayTypesCAD.Where(x => x.Value == "CIDEC").FirstOrDefault());
                                 }
                             }
                         }
