@@ -681,7 +681,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                                     // totAmountEOU is never changed from 0, so this always sets
                                     // the correction row's BaseM to 0. When base vehicle fees are
                                     // not kept, baseVehFeesDto is null at this point.
-                                    baseVehFeesDto.BaseM = totAmountEOU;
+                                    if (baseVehFeesDto != null)
+                                        baseVehFeesDto.BaseM = totAmountEOU;
                                     #endregion
                                 }
                             }
@@ -1033,9 +1034,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                                     refundTransDto.RefundTypeInd = "IRP";
                                     refundTransDto.TransTypeInd = "OP";
                                 }
-                                else
+                                else if (supdtos.Count > 0)
                                 {
-                                    // Here the first supplement is read without a count check, and
+                                    // Here the first supplement is read only when one exists, and
                                     // there is no payment-plan fallback as in the USD branch.
                                     if (programArea == "IRP" &&
                                         !supdtos.FirstOrDefault().SuppTypeInd.Equals("AUD"))
@@ -1506,7 +1507,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 // Logs at fatal level and rethrows, so the caller sees the original exception and
                 // none of its output lists can be relied on.
                 logger.fatal("Exception in PaymentCommandService.fillPaymentDtos(). Exception :" + ex.ToString(), ex);
-                throw ex;
+                throw;
             }
         }
     }
