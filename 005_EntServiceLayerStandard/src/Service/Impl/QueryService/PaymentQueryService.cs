@@ -163,22 +163,25 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
                 foreach (EntInvoiceDto entInvoiceDto in invoices)
                 {
-                    // The client is read once per invoice and not cached, and a null result throws
-                    // on the next line. The search method below caches by account and skips null
+                    // The client is read once per invoice and not cached, and a null result leaves
+                    // the client fields unset. The search method below caches by account and skips null
                     // clients.
                     EntClientDto entClientDto = _entClientDao.getEntDetalsByCAN(entInvoiceDto.AccountNo);
-                    entInvoiceDto.LegalName = entClientDto.bussClient.BussName;
-                    entInvoiceDto.LegalName2 = entClientDto.bussClient.dbaName;
-                    entInvoiceDto.FirstName = entClientDto.bussClient.FirstName;
-                    entInvoiceDto.MiddelName = entClientDto.bussClient.MiddleName;
-                    entInvoiceDto.LastName = entClientDto.bussClient.LastName;
-                    entInvoiceDto.NameSuffix = entClientDto.bussClient.NameSuffix;
-                    entInvoiceDto.RegType = entClientDto.regType;
+                    if (entClientDto != null)
+                    {
+                        entInvoiceDto.LegalName = entClientDto.bussClient.BussName;
+                        entInvoiceDto.LegalName2 = entClientDto.bussClient.dbaName;
+                        entInvoiceDto.FirstName = entClientDto.bussClient.FirstName;
+                        entInvoiceDto.MiddelName = entClientDto.bussClient.MiddleName;
+                        entInvoiceDto.LastName = entClientDto.bussClient.LastName;
+                        entInvoiceDto.NameSuffix = entClientDto.bussClient.NameSuffix;
+                        entInvoiceDto.RegType = entClientDto.regType;
+                    }
                     // A cart id of zero or below is stored as 0.
                     entInvoiceDto.CartId = cartId > 0 ? cartId : 0;
-                    // Math.Round without a mode rounds half to even, so 12.5 gives 12 and 13.5
-                    // gives 14. The search method below rounds away from zero, giving 13 for 12.5.
-                    entInvoiceDto.InvoiceAmtDueRoundedUsd = Math.Round(entInvoiceDto.InvoiceAmtDueUsd);
+                    // Halves are rounded away from zero, so 12.5 gives 13, as in the search method
+                    // below.
+                    entInvoiceDto.InvoiceAmtDueRoundedUsd = Math.Round(entInvoiceDto.InvoiceAmtDueUsd, MidpointRounding.AwayFromZero);
 
                     if (entInvoiceDto.ProgramArea == "IRP")
                     {
@@ -188,9 +191,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                         {
                             String[] bilingualInvoiceDescr = invoiceDescr.Split('#');
                             // When the language preference is "F", the part after the first '#' is
-                            // used, otherwise the part before it. If the text has no '#', index 1
-                            // throws, and the method reports the whole cart as failed.
-                            invoiceDescr = context.UserLanguagePref.Equals("F") ? bilingualInvoiceDescr[1] : bilingualInvoiceDescr[0];
+                            // used, otherwise the part before it. If the text has no '#', the whole
+                            // text is used.
+                            invoiceDescr = context.UserLanguagePref.Equals("F") && bilingualInvoiceDescr.Length > 1 ? bilingualInvoiceDescr[1] : bilingualInvoiceDescr[0];
                         }
                         
                         // A blank or missing IRP description keeps the description the invoice
@@ -348,8 +351,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                         invoiceDto.RegType = entClientDto.regType;
                     }
                     // Halves are rounded away from zero, so 12.5 gives 13 and -12.5 gives -13. The
-                    // cart lookup above rounds half to even, so the two methods can show different
-                    // amounts for the same invoice.
+                    // cart lookup above rounds the same way.
                     invoiceDto.InvoiceAmtDueRoundedUsd = Math.Round(invoiceDto.InvoiceAmtDueUsd, MidpointRounding.AwayFromZero);
                 }
             }
