@@ -118,7 +118,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                             // A configured maximum of zero or less means no overpayment is allowed
                             // at all, so a different message is shown instead of one quoting a
                             // limit.
-                            if (maxOverPaymentStr.ConvertToInt() > 0)
+                            if (maxOverPayment > 0)
                             {
                                 appErrors.addAppError(UtilSettings.ApplicationMessages("ENTPAY02",
                                     new string[] { maxOverPayment.amtToString(false), currencyValue }));
@@ -307,7 +307,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 }
 
                 //UD-500 we need not validate payment only with invoice payment if credit card payment is success
-                List<EntInvoiceDto> entInvoiceDtos = _EntInvoiceDao.getMvInvoiceDtosGivenCartId(mvCartDto.CartId);
+                List<EntInvoiceDto> entInvoiceDtos = mvCartDto != null ? _EntInvoiceDao.getMvInvoiceDtosGivenCartId(mvCartDto.CartId) : new List<EntInvoiceDto>();
                 List<string> invoicePaymentCodes = new List<string>() { "IRP" };
                 List<string> invoicePaymentDesp = new List<string>() { "UIIPR", "CIIPR" };
                 // After a successful card payment the cart may have no invoices of its own yet.
