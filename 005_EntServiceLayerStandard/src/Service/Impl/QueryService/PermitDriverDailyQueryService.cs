@@ -60,7 +60,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             string ModelMake = permitDriverDailyDto.ModelMake;
             if (StringUtil.isBlank(PermitNumber))
                 message = " : PERMIT_NUMBER is blank";
-            else if (StringUtil.isBlank(ModelCCYY) && StringUtil.ConvertToInt(ModelCCYY) <= 0)
+            else if (StringUtil.isBlank(ModelCCYY) || StringUtil.ConvertToInt(ModelCCYY) <= 0)
                 message = " : VEH_CCYY YEAR is blank";
             else if (StringUtil.isBlank(ModelMake))
                 message = " : VEH_MAKE is blank";
