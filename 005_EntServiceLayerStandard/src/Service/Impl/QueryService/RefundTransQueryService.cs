@@ -228,12 +228,12 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
 
         /// <summary>
         /// Writes one text file per call into a folder named for the day (dd-MM-yyyy). The file
-        /// name carries the time with "hh", which is a 12-hour clock with no AM/PM marker.
+        /// name carries the time with "HH", which is a 24-hour clock.
         /// </summary>
         private  void generateRefundTextfileForApprovedRefundRecords(System.Collections.Generic.List<Utility.Standard.Dto.Enterprise.McsRefundTransDto> mcsRefundTransDtoList)
         {
             string ReportPathyyDDMM = Constants.ReportFolderPath.Enterprise.IRPRefundNoticeReportPath + DateTime.Now.ToString("dd-MM-yyyy") + "/";
-            string ReportFileName = "IRP_Refund_Textfile_" + DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss");
+            string ReportFileName = "IRP_Refund_Textfile_" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss");
             ReportFileName = Constants.AppUtil.getReportFileName(ReportFileName, Constants.CredentialFileSuffix.TEXT, "");
             // CreateDirectory also creates any missing parent folders.
             if (!Directory.Exists(ReportPathyyDDMM))
@@ -256,8 +256,8 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         }        
 
         /// <summary>
-        /// Writes one fixed-width line per credit. PadRight and PadLeft only pad, so a value longer
-        /// than its width is kept whole and pushes every later field along.
+        /// Writes one fixed-width line per credit. Name, DBA and street are cut to their widths.
+        /// Elsewhere PadRight and PadLeft only pad, so a longer value pushes every later field along.
         /// </summary>
         private void writeText(string finalPath,System.Collections.Generic.List<McsIrVehCreditDto> mcsIrVehCredDtos)
         {
@@ -275,11 +275,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     // Field widths in order: name 20, DBA 20, street 20, city 15, county 4,
                     // jurisdiction 2, ZIP 9, birth date 10, gender 1, plate 8, "IRP" 3, expiry 10,
                     // effective 10, amount 10. That makes at least 142 characters per line.
-                    sb.Append(fleet.RegistrantName.ToString().PadRight(20, ' '));
-                    sb.Append(fleet.DBA.ToString().PadRight(20, ' '));
+                    sb.Append(fitWidth(fleet.RegistrantName.ToString(), 20));
+                    sb.Append(fitWidth(fleet.DBA.ToString(), 20));
                     // The mailing address is used when present. Otherwise each address field comes
                     // from the other address fetched above.
-                    sb.Append(mailingAddress != null ? mailingAddress.Line1.ToString().PadRight(20, ' ') : addressDto.Line1.PadRight(20, ' '));
+                    sb.Append(fitWidth(mailingAddress != null ? mailingAddress.Line1.ToString() : addressDto.Line1, 20));
                     sb.Append(mailingAddress != null ? mailingAddress.CityDesc.ToString().PadRight(15, ' ') : addressDto.CityDesc.PadRight(15, ' '));
                     sb.Append(mailingAddress != null ? mailingAddress.CountyCode.ToString().PadRight(4, ' ') : addressDto.CountyCode.PadRight(4, ' '));
                     sb.Append(mailingAddress != null ? mailingAddress.JUR.PadRight(2, ' ') : addressDto.JUR.PadRight(2, ' '));
@@ -307,6 +307,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 sw.Close();
             }
 
+        }
+
+        private static string fitWidth(string value, int width)
+        {
+            return value.Length > width ? value.Substring(0, width) : value.PadRight(width, ' ');
         }
 
         #region GetDataSet
