@@ -84,10 +84,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                             }
                         }
 
-                        // Access is denied unless an IRP or O/O client was found or the provider's
-                        // own account number equals can. An IFTA match alone does not satisfy this
-                        // condition.
-                        if (entClientDto == null && srvcPrvdrId != can && oo==null)
+                        // Access is denied unless an IRP, IFTA or O/O client was found or the
+                        // provider's own account number equals can.
+                        if (entClientDto == null && ifta == null && srvcPrvdrId != can && oo==null)
                         {
                             appErrors.addAppError(UtilSettings.ApplicationMessages("GEN22"));
                             // The log line names the widest set of identifiers given: all three,
