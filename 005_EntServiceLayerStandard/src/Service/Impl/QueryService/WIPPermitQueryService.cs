@@ -229,16 +229,18 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
         {
             try
             {
-                // The switch below compares the untrimmed value with case, while IrpFunction gets
-                // the trimmed value. So "HAP " or "hap" picks the unladen tab.
+                // The switch below compares the trimmed value ignoring case, and IrpFunction gets
+                // the trimmed value. So "HAP " or "hap" picks the hazardous waste tab.
                 string permitType = permitSuppDto.PermitType;
                 Context.IrpFunction = StringUtil.trim(permitType);
 
                 string functionToFindTabs = String.Empty;
-                switch (permitType)
+                switch (StringUtil.trim(permitType)?.ToUpperInvariant())
                 {
                     case "HAP":
                     case "HSP":
+                    case "HSP_1":
+                    case "HSP_2":
                         functionToFindTabs = "IRPHAZARDOUSWASTEPERMIT";
                         break;
                     case "HMP":
