@@ -66,7 +66,10 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                 {
                     // When no response DTO comes back, the connector's errors go to the caller and
                     // the empty response created above is returned.
-                    errors.addAppErrors(uicOutput.AppErrors);
+                    if (uicOutput != null)
+                    {
+                        errors.addAppErrors(uicOutput.AppErrors);
+                    }
                 }
             }
             catch (Exception ex)
