@@ -479,7 +479,7 @@ namespace EntServiceLayer.Standard.Util
                                     rowSummaryAdminatorInfo["USER_ID"] = summaryData.Tables[0].Rows[i]["USER_ID"].ToString();
                                     // An account number of zero prints blank. Convert.ToInt32
                                     // requires the value to be numeric.
-                                    rowSummaryAdminatorInfo["ACCOUNT_NBR"] = ((summaryData.Tables[0].Rows[i]["ACCOUNT_NBR"] != null) && (Convert.ToInt32(summaryData.Tables[0].Rows[i]["ACCOUNT_NBR"]) != 0)) ? summaryData.Tables[0].Rows[i]["ACCOUNT_NBR"] : string.Empty;
+                                    rowSummaryAdminatorInfo["ACCOUNT_NBR"] = ((summaryData.Tables[0].Rows[i]["ACCOUNT_NBR"] != DBNull.Value) && (Convert.ToInt32(summaryData.Tables[0].Rows[i]["ACCOUNT_NBR"]) != 0)) ? summaryData.Tables[0].Rows[i]["ACCOUNT_NBR"] : string.Empty;
                                     CdLocationDto cdLocationDto = _CdLocationDao
                                     .getCdLocationDto(Convert.ToString(summaryData.Tables[0].Rows[i]["OFFICE_ID"]));
                                     rowSummaryAdminatorInfo["OFFICE_ID"] = cdLocationDto != null
@@ -629,6 +629,8 @@ namespace EntServiceLayer.Standard.Util
                                     rowSummaryAdminatorInfo["WebPayId"] = string.Empty;
                                     rowSummaryAdminatorInfo["PAY_REF_ID"] = string.Empty;
                                     rowSummaryAdminatorInfo["IsIrpFound"] = IsIrpFound;
+                                    rowSummaryAdminatorInfo["IsIntrastateFound"] = IsIntrastateFound;
+                                    rowSummaryAdminatorInfo["IsEntPermitFound"] = IsEntPermitFound;
                                     rowSummaryAdminatorInfo["IsIftaFound"] = IsIftaFound;
                                     rowSummaryAdminatorInfo["isEntFound"] = IsEntFound;
                                     rowSummaryAdminatorInfo["isPermitFound"] = IsPermitFound;
