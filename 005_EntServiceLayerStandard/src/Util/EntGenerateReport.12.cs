@@ -480,9 +480,9 @@ namespace EntServiceLayer.Standard.Util
 
                         foreach (var data in userIdWiseData)
                         {
-                            // Unlike the data branch, this does not replace a null key with empty
-                            // before ToUpper is called below.
-                            var userIdKey = data.Key;
+                            // As in the data branch, a null key is replaced with empty before
+                            // ToUpper is called below.
+                            var userIdKey = data.Key == null ? "" : data.Key;
                             // No two-row advance happens before this line, so the first user line
                             // goes on row 5, directly after the title spacing.
                             excelFile.getCell(rowNo, 0);
@@ -641,6 +641,7 @@ namespace EntServiceLayer.Standard.Util
                                     excelFile.setCellValue("Supp No./Amend No.".ToUpper());
                                     excelFile.setCellStyle();
                                 }
+                                rowNo = rowNo + 2;
                             }
                         }
                     }
