@@ -86,8 +86,8 @@ namespace EntServiceLayer.Standard.Util
 				}
 
 				//Is ENT Found
-				if (!ds.Tables[0].AsEnumerable().Select(a => a.Field<string>("APPLICATION_TYPE")).Any(a => a == "E")
-				 && !ds.Tables[0].AsEnumerable().Select(a => a.Field<string>("APPLICATION_TYPE")).Any(a => a == "T")
+				if (ds.Tables[0].AsEnumerable().Select(a => a.Field<string>("APPLICATION_TYPE")).Any(a => a == "E")
+				 || ds.Tables[0].AsEnumerable().Select(a => a.Field<string>("APPLICATION_TYPE")).Any(a => a == "T")
 				 || ds.Tables[0].AsEnumerable().Select(a => a.Field<string>("APPLICATION_TYPE")).Any(a => a == "H"))
 				{ isEntFound = "ENTFOUND"; }
 
