@@ -99,6 +99,7 @@ namespace EntServiceLayer.Standard.Util
                 foreach (McsPmtVehSupDto McsPmtVehSupDto in mcsPmtVehSupDtoLst)
                 {
                     string cOMbinePermitWeight = string.Empty;
+                    Totalpermit = 0;
                     // The owner address is looked up on every pass of the loop with the same
                     // arguments. Type "M" is tried first, and type "P" is used when "M" is missing
                     // or all of its address fields are blank.
@@ -236,8 +237,7 @@ namespace EntServiceLayer.Standard.Util
                                     // The running total adds permits in list order up to and
                                     // including the one with this permit's invoice number, which
                                     // gives this permit's place among the year's permits.
-                                    // Totalpermit is not reset between vehicles, so it keeps
-                                    // growing across the loop.
+                                    // Totalpermit starts from zero for each vehicle.
                                     foreach (var permit in permitsList)
                                     {
                                         Totalpermit += permit.NumberOfPermits;
@@ -305,8 +305,7 @@ namespace EntServiceLayer.Standard.Util
                 isBussinessClient = Constants.AppUtil.reportLoadAndExportToDisk(false, false, reportCode, dsSet, string.Empty, string.Empty, reportName, IsPrintRequired, ExportFormatType.PortableDocFormat, null, ElectronicDeliveryDetails);
 
                 // When print delivery is chosen but no delivery details are set, an error is added
-                // to a local list. That list is not passed back to the caller, and the errors
-                // parameter is not used.
+                // to the caller's errors list.
                 if (IsPrintRequired)
                 {
                     if (StringUtil.IsNotNull(ElectronicDeliveryDetails))
@@ -322,7 +321,7 @@ namespace EntServiceLayer.Standard.Util
                     }
                     else
                     {
-                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                     }
                 }
 
@@ -373,6 +372,8 @@ namespace EntServiceLayer.Standard.Util
 
                 McsPmtOwnerAddrDto mcsPmtOwnerAddrDto = new McsPmtOwnerAddrDto();
                 mcsPmtOwnerAddrDto = _PermitSuppQueryService.getMcsPmtOwnerAddrDto(can, Convert.ToInt16(permitDto.FleetExpCcyy), Convert.ToInt16(suppNo), Convert.ToChar("P"));
+                if (mcsPmtOwnerAddrDto == null)
+                    mcsPmtOwnerAddrDto = _PermitSuppQueryService.getMcsPmtOwnerAddrDto(can, Convert.ToInt16(permitDto.FleetExpCcyy), Convert.ToInt16(suppNo), Convert.ToChar("M"));
 
 
                 AdminFeeDto adminFeeDto = _AdminFeeQueryService.FeatchRecordByFeeType("UWT");
@@ -436,8 +437,8 @@ namespace EntServiceLayer.Standard.Util
                 // entry is non-null; an empty list leaves the text fields blank and the unladen
                 // weight at 0.
                 drow["OwnerNameDV"] = mcsPmtVehSupDtoLst.Count >= 1 ? mcsPmtVehSupDtoLst[0] != null ? mcsPmtVehSupDtoLst[0].OwnerName : string.Empty : string.Empty;
-                // The owner address is read only for address type "P"; this method does not fall
-                // back to another type, so a missing "P" address makes this line throw.
+                // The owner address is read for address type "P", with type "M" used when "P" is
+                // missing; when neither exists this line throws.
                 drow["PhyAddrline1"] = mcsPmtOwnerAddrDto.AddrLine1 + "," + mcsPmtOwnerAddrDto.City;
                 drow["PhyAddrline2"] = Constants.AppUtil.convertZipCode(mcsPmtOwnerAddrDto.Zip, mcsPmtOwnerAddrDto.Jur) + ", " + mcsPmtOwnerAddrDto.Jur + ", " + Constants.AppUtil.getCountryCode(mcsPmtOwnerAddrDto.Jur);
                 drow["YearDV"] = mcsPmtVehSupDtoLst.Count >= 1 ? mcsPmtVehSupDtoLst[0] != null ? mcsPmtVehSupDtoLst[0].ModelCcyy : String.Empty : String.Empty;
@@ -486,7 +487,7 @@ namespace EntServiceLayer.Standard.Util
                     }
                     else
                     {
-                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                     }
                 }
 
