@@ -82,9 +82,9 @@ namespace EntServiceLayer.Standard.Util
                 if (owner != null)
                 {
                     if (!StringUtil.isEmpty(owner.AddrLine1)) OwnerAdrs += owner.AddrLine1;
-                    // Unlike the registered address on line 59, the two owner address lines are
-                    // joined with no separator.
-                    if (!StringUtil.isEmpty(owner.AddrLine2)) OwnerAdrs += owner.AddrLine2;
+                    // As with the registered address above, the two owner address lines are
+                    // joined with a comma separator.
+                    if (!StringUtil.isEmpty(owner.AddrLine2)) OwnerAdrs += ", " + owner.AddrLine2;
                     if (!StringUtil.isEmpty(owner.City)) OwnerAdrs1 += owner.City;
                     if (!StringUtil.isEmpty(owner.Zip)) OwnerAdrs1 += " , " + appUtil.convertZipCode(owner.Zip, owner.Jur);
                     if (!StringUtil.isEmpty(owner.Jur)) OwnerAdrs1 += ", " + owner.Jur;
