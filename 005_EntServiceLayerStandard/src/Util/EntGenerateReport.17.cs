@@ -51,7 +51,7 @@ namespace EntServiceLayer.Standard.Util
 
                 entInvoiceDto = _EntInvoiceDao.fetchInvDtls(Convert.ToInt32(invoiceNo), "");
 
-                ProgramArea = entInvoiceDto.ProgramArea;
+                ProgramArea = entInvoiceDto != null ? entInvoiceDto.ProgramArea : string.Empty;
 
                 // The three program areas are alternatives. Only the O/O branch checks the amount
                 // due, and only the IRP branch needs rows in the payment dataset.
@@ -61,9 +61,9 @@ namespace EntServiceLayer.Standard.Util
                 {
                     path = Constants.ReportFolderPath.Enterprise.PaymentReceiptIRPOOPdfPath; ;
                     string ReportFilename = "";
-                    // The file name has one-second resolution, so two receipts generated in the
-                    // same second get the same path.
-                    ReportFilename = "Payment_Receipt_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".pdf";
+                    // The file name carries the time and a unique suffix, so two receipts generated
+                    // in the same second get different paths.
+                    ReportFilename = "Payment_Receipt_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + "_" + Guid.NewGuid().ToString("N") + ".pdf";
                     if (!System.IO.Directory.Exists(path))
                     {
                         System.IO.Directory.CreateDirectory(Constants.ReportFolderPath.Enterprise.PaymentReceiptIRPOOPdfPath);
@@ -116,6 +116,7 @@ namespace EntServiceLayer.Standard.Util
                             // two branches are otherwise the same.
                             if (webPaymentDtos[wpCt].PayType.Contains("CI"))
                             {
+                                ponMpgResponseDto = null;
                                 if (webPaymentDtos[wpCt].TransactionId != null && webPaymentDtos[wpCt].TransactionId != "")
                                 {
                                     ponMpgResponseDto = _mcsOnMpgResponseDao.getMcsOnMpgResponseDto(webPaymentDtos[wpCt].TransactionId);
@@ -171,7 +172,7 @@ namespace EntServiceLayer.Standard.Util
                                 // Only the first six characters of the workstation id are used as
                                 // the bank reference. An id of six characters or fewer gives an
                                 // empty reference.
-                                mpgResponseDto.RefNbr = (webPaymentDtos[wpCt].WorkstationId.Length > 6 ? Convert.ToString(webPaymentDtos[wpCt].WorkstationId?.Substring(0, 6)) : "");
+                                mpgResponseDto.RefNbr = (webPaymentDtos[wpCt].WorkstationId?.Length > 6 ? Convert.ToString(webPaymentDtos[wpCt].WorkstationId?.Substring(0, 6)) : "");
                                 mpgResponseDto.ConfirmationNbr = webPaymentDtos[wpCt].Auth;
                                 // Result2 is fixed to SUCCESS here, so the status chain below
                                 // always takes its first branch for these rows.
@@ -223,6 +224,7 @@ namespace EntServiceLayer.Standard.Util
                             }
                             else if (webPaymentDtos[wpCt].PayType.Contains("UI")) //Ticket 7336 - To get the CPG card payment details
                             {
+                                ponMpgResponseDto = null;
                                 if (webPaymentDtos[wpCt].TransactionId != null && webPaymentDtos[wpCt].TransactionId != "")
                                 {
                                     ponMpgResponseDto = _mcsOnMpgResponseDao.getMcsOnMpgResponseDto(webPaymentDtos[wpCt].TransactionId);
@@ -265,7 +267,7 @@ namespace EntServiceLayer.Standard.Util
                                 mpgResponseDto.CardNbr = webPaymentDtos[wpCt].CcMaskNbr;
                                 // Same six-character rule as the Canadian dollar reference: an id
                                 // of six characters or fewer gives an empty reference.
-                                mpgResponseDto.RefNbr = (webPaymentDtos[wpCt].WorkstationId.Length > 6 ? Convert.ToString(webPaymentDtos[wpCt].WorkstationId?.Substring(0, 6)) : "");
+                                mpgResponseDto.RefNbr = (webPaymentDtos[wpCt].WorkstationId?.Length > 6 ? Convert.ToString(webPaymentDtos[wpCt].WorkstationId?.Substring(0, 6)) : "");
                                 mpgResponseDto.ConfirmationNbr = webPaymentDtos[wpCt].Auth;
                                 mpgResponseDto.Result2 = "SUCCESS";//7225 - Set value to Result2 to apply correct transaction status
 
