@@ -187,14 +187,11 @@ namespace EntServiceLayer.Standard.Util
                                         {
                                             reason = reason.Substring(0, 25) + "...";
                                         }
-                                        reason = "Reason";
                                         dtrptdepfinancerow["Reason"] = reason;
                                         dtrptdepfinancerow["UserId"] = Userid;
                                     }
                                 }
                             }
-                            String reason1 = "Reason";
-                            dtrptdepfinancerow["Reason"] = reason1;
                             dtrptdepfinancerow["Key1"] = f;
                             // Key2 ties the detail row to its office id. It is left unset when the
                             // office lookup returned null.
@@ -249,8 +246,8 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         // Print was chosen but no delivery details were given, so an application
-                        // error is recorded on the local error list instead of a message.
-                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
+                        // error is recorded on the errors list instead of a message.
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
                     }
                 }
             }
