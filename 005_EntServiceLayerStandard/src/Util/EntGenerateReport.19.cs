@@ -328,9 +328,8 @@ namespace EntServiceLayer.Standard.Util
 
                             if (IsPrintRequired)
                             {
-                                // Printing without a printer records an error in a local list that
-                                // is never returned, so the caller does not see it; the success or
-                                // failure text is stored in message.
+                                // Printing without a printer records an error that is also stored
+                                // in message; the success or failure text is stored in message.
                                 if (StringUtil.IsNotNull(printer))
                                 {
                                     if (isSuccess)
@@ -345,6 +344,7 @@ namespace EntServiceLayer.Standard.Util
                                 else
                                 {
                                     errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                                    message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                                 }
                             }
                         }
@@ -429,6 +429,7 @@ namespace EntServiceLayer.Standard.Util
                                 else
                                 {
                                     errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                                    message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                                 }
                             }
                         }
@@ -506,6 +507,7 @@ namespace EntServiceLayer.Standard.Util
                             else
                             {
                                 errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                                message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                             }
                         }
                     }
@@ -623,6 +625,7 @@ namespace EntServiceLayer.Standard.Util
                             else
                             {
                                 errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                                message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                             }
                         }
                     }
