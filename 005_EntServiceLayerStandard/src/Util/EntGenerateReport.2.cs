@@ -83,7 +83,7 @@ namespace EntServiceLayer.Standard.Util
 							// trimmed length is 10 is printed as 3-3-4 digits, e.g. 5551234567
 							// becomes 555-123-4567. Any other phone is printed as stored.
 							locationAddress = locationTitle1 + ", " + locationDto.Address + ", " + locationDto.City + " " + locationDto.Jur + " " + AppUtil.convertZipCode(locationDto.PostCd, locationDto.Jur) + ", " +
-								(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Substring(0, 3) + "-" + locationDto.PhoneNo.Substring(3, 3) + "-" + locationDto.PhoneNo.Substring(6) : locationDto.PhoneNo);
+								(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Trim().Substring(0, 3) + "-" + locationDto.PhoneNo.Trim().Substring(3, 3) + "-" + locationDto.PhoneNo.Trim().Substring(6) : locationDto.PhoneNo);
 							ocationAddressArry = locationAddress.Split(',');
 						}
 					}
@@ -171,7 +171,7 @@ namespace EntServiceLayer.Standard.Util
 					String locationTitle1 = String.Empty;
 					locationTitle1 = locationDto.LocName;
 					string locationAddress = locationTitle1 + ", " + locationDto.Address + ", " + locationDto.City + " " + locationDto.Jur + " " + AppUtil.convertZipCode(locationDto.PostCd, locationDto.Jur) + ", " +
-									(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Substring(0, 3) + "-" + locationDto.PhoneNo.Substring(3, 3) + "-" + locationDto.PhoneNo.Substring(6) : locationDto.PhoneNo);
+									(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Trim().Substring(0, 3) + "-" + locationDto.PhoneNo.Trim().Substring(3, 3) + "-" + locationDto.PhoneNo.Trim().Substring(6) : locationDto.PhoneNo);
 
 					string[] ocationAddressArry = locationAddress.Split(',');
 					
@@ -340,7 +340,7 @@ namespace EntServiceLayer.Standard.Util
 						{
 							locationTitle1 = locationDto.LocName;
 							locationAddress = locationTitle1 + ", " + locationDto.Address + ", " + locationDto.City + " " + locationDto.Jur + " " + AppUtil.convertZipCode(locationDto.PostCd, locationDto.Jur) + ", " +
-								(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Substring(0, 3) + "-" + locationDto.PhoneNo.Substring(3, 3) + "-" + locationDto.PhoneNo.Substring(6) : locationDto.PhoneNo);
+								(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Trim().Substring(0, 3) + "-" + locationDto.PhoneNo.Trim().Substring(3, 3) + "-" + locationDto.PhoneNo.Trim().Substring(6) : locationDto.PhoneNo);
 							ocationAddressArry = locationAddress.Split(',');
 						}
 					}
@@ -415,7 +415,7 @@ namespace EntServiceLayer.Standard.Util
 					String locationTitle1 = String.Empty;
 					locationTitle1 = locationDto.LocName;
 					string locationAddress = locationTitle1 + ", " + locationDto.Address + ", " + locationDto.City + " " + locationDto.Jur + " " + AppUtil.convertZipCode(locationDto.PostCd, locationDto.Jur) + ", " +
-									(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Substring(0, 3) + "-" + locationDto.PhoneNo.Substring(3, 3) + "-" + locationDto.PhoneNo.Substring(6) : locationDto.PhoneNo);
+									(locationDto.PhoneNo.Trim().Length == 10 ? locationDto.PhoneNo.Trim().Substring(0, 3) + "-" + locationDto.PhoneNo.Trim().Substring(3, 3) + "-" + locationDto.PhoneNo.Trim().Substring(6) : locationDto.PhoneNo);
 
 					string[] ocationAddressArry = locationAddress.Split(',');
 
