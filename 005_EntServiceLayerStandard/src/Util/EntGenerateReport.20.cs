@@ -176,12 +176,12 @@ namespace EntServiceLayer.Standard.Util
 
                         // Distinct keeps types in first-seen order of the unsorted table, which
                         // decides the order of the groups in the sheet.
-                        foreach (string escrowType in ds.Tables["PrePaid_Account"].AsEnumerable().Select(a => a.Field<string>("ESCROW_PAY_TYPE")).Distinct())
+                        foreach (string escrowType in ds.Tables["PrePaid_Account"].AsEnumerable().Select(a => a.Field<string>("ESCROW_PAY_TYPE")).Distinct(StringComparer.OrdinalIgnoreCase))
                         {
                             decimal subTotal = 0.00M;
-                            // Rows are matched to the distinct type ignoring case, so types
-                            // differing only by case are collected twice and their amounts are
-                            // added to the grand total once per pass. CopyToDataTable throws on an
+                            // Rows are matched to the distinct type ignoring case, and types are
+                            // made distinct ignoring case too, so each row is collected and
+                            // added to the grand total once. CopyToDataTable throws on an
                             // empty sequence, but each type comes from the table itself, so at
                             // least one row always matches.
                             DataTable copyTable = ds.Tables["PrePaid_Account"].AsEnumerable().Where(b => StringUtil.equalsIgnoreCase(b.Field<string>("ESCROW_PAY_TYPE"), escrowType)).OrderBy(a => a.Field<decimal?>("AmountDepositedSum")).CopyToDataTable();
