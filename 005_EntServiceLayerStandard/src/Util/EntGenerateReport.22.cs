@@ -251,7 +251,7 @@ namespace EntServiceLayer.Standard.Util {
                                 excelFile.getCell(rowIndex, 0);
                                 // Blank or null strings are written as empty text so every detail
                                 // cell is filled.
-                                excelFile.setCellValue(StringUtil.isNotBlank(prepaidAccount.Field<string>("BUS_NAME")) ? prepaidAccount.Field<string>("BUS_NAME") : string.Empty);
+                                excelFile.setCellValue(StringUtil.isNotBlank(prepaidAccount.Field<string>("CAN")) ? prepaidAccount.Field<string>("CAN") : string.Empty);
                                 excelFile.setCellStyle(normalFontArial10, leftTxt, true);
 
                                 excelFile.getCell(rowIndex, 1);
