@@ -334,9 +334,9 @@ namespace EntServiceLayer.Standard.Util
                 s = Constants.IrpSettings.WaterMarkTxt;
                 drTitle_header3["watermark"] = s;
                 dtReport_header3.Rows.Add(drTitle_header3);
-                // Detail rows are written only for more than one result. With exactly one result
-                // the report shows only the date range and ExactLenthData stays false.
-                if (activityLogDto.Count() > 1)
+                // Detail rows are written when there is at least one result. With no result the
+                // report shows only the date range and ExactLenthData stays false.
+                if (activityLogDto.Count() > 0)
                 {
                     for (int i = 0; i < activityLogDto.Length; i++)
                     {
