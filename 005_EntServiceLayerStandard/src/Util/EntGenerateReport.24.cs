@@ -487,8 +487,8 @@ namespace EntServiceLayer.Standard.Util
                     loadExport = Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PaymentCancellation, detailsDataSet, String.Empty, String.Empty, printFileName, IsPrintRequired, ExportFormatType.PortableDocFormat, detailsDataSet, printer);
                     if (IsPrintRequired)
                     {
-                        // Without a printer, an error is added to a local ErrorDto that is never
-                        // returned. The caller sees only the file name.
+                        // Without a printer, an error is added to a local ErrorDto and is also
+                        // set as the message, as the other outcomes are.
                         if (StringUtil.IsNotNull(printer))
                         {
                             if (loadExport)
@@ -503,6 +503,7 @@ namespace EntServiceLayer.Standard.Util
                         else
                         {
                             ErrorDto.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
+                            message = Convert.ToString(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
                         }
                     }
                 }
