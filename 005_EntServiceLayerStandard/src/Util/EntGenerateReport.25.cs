@@ -124,9 +124,9 @@ namespace EntServiceLayer.Standard.Util
                 fileObj.setCellStyleToMergedCell(merged_3, fontTitle, cellFormat_3, true);
                 rowCount++;
                 //Title
-                fileObj.getCell(rowCount, 1);
+                fileObj.getCell(rowCount, 0);
                 fileObj.setCellValue(AppResources.lblSupplement.ToUpper() + AppResources.lblcolon + AppResources.lblPaymentCancel);
-                // The merge covers columns 0-1 while the text was set in column 1. The merged
+                // The merge covers columns 0-1 and the text is set in column 0. The merged
                 // region keeps the upper-left cell's content, so the visible text depends on this
                 // pairing.
                 CellRangeAddress merged_4 = fileObj.mergeCell(rowCount, 0, rowCount, 1);
@@ -392,7 +392,7 @@ namespace EntServiceLayer.Standard.Util
                                             // application-type group. drPrev is reset to null for
                                             // each group, so the first row of a group is never
                                             // compared across a group boundary.
-                                            if (drPrev != null && dr["flag"] == drPrev["flag"])
+                                            if (drPrev != null && dr.Field<string>("flag") != null && dr.Field<string>("flag") == drPrev.Field<string>("flag"))
                                             {
                                                 // rowCount has not been advanced yet, so rowCount -
                                                 // 1 is the row written for drPrev. This rewrites
