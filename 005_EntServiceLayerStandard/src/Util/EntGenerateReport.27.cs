@@ -243,7 +243,7 @@ namespace EntServiceLayer.Standard.Util
 
                         // The French wording is chosen only when CredLangPref equals the FRENCH
                         // constant. Any other value gives English.
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "SUPPRIMER UN VÉHICULE";
                         }
@@ -256,7 +256,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         dr[RefundNoticeCols.OtherRefund] = RefundReasonCd.STORED_CREDIT;
 
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "CRÉDIT ENREGISTRÉ À REMBOURSER";
                         }
@@ -269,7 +269,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         dr[RefundNoticeCols.OtherRefund] = RefundReasonCd.ERROR_CORRECTION;
 
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "CORRECTION D'ERREURS";
                         }
@@ -282,7 +282,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         dr[RefundNoticeCols.OtherRefund] = RefundReasonCd.CANCEL_PAYMENT;
 
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "ANNULER LE PAIEMENT";
                         }
@@ -295,7 +295,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         dr[RefundNoticeCols.OtherRefund] = RefundReasonCd.PREPAID;
 
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "PAIEMENT ANTICIPÉ";
                         }
@@ -308,7 +308,7 @@ namespace EntServiceLayer.Standard.Util
                     {
                         dr[RefundNoticeCols.OtherRefund] = RefundReasonCd.AUDIT;
 
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "VÉRIFICATION";
                         }
@@ -320,7 +320,7 @@ namespace EntServiceLayer.Standard.Util
                     else if (StringUtil.equalsIgnoreCase(approvedRefund.ReasonCode, RefundReasonCd.CANCEL_PERMIT))
                     {
                         dr[RefundNoticeCols.OtherRefund] = RefundReasonCd.CANCEL_PERMIT;
-                        if (entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH))
+                        if (LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref))
                         {
                             dr[RefundNoticeCols.RefundType] = "ANNULER LE PERMIS";
                         }
@@ -486,7 +486,7 @@ namespace EntServiceLayer.Standard.Util
                 // "O/O" always uses the O&O template, whatever the language. For other areas, the
                 // French template is chosen by the client's language preference.
                 Constants.AppUtil.reportLoadAndExportToDisk(false, false,
-                        programArea.Equals("O/O") ? Urls.CrystalRepots.OORefundNotice : entClientDto.CredLangPref.Equals(LanguagePreferences.FRENCH) ? Urls.CrystalRepots.IRPRefundNoticeFr : Urls.CrystalRepots.IRPRefundNotice,
+                        programArea.Equals("O/O") ? Urls.CrystalRepots.OORefundNotice : LanguagePreferences.FRENCH.Equals(entClientDto?.CredLangPref) ? Urls.CrystalRepots.IRPRefundNoticeFr : Urls.CrystalRepots.IRPRefundNotice,
                         dsTemp, String.Empty, String.Empty, exportPath, false);
             }
             catch (Exception e)
