@@ -71,7 +71,8 @@ namespace EntServiceLayer.Standard.Util
                     // Office IDs come from the month-to-date deposits first, followed by any
                     // daily-only offices. Each office appears once, so each gets one row. For
                     // example, deposits {A,A,B} and daily {B,C} give [A,B,C].
-                    locationList = officeDepoHash.Select(p => p.OfficeId).Distinct().ToList();
+                    locationList = officeDepoHash == null ? new List<string>() : officeDepoHash.Select(p => p.OfficeId).Distinct().ToList();
+                    if (officeDailyHash != null)
                     locationList.AddRange(officeDailyHash.Where(dto => !locationList.Contains(dto.OfficeId)).Select(dto => dto.OfficeId).Distinct().ToList());                   
                     // For each office, every list is scanned in full and matched by OfficeId. This
                     // costs offices × rows per list.
@@ -305,7 +306,7 @@ namespace EntServiceLayer.Standard.Util
                         }
                         else if (delType == "C")
                         {
-                            AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.BankDepositControl, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat);
+                            AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.BankDepositControl, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.CharacterSeparatedValues);
                         }
                     }
                     else
@@ -340,7 +341,7 @@ namespace EntServiceLayer.Standard.Util
                         if (delType == "E" || delType == "D")
                             AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.BankDepositControlForAll, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat);
                         else if (delType == "C")
-                            AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.BankDepositControlForAll, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.PortableDocFormat);
+                            AppUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.BankDepositControlForAll, dataSet, string.Empty, string.Empty, fileName, false, ExportFormatType.CharacterSeparatedValues);
                     }
                     
                 }
