@@ -102,8 +102,9 @@ namespace EntServiceLayer.Standard.Util
                         string locationName = string.Empty;
                         CdLocationDto oCdLocationDto = null;
                         // The location name comes from the office of the first matching pay type,
-                        // so the list must have at least one entry here.
-                        oCdLocationDto = _CdLocationQueryService.getCdLocationDto(ListCreditCardDeposit[0].OfficeId);
+                        // when there is one.
+                        if (ListCreditCardDeposit.Count > 0)
+                            oCdLocationDto = _CdLocationQueryService.getCdLocationDto(ListCreditCardDeposit[0].OfficeId);
                         if (oCdLocationDto != null)
                         {
                             locationName = oCdLocationDto.LocName;
