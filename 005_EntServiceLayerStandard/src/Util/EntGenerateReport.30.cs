@@ -22,8 +22,8 @@ namespace EntServiceLayer.Standard.Util
             foreach (TransactionInquiryDetailVO transactionInquiryDetailVO in transactionInquiryDetailVOs)
             {
                 #region CashDrawerTrans
-                // No drawer row is added when CashdrDto is null, but the data rows below still
-                // read CashdrDto.CashDrId.
+                // No drawer row is added when CashdrDto is null, and the US data rows below
+                // then leave their CashDrId blank.
                 if (transactionInquiryDetailVO.CashdrDto != null)
                 {
                     DataTable cashDrawerTrans = ds.Tables["CashDrawerTrans"];
@@ -125,7 +125,10 @@ namespace EntServiceLayer.Standard.Util
                             newRowCa["CartId"] = cashdrawerRecord.CartId.ToString();
                             newRowUs["CartIdUs"] = cashdrawerRecord.CartId.ToString();
                             // Only the US row gets the drawer id.
-                            newRowUs["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
+                            if (transactionInquiryDetailVO.CashdrDto != null)
+                            {
+                                newRowUs["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
+                            }
                             newRowCa["PaymentAccNo"] = cashdrawerRecord.Can.ToString();
                             newRowUs["PaymentAccNoUs"] = cashdrawerRecord.Can.ToString();
                             newRowCa["PayerName"] = cashdrawerRecord.Name;
@@ -166,12 +169,13 @@ namespace EntServiceLayer.Standard.Util
                                 if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(TransactionKeyCode, "TITLE"))
                                 {
                                     // Takes the last ';' segment and its text after the first ':',
-                                    // then replaces every occurrence of that text in the key with
-                                    // its description, e.g. "TITLE;A:X;F:5" becomes "TITLE;A:X;F:"
+                                    // then replaces that text in the last segment with its
+                                    // description, e.g. "TITLE;A:X;F:5" becomes "TITLE;A:X;F:"
                                     // followed by the description of "5".
                                     string currentValue = transKeyrec.Split(';')[transKeyrec.Split(';').Count() - 1].Split(':')[1];
                                     string Code = _CodeTableQueryService.getCodeTableDesc("TTLFUNCTION", currentValue, context.UserLanguagePref);
-                                    transKeyrec = transKeyrec.Replace(currentValue, Code);
+                                    int valueStart = transKeyrec.IndexOf(':', transKeyrec.LastIndexOf(';') + 1) + 1;
+                                    transKeyrec = transKeyrec.Substring(0, valueStart) + Code + transKeyrec.Substring(valueStart + currentValue.Length);
                                 }
                                 var transKeytext1 = "";
                                 // Same separator rule as the descriptions: ", " after every key
