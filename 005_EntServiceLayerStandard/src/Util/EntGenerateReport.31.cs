@@ -70,6 +70,8 @@ namespace EntServiceLayer.Standard.Util
                 }
                 else if (StringUtil.equalsIgnoreCase(appType, "PRMT"))
                 {
+                    Dictionary<string, string> INVTYPEDic = _CodeTableQueryService.getAllCodeTable("INVTYPE", context.UserLanguagePref);
+                    selectList = AppUtil.getSelectListItemsWithCode(INVTYPEDic, false, "");
                     selectList = selectList.Where(a => a.Value == "CC" || a.Value == "GV" || a.Value == "ST" || a.Value == "TM" || a.Value == "TMQ").ToList();
                 }
                 else if (StringUtil.equalsIgnoreCase(appType, Constants.CMV_FLEET_TYPES.INTRASTATE))
@@ -255,23 +257,24 @@ namespace EntServiceLayer.Standard.Util
 
                         // The chosen type code is turned into its description for display.
                         // Application types not named here keep the value as passed in.
+                        string invTypeDesc = invType;
                         if (!StringUtil.equalsIgnoreCaseOr(invType, AppResources.lblSelect) || (StringUtil.isNotBlank(invType)))
                         {
                             if (StringUtil.equalsIgnoreCase(appType, "IRP"))
                             {
-                                invType = _CodeTableQueryService.getCodeTableDesc("IRPINVTYPE", invType, LanguagePreferences.ENGLISH);
+                                invTypeDesc = _CodeTableQueryService.getCodeTableDesc("IRPINVTYPE", invType, LanguagePreferences.ENGLISH);
                             }
                             else if (StringUtil.equalsIgnoreCase(appType, "IFTA"))
                             {
-                                invType = _CodeTableQueryService.getCodeTableDesc("IFTINVTYPE", invType, LanguagePreferences.ENGLISH);
+                                invTypeDesc = _CodeTableQueryService.getCodeTableDesc("IFTINVTYPE", invType, LanguagePreferences.ENGLISH);
                             }
                             else if (StringUtil.equalsIgnoreCase(appType, "OPA"))
                             {
-                                invType = _CodeTableQueryService.getCodeTableDesc("OPAINVTYPE", invType, LanguagePreferences.ENGLISH);
+                                invTypeDesc = _CodeTableQueryService.getCodeTableDesc("OPAINVTYPE", invType, LanguagePreferences.ENGLISH);
                             }
                         }
                         // An empty type or the Select placeholder is shown as ALL.
-                        dr["FleetExpMnYr"] = invType == "" ? AppResources.lblAll.ToUpper() : ((invType == AppResources.lblSelect) ? AppResources.lblAll.ToUpper() : invType);
+                        dr["FleetExpMnYr"] = invTypeDesc == "" ? AppResources.lblAll.ToUpper() : ((invTypeDesc == AppResources.lblSelect) ? AppResources.lblAll.ToUpper() : invTypeDesc);
                         // The application code is shown as its description for owner-operator
                         // permits and intrastate. Any other code is shown as passed in.
                         dr["FleetExpYr"] = appType == string.Empty ? string.Empty : (appType == "PRMT" ? Constants.CMVFleetTypesDesc.OO : (appType == Constants.CMV_FLEET_TYPES.INTRASTATE ? Constants.CMVFleetTypesDesc.INTRASTATE : appType));
