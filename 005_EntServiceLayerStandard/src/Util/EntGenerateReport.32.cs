@@ -253,7 +253,7 @@ namespace EntServiceLayer.Standard.Util
                 }
                 // Printing is requested only when the delivery type is "P". The export to disk
                 // happens either way.
-                IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
+                IsPrintRequired = elecDelType == "P" ? true : false;
                 isReportExported = AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.RemainingInventoryReport, inventoryCountReport, string.Empty, string.Empty, filePath, IsPrintRequired, ExportFormatType.PortableDocFormat, inventoryCountReport, printer);
 
                 if (IsPrintRequired)
