@@ -191,13 +191,14 @@ namespace EntServiceLayer.Standard.Util
                 // The barcode address is looked up again from whichever account number the
                 // branches above stored. It takes the mailing address ("M") first and the physical
                 // address ("P") as fallback.
-                int accCanRow = int.Parse(rowTitaniumCardsBatch["AccountNbr"].ToString());
-                var entClientAddressesNew = _entClientQueryService.getAddrByCAN(accCanRow);
-                var addressDetailsNewl = entClientAddressesNew.FirstOrDefault(a => a.addrType == "M");
+                int accCanRow;
+                bool hasAccCanRow = int.TryParse(rowTitaniumCardsBatch["AccountNbr"].ToString(), out accCanRow);
+                var entClientAddressesNew = hasAccCanRow ? _entClientQueryService.getAddrByCAN(accCanRow) : null;
+                var addressDetailsNewl = entClientAddressesNew?.FirstOrDefault(a => a.addrType == "M");
 
                 if (addressDetailsNewl == null)
                 {
-                    addressDetailsNewl = entClientAddressesNew.FirstOrDefault(a => a.addrType == "P");
+                    addressDetailsNewl = entClientAddressesNew?.FirstOrDefault(a => a.addrType == "P");
                 }
 
                 if (addressDetailsNewl != null)
