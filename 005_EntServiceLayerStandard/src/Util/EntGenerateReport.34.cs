@@ -131,10 +131,10 @@ namespace EntServiceLayer.Standard.Util
                         newRow["AmountPaid"] = mcsRefundDto.RefundMUsd;
                         newRow["RegName1"] = regName1;
                         newRow["RegName2"] = entClientDto.bussClient.dbaName;
-                        newRow["MailAddr1"] = clientAddressDto.addrlineOne;
-                        string addLne3 = clientAddressDto.city + (!StringUtil.isEmptyTrim(clientAddressDto.city ?? string.Empty) ? " " : " ") + clientAddressDto.juris + (!StringUtil.isEmptyTrim(clientAddressDto.juris ?? string.Empty) ? "  " : "  ") + AppUtil.convertZipCode(clientAddressDto.zip, clientAddressDto.juris);
+                        newRow["MailAddr1"] = clientAddressDto != null ? clientAddressDto.addrlineOne : string.Empty;
+                        string addLne3 = clientAddressDto != null ? clientAddressDto.city + (!StringUtil.isEmptyTrim(clientAddressDto.city ?? string.Empty) ? " " : " ") + clientAddressDto.juris + (!StringUtil.isEmptyTrim(clientAddressDto.juris ?? string.Empty) ? "  " : "  ") + AppUtil.convertZipCode(clientAddressDto.zip, clientAddressDto.juris) : string.Empty;
                         newRow["City"] = addLne3;
-                        newRow["Line1"] = clientAddressDto.country == "CA" ? AppResources.lblCanada.ToUpper() : string.Empty;
+                        newRow["Line1"] = clientAddressDto?.country == "CA" ? AppResources.lblCanada.ToUpper() : string.Empty;
                         newRow["AmountPaid"] = StringUtil.amtToString(mcsRefundDto.RefundMUsd, true);
                         newRow["PaidDate"] = StringUtil.DateToString(mcsRefundDto.RefundStatusDt);
                     }
@@ -208,9 +208,10 @@ namespace EntServiceLayer.Standard.Util
                 // branch that fills the row decides which account gets the address barcode. The
                 // barcode address is looked up again from this parsed value, not taken from the
                 // branch above.
-                int account = int.Parse(newRow["AccountNbr"].ToString());
+                int account;
+                bool hasAccount = int.TryParse(newRow["AccountNbr"].ToString(), out account);
 
-                List<EntClientAddressDto> clientAddresDtoLst = _entClientQueryService.getAddrByCAN(account);
+                List<EntClientAddressDto> clientAddresDtoLst = hasAccount ? _entClientQueryService.getAddrByCAN(account) : new List<EntClientAddressDto>();
                 EntClientAddressDto entClientAddressDto = clientAddresDtoLst.FirstOrDefault(a => a.addrType == "M");
                 if (entClientAddressDto == null)
                     entClientAddressDto = clientAddresDtoLst.FirstOrDefault(a => a.addrType == "P");
