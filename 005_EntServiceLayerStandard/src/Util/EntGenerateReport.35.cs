@@ -99,9 +99,9 @@ namespace EntServiceLayer.Standard.Util
                         // parts leave no double gaps. For example, "1 Main St", "Town", "XX" and
                         // zip 12345 give "1 Main St Town XX " followed by the converted zip.
                         drReportItem["PhysicalAddr"] = entClientAddress != null ? entClientAddress.addrlineOne + " " + entClientAddress.city + (!StringUtil.isEmptyTrim(entClientAddress.city ?? String.Empty) ? " " : "") + entClientAddress.juris + (!StringUtil.isEmptyTrim(entClientAddress.juris ?? String.Empty) ? " " : "") + AppUtil.convertZipCode(entClientAddress.zip, entClientAddress.juris) : String.Empty;
-                        drReportItem["LegalNameRefund"] = entClientDto.bussClient.BussName;
+                        drReportItem["LegalNameRefund"] = entClientDto == null ? string.Empty : entClientDto.bussClient.BussName;
                         drReportItem["DBAName"] = entClientDto == null ? string.Empty : entClientDto.bussClient.dbaName == "" ? string.Empty : entClientDto.bussClient.dbaName;
-                        drReportItem["TIN"] = entClientDto.tin;
+                        drReportItem["TIN"] = entClientDto == null ? string.Empty : entClientDto.tin;
                         drReportItem["AccountNbr"] = mvCustCrEscrowDto.Can;
                         // The dictionary indexer throws KeyNotFoundException for an unknown
                         // EscrowPayType. The catch below wraps that and stops the whole report.
@@ -120,9 +120,9 @@ namespace EntServiceLayer.Standard.Util
                             entClientAddress = entClientAddresses.FirstOrDefault(a => a.addrType == "P");
                         }
                         drReportItem["PhysicalAddr"] = entClientAddress != null ? entClientAddress.addrlineOne + " " + entClientAddress.city + (!StringUtil.isEmptyTrim(entClientAddress.city ?? String.Empty) ? " " : "") + entClientAddress.juris + (!StringUtil.isEmptyTrim(entClientAddress.juris ?? String.Empty) ? " " : "") + AppUtil.convertZipCode(entClientAddress.zip, entClientAddress.juris) : String.Empty;
-                        drReportItem["LegalNameRefund"] = entClientDto.bussClient.BussName;
+                        drReportItem["LegalNameRefund"] = entClientDto == null ? string.Empty : entClientDto.bussClient.BussName;
                         drReportItem["DBAName"] = entClientDto == null ? string.Empty : entClientDto.bussClient.dbaName == "" ? string.Empty : entClientDto.bussClient.dbaName;
-                        drReportItem["TIN"] = entClientDto.tin;
+                        drReportItem["TIN"] = entClientDto == null ? string.Empty : entClientDto.tin;
                         drReportItem["AccountNbr"] = finReferenceNbr;
                         // In this branch the description comes from the refund's own type
                         // indicator, not from an escrow pay type.
@@ -426,18 +426,18 @@ namespace EntServiceLayer.Standard.Util
                                 // Pay types are compared without their first two characters. A
                                 // value shorter than two characters throws
                                 // ArgumentOutOfRangeException.
+                                int headerPos = 0;
                                 foreach (string payTypeDesc in USPayTypeLangMap.Values)
                                 {
+                                    headerPos++;
                                     string s = payTypeDesc.Substring(2);
                                     string s1 = depositCashDrawerVO.PayType.Substring(2);
 
                                     if (s.Equals(s1))
                                     {
-                                        // Columns are numbered by the order in which matches
-                                        // occur, not by a pay type's position in the header. A pay
-                                        // type with no match shifts the later amounts one column
-                                        // to the left.
-                                        payTypeCount++;
+                                        // Columns are numbered by the pay type's position in the
+                                        // header.
+                                        payTypeCount = headerPos;
                                         dataRowCashTrans["PayTypeUs" + payTypeCount.ToString()] = StringUtil.amtToString(depositCashDrawerVO.TotAmt, true);
                                         break;
                                     }
