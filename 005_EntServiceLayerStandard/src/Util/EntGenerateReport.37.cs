@@ -246,10 +246,9 @@ namespace EntServiceLayer.Standard.Util
                 excelUtility.setCellValue(item.FleetEffDt);
                 excelUtility.setCellStyle(currentRowPropFont, leftAlignedCell, true);
 
-                // In the data rows, the Cntycd cell depends only on the base jurisdiction, not on
-                // the application. For an IFTA sample outside DC, it fills the column headed
-                // "City".
-                if (!(StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC")))
+                // In the data rows, the Cntycd cell follows the same rule as the City/County
+                // header. For an IFTA sample, it fills the column headed "City".
+                if (mcsAuditSamplingDto.Application == "IFTA" || !(StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC")))
                 {
                     excelUtility.getCell(isrowcount, columnIndex++);
                     excelUtility.setCellValue(item.Cntycd);
@@ -294,7 +293,7 @@ namespace EntServiceLayer.Standard.Util
                 excelUtility.setCellValue(item.FleetEffDt);
                 excelUtility.setCellStyle(currentRowPropFont, leftAlignedCell, true);
 
-                if (!(StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC")))
+                if (mcsAuditSamplingDto.Application == "IFTA" || !(StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC")))
                 {
                     excelUtility.getCell(isrowcount, columnIndex++);
                     excelUtility.setCellValue(item.Cntycd);
@@ -337,7 +336,7 @@ namespace EntServiceLayer.Standard.Util
                 excelUtility.setCellValue(item.FleetEffDt);
                 excelUtility.setCellStyle(currentRowPropFont, leftAlignedCell, true);
 
-                if (!(StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC")))
+                if (mcsAuditSamplingDto.Application == "IFTA" || !(StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC")))
                 {
                     excelUtility.getCell(isrowcount, columnIndex++);
                     excelUtility.setCellValue(item.Cntycd);
