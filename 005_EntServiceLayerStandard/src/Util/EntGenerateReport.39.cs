@@ -418,11 +418,14 @@ public partial class EntGenerateReport
                 }
                 // The loop leaves the last range open, so it is closed and stored here after all
                 // users and types are done.
-                dto.Total = num;
-                if (dto.ProdStatusInd.Equals("RDY"))
-                    dto.NxtAvlId = getnxtAvlInv(dto, tempinvDto);
+                if (num > 0)
+                {
+                    dto.Total = num;
+                    if (dto.ProdStatusInd.Equals("RDY"))
+                        dto.NxtAvlId = getnxtAvlInv(dto, tempinvDto);
 
-                tempinvDto.Add(dto);
+                    tempinvDto.Add(dto);
+                }
 
                 foreach (var obj in tempinvDto)
                 {
@@ -507,9 +510,10 @@ public partial class EntGenerateReport
                 }
                 else
                 {
-                    // This error goes into a local collection that is never returned, so the
-                    // caller does not see it.
+                    // The local error collection is never returned, so the error is also put
+                    // in message for the caller.
                     appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                    message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                 }
             }
         }
