@@ -478,6 +478,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.IRPPAY67);
                     }
                 }
             }
