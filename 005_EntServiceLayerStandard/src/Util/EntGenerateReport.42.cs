@@ -271,7 +271,7 @@ namespace EntServiceLayer.Standard.Util
                     relativepath = path + reportFileName;
                     // For printing, the success message depends on whether the export reported
                     // success. A missing printer name adds an application error to a local list
-                    // that is never returned from this method.
+                    // and sets the same text as the message.
                     elecDelDetails = printerName;
                     if (IsPrintRequired)
                     {
@@ -293,6 +293,7 @@ namespace EntServiceLayer.Standard.Util
                             appErrors.addAppError(
                                 UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67)
                             );
+                            message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                         }
                     }
                 }
