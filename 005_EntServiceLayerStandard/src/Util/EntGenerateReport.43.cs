@@ -30,10 +30,10 @@ namespace EntServiceLayer.Standard.Util
 
             string filePath = string.Empty;
             // The name is the folder path, a fixed prefix, the date as yyyyMMdd, an underscore,
-            // then the time as hhmmssfff. The time part is always nine digits, for example
+            // then the time as HHmmssfff on a 24-hour clock. The time part is always nine digits, for example
             // 0930150420 gives 093015042 after trimming to milliseconds. Two reports started
             // within the same millisecond share this base name.
-            string rangeName = tempPath + "ENT_Roles_Functions_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string rangeName = tempPath + "ENT_Roles_Functions_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // The base name is completed with the XLS suffix and the requesting user's id. This
             // keeps reports from different users apart even when their timestamps match.
             filePath = Constants.AppUtil.getReportFileName(rangeName, Constants.CredentialFileSuffix.XLS, context.UserId);
@@ -141,7 +141,7 @@ namespace EntServiceLayer.Standard.Util
                             // DataSet. It can yield at most one group, because rows are filtered
                             // to this role's key first.
                             var groupquery1 = from a in ds.Tables["WidgetInfo"].AsEnumerable()
-                                              where a.Field<String>("User").Equals(role.Key)
+                                              where String.Equals(a.Field<String>("User"), role.Key)
                                               group a by a.Field<String>("User");
 
                             // Leaves one blank row between the previous role's block and this
