@@ -382,7 +382,7 @@ namespace EntServiceLayer.Standard.Util
                                     dr["IRPFEES"] = irpFees;
                                     dr["IFTAFEES"] = iftaFees;
                                     dr["PERMITFEES"] = permitFees;
-                                    dr["FUELTAXFEES"] = otherCardAmt;
+                                    dr["FUELTAXFEES"] = fueltaxFees;
                                     dr["USD_PREPAY"] = Prepay;
                                     dr["ESCROWDEPOSIT"] = escrowDeposit;
                                     // When cash is not allowed, the Cash column carries the ACH
@@ -409,11 +409,12 @@ namespace EntServiceLayer.Standard.Util
                                     dr["TaxCommission"] = taxCommission;
                                     dr["WireTransfer"] = wireTransfer;
                                     dr["PrePaid"] = prePaid;
-                                    dr["MoneyOrderAmt"] = vendorPayment;
+                                    dr["MoneyOrderAmt"] = moneyOrder + vendorPayment;
                                     mcsfinTrans.Rows.Add(dr);
                                 }
                                 catch
                                 {
+                                    throw;
                                 }
                             }
                         }
