@@ -204,7 +204,7 @@ namespace EntServiceLayer.Standard.Util {
                     ledgerSummDtos.AddRange(_MvWebPayDao.getWebSummaryFuelTaxReturnDtos(fromDate, toDate, officeID, StringUtil.getCommaSeparatedStringFromArray(paymentStatusInd.ToArray()), StringUtil.getCommaSeparatedStringFromArray(FT.ToArray())));
                 }
 
-                ledgerSummDtos.OrderBy(a => a.FinTrans).ToList();
+                ledgerSummDtos = ledgerSummDtos.OrderBy(a => a.FinTrans).ToList();
 
                 if (ReportType == "U")
                 {
@@ -216,6 +216,7 @@ namespace EntServiceLayer.Standard.Util {
                         // trimmed, so a null token here would throw.
                         if (ledgerSummDtos[i].webPayStat == "W" && ledgerSummDtos[i].token.Trim() != "")
                         {
+                            webPayErrors = new AppErrors();
                             var webPayDto = _MvWebPayDao.getWebPaymentDtoListUsingToken(ledgerSummDtos[i].token);
                             var webPaymentResponseDto = _webPaymentQueryService.WebPaymentGetPaymentInfo(context, webPayDto, webPayErrors);
 
@@ -225,7 +226,10 @@ namespace EntServiceLayer.Standard.Util {
                             // this token is dropped from the list.
                             if (Constants.AppUtil.extractErrors(webPayErrors) != null || StringUtil.isNotBlank(webPaymentResponseDto.ErrorMessage))
                             {
-                                ledgerSummDtos = ledgerSummDtos.Where(b => b.token.Trim() != ledgerSummDtos[i].token.Trim()).ToList();
+                                var removedToken = ledgerSummDtos[i].token.Trim();
+                                int removedUpToIndex = ledgerSummDtos.Take(i + 1).Count(b => b.token.Trim() == removedToken);
+                                ledgerSummDtos = ledgerSummDtos.Where(b => b.token.Trim() != removedToken).ToList();
+                                i -= removedUpToIndex;
 
                             }
 
