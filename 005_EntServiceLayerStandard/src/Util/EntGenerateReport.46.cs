@@ -103,7 +103,6 @@ namespace EntServiceLayer.Standard.Util
                                     // carries this amount, so the report shows it once rather than
                                     // once per cart or per cash drawer.
                                     feeCodeDistributionRow["TotalReconcileAdjustAmt"] = totalReconcileAdjustAmt * -1;
-                                    isFeeCodeFirstRow = true;
                                 }
                                 if (Constants.IsFeeCodeDistributionUsingThirdParty)
                                 {
@@ -169,6 +168,7 @@ namespace EntServiceLayer.Standard.Util
                                         feeCodeDistributionRow["FeeM"] = item.FeeAmt;
                                         feeCodeDistributionRow["FeeCode"] = item.EVREVANAccountCode + " " + item.Description;
                                         feeCodeDistributionDT.Rows.Add(feeCodeDistributionRow);
+                                        isFeeCodeFirstRow = true;
                                     }
                                 }
                                 else
@@ -220,6 +220,7 @@ namespace EntServiceLayer.Standard.Util
                                         var glynCodeAndDesc = serviceType != null ? " - " + serviceType.CdDesc : string.Empty;
                                         feeCodeDistributionRow["FeeCode"] = itemInv.GlCd + glynCodeAndDesc;
                                         feeCodeDistributionDT.Rows.Add(feeCodeDistributionRow);
+                                        isFeeCodeFirstRow = true;
                                     }
 
                                 }
