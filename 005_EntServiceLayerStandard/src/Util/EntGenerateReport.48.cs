@@ -214,7 +214,7 @@ namespace EntServiceLayer.Standard.Util
 
                 // The status message is set only when printing was requested. If no delivery
                 // details are present, an error goes to the local error list and the message field
-                // is left as it was.
+                // carries that error.
                 if (IsPrintRequired)
                 {
                     if (StringUtil.IsNotNull(ElectronicDeliveryDetails))
@@ -231,6 +231,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
 
