@@ -384,6 +384,7 @@ namespace EntServiceLayer.Standard.Util
                         }
                         else if (StringUtil.equalsIgnoreCase(colname, "UIESCLPG"))
                         {
+                            CashDrRow["LPGEscrow"] = tempAdjAmt;
                         }
                         else if (StringUtil.equalsIgnoreCase(colname, "UIESCCNG"))
                         {
