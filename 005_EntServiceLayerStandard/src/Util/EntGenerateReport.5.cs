@@ -317,9 +317,9 @@ namespace EntServiceLayer.Standard.Util
 
                     if (IsPrintRequired)
                     {
-                        // A print result message is set only when a printer name was supplied.
+                        // A print result message is set when a printer name was supplied.
                         // Without a printer, an application error is added to the local errors
-                        // collection instead.
+                        // collection and its text is set as the message.
                         if (StringUtil.IsNotNull(printer))
                         {
                             if (isPrint)
@@ -334,6 +334,7 @@ namespace EntServiceLayer.Standard.Util
                         else
                         {
                             errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                            message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                         }
 
                     }
