@@ -434,9 +434,9 @@ namespace EntServiceLayer.Standard.Util
                                     excelHelper.getCell(rowindex, 13);
                                     excelHelper.setCellValue(dr5.Field<decimal?>("ACHAdj") == null ? 0.00M : dr5.Field<decimal>("ACHAdj"));
                                     excelHelper.setCellStyle(fontVBold, rtalignNumberMoney, false);
-                                    // RemainingBalanceAdj and ACHAdj both feed ccTotal, so the
-                                    // footer cell in column 12 shows the sum of the two.
-                                    ccTotal = ccTotal + StringUtil.ConvertToDecimal(dr5.Field<decimal?>("ACHAdj"));
+                                    // ACHAdj feeds totvendorpaid, shown in the footer cell in
+                                    // column 13.
+                                    totvendorpaid = totvendorpaid + StringUtil.ConvertToDecimal(dr5.Field<decimal?>("ACHAdj"));
                                     AdjTotal = AdjTotal + StringUtil.ConvertToDecimal(dr5.Field<decimal?>("ACHAdj"));
 
                                     excelHelper.getCell(rowindex, 14);
@@ -646,9 +646,10 @@ namespace EntServiceLayer.Standard.Util
                             excelHelper.setCellStyle(fontV, hAlignRight, true);
                             rowindex = rowindex + 2;
 
-                            // totalAmount is declared outside every loop. If AmountDecimal, or
-                            // ReportInfo, has more than one row, each new summary block shows the
-                            // running sum so far, not the amount for that row alone.
+                            // totalAmount is declared outside every loop and starts again from
+                            // zero for each ReportInfo row. If AmountDecimal has more than one
+                            // row, each new summary block shows the running sum so far.
+                            totalAmount = 0.00M;
                             foreach (DataRow dr6 in ds.Tables["AmountDecimal"].Rows)
                             {
                                     
