@@ -484,7 +484,7 @@ namespace EntServiceLayer.Standard.Util
                         PMTContactName = entClientMailingAddressDto.AttnTo;
 
                     }
-                    else
+                    else if (entClientAddressDto != null)
                     {
                         PMTMailingAddress1 = entClientAddressDto.addrlineOne;
                         PMTMailingAddress2 = entClientAddressDto.city.Trim() + "  " + entClientAddressDto.juris.Trim() + "  " + AppUtil.convertZipCode(entClientAddressDto.zip, entClientAddressDto.juris.Trim());
@@ -505,7 +505,7 @@ namespace EntServiceLayer.Standard.Util
                 {
                     reportInforRow["AddressBarcodeImage"] = AppUtil.generateAddressBarcode(entClientMailingAddressDto.juris, entClientMailingAddressDto.zip, AddressBarcodeLocation, fileName);
                 }
-                else
+                else if (entClientAddressDto != null)
                 {
                     reportInforRow["AddressBarcodeImage"] = AppUtil.generateAddressBarcode(entClientAddressDto.juris, entClientAddressDto.zip, AddressBarcodeLocation, fileName);
                 }
