@@ -68,7 +68,7 @@ namespace EntServiceLayer.Standard.Util{
             EntClientAddressDto addr = null;
 				EntClientAddressDto mailingaddress = null;
             // Prefers the "M" address and falls back to the "P" address. If the list has only
-            // other address types, both are null and the fallback branch throws on mailingaddress.
+            // other address types, both are null and both mailing lines stay empty strings.
             // When the list is null or empty, both mailing lines stay empty strings.
             if (list != null && list.Count > 0)
             {
@@ -85,7 +85,7 @@ namespace EntServiceLayer.Standard.Util{
 						  mailingAddrline2 = addr.city.Trim() + "  " + addr.juris.Trim() + "  " + AppUtil.convertZipCode(addr.zip,addr.juris.Trim());
 						  //WEB - 16362 - End
 					 }
-					 else
+					 else if (mailingaddress != null)
 					 {
 					     // WEB -16362 - Start: set Account's physical address as MailingAddress line 1 and line 2, if mailing address is not present
 						  mailingAddrline1 = mailingaddress.addrlineOne;
