@@ -305,12 +305,12 @@ namespace EntServiceLayer.Standard.Util
                 int accountNumber = mcsMiscellaneousdto.AccountNbr;
                 ds = _MiscellaneousFeeQueryService.getMcsMiscellaneousDataSet(mcsMiscellaneousdto.AccountNbr, mcsMiscellaneousdto.InvoiceNbr,mcsMiscellaneousdto.SessionNbr);
                 cltDto = _entClientQueryService.getEntDetalsByCAN(accountNumber);
-                // With no address list, both addresses stay null, so addrDto is null below.
-                // First() throws when the list has no "P" entry.
+                // With no address list, both addresses stay null, so addrDto is null below and the
+                // address headers stay empty. A list with no "P" entry leaves the physical address null.
                 if (cltDto.address != null)
                 {
                     mailAddressDto = cltDto.address.Find(a => a.addrType.Equals("M"));
-                    physicalAddressDto = cltDto.address.Where(a => a.addrType.Equals("P")).First();
+                    physicalAddressDto = cltDto.address.Where(a => a.addrType.Equals("P")).FirstOrDefault();
                 }
                 // The mailing address is used only when its first line is not blank, and only then
                 // can Country be set ("CA" gives the upper-cased Canada caption). Otherwise the
@@ -325,10 +325,13 @@ namespace EntServiceLayer.Standard.Util
                     addrDto = physicalAddressDto;
                 }
 
-                Header1 = addrDto.addrlineOne;
-                Header2 = addrDto.addrlineTwo;
-                Header3 = addrDto.city + " " + addrDto.juris + "  " + AppUtil.convertZipCode(addrDto.zip, addrDto.juris);
-                ZipCode = addrDto.zip;
+                if (addrDto != null)
+                {
+                    Header1 = addrDto.addrlineOne;
+                    Header2 = addrDto.addrlineTwo;
+                    Header3 = addrDto.city + " " + addrDto.juris + "  " + AppUtil.convertZipCode(addrDto.zip, addrDto.juris);
+                    ZipCode = addrDto.zip;
+                }
 
 
                 DataSet dsT = new DataSet();
@@ -340,8 +343,8 @@ namespace EntServiceLayer.Standard.Util
                 dwr["Header1"] = Header1;
                 dwr["Header2"] = Header3;
                 // Invoice date and creating user are taken from the first invoice row.
-                dwr["FromDate"] = StringUtil.DateToString(StringUtil.ConvertToDateTime(ds.Tables[0].Rows[0]["INVOICE_DT"].ToString()));
-                dwr["UserID"] = ds.Tables[0].Rows[0]["CREATE_USERID"].ToString();
+                dwr["FromDate"] = ds.Tables[0].Rows.Count > 0 ? StringUtil.DateToString(StringUtil.ConvertToDateTime(ds.Tables[0].Rows[0]["INVOICE_DT"].ToString())) : string.Empty;
+                dwr["UserID"] = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["CREATE_USERID"].ToString() : string.Empty;
                 string txt = "";
                 txt = Constants.IrpSettings.WaterMarkTxt;
                 dwr["watermark"] = txt;
@@ -415,6 +418,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         errorList.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY67);
                     }
                 }
             }
