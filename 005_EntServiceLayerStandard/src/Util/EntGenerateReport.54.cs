@@ -520,6 +520,8 @@ namespace EntServiceLayer.Standard.Util
                     // The account and description come from the invoice when one exists. Otherwise
                     // they come from the escrow record, with "PP" and "SC" mapped to fixed
                     // descriptions.
+                    acctNo = 0;
+                    transDesc = string.Empty;
                     EntInvoiceDto entinvDtoo = this._EntInvoiceQueryService.fetchInvDtls(approvedRefund[index].InvoiceId);
                     if (entinvDtoo != null)
                     {
