@@ -167,11 +167,11 @@ namespace EntServiceLayer.Standard.Util
                                     short unitIdFleetShort = unitIdFleetStr[1] == "" ? Convert.ToInt16(-1) : Convert.ToInt16(unitIdFleetStr[1]);
 
                                     string[] vin = splitIRPTxn[4].Split(':');
-                                    // The value is parsed as a 16-bit short, so a value above
-                                    // 32767, such as the nine-digit sample in the comment above,
-                                    // throws OverflowException. The result is not used in the
-                                    // getFleet call below, but the parse still runs.
-                                    short vinShort = vin[1] == "" ? Convert.ToInt16(-1) : Convert.ToInt16(vin[1]);
+                                    // The value is parsed as a 32-bit int, so a nine-digit value
+                                    // such as the sample in the comment above fits. The result is
+                                    // not used in the getFleet call below, but the parse still
+                                    // runs.
+                                    int vinShort = vin[1] == "" ? Convert.ToInt32(-1) : Convert.ToInt32(vin[1]);
 
 
                                     // The fleet is looked up only by account id, account sequence
@@ -301,11 +301,10 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         // When there is no invoice, the account number comes from the escrow
-                        // record named by Escrow_Nbr. The escrow record is used on the next line
-                        // before the null checks further down, so a missing escrow record throws
-                        // there.
+                        // record named by Escrow_Nbr. A missing escrow record leaves entDtls null
+                        // and the account number 0.
                         MvCustCrEscrowDto _MvCustCrEscrowDto = _MvCustCrEscrowDao.getMvCustCrEscrowDto(approvedRefund[i].Escrow_Nbr);
-                        entDtls = _entClientQueryService.getEntDetalsByCAN(_MvCustCrEscrowDto.Can);
+                        entDtls = _MvCustCrEscrowDto != null ? _entClientQueryService.getEntDetalsByCAN(_MvCustCrEscrowDto.Can) : null;
 
                         row = dtPrescription.NewRow();
 
