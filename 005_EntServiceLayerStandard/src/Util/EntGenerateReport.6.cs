@@ -352,7 +352,7 @@ namespace EntServiceLayer.Standard.Util
                             else if (StringUtil.equalsIgnoreCase(appType, "F"))
                                 dr["AppType"] = "IFTA";
                             else if (StringUtil.equalsIgnoreCase(appType, "T"))
-                                dr["AppType"] = AppResources.lblDefaultTitleEnterprise.ToUpper();
+                                dr["AppType"] = AppResources.lblDefaultTitleFuelTax.ToUpper();
                             else if (StringUtil.equalsIgnoreCase(appType, "E"))
                                 dr["AppType"] = AppResources.lblDefaultTitleEnterprise.ToUpper();
                             else if (StringUtil.equalsIgnoreCase(appType, "H"))
@@ -789,8 +789,9 @@ namespace EntServiceLayer.Standard.Util
                             else
                             {
                                 // Printing was requested but no printer was given. The error is
-                                // added to a local collection.
+                                // added to a local collection and set as the message.
                                 appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                                message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                             }
                         }
                     }
@@ -847,6 +848,7 @@ namespace EntServiceLayer.Standard.Util
                             else
                             {
                                 appError.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                                message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
                             }
                         }
                     }
