@@ -352,12 +352,13 @@ namespace EntServiceLayer.Standard.Util
                         xls.setCellValue(dr.Field<string>("FINANCIAL_TRANS") == null ? string.Empty : dr.Field<string>("FINANCIAL_TRANS"));
                         xls.setCellStyle(customFont, leftAlignCellFormat);
 
-                        // This block writes its heading at the current row, and it starts without
-                        // first advancing rowInitialPos. The optional blocks depend on the flags
+                        // This block advances rowInitialPos before writing its heading, so the
+                        // heading starts on a new row. The optional blocks depend on the flags
                         // in Constants, so the number of rows and the final row position vary
                         // between deployments.
                         if (Constants.IsIFTAAppPresent)
                         {
+                            rowInitialPos++;
                             xls.getCell(rowInitialPos, 1);
                             xls.setCellValue("h.  " + AppResources.lblDefaultTitleIFTA.ToUpper() + AppResources.lblcolon);
                             xls.setCellStyle(customFontBold, rightAlignCellFormat);
