@@ -134,8 +134,14 @@ namespace EntServiceLayer.Standard.Util {
                         IsPrintRequired = ElectronicDeliveryType == "P" ? true : false;
                         error = Constants.AppUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.SummaryIntExtUser,
                             set, string.Empty, string.Empty, pdfPath, IsPrintRequired, ExportFormatType.PortableDocFormat, null, printer);
+                        // The export returns true when the file was written, despite the
+                        // flag's name, so a failed D or E export returns no path.
+                        if (!error && !IsPrintRequired) {
+                            pdfPath = string.Empty;
+                        }
                         // Status messages are set only when printing is requested. Without a
-                        // printer name, an application error is recorded instead of a message.
+                        // printer name, an application error is recorded and its text is set as
+                        // the message.
                         if (IsPrintRequired) {
                             if (StringUtil.IsNotNull(printer)) {
                                 if (error) {
@@ -145,6 +151,7 @@ namespace EntServiceLayer.Standard.Util {
                                 }
                             } else {
                                 appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
+                                message = Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67).Message;
                             }
                         }
                     } else if (delType == "X") {
