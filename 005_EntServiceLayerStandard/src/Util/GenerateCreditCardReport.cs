@@ -30,6 +30,8 @@ namespace EntServiceLayer.Standard.Util
     {
         private static AppLogger logger = new AppLogger(typeof(GenerateCreditCardReport));
 
+        private static readonly object resourceCultureLock = new object();
+
         private readonly IPaymentQueryService _paymentQueryService;
         /// <summary>
         /// This field is never set in this class, so the PDF export always receives false.
@@ -359,6 +361,8 @@ namespace EntServiceLayer.Standard.Util
             CultureInfo en = new CultureInfo("en-US");
             CultureInfo english = en;
 
+            lock (resourceCultureLock)
+            {
             try
             {
                 var dataFormatter = new DateFormatter(true);
@@ -448,6 +452,7 @@ namespace EntServiceLayer.Standard.Util
                 Utility.Standard.Resources.AppResources.Culture = StringUtil.equalsIgnoreCase(userLanguagePref, LanguagePreferences.ENGLISH) ? en : fr;
                 logger.fatal("Exception in GenerateCreditCardReport.generateCCPaymentExcelReport():" + ex);
                 throw new Exception("Exception in GenerateCreditCardReport.generateCCPaymentExcelReport():" + ex.Message, ex);
+            }
             }
             logger.info("Exiting GenerateCreditCardReport.generateCCPaymentExcelReport()");
 
