@@ -30,6 +30,7 @@ namespace EntServiceLayer.Standard.Util
         private string message = null;
         bool IsPrintRequired = false;
         static AppLogger logger = new AppLogger(typeof(GeneratePrePaidReport));
+        private static readonly object cultureLock = new object();
         private string elecDelType = null;
         private string elecDelDetails = null;
         private readonly GenerateCreditCardReport _GenerateCreditCardReport;
@@ -84,6 +85,8 @@ namespace EntServiceLayer.Standard.Util
             // down can never fire for them.
             var rowLimit = StringUtil.equalsIgnoreCase(delType, "X") ? Convert.ToInt32(UtilSettings.MaxLimitForExportData) : 0;
 
+            lock (cultureLock)
+            {
             try
             {
                 dataSet = _paymentQueryService.getDSForPrepaidDepositReport(fromDate, toDate, appType, accountNo, ref totalRowCount, rowLimit);
@@ -219,6 +222,7 @@ namespace EntServiceLayer.Standard.Util
                 AppResources.Culture = StringUtil.equalsIgnoreCase(userLanguagePref, LanguagePreferences.ENGLISH) ? English : french;
                 logger.fatal("Exception in GeneratePrePaidReport.getDSForPrepaidDepositReport():" + ex);
                 throw new Exception("Exception in GeneratePrePaidReport.getDSForPrepaidDepositReport():" + ex.Message, ex);
+            }
             }
 
             logger.info("Exiting GeneratePrePaidReport.getDSForPrepaidDepositReport()");
