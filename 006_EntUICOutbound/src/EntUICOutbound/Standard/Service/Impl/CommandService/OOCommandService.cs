@@ -110,9 +110,9 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
             try
             {
                 client = getNewClient();
-                // The task is not awaited, so the finally block may close the client while the
-                // call is still in flight. Remote errors do not reach this catch block.
-                client.saveAccountAsync(accountDtoAspx, contextAspx);
+                // Blocks until the call completes, so the finally block closes the client only
+                // afterwards. Remote errors arrive here wrapped in an AggregateException.
+                client.saveAccountAsync(accountDtoAspx, contextAspx).Wait();
             }
             catch (System.Exception ex)
             {
@@ -185,9 +185,9 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                 }
 
                 client = getNewClient();
-                // Not awaited, so the same rule applies as in saveAccount: remote faults are not
+                // Blocks until the call completes, as in saveAccount: remote faults are
                 // observed here.
-                client.UpdatePermitAccountDetailsAsync(contextAspx.convertToAspx(context), oDAccountDtoAspx.convertToAspx(oDAccountDto), srvcProviderDtosAspx.ToArray(), addressDtosAspx.ToArray());
+                client.UpdatePermitAccountDetailsAsync(contextAspx.convertToAspx(context), oDAccountDtoAspx.convertToAspx(oDAccountDto), srvcProviderDtosAspx.ToArray(), addressDtosAspx.ToArray()).Wait();
             }
             catch (System.Exception ex)
             {
@@ -235,15 +235,19 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                 PermitProxy.SessionContext contextAspx = new PermitProxy.SessionContext();
                 contextAspx = contextAspx.convertToAspx(context);
                 client = getNewClient();
-                // Not awaited, and this method has no finally block, so the client is never closed
-                // here.
-                client.insertMcsPermitContactsDtoListAsync(dtoList.ToArray(), entClientDtoAspx, contextAspx);
+                // Blocks until the call completes; the finally block closes the client
+                // afterwards.
+                client.insertMcsPermitContactsDtoListAsync(dtoList.ToArray(), entClientDtoAspx, contextAspx).Wait();
 
             }
             catch (System.Exception ex)
             {
                 logger.fatal("Exception in fetching OOServiceImpl.insertMcsPermitContactsDto():" + ex);
                 throw new System.Exception("Exception while OOServiceImpl.insertMcsPermitContactsDto() from database." + ex.Message, ex);
+            }
+            finally
+            {
+                AppUtil.closeWebServiceClient(client);
             }
             logger.debug("Ending OOCommandService.insertMcsPermitContactsDtoList()");
         }
