@@ -131,10 +131,15 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
             }
             finally
             {
-                // Close runs whether the call succeeded or threw. The client is null when the
-                // back-office branch skipped its creation.
+                // The channel is closed, or aborted when faulted, whether the call succeeded or
+                // threw. The client is null when the back-office branch skipped its creation.
                 if (client != null)
-                    client.Close();
+                {
+                    if (client.State == CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
+                }
             }
             logger.debug("Exiting WebUserCardPaymentServiceImpl.updateQueryPaymentTransaction()");
             return mcsOnMpgResponseDto;
@@ -304,7 +309,7 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                                 {
                                     mcsOnMpgResponseDto.AuthCd = queryPaymentRequestDto.QueryDto.GwyAuthCode;
                                     mcsOnMpgResponseDto.RefNbr = queryPaymentRequestDto.QueryDto.GwyTxnNumber;
-                                    mcsOnMpgResponseDto.TerminalId = queryPaymentRequestDto.QueryDto.MerchantOrderNumber;
+                                    mcsOnMpgResponseDto.TerminalId = queryPaymentRequestDto.QueryDto.Tid;
                                     mcsOnMpgResponseDto.EffDt = StringUtil.ConvertToDateTime(queryPaymentRequestDto.QueryDto.EffectiveDate);
                                 }
                             }
