@@ -1703,9 +1703,8 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             }
         }
         /// <summary>
-        /// Posts to "/getVehicleSupplementDetails", the same path as getVehicleSupplementDetails,
-        /// but with "fleetExpCcyy" and "fltExpMm", no vehicleId, and an array reply type. Its
-        /// failure message names getVehicleSupplementDetails too.
+        /// Calls "/searchPreviousSupplements" with "fleetExpCcyy" and "fltExpMm", no vehicleId,
+        /// and an array reply type. Its failure message names getVehicleSupplementDetails.
         /// </summary>
         public SupplementDto[] searchPreviousSupplements(int accountNbr, short fleetNo, short fleetExpCcyy, short fltExpMm, short suppNo)
         {
@@ -1713,7 +1712,7 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             try
             {
                 RestManager restManager = RestManagerFactory.CreateRestManager();
-                restManager.setUrl(pepareApiUrl("/getVehicleSupplementDetails"));
+                restManager.setUrl(pepareApiUrl("/searchPreviousSupplements"));
                 restManager.addParameter("accountNbr", accountNbr);
                 restManager.addParameter("fleetNo", fleetNo);
                 restManager.addParameter("fleetExpCcyy", fleetExpCcyy);
