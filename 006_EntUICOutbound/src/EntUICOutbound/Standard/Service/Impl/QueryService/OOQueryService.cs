@@ -64,7 +64,7 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
                 // Close is attempted only when the client was created. If getNewClient itself
                 // threw, there is nothing to close and the first exception reaches the caller
                 // unchanged.
-                if (client != null) client.Close();
+                if (client != null) AppUtil.closeWebServiceClient(client);
             }
             logger.debug("Exiting OOQueryService.isCanExist()");
             return canExistbool;
@@ -566,10 +566,11 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
                 // request object is changed and sent again for each later page.
                 PermitProxy.getPermitDtoListByPermitAccountNbrRequest req = new PermitProxy.getPermitDtoListByPermitAccountNbrRequest(AccNbr, 0, 500, 0);
                 PermitProxy.getPermitDtoListByPermitAccountNbrResponse res = new PermitProxy.getPermitDtoListByPermitAccountNbrResponse(aspxDtos.ToArray(), 0);
-                // This call replaces the placeholder response built just above. Only its result
-                // array is read, and it becomes the start of the accumulated list.
+                // This call replaces the placeholder response built just above. Its result array
+                // becomes the start of the accumulated list, and its totalCount bounds the loop.
                 res = client.getPermitDtoListByPermitAccountNbrAsync(req).Result;
                 aspxDtos = res.getPermitDtoListByPermitAccountNbrResult.ToList();
+                req.totalCount = res.totalCount;
                 // Pages are 500 records wide. Each pass moves both the from and to bounds forward
                 // by 500, so the windows run 0–500, 500–1000, 1000–1500 and so on. The loop keeps
                 // going while the request's totalCount is greater than its to bound. Each page is
