@@ -118,15 +118,18 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             return responseList;
         }
 
-        public static void BypassCertificateError()
-        {
-            // Accepts a certificate only when no SSL policy errors are reported.
-            ServicePointManager.ServerCertificateValidationCallback += delegate (
+        // Accepts a certificate only when no SSL policy errors are reported.
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate (
                 Object sender1,
                 X509Certificate certificate,
                 X509Chain chain,
                 System.Net.Security.SslPolicyErrors sslPolicyErrors)
             { return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; };
+
+        public static void BypassCertificateError()
+        {
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
 
         /// <summary>
