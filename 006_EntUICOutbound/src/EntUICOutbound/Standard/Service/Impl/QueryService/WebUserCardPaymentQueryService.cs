@@ -258,6 +258,10 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
                 logger.fatal("Exception in WebUserCardPaymentServiceImpl.SettlePreAuth():" + ex);
 				throw new Exception("Exception in WebUserCardPaymentServiceImpl.SettlePreAuth():" + ex.Message, ex);
             }
+            finally
+            {
+                if (endpoint != null) endpoint.Close();
+            }
 
 			return mcsOnMPGResposeDto;
 
@@ -502,9 +506,9 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
                                 // Populate DTO to be returned back to calling service.
                                 mcsOnMpgResponse.Result3 = response.SettlePaymentDTO.Status;
                                 // Success is compared case-insensitively. The terminal id is
-                                // filled from MerchantOrderNumber.
+                                // filled from Tid.
                                 if(StringUtil.equalsIgnoreCaseOr(response.SettlePaymentDTO.Status, "SUCCESS")) {
-                                    mcsOnMpgResponse.TerminalId = response.SettlePaymentDTO.MerchantOrderNumber;
+                                    mcsOnMpgResponse.TerminalId = response.SettlePaymentDTO.Tid;
                                     mcsOnMpgResponse.RefNbr = response.SettlePaymentDTO.GwyTxnNumber;
                                     mcsOnMpgResponse.AuthCd = response.SettlePaymentDTO.GwyAuthCode;
                                     mcsOnMpgResponse.Txndatetime = StringUtil.ConvertToDateTime(response.SettlePaymentDTO.GwyAuthTime);
