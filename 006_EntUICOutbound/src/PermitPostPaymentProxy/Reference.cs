@@ -140,7 +140,7 @@ namespace PermitPostPaymentProxy {
                 requestObj.PaymentDate = request.PaymentDate;
                 requestObj.PlanNo = request.PlanNo;
                 requestObj.ProcessUserID = request.ProcessUserID;
-                requestObj.RemainingQuarters = request.RemainingQuarters.ToList();
+                requestObj.RemainingQuarters = request.RemainingQuarters != null ? request.RemainingQuarters.ToList() : null;
                 requestObj.ScriptToOpenActiveXForCredential = request.ScriptToOpenActiveXForCredential;
                 requestObj.SessionNbr = request.SessionNbr;
                 requestObj.TransId = request.TransId;
@@ -619,8 +619,8 @@ namespace PermitPostPaymentProxy {
                 appErrorObj.message2 = appError.Message2;
                 appErrorObj.messageKey = appError.MessageKey;
                 appErrorObj._isError = appError.IsError;
-                appErrorObj._isKeySet = appError.IsError;
-                appErrorObj._isOverridable = appError.IsError;
+                appErrorObj._isKeySet = appError.IsKeySet;
+                appErrorObj._isOverridable = appError.IsOverridable;
                             }
             return appErrorObj;
             }
