@@ -110,7 +110,7 @@ namespace PermitProxy {
             if (acDto != null)
             {
                 odActDto.AccountNbr = acDto.AccountNbr;
-                odActDto.AccountUID = acDto.AccountNbr;
+                odActDto.AccountUID = acDto.AccountUID;
                 odActDto.AcStatEffDt = acDto.AcStatEffDt;
                 odActDto.AcStatusInd = acDto.AcStatusInd;
                 odActDto.BadCheckLastDt = acDto.BadCheckLastDt;
@@ -168,7 +168,7 @@ namespace PermitProxy {
             if (acDto != null)
             {
                 odActDto.AccountNbr = acDto.AccountNbr;
-                odActDto.AccountUID = acDto.AccountNbr;
+                odActDto.AccountUID = acDto.AccountUID;
                 odActDto.AcStatEffDt = acDto.AcStatEffDt;
                 odActDto.AcStatusInd = acDto.AcStatusInd;
                 odActDto.BadCheckLastDt = acDto.BadCheckLastDt;
