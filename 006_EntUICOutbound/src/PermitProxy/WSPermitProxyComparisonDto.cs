@@ -212,7 +212,7 @@ namespace PermitProxy {
                 entClientDto1.BankEndDate = clientDto.BankEndDate;
                 entClientDto1.BankRPCT_StartDate = clientDto.BankRPCT_StartDate;
                 entClientDto1.BankRPTCY_F = clientDto.BankRPTCY_F;
-                entClientDto1.bussClient = bussClient.convertToCore(clientDto.bussClient);
+                entClientDto1.bussClient = new BusinessClientDto().convertToCore(clientDto.bussClient);
                 entClientDto1.can = clientDto.can;
                 entClientDto1.Can1 = clientDto.Can1;
                 entClientDto1.clientAppType = clientDto.clientAppType;
@@ -241,6 +241,33 @@ namespace PermitProxy {
                 entClientDto1.tinType = clientDto.tinType;
                 entClientDto1.uid = clientDto.uid;
                 entClientDto1.usdotNo = clientDto.usdotNo;
+                entClientDto1.BadCheckLastDate = clientDto.BadCheckLastDate;
+                entClientDto1.BondExp_Dt = clientDto.BondExp_Dt;
+                entClientDto1.BondF = clientDto.BondF;
+                entClientDto1.Bond_M = clientDto.Bond_M;
+                entClientDto1.Bond_Nbr = clientDto.Bond_Nbr;
+                entClientDto1.carrierType = clientDto.carrierType;
+                entClientDto1.custType = clientDto.custType;
+                entClientDto1.CashOnly_F = clientDto.CashOnly_F;
+                entClientDto1.ChkExmpCode = clientDto.ChkExmpCode;
+                entClientDto1.ContactTitle = clientDto.ContactTitle;
+                entClientDto1.Cvor = clientDto.Cvor;
+                entClientDto1.GratisCustomerId = clientDto.GratisCustomerId;
+                entClientDto1.IFTAJur = clientDto.IFTAJur;
+                entClientDto1.INFO_FRM_GRATIS_F = clientDto.INFO_FRM_GRATIS_F;
+                entClientDto1.IRPJur = clientDto.IRPJur;
+                entClientDto1.LegalName = clientDto.LegalName;
+                entClientDto1.MinEscrowBalM = clientDto.MinEscrowBalM;
+                entClientDto1.NscExempCode = clientDto.NscExempCode;
+                entClientDto1.NscNo = clientDto.NscNo;
+                entClientDto1.nameChangeCondition = clientDto.nameChangeCondition;
+                entClientDto1.NsfCheck = clientDto.NsfCheck != null ? convertNsfCheckToCore(clientDto.NsfCheck.ToList()) : null;
+                entClientDto1.NyId = clientDto.NyId;
+                entClientDto1.ParentRin = clientDto.ParentRin;
+                entClientDto1.PrePaidF = clientDto.PrePaidF;
+                entClientDto1.regType = clientDto.regType;
+                entClientDto1.UsdotTypeF = clientDto.UsdotTypeF;
+                entClientDto1.WorkstationId = clientDto.WorkstationId;
             }
             return entClientDto1;
         }
