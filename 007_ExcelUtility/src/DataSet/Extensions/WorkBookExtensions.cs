@@ -41,17 +41,18 @@ namespace ExcelUtility.DataSet.Extensions
             // rejects a call with neither filters nor groups given.
             List<InputDataTableColumnFilter> inputDataTableColumnFilters = null;
 
-            // Every table is written to a sheet with the same name.
-            foreach (ExcelDatatable dataTable in dataset.Tables)
+            // All tables are written together into the one named sheet.
+            ExcelDatatable[] dataTables = dataset.Tables.Cast<ExcelDatatable>().ToArray();
+            if (dataTables.Length > 0)
             {
                 DataTableToWorkSheet(workbook,
                         worksheetName,
                         rundate,
                         reportMainHeader,
                         ReportSubHeader,
-                        dataTable,
-                        inputDataTableColumnFilters,
-                        null);
+                        dataTables,
+                        dataTables.Select(t => inputDataTableColumnFilters).ToList(),
+                        dataTables.Select(t => (string)null).ToList());
             }
         }
 
