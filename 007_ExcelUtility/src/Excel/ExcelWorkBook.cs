@@ -177,7 +177,7 @@ namespace ExcelUtility.Excel
                         nextRow += dataitem.TopMargin;
                         List<ISearchParameter> searchParameters = new List<ISearchParameter>
                     {
-                            new SearchParameter(groupColumn.HeaderText, group.Key.ToString())
+                            new SearchParameter(groupColumn.HeaderText, Convert.ToString(group.Key))
                     };
                         nextRow = PrintSearchParameters(excelFileUtility, searchParameters, nextRow, totalColumnCount);
                         nextRow++;
@@ -388,9 +388,8 @@ namespace ExcelUtility.Excel
                             // Footer formula covers the rowsCount rows just above this footer, in
                             // 1-based row numbers; e.g. rowsCount 5 with nextRow 10 (0-based)
                             // gives SUM(A6:A10) in column A when the formula is Sum. The column
-                            // letter is 'A' plus the visible-column index, so it only reaches
-                            // single letters up to Z.
-                            excelFileUtility.setCellFormula($"{column1.FooterFormula}({(char)(65 + column)}{nextRow + 1 - rowsCount}:{(char)(65 + column)}{nextRow})");
+                            // letters are taken from the visible-column index.
+                            excelFileUtility.setCellFormula($"{column1.FooterFormula}({CellReference.ConvertNumToColString(column)}{nextRow + 1 - rowsCount}:{CellReference.ConvertNumToColString(column)}{nextRow})");
                         }
 
                         excelFileUtility.setCellStyle(GetFooterCustomFont(column1), GetFooterCustomCellFormat(column1));
@@ -413,28 +412,34 @@ namespace ExcelUtility.Excel
         /// <param name="maxColumnWidth">Maximum width of the column.</param>
         private static void SetColumnSize(ExcelFileUtility excelFileUtility, DataItemUI dataitem, int maxColumnWidth)
         {
+            int sheetCol = 0;
             foreach (var col in Enumerable.Range(0, dataitem.Columns.Length))
             {
                 IDataItemColumnUI column = (IDataItemColumnUI)dataitem.Columns[col];
+                if (!column.IsVisible)
+                {
+                    continue;
+                }
                 // A width of -1 means unset; those columns are auto-sized only when the data item
                 // allows it and are capped at maxColumnWidth.
                 if (column.ColumnWidth != -1)
                 {
-                    excelFileUtility.setColumnWidth(col, column.ColumnWidth);
+                    excelFileUtility.setColumnWidth(sheetCol, column.ColumnWidth);
                 }
                 else
                 {
                     if (dataitem.AutoSizeColumn)
                     {
-                        excelFileUtility.setAutoSizeColumn(col);
+                        excelFileUtility.setAutoSizeColumn(sheetCol);
                         // Auto-size widths come back in 1/256 of a character, hence the multiply
                         // by 256 before comparing with the character limit.
-                        if (excelFileUtility.getColumnWidth(col) > maxColumnWidth * 256)
+                        if (excelFileUtility.getColumnWidth(sheetCol) > maxColumnWidth * 256)
                         {
-                            excelFileUtility.setColumnWidth(col, maxColumnWidth);
+                            excelFileUtility.setColumnWidth(sheetCol, maxColumnWidth);
                         }
                     }
                 }
+                sheetCol++;
             }
         }
 
@@ -458,7 +463,7 @@ namespace ExcelUtility.Excel
         {
             // Checks run before any generation, so a bad path, an existing file or an inconsistent
             // data item throws without building a workbook.
-            if (!Directory.Exists(Path.GetDirectoryName(fileNameWithPath)))
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(fileNameWithPath))))
             {
                 throw new IOException("The file path '" + Path.GetDirectoryName(fileNameWithPath) + "' does not exist.");
             }
