@@ -9,7 +9,7 @@ namespace ExcelUtility.UI.Enums
         /// <summary>
         /// No font style
         /// </summary>
-        None = 1,
+        None = 0,
         /// <summary>
         /// Bold text style
         /// </summary>
