@@ -86,10 +86,11 @@ namespace com.welvidex.feecalc
                     logger.Debug("Fee Calculation Code table Database:" + feeRequest.CodeTable_DB + "and Transaction Database: " + feeRequest.Trans_DB);
                     
                 }
+                var previousTimeout = Databases.TIMEOUT;
                 if (feeRequest.LargeCarrier)
                 {
-                    // The timeout is also static and is not reset for later requests that are not
-                    // large carriers.
+                    // The timeout is also static; its previous value is restored before this
+                    // method returns.
                     Databases.TIMEOUT = ConfigManager.getIntValue(ConfigManager.FEECALC_CONFIG, "large-carrier-time-out");
                 }
                 // Audit and error correction share this branch. SINGLE runs the supplement already
@@ -201,6 +202,7 @@ namespace com.welvidex.feecalc
                                     logger.Debug("Error in Suplement NO Processing: " + supList[i].ToString());
                                     feeResponse.addErrorResponse(
                                         ErrorResponseUtil.getErrorResponse(feeRequest, ex, "problem in determining sup type"));
+                                    Databases.TIMEOUT = previousTimeout;
                                     return feeResponse;
                                 }
                                 if (StringUtils.equalsIgnoreCase(SupplementServiceTypes.ADD_WITH_TRANSFER, supType))
@@ -216,6 +218,7 @@ namespace com.welvidex.feecalc
                     //Calculate fee
                     feeResponse = calculateFee0(feeRequest);
                 }
+                Databases.TIMEOUT = previousTimeout;
             } // END IF remains same as in Dev2 & ND
             // Null when the computation mode matches neither SINGLE nor ALL on the audit,
             // error-correction and undo paths.
