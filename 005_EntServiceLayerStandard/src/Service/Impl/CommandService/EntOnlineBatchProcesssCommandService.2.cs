@@ -235,12 +235,18 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 if (batchLogger != null) batchLogger.DisplayLog();
                 // The batch end is recorded before the email is sent, so a mail failure cannot
                 // leave the batch open.
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.MINIMUM_ESCROW_NOTIFICATION, batchProcess.BatchId);
-                string subject = "Minimum Escrow Notification Batch Process";
-                Mailsender(subject, batchLogger, batchResponse, context);
-                // Cancelling last keeps the host alive through logging, the end task and mail
-                // delivery.
-                tokenSource.Cancel();
+                try
+                {
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.MINIMUM_ESCROW_NOTIFICATION, batchProcess.BatchId);
+                    string subject = "Minimum Escrow Notification Batch Process";
+                    Mailsender(subject, batchLogger, batchResponse, context);
+                }
+                finally
+                {
+                    // Cancelling last keeps the host alive through logging, the end task and mail
+                    // delivery. It still runs if the end task or the mail throws.
+                    tokenSource.Cancel();
+                }
             }
 
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executeMinimumEscrowNotificationBatchProcess()");
@@ -367,11 +373,17 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 insertBatchProcessDetail(batchProcess, "Exiting executePeopleSoftBatchProcess()");
                 batchLogger.CommonProcess("Exiting executePeopleSoftBatchProcess().");
                 if (batchLogger != null) batchLogger.DisplayLog();
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PEOPLESOFT_BATCH, batchProcess.BatchId);
+                try
+                {
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PEOPLESOFT_BATCH, batchProcess.BatchId);
 
-                string subject = "PeopleSoft Batch Process";
-                Mailsender(subject, batchLogger, batchResponse, context);
-                tokenSource.Cancel();
+                    string subject = "PeopleSoft Batch Process";
+                    Mailsender(subject, batchLogger, batchResponse, context);
+                }
+                finally
+                {
+                    tokenSource.Cancel();
+                }
             }
 
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executePeopleSoftBatchProcess()");
@@ -455,11 +467,17 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 insertBatchProcessDetail(batchProcess, "Exiting executeAPBatchProcess()");
                 batchLogger.CommonProcess("Exiting executeAPBatchProcess().");
                 if (batchLogger != null) batchLogger.DisplayLog();
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.AP_BATCH, batchProcess.BatchId);
+                try
+                {
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.AP_BATCH, batchProcess.BatchId);
 
-                string subject = "AP Batch Process";
-                Mailsender(subject, batchLogger, batchResponse, context);
-                tokenSource.Cancel();
+                    string subject = "AP Batch Process";
+                    Mailsender(subject, batchLogger, batchResponse, context);
+                }
+                finally
+                {
+                    tokenSource.Cancel();
+                }
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executeAPBatchProcess()");
             return batchResponse;
@@ -537,11 +555,17 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 if (batchLogger != null) batchLogger.DisplayLog();
                 // The end task reads SuccessFlag from the response as it stands after any
                 // reassignment on the success path.
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.IFTA_CRDT_RMV, batchProcess.BatchId);
+                try
+                {
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.IFTA_CRDT_RMV, batchProcess.BatchId);
 
-                string subject = "IFTA Credit Remove Batch Process";
-                Mailsender(subject, batchLogger, batchResponse, context);
-                tokenSource.Cancel();
+                    string subject = "IFTA Credit Remove Batch Process";
+                    Mailsender(subject, batchLogger, batchResponse, context);
+                }
+                finally
+                {
+                    tokenSource.Cancel();
+                }
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executeIFTACrdtRemoveBatchProcess()");
 
