@@ -275,26 +275,32 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 // The batch is closed before the mail is sent, so an exception thrown by
                 // MailsenderMultipleAttachments escapes the finally block after the end task is
-                // already recorded. In that case source.Cancel() is never reached.
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.RESUBMIT_PAID_TRANSACTION, batchdetails.BatchId);
-
-
-                string AssignedUser = "Resubmit Paid Transaction";
-
-                List<string> attachments = new List<string>();
-                // The batch log is always attached. CSV files are added only when one was actually
-                // produced.
-                attachments.Add(batchLogger.FinalPath);
-                if (StringUtil.isNotBlank(passResubmitCSVFilePath))
+                // already recorded. source.Cancel() in the finally below still runs.
+                try
                 {
-                    attachments.Add(passResubmitCSVFilePath);
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.RESUBMIT_PAID_TRANSACTION, batchdetails.BatchId);
+
+
+                    string AssignedUser = "Resubmit Paid Transaction";
+
+                    List<string> attachments = new List<string>();
+                    // The batch log is always attached. CSV files are added only when one was actually
+                    // produced.
+                    attachments.Add(batchLogger.FinalPath);
+                    if (StringUtil.isNotBlank(passResubmitCSVFilePath))
+                    {
+                        attachments.Add(passResubmitCSVFilePath);
+                    }
+                    if (StringUtil.isNotBlank(failResubmitCSVFilePath))
+                    {
+                        attachments.Add(failResubmitCSVFilePath);
+                    }
+                    MailsenderMultipleAttachments(AssignedUser, attachments, batchResponse);
                 }
-                if (StringUtil.isNotBlank(failResubmitCSVFilePath))
+                finally
                 {
-                    attachments.Add(failResubmitCSVFilePath);
+                    source.Cancel();
                 }
-                MailsenderMultipleAttachments(AssignedUser, attachments, batchResponse);
-                source.Cancel();
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.ResubmitPaidTransactionBatchProcess()");
             return batchResponse;
