@@ -118,10 +118,16 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 insertBatchProcessDetail(batchProcess, "Exiting executePurgeBatchProcess()");
                 batchLogger.CommonProcess("Exiting executePurgeBatchProcess().");
                 if (batchLogger != null) batchLogger.DisplayLog();
-                batchProcessEndTask(sessionContext, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PURGE, batchProcess.BatchId);
+                try
+                {
+                    batchProcessEndTask(sessionContext, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.PURGE, batchProcess.BatchId);
 
-                Mailsender("Purge Batch Process", batchLogger, batchResponse, sessionContext);
-                tokenSource.Cancel();
+                    Mailsender("Purge Batch Process", batchLogger, batchResponse, sessionContext);
+                }
+                finally
+                {
+                    tokenSource.Cancel();
+                }
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.executePurgeBatchProcess()");
             return batchResponse;
