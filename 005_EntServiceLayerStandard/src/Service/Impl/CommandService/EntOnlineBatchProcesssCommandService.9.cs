@@ -31,7 +31,6 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             int ReturnCode = Constants.ReturnCode.NoError;
             CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
             CancellationToken cancellationToken = cancellationTokenSource.Token;
-            Task task = Task.Factory.StartNew(() => KeepAliveIIS(DateTime.Now, Constants.EntBatchProcessCode.PERMIT_CVIEW_BASELINE, cancellationToken, cancellationTokenSource), cancellationToken);
 
             sbBatchInfo.AppendLine("Starting process for Permit baseline " + cviewoperationCode);
             sbXmlInfo.AppendLine("Starting procees for Permit baseline on Date " + DateTime.Now.ToString());
@@ -39,6 +38,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             batchProcess.EmailAddr = cviewoperationCode;
             _batchProcessDao.updateBatchProcess(batchProcess);
             insertBatchProcessDetail(batchProcess, "Starting process for Permit baseline " + cviewoperationCode);
+            // The keep-alive starts just before the try whose finally cancels it.
+            Task task = Task.Factory.StartNew(() => KeepAliveIIS(DateTime.Now, Constants.EntBatchProcessCode.PERMIT_CVIEW_BASELINE, cancellationToken, cancellationTokenSource), cancellationToken);
             try
             {
                 try
