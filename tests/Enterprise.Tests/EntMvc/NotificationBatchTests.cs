@@ -40,5 +40,32 @@ namespace Enterprise.Tests.EntMvc
                 File.Delete(template);
             }
         }
+
+        [Fact]
+        public void A_notice_whose_template_is_not_loaded_is_left_and_the_next_notice_is_still_taken()
+        {
+            using var site = new EntSite();
+            string template = Constants.UtilSettings.EmailTemplate + "OPEN_BUSINESS_PERIOD" + "\\" + "OpenBusinessPeriod.xslt";
+            Directory.CreateDirectory(Path.GetDirectoryName(template));
+            File.WriteAllText(template, "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\">"
+                + "<html><title>OPEN BUSINESS PERIOD</title><body>The cash drawer is open.</body></html></xsl:template></xsl:stylesheet>");
+            // The first queued notice names a template that has no LETTER_TEMPLATE row; the second is an ordinary one.
+            site.scalar("INSERT INTO dbo.LETTER_TEMPLATE (TEMPLATE_ID, TEMPLATE_VERSION, TEMPLATE_TYPE, TEMPLATE_STAT, DESCRIPTION, FILE_NAME, APPLICATION) VALUES ('OPEN_BUSINESS_PERIOD', 1, 'E', 'A', 'OPEN BUSINESS PERIOD', 'OpenBusinessPeriod.xslt', 'ENT');"
+                + "INSERT INTO dbo.LETTER_NOTIFICATION (LETTER_ID, NOTIFICATION_TYPE, NOTIFICATION_TARGET, ACCOUNT_NBR, EMAIL_TEMPLATE_ID, NOTIFY_PARAMETERS, NOTIFY_STATUS, NOTIFY_DT, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                + "(0, 'EMAIL', 'clerk@agency.example', 0, 'CLOSE_BUSINESS_PERIOD', 'http://localhost/~CLOSE BUSINESS PERIOD~5~12/14/2026~clerk@agency.example~ADMIN~HQ', 'PEND', '2026-12-14', '2026-12-14', 'ADMIN'),"
+                + "(0, 'EMAIL', 'clerk@agency.example', 0, 'OPEN_BUSINESS_PERIOD', 'http://localhost/~OPEN BUSINESS PERIOD~7~12/14/2026~clerk@agency.example~ADMIN~HQ', 'PEND', '2026-12-14', '2026-12-14', 'ADMIN')");
+            try
+            {
+                site.get("API/ENTBatchProcess/executeNotificationBatchProcess");
+                JsonElement run = JsonDocument.Parse(site.Page).RootElement;
+                Assert.Equal(2, run.GetProperty("TotalRecords").GetInt32());
+                Assert.Equal("PEND", site.scalar("SELECT NOTIFY_STATUS FROM dbo.LETTER_NOTIFICATION WHERE NOTIFY_PARAMETERS LIKE '%~5~%'"));
+                Assert.Equal("FAIL", site.scalar("SELECT NOTIFY_STATUS FROM dbo.LETTER_NOTIFICATION WHERE NOTIFY_PARAMETERS LIKE '%~7~%'"));
+            }
+            finally
+            {
+                File.Delete(template);
+            }
+        }
     }
 }
