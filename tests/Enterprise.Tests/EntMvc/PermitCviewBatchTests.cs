@@ -48,6 +48,18 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_vehicle_without_a_body_type_after_one_that_failed_is_still_loaded_by_the_daily_run()
+        {
+            using var site = new EntSite();
+            permit(site, 600505, "HAP2690005", "1FUJGLDR0CLBP9905", null);
+            permit(site, 600506, "HAP2690006", "1FUJGLDR0CLBP9906", "MACK");
+            site.scalar("UPDATE dbo.MCS_PMT_VEH_SUP SET BODY_TYPE = NULL WHERE ACCOUNT_NBR = 600506");
+            site.get("API/ENTBatchProcess/executePermitCviewDaily");
+            Assert.Null(site.scalar("SELECT VIN FROM dbo.MCS_PMT_DRIVER WHERE PERMIT_NUMBER = 'HAP2690005'"));
+            Assert.Equal("1FUJGLDR0CLBP9906", site.scalar("SELECT VIN FROM dbo.MCS_PMT_DRIVER WHERE PERMIT_NUMBER = 'HAP2690006'"));
+        }
+
+        [Fact]
         public void The_daily_run_picked_on_the_batch_page_in_its_initialize_mode_loads_the_permits_without_writing_the_file()
         {
             using var site = new EntSite();
