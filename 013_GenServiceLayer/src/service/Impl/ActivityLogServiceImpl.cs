@@ -23,6 +23,7 @@ namespace GenServiceLayer.service.Impl
         /// the next one can be pushed past it.
         /// </summary>
         private static DateTime lastUserTimeStamp = DateTime.Now;
+        private static readonly object lastUserTimeStampLock = new object();
 
         public ActivityLogServiceImpl()
         {
@@ -41,9 +42,12 @@ namespace GenServiceLayer.service.Impl
                 DateTime userTimeStamp = DateTime.Now;
                 // Steps forward in 4 ms moves until the stamp is more than 4 ms after the last
                 // one. Example: last 10:00:00.000, now 10:00:00.002, giving .006 after one step.
-                // The static field is read and written without a lock.
-                while (userTimeStamp <= lastUserTimeStamp.AddMilliseconds(4)) { userTimeStamp = userTimeStamp.AddMilliseconds(4); }
-                lastUserTimeStamp = userTimeStamp;
+                // The static field is read and written under a lock.
+                lock (lastUserTimeStampLock)
+                {
+                    while (userTimeStamp <= lastUserTimeStamp.AddMilliseconds(4)) { userTimeStamp = userTimeStamp.AddMilliseconds(4); }
+                    lastUserTimeStamp = userTimeStamp;
+                }
 
                 // These dates come from separate DateTime.Now reads, so they can differ slightly
                 // from each other and from the user timestamp.
@@ -78,8 +82,11 @@ namespace GenServiceLayer.service.Impl
             try
             {
                 DateTime userTimeStamp = DateTime.Now;
-                while (userTimeStamp <= lastUserTimeStamp.AddMilliseconds(4)) { userTimeStamp = userTimeStamp.AddMilliseconds(4); }
-                lastUserTimeStamp = userTimeStamp;
+                lock (lastUserTimeStampLock)
+                {
+                    while (userTimeStamp <= lastUserTimeStamp.AddMilliseconds(4)) { userTimeStamp = userTimeStamp.AddMilliseconds(4); }
+                    lastUserTimeStamp = userTimeStamp;
+                }
 
                 activityLogDto.setFromDate(DateTime.Now);
                 activityLogDto.setToDate(DateTime.Now);
