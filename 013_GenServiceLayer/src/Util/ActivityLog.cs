@@ -28,6 +28,7 @@ namespace GenServiceLayer.Util
         /// is shared across all instances and requests in the process.
         /// </summary>
         private static DateTime lastUserTimeStamp = DateTime.Now;
+        private static readonly object lastUserTimeStampLock = new object();
 
         #endregion Local Members
 
@@ -200,13 +201,16 @@ namespace GenServiceLayer.Util
                 // one issued. For example, if the last stamp was 10:00:00.000 and now reads
                 // 10:00:00.002, the loop yields 10:00:00.006.
                 DateTime currentTime = DateTime.Now;
-                while (currentTime <= lastUserTimeStamp.AddMilliseconds(4))
+                lock (lastUserTimeStampLock)
                 {
-                    currentTime = currentTime.AddMilliseconds(4);
+                    while (currentTime <= lastUserTimeStamp.AddMilliseconds(4))
+                    {
+                        currentTime = currentTime.AddMilliseconds(4);
+                    }
+                    // The shared static field is read and updated under a lock, so two concurrent
+                    // requests cannot produce equal stamps.
+                    lastUserTimeStamp = currentTime;
                 }
-                // The shared static field is updated without a lock, so two concurrent requests
-                // can read the same previous value and produce equal stamps.
-                lastUserTimeStamp = currentTime;
                 activityLogDto.setUserId(userId);
                 activityLogDto.setIpAddress(remoteAddr);
                 activityLogDto.setAppType(Convert.ToString(logMode));
@@ -587,11 +591,14 @@ namespace GenServiceLayer.Util
                 ActivityLogDaoSql activityLogDaoObject = new ActivityLogDaoSql();
                 // Same 4 ms spacing as the other overload, using the shared last stamp so both
                 // overloads keep one sequence.
-                while (currentTime <= lastUserTimeStamp.AddMilliseconds(4))
+                lock (lastUserTimeStampLock)
                 {
-                    currentTime = currentTime.AddMilliseconds(4);
+                    while (currentTime <= lastUserTimeStamp.AddMilliseconds(4))
+                    {
+                        currentTime = currentTime.AddMilliseconds(4);
+                    }
+                    lastUserTimeStamp = currentTime;
                 }
-                lastUserTimeStamp = currentTime;
                 activityLogDto.setUserId(userId);
                 activityLogDto.setIpAddress(remoteAddr);
                 activityLogDto.setAppType(Convert.ToString(logMode));
