@@ -22,6 +22,7 @@ namespace PermitServiceLayer.Service.Impl
         /// ms past that moment.
         /// </summary>
         private static DateTime lastUserTimeStamp = System.DateTime.Now;
+        private static readonly object lastUserTimeStampLock = new object();
 
         /// <summary>
         /// Constructor to initialize the DAO objects
@@ -50,11 +51,14 @@ namespace PermitServiceLayer.Service.Impl
                 // one. The clock reading is pushed forward in 4 ms steps until it clears that gap.
                 // For example, if the last stamp was 10:00:00.000 and now is 10:00:00.002, then
                 // .002 and .006 are tried, and .006 is the first value above .004, so it is used.
-                while (Time <= lastUserTimeStamp.AddMilliseconds(4))
-                    Time = Time.AddMilliseconds(4);
-                // The stamp is saved before the insert runs. If the insert then fails, the next
-                // entry still has to clear this unused value.
-                lastUserTimeStamp = Time;
+                lock (lastUserTimeStampLock)
+                {
+                    while (Time <= lastUserTimeStamp.AddMilliseconds(4))
+                        Time = Time.AddMilliseconds(4);
+                    // The stamp is saved before the insert runs. If the insert then fails, the next
+                    // entry still has to clear this unused value.
+                    lastUserTimeStamp = Time;
+                }
                 activityLogDto.setFromDate(System.DateTime.Now);
                 activityLogDto.setToDate(System.DateTime.Now);
                 // Only the user timestamp gets the spaced value. The other dates on the entry read
