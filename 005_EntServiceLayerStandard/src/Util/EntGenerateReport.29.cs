@@ -146,7 +146,7 @@ namespace EntServiceLayer.Standard.Util
 							// to 3 map to the name, street, "city jurisdiction postcode" and
 							// phone. A ten-character phone number is reformatted; any other length
 							// is printed unchanged.
-							address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo) : cdLocationDto.PhoneNo);
+							address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo.Trim()) : cdLocationDto.PhoneNo);
 							arryAddress = address.Split(',');
 						}
 
@@ -221,7 +221,7 @@ namespace EntServiceLayer.Standard.Util
 
 					string branchName = string.Empty;
 					branchName = cdLocationDto.LocName;
-					string address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo) : cdLocationDto.PhoneNo);
+					string address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo.Trim()) : cdLocationDto.PhoneNo);
 					string[] arryAddress = address.Split(',');
 
 					CdBanksDto cdBanksDto = _CdBanksDao.getCdBanksDto(mvCashDr.BankCd);
