@@ -38,11 +38,11 @@ namespace EntServiceLayer.Standard.Util
             string reportFolderPath = ReportFolderPath.Enterprise.SummaryIntExtUserpdf;
             string fileName = string.Empty;
             string reportName = string.Empty;
-            // The time part uses "hh", a 12-hour clock with no AM/PM marker. For example,
-            // 14:05:07.123 and 02:05:07.123 both give "020507123", so only the milliseconds
-            // separate a morning run from an afternoon run on the same day.
+            // The time part uses "HH", a 24-hour clock. For example, 14:05:07.123 gives
+            // "140507123" and 02:05:07.123 gives "020507123", so a morning run and an afternoon
+            // run on the same day get different names.
             reportName = reportFolderPath + "CVISNActivity_" + System.DateTime.Now.ToString("yyyyMMdd") + "_"
-                + System.DateTime.Now.ToString("hhmmssfff");
+                + System.DateTime.Now.ToString("HHmmssfff");
             // The final name adds the XLS suffix and the requesting user's id to the timestamped
             // report name.
             fileName = AppUtil.getReportFileName(reportName, CredentialFileSuffix.XLS, context.UserId);
