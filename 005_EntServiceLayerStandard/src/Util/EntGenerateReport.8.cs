@@ -30,10 +30,9 @@ namespace EntServiceLayer.Standard.Util
 
             AppErrors appErrors = new AppErrors();
             string outFolder = Constants.ReportFolderPath.Enterprise.SummaryIntExtUserpdf; string fileName = string.Empty;
-            // hh is the 12-hour clock. Runs at 02:05 and 14:05 both give "02" here, so the date
-            // prefix and the fff milliseconds are what keep names apart. For example, 14:05:09.123
-            // on that day gives the suffix "020509123".
-            string file_path = outFolder + "DailySummaryReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            // HH is the 24-hour clock, so runs at 02:05 and 14:05 give "02" and "14" here. For
+            // example, 14:05:09.123 on that day gives the suffix "140509123".
+            string file_path = outFolder + "DailySummaryReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // The final name comes from getReportFileName, which also takes the XLS suffix and the
             // requesting user's id. The bare file_path above is never saved under its own name.
             fileName = Constants.AppUtil.getReportFileName(file_path, Constants.CredentialFileSuffix.XLS, context.UserId);
