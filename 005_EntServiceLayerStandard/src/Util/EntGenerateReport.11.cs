@@ -25,10 +25,9 @@ namespace EntServiceLayer.Standard.Util
             String filePath = ReportFolderPath.Enterprise.SummaryIntExtUserpdf;
             String fileName = string.Empty;
             // The date and the time come from two separate DateTime.Now calls, so a run that
-            // crosses midnight can pair one day's date with the next day's time. "hh" is the
-            // 12-hour clock with no AM/PM marker, so a morning run and an evening run can give the
-            // same time part.
-            String pFileName = filePath + "DetailByUserActivityReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // crosses midnight can pair one day's date with the next day's time. "HH" is the
+            // 24-hour clock, so a morning run and an evening run give different time parts.
+            String pFileName = filePath + "DetailByUserActivityReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // The final name, with its suffix and user, is built by AppUtil from this base name
             // and the caller's user id.
             fileName = AppUtil.getReportFileName(pFileName, CredentialFileSuffix.XLS, context.UserId);
