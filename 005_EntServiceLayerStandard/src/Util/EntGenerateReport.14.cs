@@ -28,11 +28,9 @@ namespace EntServiceLayer.Standard.Util
 
             string returnFileName = string.Empty;
 
-            // The file name takes the date and a 12-hour time with milliseconds, for example
-            // "_20240105_031522123". Because "hh" has no AM/PM marker, 3 AM and 3 PM give the same
-            // stamp, so two reports made exactly twelve hours apart on the same day could share a
-            // name.
-            var nameSpace = path_Shared + "DetailCustomerReport" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The file name takes the date and a 24-hour time with milliseconds, for example
+            // "_20240105_151522123" at 3 PM, so 3 AM and 3 PM give different stamps.
+            var nameSpace = path_Shared + "DetailCustomerReport" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // The final name and extension come from AppUtil.getReportFileName, with the user id
             // passed in. That value is what gets saved and returned to the caller.
             returnFileName = AppUtil.getReportFileName(nameSpace,CredentialFileSuffix.XLS,context.UserId);
