@@ -312,7 +312,7 @@ namespace EntServiceLayer.Standard.Util
 			logger.debug("Entering EntGenerateReport.generatePaymentReceiptOO()");
 			int browse = -1;
 			String path = IrpSettings.PaymentReceiptOOPdfPath;
-			String fileName = path + "OO_Payment_Reciept_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+			String fileName = path + "OO_Payment_Reciept_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 			fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, context.getUserId());
 			try
 			{
@@ -411,7 +411,7 @@ namespace EntServiceLayer.Standard.Util
 		{
 			DataSet transactionCheckInquiryDs = new DataSet();
 			string path = ReportFolderPath.Enterprise.TransacationEnquiryPdfPath;
-			String fileName = path + "ENT_TransactionEnuiry_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+			String fileName = path + "ENT_TransactionEnuiry_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 			fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, sessionContext.getUserId());
 			// The folder is created outside the try, so a failure here is not logged or wrapped
 			// like the other errors.
