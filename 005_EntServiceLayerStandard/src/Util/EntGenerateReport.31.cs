@@ -148,7 +148,7 @@ namespace EntServiceLayer.Standard.Util
                 }
                 // The date and millisecond time stamp keep files from repeated runs apart, for
                 // example ENT_IssuedInventoryReport_20240105_031522123.
-                guiFilePath = filepath + "ENT_IssuedInventoryReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                guiFilePath = filepath + "ENT_IssuedInventoryReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                 guiFilePath = AppUtil.getReportFileName(guiFilePath, Utility.Standard.Util.Constants.CredentialFileSuffix.PDF, context.getUserId());
                 DataTable dt = issuedDs.Tables["ReportInfo"];
@@ -327,7 +327,7 @@ namespace EntServiceLayer.Standard.Util
                 }
                 // Printing is asked for only when the electronic delivery type is "P". The PDF is
                 // exported either way.
-                IsPrintRequired = ElectronicDeliveryType == "P";
+                IsPrintRequired = elecDelType == "P";
                 // The same DataSet is passed as both the report source and the subreport source.
                 isExported = AppUtil.reportLoadAndExportToDisk(
                             false, false,
@@ -336,8 +336,8 @@ namespace EntServiceLayer.Standard.Util
                             IsPrintRequired, ExportFormatType.PortableDocFormat, issuedDs, printer);
 
                 // The print success or failure message is set only when printing was asked for and
-                // a printer was given. Without a printer, an application error is recorded
-                // instead.
+                // a printer was given. Without a printer, an application error is recorded and
+                // its text becomes the message.
                 if (IsPrintRequired)
                 {
                     if (StringUtil.IsNotNull(printer))
@@ -354,6 +354,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY67);
                     }
                 }
 
