@@ -260,7 +260,7 @@ namespace EntServiceLayer.Standard.Util
                 {
 
                     // A result message is set only when a printer was given. Without one, an
-                    // application error is recorded instead.
+                    // application error is recorded and its text becomes the message.
                     if (StringUtil.IsNotNull(printer))
                     {
                         if (isReportExported)
@@ -275,6 +275,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
 
@@ -302,9 +303,9 @@ namespace EntServiceLayer.Standard.Util
                 // Files go into a temporary folder named after the current day in dd-MM-yyyy form.
                 // The folder is created when it does not exist yet.
                 string dirPath = Utility.Standard.Util.Constants.UtilSettings.TemporaryFiles + DateTime.Now.ToString("dd-MM-yyyy") + "/";
-                // The file name uses hh, a 12-hour clock, so a morning run and an evening run at
-                // the same clock time produce the same stem.
-                string fileName = "IRP_Refund_Fee_Listing_for_ForeignJur_" + refundTransDto.RefundTrans.ToString() + "_" + DateTime.Now.ToString("dd_MM_yyyy_hh_mm_ss");
+                // The file name uses HH, a 24-hour clock, so a morning run and an evening run at
+                // the same clock time produce different stems.
+                string fileName = "IRP_Refund_Fee_Listing_for_ForeignJur_" + refundTransDto.RefundTrans.ToString() + "_" + DateTime.Now.ToString("dd_MM_yyyy_HH_mm_ss");
 
                 if (!Directory.Exists(dirPath))
                 {
