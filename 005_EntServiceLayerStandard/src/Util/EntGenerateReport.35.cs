@@ -216,7 +216,7 @@ namespace EntServiceLayer.Standard.Util
         {
             DataSet dataSet = new DataSet();
             string path = ReportFolderPath.Enterprise.TransacationEnquiryPdfPath;
-            string reportPath = path + "ENT_TransactionEnuiry_For_ALL_User_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string reportPath = path + "ENT_TransactionEnuiry_For_ALL_User_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             reportPath = AppUtil.getReportFileName(reportPath, CredentialFileSuffix.PDF, sessionContext.getUserId());
             int pageRecordCount = -1;
             if (!Directory.Exists(path)) { Directory.CreateDirectory(path); }
@@ -342,7 +342,7 @@ namespace EntServiceLayer.Standard.Util
                                 tempDate = cashDrawerTrans.FinPayDt;
                                 dataRowCashTrans["PaymentDateUs"] = StringUtil.DateToString(cashDrawerTrans.FinPayDt);
                             }
-                            dataRowCashTrans["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
+                            if (transactionInquiryDetailVO.CashdrDto != null) dataRowCashTrans["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
                             dataRowCashTrans["CartIdUs"] = cashDrawerTrans.CartId.ToString();
                             dataRowCashTrans["PaymentAccNoUs"] = cashDrawerTrans.Can.ToString();
                             dataRowCashTrans["PayerNameUS"] = cashDrawerTrans.Name;
@@ -453,7 +453,7 @@ namespace EntServiceLayer.Standard.Util
                         // match the header column order.
                         foreach (DepositCashDrawerVO depositCashDrawerVO in cashDrawerTransVOsByDt.TotalAmountPayTypeList)
                         {
-                            dataRowCashTransSub["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
+                            if (transactionInquiryDetailVO.CashdrDto != null) dataRowCashTransSub["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
 
                             totPaytypeSub++;
                             dataRowCashTransSub["PayTypeUs" + totPaytypeSub.ToString()] = StringUtil.amtToString(depositCashDrawerVO.TotAmt, true);
@@ -467,7 +467,7 @@ namespace EntServiceLayer.Standard.Util
                     DataRow dataRowCashTransGrand = cashDrTransUsDt.NewRow();
                     dataRowCashTransGrand["PaymentDateUs"] = "Grand Total";
                     int grandtotPaytype = 0;
-                    dataRowCashTransGrand["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
+                    if (transactionInquiryDetailVO.CashdrDto != null) dataRowCashTransGrand["CashDrId"] = transactionInquiryDetailVO.CashdrDto.CashDrId.ToString();
 
                     // Grand totals are also placed by position. Each one is collected into
                     // GrandtotalCashDrawerVOAmount across all drawers.
@@ -528,7 +528,7 @@ namespace EntServiceLayer.Standard.Util
             {
                 file = "UpdateNoticeForServiceProvider";
             }
-                reportPath = path + file + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                reportPath = path + file + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             reportPath= AppUtil.getReportFileName(reportPath, CredentialFileSuffix.PDF, context.getUserId());
             if (!Directory.Exists(path)) { Directory.CreateDirectory(path); }
             try
