@@ -32,7 +32,7 @@ public partial class EntGenerateReport
 
             //To generate report name
             filename = physicalPath + "AUDIT_SEL_" + System.DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") +
-                         System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                         System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // The base name contains the timestamp twice in different formats. The final name also
             // depends on getReportFileName and on the user.
             filename = AppUtil.getReportFileName(filename, CredentialFileSuffix.PDF, userid);
