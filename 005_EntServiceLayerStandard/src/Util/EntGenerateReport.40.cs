@@ -290,9 +290,9 @@ namespace EntServiceLayer.Standard.Util
             if (!System.IO.Directory.Exists(path))
                 System.IO.Directory.CreateDirectory(path);
 
-            // hh is the 12-hour clock. The milliseconds keep names from the same second distinct,
+            // HH is the 24-hour clock. The milliseconds keep names from the same second distinct,
             // and the user id and suffix are added by getReportFileName.
-            outPdfFilePath = path + "ENT_IftaIrpInvoiceReport_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            outPdfFilePath = path + "ENT_IftaIrpInvoiceReport_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             outPdfFilePath = AppUtil.getReportFileName(outPdfFilePath, Constants.CredentialFileSuffix.PDF, context.getUserId());
 
 
