@@ -256,9 +256,9 @@ namespace EntServiceLayer.Standard.Util
             AppErrors ae = new AppErrors();
             string path = ReportFolderPath.Enterprise.SecurityUsersReportPath;
             string downloadPath = string.Empty;
-            // The time uses "hh", a 12-hour clock, so a morning run and an evening run can differ
-            // only in the date part.
-            string fileName = path + "ENT_User_Functions_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The time uses "HH", a 24-hour clock, so a morning run and an evening run at the
+            // same clock time get different names.
+            string fileName = path + "ENT_User_Functions_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             downloadPath = AppUtil.getReportFileName(fileName, CredentialFileSuffix.XLS, context.UserId);
             try
             {
