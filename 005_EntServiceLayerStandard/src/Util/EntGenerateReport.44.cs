@@ -54,7 +54,7 @@ namespace EntServiceLayer.Standard.Util
             // The name is made from the report folder, the detail or summary kind, and the current
             // date and time down to the millisecond. getReportFileName then adds the PDF suffix
             // and ties the name to the session user.
-            string resultfileName = DeatilfilePath + "ENT_" + (ReportType == "D" ? "DETAIL" : "SUMMARY") + "_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string resultfileName = DeatilfilePath + "ENT_" + (ReportType == "D" ? "DETAIL" : "SUMMARY") + "_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             bool printDailog = false;
             AppErrors appErrors = new AppErrors();
             try
@@ -444,8 +444,8 @@ namespace EntServiceLayer.Standard.Util
                 String confirmationPopUpMsg = isAllSelected ? AppResources.hdrLedgerReport : (ReportType == "D" ? AppResources.lblLedgerDetails : AppResources.lblLedgerSummary);
                 if (IsPrintRequired)
                 {
-                    // Printing with no printer name records an application error instead of a
-                    // message.
+                    // Printing with no printer name records an application error and puts its
+                    // text in the message.
                     if (StringUtil.IsNotNull(printerName))
                     {
                         if (printDailog)
@@ -457,6 +457,7 @@ namespace EntServiceLayer.Standard.Util
                     }
                     else
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                 }
             }
             catch (Exception exp)
@@ -507,7 +508,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateCombinedLedgerReports()");
             string DeatilfilePath = Constants.ReportFolderPath.Enterprise.ENTLedgerCombinedReport;
-            string resultfileName = "ENT_COMBINED_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string resultfileName = "ENT_COMBINED_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // The combined name is built before the try block, so it is fixed even if generating a
             // report fails.
             resultfileName = Constants.AppUtil.getReportFileName(resultfileName, CredentialFileSuffix.PDF, context.getUserId());
