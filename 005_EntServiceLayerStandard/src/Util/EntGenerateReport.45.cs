@@ -30,9 +30,9 @@ namespace EntServiceLayer.Standard.Util {
             string rptStatMsg = string.Empty;
             string folderPath = Constants.ReportFolderPath.Enterprise.ENTWebSummaryReport;
             // The file name carries the report type and a timestamp down to milliseconds, so
-            // separate runs do not overwrite each other. "hh" is the 12-hour clock, so morning and
-            // afternoon runs at the same clock time differ only in the date part.
-            string tmpFileName = folderPath + "ENT_" + ReportType + "_WEBSUMMARY_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // separate runs do not overwrite each other. "HH" is the 24-hour clock, so morning and
+            // afternoon runs at the same clock time get different names.
+            string tmpFileName = folderPath + "ENT_" + ReportType + "_WEBSUMMARY_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             bool print = false;
             AppErrors appUtilErrors = new AppErrors();
 
@@ -351,7 +351,7 @@ namespace EntServiceLayer.Standard.Util {
                 elecDelDetails = printerName;
 
                 // When printing is requested but no printer name is given, an error is added to
-                // appUtilErrors. The PDF file name is still returned.
+                // appUtilErrors and its text becomes the message. The PDF file name is still returned.
                 if (IsPrintRequired)
                 {
                     if (StringUtil.IsNotNull(printerName))
@@ -368,6 +368,7 @@ namespace EntServiceLayer.Standard.Util {
                     else
                     {
                         appUtilErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY67);
                     }
 
                 }
@@ -398,7 +399,7 @@ namespace EntServiceLayer.Standard.Util {
         {
             logger.debug("Entering ENTGenerateReport.GenerateCombinedWebSummaryReports()");
             string folderPath = Constants.ReportFolderPath.Enterprise.ENTWebSummaryReport;
-            string tmpFileName = "ENT_COMBINED_WEBSUMMARY_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string tmpFileName = "ENT_COMBINED_WEBSUMMARY_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             tmpFileName = Constants.AppUtil.getReportFileName(tmpFileName, Constants.CredentialFileSuffix.PDF, context.getUserId());
             try
             {
