@@ -30,7 +30,7 @@ namespace EntServiceLayer.Standard.Util
             string ReportFolderPath = Constants.ReportFolderPath.Enterprise.FeeCodeDistributionDetail;
             // The name carries the deposit ID and a timestamp down to milliseconds, so repeated
             // runs for the same deposit get distinct files.
-            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Detail_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Detail_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             outFile = Constants.AppUtil.getReportFileName(outFile, CredentialFileSuffix.PDF, context.getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateFeeCodeDistributionDetail()");
             bool isFileCreated = false;
@@ -263,8 +263,8 @@ namespace EntServiceLayer.Standard.Util
 
                 if (IsPrintRequired)
                 {
-                    // A print needs delivery details. Without them an error is recorded instead of
-                    // a message.
+                    // A print needs delivery details. Without them an error is recorded and its
+                    // text becomes the message.
                     if (StringUtil.IsNotNull(ElectronicDeliveryDetails))
                     {
                         if (isFileCreated)
@@ -281,6 +281,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
 
@@ -305,7 +306,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateFeeCodeDistributionSummary()");
             string ReportFolderPath = Constants.ReportFolderPath.Enterprise.FeeCodeDistributionSummary;
-            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Summary_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Summary_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             outFile = Constants.AppUtil.getReportFileName(outFile, CredentialFileSuffix.PDF, context.getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateFeeCodeDistributionSummary()");
             bool isFileCreated = false;
@@ -422,8 +423,8 @@ namespace EntServiceLayer.Standard.Util
 
                 if (IsPrintRequired)
                 {
-                    // A print needs delivery details. Without them an error is recorded instead of
-                    // a message.
+                    // A print needs delivery details. Without them an error is recorded and its
+                    // text becomes the message.
                     if (StringUtil.IsNotNull(ElectronicDeliveryDetails))
                     {
                         if (isFileCreated)
@@ -438,6 +439,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
 
