@@ -20,9 +20,9 @@ namespace EntServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateCombinedCancelPaymentFeeCodeDistribution()");
 
             String OutputFolder = Constants.ReportFolderPath.IRP.DailyAllLedger;
-            // "hh" is the 12-hour hour and "fff" is milliseconds, so a run at 14:05:09.123 gives a
-            // time part of 020509123, with no AM/PM marker.
-            string fileName = "IRP_ALL" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            // "HH" is the 24-hour hour and "fff" is milliseconds, so a run at 14:05:09.123 gives a
+            // time part of 140509123.
+            string fileName = "IRP_ALL" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // A null user id becomes an empty string, so the name can still be built for a session
             // without a user.
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
@@ -146,7 +146,7 @@ namespace EntServiceLayer.Standard.Util
             isDataFound = false;
             // Unlike the combined ledger name, this name already includes the output folder as a
             // prefix.
-            string fileName = OutputFolder + "CANCEL_PAYMENT_FEE_CODE_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string fileName = OutputFolder + "CANCEL_PAYMENT_FEE_CODE_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             fileName = Constants.AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context.getUserId());
             try
             {
@@ -181,7 +181,7 @@ namespace EntServiceLayer.Standard.Util
             string outputFolder = Constants.ReportFolderPath.Enterprise.CancelPaymentFeeCodeDistribution;
 
             string pdfFileName = string.Empty;
-            pdfFileName = outputFolder + appType + "_" + AppResources.lblCancelFeeCodeDistribution + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            pdfFileName = outputFolder + appType + "_" + AppResources.lblCancelFeeCodeDistribution + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             try
             {
                 // Unlike the other methods, the name lookup here sits inside the try, so a failure
@@ -215,7 +215,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateCombinedFeeCodeDistributionReports()");
             string outputFolder = Constants.ReportFolderPath.Enterprise.FeeCodeDistributionBoth;
-            string pdfFileName = "ENT_Fee_Code_Distribution_Both_" + DepositID.ToString() + "_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string pdfFileName = "ENT_Fee_Code_Distribution_Both_" + DepositID.ToString() + "_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             pdfFileName = Constants.AppUtil.getReportFileName(pdfFileName, Constants.CredentialFileSuffix.PDF, context.getUserId());
             try
             {
