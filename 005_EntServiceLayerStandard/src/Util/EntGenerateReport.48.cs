@@ -30,7 +30,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateSoarReport()");
             string SoarPath = Constants.ReportFolderPath.Enterprise.SoarJournal;
-            String outReportPath = SoarPath + "ENT_SOAR_Journal_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            String outReportPath = SoarPath + "ENT_SOAR_Journal_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // The final file name is derived from this base name, the PDF suffix and the user's
             // id.
             outReportPath = Constants.AppUtil.getReportFileName(outReportPath, Constants.CredentialFileSuffix.PDF, ((BaseSessionContext)context).getUserId());
@@ -256,7 +256,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateExpiringBondREport()");
             string SoarPath = Constants.ReportFolderPath.Enterprise.ExpiringBondReport;
-            String outReportPath = SoarPath + "Expiring_Bond_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            String outReportPath = SoarPath + "Expiring_Bond_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             outReportPath = Constants.AppUtil.getReportFileName(outReportPath, Constants.CredentialFileSuffix.PDF, ((BaseSessionContext)context).getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateExpiringBondREport()");
             bool isPrint = false;
@@ -353,6 +353,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
             }
@@ -374,7 +375,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateRevokedCarrierBondREport()");
             string SoarPath = Constants.ReportFolderPath.Enterprise.RevokedCarriersWithBonds;
-            String outReportPath = SoarPath + "Revoked_Carriers_With_Bond_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            String outReportPath = SoarPath + "Revoked_Carriers_With_Bond_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             outReportPath = Constants.AppUtil.getReportFileName(outReportPath, Constants.CredentialFileSuffix.PDF, ((BaseSessionContext)context).getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateRevokedCarrierBondREport()");
             bool isPrint = false;
@@ -476,6 +477,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
             }
