@@ -286,9 +286,10 @@ namespace EntServiceLayer.Standard.Util
 					}
 					else
 					{
-						// This error is collected in a local list that is neither returned nor
-						// thrown, so the caller never sees it.
+						// This error is collected in a local list, and its text is set as the
+						// message the caller reads.
 						appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+						message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
 					}
 				}
 			}
