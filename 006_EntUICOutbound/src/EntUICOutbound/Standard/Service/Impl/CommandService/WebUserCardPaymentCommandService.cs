@@ -206,9 +206,14 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
             finally
             {
                 // The client is null when the user lookup failed before it was created, so Close
-                // is skipped.
+                // is skipped. A faulted channel is aborted instead of closed.
                 if (client != null)
-                    client.Close();
+                {
+                    if (client.State == CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
+                }
             }
             logger.debug("Exiting WebUserCardPaymentServiceImpl.getRefundForMPGCancellation()");
             return tsx;
