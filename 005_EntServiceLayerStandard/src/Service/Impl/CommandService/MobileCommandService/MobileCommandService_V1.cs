@@ -406,6 +406,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001), true));
                 MErrorDto mErrorDto = _mobileServiceUtil.ExtractErrorDetails(errors);
                 _mobileServiceUtil.InsertExceptionDetails(ex.Message, mInitPaymentReqDto.UserId, requestParameter, "IPA");
+                mPaymentRespDto.ProblemDtos = new MProblemDtos();
+                mPaymentRespDto.ProblemDtos.PassFailFlag = 2;
+                mPaymentRespDto.ProblemDtos.Messages = UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001);
             }
             finally
             {
@@ -490,6 +493,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001), true));
                 MErrorDto mErrorDto = _mobileServiceUtil.ExtractErrorDetails(errors);
                 _mobileServiceUtil.InsertExceptionDetails(ex.Message, mAccountReqDto.can.ToString(), requestParameter, "PH");
+                mPaymentHistListDto.ProblemDtos = new MProblemDtos();
+                mPaymentHistListDto.ProblemDtos.PassFailFlag = 2;
+                mPaymentHistListDto.ProblemDtos.Messages = UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001);
             }
             finally
             {
