@@ -146,6 +146,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                             {
                                 cdLocationDto = cdLocations.FirstOrDefault(a => a.LocId == mvUserRoleAndCdLocations[0].LocId);
                             }
+                            MvUserRoleDto primaryUserRoleDto = mvUserRoleAndCdLocations.Count > 0 ? mvUserRoleAndCdLocations[0] : mvUserRoleDtos[0];
                             if (mvUserDto.UserStatusInd.Equals("I"))
                             {
                                 mUserDto.IsActivated = false;
@@ -157,13 +158,13 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                             }
                             if (mUserDto.IsActivated)
                             {
-                                MvRoleDto mvRoleDto = _MvRoleQueryService.getMvRoleDto(mvUserRoleDtos[0].RoleId);
+                                MvRoleDto mvRoleDto = _MvRoleQueryService.getMvRoleDto(primaryUserRoleDto.RoleId);
                                 EntClientDto entClientDto = this._entClientQueryService.getEntDetalsByCAN(mvUserDto.AccountNo);
 
                                 mUserDto.UserId = mvUserDto.UserId;
                                 mUserDto.UserName = mvUserDto.UserName;
                                 mUserDto.UserType = mvUserDto.UserType;
-                                mUserDto.RoleId = Convert.ToString(mvUserRoleDtos[0].RoleId);
+                                mUserDto.RoleId = Convert.ToString(primaryUserRoleDto.RoleId);
                                 mUserDto.Jur = mvUserDto.Jur;
                                 mUserDto.EmailId = mvUserDto.UserEmail;
                                 mUserDto.ContactNo = string.Empty;
@@ -172,9 +173,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                                 mUserDto.CreateTs = StringUtil.DateToString(Convert.ToDateTime(mvUserDto.CreateTs));
                                 mUserDto.LastUpdTs = mvUserDto.LastUpdTs.ToString();
                                 mUserDto.LastUpdUserId = mvUserDto.LastUpdUserid;
-                                mUserDto.Location = mvUserRoleDtos[0].LocId;
+                                mUserDto.Location = primaryUserRoleDto.LocId;
                                 mUserDto.RoleName = mvRoleDto.RoleName;
-                                mUserDto.OfficeId = mvUserRoleDtos[0].OfficeId;
+                                mUserDto.OfficeId = primaryUserRoleDto.OfficeId;
                                 isUserAuthanticated = true;
 
 
@@ -422,6 +423,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 uicErrorMsg = exception.Message;
                 errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001), true));
                 MErrorDto merrorDto = _mobileServiceUtil.ExtractErrorDetails(errors);
+                mPaymentRespDto.ProblemDtos = new MProblemDtos();
+                mPaymentRespDto.ProblemDtos.PassFailFlag = (int)MMobileErrorFlags.CanNotRetry;
+                mPaymentRespDto.ProblemDtos.Messages = UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001);
                 _mobileServiceUtil.InsertExceptionDetails(exception.Message, mInitPaymentReqDto.UserId, inputParams, "IPA");
             }
             finally
@@ -495,6 +499,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 uicErrorMsg = exception.Message;
                 errors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001), true));
                 MErrorDto merrorDto = _mobileServiceUtil.ExtractErrorDetails(errors);
+                mPaymentHistListDto.ProblemDtos = new MProblemDtos();
+                mPaymentHistListDto.ProblemDtos.PassFailFlag = (int)MMobileErrorFlags.CanNotRetry;
+                mPaymentHistListDto.ProblemDtos.Messages = UtilSettings.ErrorMessages(ErrorMessages.IRPMBL001);
                 _mobileServiceUtil.InsertExceptionDetails(exception.Message, mAccountReqDto.can.ToString(), inputParams, "PH");
             }
             finally
