@@ -851,13 +851,7 @@ namespace IRPMvc.Core.Controllers.API
             }
         }
 
-        /// <summary>
-        /// Each call adds another handler to the process-wide static callback; handlers are never
-        /// removed. The handler accepts a certificate only when there are no SSL policy errors.
-        /// </summary>
-        public static void BypassCertificateError()
-        {
-            ServicePointManager.ServerCertificateValidationCallback += delegate (
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate (
                 object sender1,
                 X509Certificate certificate,
                 X509Chain chain,
@@ -865,6 +859,15 @@ namespace IRPMvc.Core.Controllers.API
             {
                 return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
             };
+
+        /// <summary>
+        /// Each call removes this handler from the process-wide static callback and adds it again,
+        /// so it is registered once. The handler accepts a certificate only when there are no SSL policy errors.
+        /// </summary>
+        public static void BypassCertificateError()
+        {
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
 
         [Microsoft.AspNetCore.Mvc.HttpGet]
