@@ -500,9 +500,7 @@ namespace GenOutBound.APproxy.Service.Impl
             }
             return xml;
         }
-        public static void BypassCertificateError()
-        {
-            ServicePointManager.ServerCertificateValidationCallback += delegate (
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate (
                Object sender1,
                X509Certificate certificate,
                X509Chain chain,
@@ -510,6 +508,11 @@ namespace GenOutBound.APproxy.Service.Impl
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
             };
+
+        public static void BypassCertificateError()
+        {
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
     }
 
