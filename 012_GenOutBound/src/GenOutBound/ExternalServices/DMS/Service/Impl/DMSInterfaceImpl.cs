@@ -564,16 +564,19 @@ namespace GenOutBound.ExternalServices.DMS.Service.Impl
             logger.debug("Exiting DMSInterfaceImpl.getDownloadFileRequst");
             return documentDownloadRequest;
         }
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = (sender1, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+
         /// <summary>
-        /// Used for non-https endpoints. It adds a handler to the process-wide ServicePointManager
-        /// on every such call; the handler accepts a server certificate only when there are no SSL
+        /// Used for non-https endpoints. It registers one handler on the process-wide
+        /// ServicePointManager, removing it first so calls do not add more; the handler accepts a server certificate only when there are no SSL
         /// policy errors.
         /// </summary>
         void BypassCertificateError()
         {
 
             logger.info("BypassCertificateError() - start");
-            ServicePointManager.ServerCertificateValidationCallback += (sender1, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
             logger.info("BypassCertificateError() - end");
         }
 
