@@ -34,17 +34,20 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             _utilSettings = utilSettings;
         }
 
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate (object sender1,
+            X509Certificate certificate, X509Chain chain,
+            System.Net.Security.SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; };
+
         /// <summary>
         /// Registers the https certificate validation callback.
         /// </summary>
         public static void BypassCertificateError()
         {
             // Adds to a process-wide handler list, so it affects every ServicePointManager
-            // connection, and each call adds another handler. It accepts a certificate only when
+            // connection; it is removed first, so repeated calls keep one handler. It accepts a certificate only when
             // there are no policy errors.
-            System.Net.ServicePointManager.ServerCertificateValidationCallback += delegate (object sender1,
-            X509Certificate certificate, X509Chain chain,
-            System.Net.Security.SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; };
+            System.Net.ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            System.Net.ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
 
         private static void BypassCertificateError(ConnectorWebServiceDelegateClient client)
