@@ -411,11 +411,13 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
             return vinRequests;
         }
 
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = (sender1, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+
         private void BypassCertificateError()
         {
             // The added handler accepts a certificate only when there are no policy errors.
-            ServicePointManager.ServerCertificateValidationCallback +=
-                       (sender1, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
 
         private string cleanReqResponse(string xml)
