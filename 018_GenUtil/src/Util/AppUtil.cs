@@ -3937,15 +3937,7 @@ namespace GenUtil.Util
 
         }
 
-        /// <summary>
-        /// Method registers the server certificate validation callback
-        /// </summary>
-        public static void BypassCertificateError()
-        {
-            // Each call adds another handler with +=. This handler accepts a certificate only when
-            // SslPolicyErrors is None.
-            ServicePointManager.ServerCertificateValidationCallback +=
-                delegate
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate
                    (
                        object sender1,
                        X509Certificate certificate,
@@ -3955,6 +3947,16 @@ namespace GenUtil.Util
                 {
                     return sslPolicyErrors == SslPolicyErrors.None;
                 };
+
+        /// <summary>
+        /// Method registers the server certificate validation callback
+        /// </summary>
+        public static void BypassCertificateError()
+        {
+            // The handler is removed before it is added, so it is registered once. This handler accepts a certificate only when
+            // SslPolicyErrors is None.
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
         /// <summary>
         /// Method returns selected list of items
