@@ -344,13 +344,16 @@ namespace IRPMvc.Core.Controllers.API
             }
         }
 
-        public static void BypassCertificateError()
-        {
-            ServicePointManager.ServerCertificateValidationCallback += delegate (object sender1, X509Certificate certificate,
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate (object sender1, X509Certificate certificate,
             X509Chain chain, SslPolicyErrors sslPolicyErrors)
             {
                 return sslPolicyErrors == SslPolicyErrors.None;
             };
+
+        public static void BypassCertificateError()
+        {
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
     }
 }
