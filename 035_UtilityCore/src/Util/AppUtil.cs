@@ -1788,15 +1788,7 @@ namespace Utility.Core.Util
 
         }
 
-        /// <summary>
-        /// Method registers the server certificate validation callback
-        /// </summary>
-        public void BypassCertificateError()
-        {
-            // Each call adds another handler with +=. This handler accepts a certificate only when
-            // SslPolicyErrors is None.
-            ServicePointManager.ServerCertificateValidationCallback +=
-                delegate
+        private static readonly System.Net.Security.RemoteCertificateValidationCallback certificateValidationCallback = delegate
                    (
                        object sender1,
                        X509Certificate certificate,
@@ -1806,6 +1798,16 @@ namespace Utility.Core.Util
                 {
                     return sslPolicyErrors == SslPolicyErrors.None;
                 };
+
+        /// <summary>
+        /// Method registers the server certificate validation callback
+        /// </summary>
+        public void BypassCertificateError()
+        {
+            // The handler is removed before it is added, so it is registered once. This handler accepts a certificate only when
+            // SslPolicyErrors is None.
+            ServicePointManager.ServerCertificateValidationCallback -= certificateValidationCallback;
+            ServicePointManager.ServerCertificateValidationCallback += certificateValidationCallback;
         }
     }
 }
