@@ -26,7 +26,7 @@ namespace com.welvidex.feecalc.dao
         /// </summary>
         protected static string SCHEMA_CD = Databases.CodeTable_DB + "." + SCHEMA;
         protected static string SCHEMA_TRANS = Databases.TRANS_DB + "." + SCHEMA;
-        protected static int TIMEOUT = Databases.TIMEOUT;
+        protected static int TIMEOUT => Databases.TIMEOUT;
 
         protected DbConnection getDatabaseConnectionSql()
         {
