@@ -146,6 +146,33 @@ namespace Enterprise.Tests.ExcelUtilityTests
             Assert.Equal(4, evaluator.Evaluate(Cell(ws, 19, 0)).NumberValue);
         }
 
+        [Fact]
+        public void FooterFormulaPastColumnZUsesTwoLetterColumnNames()
+        {
+            var workbook = new ExcelWorkBook(new DateFormatter(true), "Wide report");
+            var sheet = (WorkSheetUI)workbook.AddWorkSheet("WIDE");
+            sheet.Header = new WorkSheetHeader(RunDate, "MINISTRY", "WIDE REPORT");
+            var item = new DataItemUI();
+            item.Columns = Enumerable.Range(0, 28)
+                .Select(i => new DataItemColumnUI("C" + i, "C" + i) { FooterFormula = i == 27 ? DataItemFooterFormula.Sum : DataItemFooterFormula.None })
+                .ToArray();
+            foreach (int value in new[] { 2, 5 })
+            {
+                var row = new DataItemRow(28);
+                for (int i = 0; i < 28; i++) row[i] = value;
+                item.DataRows.Add(row);
+            }
+            sheet.DataItems.Add(item);
+            string path = NewPath();
+            workbook.SaveFile(path);
+
+            var book = Read(path);
+            var ws = book.GetSheet("WIDE");
+            var footer = Enumerable.Range(0, ws.LastRowNum + 1).Select(r => Cell(ws, r, 27)).First(c => c != null && c.CellType == CellType.Formula);
+            Assert.Matches(@"^SUM\(AB\d+:AB\d+\)$", footer.CellFormula);
+            Assert.Equal(7, book.GetCreationHelper().CreateFormulaEvaluator().Evaluate(footer).NumberValue);
+        }
+
         // (c) DataSet tables to worksheets
         [Fact]
         public void DataSetTablesAreWrittenToTheWorksheetWithFiltersAndSearchParameters()
