@@ -168,9 +168,9 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             }
             finally
             {
-                // The client is closed whether the call succeeded or threw. It stays null in the
-                // dummy branch.
-                if (endpoint != null) endpoint.Close();
+                // The client is closed, or aborted when faulted, whether the call succeeded or
+                // threw. It stays null in the dummy branch.
+                if (endpoint != null) AppUtil.closeWebServiceClient(endpoint);
             }
 
             logger.debug("Exiting WebUserCardPaymentServiceImpl.getPreAuthRedirectInfo()");
@@ -260,7 +260,7 @@ namespace EntUICOutbound.Standard.Service.Impl.QueryService
             }
             finally
             {
-                if (endpoint != null) endpoint.Close();
+                if (endpoint != null) AppUtil.closeWebServiceClient(endpoint);
             }
 
 			return mcsOnMPGResposeDto;
