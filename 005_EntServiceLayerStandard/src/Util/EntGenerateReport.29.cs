@@ -146,7 +146,7 @@ namespace EntServiceLayer.Standard.Util
 							// to 3 map to the name, street, "city jurisdiction postcode" and
 							// phone. A ten-character phone number is reformatted; any other length
 							// is printed unchanged.
-							address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo) : cdLocationDto.PhoneNo);
+							address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo.Trim()) : cdLocationDto.PhoneNo);
 							arryAddress = address.Split(',');
 						}
 
@@ -221,7 +221,7 @@ namespace EntServiceLayer.Standard.Util
 
 					string branchName = string.Empty;
 					branchName = cdLocationDto.LocName;
-					string address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo) : cdLocationDto.PhoneNo);
+					string address = branchName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? AppUtil.convertPhoneNo2(cdLocationDto.PhoneNo.Trim()) : cdLocationDto.PhoneNo);
 					string[] arryAddress = address.Split(',');
 
 					CdBanksDto cdBanksDto = _CdBanksDao.getCdBanksDto(mvCashDr.BankCd);
@@ -286,9 +286,10 @@ namespace EntServiceLayer.Standard.Util
 					}
 					else
 					{
-						// This error is collected in a local list that is neither returned nor
-						// thrown, so the caller never sees it.
+						// This error is collected in a local list, and its text is set as the
+						// message the caller reads.
 						appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+						message = UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67).Message;
 					}
 				}
 			}
@@ -312,7 +313,7 @@ namespace EntServiceLayer.Standard.Util
 			logger.debug("Entering EntGenerateReport.generatePaymentReceiptOO()");
 			int browse = -1;
 			String path = IrpSettings.PaymentReceiptOOPdfPath;
-			String fileName = path + "OO_Payment_Reciept_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+			String fileName = path + "OO_Payment_Reciept_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 			fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, context.getUserId());
 			try
 			{
@@ -411,7 +412,7 @@ namespace EntServiceLayer.Standard.Util
 		{
 			DataSet transactionCheckInquiryDs = new DataSet();
 			string path = ReportFolderPath.Enterprise.TransacationEnquiryPdfPath;
-			String fileName = path + "ENT_TransactionEnuiry_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+			String fileName = path + "ENT_TransactionEnuiry_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 			fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, sessionContext.getUserId());
 			// The folder is created outside the try, so a failure here is not logged or wrapped
 			// like the other errors.

@@ -70,6 +70,8 @@ namespace EntServiceLayer.Standard.Util
                 }
                 else if (StringUtil.equalsIgnoreCase(appType, "PRMT"))
                 {
+                    Dictionary<string, string> INVTYPEDic = _CodeTableQueryService.getAllCodeTable("INVTYPE", context.UserLanguagePref);
+                    selectList = AppUtil.getSelectListItemsWithCode(INVTYPEDic, false, "");
                     selectList = selectList.Where(a => a.Value == "CC" || a.Value == "GV" || a.Value == "ST" || a.Value == "TM" || a.Value == "TMQ").ToList();
                 }
                 else if (StringUtil.equalsIgnoreCase(appType, Constants.CMV_FLEET_TYPES.INTRASTATE))
@@ -146,7 +148,7 @@ namespace EntServiceLayer.Standard.Util
                 }
                 // The date and millisecond time stamp keep files from repeated runs apart, for
                 // example ENT_IssuedInventoryReport_20240105_031522123.
-                guiFilePath = filepath + "ENT_IssuedInventoryReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                guiFilePath = filepath + "ENT_IssuedInventoryReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                 guiFilePath = AppUtil.getReportFileName(guiFilePath, Utility.Standard.Util.Constants.CredentialFileSuffix.PDF, context.getUserId());
                 DataTable dt = issuedDs.Tables["ReportInfo"];
@@ -255,23 +257,24 @@ namespace EntServiceLayer.Standard.Util
 
                         // The chosen type code is turned into its description for display.
                         // Application types not named here keep the value as passed in.
+                        string invTypeDesc = invType;
                         if (!StringUtil.equalsIgnoreCaseOr(invType, AppResources.lblSelect) || (StringUtil.isNotBlank(invType)))
                         {
                             if (StringUtil.equalsIgnoreCase(appType, "IRP"))
                             {
-                                invType = _CodeTableQueryService.getCodeTableDesc("IRPINVTYPE", invType, LanguagePreferences.ENGLISH);
+                                invTypeDesc = _CodeTableQueryService.getCodeTableDesc("IRPINVTYPE", invType, LanguagePreferences.ENGLISH);
                             }
                             else if (StringUtil.equalsIgnoreCase(appType, "IFTA"))
                             {
-                                invType = _CodeTableQueryService.getCodeTableDesc("IFTINVTYPE", invType, LanguagePreferences.ENGLISH);
+                                invTypeDesc = _CodeTableQueryService.getCodeTableDesc("IFTINVTYPE", invType, LanguagePreferences.ENGLISH);
                             }
                             else if (StringUtil.equalsIgnoreCase(appType, "OPA"))
                             {
-                                invType = _CodeTableQueryService.getCodeTableDesc("OPAINVTYPE", invType, LanguagePreferences.ENGLISH);
+                                invTypeDesc = _CodeTableQueryService.getCodeTableDesc("OPAINVTYPE", invType, LanguagePreferences.ENGLISH);
                             }
                         }
                         // An empty type or the Select placeholder is shown as ALL.
-                        dr["FleetExpMnYr"] = invType == "" ? AppResources.lblAll.ToUpper() : ((invType == AppResources.lblSelect) ? AppResources.lblAll.ToUpper() : invType);
+                        dr["FleetExpMnYr"] = invTypeDesc == "" ? AppResources.lblAll.ToUpper() : ((invTypeDesc == AppResources.lblSelect) ? AppResources.lblAll.ToUpper() : invTypeDesc);
                         // The application code is shown as its description for owner-operator
                         // permits and intrastate. Any other code is shown as passed in.
                         dr["FleetExpYr"] = appType == string.Empty ? string.Empty : (appType == "PRMT" ? Constants.CMVFleetTypesDesc.OO : (appType == Constants.CMV_FLEET_TYPES.INTRASTATE ? Constants.CMVFleetTypesDesc.INTRASTATE : appType));
@@ -324,7 +327,7 @@ namespace EntServiceLayer.Standard.Util
                 }
                 // Printing is asked for only when the electronic delivery type is "P". The PDF is
                 // exported either way.
-                IsPrintRequired = ElectronicDeliveryType == "P";
+                IsPrintRequired = elecDelType == "P";
                 // The same DataSet is passed as both the report source and the subreport source.
                 isExported = AppUtil.reportLoadAndExportToDisk(
                             false, false,
@@ -333,8 +336,8 @@ namespace EntServiceLayer.Standard.Util
                             IsPrintRequired, ExportFormatType.PortableDocFormat, issuedDs, printer);
 
                 // The print success or failure message is set only when printing was asked for and
-                // a printer was given. Without a printer, an application error is recorded
-                // instead.
+                // a printer was given. Without a printer, an application error is recorded and
+                // its text becomes the message.
                 if (IsPrintRequired)
                 {
                     if (StringUtil.IsNotNull(printer))
@@ -351,6 +354,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY67);
                     }
                 }
 

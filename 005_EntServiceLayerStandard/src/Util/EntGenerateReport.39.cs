@@ -32,7 +32,7 @@ public partial class EntGenerateReport
 
             //To generate report name
             filename = physicalPath + "AUDIT_SEL_" + System.DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") +
-                         System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                         System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // The base name contains the timestamp twice in different formats. The final name also
             // depends on getReportFileName and on the user.
             filename = AppUtil.getReportFileName(filename, CredentialFileSuffix.PDF, userid);
@@ -418,11 +418,14 @@ public partial class EntGenerateReport
                 }
                 // The loop leaves the last range open, so it is closed and stored here after all
                 // users and types are done.
-                dto.Total = num;
-                if (dto.ProdStatusInd.Equals("RDY"))
-                    dto.NxtAvlId = getnxtAvlInv(dto, tempinvDto);
+                if (num > 0)
+                {
+                    dto.Total = num;
+                    if (dto.ProdStatusInd.Equals("RDY"))
+                        dto.NxtAvlId = getnxtAvlInv(dto, tempinvDto);
 
-                tempinvDto.Add(dto);
+                    tempinvDto.Add(dto);
+                }
 
                 foreach (var obj in tempinvDto)
                 {
@@ -507,9 +510,10 @@ public partial class EntGenerateReport
                 }
                 else
                 {
-                    // This error goes into a local collection that is never returned, so the
-                    // caller does not see it.
+                    // The local error collection is never returned, so the error is also put
+                    // in message for the caller.
                     appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                    message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                 }
             }
         }

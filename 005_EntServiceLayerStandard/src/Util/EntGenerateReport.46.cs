@@ -30,7 +30,7 @@ namespace EntServiceLayer.Standard.Util
             string ReportFolderPath = Constants.ReportFolderPath.Enterprise.FeeCodeDistributionDetail;
             // The name carries the deposit ID and a timestamp down to milliseconds, so repeated
             // runs for the same deposit get distinct files.
-            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Detail_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Detail_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             outFile = Constants.AppUtil.getReportFileName(outFile, CredentialFileSuffix.PDF, context.getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateFeeCodeDistributionDetail()");
             bool isFileCreated = false;
@@ -103,7 +103,6 @@ namespace EntServiceLayer.Standard.Util
                                     // carries this amount, so the report shows it once rather than
                                     // once per cart or per cash drawer.
                                     feeCodeDistributionRow["TotalReconcileAdjustAmt"] = totalReconcileAdjustAmt * -1;
-                                    isFeeCodeFirstRow = true;
                                 }
                                 if (Constants.IsFeeCodeDistributionUsingThirdParty)
                                 {
@@ -169,6 +168,7 @@ namespace EntServiceLayer.Standard.Util
                                         feeCodeDistributionRow["FeeM"] = item.FeeAmt;
                                         feeCodeDistributionRow["FeeCode"] = item.EVREVANAccountCode + " " + item.Description;
                                         feeCodeDistributionDT.Rows.Add(feeCodeDistributionRow);
+                                        isFeeCodeFirstRow = true;
                                     }
                                 }
                                 else
@@ -220,6 +220,7 @@ namespace EntServiceLayer.Standard.Util
                                         var glynCodeAndDesc = serviceType != null ? " - " + serviceType.CdDesc : string.Empty;
                                         feeCodeDistributionRow["FeeCode"] = itemInv.GlCd + glynCodeAndDesc;
                                         feeCodeDistributionDT.Rows.Add(feeCodeDistributionRow);
+                                        isFeeCodeFirstRow = true;
                                     }
 
                                 }
@@ -262,8 +263,8 @@ namespace EntServiceLayer.Standard.Util
 
                 if (IsPrintRequired)
                 {
-                    // A print needs delivery details. Without them an error is recorded instead of
-                    // a message.
+                    // A print needs delivery details. Without them an error is recorded and its
+                    // text becomes the message.
                     if (StringUtil.IsNotNull(ElectronicDeliveryDetails))
                     {
                         if (isFileCreated)
@@ -280,6 +281,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
 
@@ -304,7 +306,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateFeeCodeDistributionSummary()");
             string ReportFolderPath = Constants.ReportFolderPath.Enterprise.FeeCodeDistributionSummary;
-            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Summary_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string outFile = ReportFolderPath + "ENT_Fee_Code_Distribution_Summary_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             outFile = Constants.AppUtil.getReportFileName(outFile, CredentialFileSuffix.PDF, context.getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateFeeCodeDistributionSummary()");
             bool isFileCreated = false;
@@ -421,8 +423,8 @@ namespace EntServiceLayer.Standard.Util
 
                 if (IsPrintRequired)
                 {
-                    // A print needs delivery details. Without them an error is recorded instead of
-                    // a message.
+                    // A print needs delivery details. Without them an error is recorded and its
+                    // text becomes the message.
                     if (StringUtil.IsNotNull(ElectronicDeliveryDetails))
                     {
                         if (isFileCreated)
@@ -437,6 +439,7 @@ namespace EntServiceLayer.Standard.Util
                     else
                     {
                         appErrors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
+                        message = utilSettings.ErrorMessages(ErrorMessages.IRPPAY67);
                     }
                 }
 

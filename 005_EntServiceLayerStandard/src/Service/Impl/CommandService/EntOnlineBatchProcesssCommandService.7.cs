@@ -100,9 +100,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     SessionContext sessionContext = new SessionContext(session);
                     // Each record gets its own context copy carrying that supplement's session
                     // number. CompletePostPayment also writes vehicle counts into this copy, and
-                    // the CSV reads them back later. This line throws when getSupplemtDto returns
-                    // null, even though later code checks supplementDto for null.
-                    sessionContext.SessionNbr = supplementDto.SessionNbr;
+                    // the CSV reads them back later. The session number is set only when
+                    // getSupplemtDto returns a supplement.
+                    if (supplementDto != null)
+                    {
+                        sessionContext.SessionNbr = supplementDto.SessionNbr;
+                    }
                     bool isSupplementAvailable = false;
                     // The batch detail is looked up again on every pass, so any session activity
                     // that an earlier record tagged with this batch id and left active is marked
@@ -272,26 +275,32 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                 }
                 // The batch is closed before the mail is sent, so an exception thrown by
                 // MailsenderMultipleAttachments escapes the finally block after the end task is
-                // already recorded. In that case source.Cancel() is never reached.
-                batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.RESUBMIT_PAID_TRANSACTION, batchdetails.BatchId);
-
-
-                string AssignedUser = "Resubmit Paid Transaction";
-
-                List<string> attachments = new List<string>();
-                // The batch log is always attached. CSV files are added only when one was actually
-                // produced.
-                attachments.Add(batchLogger.FinalPath);
-                if (StringUtil.isNotBlank(passResubmitCSVFilePath))
+                // already recorded. source.Cancel() in the finally below still runs.
+                try
                 {
-                    attachments.Add(passResubmitCSVFilePath);
+                    batchProcessEndTask(context, batchResponse.SuccessFlag, Constants.EntBatchProcessCode.RESUBMIT_PAID_TRANSACTION, batchdetails.BatchId);
+
+
+                    string AssignedUser = "Resubmit Paid Transaction";
+
+                    List<string> attachments = new List<string>();
+                    // The batch log is always attached. CSV files are added only when one was actually
+                    // produced.
+                    attachments.Add(batchLogger.FinalPath);
+                    if (StringUtil.isNotBlank(passResubmitCSVFilePath))
+                    {
+                        attachments.Add(passResubmitCSVFilePath);
+                    }
+                    if (StringUtil.isNotBlank(failResubmitCSVFilePath))
+                    {
+                        attachments.Add(failResubmitCSVFilePath);
+                    }
+                    MailsenderMultipleAttachments(AssignedUser, attachments, batchResponse);
                 }
-                if (StringUtil.isNotBlank(failResubmitCSVFilePath))
+                finally
                 {
-                    attachments.Add(failResubmitCSVFilePath);
+                    source.Cancel();
                 }
-                MailsenderMultipleAttachments(AssignedUser, attachments, batchResponse);
-                source.Cancel();
             }
             logger.debug("Exiting EntOnlineBatchProcesssCommandService.ResubmitPaidTransactionBatchProcess()");
             return batchResponse;
@@ -432,6 +441,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
             {
                 logger.fatal("Exception in EntOnlineBatchProcesssCommandService.GenerateCSVFileForResubmitPaidTransaction(): ", ex);
                 batchLogger.CommonProcess("Exception Message(EntOnlineBatchProcesssCommandService.GenerateCSVFileForResubmitPaidTransaction()):" + ex.Message);
+                csvPath = string.Empty;
             }
             logger.info("Existing from EntOnlineBatchProcesssCommandService.GenerateCSVFileForResubmitPaidTransaction()");
             return csvPath;

@@ -131,10 +131,15 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
             }
             finally
             {
-                // Close runs whether the call succeeded or threw. The client is null when the
-                // back-office branch skipped its creation.
+                // The channel is closed, or aborted when faulted, whether the call succeeded or
+                // threw. The client is null when the back-office branch skipped its creation.
                 if (client != null)
-                    client.Close();
+                {
+                    if (client.State == CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
+                }
             }
             logger.debug("Exiting WebUserCardPaymentServiceImpl.updateQueryPaymentTransaction()");
             return mcsOnMpgResponseDto;
@@ -201,9 +206,14 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
             finally
             {
                 // The client is null when the user lookup failed before it was created, so Close
-                // is skipped.
+                // is skipped. A faulted channel is aborted instead of closed.
                 if (client != null)
-                    client.Close();
+                {
+                    if (client.State == CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
+                }
             }
             logger.debug("Exiting WebUserCardPaymentServiceImpl.getRefundForMPGCancellation()");
             return tsx;
@@ -304,7 +314,7 @@ namespace EntUICOutbound.Standard.Service.Impl.CommandService
                                 {
                                     mcsOnMpgResponseDto.AuthCd = queryPaymentRequestDto.QueryDto.GwyAuthCode;
                                     mcsOnMpgResponseDto.RefNbr = queryPaymentRequestDto.QueryDto.GwyTxnNumber;
-                                    mcsOnMpgResponseDto.TerminalId = queryPaymentRequestDto.QueryDto.MerchantOrderNumber;
+                                    mcsOnMpgResponseDto.TerminalId = queryPaymentRequestDto.QueryDto.Tid;
                                     mcsOnMpgResponseDto.EffDt = StringUtil.ConvertToDateTime(queryPaymentRequestDto.QueryDto.EffectiveDate);
                                 }
                             }
