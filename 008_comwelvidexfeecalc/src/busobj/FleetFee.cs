@@ -86,11 +86,11 @@ namespace com.welvidex.feecalc.busobj
 			buf.Append("FleetFee=[SupplementType=");
 			buf.Append(supplementType);
 			buf.Append("\nOldFleet=");
-			// Append(object) calls ToString(), not the toString method, so this does not produce
-			// the FleetBase field listing.
-			buf.Append(oldFleet);
+			// Append(object) calls ToString(), not the toString method, so toString is called
+			// directly to produce the FleetBase field listing.
+			buf.Append(oldFleet == null ? null : oldFleet.toString());
 			buf.Append("\nNewFleet=");
-			buf.Append(newFleet);
+			buf.Append(newFleet == null ? null : newFleet.toString());
 			buf.Append("]");
 
 			return buf.ToString() ;
