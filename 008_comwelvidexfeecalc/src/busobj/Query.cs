@@ -173,12 +173,12 @@ namespace com.welvidex.feecalc.busobj
 		}
 
 		/// <summary>
-		/// The empty check has no body, so a null base jurisdiction still throws
-		/// NullReferenceException at ToUpper.
+		/// A null or empty base jurisdiction is returned as the empty string.
 		/// </summary>
 		public string getBaseJurisdiction()
 		{
 			if ((System.Object) baseJurisdiction == null || "".Equals(baseJurisdiction)){
+				return "";
                 
 			}
 			// Always upper-cased on read, while toString shows the value as stored.
