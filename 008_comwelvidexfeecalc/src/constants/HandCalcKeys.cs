@@ -1470,6 +1470,8 @@ namespace com.welvidex.feecalc.constants
 
         public static string NEW_VEHICLE_MILLAGE_RATE = "NEW_VEHICLE_MILLAGE_RATE";
 
+        public static string OLD_VEHICLE_MILLAGE_RATE = "OLD_VEHICLE_MILLAGE_RATE";
+
         public static string NEW_ROAD_USE_TIME_FACTOR_KEY = "NEW_ROAD_USE_TIME_FACTOR_KEY";
         
         public static string OLD_ROAD_USE_TIME_FACTOR_KEY = "OLD_ROAD_USE_TIME_FACTOR_KEY";
@@ -1633,17 +1635,16 @@ namespace com.welvidex.feecalc.constants
         public static string NEW_VEHICLE_EXIT_TAX_DEPRECIATED_PRICE= "NEW_VEHICLE_EXIT_TAX_DEPRECIATED_PRICE";
 
         /// <summary>
-        /// The value matches the field name. The rate formula therefore has its own entry, while
-        /// the rate itself does not.
+        /// The value matches the field name. The rate formula therefore has its own entry, as does
+        /// the rate itself.
         /// </summary>
         public static string NEW_VEHICLE_EXIT_TAX_DEPRECIATION_RATE_FORMULA = "NEW_VEHICLE_EXIT_TAX_DEPRECIATION_RATE_FORMULA";
 
         /// <summary>
-        /// The value is "NEW_VEHICLE_EXIT_TAX_DEPRECIATED_PRICE", the same string as
-        /// NEW_VEHICLE_EXIT_TAX_DEPRECIATED_PRICE above. Both fields address one entry, so storing
-        /// a rate here replaces a stored price, and the reverse is also true.
+        /// The value matches the field name. It is a separate entry from
+        /// NEW_VEHICLE_EXIT_TAX_DEPRECIATED_PRICE above, so a rate and a price are kept apart.
         /// </summary>
-        public static string NEW_VEHICLE_EXIT_TAX_DEPRECIATION_RATE = "NEW_VEHICLE_EXIT_TAX_DEPRECIATED_PRICE";
+        public static string NEW_VEHICLE_EXIT_TAX_DEPRECIATION_RATE = "NEW_VEHICLE_EXIT_TAX_DEPRECIATION_RATE";
 
         public static string NEW_VEHICLE_EXIT_TAX_DEPRECIATION_MONTH = "NEW_VEHICLE_EXIT_TAX_DEPRECIATION_MONTH";
 
