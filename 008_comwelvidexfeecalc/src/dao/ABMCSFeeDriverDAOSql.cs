@@ -1913,10 +1913,11 @@ namespace com.welvidex.feecalc.dao
             DbDataReader rs = null;
 
             WeightGroupBase oldWeightGroupBase = new WeightGroupBase();
-            // The same two map objects are shared by every group number read below. All groups end
-            // up pointing at the same combined jurisdiction maps.
+            // Each group number read below gets its own pair of jurisdiction maps.
             JurisWeightMap oldJurisWgtMap = new JurisWeightMap();
             JurisWeightMap oldJurisWgtMapKg = new JurisWeightMap();
+            Dictionary<int, JurisWeightMap> grpLbMaps = new Dictionary<int, JurisWeightMap>();
+            Dictionary<int, JurisWeightMap> grpKgMaps = new Dictionary<int, JurisWeightMap>();
             int accountNbr = query.getCarrierAccountNumber();
             int fleetNbr = query.getFleetNumber();
             int flteetExpCCYY = query.getRegYear();
@@ -1990,6 +1991,14 @@ namespace com.welvidex.feecalc.dao
                 while (rs != null && rs.Read())
                 {
                     short dbWgtGrpNbr = getShortValue(rs, "WEIGHT_GROUP_NBR");
+                    int grpKey = Convert.ToInt32(dbWgtGrpNbr);
+                    if (!grpLbMaps.TryGetValue(grpKey, out oldJurisWgtMap))
+                    {
+                        oldJurisWgtMap = new JurisWeightMap();
+                        grpLbMaps[grpKey] = oldJurisWgtMap;
+                        grpKgMaps[grpKey] = new JurisWeightMap();
+                    }
+                    oldJurisWgtMapKg = grpKgMaps[grpKey];
                     string juris = getStringValue(rs, "JURIS");
                     string countryCode = getStringValue(rs, "COUNTRY_CODE");
                     int oldWeightQ = rs.GetInt32(rs.GetOrdinal("OLD_WEIGHT_Q"));
