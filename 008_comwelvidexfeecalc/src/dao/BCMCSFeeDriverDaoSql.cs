@@ -691,9 +691,8 @@ namespace com.welvidex.feecalc.dao
                     vehFeeObj = new VehicleFee();
                     newVehBaseObj = new VehicleBase();
                     oldVehBaseObj = new VehicleBase();
-                    // STKR_CCYY is put on the old state only. The new state's sticker year is not
-                    // set in this method.
-                    oldVehBaseObj.setStickerCCYY((drVeh["STKR_CCYY"] == System.DBNull.Value ? "" : drVeh["STKR_CCYY"].ToString()));
+                    // STKR_CCYY is put on the new state; the copied old state below is given it too.
+                    newVehBaseObj.setStickerCCYY((drVeh["STKR_CCYY"] == System.DBNull.Value ? "" : drVeh["STKR_CCYY"].ToString()));
                     newVehBaseObj.setCountryPlateNumber(drVeh.GetString(drVeh.GetOrdinal("CNTY_PLATE_NBR")));
                     newVehBaseObj.setCountryPlateType(drVeh.GetString(drVeh.GetOrdinal("CNTY_PLATE_TYPE")));
                     // CREDIT_MM_NBR is read as a short here but as an int in getVehicles.
@@ -899,6 +898,7 @@ namespace com.welvidex.feecalc.dao
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), new string[] { FeeComputationTypes.AUDIT }))
                     {
                         oldVehBaseObj = getVehicleCopy(newVehBaseObj);
+                        oldVehBaseObj.setStickerCCYY(newVehBaseObj.getStickerCCYY());
                         int oldWgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(), query.getOldFleetBase().getFleetExpiryMonth(),
                                                                             query.getOldFleetBase().getFleetExpiryYear(), query.getOldFleetBase().getSupplementNumber(), vehIdInt, query);
                         oldVehBaseObj.setWeightGroupNumber(oldWgtGrpNbr);
