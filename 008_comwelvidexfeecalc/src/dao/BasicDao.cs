@@ -159,10 +159,22 @@ namespace com.welvidex.feecalc.dao
             try
             {
                 // Reader first, then command, then connection; a DbException from an earlier step
-                // leaves the later objects unclosed.
-                closeResultSet(resultSet);
-                closeStatement(statement);
-                closeConnection(conxn);
+                // still lets the later objects be closed.
+                try
+                {
+                    closeResultSet(resultSet);
+                }
+                finally
+                {
+                    try
+                    {
+                        closeStatement(statement);
+                    }
+                    finally
+                    {
+                        closeConnection(conxn);
+                    }
+                }
             }
             catch (DbException dbe)
             {
