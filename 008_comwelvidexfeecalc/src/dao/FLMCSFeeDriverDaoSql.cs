@@ -1205,7 +1205,8 @@ namespace com.welvidex.feecalc.dao
                     vehBase.setMcoFlag(mcoFlag);
 
                     //Plate Returned
-                    string plateRetrnd = dataSetResult.GetString(dataSetResult.GetOrdinal("PLATE_RETURNED_F"));
+                    string plateRetrnd = dataSetResult["PLATE_RETURNED_F"] == System.DBNull.Value ?
+                        "" : dataSetResult["PLATE_RETURNED_F"].ToString();
                     vehBase.setPlateReturnedFlag(plateRetrnd);
 
                     //Cab Card
