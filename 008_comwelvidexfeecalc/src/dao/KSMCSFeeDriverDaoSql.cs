@@ -891,9 +891,9 @@ WHERE      A1.ACCOUNT_NBR = A2.ACCOUNT_NBR
                     String mcoFlag = rs.GetString(rs.GetOrdinal("MCO_F"));
                     newVehBaseObj.setMcoFlag(mcoFlag);
 
-                    // This overwrites the DBNull-safe value set above. GetString throws if
-                    // PLATE_RETURNED_F is NULL at this point.
-                    String plateReturnedFlag = rs.GetString(rs.GetOrdinal("PLATE_RETURNED_F"));
+                    // This sets the plate-returned flag again, using an empty string when
+                    // PLATE_RETURNED_F is NULL, as above.
+                    String plateReturnedFlag = (rs["PLATE_RETURNED_F"] == System.DBNull.Value) ? "" : rs["PLATE_RETURNED_F"].ToString();
                     newVehBaseObj.setPlateReturnedFlag(plateReturnedFlag);
 
                     String cabCardFlag = rs.GetString(rs.GetOrdinal("CAB_CARD_F"));
@@ -2999,7 +2999,7 @@ WHERE      A1.ACCOUNT_NBR = A2.ACCOUNT_NBR
             catch (System.Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new System.Exception("Exception while executing the query :: " + commStmt.CommandText);
+                throw new System.Exception("Exception while executing the query :: " + (commStmt != null ? commStmt.CommandText : GET_VEH_INFO_WHEN_ADDED));
             }
             finally
             {
