@@ -498,10 +498,12 @@ namespace com.welvidex.feecalc.dao
             DbDataReader rs = null;
 
             WeightGroupBase oldWeightGroupBase = new WeightGroupBase();
-            // The same two map instances are stored under every group number read. Each group
-            // therefore ends up referring to all jurisdictions collected across all rows.
+            // Each group number read gets its own pair of maps, so a group refers only to the
+            // jurisdictions collected from its own rows.
             JurisWeightMap oldWgtMap = new JurisWeightMap();
             JurisWeightMap oldWgtKgsMap = new JurisWeightMap();
+            Dictionary<int, JurisWeightMap> oldWgtMapsByGrp = new Dictionary<int, JurisWeightMap>();
+            Dictionary<int, JurisWeightMap> oldWgtKgsMapsByGrp = new Dictionary<int, JurisWeightMap>();
 
             int account = query.getCarrierAccountNumber();
             int fltNbr = query.getFleetNumber();
@@ -595,6 +597,17 @@ namespace com.welvidex.feecalc.dao
                     string jurCountry = getStringValue(rs, "COUNTRY_CODE");
                     int oldWeight_q = rs.GetInt32(rs.GetOrdinal("OLD_WEIGHT_Q"));
                     int OldWeightKgs = rs.GetInt32(rs.GetOrdinal("OLD_WEIGHT_KGS"));
+                    int grpKey = Convert.ToInt32(wgtGrpNbr);
+                    if (!oldWgtMapsByGrp.TryGetValue(grpKey, out oldWgtMap))
+                    {
+                        oldWgtMap = new JurisWeightMap();
+                        oldWgtMapsByGrp[grpKey] = oldWgtMap;
+                    }
+                    if (!oldWgtKgsMapsByGrp.TryGetValue(grpKey, out oldWgtKgsMap))
+                    {
+                        oldWgtKgsMap = new JurisWeightMap();
+                        oldWgtKgsMapsByGrp[grpKey] = oldWgtKgsMap;
+                    }
                     // Exact, case-sensitive match. Canadian rows store pounds converted from
                     // OLD_WEIGHT_KGS in the first map and raw kilograms in the second. Other
                     // jurisdictions put OLD_WEIGHT_Q in both.
@@ -609,8 +622,8 @@ namespace com.welvidex.feecalc.dao
                         oldWgtKgsMap.setJurisWeight(juris, oldWeight_q);
                     }
                     // The group's entries are removed and re-added on every row, so the last row
-                    // of a group leaves the final reference. Because the maps are shared, the
-                    // contents accumulate anyway.
+                    // of a group leaves the final reference. Each group's maps accumulate only
+                    // that group's rows.
                     oldWeightGroupBase.deleteFromMap(Convert.ToInt32(wgtGrpNbr));
                     oldWeightGroupBase.setWeightGroup(Convert.ToInt32(wgtGrpNbr), oldWgtMap);
                     oldWeightGroupBase.deleteKgWeightFromMap(Convert.ToInt32(wgtGrpNbr));
