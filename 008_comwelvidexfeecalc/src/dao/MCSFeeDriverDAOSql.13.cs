@@ -87,7 +87,7 @@ namespace com.welvidex.feecalc.dao
 				}
 
 				/* Execute Query */
-				stmt.ExecuteNonQuery();
+				queryReturnValue = stmt.ExecuteNonQuery();
 
 				logger.Debug(string.Format("Query Result = {0}", queryReturnValue));
 			}
@@ -199,7 +199,7 @@ namespace com.welvidex.feecalc.dao
 				}
 
 				/* Execute Query */
-				stmt.ExecuteNonQuery();
+				queryReturnValue = stmt.ExecuteNonQuery();
 
 				logger.Debug(string.Format("Query Result = {0}", queryReturnValue));
 			}
