@@ -110,7 +110,7 @@ namespace com.welvidex.feecalc.dao
 
         protected virtual void setFuelType(VehicleBase vehBaseObj, String fuelType)
         {
-            vehBaseObj.setVehicleType(fuelType);
+            vehBaseObj.setFuelType(fuelType);
         }
     }
 }
