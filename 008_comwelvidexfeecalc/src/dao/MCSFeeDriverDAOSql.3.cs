@@ -238,7 +238,7 @@ namespace com.welvidex.feecalc.dao{
 				// Position 6 is OUT_TABLE_NAME on the normal path but OUT_SQLCODE on the
 				// error-correction path, so the value added to the message depends on the branch
 				// taken.
-				throw new System.Exception("Exception while executing the query :: " + deleteFeeSQL + "table_name : " + params_Renamed[6].Value?.ToString());
+				throw new System.Exception("Exception while executing the query :: " + deleteFeeSQL + "table_name : " + params_Renamed?[6]?.Value?.ToString());
 			}
 			finally
 			{
