@@ -254,8 +254,8 @@ namespace com.welvidex.feecalc.dao {
 
                     // Sticker type and year may be null in the database and become empty strings.
                     // Most other columns are read with typed getters and throw on DBNull.
-                    oldVehicleBaseObj.setStickerType(rs["STKR_TYPE"] == DBNull.Value ? "" : rs["STKR_TYPE"].ToString());
-                    oldVehicleBaseObj.setStickerCCYY(rs["STKR_CCYY"] == DBNull.Value ? "" : rs["STKR_CCYY"].ToString());
+                    newVehicleBaseObj.setStickerType(rs["STKR_TYPE"] == DBNull.Value ? "" : rs["STKR_TYPE"].ToString());
+                    newVehicleBaseObj.setStickerCCYY(rs["STKR_CCYY"] == DBNull.Value ? "" : rs["STKR_CCYY"].ToString());
                     //Supplemental Fee Calculation
                     newVehicleBaseObj.setCountryPlateNumber(rs.GetString(rs.GetOrdinal("CNTY_PLATE_NBR")));
                     newVehicleBaseObj.setCountryPlateType(rs.GetString(rs.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -420,6 +420,8 @@ namespace com.welvidex.feecalc.dao {
                     // Copying of newVehicleBaseObj for oldVehicleBaseOBj
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), new String[] { FeeComputationTypes.AUDIT})) {
                         oldVehicleBaseObj = getVehicleCopy(newVehicleBaseObj);
+                        oldVehicleBaseObj.setStickerType(rs["STKR_TYPE"] == DBNull.Value ? "" : rs["STKR_TYPE"].ToString());
+                        oldVehicleBaseObj.setStickerCCYY(rs["STKR_CCYY"] == DBNull.Value ? "" : rs["STKR_CCYY"].ToString());
                         //Supplemental Fee Calculation
                         //Code changed for AR-9825: weight grooup when there is no OLD record
                         int weightGroupNumber = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(),
