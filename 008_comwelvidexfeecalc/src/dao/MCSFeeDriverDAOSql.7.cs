@@ -825,7 +825,8 @@ namespace com.welvidex.feecalc.dao
                     command.Parameters.Add(parameters[i]);
                 }
                 rs = command.ExecuteReader();
-                // The output value is read right after execution. Convert.ToString turns a DBNull
+                rs.Close();
+                // The output value is read once the reader is closed. Convert.ToString turns a DBNull
                 // into an empty string.
                 changeDate = Convert.ToString(parameters[3].Value);
             }catch (DbException sqle){
@@ -837,7 +838,7 @@ namespace com.welvidex.feecalc.dao
             }finally{
                 disConnect(rs, command, connection);
             }
-            logger.Debug(GetStaggeredFeeChangeDate + " :: " + GetStaggeredFeeChangeDate);
+            logger.Debug(GetStaggeredFeeChangeDate + " :: " + changeDate);
             return changeDate;
         }
 
