@@ -28,6 +28,7 @@ namespace com.welvidex.feecalc.dao
 			DbDataReader rs = null;
 			WeightGroupBase weightGroupBase = new WeightGroupBase();
 			JurisWeightMap jurisWeightMap = new JurisWeightMap();
+			Dictionary<int, JurisWeightMap> groupWeightMaps = new Dictionary<int, JurisWeightMap>();
 
 			int accountNumber = query.getCarrierAccountNumber();
 			int fleetNumber = query.getFleetNumber();
@@ -114,6 +115,11 @@ namespace com.welvidex.feecalc.dao
 					short weight_Group_Nbr = getShortValue(rs, "WEIGHT_GROUP_NBR");
 					string juris = rs.GetString(rs.GetOrdinal("JURIS"));
 					int old_weight_q = rs.GetInt32(rs.GetOrdinal("OLD_WEIGHT_Q"));
+					if (!groupWeightMaps.TryGetValue(Convert.ToInt32(weight_Group_Nbr), out jurisWeightMap))
+					{
+						jurisWeightMap = new JurisWeightMap();
+						groupWeightMaps[Convert.ToInt32(weight_Group_Nbr)] = jurisWeightMap;
+					}
 					jurisWeightMap.setJurisWeight(juris, old_weight_q);
 
 					// Each row clears the group's existing entry before storing it again, so a
