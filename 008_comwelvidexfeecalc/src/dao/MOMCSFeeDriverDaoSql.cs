@@ -307,8 +307,8 @@ namespace com.welvidex.feecalc.dao
                     String mcoFlag = dataReader.GetString(dataReader.GetOrdinal("MCO_F"));
                     vehBaseObj.setMcoFlag(mcoFlag);
                     // This overwrites the plate-returned value set earlier. A null value in this
-                    // column throws here, even though the earlier read allowed null.
-                    String plateReturnedFlag = dataReader.GetString(dataReader.GetOrdinal("PLATE_RETURNED_F"));
+                    // column becomes "", as in the earlier read.
+                    String plateReturnedFlag = dataReader["PLATE_RETURNED_F"] == DBNull.Value ? "" : dataReader["PLATE_RETURNED_F"].ToString();
                     vehBaseObj.setPlateReturnedFlag(plateReturnedFlag);
 
                     String cabCardFlag = dataReader.GetString(dataReader.GetOrdinal("CAB_CARD_F"));
