@@ -1408,10 +1408,9 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                // If the connection fails before cmd is created, cmd is null here. Building this
-                // message would then throw a NullReferenceException in place of the intended
-                // exception.
-                throw new Exception("Exception while executing the query :: " + cmd.CommandText);
+                // If the connection fails before cmd is created, cmd is null here, so the message
+                // falls back to the query text itself.
+                throw new Exception("Exception while executing the query :: " + (cmd != null ? cmd.CommandText : IS_TITLE_CHANGED));
             }
             finally
             {
@@ -1498,7 +1497,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + cmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (cmd != null ? cmd.CommandText : GET_CITY_TAX_RATE));
             }
             finally
             {
