@@ -1021,10 +1021,11 @@ namespace com.welvidex.feecalc.dao
             // the NY row. getTotalVehRegFees2 differs by restricting the whole query to NY.
             sql.Append("LEFT OUTER JOIN MCS_IR_BASE_VEH_FEES BASEFEES ON BASEFEES.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND BASEFEES.FL_NBR = VEHFEES.FL_NBR AND BASEFEES.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
                        " AND BASEFEES.FL_EXP_MM = VEHFEES.FL_EXP_MM AND BASEFEES.SUP_NBR = VEHFEES.SUP_NBR AND BASEFEES.VEH_ID = VEHFEES.VEH_ID AND VEHFEES.JUR = 'NY'");
-            // Every matching HUT row repeats its fee row in the join. With two HUT rows, that
-            // vehicle's IRP and base nets are each added twice.
-            sql.Append(" LEFT OUTER JOIN MCS_IR_VEH_SUP_FEE VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
-                        " AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VSUPFEE.ADM_FEE_TYPE LIKE ('HUT%') AND VEHFEES.JUR = 'NY'");
+            // HUT rows are summed per vehicle before the join, so each fee row is matched at most
+            // once and the IRP and base nets are added only once.
+            sql.Append(" LEFT OUTER JOIN (SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, SUM(ADM_FEE_M) AS ADM_FEE_M FROM MCS_IR_VEH_SUP_FEE WHERE ADM_FEE_TYPE LIKE ('HUT%')" +
+                        " GROUP BY ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID) VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
+                        " AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VEHFEES.JUR = 'NY'");
             sql.Append(" Where VEHFEES.ACCOUNT_NBR = " + accountNo);
             sql.Append(" And VEHFEES.FL_NBR = " + fleetNo);
             sql.Append(" And VEHFEES.FL_EXP_CCYY = " + flExpYear);
@@ -1091,8 +1092,9 @@ namespace com.welvidex.feecalc.dao
                                                     "SUM(BASEFEES.MTA_M - BASEFEES.MTA_CR_M) + COALESCE(SUM(VSUPFEE.ADM_FEE_M), 0)) as 'AMT_TO_CONSUME' FROM MCS_IR_VEH_FEES VEHFEES ");
             sql.Append("LEFT OUTER JOIN MCS_IR_BASE_VEH_FEES BASEFEES ON BASEFEES.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND BASEFEES.FL_NBR = VEHFEES.FL_NBR AND BASEFEES.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
                        " AND BASEFEES.FL_EXP_MM = VEHFEES.FL_EXP_MM AND BASEFEES.SUP_NBR = VEHFEES.SUP_NBR AND BASEFEES.VEH_ID = VEHFEES.VEH_ID");
-            sql.Append(" LEFT OUTER JOIN MCS_IR_VEH_SUP_FEE VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
-                        " AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VSUPFEE.ADM_FEE_TYPE LIKE ('HUT%')");
+            sql.Append(" LEFT OUTER JOIN (SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, SUM(ADM_FEE_M) AS ADM_FEE_M FROM MCS_IR_VEH_SUP_FEE WHERE ADM_FEE_TYPE LIKE ('HUT%')" +
+                        " GROUP BY ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID) VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
+                        " AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID");
             sql.Append(" Where VEHFEES.ACCOUNT_NBR = " + accountNo);
             sql.Append(" And VEHFEES.FL_NBR = " + fleetNo);
             sql.Append(" And VEHFEES.FL_EXP_CCYY = " + flExpYear);
@@ -1161,8 +1163,9 @@ namespace com.welvidex.feecalc.dao
                                                     "SUM(BASEFEES.MTA_M - BASEFEES.MTA_CR_M) + COALESCE(SUM(VSUPFEE.ADM_FEE_M), 0)) as 'AMT_TO_CONSUME' FROM MCS_IR_COR_VEH_FEE VEHFEES ");
             sql.Append("LEFT OUTER JOIN MCS_IR_COR_BASE_VEH_FEES BASEFEES ON BASEFEES.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND BASEFEES.FL_NBR = VEHFEES.FL_NBR AND BASEFEES.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
 					   " AND BASEFEES.FL_EXP_MM = VEHFEES.FL_EXP_MM AND BASEFEES.SUP_NBR = VEHFEES.SUP_NBR AND BASEFEES.VEH_ID = VEHFEES.VEH_ID AND BASEFEES.COR_UID = VEHFEES.COR_UID AND VEHFEES.JUR = 'NY'");
-            sql.Append(" LEFT OUTER JOIN MCS_IR_COR_VEH_SUP_FEE VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
-						" AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VSUPFEE.COR_UID = VEHFEES.COR_UID AND VSUPFEE.ADM_FEE_TYPE LIKE ('HUT%') AND VEHFEES.JUR = 'NY'");
+            sql.Append(" LEFT OUTER JOIN (SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, COR_UID, SUM(ADM_FEE_M) AS ADM_FEE_M FROM MCS_IR_COR_VEH_SUP_FEE WHERE ADM_FEE_TYPE LIKE ('HUT%')" +
+						" GROUP BY ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, COR_UID) VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
+						" AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VSUPFEE.COR_UID = VEHFEES.COR_UID AND VEHFEES.JUR = 'NY'");
             sql.Append(" Where VEHFEES.ACCOUNT_NBR = " + accountNo);
             sql.Append(" And VEHFEES.FL_NBR = " + fleetNo);
             sql.Append(" And VEHFEES.FL_EXP_CCYY = " + flExpYear);
@@ -1231,8 +1234,9 @@ namespace com.welvidex.feecalc.dao
                                                     "SUM(BASEFEES.MTA_M - BASEFEES.MTA_CR_M) + COALESCE(SUM(VSUPFEE.ADM_FEE_M), 0)) as 'AMT_TO_CONSUME' FROM MCS_IR_COR_VEH_FEE VEHFEES ");
             sql.Append("LEFT OUTER JOIN MCS_IR_COR_BASE_VEH_FEES BASEFEES ON BASEFEES.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND BASEFEES.FL_NBR = VEHFEES.FL_NBR AND BASEFEES.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
                         " AND BASEFEES.FL_EXP_MM = VEHFEES.FL_EXP_MM AND BASEFEES.SUP_NBR = VEHFEES.SUP_NBR AND BASEFEES.VEH_ID = VEHFEES.VEH_ID AND BASEFEES.COR_UID = VEHFEES.COR_UID");
-            sql.Append(" LEFT OUTER JOIN MCS_IR_COR_VEH_SUP_FEE VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
-                       " AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VSUPFEE.COR_UID = VEHFEES.COR_UID AND VSUPFEE.ADM_FEE_TYPE LIKE ('HUT%')");
+            sql.Append(" LEFT OUTER JOIN (SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, COR_UID, SUM(ADM_FEE_M) AS ADM_FEE_M FROM MCS_IR_COR_VEH_SUP_FEE WHERE ADM_FEE_TYPE LIKE ('HUT%')" +
+                       " GROUP BY ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, COR_UID) VSUPFEE ON VSUPFEE.ACCOUNT_NBR = VEHFEES.ACCOUNT_NBR AND VSUPFEE.FL_NBR = VEHFEES.FL_NBR AND VSUPFEE.FL_EXP_CCYY = VEHFEES.FL_EXP_CCYY" +
+                       " AND VSUPFEE.SUP_NBR = VEHFEES.SUP_NBR AND VSUPFEE.VEH_ID = VEHFEES.VEH_ID AND VSUPFEE.COR_UID = VEHFEES.COR_UID");
             sql.Append(" Where VEHFEES.ACCOUNT_NBR = " + accountNo);
             sql.Append(" And VEHFEES.FL_NBR = " + fleetNo);
             sql.Append(" And VEHFEES.FL_EXP_CCYY = " + flExpYear);
@@ -2380,10 +2384,10 @@ namespace com.welvidex.feecalc.dao
                     newVehObj = new VehicleBase();
 					oldVehObj = new VehicleBase();
 
-                    // Sticker type and year go to the old vehicle only. The new vehicle is not
-                    // given them here.
-                    oldVehObj.setStickerType((rs["STKR_TYPE"] == DBNull.Value) ? "" : rs["STKR_TYPE"].ToString());
-                    oldVehObj.setStickerCCYY((rs["STKR_CCYY"] == DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
+                    // Sticker type and year go to the new vehicle. The old vehicle copy made
+                    // below is given them from it.
+                    newVehObj.setStickerType((rs["STKR_TYPE"] == DBNull.Value) ? "" : rs["STKR_TYPE"].ToString());
+                    newVehObj.setStickerCCYY((rs["STKR_CCYY"] == DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
 
                     newVehObj.setCountryPlateNumber(rs.GetString(rs.GetOrdinal("CNTY_PLATE_NBR")));
                     newVehObj.setCountryPlateType(rs.GetString(rs.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -2542,6 +2546,8 @@ namespace com.welvidex.feecalc.dao
                         // The old vehicle starts as a copy of the new one. Only its weight group
                         // (from the old fleet) and its month count differ.
                         oldVehObj = getVehicleCopy(newVehObj);
+                        oldVehObj.setStickerType(newVehObj.getStickerType());
+                        oldVehObj.setStickerCCYY(newVehObj.getStickerCCYY());
                         // 1 : weight
                         int oldWeightGroupNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query
                                 .getOldFleetBase().getFleetNumber(), query.getOldFleetBase().getFleetExpiryMonth(),
