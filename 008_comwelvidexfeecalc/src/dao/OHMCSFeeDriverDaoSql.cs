@@ -35,7 +35,7 @@ namespace com.welvidex.feecalc.dao
         /// vehicle supplement and owner address tables. Those copies are keyed also by COR_UID, and
         /// the registration table is not joined.
         /// </summary>
-        private static string SQL_GET_TAX_DISTRICT_FOR_ERROR_CORRECTION = "SELECT TOWNSHIP_ID FROM MCS_IR_COR_VEH_SUP CVS, MCS_IR_COR_REG_OWNER_ADDR CROA\r\n" + "                WHERE CVS.REG_ID=CROA.REG_ID\r\n" + "                AND CROA.ADDR_TYPE='G'\r\n" + "                AND CVS.ACCOUNT_NBR=@ACCOUNT_NBR\r\n" + "                AND CVS.FL_NBR=@FL_NBR\r\n" + "                AND CVS.FL_EXP_CCYY=@FL_EXP_CCYY\r\n" + "                AND CVS.FL_EXP_MM=@FL_EXP_MM\r\n" + "                AND CVS.SUP_NBR=@SUP_NBR\r\n" + "                AND CVS.VEH_ID=@VEH_ID\r\n" + "                AND CVS.COR_UID=@COR_UID";
+        private static string SQL_GET_TAX_DISTRICT_FOR_ERROR_CORRECTION = "SELECT TOWNSHIP_ID FROM MCS_IR_COR_VEH_SUP CVS, MCS_IR_COR_REG_OWNER_ADDR CROA\r\n" + "                WHERE CVS.REG_ID=CROA.REG_ID\r\n" + "                AND CROA.COR_UID=CVS.COR_UID\r\n" + "                AND CROA.ADDR_TYPE='G'\r\n" + "                AND CVS.ACCOUNT_NBR=@ACCOUNT_NBR\r\n" + "                AND CVS.FL_NBR=@FL_NBR\r\n" + "                AND CVS.FL_EXP_CCYY=@FL_EXP_CCYY\r\n" + "                AND CVS.FL_EXP_MM=@FL_EXP_MM\r\n" + "                AND CVS.SUP_NBR=@SUP_NBR\r\n" + "                AND CVS.VEH_ID=@VEH_ID\r\n" + "                AND CVS.COR_UID=@COR_UID";
 
         /// <summary>
         /// Extra district tax amount for a township id. The id is the TOWNSHIP_ID returned by the
