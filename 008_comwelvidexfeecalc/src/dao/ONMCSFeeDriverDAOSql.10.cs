@@ -390,12 +390,12 @@ namespace com.welvidex.feecalc.dao
 
         }
         /// <summary>
-        /// Returns the month of d1 plus one. A December date therefore gives 13.
+        /// Returns the month of d1, from 1 to 12. A December date therefore gives 12.
         /// </summary>
         public int getMonth(DateTime d1)
         {
             int month = d1.Month;
-            return month + 1;
+            return month;
         }
         public int getYear(DateTime d1)
         {
