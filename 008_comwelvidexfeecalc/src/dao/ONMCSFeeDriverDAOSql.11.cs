@@ -20,12 +20,12 @@ namespace com.welvidex.feecalc.dao
         /// with the axles inside MIN_AXLE..MAX_AXLE, all for the given model year. Only the first
         /// returned row is used.
         /// </summary>
-        private static string COFACPRICEQUERY = "SELECT  CO_FACTORY_PRICE FROM IRP_FACTORY_PRICE " + "WHERE (MW_BODY = @MW_BODY1 or (MW_BODY1 = @MW_BODY2 and INS_INIT_FLG_AXLES =  @Axles) or(MW_BODY1 = @MW_BODY3 and  @Axles between MIN_AXLE and MAX_AXLE) or (MW_BODY1 = @MW_BODY4 and  @Axles between MIN_AXLE and MAX_AXLE))" + " AND CO_MODEL_YEAR = @CO_MODEL_YEAR";
+        private static string COFACPRICEQUERY = "SELECT  CO_FACTORY_PRICE FROM IRP_FACTORY_PRICE " + "WHERE (MW_BODY = @BODY_STYLE or (MW_BODY1 = @BODY_STYLE and INS_INIT_FLG_AXLES =  @AXLES) or(MW_BODY1 = @BODY_STYLE and  @AXLES between MIN_AXLE and MAX_AXLE) or (MW_BODY1 = @BODY_STYLE and  @AXLES between MIN_AXLE and MAX_AXLE))" + " AND CO_MODEL_YEAR = @VEH_CCYY";
         /// <summary>
         /// Same lookup shape as COFACPRICEQUERY, but with one fewer range clause and keyed by
         /// NV_MODEL_YEAR.
         /// </summary>
-        private static string NVFACPRICEQUERY = "SELECT NV_FACTORY_PRICE FROM IRP_NEW_FACT_PRICE " + "WHERE (MW_BODY = @MW_BODY1 or (MW_BODY1 = @MW_BODY2 and INS_INIT_FLG_AXLES =  @Axles) or(MW_BODY1 = @MW_BODY3 and  @Axles between MIN_AXLE and MAX_AXLE))" + " AND NV_MODEL_YEAR = @NV_MODEL_YEAR";
+        private static string NVFACPRICEQUERY = "SELECT NV_FACTORY_PRICE FROM IRP_NEW_FACT_PRICE " + "WHERE (MW_BODY = @BODY_STYLE or (MW_BODY1 = @BODY_STYLE and INS_INIT_FLG_AXLES =  @AXLES) or(MW_BODY1 = @BODY_STYLE and  @AXLES between MIN_AXLE and MAX_AXLE))" + " AND NV_MODEL_YEAR = @VEH_CCYY";
 
 
 
