@@ -145,7 +145,7 @@ namespace com.welvidex.feecalc.dao
                 parameters[pCounter].ParameterName = getParameterString("v_previousFee");
                 parameters[pCounter++].Value = previousFee;
                 for (var j = 0; j < 10; j++) cmd.Parameters.Add(parameters[j]);
-                cmd.ExecuteNonQuery();
+                count = cmd.ExecuteNonQuery();
 
                 logger.Debug("Query Result = " + count);
             }   //try
@@ -228,7 +228,7 @@ namespace com.welvidex.feecalc.dao
                 // Every row written by this method is attributed to the fixed user id "FeeCalc".
                 parameters[pCounter++].Value = "FeeCalc";
                 for (var j = 0; j < 13; j++) cmd.Parameters.Add(parameters[j]);
-                cmd.ExecuteNonQuery();
+                count = cmd.ExecuteNonQuery();
 
                 logger.Debug("Query Result = " + count);
             }   //try
