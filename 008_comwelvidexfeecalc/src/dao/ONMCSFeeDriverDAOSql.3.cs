@@ -193,8 +193,8 @@ namespace com.welvidex.feecalc.dao
                 else
                 {            
                     // In this branch the outputs move up one slot and vin goes last.
-                    // OUT_TABLE_NAME still ends up at index 6 in both branches, and the error
-                    // message below relies on that.
+                    // OUT_TABLE_NAME ends up at index 6 here and at index 7 in the other branch,
+                    // and the error message below picks the slot by procedure.
                     parms[5].ParameterName = this.getParameterString("OUT_SQLCODE");
                     parms[5].Direction = ParameterDirection.Output;
                     parms[5].DbType = DbType.Int32;
@@ -223,9 +223,11 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                // The message reads parms[6], which is OUT_TABLE_NAME in both layouts. It is null
-                // if the failure happened before the parameters were created.
-                throw new Exception("Exception while executing the query :: " + deleteSql + "table_name : " + parms[6].Value);
+                // The message reads the OUT_TABLE_NAME slot for the procedure that was run. It is
+                // null if the failure happened before the parameters were created.
+                int tblIdx = "dbo.DELETE_FEE_ENTRY_E".Equals(deleteSql) ? 7 : 6;
+                object tableName = (parms != null && parms[tblIdx] != null) ? parms[tblIdx].Value : null;
+                throw new Exception("Exception while executing the query :: " + deleteSql + "table_name : " + tableName);
             }
             finally 
             {
@@ -456,9 +458,9 @@ namespace com.welvidex.feecalc.dao
                     if(!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(),
 			                	new String[]{FeeComputationTypes.AUDIT,FeeComputationTypes.ERROR_CORRECTION}))
                     	{
-                        // Uses the query's account number, not the transfer-from account in column
-                        // 0. It opens a second connection while this reader is still open.
-                        oldFleetBase = getOldFleetFee(query.getCarrierAccountNumber(), fltNbr, fltMM, fltYY, sup );
+                        // Uses the transfer-from account in column 0. It opens a second
+                        // connection while this reader is still open.
+                        oldFleetBase = getOldFleetFee(xfrFrm, fltNbr, fltMM, fltYY, sup );
                     	}
                     // The result is created on the first non-zero row, so its new fleet is always
                     // the query's fleet.
