@@ -273,9 +273,9 @@ namespace com.welvidex.feecalc.dao
                     // CALRARIO END
                     string mcoFlag = rs.GetString(rs.GetOrdinal("MCO_F"));
                     vBase.setMcoFlag(mcoFlag);
-                    // This overwrites the plate returned flag set earlier; unlike that read it
-                    // does not tolerate a null column.
-                    string plateReturnedFlag = rs.GetString(rs.GetOrdinal("PLATE_RETURNED_F"));
+                    // This overwrites the plate returned flag set earlier; like that read it
+                    // treats a null column as an empty string.
+                    string plateReturnedFlag = rs.GetValue(rs.GetOrdinal("PLATE_RETURNED_F")) == DBNull.Value ? "" : rs.GetValue(rs.GetOrdinal("PLATE_RETURNED_F")).ToString();
                     vBase.setPlateReturnedFlag(plateReturnedFlag);
                     string cabCardFlag = rs.GetString(rs.GetOrdinal("CAB_CARD_F"));
                     vBase.setCabCardFlag(cabCardFlag);
@@ -479,9 +479,9 @@ namespace com.welvidex.feecalc.dao
             NewvBase.setPenaltyFlag(vehBaseObj.getPenaltyFlag());
             NewvBase.setAdmFlag(vehBaseObj.getAdmFlag());
             NewvBase.setCabCardFlag(vehBaseObj.getCabCardFlag());
-            // OriginalVehicleType is taken from the mapped type, so a TR source reads as TK in the
-            // copy.
-            NewvBase.OriginalVehicleType = vehBaseObj.getVehicleType();
+            // OriginalVehicleType is taken from the source's original type, so a TR source stays TR
+            // in the copy.
+            NewvBase.OriginalVehicleType = vehBaseObj.OriginalVehicleType;
             // The copy points to the source vehicle's id as its identical vehicle.
             NewvBase.setIdenticalVehicle(vehBaseObj.getVehicleId());
             NewvBase.setIdenticalVehicles(vehBaseObj.getIdenticalVehicles());
