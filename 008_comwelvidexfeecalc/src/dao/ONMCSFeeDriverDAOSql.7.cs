@@ -782,6 +782,7 @@ namespace com.welvidex.feecalc.dao
                     statement.Parameters.Add(paramsArray[i]);
                 }
                 result = statement.ExecuteReader();
+                result.Close();
                 // The method returns the out_dateyyyymm output value converted to a string. A
                 // DBNull output converts to an empty string.
                 result_out = Convert.ToString(paramsArray[3].Value);
