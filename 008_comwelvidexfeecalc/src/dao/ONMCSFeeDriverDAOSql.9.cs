@@ -25,6 +25,8 @@ namespace com.welvidex.feecalc.dao
             WeightGroupBase oldWeightGroupBase = new WeightGroupBase();
             JurisWeightMap oldWeightGroup = new JurisWeightMap();
             JurisWeightMap oldWeightGroupForKg = new JurisWeightMap();
+            Dictionary<int, JurisWeightMap> groupMaps = new Dictionary<int, JurisWeightMap>();
+            Dictionary<int, JurisWeightMap> groupMapsForKg = new Dictionary<int, JurisWeightMap>();
 
             int accountNbr = query.getCarrierAccountNumber();
             int fleetNbr = query.getFleetNumber();
@@ -126,6 +128,17 @@ namespace com.welvidex.feecalc.dao
                     short weightGroupNbr = getShortValue(rs, "WEIGHT_GROUP_NBR");
                     string juris = getStringValue(rs, "JURIS");
                     string countryCode = getStringValue(rs, "COUNTRY_CODE");
+
+                    if (!groupMaps.TryGetValue(weightGroupNbr, out oldWeightGroup))
+                    {
+                        oldWeightGroup = new JurisWeightMap();
+                        groupMaps[weightGroupNbr] = oldWeightGroup;
+                    }
+                    if (!groupMapsForKg.TryGetValue(weightGroupNbr, out oldWeightGroupForKg))
+                    {
+                        oldWeightGroupForKg = new JurisWeightMap();
+                        groupMapsForKg[weightGroupNbr] = oldWeightGroupForKg;
+                    }
 
                     // GetInt32 throws on a DBNull, so both weight columns must be non-null in
                     // every row.
@@ -394,8 +407,8 @@ namespace com.welvidex.feecalc.dao
             }
             finally
             {
-                // The reader is not passed here, unlike in the weight group method.
-                disConnect(null, stmt, conn);
+                // The reader is passed here, as in the weight group method.
+                disConnect(rs, stmt, conn);
 
             }
 
