@@ -747,7 +747,7 @@ namespace com.welvidex.feecalc.dao
 
                     string mco = dbReader.GetString(dbReader.GetOrdinal("MCO_F"));
                     vehBaseObj.setMcoFlag(mco);
-                    string existingPlate = dbReader.GetString(dbReader.GetOrdinal("PLATE_RETURNED_F"));
+                    string existingPlate = dbReader["PLATE_RETURNED_F"] == DBNull.Value ? "" : dbReader["PLATE_RETURNED_F"].ToString();
                     vehBaseObj.setPlateReturnedFlag(existingPlate);
                     string cabCardFlag = dbReader.GetString(dbReader.GetOrdinal("CAB_CARD_F"));
                     vehBaseObj.setCabCardFlag(cabCardFlag);
@@ -2247,7 +2247,8 @@ namespace com.welvidex.feecalc.dao
                     vehicleFeeRecord = new VehicleFeeRecord();
                     int vehIdInt = dbReader.GetInt32(dbReader.GetOrdinal("VEH_ID"));
 
-                    vehIdList.Add((vehIdInt).ToString());
+                    if (!vehIdList.Contains((vehIdInt).ToString()))
+                        vehIdList.Add((vehIdInt).ToString());
 
                     string jurisdiction = dbReader.GetString(dbReader.GetOrdinal("JURIS"));
                     vehicleFeeRecord.setJurisdiction(jurisdiction);
@@ -2826,7 +2827,7 @@ namespace com.welvidex.feecalc.dao
                 {
                     dbCmd.Parameters.Add(parameters[i]);
                 }
-                dbCmd.ExecuteNonQuery();
+                rowCount = dbCmd.ExecuteNonQuery();
 
                 logger.Debug("Query Result = " + rowCount);
             }
@@ -2913,7 +2914,7 @@ namespace com.welvidex.feecalc.dao
                 {
                     dbCmd.Parameters.Add(parameters[i]);
                 }
-                dbCmd.ExecuteNonQuery();
+                rowCount = dbCmd.ExecuteNonQuery();
 
                 logger.Debug("Query Result = " + rowCount);
             }
