@@ -2185,7 +2185,7 @@ namespace com.welvidex.feecalc.dao
             }
             finally
             {
-                disConnect(null, command, conn);
+                disConnect(reader, command, conn);
             }
             logger.Debug(SQL_GET_COR_ORI_VEH_SPECIAL_FEES + " :: " + result.ToString());
             logger.Debug("EXIT");
