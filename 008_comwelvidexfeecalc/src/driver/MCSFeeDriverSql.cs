@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.dao;
@@ -15,6 +16,20 @@ namespace com.welvidex.feecalc.driver
     /// </summary>
     public class MCSFeeDriverSql : FeeDriver
     {
+        private static long lastQueryTicks;
+
+        private static String nextQueryId()
+        {
+            long now = DateTime.Now.Ticks;
+            long last, next;
+            do
+            {
+                last = Interlocked.Read(ref lastQueryTicks);
+                next = now > last ? now : last + 1;
+            } while (Interlocked.CompareExchange(ref lastQueryTicks, next, last) != last);
+            return Convert.ToString(next);
+        }
+
         // Constructors
         public MCSFeeDriverSql()
         {
@@ -63,9 +78,9 @@ namespace com.welvidex.feecalc.driver
         public Query generateQueryId(FeeRequest feeRequest)
         {
             MCSFeeDriverDAO dao = FeeDaoFactory.getMCSFeeDriverDAO();
-            // The query id is the current DateTime.Now tick count as a decimal string, a number of
-            // about 18 to 19 digits.
-            String queryId = Convert.ToString(DateTime.Now.Ticks);
+            // The query id is the current DateTime.Now tick count, kept strictly increasing across
+            // calls, as a decimal string, a number of about 18 to 19 digits.
+            String queryId = nextQueryId();
             Query query = new Query();
             query.setQueryId(queryId);
             query.setVin(feeRequest.getVin());
@@ -580,7 +595,7 @@ namespace com.welvidex.feecalc.driver
             // dates, supplement type, exchange rate and the extra flags set in generateQueryId
             // stay at their defaults.
             MCSFeeDriverDAO dao = FeeDaoFactory.getMCSFeeDriverDAO();
-            String queryId = Convert.ToString(DateTime.Now.Ticks);
+            String queryId = nextQueryId();
             Query query = new Query();
             query.setQueryId(queryId);
             query.setCarrierAccountNumber(feeRequest.getAccountNumber());
