@@ -33,15 +33,14 @@ namespace com.welvidex.feecalc.dto
         private bool canadianWgtInKgs = false;
 
         /// <summary>
-        /// Fields are concatenated with no separator, so different requests can produce the same
-        /// key: jurisdiction "AB" with feeType "C" and jurisdiction "A" with feeType "BC" both
-        /// begin "ABC". Axles appears twice; a string with axles=3 and months=12 ends "...123"
-        /// followed by the axles again. Null strings add nothing, so null and empty give the same
+        /// Fields are joined with a "|" separator, so adjacent fields cannot run into each other.
+        /// Axles appears twice, once after vehicleType and again after months. Null strings add
+        /// nothing, so null and empty give the same
         /// key. Booleans add "True" or "False".
         /// </summary>
         public string getKey()
         {
-            return jurisdiction + feeType + vehicleType + axles + seats + carrierType + commadityClass + yearsInService + weight + effectiveDate + months + axles + proratedFee + canadianWgtInKgs;
+            return jurisdiction + "|" + feeType + "|" + vehicleType + "|" + axles + "|" + seats + "|" + carrierType + "|" + commadityClass + "|" + yearsInService + "|" + weight + "|" + effectiveDate + "|" + months + "|" + axles + "|" + proratedFee + "|" + canadianWgtInKgs;
         }
 
         public int getAxles()
