@@ -118,8 +118,8 @@ namespace com.welvidex.feecalc.dto
             // Entry numbers are 1-based and follow list size. The third value set gets number 3.
             recordEntries.Add(new LogRecordEntry(recordEntries.Count + 1, key, value));
             // If Hand Log is enabled then only write in handCalcRecord
-            if ((this.getHandCalcRecord() != null && this.getQuery().isHandLogEnables())
-                || util.ConfigManager.getBooleanValue("feecalc-config", "hand-calc-enabled"))
+            if (this.getHandCalcRecord() != null && (this.getQuery().isHandLogEnables()
+                || util.ConfigManager.getBooleanValue("feecalc-config", "hand-calc-enabled")))
             {
                 handCalcRecord.set(key, value);
             }
@@ -132,8 +132,8 @@ namespace com.welvidex.feecalc.dto
         {
             recordEntries.Add(new LogRecordEntry(recordEntries.Count + 1, key, value , description));
             // If Hand Log is enabled then only write in handCalcRecord
-            if ((this.getHandCalcRecord() != null && this.getQuery().isHandLogEnables())
-                || util.ConfigManager.getBooleanValue("feecalc-config", "hand-calc-enabled"))
+            if (this.getHandCalcRecord() != null && (this.getQuery().isHandLogEnables()
+                || util.ConfigManager.getBooleanValue("feecalc-config", "hand-calc-enabled")))
             {
                 handCalcRecord.set(key, value,description);
             }
