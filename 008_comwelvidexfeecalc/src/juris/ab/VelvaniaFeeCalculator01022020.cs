@@ -169,10 +169,10 @@ namespace com.welvidex.feecalc.juris.ab
             {
                 // Partial fee is granted only for an Velvania base, under one of three rules. Code
                 // 12 needs a private carrier and a TK vehicle. Code 13 needs a TK vehicle at or
-                // above 13000 kg expressed in pounds. Code 14 needs a private carrier. The codes
+                // above 13000 kg in the configured weight unit. Code 14 needs a private carrier. The codes
                 // are compared as strings, ignoring case.
                 if((StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "12") && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE) && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK))
-                    ||  (StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "13") && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK) && maximumGrossWeight >= FeeUtil.convertKgToLb(13000))
+                    ||  (StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "13") && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK) && maximumGrossWeight >= (isKg ? 13000 : FeeUtil.convertKgToLb(13000)))
                     ||  (StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "14") && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE))
                     )
                 {
@@ -351,7 +351,7 @@ namespace com.welvidex.feecalc.juris.ab
                     // Same partial-fee rules as the new fee, so the credit is halved on the same
                     // terms as the charge.
                     if((StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "12") && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE) && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK))
-                        ||  (StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "13") && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK) && maximumGrossWeight >= FeeUtil.convertKgToLb(13000))
+                        ||  (StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "13") && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK) && maximumGrossWeight >= (isKg ? 13000 : FeeUtil.convertKgToLb(13000)))
                         ||  (StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "14") && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE))
                         )
                     {
