@@ -273,6 +273,7 @@ namespace com.welvidex.feecalc.juris.ab
 				{
 					newFeeBeforeRound = Convert.ToDouble(newFee);
 					newFees = newFeeBeforeRound;
+					newFeeAfterRound = roundToNearestDollar(newFees * exchangeRate);
 				}
 				
 				if (!StringUtils.isEmpty(oldFee))
@@ -319,7 +320,7 @@ namespace com.welvidex.feecalc.juris.ab
                 response.setExistingValue(HandCalcKeys.NEW_FEE_AFTER_ROUND, string.Concat(newFeeAfterRound));
                 // The credit after rounding is taken back out as the new fee minus the final fee,
                 // so that new - credit = final holds exactly in the output. If no old fee was
-                // stored, newFeeAfterRound is still 0 at this point.
+                // stored, newFeeAfterRound is still the converted new fee rounded to a dollar.
                 creditFeeAfterRound = newFeeAfterRound - finalFees;
 				response.setExistingValue(HandCalcKeys.CREDIT_FEE_AFTER_ROUND, string.Concat(creditFeeAfterRound));
 				if (creditSupplement)
