@@ -120,14 +120,14 @@ namespace com.welvidex.feecalc.juris.ab
             if (isChemicalOrCementRegCode)
             {
                 // && binds tighter than ||, so three separate cases qualify: code 12 private
-                // trucks, code 13 trucks at or above 13000 kg expressed in pounds, and code 14
+                // trucks, code 13 trucks at or above 13000 kg in the configured units, and code 14
                 // private carriers of any vehicle type. The same test is repeated in getCreditFees
                 // and must stay in step with it.
                 if ((StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "12")
                         && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE)
                         && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK)) ||
                     StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "13") && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK)
-                    && maximumGrossWeight >= FeeUtil.convertKgToLb(13000)
+                    && maximumGrossWeight >= (isCanadianDataWeightInKg ? 13000 : FeeUtil.convertKgToLb(13000))
                     || StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "14") && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE))
                 {
                     isChemical = true;
@@ -262,7 +262,7 @@ namespace com.welvidex.feecalc.juris.ab
                             && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE)
                             && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK)) ||
                         StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "13") && StringUtils.equalsIgnoreCase(vehicle.getVehicleType(), VehicleTypes.TK)
-                        && maximumGrossWeight >= FeeUtil.convertKgToLb(13000)
+                        && maximumGrossWeight >= (isCanadianDataWeightInKg ? 13000 : FeeUtil.convertKgToLb(13000))
                         || StringUtils.equalsIgnoreCase(vehicle.RegulationCode, "14") && StringUtils.equalsIgnoreCase(fleet.getCarrierType(), CarrierTypes.PRIVATE))
                     {
                         isChemical = true;
