@@ -113,7 +113,7 @@ namespace com.welvidex.feecalc.juris.bc
             // They are never added for an error-correction undo, or for an error correction at the
             // Distance end-of-day level. Both of those conditions must hold to exclude it, because
             // they are joined by OR under a negation.
-            if ((regA || renewalA || renewalB || trfA) && !StringUtils.equalsIgnoreCase(serviceType, FeeComputationTypes.ERROR_CORRECTION_UNDO) &&
+            if ((regA || renewalA || renewalB || trfA) && !StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION_UNDO) &&
                (!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || 
                 !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance")))
             {
