@@ -4,6 +4,7 @@ using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.util;
 
 using System;
+using System.Globalization;
 
 namespace com.welvidex.feecalc.juris.bc
 {
@@ -43,13 +44,16 @@ namespace com.welvidex.feecalc.juris.bc
             long extraEffectiveDays = 0;
             bool weightChangeWithAdd = false;
             // An amend, alone or inside a combined supplement, counts as a weight change when the
-            // old and new weight groups give different weights. The old weight is always read in
-            // the non-kg unit, so with the kg setting on the comparison mixes units.
+            // old and new weight groups give different weights. The old weight is read in the
+            // same unit as the new one.
             if (StringUtils.equalsIgnoreCaseOr(supplementType, SupplementServiceTypes.AMEND_VEHICLE)
                     || (StringUtils.equalsIgnoreCase(supplementType, SupplementServiceTypes.COMBINED)
                             && StringUtils.equalsIgnoreCase(response.getServiceType(), SupplementServiceTypes.AMEND_VEHICLE)))
             {
-                int oldMaximumRegisteredWeight = response.getOldWeightGroup().getWeight(response.getOldVehicle()
+                int oldMaximumRegisteredWeight = isWeihtInKg
+                        ? response.getOldWeightGroup().getWeightInKg(response.getOldVehicle()
+                        .getWeightGroupNumber(), jurisdiction.getJurisdiction())
+                        : response.getOldWeightGroup().getWeight(response.getOldVehicle()
                         .getWeightGroupNumber(), jurisdiction.getJurisdiction());
                 if (oldMaximumRegisteredWeight != maximumRegisteredWeight)
                 {
@@ -359,10 +363,10 @@ namespace com.welvidex.feecalc.juris.bc
                 int daysInMonth = System.DateTime.DaysInMonth(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth());
                 string day = daysInMonth.ToString();
                 string fleetExpiryDate = fleet.getFleetExpiryMonth() + "/" + day + "/" + fleet.getFleetExpiryYear();
-                // The date is built as month/day/year text and parsed with the current culture; if
+                // The date is built as month/day/year text and parsed with the invariant culture; if
                 // parsing throws a format error, expiryDate stays at its default and the day count
                 // below comes out negative.
-                expiryDate = Convert.ToDateTime(fleetExpiryDate);
+                expiryDate = Convert.ToDateTime(fleetExpiryDate, CultureInfo.InvariantCulture);
             }
             catch (FormatException)
             {
