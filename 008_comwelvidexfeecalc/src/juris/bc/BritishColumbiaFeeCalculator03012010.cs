@@ -30,10 +30,9 @@ namespace com.welvidex.feecalc.juris.bc
 
                 string doubloonsStartDate = daysInFleetApprovalMonth.ToString();
                 string key = fleet.getFleetExpiryMonth().ToString() + "/" + doubloonsStartDate + "/" + fleet.getFleetExpiryYear().ToString();
-                // The date string is built as month/day/year and parsed with Convert.ToDateTime
-                // under the current culture. If it fails to parse, the end date stays at
-                // DateTime's default value and only an error is logged.
-                doubloonsEndDate = Convert.ToDateTime(key);
+                // The date string is built as month/day/year and parsed with the invariant
+                // culture, so it does not depend on the current culture's date format.
+                doubloonsEndDate = Convert.ToDateTime(key, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (FormatException)
             {
