@@ -30,7 +30,7 @@ namespace com.welvidex.feecalc.juris.bc
             int maximumDayInMonth = System.DateTime.DaysInMonth(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth());
             string lastDay = maximumDayInMonth.ToString();
             string fleetExpiryDate = fleet.getFleetExpiryMonth() + "/" + lastDay + "/" + fleet.getFleetExpiryYear();
-            expiryDate = Convert.ToDateTime(fleetExpiryDate);
+            expiryDate = Convert.ToDateTime(fleetExpiryDate, System.Globalization.CultureInfo.InvariantCulture);
             } 
             catch(System.FormatException){
                 logger.Error("Error in BC");
