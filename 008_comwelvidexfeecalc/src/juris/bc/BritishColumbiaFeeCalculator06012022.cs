@@ -627,9 +627,10 @@ namespace com.welvidex.feecalc.juris.bc
 
                 // Credit = (previous tax - PST credit used - MJV credit used) * months remaining /
                 // months registered. For example, (1200 - 0 - 200) * 6 / 12 = 500. When
-                // prevSuppRegisterMonth is 0, dividing this decimal throws DivideByZeroException.
+                // prevSuppRegisterMonth is 0, the credit stays 0.
                 // The recorded formula leaves out the PST term.
-                mjvTaxCredit = ((prevSuppTaxRate - prevSuppPSTCreditUtilized) - prevSuppCreditUtilized) * month / prevSuppRegisterMonth;
+                if (prevSuppRegisterMonth > 0)
+                    mjvTaxCredit = ((prevSuppTaxRate - prevSuppPSTCreditUtilized) - prevSuppCreditUtilized) * month / prevSuppRegisterMonth;
             }
 
             logger.Info("CalculateMJVTaxCredit: EXIT");
@@ -1247,6 +1248,7 @@ namespace com.welvidex.feecalc.juris.bc
                         DateTime lastVehicleAddedDate = DateTime.MinValue;
                         DateTime vehicleDeletedOrExpiredOn = DateTime.MinValue;
                         DateTime latestDeleteDate = DateTime.MinValue;
+                        bool stopHistoryWalk = false;
 
                         if (StringUtils.equalsIgnoreCase(query.getSupplementType(), SupplementServiceTypes.RENEWAL)
                                 && StringUtils.equalsIgnoreCase(response.getServiceType(), SupplementServiceTypes.DELETE_VEHICLE)) //Get the previous year's Average Travel Ratio
@@ -1301,7 +1303,10 @@ namespace com.welvidex.feecalc.juris.bc
 
                                     //If the dates are not continous, do not consider the days
                                     if (lastVehicleAddedDate != DateTime.MinValue && (lastVehicleAddedDate - vehicleDeletedOrExpiredOn).Days > 1)
+                                    {
+                                        stopHistoryWalk = true;
                                         break;
+                                    }
 
                                     //The unit ending on the day the next one was added counts one day less.
                                     if (lastVehicleAddedDate != DateTime.MinValue && vehicleDeletedOrExpiredOn == lastVehicleAddedDate)
@@ -1341,11 +1346,16 @@ namespace com.welvidex.feecalc.juris.bc
                                     
                                     lastVehicleAddedDate = veh_sup_eff_dt_for_add_vehicle; 
                                     
-                                    // Once 60 months are reached, the remaining older units in
-                                    // this year are skipped.
+                                    // Once 60 months are reached, all remaining older units
+                                    // are skipped.
                                     if (totalMonthsRegistered >= mlgPercents)
+                                    {
+                                        stopHistoryWalk = true;
                                         break;
+                                    }
                                 }
+                                if (stopHistoryWalk)
+                                    break;
                             }
                             else
                             {
