@@ -403,7 +403,7 @@ namespace com.welvidex.feecalc.juris.ca
             {
                 // On a vehicle delete, the whole credit is scaled by the new travel percentage. No
                 // new fee is subtracted, and CREDIT_FINAL_FEE is recorded as 0.
-                finalFees = creditFees * (jurisdiction.getPercentTravelNew() / 100);
+                finalFees = roundFee(creditFees * (jurisdiction.getPercentTravelNew() / 100));
                 response.setExistingValue(HandCalcKeys.CREDIT_FINAL_FEE, 0.ToString() ?? "");
 
                 // Outside the base jurisdiction, with the setting on, a positive delete credit is
