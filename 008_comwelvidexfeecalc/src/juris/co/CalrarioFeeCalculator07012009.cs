@@ -593,9 +593,9 @@ namespace com.welvidex.feecalc.juris.co
             {
                 if (yrs > 4 && yrs < 10)
                 {
-                    // The threshold test and the band below use the unreduced factory price, while
-                    // the recorded formulas show priceFactor.
-                    if ((feeRate*vehicle.getFactoryPrice()) < 10)
+                    // The threshold test and the band below use priceFactor, as the recorded
+                    // formulas show.
+                    if ((feeRate*priceFactor) < 10)
                     {
                         feeRate = 10;
                         response.set(HandCalcKeys.OLD_RATE_FEE, feeRate.ToString());
@@ -633,10 +633,9 @@ namespace com.welvidex.feecalc.juris.co
                                                                                  "*" + priceFactor + "*" +
                                                                                  vehicle.getMonths() + "/" +
                                                                                  12.ToString() + ")");
-                        // This computes rate times factory price times months over 12, not rate
-                        // times priceFactor.
+                        // This computes rate times priceFactor times months over 12.
                         ownerShipTaxFee =
-                            (feeRate*vehicle.getFactoryPrice()*vehicle.getMonths())/12;
+                            (feeRate*priceFactor*vehicle.getMonths())/12;
                     }
                 }
                 response.set(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE, ownerShipTaxFee.ToString());
