@@ -592,7 +592,7 @@ namespace com.welvidex.feecalc.juris.co
                 // 3.00 from year 10, and rate times price below five years.
                 if (yearsInService > 4 && yearsInService < 10)
                 {
-                    if (feeRate * vehicle.getFactoryPrice() < 10.00)
+                    if (feeRate * vehicleFactoryPrice1 < 10.00)
                     {
                         feeRate = 10.00;
                         response.set(HandCalcKeys.OLD_RATE_FEE, feeRate + "");
@@ -619,7 +619,7 @@ namespace com.welvidex.feecalc.juris.co
                     {
                         response.set(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE_FORMULA, "(" + feeRate + "*" +
                         vehicleFactoryPrice1 + "*" + vehicle.getMonths() + "/" + 12 + ")");
-                        ownershipTaxFee = (feeRate * vehicle.getFactoryPrice() * vehicle.getMonths()) / 12;
+                        ownershipTaxFee = (feeRate * vehicleFactoryPrice1 * vehicle.getMonths()) / 12;
                     }
                 }
                 // Unlike the new-fee path, the recorded ownership tax here is the unrounded double
