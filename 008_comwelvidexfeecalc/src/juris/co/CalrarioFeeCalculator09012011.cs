@@ -520,11 +520,11 @@ namespace com.welvidex.feecalc.juris.co
 			else
 			{
 
-				// The minimum test here multiplies the rate by the unreduced factory price. The
-				// formula in the else branch uses the reduced price.
+				// The minimum test here multiplies the rate by the reduced factory price, as the
+				// formula in the else branch does.
 				if (yearsInService > 4 && yearsInService < 10)
 				{
-					if (rateFee * vehicle.getFactoryPrice() < 10.0)
+					if (rateFee * vehiceleFactoryPrice < 10.0)
 					{
 						rateFee = 10;
 						response.set(HandCalcKeys.OLD_RATE_FEE, "" + rateFee);
