@@ -627,7 +627,7 @@ namespace com.welvidex.feecalc.juris.co
                 // through ninth year, and a flat 3 from the tenth year.
                 if ((yearsInService > 4) && (yearsInService < 10))
                 {
-                    if (((feeRate*vehicle.getFactoryPrice()) < 10))
+                    if (((feeRate*factoryPriceRate) < 10))
                     {
                         feeRate = 10;
                         response.set(HandCalcKeys.OLD_RATE_FEE, feeRate.ToString() ?? "");
@@ -656,7 +656,7 @@ namespace com.welvidex.feecalc.juris.co
                     {
                         response.set(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE_FORMULA, "(" + feeRate + "*" + factoryPriceRate +
                                                                  "*" + vehicle.getMonths() + "/" + 12 + ")");
-                        ownerShipTaxFee = feeRate*vehicle.getFactoryPrice()*vehicle.getMonths()/12;
+                        ownerShipTaxFee = feeRate*factoryPriceRate*vehicle.getMonths()/12;
                     }
                 }
                 response.set(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE, ownerShipTaxFee.ToString() ?? "");
