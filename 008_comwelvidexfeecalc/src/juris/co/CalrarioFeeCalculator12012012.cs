@@ -690,7 +690,7 @@ namespace com.welvidex.feecalc.juris.co
                     {
                         if (yearsInService > 4 && yearsInService < 10)
                         {
-                            if (rateFee * vehicle.getFactoryPrice() < 10)
+                            if (rateFee * unladenToFactoryPriceRatio < 10)
                             {
                                 rateFee = 10;
                                 response.set(HandCalcKeys.OLD_RATE_FEE, rateFee.ToString() ?? "");
@@ -715,7 +715,7 @@ namespace com.welvidex.feecalc.juris.co
                             else
                             {
                                 response.set(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE_FORMULA, "(" + rateFee.ToString() + "*" + unladenToFactoryPriceRatio.ToString() + "*" + vehicle.getMonths().ToString() + "/" + 12.ToString() + ")");
-                                ownerShipTaxFee = (rateFee * vehicle.getFactoryPrice() * vehicle.getMonths()) / 12;
+                                ownerShipTaxFee = (rateFee * unladenToFactoryPriceRatio * vehicle.getMonths()) / 12;
                             }
                         }
 
