@@ -103,7 +103,7 @@ namespace com.welvidex.feecalc.juris.ct
 					response.set(HandCalcKeys.NEW_VEHICLE_OVER_WEIGHT_FACTOR_FORMULA, "(" + maxGrossWeight.ToString() + "-" + 80000.ToString() + ")/" + 1000.ToString());
 
 					//Calculated excess weight/1000 for over weight fee
-					double overWeightFeeFactor = (maxGrossWeight - 80000) / 1000;
+					double overWeightFeeFactor = (maxGrossWeight - 80000) / 1000.0;
 
 					//Set the counted excess factor in the response
 					response.set(HandCalcKeys.NEW_VEHICLE_OVER_WEIGHT_FACTOR, overWeightFeeFactor.ToString());
@@ -321,7 +321,7 @@ namespace com.welvidex.feecalc.juris.ct
 						response.set(HandCalcKeys.OLD_VEHICLE_OVER_WEIGHT_FACTOR_FORMULA, "(" + maxGrossWeight.ToString() + "-" + 80000.ToString() + ")/" + 1000.ToString());
 
 						//Calculated excess weight/1000 for over weight fee
-						double overWeightFeeFactor = (maxGrossWeight - 80000) / 1000;
+						double overWeightFeeFactor = (maxGrossWeight - 80000) / 1000.0;
 
 						//Set the counted excess factor in the response
 						response.set(HandCalcKeys.OLD_VEHICLE_OVER_WEIGHT_FACTOR, overWeightFeeFactor.ToString());
