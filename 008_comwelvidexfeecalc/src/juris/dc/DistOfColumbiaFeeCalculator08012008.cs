@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace com.welvidex.feecalc.juris.dc
 {
@@ -19,17 +20,16 @@ namespace com.welvidex.feecalc.juris.dc
         }
         public double roundFee1(double r)
         {
-            // Splitting relies on the current culture printing "." as the decimal separator; with
-            // another separator no dot is found and r is returned unrounded.
-            string dblBeforeRound = Convert.ToString(r);
+            // Splitting uses the invariant culture so that "." is always the decimal separator.
+            string dblBeforeRound = Convert.ToString(r, CultureInfo.InvariantCulture);
             // A dot at index 0 cannot occur for a formatted number, so greater than zero means a
             // fraction is present.
             if (dblBeforeRound.IndexOf(".") > 0)
             {
                 int position = dblBeforeRound.IndexOf(".");
                 // Parses the fraction including the dot, e.g. ".25" gives 0.25.
-                double txtNumAfterDot = Convert.ToDouble(dblBeforeRound.Substring(position));
-                double txtNumBeforeDot = Convert.ToDouble(dblBeforeRound.Substring(0, position));
+                double txtNumAfterDot = Convert.ToDouble(dblBeforeRound.Substring(position), CultureInfo.InvariantCulture);
+                double txtNumBeforeDot = Convert.ToDouble(dblBeforeRound.Substring(0, position), CultureInfo.InvariantCulture);
                 if (txtNumAfterDot >= .01)
                 {
                     // For negatives the integer part is negative while the fraction is positive,
