@@ -204,12 +204,13 @@ namespace com.welvidex.feecalc.juris.fl {
 					// applied per 100 units of unladen weight. For example, a table value of 500
 					// becomes 0.5, and with an unladen weight of 20000 the charge is 100.
 					unleadenWeightFeeRate = unleadenWeightFeeRate / 1000.0d;
-					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE,Convert.ToString(unleadenWeightFeeRate) ?? "");
+					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE,Convert.ToString(unleadenWeightFeeRate) ?? "");
 					logger.Debug("unleadenWeightFeeRate = " + Convert.ToString(unleadenWeightFeeRate) + debugKeyValue);
 					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA,Convert.ToString(unleadenWeightFeeRate) + "*" + Convert.ToString(unladenWeight) + "/" + Convert.ToString(100));
 					logger.Debug("unleadenWeightFeeFormula = " + Convert.ToString(unleadenWeightFeeRate) + "*" + Convert.ToString(unladenWeight) + "/" + Convert.ToString(100));
 					unleadenWeightFee = unleadenWeightFeeRate * unladenWeight / 100.0d;
 					logger.Debug("unleadenWeightFee = " + Convert.ToString(unleadenWeightFee));
+					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE,Convert.ToString(unleadenWeightFee) ?? "");
 					response.set(HandCalcKeys.NEW_FEE_COMPUTE,"(" + Convert.ToString(registrationFee) + "+" + Convert.ToString(unleadenWeightFee) + ")*(" + Convert.ToString(percentTravel) + "/" + Convert.ToString(100) + ")");
 					// Registration and unladen-weight charges are added and then pro-rated once by
 					// the rounded travel percentage.
@@ -274,7 +275,7 @@ namespace com.welvidex.feecalc.juris.fl {
 						response.set(HandCalcKeys.OLD_FEE_RATE2_KEY,jurisdiction.getJurisdiction() + FeeTypes.EF + VehicleTypes.AA + Convert.ToString(0) + CarrierTypes.ALL + CommadityClasses.A + Convert.ToString(0) + vehicle.getFeeComputationDate() + Convert.ToString(maximumRegisteredWeight) + Convert.ToString(months) + Convert.ToString(true));
 						double oldFeeRate2 = getFeeRate(jurisdiction.getJurisdiction(),FeeTypes.EF,VehicleTypes.AA,0,CarrierTypes.ALL,CommadityClasses.A,0,vehicle.getFeeComputationDate(),maximumRegisteredWeight,months,true);
 						oldFeeRate = roundFee(oldFeeRate);
-						response.set(HandCalcKeys.OLD_FEE_RATE2,Convert.ToString(oldFeeRate) ?? "");
+						response.set(HandCalcKeys.OLD_FEE_RATE2,Convert.ToString(oldFeeRate2) ?? "");
 						logger.Debug("feeRate = " + Convert.ToString(oldFeeRate2) + debugKeyValue);
 						response.set(HandCalcKeys.OLD_REG_FEE2_COMPUTE,Convert.ToString(oldFeeRate2) + "*(" + Convert.ToString(percentTravel) + "/" + Convert.ToString(100) + ")");
 						// As with new fees, each part is rounded before the two are added.
@@ -320,8 +321,8 @@ namespace com.welvidex.feecalc.juris.fl {
 
 						response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE2_KEY,jurisdiction.getJurisdiction() + FeeTypes.TF + getVehicleType(vehicle) + Convert.ToString(0) + CarrierTypes.ALL + CommadityClasses.A + Convert.ToString(0) + vehicle.getFeeComputationDate() + Convert.ToString(maximumRegisteredWeight) + Convert.ToString(registrationMonths) + Convert.ToString(false));
 						double newFeeRate2 = getFeeRate(jurisdiction.getJurisdiction(),FeeTypes.TF,getVehicleType(vehicle),0,CarrierTypes.ALL,CommadityClasses.A,0,vehicle.getFeeComputationDate(),maximumRegisteredWeight,registrationMonths,false);
-						response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE,Convert.ToString(newFeeRate2) ?? "");
-						response.set(HandCalcKeys.NEW_REG_FEE2_COMPUTE,Convert.ToString(newFeeRate2) + "*(" + Convert.ToString(percentTravel) + "/" + Convert.ToString(100) + ")");
+						response.set(HandCalcKeys.OLD_FEE_RATE2,Convert.ToString(newFeeRate2) ?? "");
+						response.set(HandCalcKeys.OLD_REG_FEE2_COMPUTE,Convert.ToString(newFeeRate2) + "*(" + Convert.ToString(percentTravel) + "/" + Convert.ToString(100) + ")");
 						double registrationFee2 = roundFee(newFeeRate2 * percentTravel / 100.0d);
 						response.set(HandCalcKeys.OLD_REG2_FEE,Convert.ToString(registrationFee2) ?? "");
 						logger.Debug("registrationFee = " + Convert.ToString(registrationFee2) + debugKeyValue);
@@ -388,12 +389,13 @@ namespace com.welvidex.feecalc.juris.fl {
 						// calculation. The credit will not mirror the charge if only one of the
 						// two is changed.
 						unleadenWeightFeeRate = unleadenWeightFeeRate / 1000.0d;
-						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE,Convert.ToString(unleadenWeightFeeRate) ?? "");
+						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE,Convert.ToString(unleadenWeightFeeRate) ?? "");
 						logger.Debug("unleadenWeightFeeRate = " + Convert.ToString(unleadenWeightFeeRate) + debugKeyValue);
 						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA,Convert.ToString(unleadenWeightFeeRate) + "*" + Convert.ToString(unladenWeight) + "/" + Convert.ToString(100));
 						logger.Debug("unleadenWeightFeeFormula = " + Convert.ToString(unleadenWeightFeeRate) + "*" + Convert.ToString(unladenWeight) + "/" + Convert.ToString(100));
 						unleadenWeightFee = unleadenWeightFeeRate * unladenWeight / 100.0d;
 						logger.Debug("unleadenWeightFee = " + Convert.ToString(unleadenWeightFee));
+						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE,Convert.ToString(unleadenWeightFee) ?? "");
 						response.set(HandCalcKeys.CREDIT_FEE_COMPUTE,"(" + Convert.ToString(registrationFee) + "+" + Convert.ToString(unleadenWeightFee) + ")*(" + Convert.ToString(percentTravel) + "/" + Convert.ToString(100) + ")");
 						// Registration and unladen-weight charges are added and then pro-rated
 						// once, with no rounding here.
