@@ -215,7 +215,7 @@ namespace com.welvidex.feecalc.juris.fl
 					// of 150 gives 0.15, and with an unladen weight of 12000 that is
 					// 0.15*12000/100 = 18.
 					unLadenWeightFeeRate = unLadenWeightFeeRate / 1000;
-					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE, (unLadenWeightFeeRate.ToString() ?? ""));
+					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, (unLadenWeightFeeRate.ToString() ?? ""));
 					logger.Debug("unleadenWeightFeeRate = " + unLadenWeightFeeRate + debugKey);
 
 					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unLadenWeightFeeRate + "*" + unLadenWeight + "/" + 100);
@@ -223,6 +223,7 @@ namespace com.welvidex.feecalc.juris.fl
 						100);
 					unLadenWeightFee = unLadenWeightFeeRate * unLadenWeight / 100;
 					logger.Debug("unleadenWeightFee = " + unLadenWeightFee);
+					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE, (unLadenWeightFee.ToString() ?? ""));
 
 					response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + feeRate + "+" + unLadenWeightFee + ")*(" + mileagePercentage + "/" + 100 + ")");
 					// The registration rate and the unladen-weight amount are added before the
@@ -328,7 +329,7 @@ namespace com.welvidex.feecalc.juris.fl
 
 						response.set (HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE2_KEY, jurisdiction.getJurisdiction () + FeeTypes.TF + this.getVehicleType (vehicle) + "0" + CarrierTypes.ALL + CommadityClasses.A + "0" + vehicle.getFeeComputationDate () + maximumRegisteredWeight + months2 + "false");
 						double feeRate2 = this.getFeeRate (jurisdiction.getJurisdiction (), FeeTypes.TF, this.getVehicleType (vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate (), maximumRegisteredWeight, months2, false);
-						response.set (HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE, (feeRate2.ToString () ?? ""));
+						response.set (HandCalcKeys.OLD_FEE_RATE2, (feeRate2.ToString () ?? ""));
 
 						response.set (HandCalcKeys.OLD_REG_FEE2_COMPUTE, feeRate2 + "*(" + mileagePercentage + "/" + 100 + ")");
 						double oldRegistrationFee2 = this.roundFee (feeRate2 * mileagePercentage / 100);
@@ -398,7 +399,7 @@ namespace com.welvidex.feecalc.juris.fl
 						// The divisor here is 1000, matching the new-fee path for a base
 						// jurisdiction other than Florida.
 						unLadenWeightFeeRate = unLadenWeightFeeRate / 1000;
-						response.set (HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, (unLadenWeightFeeRate.ToString () ?? ""));
+						response.set (HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, (unLadenWeightFeeRate.ToString () ?? ""));
 						logger.Debug ("unleadenWeightFeeRate = " + unLadenWeightFeeRate + debugKey);
 
 						response.set (HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unLadenWeightFeeRate + "*" + unLadenWeight + "/" + 100);
@@ -406,6 +407,7 @@ namespace com.welvidex.feecalc.juris.fl
 						100);
 						unLadenWeightFee = unLadenWeightFeeRate * unLadenWeight / 100;
 						logger.Debug ("unleadenWeightFee = " + unLadenWeightFee);
+						response.set (HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, (unLadenWeightFee.ToString () ?? ""));
 
 						response.set (HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + feeRate + "+" + unLadenWeightFee + ")*(" + mileagePercentage + "/" + 100 + ")");
 						// The credit is stored without rounding, under CREDIT_FEE_BEFORE_ROUND.
