@@ -206,12 +206,13 @@ namespace com.welvidex.feecalc.juris.fl
 					// Here the rate is divided by 1000 and by 100 again. Example: 250 becomes
 					// 0.25, and at 30000 unladen weight that gives 75.
 					unleadenWeightFeeRate = unleadenWeightFeeRate / 1000;
-					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE, unleadenWeightFeeRate.ToString());
+					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, unleadenWeightFeeRate.ToString());
 					logger.Debug("unleadenWeightFeeRate = " + unleadenWeightFeeRate + debugKey);
 					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unleadenWeightFeeRate + "*" + unladenWeight + "/" + 100);
 					logger.Debug("unleadenWeightFeeFormula = " + unleadenWeightFeeRate + "*" + unladenWeight + "/" + 100);
 					unleadenWeightFee = unleadenWeightFeeRate * unladenWeight / 100;
 					logger.Debug("unleadenWeightFee = " + unleadenWeightFee);
+					response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE, unleadenWeightFee.ToString());
 					response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + registrationFee + "+" + unleadenWeightFee + ")*(" + mileagePercentage + "/" + 100 + ")");
 					double newFees = (registrationFee + unleadenWeightFee) * mileagePercentage / 100;
 					response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, newFees.ToString());
@@ -324,10 +325,9 @@ namespace com.welvidex.feecalc.juris.fl
 						logger.Debug("registrationFee = " + proratedRegistrationFee + debugKey);
 						response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE2_KEY, jurisdiction.getJurisdiction() + FeeTypes.TF + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + seats + false);
 						double registrationFee2 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TF, getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, seats, false);
-						// registrationFee2 is written under OLD_VEHICLE_REGISTRATION_FEE, the same
-						// key set two steps earlier, so that key ends up holding the TF rate
-						// rather than the SF rate.
-						response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE, registrationFee2.ToString());
+						// registrationFee2 is written under OLD_FEE_RATE2, so the SF rate set two
+						// steps earlier is kept alongside the TF rate.
+						response.set(HandCalcKeys.OLD_FEE_RATE2, registrationFee2.ToString());
 						response.set(HandCalcKeys.OLD_REG_FEE2_COMPUTE, registrationFee2 + "*(" + mileagePercentage + "/" + 100 + ")");
 						double proratedRegistrationFee2 = roundFee(registrationFee2 * mileagePercentage / 100);
 						response.set(HandCalcKeys.OLD_REG2_FEE, proratedRegistrationFee2.ToString());
@@ -403,12 +403,13 @@ namespace com.welvidex.feecalc.juris.fl
 						// Uses the /1000 scale, which matches the non-Florida new-fee branch, so
 						// the credit and the new fee stay comparable.
 						unleadenWeightFeeRate = unleadenWeightFeeRate / 1000;
-						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, unleadenWeightFeeRate.ToString());
+						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, unleadenWeightFeeRate.ToString());
 						logger.Debug("unleadenWeightFeeRate = " + unleadenWeightFeeRate + debugKey);
 						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unleadenWeightFeeRate + "*" + unladenWeight + "/" + 100);
 						logger.Debug("unleadenWeightFeeFormula = " + unleadenWeightFeeRate + "*" + unladenWeight + "/" + 100);
 						unleadenWeightFee = unleadenWeightFeeRate * unladenWeight / 100;
 						logger.Debug("unleadenWeightFee = " + unleadenWeightFee);
+						response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, unleadenWeightFee.ToString());
 						response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + registrationFee + "+" + unleadenWeightFee + ")*(" + mileagePercentage + "/" + 100 + ")");
 						double creditFees = (registrationFee + unleadenWeightFee) * mileagePercentage / 100;
 						response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, creditFees.ToString());
