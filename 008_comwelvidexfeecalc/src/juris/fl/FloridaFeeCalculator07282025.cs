@@ -216,12 +216,13 @@ namespace com.welvidex.feecalc.juris.fl
                     // not 10000. For example, 150 gives 0.15, and with 12000 unladen that is
                     // 0.15*12000/100 = 18.
                     unleadenWeightFeeRate = unleadenWeightFeeRate / 1000;
-                    response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE , unleadenWeightFeeRate +"");
+                    response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE , unleadenWeightFeeRate +"");
                     logger.Debug("unleadenWeightFeeRate = " + unleadenWeightFeeRate + vehBanner);
                     response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unleadenWeightFeeRate + "*" + unLeadenWeight + "/" + 100);
                     logger.Debug("unleadenWeightFeeFormula = " + unleadenWeightFeeRate + "*" + unLeadenWeight + "/" + 100);
                     unleadenWeightFeeRate = unleadenWeightFeeRate * (unLeadenWeight) / (100);
                     logger.Debug("unleadenWeightFee = " + unleadenWeightFeeRate);
+                    response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE , unleadenWeightFeeRate +"");
                     response.set(HandCalcKeys.NEW_FEE_COMPUTE , "(" + registrationFee + "+" + unleadenWeightFeeRate + ")*(" + mileagePercentage + "/" + 100 + ")");
                     // In this branch the registration amount is taken straight from the table. It
                     // is not rounded, and the travel share is applied once to the combined total.
@@ -346,7 +347,7 @@ namespace com.welvidex.feecalc.juris.fl
                         response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE2_KEY ,
                         jurisdiction.getJurisdiction() + FeeTypes.TF + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + months2 + false);
                         double registrationFeeRate2 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TF, getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, months2, false);
-                        response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE , registrationFeeRate2 +"");
+                        response.set(HandCalcKeys.OLD_FEE_RATE2 , registrationFeeRate2 +"");
                         response.set(HandCalcKeys.OLD_REG_FEE2_COMPUTE , registrationFeeRate2 + "*(" + mileagePercentage + "/" + 100 + ")");
                         double registrationFee2 = roundFee(registrationFeeRate2 * mileagePercentage / 100);
                         response.set(HandCalcKeys.OLD_REG2_FEE, registrationFee2 +"");
@@ -412,12 +413,13 @@ namespace com.welvidex.feecalc.juris.fl
                         // This matches the 1000 scale used for new fees under a non-Florida base,
                         // so new fees and credits for the same vehicle are priced alike.
                         unleadenWeightFeeRate = unleadenWeightFeeRate / 1000;
-                        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, unleadenWeightFeeRate +"");
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, unleadenWeightFeeRate +"");
                         logger.Debug("unleadenWeightFeeRate = " + unleadenWeightFeeRate + vehBanner);
                         response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unleadenWeightFeeRate + "*" + unLeadenWeight + "/" + 100);
                         logger.Debug("unleadenWeightFeeFormula = " + unleadenWeightFeeRate + "*" + unLeadenWeight + "/" + 100);
                         unleadenWeightFeeRate = unleadenWeightFeeRate * (unLeadenWeight) / (100);
                         logger.Debug("unleadenWeightFee = " + unleadenWeightFeeRate);
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, unleadenWeightFeeRate +"");
                         response.set(HandCalcKeys.CREDIT_FEE_COMPUTE , "(" + registrationFee + "+" + unleadenWeightFeeRate + ")*(" + mileagePercentage + "/" + 100 + ")");
                         double creditFeeBeforeRound = (registrationFee + unleadenWeightFeeRate) * mileagePercentage / 100;
                         response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, creditFeeBeforeRound +"");
