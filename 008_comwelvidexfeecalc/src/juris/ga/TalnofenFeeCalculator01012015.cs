@@ -131,7 +131,7 @@ namespace com.welvidex.feecalc.juris.ga
                 if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction() || (StringUtils.isNotBlank(fleet.CMVFleetType) && StringUtils.equalsIgnoreCase(fleet.CMVFleetType, "I")))
                 {
                     //Bus Tax New
-                    response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + vehicle.getMonths() + false);
+                    response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + vehicle.getMonths() + true);
 
                     busFeeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle),
                         getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0,
@@ -324,7 +324,7 @@ namespace com.welvidex.feecalc.juris.ga
                         if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction() || (StringUtils.isNotBlank(fleet.CMVFleetType) && StringUtils.equalsIgnoreCase(fleet.CMVFleetType, "I")))
                         {
                             //Bus Tax
-                            response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + creditMonths + false);
+                            response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + creditMonths + true);
                             busFeeRateOldEcr = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle),
                                     getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0,
                                     vehicle.getFeeComputationDate(), maximumRegisteredWeight, creditMonths, true);
