@@ -96,7 +96,7 @@ namespace com.welvidex.feecalc.juris.id
 					{
 						// Trailer and logo intrastate fleets pay no transfer fee; other intrastate
 						// fleets pay the full fee variant, interstate the standard transfer fee.
-						if (StringUtils.equalsIgnoreCaseOr(newCarrier.getCarrierType(), IntrastateFleetTypes.RENTAL_TRAILER_FLEET, IntrastateFleetTypes.PERMANENT_TRAILER_FLEET, IntrastateFleetTypes.LOGO_FLEET_TYPE))
+						if (StringUtils.equalsIgnoreCaseOr(newCarrier.getCarrierType(), IntrastateFleetTypes.RENTAL_TRAILER_FLEET, IntrastateFleetTypes.PERMANENT_TRAILER_FLEET, IntrastateFleetTypes.ANNAUL_TRAILER_FLEET, IntrastateFleetTypes.LOGO_FLEET_TYPE))
 						{
 
 						}
