@@ -355,7 +355,7 @@ namespace com.welvidex.feecalc.juris.in1
 						if (ImproveFeeSwitchCase <= 26000)
 						{
 							response.set(HandCalcKeys.OLD_IMPROVEMENT_FEE_RATE_KEY, jurisdiction.getJurisdiction() + FeeTypes.IF + VehicleTypes.TT + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + ImproveFeeSwitchCase + 12 + true);
-							improveFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.IF, VehicleTypes.TT, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, 12, true);
+							improveFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.IF, VehicleTypes.TT, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), ImproveFeeSwitchCase, 12, true);
 							response.set(HandCalcKeys.OLD_IMPROVEMENT_FEE_RATE, "" + improveFeeRate);
 							logger.Debug("improveFeeRate = " + Convert.ToString(improveFeeRate) + debugText);
 						}
