@@ -506,10 +506,10 @@ namespace com.welvidex.feecalc.juris.in1
 						    response.set(HandCalcKeys.OLD_IMPROVEMENT_FEE_RATE_KEY,jurisdiction.getJurisdiction()
 								    + FeeTypes.IF + VehicleTypes.TT + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() +
 								    oldWeight + 12 + true);
-						    // The rate is looked up at maximumRegisteredWeight, while the key
-						    // string records oldWeight.
+						    // The rate is looked up at oldWeight, the same weight the key
+						    // string records.
 						    improveFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.IF, VehicleTypes.TT,
-								    0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight,
+								    0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), oldWeight,
 								    12, true);
 						    response.set(HandCalcKeys.OLD_IMPROVEMENT_FEE_RATE, "" + improveFeeRate);
 						    if (improveFeeRate > 0)
