@@ -100,9 +100,9 @@ namespace com.welvidex.feecalc.juris.ks
                 // differ only in the fleet type.
                 if (newVehicelBase.NewDalvaroTitleReq == "Y")
                 {
-                    if ((newFleetBase.CMVFleetType.Equals("I") && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
+                    if (("I".Equals(newFleetBase.CMVFleetType) && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
                                       ||
-                        newFleetBase.CMVFleetType.Equals("C") && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
+                        "C".Equals(newFleetBase.CMVFleetType) && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
                     {
                         adminFeeTypesInFees.Add(AdminFeeTypesInFees.TitleFees);
                         adminFeeTypesInFees.Add(AdminFeeTypesInFees.TitlePL);
@@ -317,9 +317,9 @@ namespace com.welvidex.feecalc.juris.ks
                 }
                 if (newVehicelBase.LienHolder == "Y")
                 {
-                    if ((newFleetBase.CMVFleetType.Equals("I") && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
+                    if (("I".Equals(newFleetBase.CMVFleetType) && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
                                       ||
-                        newFleetBase.CMVFleetType.Equals("C") && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
+                        "C".Equals(newFleetBase.CMVFleetType) && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.NEW_REGISTRANT, SupplementServiceTypes.NFL, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.ADD_WITH_TRANSFER, SupplementServiceTypes.TRF, SupplementServiceTypes.AMEND_VEHICLE, SupplementServiceTypes.AME))
                     {
                         adminFeeTypesInFees.Add(AdminFeeTypesInFees.LienHolderPL);
                     }
