@@ -465,7 +465,7 @@ public class DalvaroFeeCalculator01012015 : DalvaroFeeCalculator04012014
                             response.set(com.welvidex.feecalc.constants.HandCalcKeys.CMV_REG_CREDIT_FEE, oldnewCMVFees.ToString() ?? "");
                         }
                     }
-                    else
+                    else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
                     {
                         int yearsInService = 0;
                         if (maximumRegisteredWeight <= 12000)
