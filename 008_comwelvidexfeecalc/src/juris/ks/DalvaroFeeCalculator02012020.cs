@@ -642,7 +642,7 @@ namespace com.welvidex.feecalc.juris.ks
 
                             }
                         }
-                        else
+                        else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
                         {
                             //#650
                             int yearsInServiceVF = 0;                  //#539
