@@ -463,7 +463,7 @@ namespace com.welvidex.feecalc.juris.ks
 						response.set(HandCalcKeys.CMV_REG_CREDIT_FEE, "" + Convert.ToString(cmvFees));
 					}//if prev suppl exist
 				}
-				else
+				else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
 				{
 					int yearsInService = 0;
 					if (maximumRegisteredWeight <= 12000)
