@@ -432,8 +432,8 @@ namespace com.welvidex.feecalc.juris.ks
                                 if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction())
                                 {
                                     response.set(HandCalcKeys.OLD_REG_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate()
-                                    + maximumRegisteredWeight + vehicle.getMonths() + true);
-                                    double feeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, vehicle.getMonths(), true);
+                                    + maximumRegisteredWeight + months + true);
+                                    double feeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, months, true);
                                     response.set(HandCalcKeys.OLD_REG_FEE_RATE, "" + feeRate);
                                     logger.Debug("regfeeRate = " + feeRate + debugKeyStr);
 
@@ -515,7 +515,7 @@ namespace com.welvidex.feecalc.juris.ks
                                 response.set(HandCalcKeys.CMV_REG_CREDIT_FEE, "" + cmvCrdFee);
                             }
                         }
-                        else
+                        else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
                         {
                             //not base jurisdictions
                             int yearsInService = 0;
