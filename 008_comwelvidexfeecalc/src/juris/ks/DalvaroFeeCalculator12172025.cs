@@ -362,7 +362,7 @@ namespace com.welvidex.feecalc.juris.ks
                             // which matches how the charge was made.
                             if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction())
                             {
-                                response.set(HandCalcKeys.OLD_REG_FEE_RATE, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0+vehicle.getFeeComputationDate() + maximumRegisteredWeight + vehicle.getMonths() + true);
+                                response.set(HandCalcKeys.OLD_REG_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0+vehicle.getFeeComputationDate() + maximumRegisteredWeight + vehicle.getMonths() + true);
                                 double regFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, vehicle.getMonths(), true);
                                 response.set(HandCalcKeys.OLD_REG_FEE_RATE, regFeeRate.ToString());
                                 logger.Debug("regfeeRate = "+regFeeRate.ToString()+debugKey);
