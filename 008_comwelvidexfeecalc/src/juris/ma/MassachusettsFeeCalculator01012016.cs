@@ -213,9 +213,9 @@ namespace com.welvidex.feecalc.juris.ma
 			  double overWeightFees = 0.0;
 			  response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + "CF" + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxGrossWeight + vehicle.getMonths() + true);
 			  weightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), "CF", getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, vehicle.getMonths(), true);
-			  // This writes the rate into OLD_VEHICLE_WEIGHT_FEE_KEY, replacing the lookup key
+			  // This writes the rate into OLD_VEHICLE_WEIGHT_FEE, leaving the lookup key
 			  // recorded just above.
-			  response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, "" + weightFeeRate);
+			  response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, "" + weightFeeRate);
 			  logger.Debug("weightFeeRate = " + weightFeeRate + debugKey);
 			  // OLD - If gross weight > 84,000 lbs
 			  if (maxGrossWeight > 84000)
