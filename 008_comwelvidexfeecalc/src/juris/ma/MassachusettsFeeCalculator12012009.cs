@@ -179,9 +179,8 @@ namespace com.welvidex.feecalc.juris.ma
 
 					weightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CF, getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumGrossWeight, vehicle.getMonths(), true);
 
-					// The same key as the lookup key above is reused here, so the rate overwrites
-					// the recorded lookup key.
-					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, weightFeeRate.ToString());
+					// The rate is recorded under its own key, separate from the lookup key above.
+					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, weightFeeRate.ToString());
 					logger.Debug("weightFeeRate = " + weightFeeRate.ToString() + debugKey);
 
 					response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + weightFeeRate.ToString() + "+" + trailerFeeRate.ToString() + ")*(" + mileagePercentage.ToString() + "/" + 100.ToString() + ")");
