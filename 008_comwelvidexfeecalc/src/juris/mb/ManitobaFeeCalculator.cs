@@ -156,7 +156,7 @@ namespace com.welvidex.feecalc.juris.mb
                 {
                     // Comparing weight groups
                     // When new weight group and old weight group are different, add "Weight Increase/Decrease" to feelist
-                    if (newVehicleBase.getWeightGroupNumber() != oldVehicleBase?.getWeightGroupNumber() || StringUtils.equalsIgnoreCase(supplementType, SupplementServiceTypes.WEIGHT_CHANGE))
+                    if (oldVehicleBase != null && (newVehicleBase.getWeightGroupNumber() != oldVehicleBase.getWeightGroupNumber() || StringUtils.equalsIgnoreCase(supplementType, SupplementServiceTypes.WEIGHT_CHANGE)))
                     {
                         var oldWeightGroup = request.getWeightGroup().getOldWeightGroup();
                         var newVehicleWeightInKg = newWeightGroup.getWeightInKg(newVehicleBase.getWeightGroupNumber(), resultQuery.getBaseJurisdiction());
