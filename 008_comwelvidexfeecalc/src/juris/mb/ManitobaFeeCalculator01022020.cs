@@ -128,10 +128,13 @@ namespace com.welvidex.feecalc.juris.mb
 			   && StringUtils.equalsIgnoreCase(response.getServiceType(), 
 										SupplementServiceTypes.AMEND_VEHICLE)) {
 		
-				// Old and new weight are both read with getWeight, not getWeightInKg, so the
-				// comparison stays in one unit, but newWeight may be in kilograms when the kg
-				// setting is on.
-				var oldWeight = response.getOldWeightGroup().getWeight(
+				// The old weight is read in the same unit as newWeight, so the comparison stays
+				// in one unit whether or not the kg setting is on.
+				var oldWeight = isWgtInKg
+					? response.getOldWeightGroup().getWeightInKg(
+										response.getOldVehicle().getWeightGroupNumber(), 
+										jurisdiction.getJurisdiction())
+					: response.getOldWeightGroup().getWeight(
 										response.getOldVehicle().getWeightGroupNumber(), 
 										jurisdiction.getJurisdiction());
 				// An amendment that keeps the same weight still pays the purchase-price tax. Only
