@@ -515,7 +515,7 @@ namespace com.welvidex.feecalc.juris.mb
                 int lastDay = System.DateTime.DaysInMonth(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth());
                 string day = Convert.ToString(lastDay);
                 string fullDate = Convert.ToString(fleet.getFleetExpiryMonth()) + "/" + (day) + "/" + Convert.ToString(fleet.getFleetExpiryYear());
-                ExpDate = System.Convert.ToDateTime(fullDate);
+                ExpDate = System.Convert.ToDateTime(fullDate, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (System.FormatException)
             {
