@@ -847,7 +847,7 @@ namespace com.welvidex.feecalc.juris.mb
                 string notest = noofdays.ToString();
                 oldEffectiveExpiryDate = fleet.getFleetExpiryMonth().ToString() + "/" + (notest ?? "") + "/"
                         + fleet.getFleetExpiryYear().ToString();
-                oldEffectiveExpiryDateAsDate = Convert.ToDateTime(oldEffectiveExpiryDate);
+                oldEffectiveExpiryDateAsDate = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), noofdays);
             }
             catch (FormatException)
             {
