@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
 using com.welvidex.feecalc.driver;
@@ -525,10 +526,10 @@ namespace com.welvidex.feecalc.juris.mb
 			{
 				int daysInMonth = DateTime.DaysInMonth(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth());
 				string dayInMonth = daysInMonth.ToString();
-				// The month/day/year string is parsed by Convert.ToDateTime under the current
+				// The month/day/year string is parsed by Convert.ToDateTime under the invariant
 				// culture. The day is the last day of the expiry month.
 				string vExpiryDate = fleet.getFleetExpiryMonth() + "/" + dayInMonth + "/" + fleet.getFleetExpiryYear();
-				fleetExpiryDate = Convert.ToDateTime(vExpiryDate);
+				fleetExpiryDate = Convert.ToDateTime(vExpiryDate, CultureInfo.InvariantCulture);
 			}
 			catch (System.FormatException)
 			{
