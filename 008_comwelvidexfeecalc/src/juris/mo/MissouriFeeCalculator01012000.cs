@@ -68,7 +68,8 @@ namespace com.welvidex.feecalc.juris.mo
                 isAdditionAndFeeComputationTypeIsNotDistanceFee = true;
             }
             else if (StringUtils.equalsIgnoreCaseOr(supplementType, SupplementServiceTypes.COMBINED, SupplementServiceTypes.RENEWAL) 
-                        && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.TRF))
+                        && StringUtils.equalsIgnoreCaseOr(serviceType, SupplementServiceTypes.ADD_VEHICLE, SupplementServiceTypes.TRF)
+                        && !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))
             {
                 isAdditionAndFeeComputationTypeIsNotDistanceFee = true;
             }
