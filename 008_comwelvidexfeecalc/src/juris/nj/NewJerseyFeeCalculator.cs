@@ -288,9 +288,9 @@ namespace com.welvidex.feecalc.juris.nj
                     response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, oldWeightFeeRate + "");
                     logger.Debug("weightFeeRate = " + oldWeightFeeRate + debugKey);
 
-                    // Written under the new-fee keys, so the credit's DF key and amount replace
-                    // the entries made for new fees.
-                    response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY,
+                    // Written under the old-fee keys, so the credit's DF key and amount replace
+                    // the old base entries just recorded.
+                    response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY,
                             jurisdiction.getJurisdiction()
                             + FeeTypes.DF
                             + getVehicleType(vehicle)
@@ -314,7 +314,7 @@ namespace com.welvidex.feecalc.juris.nj
                             oldWeight,
                             vehicle.getMonths(),
                             true);
-                    response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE, oldWeightFeeExtra + "");
+                    response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, oldWeightFeeExtra + "");
                     logger.Debug("weightFeeRateExtra = " + oldWeightFeeExtra + debugKey);
                 }
                 else
