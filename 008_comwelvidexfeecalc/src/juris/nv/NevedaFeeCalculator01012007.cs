@@ -305,7 +305,7 @@ namespace com.welvidex.feecalc.juris.nv
 
             ageFee = roundToNearestDollar(ageFee);
 
-            response.set(HandCalcKeys.NEW_VEHICLE_PRORATION_FACTOR, 
+            response.set(HandCalcKeys.OLD_VEHICLE_PRORATION_FACTOR, 
                 ""+getProrationFactor(vehicle.getMonths()));
 
             ageFee *= getProrationFactor(vehicle.getMonths());
