@@ -105,7 +105,7 @@ namespace com.welvidex.feecalc.juris.nv
 							getFeeType(maximumGrossWeight)) + (0).ToString()
 					+ CarrierTypes.ALL + CommadityClasses.A + (0).ToString()
 					+ vehicle.getFeeComputationDate() + (yearsInService).ToString()
-					+ (vehicle.getMonths()).ToString() + (false).ToString();
+					+ (12).ToString() + (false).ToString();
 			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, taxRateKey);
 			
 			// The tax rate is looked up by years in service instead of gross weight, with months
@@ -350,7 +350,7 @@ namespace com.welvidex.feecalc.juris.nv
 								getFeeType(maximumGrossWeight)) + (0).ToString()
 						+ CarrierTypes.ALL + CommadityClasses.A + (0).ToString()
 						+ vehicle.getFeeComputationDate() + (yearsInService).ToString()
-						+ (vehicle.getMonths()).ToString() + (false).ToString();			
+						+ (12).ToString() + (false).ToString();			
 				response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, taxRateKey);
 				
 				// Months are fixed at 12 here as well, with proration applied later.
