@@ -120,7 +120,7 @@ namespace com.welvidex.feecalc.juris.nv
                 0 +
                 vehicle.getFeeComputationDate() +
                 yearsInService +
-                vehicle.getMonths() + false);
+                12 + false);
             // The rate lookup passes 12 months and years in service instead of weight.
             // Partial-year proration is applied afterwards with getProrationFactor, so it is not
             // applied twice.
@@ -269,7 +269,7 @@ namespace com.welvidex.feecalc.juris.nv
                     0 +
                     vehicle.getFeeComputationDate() +
                     yearsInService +
-                    vehicle.getMonths() + false);
+                    12 + false);
                 taxRate = getFeeRate(jurisdiction.getJurisdiction(),
                     getFeeTypeCompareFactoryPrice(maxGrossWeight, vehiclePrice, facPriceNV), getTaxFeeVehicleType(maxGrossWeight, getFeeTypeCompareFactoryPrice(maxGrossWeight, vehiclePrice, facPriceNV)), 0,
                     CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
