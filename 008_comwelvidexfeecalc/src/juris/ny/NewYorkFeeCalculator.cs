@@ -698,7 +698,7 @@ namespace com.welvidex.feecalc.juris.ny
 					    if (StringUtils.equalsIgnoreCaseOr(county, countiesForMTAMCTD) && !isWreckerTow){ //NY124964 NYCC was calcuating MTA credit twice. Stop doing that as they are in countiesformtamctd list
                             //NY- Admin Fee Misapplications
                             if (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.ADD_WITH_TRANSFER)
-															     || (query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) || (query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) || response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE)))) {
+															     || (query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) || (query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) && response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE)))) {
 							    double mctdCreditFees = 25;
 							    response.set(HandCalcKeys.MTA_CRD, mctdCreditFees);
 							    if(vehicle.getFuelType().Equals(FuelTypes.DIESEL)){
