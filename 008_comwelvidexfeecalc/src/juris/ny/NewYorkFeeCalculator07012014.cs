@@ -185,11 +185,11 @@ namespace com.welvidex.feecalc.juris.ny
                 string pendingTransfState = strStateCounty.Split('~')[1];
 
                 double newFees = 0;
-                if (isWrecker)
+                if (isWrecker && !VehicleTypes.BS.Equals(vehicle.getVehicleType()))
                 {
                     // The rounded fee is re-read from the response as text, so this base-state
-                    // block depends on the branch above having stored it. Wreckers read
-                    // NEW_WRECKER_FEE and the rest read NEW_FEE_BEFORE_ROUND. If parsing fails,
+                    // block depends on the branch above having stored it. Wreckers other than buses
+                    // read NEW_WRECKER_FEE and the rest read NEW_FEE_BEFORE_ROUND. If parsing fails,
                     // TryParse leaves 0.
                     Double.TryParse(response.get(HandCalcKeys.NEW_WRECKER_FEE), out newFees);
                 }
@@ -442,7 +442,7 @@ namespace com.welvidex.feecalc.juris.ny
                     double pendingApplicationAmount = 0;
                     Double tempDblAmount = 0;
                     double dblAmount = 0;
-                    if (isWrecker)
+                    if (isWrecker && !VehicleTypes.BS.Equals(vehicle.getVehicleType()))
                         Double.TryParse(response.get(HandCalcKeys.OLD_WRECKER_FEE_RATE), out tempDblAmount);
                     else
                         Double.TryParse(response.get(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE), out tempDblAmount);
