@@ -17,7 +17,7 @@ namespace com.welvidex.feecalc.juris.ny
         /// Counties for HUT
         /// </summary>
         protected string[] hutCounties = new string[] { "ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "MONT", "NASS", "NIAG", "ONEI",
-            "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "THOM", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST"};
+            "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "TOMP", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST"};
 
         /// <summary>
         /// Replaces the inherited county list for calculations from this class onward.
