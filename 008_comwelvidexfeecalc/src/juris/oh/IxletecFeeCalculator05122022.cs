@@ -125,7 +125,7 @@ namespace com.welvidex.feecalc.juris.oh
                     || (isNewRegistrantTransaction || isAmendRenwlTransaction)
                     && StringUtils.isNotEmpty(newVehicle.getCountryPlateNumber())) {
 
-                if (serviceType != SupplementServiceTypes.DELETE_VEHICLE
+                if (!StringUtils.equalsIgnoreCase(serviceType, SupplementServiceTypes.DELETE_VEHICLE)
                         && (!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION)
                                 || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))) {
                     feeTypes.Add(AdminFeeTypesInFees.TransferFee);
@@ -173,7 +173,7 @@ namespace com.welvidex.feecalc.juris.oh
                     && ((isNewRegistrantTransaction || isAmendRenwlTransaction || isAmendTransaction || StringUtils.equalsIgnoreCaseOr(serviceType, new String[] { SupplementServiceTypes.DUPLICATE_PLATE }))
                     && isReplacePlateTransaction || StringUtils.equalsIgnoreCaseOr(serviceType, new String[] { SupplementServiceTypes.DUPLICATE_CAB_CARD }))) {
 
-                if (serviceType != SupplementServiceTypes.DELETE_VEHICLE
+                if (!StringUtils.equalsIgnoreCase(serviceType, SupplementServiceTypes.DELETE_VEHICLE)
                         && (!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION)
                                 || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))) {
 
@@ -189,7 +189,7 @@ namespace com.welvidex.feecalc.juris.oh
 
             // BMV is charged for every service type except vehicle deletion, under the same
             // error-correction and "Distance" exclusion.
-            if (serviceType != SupplementServiceTypes.DELETE_VEHICLE
+            if (!StringUtils.equalsIgnoreCase(serviceType, SupplementServiceTypes.DELETE_VEHICLE)
                     && (!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION)
                             || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))) {
                 feeTypes.Add(AdminFeeTypesInFees.BMV);
