@@ -75,10 +75,10 @@ namespace com.welvidex.feecalc.juris.on
 			{
 				defMonths -= 12;
 			}
-			// The trace key uses the three-argument getFeeType with its Extension suffix, while
-			// the rate lookup below calls the two-argument overload.
+			// The trace key and the rate lookup below both use the three-argument getFeeType with
+			// its Extension suffix.
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)) + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxWt + defMonths + true);
-			newFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A,0, vehicle.getFeeComputationDate(), maxWt, defMonths, true);
+			newFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A,0, vehicle.getFeeComputationDate(), maxWt, defMonths, true);
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_RATE, newFees + "");
 
 			// A vehicle delete keeps the exact prorated fraction, and other services round it up.
@@ -160,7 +160,7 @@ namespace com.welvidex.feecalc.juris.on
 					defMonths -= 12;
 				}
 				response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)) + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxWt + defMonths + true);
-				tempOldFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxWt, defMonths, true);
+				tempOldFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxWt, defMonths, true);
 				response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_RATE, tempOldFees + "");
 				response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_FORMULA, "roundUp(" + tempOldFees + "*" + perTravel + "/100)");
 				// Credits are rounded up whatever the service type.
