@@ -385,9 +385,9 @@ public abstract class PrinceEdwardIslandFeeCalculator : VehicleFeeCalculator {
 							true);
 
 					taxRate /= 1000d;
-					// This key receives the rate divided by a further 1000, while the formula and
-					// the amount use taxRate as it stands.
-					response.set(HandCalcKeys.OLD_VEHICLE_TAX_FEE_RATE, (taxRate/1000d).ToString());
+					// This key receives taxRate as it stands, as do the formula and
+					// the amount.
+					response.set(HandCalcKeys.OLD_VEHICLE_TAX_FEE_RATE, "" + taxRate.ToString());
 					response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_FORMULA,taxRate.ToString() + "/100*" + p.ToString() + "*" + miles.ToString());
 					taxRate = taxRate * (double)p / 100d * miles;
 				}
