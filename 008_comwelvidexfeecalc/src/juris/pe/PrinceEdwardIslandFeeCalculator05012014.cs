@@ -84,9 +84,10 @@ namespace com.welvidex.feecalc.juris.pe
 			weightFeeString = string.Format("{0:0.00}", weightFee);
 			weightFee = double.Parse(weightFeeString);
 			// Conversion is applied to the already whole-dollar amount, e.g. 375 * 0.7650 =
-			// 286.875 -> shown as 286.88. The fee value itself stays unrounded.
+			// 286.875 -> shown as 286.88. The fee value itself is taken at the same two decimals.
 			weightFee = (weightFee * exchangeRate);
 			weightFeeString = string.Format("{0:0.00}", weightFee);
+			weightFee = double.Parse(weightFeeString);
 			// The report value no longer says "rounded to nearest dollar" because, once converted,
 			// it may carry cents.
 			response.set(HandCalcKeys.NEW_VEHICLE_REGISTRATION_FEE, " " + weightFeeString);
@@ -99,8 +100,8 @@ namespace com.welvidex.feecalc.juris.pe
 				yrs = 10;
 			}
 
-			// The fee carried forward is the unrounded converted value, so with conversion on it
-			// can differ from the two-decimal report figure.
+			// The fee carried forward is the converted value at two decimals, matching the
+			// report figure.
 			response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + weightFee + ")");
 			double fees = weightFee;
 			response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, fees.ToString() ?? "");
@@ -177,8 +178,7 @@ namespace com.welvidex.feecalc.juris.pe
 				weightFee = (weightFee * exchangeRate);
 				weightFeeString = string.Format("{0:0.00}", weightFee);
 				// In the credit path the fee is re-parsed after conversion, so the credit carries
-				// the two-decimal value. In getNewFees of this class the fee keeps the unrounded
-				// product.
+				// the two-decimal value. getNewFees of this class does the same.
 				weightFee = double.Parse(weightFeeString);
 				weightFeeString = string.Format("{0:0.00}", weightFee);
 				response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE, " " + weightFeeString);
