@@ -220,8 +220,10 @@ namespace com.welvidex.feecalc.juris.qc
                         {
                             vehMaxRegAxles = 6;
                         }
-                        response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle) + this.getVehicleType(vehicle, vehicleWeight) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + this.getWgt(vehicleWeight, vehMaxRegAxles) + vehicle.getMonths() + true);
-                        getOldFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle), this.getVehicleType(vehicle, vehicleWeight), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), this.getWgt(vehicleWeight, vehMaxRegAxles), vehicle.getMonths(), true, wgtInKg);
+                        string vehicleType = wgtInKg ? this.getVehicleTypeIfWgtInKg(vehicle, vehicleWeight) : this.getVehicleType(vehicle, vehicleWeight);
+                        int wgt = wgtInKg ? this.getWgtInKg(vehicleWeight, vehMaxRegAxles) : this.getWgt(vehicleWeight, vehMaxRegAxles);
+                        response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle) + vehicleType + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + wgt + vehicle.getMonths() + true);
+                        getOldFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle), vehicleType, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), wgt, vehicle.getMonths(), true, wgtInKg);
                         response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, "" + getOldFee);
                     }
                 }
