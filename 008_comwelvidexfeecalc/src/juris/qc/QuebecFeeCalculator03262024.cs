@@ -253,9 +253,11 @@ namespace com.welvidex.feecalc.juris.qc
                         response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, oldFees+"");
                     }
                 } else {
-                    // OLD_VEHICLE_UNLADEN_WEIGHT is set here even in kilogram mode, so the
-                    // breakdown then holds the kilogram value under this key as well.
-                    response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, unladenWeight+"");
+                    // OLD_VEHICLE_UNLADEN_WEIGHT is set here only in pound mode, so the
+                    // kilogram value stays under the kilogram key alone.
+                    if (!isWgBin) {
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, unladenWeight+"");
+                    }
                     logger.Debug("unladenWeight = " + unladenWeight + debugKey);
                     var vehicleType = string.Empty;
                     if(ConfigManager.getBooleanValue("feecalc-config", "canadian-wgt-in-kg")) {
