@@ -241,14 +241,18 @@ public override void getNewFees(com.welvidex.feecalc.busobj.Query query,
 							maximumRegisteredAxle = 6;
 						}
 
+						int weight = isCanWgtInKg ? getWgtInKg(unladenWeight, maximumRegisteredAxle)
+								: getWgt(unladenWeight, maximumRegisteredAxle);
+						String weightGroupVehicleType = isCanWgtInKg ? getVehicleTypeIfWgtInKg(vehicle, unladenWeight)
+								: getVehicleType(vehicle, unladenWeight);
 						response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle)
-								+ getVehicleType(vehicle, unladenWeight) + (0) + CarrierTypes.ALL + CommadityClasses.A + 0
-								+ vehicle.getFeeComputationDate() + getWgt(unladenWeight, maximumRegisteredAxle)
+								+ weightGroupVehicleType + (0) + CarrierTypes.ALL + CommadityClasses.A + 0
+								+ vehicle.getFeeComputationDate() + weight
 								+ vehicle.getMonths() + (true));
 						stateFee = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle),
-								getVehicleType(vehicle, unladenWeight), 0, CarrierTypes.ALL, CommadityClasses.A, 0,
+								weightGroupVehicleType, 0, CarrierTypes.ALL, CommadityClasses.A, 0,
 								vehicle.getFeeComputationDate(),
-								getWgt(unladenWeight, maximumRegisteredAxle), vehicle.getMonths(), true,
+								weight, vehicle.getMonths(), true,
 								isCanWgtInKg);
 						response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, stateFee + "");
 					}
