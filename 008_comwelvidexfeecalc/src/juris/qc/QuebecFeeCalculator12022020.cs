@@ -257,10 +257,9 @@ namespace com.welvidex.feecalc.juris.qc
                 }
                 else
                 {
-                    // The BS credit path always records the unladen weight under the non-kg key,
-                    // even when the kg key was already written above, so in kg mode both entries
-                    // appear.
-                    response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, unladenWeight.ToString());
+                    // The BS credit path records the unladen weight again under the key matching
+                    // its unit, repeating the entry written above.
+                    response.set(isWgtInKg ? HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT_KG : HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, unladenWeight.ToString());
                     logger.Debug("unladenWeight = " + unladenWeight + key);
                     string vehicletype = string.Empty;
                     if (ConfigManager.getBooleanValue("feecalc-config", "canadian-wgt-in-kg"))
