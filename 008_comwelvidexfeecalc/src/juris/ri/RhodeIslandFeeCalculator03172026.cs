@@ -318,7 +318,7 @@ namespace com.welvidex.feecalc.juris.ri
                     if(weightRate>0)
                     {
                         double newfee=roundFee(weightRate * (percentTravel / 100.0));
-                        response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_COMPUTE, weightRate+"*("+percentTravel+"/"+(100)+")="+newfee);
+                        response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_COMPUTE, weightRate+"*("+percentTravel+"/"+(100)+")="+newfee);
                     }
                     // A vehicle being deleted, in either a delete or a combined supplement, gets
                     // credit for the weight rate only. Its electric and hybrid surcharges are
