@@ -265,7 +265,7 @@ namespace com.welvidex.feecalc.juris.sc
                     DateTime temp = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
                     temp = temp.AddMonths(1);
                     renewalDate = temp.AddDays(-1);
-                    DateTime managedPaymentDate = renewalDate.AddMonths(-6);
+                    DateTime managedPaymentDate = temp.AddMonths(-6).AddDays(-1);
                     if ((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB")
                         && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && vehicle.getPaymentType()!=null)
                     {
@@ -333,7 +333,7 @@ namespace com.welvidex.feecalc.juris.sc
                     double millageRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.MR, VehicleTypes.AA, 0, CarrierTypes.ALL,
                         CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, 12, true);
                     millageRate = millageRate / 100;
-                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, "" + millageRate);
+                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, "" + millageRate);
                     logger.Debug("millageRate = " + millageRate + debugKey);
                     response.set(HandCalcKeys.OLD_ROAD_USE_TIME_FACTOR_KEY, jurisdiction.getJurisdiction() +
                         FeeTypes.RF + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + 0
