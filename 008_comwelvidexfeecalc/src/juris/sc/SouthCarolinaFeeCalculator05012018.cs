@@ -490,7 +490,7 @@ namespace com.welvidex.feecalc.juris.sc
 
                     ortMillageRate = ortMillageRate / 100d;
 
-                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, ortMillageRate + "");
+                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, ortMillageRate + "");
 
                     logger.Debug("millageRate = " + ortMillageRate + debugKeys);
 
