@@ -476,7 +476,7 @@ namespace com.welvidex.feecalc.juris.sc
                             FeeTypes.MR, VehicleTypes.AA, 0, CarrierTypes.ALL,
                             CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, 12, true);
                     millageRate = millageRate / 100;
-                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, millageRate.ToString());
+                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, millageRate.ToString());
 
                     logger.Debug("millageRate = " + millageRate.ToString() + debugText);
 
