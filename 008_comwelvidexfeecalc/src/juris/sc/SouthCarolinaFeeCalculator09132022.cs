@@ -324,7 +324,7 @@ namespace com.welvidex.feecalc.juris.sc
                     response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, jurisdiction.getJurisdiction() + FeeTypes.MR + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + 12.ToString() + true.ToString());
                     millageRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.MR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, 12, true);
                     millageRate = millageRate / 100.0;
-                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, millageRate.ToString());
+                    response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, millageRate.ToString());
                     logger.Debug("millageRate = " + millageRate.ToString() + key);
                     response.set(HandCalcKeys.OLD_ROAD_USE_TIME_FACTOR_KEY, jurisdiction.getJurisdiction() + FeeTypes.RF + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + (vehicle.getMonths() > 12 ? 12 : vehicle.getMonths()).ToString() + true.ToString());
                     roadUseTimeFactor = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.RF, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, vehicle.getMonths() > 12 ? 12 : vehicle.getMonths(), true);
