@@ -655,9 +655,9 @@ namespace com.welvidex.feecalc.juris.sc
                         vehicle.getFeeComputationDate(), 0, 12, true);
 
                 preAppMillageRate = roundPercentageTravel(preAppMillageRate / 100);
-                // The rounded rate is stored under the millage key, not a separate millage-rate
-                // value.
-                response.set(constants.HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, preAppMillageRate.ToString());
+                // The rounded rate is stored as a separate millage-rate value, next to the
+                // millage key.
+                response.set(constants.HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, preAppMillageRate.ToString());
                 logger.Debug("millageRate = " + preAppMillageRate + strDebugKey);
 
                 response.set(constants.HandCalcKeys.OLD_ROAD_USE_TIME_FACTOR_KEY,
