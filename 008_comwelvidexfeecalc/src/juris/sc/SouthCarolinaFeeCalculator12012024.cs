@@ -327,7 +327,7 @@ namespace com.welvidex.feecalc.juris.sc
 										// is out of range.
 										DateTime newData = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
 										DateTime expDate = newData.AddMonths(1).AddDays(-1);
-										DateTime ltrSixMonthsPior = expDate.AddMonths(-6);
+										DateTime ltrSixMonthsPior = newData.AddMonths(-5).AddDays(-1);
 										if (((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && vehicle.getPaymentType() != null))
 										{
 												// With a payment type of "H" and a deletion on or
@@ -433,7 +433,7 @@ namespace com.welvidex.feecalc.juris.sc
 								}
 						}
 						//MOBILE_LIBRARY
-						if (maximumRegisteredWeight > 26000 && isMobileLibraryQualified == true && !isMobileLibrary)
+						if (maximumRegisteredWeight > 26000 && isMobileLibraryQualified == true && (!isMobileLibrary || !StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), jurisdiction.getJurisdiction())))
 						{
 								//--------------------------- CALCULATE ADDITIONAL (OPTIONAL) REGISTRATION FEE ---------------------------------------                                
 								int yearsSincePurchase = vehicle.getAppraisedDate() != DateTime.MinValue && vehicle.getAppraisedFairValue() > Decimal.Zero ? vehicle.getAppraisedDate().Year : vehicle.getPurchaseDate().Year;
@@ -446,7 +446,7 @@ namespace com.welvidex.feecalc.juris.sc
 								response.set(OLD_VEHICLE_MILLAGE_RATE_KEY, jurisdiction.getJurisdiction() + FeeTypes.MR + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommCarrier.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + 12.ToString() + true.ToString());
 								double millageRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.MR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommCarrier.A, 0, vehicle.getFeeComputationDate(), 0, 12, true);
 								millageRate = roundPercentageTravel(millageRate / 100);
-								response.set(OLD_VEHICLE_MILLAGE_RATE_KEY, Convert.ToString(millageRate));
+								response.set(OLD_VEHICLE_MILLAGE_RATE, Convert.ToString(millageRate));
 								logger.Debug("millageRate = " + millageRate + dbgKey);
 								response.set(OLD_ROAD_USE_TIME_FACTOR_KEY, jurisdiction.getJurisdiction() + FeeTypes.RF + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommCarrier.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + (vehicle.getMonths() > 12 ? 12 : vehicle.getMonths()).ToString() + true.ToString());
 								roadUseTimeFactor = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.RF, VehicleTypes.AA, 0, CarrierTypes.ALL, CommCarrier.A, 0, vehicle.getFeeComputationDate(), 0, vehicle.getMonths() > 12 ? 12 : vehicle.getMonths(), true);
