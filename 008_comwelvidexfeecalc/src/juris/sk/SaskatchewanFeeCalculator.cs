@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 using com.welvidex.feecalc.busobj;
@@ -62,10 +63,10 @@ namespace com.welvidex.feecalc.juris.sk
 		int days = DateTime.DaysInMonth((int)fleet.getFleetExpiryYear(),(int)fleet.getFleetExpiryMonth());
 		String day = "" + days;
 		String effDate =fleet.getFleetExpiryMonth() + "/" + day + "/" + fleet.getFleetExpiryYear();
-		// Convert.ToDateTime parses with the current culture, so the month/day/year text only
-		// parses where that order is expected; on FormatException end stays at DateTime's default
+		// Convert.ToDateTime parses with the invariant culture, which reads the month/day/year text
+		// in that order; on FormatException end stays at DateTime's default
 		// and the day count turns negative.
-		daysinMonth = Convert.ToDateTime(effDate);
+		daysinMonth = Convert.ToDateTime(effDate, CultureInfo.InvariantCulture);
 	    }
 	    catch (FormatException)
 	    {
@@ -240,17 +241,12 @@ namespace com.welvidex.feecalc.juris.sk
 		// Converts pounds to kilograms, so 88200 lb gives 40000 kg.
 		weight = (MaximumGrossWeight / 2.205);
 
-		// Above 32000 kg each step adds 75 to the fee; the step count is the first three
-		// characters of the excess written as text, so 3000.5 kg gives "300" and 22500, while
-		// 950.2 kg gives "950" as well.
+		// Above 32000 kg each extra 1000 kg adds 75 to the fee, so 3000.5 kg gives 225.04,
+		// while 950.2 kg gives 71.27.
 		if (weight > 32000)
 		{
 		    weight = weight - 32000;
-		    string weightstr = weight + "";
-		    // Substring throws when the excess prints shorter than three characters, and a decimal
-		    // point inside the first three characters makes the parsed value fractional.
-		    var kgWeigth = weightstr.Substring(0, 3);
-		    weight = Convert.ToDouble(kgWeigth);
+		    weight = weight / 1000;
 		    weight = weight * 75;
 		    cfvalue = cfvalue + weight;
 		    // This branch skips the seat fee formula entry, so the hand calculation shows no
@@ -447,9 +443,7 @@ namespace com.welvidex.feecalc.juris.sk
 		    if (weight > 32000)
 		    {
 			weight = weight - 32000;
-			string weightstr = weight + "";
-			var kgWeigth = weightstr.Substring(0, 3);
-			weight = Convert.ToDouble(kgWeigth);
+			weight = weight / 1000;
 			weight = weight * 75;
 			cfvalue = cfvalue + weight;
 			cfvalue = roundtoNearestDollar(cfvalue * mileagePercentage / 100) * exchangeRate;
