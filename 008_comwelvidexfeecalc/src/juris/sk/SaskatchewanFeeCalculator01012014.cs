@@ -96,17 +96,14 @@ namespace com.welvidex.feecalc.juris.sk
 				// about 32653 kg, which exceeds 32000 by about 653.
 				double vehKgConversion = weight / 2.205;
 				// For the seat-fee vehicle type, the kilogram portion above 32000 is charged on
-				// top of the prorated rate, at 75 per unit of the truncated excess. In this branch
+				// top of the prorated rate, at 75 per extra 1000 kg. In this branch
 				// no formula entry is written, so the step record holds no fee formula.
 				if (vehKgConversion > 32000)
 				{
 					vehKgConversion = vehKgConversion - 32000;
-					// Keeps only the first three characters of the excess's default string form,
-					// so the result depends on its digit count. An excess of 1234.5 kg yields
-					// "123" and adds 123*75 = 9225; an excess of 56.78 kg yields "56." and adds
-					// 56*75 = 4200. An excess under 10 kg makes a string shorter than three
-					// characters, and Substring then throws.
-					string str = vehKgConversion.ToString().Substring(0, 3);
+					// Counts the excess in thousands of kilograms. An excess of 1234.5 kg
+					// adds 1.2345*75 = 92.59; an excess of 56.78 kg adds 4.26.
+					string str = (vehKgConversion / 1000).ToString();
 					vehKgConversion = Convert.ToDouble(str);
 					vehKgConversion = vehKgConversion * 75;
 					fee += vehKgConversion;
@@ -256,10 +253,9 @@ namespace com.welvidex.feecalc.juris.sk
 					if (vehKgConversion > 32000)
 					{
 						vehKgConversion = vehKgConversion - 32000;
-						// Applies the same three-character truncation as the new-fee path, so
-						// credit and charge stay symmetric. An excess under 10 kg throws here as
-						// well.
-						string str = Convert.ToString(vehKgConversion).Substring(0, 3);
+						// Applies the same count in thousands of kilograms as the new-fee path, so
+						// credit and charge stay symmetric.
+						string str = Convert.ToString(vehKgConversion / 1000);
 						vehKgConversion = Convert.ToDouble(str);
 						vehKgConversion = vehKgConversion * 75;
 
