@@ -102,11 +102,11 @@ namespace com.welvidex.feecalc.juris.sk
 			bool isWeightModified = false;
 			// An amendment counts as a weight change only when the old weight group's weight
 			// differs from the new maximum gross weight. When it does, the purchase-price tax
-			// below is skipped. The old weight is always read with getWeight, so in kilogram mode
-			// the comparison mixes units.
+			// below is skipped. The old weight is read in the same unit as the new maximum gross
+			// weight.
 			if (StringUtils.equalsIgnoreCaseOr(supplementType, SupplementServiceTypes.AMEND_VEHICLE) || StringUtils.equalsIgnoreCase(supplementType, SupplementServiceTypes.COMBINED) && StringUtils.equalsIgnoreCase(response.getServiceType(), SupplementServiceTypes.AMEND_VEHICLE))
 			{
-				int oldWeightGroupWeight = response.getOldWeightGroup().getWeight(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction());
+				int oldWeightGroupWeight = isMaximumGrossWeightInKilogram ? response.getOldWeightGroup().getWeightInKg(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction()) : response.getOldWeightGroup().getWeight(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction());
 				if (oldWeightGroupWeight != maximumGrossWeight)
 				{
 					isWeightModified = true;
