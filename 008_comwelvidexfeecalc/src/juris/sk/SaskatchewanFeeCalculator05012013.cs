@@ -55,10 +55,9 @@ namespace com.welvidex.feecalc.juris.sk
                 int daysInMonth = DateTime.DaysInMonth(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth());
                 string days = daysInMonth.ToString();
                 string status = fleet.getFleetExpiryMonth().ToString() + "/" + days + "/" + fleet.getFleetExpiryYear().ToString();
-                // The date text is built as month/lastDay/year and parsed with the current
-                // culture. Under a culture that reads day before month, this throws
-                // FormatException, and in that case fleetExpiryDate stays at DateTime.MinValue.
-                fleetExpiryDate = Convert.ToDateTime(status);
+                // The expiry is the last day of the expiry month, built from its year, month and
+                // day parts without parsing text.
+                fleetExpiryDate = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), daysInMonth);
             }
             catch (FormatException)
             {
@@ -66,8 +65,8 @@ namespace com.welvidex.feecalc.juris.sk
             }
             DateTime purchase = vehicle.getFeeComputationDateAsDate();
             DateTime expiry = fleetExpiryDate;
-            // If parsing failed, the expiry is DateTime.MinValue, so the day count is negative and
-            // the prorated fee becomes negative. Only the log entry shows that parsing failed.
+            // If the computation date is after the expiry, the day count is negative and the
+            // prorated fee becomes negative.
             TimeSpan dateDiff = expiry - purchase;
             // Both ends are counted inclusively. For example, a computation date of 1 March and an
             // expiry of 31 March gives 30 + 1 = 31 days. Only whole days of the difference are
@@ -225,12 +224,9 @@ namespace com.welvidex.feecalc.juris.sk
                 if (dailyProratedVehicleWeightInKg > 32000.0)
                 {
                     dailyProratedVehicleWeightInKg = dailyProratedVehicleWeightInKg - 32000;
-                    // Only the first three characters of the default-culture text of the excess
-                    // kilograms are kept, so the digits that remain depend on the magnitude and on
-                    // any decimal point. For example, an excess of 1234.5 kg gives "123" and a
-                    // charge of 123*75, while an excess of 45.67 gives "45.", which parses as 45.
-                    // An excess whose text is shorter than three characters makes Substring throw.
-                    string str = dailyProratedVehicleWeightInKg.ToString().Substring(0, 3);
+                    // The excess is charged at 75 per 1000 kg. For example, an excess of
+                    // 1234.5 kg gives a charge of 1.2345*75.
+                    string str = (dailyProratedVehicleWeightInKg / 1000).ToString();
                     dailyProratedVehicleWeightInKg = System.Convert.ToDouble(str);
                     dailyProratedVehicleWeightInKg = dailyProratedVehicleWeightInKg*75;
                     newSeatFee = newSeatFee + dailyProratedVehicleWeightInKg;
@@ -366,7 +362,7 @@ namespace com.welvidex.feecalc.juris.sk
 					if (dailyProratedVehicleWeightInKg > 32000.0)
 					{
 						dailyProratedVehicleWeightInKg = dailyProratedVehicleWeightInKg - 32000;
-						string str = System.Convert.ToString(dailyProratedVehicleWeightInKg).Substring(0, 3);
+						string str = System.Convert.ToString(dailyProratedVehicleWeightInKg / 1000);
 						dailyProratedVehicleWeightInKg = System.Convert.ToDouble(str);
 						dailyProratedVehicleWeightInKg = dailyProratedVehicleWeightInKg * 75;
 						oldSeatFee = oldSeatFee + dailyProratedVehicleWeightInKg;
