@@ -76,13 +76,10 @@ namespace com.welvidex.feecalc.juris.sk {
                 double d3 = num / 2.205d;
                 if (d3 > 32000.0d) {
                     double d4 = d3 - 32000.0d;
-                    // Keeps only the first three characters of the excess's default text form, so
-                    // the result depends on how many digits come before the decimal point. An
-                    // excess of 1234.5 kg becomes 123, 45.35 becomes 45.3, and 5.5 becomes 5.5. An
-                    // excess with fewer than three characters throws ArgumentOutOfRangeException,
-                    // and it is not rounded.
-                    d4 = System.Convert.ToDouble((d4 + "").Substring(0, 3));
-                    // The surcharge is 75 per truncated unit of excess. This branch never records
+                    // Counts the excess in thousands of kilograms. An excess of 1234.56 kg
+                    // becomes 1.23456, and 45.35 becomes 0.04535.
+                    d4 = d4 / 1000.0d;
+                    // The surcharge is 75 per 1000 kg of excess. This branch never records
                     // a seat-fee formula, so the hand-calc record shows no formula for the
                     // surcharge case.
                     double d5 = d4 * 75.0d;
@@ -195,10 +192,8 @@ namespace com.welvidex.feecalc.juris.sk {
                     double d4 = num / 2.205d;
                     if (d4 > 32000.0d) {
                         double d5 = d4 - 32000.0d;
-                        // Same three-character truncation as the new-fee path. The excess's digit
-                        // count changes its scale, and a text form shorter than three characters
-                        // throws.
-                        d5 = System.Convert.ToDouble((d5 + "").Substring(0, 3));
+                        // Same count in thousands of kilograms as the new-fee path.
+                        d5 = d5 / 1000.0d;
                         double d6 = d5 * 75.0d;
                         double d7 = numberOfDays + d6;
                         d2 = this.roundtoNearestDollar((d7 * roundPercentageTravel) / 100.0d) * exchangeRate;
