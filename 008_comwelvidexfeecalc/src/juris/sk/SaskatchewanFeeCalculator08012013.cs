@@ -85,11 +85,10 @@ namespace com.welvidex.feecalc.juris.sk
 				{
 					kg_conversion = kg_conversion - 32000;
 
-					// Keeps only the first three characters of the excess kilograms as text and
-					// reads them back, so the surcharge uses only the leading digits. With 80000
-					// lb, 80000/2.205 is about 36281.18 kg, the excess is 4281.18, "428" is kept,
-					// and 428*75 adds 32100 to the prorated rate.
-					string str = kg_conversion.ToString().Substring(0, 3);
+					// Counts the excess in thousands of kilograms, so the surcharge keeps its
+					// magnitude. With 80000 lb, 80000/2.205 is about 36281.18 kg, the excess is
+					// 4281.18, 4.28118 is counted, and 4.28118*75 adds 321.09 to the prorated rate.
+					string str = (kg_conversion / 1000).ToString();
 
 					kg_conversion = Convert.ToDouble(str);
 
@@ -245,7 +244,7 @@ namespace com.welvidex.feecalc.juris.sk
 					{
 						kg_conversion = kg_conversion - 32000;
 
-						string str = Convert.ToString(kg_conversion).Substring(0, 3);
+						string str = Convert.ToString(kg_conversion / 1000);
 
 						kg_conversion = Convert.ToDouble(str);
 
