@@ -71,10 +71,9 @@ namespace com.welvidex.feecalc.juris.ut
             double percentage = 0.0;
             double weightFee = 0.0;
             double taxRate = 0.0;
-            // This is a case-sensitive check, unlike the case-insensitive check used for the
-            // vehicle type, so a lowercase "y" is recorded here as "N" but still selects the
-            // light-truck type. A null indicator would throw here.
-            if(vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // This check ignores case, matching the check used for the vehicle type, so the
+            // recorded indicator agrees with the type selected.
+            if(com.welvidex.feecalc.util.StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(com.welvidex.feecalc.constants.HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -82,9 +81,8 @@ namespace com.welvidex.feecalc.juris.ut
             {
                 response.set(com.welvidex.feecalc.constants.HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
             }
-            // This is also case-sensitive, while the tax branch below ignores case. A lowercase
-            // "y" is recorded as "N" yet still skips the tax.
-            if (vehicle.getMcoFlag().Equals("Y"))
+            // This also ignores case, matching the tax branch below.
+            if (com.welvidex.feecalc.util.StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(com.welvidex.feecalc.constants.HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -243,7 +241,7 @@ namespace com.welvidex.feecalc.juris.ut
             // unset, and the credit stays 0.0.
             if (vehicle.getMonths() > 0)
             {
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (com.welvidex.feecalc.util.StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
                 {
                     response.set(com.welvidex.feecalc.constants.HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -251,7 +249,7 @@ namespace com.welvidex.feecalc.juris.ut
                 {
                     response.set(com.welvidex.feecalc.constants.HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (com.welvidex.feecalc.util.StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
                 {
                     response.set(com.welvidex.feecalc.constants.HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
