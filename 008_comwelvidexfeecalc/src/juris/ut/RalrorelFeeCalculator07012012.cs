@@ -101,10 +101,8 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("WeightGroup = " + weightGroup + debugKey);
             logger.Debug("VehicleBase = " + vehicle + debugKey);
 
-            // Equals is case-sensitive and throws on a null flag, while the fee logic below
-            // compares without regard to case. A lowercase "y" is therefore recorded as "N" here
-            // but still counts as set in the fee logic.
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // The flags are compared ignoring case, as the fee logic below compares them.
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -112,7 +110,7 @@ namespace com.welvidex.feecalc.juris.ut
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
             }
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -214,7 +212,7 @@ namespace com.welvidex.feecalc.juris.ut
             // oldFees stays 0, and only the before-round value 0 is recorded.
             if (vehicle.getMonths() > 0)
             {
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -222,7 +220,7 @@ namespace com.welvidex.feecalc.juris.ut
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
