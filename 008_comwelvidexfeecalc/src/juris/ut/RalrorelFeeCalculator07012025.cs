@@ -643,12 +643,12 @@ namespace com.welvidex.feecalc.juris.ut
                     response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE, 0.ToString() ?? "");
                 }
 
-                // For any fuel other than these three, both old surcharge rates are overwritten
-                // with 0. This also covers fuels handled in the branch just above.
+                // For any fuel other than these three, the old electric rate is stored as 0 and
+                // the old hybrid rate keeps any surcharge rate found above, or 0 if none applied.
                 if (!StringUtils.equalsIgnoreCaseOr(vehicle.getFuelType(), new[]{FuelTypes.HYBRID_ELECTRIC_GASOLINE, FuelTypes.ELECTRIC, FuelTypes.HYBRID_ELECTRIC_NON_GASOLINE }))
                 {
                     response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE, 0.ToString() ?? "");
-                    response.set(HandCalcKeys.OLD_HYBRID_FEE_RATE, 0.ToString() ?? "");
+                    response.set(HandCalcKeys.OLD_HYBRID_FEE_RATE, oldHybridFinalFeeRate.ToString() ?? "");
                 }
 
                 var oldTaxFinalFeeRate = 0.0;
