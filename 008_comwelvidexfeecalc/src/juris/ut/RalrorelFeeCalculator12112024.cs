@@ -420,7 +420,7 @@ namespace com.welvidex.feecalc.juris.ut
             if (!StringUtils.equalsIgnoreCaseOr(vehicle.getFuelType(), new string[] { FuelTypes.HYBRID_ELECTRIC_GASOLINE, FuelTypes.ELECTRIC, FuelTypes.HYBRID_ELECTRIC_NON_GASOLINE }))
             {
                     response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE, 0 + "");
-                    response.set(HandCalcKeys.OLD_HYBRID_FEE_RATE, 0 + "");
+                    response.set(HandCalcKeys.OLD_HYBRID_FEE_RATE, hybridFee + "");
             }
             double taxRateOld = 0;
                 double taxRateNew = 0;
