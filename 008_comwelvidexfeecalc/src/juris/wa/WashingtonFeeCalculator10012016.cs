@@ -219,14 +219,14 @@ namespace com.welvidex.feecalc.juris.wa
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, "" + weightFeeRate);
 					logger.Debug("weightFeeRate = " + weightFeeRate + debugKeys);
 
-					response.set(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.FF + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumGrossWeight + vehicle.getMonths() + true);
+					response.set(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.FF + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumGrossWeight + months + true);
 					if (months == 0)
 					{
 						freightFeeRate = 0;
 					}
 					else
 					{
-						freightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.FF, getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumGrossWeight, vehicle.getMonths(), true);
+						freightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.FF, getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumGrossWeight, months, true);
 					}
 					response.set(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE, "" + freightFeeRate);
 					logger.Debug("freightFeeRate = " + freightFeeRate + debugKeys );
@@ -263,14 +263,14 @@ namespace com.welvidex.feecalc.juris.wa
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, "" + weightFeeRate);
 					logger.Debug("seatFeeRate = " + weightFeeRate + debugKeys);
 
-					response.set(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.FF + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + totalWeight + vehicle.getMonths() + true);
+					response.set(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.FF + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + totalWeight + months + true);
 					if (months == 0)
 					{
 						freightFeeRate = 0;
 					}
 					else
 					{
-						freightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.FF, getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), totalWeight, vehicle.getMonths(), true);
+						freightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.FF, getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), totalWeight, months, true);
 					}
 					response.set(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE, "" + freightFeeRate);
 					logger.Debug("freightFeeRate = " + freightFeeRate + debugKeys);
