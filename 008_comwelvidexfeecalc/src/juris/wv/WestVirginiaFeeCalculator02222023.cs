@@ -544,13 +544,13 @@ namespace com.welvidex.feecalc.juris.wv
                         logger.Debug("taxRate = " + fee1 + "*" + purchasePrice);
                         taxFees = roundFee(fee1 * purchasePrice);
                         response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, taxFees.ToString() ?? "");
-                        fee1 = roundFee(taxFees * ((temp_PercentTravelNew) / 100));
-                        response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_AFTER_ROUND, fee1.ToString() ?? "");
+                        taxFees = roundFee(taxFees * ((temp_PercentTravelNew) / 100));
+                        response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_AFTER_ROUND, taxFees.ToString() ?? "");
                         logger.Debug("taxFees = " + taxFees);
                     }
 
                     response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + weightFee + "+" + taxFees + ")*(" + temp_PercentTravelNew + "/" + 100 + ")");
-                    double oldFees = weightFee + fee1;
+                    double oldFees = weightFee + taxFees;
                     response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, roundFee(oldFees).ToString() ?? "");
                     logger.Debug("oldFees = " + oldFees + debugKey);
 
