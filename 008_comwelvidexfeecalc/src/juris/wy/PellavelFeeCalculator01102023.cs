@@ -454,7 +454,6 @@ namespace com.welvidex.feecalc.juris.wy
                 response.set(HandCalcKeys.OLD_VEHICLE_HIGHWAY_FEE_AFTER_ROUND, "" + highwayFeeComputed);
                 logger.Debug("highwayFeeeComputed = " + highwayFeeComputed + logKey);
 
-                response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE_KEY, "(" + oldElectricFee + ")*(" + percentTravel + "/100)");
                 Double electricFeeRateComputed = (electricFeeRate * (percentTravel / 100));
                 response.set(HandCalcKeys.OLD_ELECTRIC_FEE_COMPUTE, "" + electricFeeRate + "*(" + percentTravel + "/100)");
                 response.set(HandCalcKeys.OLD_ELECTRIC_FEE_AFTER_ROUND, "" + electricFeeRateComputed);
