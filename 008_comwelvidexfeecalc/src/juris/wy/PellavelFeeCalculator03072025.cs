@@ -605,7 +605,6 @@ namespace com.welvidex.feecalc.juris.wy
                 response.set(HandCalcKeys.OLD_VEHICLE_HIGHWAY_FEE_AFTER_ROUND, hwyFeeComputed.ToString());
                 logger.Debug("highwayFeeeComputed = " + hwyFeeComputed + debugInfo);
 
-                response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE_KEY, "(" + electricFeeRateCompute + ")*(" + mileageOld + "/" + 100 + ")");
                 double electricFeeRateComputed = electricFeeRate * (mileageOld / 100.0);
 
                 response.set(HandCalcKeys.OLD_ELECTRIC_FEE_COMPUTE, electricFeeRate + "*(" + mileageOld + "/" + 100 + ")");
