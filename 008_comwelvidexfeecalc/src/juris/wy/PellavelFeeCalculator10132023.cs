@@ -525,8 +525,6 @@ namespace com.welvidex.feecalc.juris.wy
                 logger.Debug("highwayFeeeComputed = " + higwayFeeComputed + logKey);
                 //Electric Fee Computation
 
-                response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE_KEY, "(" + electricFeesComputed + ")*(" + percentage + "/" + 100 + ")");
-
                 // The electric credit is prorated by the old mileage share, like the other
                 // components.
                 newElectricFees = (electricFees * (percentage / (double)100));
