@@ -287,15 +287,15 @@ namespace com.welvidex.feecalc.log
 		}
 
 		/// <summary>
-		/// Appending the lists writes their type names, not their contents.
+		/// Writes the contents of both lists, not their type names.
 		/// </summary>
 		public String toString()
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.Append("HandCalcRecord=[vehicleIds=");
-			sb.Append(vehicleIds);
+			sb.Append("[" + String.Join(", ", vehicleIds ?? new List<String>()) + "]");
 			sb.Append(", RecordEntries=");
-			sb.Append(recordEntries);
+			sb.Append("[" + String.Join(", ", recordEntries.Select(e => e.toString())) + "]");
 			sb.Append("]");
 			return sb.ToString();
 		}
