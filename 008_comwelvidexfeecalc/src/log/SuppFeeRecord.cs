@@ -46,7 +46,7 @@ namespace com.welvidex.feecalc.log
 			sb.Append("SuppFeeRecord=[Query=");
 			sb.Append(q);
 			sb.Append(", AdminFeeMap=");
-			sb.Append(adminFeeMap);
+			sb.Append("{" + string.Join(", ", adminFeeMap) + "}");
 			sb.Append("]");
 			return sb.ToString();
 		}
