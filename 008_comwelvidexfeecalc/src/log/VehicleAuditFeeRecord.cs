@@ -220,7 +220,7 @@ namespace com.welvidex.feecalc.log
             sb.Append("VehicleFeeRecord=[query=");
             sb.Append(query);
             sb.Append(", vehicleIds=");
-            sb.Append(vehicleIds);
+            sb.Append(vehicleIds == null ? null : "[" + String.Join(", ", vehicleIds) + "]");
             sb.Append(", jurisdiction=");
             sb.Append(jurisdiction);
             sb.Append(", feeAmount=");
