@@ -228,9 +228,8 @@ namespace com.welvidex.feecalc.log
             // nothing.
             ss.Append(query);
             ss.Append(", vehicleIds=");
-            // Append(object) writes what List<string>.ToString returns. That is the type name, not
-            // the ids.
-            ss.Append(vehicleIds);
+            // The ids are joined with commas. A null list appends nothing.
+            ss.Append(vehicleIds == null ? null : string.Join(", ", vehicleIds));
             ss.Append(", tagCreditM=");
             ss.Append(tagCreditM);
 
