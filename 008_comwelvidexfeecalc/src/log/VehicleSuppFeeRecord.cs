@@ -71,11 +71,10 @@ namespace com.welvidex.feecalc.log
             buffer.Append("VehicleSuppFeeRecord=[Query=");
             buffer.Append(q);
             buffer.Append(", vehicleIds=");
-            // As in the fee record, the list and dictionary print their type names, not their
-            // contents.
-            buffer.Append(vehicleIds);
+            // The list and dictionary print their contents.
+            buffer.Append(vehicleIds == null ? null : "[" + String.Join(", ", vehicleIds) + "]");
             buffer.Append(", AdminFeeMap=");
-            buffer.Append(adminFeeMap);
+            buffer.Append(adminFeeMap == null ? null : "{" + String.Join(", ", adminFeeMap) + "}");
             buffer.Append("]");
 
             return buffer.ToString();
