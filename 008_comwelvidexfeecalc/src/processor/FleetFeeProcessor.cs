@@ -133,7 +133,7 @@ namespace com.welvidex.feecalc.processor
             string baseJurisdiction = request.getQuery().getBaseJurisdiction();
 			// When the query has no base jurisdiction, the configured driver default is used for
 			// calculator lookup and fee calculation.
-			if (baseJurisdiction == null)
+			if (String.IsNullOrEmpty(baseJurisdiction))
 			{
 				baseJurisdiction = ConfigManager.getProperty(ConfigManager.DRIVER_CONFIG, "BASE_JURISDICTION");
 			}
@@ -157,7 +157,7 @@ namespace com.welvidex.feecalc.processor
                             baseJurisdiction, vehicleBase.getFeeComputationDateAsDate());
 
                     //Supplement Fee calculation for Dalvaro is not needed, will only cause trouble at Dalvaro' side
-                    if ( ! (request.getQuery().getBaseJurisdiction() == Jurisdictions.DALVARO
+                    if ( ! (baseJurisdiction == Jurisdictions.DALVARO
                             && StringUtils.equalsIgnoreCaseOr(vehicleBase.getVehicleType()
                                     ,VehicleTypes.ST, VehicleTypes.UTL, VehicleTypes.UTS)))
                     {
@@ -173,12 +173,12 @@ namespace com.welvidex.feecalc.processor
 								driver.logVehicleSuppFee(suppFee);
 							}
                         }
-                        catch (DbException)
+                        catch (DbException e)
                         {
-							// The first database failure ends the whole method, so the remaining
-							// vehicles are neither calculated nor recorded. The failure is never
-							// reported to calculateFee.
-							return;//it is for logging purpose only... should not stop the execution.
+							// A database failure is logged and the remaining vehicles are still
+							// calculated and recorded. The failure is never reported to calculateFee.
+							logger.Error("Exception while logging SupplementFee: " + e);
+							continue;//it is for logging purpose only... should not stop the execution.
                         }
                     }
                 }
