@@ -125,10 +125,10 @@ namespace com.welvidex.feecalc.processor
                 // back without an error response set.
                 if (ex is FeeCalculatorNotFoundException)
                 {
-                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
-                                 new FeeCalculatorNotFoundException("", ex).getDate());
-                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
-                                 new FeeCalculatorNotFoundException("", ex).getDate());
+                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
+                                 ((FeeCalculatorNotFoundException)ex).getDate());
+                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
+                                 ((FeeCalculatorNotFoundException)ex).getDate());
                 }
                 else 
                 { 
@@ -138,18 +138,18 @@ namespace com.welvidex.feecalc.processor
                 return response;
             }
 
-            // The old calculator is chosen by the old copy's date, which can differ from the new
-            // one's.
-            var oldCalculator = FeeCalculatorFactory.getFeeCalculator(jurisdiction.getJurisdiction(), oldVehicleCopy.getFeeComputationDateAsDate());
-
-            // Added for requirement#2341 to capture Calculator Effective date for New and Old Vehicle
-            response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR, getCalculatorDate(oldCalculator) ?? "");
-            logger.Debug("VehicleFeeCalculator = " + oldCalculator.ToString());
-            var oldFeeChangeToUse = feeChangeDate(oldVehicleCopy.getFeeComputationDate(), jurisdiction.getJurisdiction());
-            response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR_CHANGE_DATE, oldFeeChangeToUse);
-
             try
             {
+                // The old calculator is chosen by the old copy's date, which can differ from the new
+                // one's.
+                var oldCalculator = FeeCalculatorFactory.getFeeCalculator(jurisdiction.getJurisdiction(), oldVehicleCopy.getFeeComputationDateAsDate());
+
+                // Added for requirement#2341 to capture Calculator Effective date for New and Old Vehicle
+                response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR, getCalculatorDate(oldCalculator) ?? "");
+                logger.Debug("VehicleFeeCalculator = " + oldCalculator.ToString());
+                var oldFeeChangeToUse = feeChangeDate(oldVehicleCopy.getFeeComputationDate(), jurisdiction.getJurisdiction());
+                response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR_CHANGE_DATE, oldFeeChangeToUse);
+
                 if (trailerOrNot(newVehicleCopy, query))
                 {
                     if ((jurisdiction.getJurisdiction() == Jurisdictions.ZALLEREL || jurisdiction.getJurisdiction() == Jurisdictions.DALVARO || jurisdiction.getJurisdiction() == Jurisdictions.PELLAVEL || jurisdiction.getJurisdiction() == Jurisdictions.IXTAVAN || jurisdiction.getJurisdiction() == Jurisdictions.SOUTH_CAROLINA) && request.isBaseJurisdiction())
@@ -339,6 +339,7 @@ namespace com.welvidex.feecalc.processor
                 // The net fee is new minus credit, taken from the rounded values. A negative
                 // result means money is owed back to the carrier.
                 var finalFeeTotal = newFeeRounded - creditFeeRounded;
+                var finalFeeBeforeRound = finalFeeTotal;
                 response.set(HandCalcKeys.FINAL_FEE_COMPUTE, newFeeRounded + "-" + creditFeeRounded);
                 logger.Debug("Final Fees  = " + response.getNewFees() + " - " + response.getCreditFees() + " = " + (response.getNewFees() - response.getCreditFees()));
 
@@ -370,13 +371,13 @@ namespace com.welvidex.feecalc.processor
                     }
                     response.setExistingValue(HandCalcKeys.CREDIT_FINAL_FEE, creditFeeRounded.ToString() ?? "");
                     response.setExistingValue(HandCalcKeys.FINAL_FEE_COMPUTE, newFeeRounded + "-" + creditFeeRounded);
-                    response.setExistingValue(HandCalcKeys.FINAL_FEE_BEFORE_ROUND, finalFeeTotal.ToString() ?? "");
+                    response.setExistingValue(HandCalcKeys.FINAL_FEE_BEFORE_ROUND, finalFeeBeforeRound.ToString() ?? "");
                 }
 
                 // The after-round keys are written again so they hold the final values after the
                 // NC/CA adjustment.
                 response.setExistingValue(HandCalcKeys.NEW_FEE_AFTER_ROUND, newFeeRounded.ToString() ?? "");
-                response.set(HandCalcKeys.FINAL_FEE_BEFORE_ROUND, finalFeeTotal.ToString() ?? "");
+                response.set(HandCalcKeys.FINAL_FEE_BEFORE_ROUND, finalFeeBeforeRound.ToString() ?? "");
                 response.set(HandCalcKeys.FINAL_FEE_AFTER_ROUND, finalFeeTotal.ToString() ?? "");
 
                 // Only positive excess credit is passed on.
@@ -402,10 +403,10 @@ namespace com.welvidex.feecalc.processor
                 reportSevere(request);
                 if (ex is FeeCalculatorNotFoundException)
                 {
-                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
-                                 new FeeCalculatorNotFoundException("", ex).getDate());
-                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
-                                 new FeeCalculatorNotFoundException("", ex).getDate());
+                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
+                                 ((FeeCalculatorNotFoundException)ex).getDate());
+                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)ex).getJurisdiction() + " AND EFFECTIVE DATE IS" +
+                                 ((FeeCalculatorNotFoundException)ex).getDate());
                 }
                 else 
                 { 
