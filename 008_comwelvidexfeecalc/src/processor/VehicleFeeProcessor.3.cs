@@ -85,7 +85,7 @@ namespace com.welvidex.feecalc.processor
 							FeeDriver driver = ServiceLocator.getInstance().getFeeDriver();
 							//	Check Paid Supplement for previously added vehicles for this Supplement
 							//	If  a Paid Supplement Exists, don't re calculate fee
-							bool paidSupplementFound = driver.isPaidSupplementFoundForVehicle(query.getCarrierAccountNumber(), query.getFleetNumber(), query.getRegYear() - 1, System.Convert.ToInt32(vehicle.getVehicleId()));
+							bool paidSupplementFound = driver.isPaidSupplementFoundForVehicle(query.getCarrierAccountNumber(), query.getFleetNumber(), query.getRegYear(), System.Convert.ToInt32(vehicle.getVehicleId()));
 
 							//	Check Supplement vehicle was deleted, if so , process even if paid supplement is found
 							bool checkProcessedInBaseSupplement = driver.checkVehicleDeletedInBaseSupplement(query.getCarrierAccountNumber(), (short)query.getFleetNumber(), (short)query.getRegYear(), (short)query.getRegMonth(), System.Convert.ToInt32(vehicle.getVehicleId()));
