@@ -335,8 +335,9 @@ namespace com.welvidex.feecalc.processor
 						
 						creditInCents = response.getCreditFees();
                         
-						// North Carolina rounds to cents for the credit, the new fee and the final
-						// amount; other jurisdictions use the calculator's own rounding rules.
+						// North Carolina rounds to cents for the credit and the new fee, and its final
+						// amount takes the credit rounding rule; other jurisdictions use the calculator's
+						// own rounding rules.
 						if (jurisdiction.getJurisdiction().Equals("NC"))
 						{
 							creditInCents = oldVehicleFeeCalculator.roundToCents(response.getCreditFees());
@@ -529,8 +530,8 @@ namespace com.welvidex.feecalc.processor
                 // error response.
                 if (ex is FeeCalculatorNotFoundException)
                 {
-                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", ex).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", ex).getDate());
-                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", ex).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", ex).getDate());
+                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)ex).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)ex).getDate());
+                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)ex).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)ex).getDate());
                 }
                 else
                 {
