@@ -333,8 +333,7 @@ namespace com.welvidex.feecalc.processor
                 }
 
                 // SIMPLE style skips the operation calculation entirely, so the response stays
-                // null unless a later step sets it. In that case the call to
-                // response.setImplementationType would fail on null.
+                // null unless a later step sets it. In that case null is returned.
                 if (!StringUtils.equalsIgnoreCase(request.getQuery().getFeeComputationStyle(), FeeComputationStyles.SIMPLE))
                 {
                     if (ServiceTypes.ADD_VEHICLE.Equals(feeCalcOperation))
@@ -379,6 +378,10 @@ namespace com.welvidex.feecalc.processor
                         response = calculateAuditFee(request, response, feeRecord);
                     }
                 }
+                if (response == null)
+                {
+                    return response;
+                }
                 // For trailers in audit or Mileage/Fleet EOD mode, the base jurisdiction's new fee
                 // after audit is taken directly from the stored fee record.
                 if ((StringUtils.equalsIgnoreCase(request.getQuery().getFeeComputationType(), FeeComputationTypes.AUDIT) || StringUtils.equalsIgnoreCaseOr(response.getQuery().getEodLevel(), "Mileage", "Fleet")) && trailerOrNot(request.getVehicleFee().getNewVehicleBase(), request.getQuery()))
@@ -388,8 +391,7 @@ namespace com.welvidex.feecalc.processor
                         response.set(HandCalcKeys.NEW_FEE_AFTER_AUDIT, (feeRecord.getFeeAmount().ToString() ?? ""));
                     }
                 }
-                // This reads response, so a null response here throws, as can happen with SIMPLE
-                // style or an operation with no matching branch.
+                // This reads response, which is not null at this point.
                 response.setImplementationType(feeCalcOperation);
 
                 // The response is written before the credit consumption steps below, so the
