@@ -352,10 +352,10 @@ namespace com.welvidex.feecalc.processor
 							originLightFee = (vehicleFeeRecord.getLightVehFeeM() - vehicleFeeRecord.getLightVehCreditM()) * (newtravelpercent / oldtravelpercent);
 							originAgeFee = (vehicleFeeRecord.getAgeFeeM() - vehicleFeeRecord.getAgeCreditM()) * (newtravelpercent / oldtravelpercent);
 							originTaxFee = (vehicleFeeRecord.getBaseAmount() - vehicleFeeRecord.getBaseCreditM()) * (newtravelpercent / oldtravelpercent);
-							originRegFee = (vehicleFeeRecord.CntyRegCredimtM - vehicleFeeRecord.CntyRegFeeM) * (newtravelpercent / oldtravelpercent);
-							originHWYFee = (vehicleFeeRecord.EqualisedHWYCredit - vehicleFeeRecord.EqualisedHWYFee) * (newtravelpercent / oldtravelpercent);
-							originHybridCreditM = (vehicleFeeRecord.HybridCreditM - vehicleFeeRecord.HybridFeeM) * (newtravelpercent / oldtravelpercent);
-							originElecCreditM = (vehicleFeeRecord.ElectricCreditM - vehicleFeeRecord.ElectricFeeM) * (newtravelpercent / oldtravelpercent);
+							originRegFee = (vehicleFeeRecord.CntyRegFeeM - vehicleFeeRecord.CntyRegCredimtM) * (newtravelpercent / oldtravelpercent);
+							originHWYFee = (vehicleFeeRecord.EqualisedHWYFee - vehicleFeeRecord.EqualisedHWYCredit) * (newtravelpercent / oldtravelpercent);
+							originHybridCreditM = (vehicleFeeRecord.HybridFeeM - vehicleFeeRecord.HybridCreditM) * (newtravelpercent / oldtravelpercent);
+							originElecCreditM = (vehicleFeeRecord.ElectricFeeM - vehicleFeeRecord.ElectricCreditM) * (newtravelpercent / oldtravelpercent);
 
 						}
 
