@@ -171,14 +171,14 @@ namespace com.welvidex.feecalc.processor
 				response.set(HandCalcKeys.OLD_VEHICLE_CALCULATOR_CHANGE_DATE, feeChangeDate);
 
 				// The trailer credit list includes Ixtavan, which the new-fee list above does not.
-				// Here the old trailer fee is priced with the new-fee calculator.
+				// Here the old trailer fee is priced with the credit calculator.
 				if(trailerOrNot(newVehicle, query))
 				{
 					if(((jurisdiction.getJurisdiction() == Jurisdictions.ZALLEREL) || (jurisdiction.getJurisdiction() == Jurisdictions.DALVARO)
 						|| (jurisdiction.getJurisdiction() == Jurisdictions.PELLAVEL) || (jurisdiction.getJurisdiction() == Jurisdictions.IXTAVAN) || (jurisdiction.getJurisdiction() == Jurisdictions.SOUTH_CAROLINA)) 
                         && (request.isBaseJurisdiction()))
 					{
-						vehicleFeeCalculator.getOldTrailerFee(query, oldFleet, jurisdiction, oldWeightGroup, vehicleBeforeWithNewDate, response);
+						vehicleFeeCalculatorOld.getOldTrailerFee(query, oldFleet, jurisdiction, oldWeightGroup, vehicleBeforeWithNewDate, response);
 					}
 					else
 					{
