@@ -146,9 +146,9 @@ namespace com.welvidex.feecalc.util {
 				calc.setRuleEffectiveDate(lastPriorEffDate);
 			}
 
-			if (calc == null)
+			if (calc == null && sortedDatesListSize > 0)
 			{
-				// With no calculators registered the index is -1 and this throws.
+				// With no calculators registered this is skipped and null is returned.
 				calc = (VehicleFeeCalculator)(effectiveDateVsCalcClassMap[sortedEffectiveDates[sortedDatesListSize-1]]);
 				calc.setRuleEffectiveDate((DateTime)sortedEffectiveDates[sortedDatesListSize - 1]);
 			}
