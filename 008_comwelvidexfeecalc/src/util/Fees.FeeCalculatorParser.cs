@@ -54,9 +54,10 @@ namespace com.welvidex.feecalc.util
             }
             catch (Exception e)
             {
-                // A load failure is only logged. feeCalculators then stays null, and
-                // getFeeCalculator dereferences it.
+                // A load failure is only logged. feeCalculators then holds an empty list, and
+                // every lookup returns null.
                 logger.Warn("Exception --> " + e);
+                feeCalculators = new ArrayList();
             }
             logger.Debug("EXIT");
         }
@@ -269,6 +270,8 @@ namespace com.welvidex.feecalc.util
                 // and only the first is found.
                 foreach (McsIrStagFeeCalcDto mcsDto in mcsIrStagFeeCalcList)
                 {
+                    try
+                    {
                     if (feeCalcConfig.getJurisdiction() == mcsDto.JurCd)
                     {
                         calcClass = mcsDto.CalcClass;
@@ -294,6 +297,11 @@ namespace com.welvidex.feecalc.util
                         feeCalcConfig.setFeeCalculator(date, fc);
 
                     }
+                    }
+                    catch (Exception ex)
+                    {
+                        logger.Warn(ex.ToString());
+                    }
 
                     // The last row closes the final group. An empty list adds nothing, and an
                     // empty list is returned.
@@ -307,8 +315,8 @@ namespace com.welvidex.feecalc.util
             }
             catch (Exception e)
             {
-                // Any failure, including a repeated date within one jurisdiction, ends the load,
-                // and only the configs completed so far are returned.
+                // A failure reading the table ends the load, and only the configs completed so
+                // far are returned. A failing row is logged and skipped.
                 logger.Warn(e.ToString());
             }
 
