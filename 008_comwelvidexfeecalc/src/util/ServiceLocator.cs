@@ -57,10 +57,10 @@ namespace com.welvidex.feecalc.util
 
                 fd = (FeeDriver)DynamicClass.getInstance(feeDriverClass);
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-                // The exception itself is dropped, and null is returned to the caller.
-                logger.Error("Error in ServiceLocator.getFeeDriver() method ");
+                // The exception is logged with its details, and null is returned to the caller.
+                logger.Error("Error in ServiceLocator.getFeeDriver() method for fee driver '" + feeDriverName + "': " + ex.ToString());
             }
             return fd;
 
