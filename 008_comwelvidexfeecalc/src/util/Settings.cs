@@ -82,9 +82,9 @@ namespace com.welvidex.feecalc.util
                 currentDirectory = System.IO.Directory.GetCurrentDirectory();
                 doc.Load(currentDirectory + configFile.Replace("~", string.Empty).Replace('\\', '/'));
                
-                // Assumes the declaration is the first node and the root element the second. Each
+                // Reads the children of the document's root element. Each
                 // root child element becomes a section keyed by its name.
-                XmlNodeList childNodes = doc.FirstChild.NextSibling.ChildNodes;
+                XmlNodeList childNodes = doc.DocumentElement.ChildNodes;
                 if (childNodes.Count > 0)
                 {
                     // Stays null when the root has no children.
@@ -150,9 +150,9 @@ namespace com.welvidex.feecalc.util
                 string allowForeignJurStoredCreditOnSupplementString = ConfigManager.getProperty("feecalc-config", "allow-foreign-jur-stored-credit-on-supplement");
                 if (allowForeignJurStoredCreditOnSupplementString != null)
                 {
-                    // Split on commas without trimming, so "A, B" yields " B". Matching is exact
+                    // Split on commas and trim each entry, so "A, B" yields "B". Matching is exact
                     // and case-sensitive.
-                    allowForeignJurStoredCreditOnSupplement = allowForeignJurStoredCreditOnSupplementString.Split(',').ToList();
+                    allowForeignJurStoredCreditOnSupplement = allowForeignJurStoredCreditOnSupplementString.Split(',').Select(s => s.Trim()).ToList();
                 }
                 else
                 {
