@@ -430,9 +430,9 @@ VALUES
 
                 while (rs.Read())
                 {
-                    // Convert.ToInt32 throws OverflowException once the sequence passes
-                    // Int32.MaxValue (2147483647), even though the method returns long.
-                    userActivityUid = Convert.ToInt32(rs["seq"]);
+                    // The sequence value is read as a 64-bit integer to match the long return
+                    // type.
+                    userActivityUid = Convert.ToInt64(rs["seq"]);
                 }
             }
             catch (Exception ex)
