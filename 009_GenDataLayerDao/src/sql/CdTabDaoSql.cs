@@ -489,13 +489,14 @@ namespace GenDataLayer.Dao.Sql {
 				if (StringUtil.isBlank(roleStr)) {
 					roleStr = "-1";
 				}
+				String[] roleIds = roleStr.Split(',');
 				String sql = SQL_GET_TABS_BY_ROLES_APPTYPE;
 				// The extra clause and paraCount must change together. The parameter array is
 				// sized from paraCount, and the filling below follows the same isAssigned test.
 				if (isAssigned) {
 					sql += " AND TAB_ID IN (SELECT DISTINCT (TAB_ID) FROM dbo.MV_ROLE_TAB "
-							+ "WHERE ROLE_ID IN(@ROLE_ID))";
-					paraCount += 1;
+							+ "WHERE ROLE_ID IN(" + inPlaceholders("ROLE_ID", roleIds.Length) + "))";
+					paraCount += roleIds.Length;
 				} else {
 					// ORDER BY is only added on this branch, because an AND clause appended after
 					// it would not be valid SQL.
@@ -508,7 +509,9 @@ namespace GenDataLayer.Dao.Sql {
 				// paraCount of 1.
 				PopulateDBParameter(parameters[index++], "APPLICATION_TYPE", appType);
 				if (isAssigned) {
-					PopulateDBParameter(parameters[index++], "ROLE_ID", roleStr);
+					for (int r = 0; r < roleIds.Length; r++) {
+						PopulateDBParameter(parameters[index++], "ROLE_ID" + r, roleIds[r].Trim());
+					}
 				}
 				dbStatement.Parameters.AddRange(parameters);
 				rs = dbStatement.ExecuteReader();
@@ -569,11 +572,14 @@ namespace GenDataLayer.Dao.Sql {
 				if (StringUtil.isBlank(tabIdStr)) {
 					tabIdStr = "-1";
 				}
-				String sql = "Select * from dbo.CD_TAB WHERE TAB_ID IN (@TAB_ID) "
+				String[] tabIds = tabIdStr.Split(',');
+				String sql = "Select * from dbo.CD_TAB WHERE TAB_ID IN (" + inPlaceholders("TAB_ID", tabIds.Length) + ") "
 						+ "ORDER BY APPLICATION_TYPE, TAB_LEVEL DESC, TAB_SEQ_NBR, TAB_PARENT ";
 				dbStatement = CreateDBCommand(conn, sql);
-				DbParameter[] parameters = CreateDBParameter(dbStatement, 1);
-				PopulateDBParameter(parameters[0], "TAB_ID", tabIdStr);
+				DbParameter[] parameters = CreateDBParameter(dbStatement, tabIds.Length);
+				for (int t = 0; t < tabIds.Length; t++) {
+					PopulateDBParameter(parameters[t], "TAB_ID" + t, tabIds[t].Trim());
+				}
 				dbStatement.Parameters.AddRange(parameters);
 				rs = dbStatement.ExecuteReader();
 				while (rs.Read()) {
@@ -595,6 +601,13 @@ namespace GenDataLayer.Dao.Sql {
 			}
 			logger.debug("Exiting CdTabDaoSql().searchByTabIds()");
 			return tabList;
+		}
+		private static String inPlaceholders(String name, int count) {
+			String[] names = new String[count];
+			for (int k = 0; k < count; k++) {
+				names[k] = "@" + name + k;
+			}
+			return String.Join(",", names);
 		}
 		/**
 		 * Method is used to find all the tabs associated with a role.
