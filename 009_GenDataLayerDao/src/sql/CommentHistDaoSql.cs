@@ -413,7 +413,7 @@ namespace GenDataLayer.Dao.Sql
                 selectCommand = CreateDBCommand(dbConnection, SQL_GET_COMMENT_TYPES);
                 DbParameter[] parameters = this.CreateDBParameter(selectCommand, size);
                 int index = 0;
-                if (commentNbr > 0)
+                if (commentNbr >= 0)
                 {
                     PopulateDBParameter(parameters[index], "COMMENT_NBR", commentNbr);
                     index++;
