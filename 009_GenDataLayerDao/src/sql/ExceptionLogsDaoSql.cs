@@ -24,7 +24,8 @@ namespace GenDataLayer.Dao.sql
              LOG_DETAIL,
              LOG_ID,
              LOG_SESSION_ID,
-             LOG_USERID)
+             LOG_USERID,
+             WORKSTATION_ID)
             values
             (@APP_TYPE,
              @LAST_PAGE_URL,
@@ -33,7 +34,8 @@ namespace GenDataLayer.Dao.sql
              @LOG_DETAIL,
              @LOG_ID,
              @LOG_SESSION_ID,
-             @LOG_USERID)";
+             @LOG_USERID,
+             @WORKSTATION_ID)";
 
         /// <summary>
         /// NEXT VALUE FOR advances the sequence on every execution, even when the number is never
