@@ -103,10 +103,10 @@ namespace GenDataLayer.Dao.Sql
 
         /// <summary>
         /// This query has no timestamp filter, so a code with several service rows can match more
-        /// than one row. getJurName reads only the first row, and without an ORDER BY the database
-        /// decides which row that is.
+        /// than one row. getJurName reads only the first row, so the rows are ordered by
+        /// JUR_SRVC_TS descending to make that the most recent one.
         /// </summary>
-        private static string GET_JUR_NAME = " SELECT JUR_NAME FROM                  dbo.CD_JUR WHERE JUR = @JUR_IN ";
+        private static string GET_JUR_NAME = " SELECT JUR_NAME FROM                  dbo.CD_JUR WHERE JUR = @JUR_IN ORDER BY JUR_SRVC_TS DESC ";
 
 
          /// <summary>
