@@ -217,7 +217,7 @@ namespace GenDataLayer.Dao.Sql
                     queryWithWhereClause = string.Format(queryWithWhereClause, paramNames.ToString());
                 }
 
-                string andClauseForUsers = "AND EXISTS (SELECT * FROM dbo.MV_USER WHERE USER_ID=UR.USER_ID AND USER_STATUS_IND='A')";
+                string andClauseForUsers = (string.IsNullOrEmpty(queryWithWhereClause) ? " WHERE" : "AND") + " EXISTS (SELECT * FROM dbo.MV_USER WHERE USER_ID=UR.USER_ID AND USER_STATUS_IND='A')";
 
                 SQL_GET_ACTIVE_USERS_IN_ROLE_FOR_MULTISELECT = SQL_GET_ACTIVE_USERS_IN_ROLE_FOR_MULTISELECT + queryWithWhereClause + andClauseForUsers;
 
