@@ -542,8 +542,7 @@ namespace com.welvidex.feecalc.log
             buffer.Append("VehicleFeeRecord=[query=");
             buffer.Append(query);
             buffer.Append(", vehicleIds=");
-            // A List prints its type name here, not the vehicle ids.
-            buffer.Append(vehicleIds);
+            buffer.Append(vehicleIds == null ? null : "[" + String.Join(", ", vehicleIds) + "]");
             buffer.Append(", jurisdiction=");
             buffer.Append(jurisdiction);
             buffer.Append(", feeAmount=");
