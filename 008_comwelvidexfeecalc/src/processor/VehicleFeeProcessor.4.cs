@@ -411,8 +411,8 @@ namespace com.welvidex.feecalc.processor
 				// response goes back holding only what was set before the failure.
 				if (e is FeeCalculatorNotFoundException)
 				{
-					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", e).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", e).getDate());
-					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", e).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", e).getDate());
+					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
+					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
 				}
 				else
 				{
