@@ -101,6 +101,25 @@ namespace Enterprise.Tests.FeeCalc
         {
             Assert.Null(FeeCalculatorFactory.getFeeCalculator("ZZ", new DateTime(2015, 3, 15)));
         }
+
+        [Fact]
+        public void JurisdictionWhoseCalculatorsAllFailedToLoadHasNoCalculator()
+        {
+            Assert.Null(new FeeCalcConfig().getFeeCalculator(new DateTime(2015, 3, 15)));
+        }
+
+        [Fact]
+        public void RateRequestsForDifferentYearsAndWeightsAreCachedApart()
+        {
+            StaggeredFeeRequest elevenYears = new StaggeredFeeRequest();
+            elevenYears.setYearsInService(11);
+            elevenYears.setWeight(500);
+            StaggeredFeeRequest oneYear = new StaggeredFeeRequest();
+            oneYear.setYearsInService(1);
+            oneYear.setWeight(1500);
+
+            Assert.NotEqual(elevenYears.getKey(), oneYear.getKey());
+        }
     }
 
     [Collection("FeeCalc")]
