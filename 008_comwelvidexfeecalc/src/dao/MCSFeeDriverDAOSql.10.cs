@@ -406,14 +406,13 @@ namespace com.welvidex.feecalc.dao
         }
 
         /// <summary>
-        /// Returns the month one-based plus one: a December date gives 13 and a January date gives
-        /// 2. Callers must expect a value that can go past 12.
+        /// Returns the month, one-based: a December date gives 12 and a January date gives 1.
         /// </summary>
         public int getMonth(DateTime d1)
         {
             int month_number = d1.Month;
 
-            return (month_number + 1);
+            return month_number;
         }
 
         public int getYear(DateTime d1)
