@@ -719,7 +719,8 @@ namespace com.welvidex.feecalc.dao
                 {
                     vehicleFeeRecord = new VehicleFeeRecord();
                     int id = rs.GetInt32(rs.GetOrdinal("VEH_ID"));
-                    vehicleIds.Add(id.ToString());
+                    if (!vehicleIds.Contains(id.ToString()))
+                        vehicleIds.Add(id.ToString());
                     String juridiction = rs.GetString(rs.GetOrdinal("JURIS"));
                     vehicleFeeRecord.setJurisdiction(juridiction);
                     // TRAILER_FEE_F is read as a string and passed through unchanged. It is not
