@@ -742,7 +742,8 @@ namespace com.welvidex.feecalc.dao
                 {
                     vehicleFeeRecord = new VehicleFeeRecord();
                     int vehicleId = resultSet.GetInt32(resultSet.GetOrdinal("VEH_ID"));
-                    vehicleIds.Add(vehicleId.ToString());
+                    if (!vehicleIds.Contains(vehicleId.ToString()))
+                        vehicleIds.Add(vehicleId.ToString());
                     string jurisdiction = resultSet.GetString(resultSet.GetOrdinal("JURIS"));
                     vehicleFeeRecord.setJurisdiction(jurisdiction);
 
