@@ -3670,7 +3670,8 @@ namespace com.welvidex.feecalc.dao
                     int vehIddd = rset.GetInt32(rset.GetOrdinal("VEH_ID"));
                     // All records share the single vehIdList instance, so each one ends up holding
                     // the ids of every row read.
-                    vehIdList.Add(Convert.ToString(vehIddd));
+                    if (!vehIdList.Contains(Convert.ToString(vehIddd)))
+                        vehIdList.Add(Convert.ToString(vehIddd));
 
                     string juris = rset.GetString(rset.GetOrdinal("JURIS"));
                     vehicleFeeRecord.setJurisdiction(juris);
