@@ -1035,7 +1035,7 @@ namespace com.welvidex.feecalc.dao
                     vehBaseObj.setCalrarioSpecialTrackIndicator(colorSpecTrkIndicator);
                     string mcoFlag = rset.GetString(rset.GetOrdinal("MCO_F"));
                     vehBaseObj.setMcoFlag(mcoFlag);
-                    string returnedFlag = rset.GetString(rset.GetOrdinal("PLATE_RETURNED_F"));
+                    string returnedFlag = rset["PLATE_RETURNED_F"] == DBNull.Value ? "" : rset["PLATE_RETURNED_F"].ToString();
                     vehBaseObj.setPlateReturnedFlag(returnedFlag);
                     string cabCardFlag = rset.GetString(rset.GetOrdinal("CAB_CARD_F"));
                     vehBaseObj.setCabCardFlag(cabCardFlag);
