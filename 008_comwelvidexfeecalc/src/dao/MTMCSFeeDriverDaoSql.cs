@@ -2093,7 +2093,7 @@ namespace com.welvidex.feecalc.dao
                     oldVehBaseObj = new VehicleBase();
 
                     //STKR_CCYY
-                    oldVehBaseObj.setStickerCCYY(rset["STKR_CCYY"] == DBNull.Value ? "" : rset["STKR_CCYY"].ToString());
+                    vehBaseObj.setStickerCCYY(rset["STKR_CCYY"] == DBNull.Value ? "" : rset["STKR_CCYY"].ToString());
 
                     vehBaseObj.setCountryPlateNumber(rset.GetString(rset.GetOrdinal("CNTY_PLATE_NBR")));
                     vehBaseObj.setCountryPlateType(rset.GetString(rset.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -2226,6 +2226,7 @@ namespace com.welvidex.feecalc.dao
                     {
                         /* no need to call the same stored proc again , we just need to copy the items from new flt base to old fltbase */
                         oldVehBaseObj = getVehicleCopy(vehBaseObj);
+                        oldVehBaseObj.setStickerCCYY(vehBaseObj.getStickerCCYY());
                         int wgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(), query.getOldFleetBase().getFleetExpiryMonth(), query.getOldFleetBase().getFleetExpiryYear(), query.getOldFleetBase().getSupplementNumber(), vehIdd, query);
                         oldVehBaseObj.setWeightGroupNumber(wgtGrpNbr);
                         oldVehBaseObj.TonRating = vehBaseObj.TonRating;
