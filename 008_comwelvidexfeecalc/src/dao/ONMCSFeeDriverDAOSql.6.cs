@@ -260,11 +260,10 @@ namespace com.welvidex.feecalc.dao
                     newVehicleBase = new VehicleBase();
                     oldVehicleBase = new VehicleBase();
                     
-                    // Sticker and trailer-invoice values go on this object. Outside audit runs it
-                    // is later replaced by a copy of the new vehicle, so they do not reach the
-                    // result there.
-                    oldVehicleBase.setStickerType(rset["STKR_TYPE"] == DBNull.Value ? "" : rset["STKR_TYPE"].ToString());
-                    oldVehicleBase.setStickerCCYY(rset["STKR_CCYY"] == DBNull.Value ? "" : rset["STKR_CCYY"].ToString());
+                    // Sticker values go on the new vehicle; the old vehicle copied from it below
+                    // is given them too.
+                    newVehicleBase.setStickerType(rset["STKR_TYPE"] == DBNull.Value ? "" : rset["STKR_TYPE"].ToString());
+                    newVehicleBase.setStickerCCYY(rset["STKR_CCYY"] == DBNull.Value ? "" : rset["STKR_CCYY"].ToString());
                     // 0014918: OKC:ON:Incorrecr tags applied to the vehicles in revision.
                     // OKC:ON:Incorrecr tags applied to the vehicles in revision.
                     
@@ -476,6 +475,8 @@ namespace com.welvidex.feecalc.dao
                         // The old vehicle starts as a copy of the new one. Only the weight group
                         // and months are then replaced with old-fleet values.
                         oldVehicleBase = getVehicleCopy(newVehicleBase);
+                        oldVehicleBase.setStickerType(newVehicleBase.getStickerType());
+                        oldVehicleBase.setStickerCCYY(newVehicleBase.getStickerCCYY());
 
                         // The old weight group is found by the transfer-from fleet identity, not
                         // the current fleet, for the same vehicle id.
