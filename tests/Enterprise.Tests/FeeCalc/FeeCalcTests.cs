@@ -5,6 +5,7 @@ using System.Reflection;
 using com.welvidex.feecalc;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
+using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;
@@ -190,6 +191,12 @@ namespace Enterprise.Tests.FeeCalc
         public void QuebecRoundsInTiersByAmount(double fee, double rounded)
         {
             Assert.Equal(rounded, new QuebecFeeCalculator01012014().roundFee(fee), 6);
+        }
+
+        [Fact]
+        public void FeeDaoGivesTheMonthOfADateFromOneToTwelve()
+        {
+            Assert.Equal(12, new ONMCSFeeDriverDAOSql().getMonth(new DateTime(2024, 12, 15)));
         }
     }
 }
