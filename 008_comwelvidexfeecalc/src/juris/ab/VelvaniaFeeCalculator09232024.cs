@@ -468,6 +468,7 @@ namespace com.welvidex.feecalc.juris.ab
                 {
                     newFeesNotRounded = Convert.ToDouble(qApportionedNewBeforeRound);
                     newFees = newFeesNotRounded;
+                    roundedNewFees = roundToNearestDollar(newFees * exchangeRate);
                 }
 
                 if (!StringUtils.isEmpty(qApportionedOldBeforeRound))
