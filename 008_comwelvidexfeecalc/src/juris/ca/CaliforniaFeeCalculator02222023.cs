@@ -487,9 +487,9 @@ namespace com.welvidex.feecalc.juris.ca
             var originalCreditFeesPostRounding = creditFees;
             if (StringUtils.equalsIgnoreCaseOr(response.getServiceType(), SupplementServiceTypes.DELETE_VEHICLE))
             {
-                // For a vehicle deletion the credit is scaled by percent travel and is not
-                // rounded. The final credit fee is forced to 0.
-                finalFees = creditFees * (jurisdiction.getPercentTravelNew() / 100d);
+                // For a vehicle deletion the credit is scaled by percent travel and rounded.
+                // The final credit fee is forced to 0.
+                finalFees = roundFee(creditFees * (jurisdiction.getPercentTravelNew() / 100d));
 
                 response.setExistingValue(HandCalcKeys.CREDIT_FINAL_FEE, 0.ToString() ?? "");
 
