@@ -588,11 +588,11 @@ namespace com.welvidex.feecalc.juris.ca
             double tempcreditFeesExcess = creditFees;
 
             // For a deleted vehicle, the whole credit times percent of travel becomes the credit
-            // returned. It is not rounded here.
+            // returned, rounded.
             if (StringUtils.equalsIgnoreCaseOr(response.getServiceType(), new string[] {SupplementServiceTypes.DELETE_VEHICLE}))
             {
                 //for delete
-                finalFees = creditFees * (jurisdiction.getPercentTravelNew() / 100);
+                finalFees = roundFee(creditFees * (jurisdiction.getPercentTravelNew() / 100));
                 response.setExistingValue(HandCalcKeys.CREDIT_FINAL_FEE, "" + 0);
                 //for foreign jurisdiction
                 if (!request.getJurisdiction().getJurisdiction().Equals(request.getQuery().getBaseJurisdiction())
