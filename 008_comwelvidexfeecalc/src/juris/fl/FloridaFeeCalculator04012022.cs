@@ -189,7 +189,7 @@ namespace com.welvidex.feecalc.juris.fl
                     // scales by 10000. Changing either divisor changes the rate a table row
                     // yields.
                     unleadenWeightFeeRate = unleadenWeightFeeRate / 1000;
-                    response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE, "" + unleadenWeightFeeRate);
+                    response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, "" + unleadenWeightFeeRate);
                     logger.Debug("unleadenWeightFeeRate = " + unleadenWeightFeeRate + debugKey);
                     response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unleadenWeightFeeRate + "*" + unleadenWeight + "/" + 100);
                     logger.Debug("unleadenWeightFeeFormula = " + unleadenWeightFeeRate + "*" + unleadenWeight + "/" + 100);
@@ -198,6 +198,7 @@ namespace com.welvidex.feecalc.juris.fl
                     unleadenWeightFee = unleadenWeightFeeRate * unleadenWeight / 100;
                     unleadenWeightFee = roundFee(unleadenWeightFee);
                     logger.Debug("unleadenWeightFee = " + unleadenWeightFee);
+                    response.set(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE, "" + unleadenWeightFee);
                     response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + registrationFeeRate + "+" + unleadenWeightFee + ")*(" + percentageTravel + "/" + 100 + ")");
                     // The registration rate stays unrounded in this sum, though its own rounded
                     // share was recorded above.
@@ -306,7 +307,7 @@ namespace com.welvidex.feecalc.juris.fl
 
                         response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE2_KEY, jurisdiction.getJurisdiction() + FeeTypes.TF + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + months2 + false);
                         double registrationFeeRate2 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TF, getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, months2, false);
-                        response.set(HandCalcKeys.OLD_VEHICLE_REGISTRATION_FEE, "" + registrationFeeRate2);
+                        response.set(HandCalcKeys.OLD_FEE_RATE2, "" + registrationFeeRate2);
                         response.set(HandCalcKeys.OLD_REG_FEE2_COMPUTE, registrationFeeRate2 + "*(" + percentageTravel + "/" + 100 + ")");
                         double registrationFee2 = roundFee(registrationFeeRate2 * percentageTravel / 100);
                         response.set(HandCalcKeys.OLD_REG2_FEE, "" + registrationFee2);
@@ -374,7 +375,7 @@ namespace com.welvidex.feecalc.juris.fl
                         unleadenWeightFeeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), tonWeight, months2, true);
                         // Divide by 1000 here, matching the non-Florida new-fee bus path.
                         unleadenWeightFeeRate = unleadenWeightFeeRate / 1000;
-                        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, "" + unleadenWeightFeeRate);
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_RATE, "" + unleadenWeightFeeRate);
                         logger.Debug("unleadenWeightFeeRate = " + unleadenWeightFeeRate + debugKey);
                         response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_FORMULA, unleadenWeightFeeRate + "*" + unleadenWeight + "/" + 100);
                         logger.Debug("unleadenWeightFeeFormula = " + unleadenWeightFeeRate + "*" + unleadenWeight + "/" + 100);
@@ -383,6 +384,7 @@ namespace com.welvidex.feecalc.juris.fl
                         unleadenWeightFee = unleadenWeightFeeRate * unleadenWeight / 100;
                         unleadenWeightFee = roundFee(unleadenWeightFee);
                         logger.Debug("unleadenWeightFee = " + unleadenWeightFee);
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE, "" + unleadenWeightFee);
                         response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + registrationFeeRate + "+" + unleadenWeightFee + ")*(" + percentageTravel + "/" + 100 + ")");
                         creditFees = (registrationFeeRate + unleadenWeightFee) * percentageTravel / 100;
                         response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, "" + creditFees);
