@@ -9,6 +9,7 @@ using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;
+using com.welvidex.feecalc.juris.ct;
 using com.welvidex.feecalc.juris.me;
 using com.welvidex.feecalc.juris.qc;
 using com.welvidex.feecalc.util;
@@ -175,6 +176,33 @@ namespace Enterprise.Tests.FeeCalc
 
             Assert.DoesNotContain(FeeCalcSetup.RateRequests, r => r.getFeeType() != FeeTypes.TR);
             Assert.Equal(37.5, double.Parse(response.get(HandCalcKeys.NEW_VEHICLE_REGISTRATION_FEE)), 6);
+        }
+
+        [Fact]
+        public void ConnecticutOverweightFeeCountsThePartialThousand()
+        {
+            // Weight rate 1000; overweight rate 20 per 1000 lb above 80000.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.GF ? 20 : 1000);
+            Jurisdiction ct = new Jurisdiction();
+            ct.setJurisdiction("CT");
+            ct.setPercentTravelNew(100f);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("CT", 85500);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TT);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(12);
+            vehicle.setFeeComputationDate(new DateTime(2015, 3, 15));
+            FleetBase fleet = new FleetBase();
+            Query query = new Query();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, ct, fleet, vehicle, null, null, "AVE");
+
+            new ConnecticutFeeCalculator07012011().getNewFees(query, fleet, ct, weightGroup, vehicle, response);
+
+            // (85500 - 80000) / 1000 = 5.5, so 1000 + 20 * 5.5 = 1110.
+            Assert.Equal(1110.0, double.Parse(response.get(HandCalcKeys.NEW_FEE_BEFORE_ROUND)), 6);
         }
 
         [Fact]
