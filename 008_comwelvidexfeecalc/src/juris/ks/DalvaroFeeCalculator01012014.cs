@@ -355,8 +355,7 @@ namespace com.welvidex.feecalc.juris.ks
 
 
                 // The age-band CMV credit is recorded but not added to the total; only outside the
-                // base, or for public utility fleets, does the commercial vehicle fee add to the
-                // credit.
+                // base does the commercial vehicle fee add to the credit.
                 if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction() && !StringUtils.equalsIgnoreCaseOr(fleet.getCarrierType(), CarrierTypes.PUBLIC_UTILITY_FLEET))
                 {
                     int age = 0;
@@ -397,7 +396,7 @@ namespace com.welvidex.feecalc.juris.ks
                     response.set(HandCalcKeys.CMV_REG_CREDIT_FEE, cmvKUFees.ToString() ?? "");
                 }
 
-                else
+                else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
                 {
                     response.set(HandCalcKeys.OLD_COMMERCIAL_VEH_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.VF + VehicleTypes.AA + StringUtils.ZERO + CarrierTypes.ALL + CommadityClasses.A + StringUtils.ZERO + vehicle.getFeeComputationDate() + maximumRegisteredWeight + noOfMonths + StringUtils.TRUE);
 
