@@ -290,8 +290,8 @@ namespace com.welvidex.feecalc.juris.ks
 				response.set(HandCalcKeys.OLD_REG_FEE, regFees.ToString () );
 
 				double vehicleFees = 0;
-				// Base jurisdiction fleets other than public utility fleets get a CV credit. Every
-				// other case gets a VF credit instead. The CV credit is reported apart and is not
+				// Base jurisdiction fleets other than public utility fleets get a CV credit. Other
+				// jurisdictions get a VF credit instead. The CV credit is reported apart and is not
 				// part of the total.
 				if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction() && !StringUtils.equalsIgnoreCaseOr (fleet.getCarrierType(), CarrierTypes.PUBLIC_UTILITY_FLEET))
 				{
@@ -327,7 +327,7 @@ namespace com.welvidex.feecalc.juris.ks
 					double cmvfees = cmvfeeRate * percentageTravel / 100;
 					response.set(HandCalcKeys.CMV_REG_CREDIT_FEE, cmvfees.ToString () ?? "");
 				}
-				else
+				else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
 				{
 					response.set(HandCalcKeys.OLD_COMMERCIAL_VEH_FEE_KEY ,jurisdiction.getJurisdiction() + FeeTypes.VF + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + maximumRegisteredWeight.ToString() + numberOfMonths.ToString() + true.ToString());
 
