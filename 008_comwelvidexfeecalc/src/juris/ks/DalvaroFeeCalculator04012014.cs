@@ -447,7 +447,7 @@ namespace com.welvidex.feecalc.juris.ks
                         response.set(HandCalcKeys.CMV_REG_CREDIT_FEE, "" + cmvFees);
                     }
                 }
-                else
+                else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
                 {
                     response.set(HandCalcKeys.OLD_COMMERCIAL_VEH_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.VF + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maximumRegisteredWeight + months + true);
                     double feerate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.VF, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, months, true);
