@@ -566,7 +566,7 @@ namespace com.welvidex.feecalc.juris.ks
 
 					}
 
-					else
+					else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
 
 					{
 						int vehicleYearsInService = 0;
