@@ -380,10 +380,10 @@ namespace com.welvidex.feecalc.juris.ks
 					{
 						if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction())
 						{
-							// The harvester rate is looked up with the vehicle's own months, not
-							// the remaining months used elsewhere in this method.
-							response.set(HandCalcKeys.OLD_REG_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + Convert.ToString(0) + CarrierTypes.ALL + CommadityClasses.A + Convert.ToString(0) + vehicle.getFeeComputationDate() + Convert.ToString(maximumRegisteredWeight) + Convert.ToString(vehicle.getMonths()) + Convert.ToString(true));
-							double feeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, vehicle.getMonths(), true);
+							// The harvester rate is looked up with the remaining months used
+							// elsewhere in this method.
+							response.set(HandCalcKeys.OLD_REG_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + Convert.ToString(0) + CarrierTypes.ALL + CommadityClasses.A + Convert.ToString(0) + vehicle.getFeeComputationDate() + Convert.ToString(maximumRegisteredWeight) + Convert.ToString(months) + Convert.ToString(true));
+							double feeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, months, true);
 
 							response.set(HandCalcKeys.OLD_REG_FEE_RATE, Convert.ToString(feeRate));
 							logger.Debug("regfeeRate = " + Convert.ToString(feeRate) + vehicleFeeKey);
