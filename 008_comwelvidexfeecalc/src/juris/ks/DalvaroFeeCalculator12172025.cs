@@ -362,8 +362,8 @@ namespace com.welvidex.feecalc.juris.ks
                             // which matches how the charge was made.
                             if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction())
                             {
-                                response.set(HandCalcKeys.OLD_REG_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0+vehicle.getFeeComputationDate() + maximumRegisteredWeight + vehicle.getMonths() + true);
-                                double regFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, vehicle.getMonths(), true);
+                                response.set(HandCalcKeys.OLD_REG_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.CH + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0+vehicle.getFeeComputationDate() + maximumRegisteredWeight + months + true);
+                                double regFeeRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.CH, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maximumRegisteredWeight, months, true);
                                 response.set(HandCalcKeys.OLD_REG_FEE_RATE, regFeeRate.ToString());
                                 logger.Debug("regfeeRate = "+regFeeRate.ToString()+debugKey);
                                 response.set(HandCalcKeys.OLD_REG_FEE_COMPUTE, regFeeRate.ToString()+"*("+percentageTravel.ToString()+"/"+100.ToString()+")");
