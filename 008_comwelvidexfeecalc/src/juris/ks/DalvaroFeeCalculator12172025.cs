@@ -439,7 +439,7 @@ namespace com.welvidex.feecalc.juris.ks
                             response.set(HandCalcKeys.CMV_REG_CREDIT_FEE, cmvPreviousFee.ToString()??"");
                         }
                     }
-                    else
+                    else if (jurisdiction.getJurisdiction() != query.getBaseJurisdiction())
                     {
                         int yearsInUse = 0;
                         if (maximumRegisteredWeight <= 12000)
