@@ -85,7 +85,7 @@ namespace com.welvidex.feecalc.juris.nv
                 (jurisdiction.getJurisdiction() + FeeTypes.TR +
                     getAgeFeeVehicleType(weight) + 0 + CarrierTypes.ALL+ CommadityClasses.A + 0 + 
                     vehicle.getFeeComputationDate() + yearsInService +
-                    vehicle.getMonths() + false));
+                    12 + false));
             // The rate lookup passes a fixed 12 months, so the full-year rate is fetched. Months
             // enter the age fee only through the proration factor further down.
             double taxRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR,
@@ -261,7 +261,7 @@ namespace com.welvidex.feecalc.juris.nv
                 (jurisdiction.getJurisdiction() + FeeTypes.TR +
                     getAgeFeeVehicleType(weight) + 0 + CarrierTypes.ALL+ CommadityClasses.A + 0 + 
                     vehicle.getFeeComputationDate() + yearsInService +
-                    vehicle.getMonths() + false));
+                    12 + false));
             double taxRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR,
                 getAgeFeeVehicleType(weight), 0, CarrierTypes.ALL, CommadityClasses.A, 0,
                 vehicle.getFeeComputationDate(), 
