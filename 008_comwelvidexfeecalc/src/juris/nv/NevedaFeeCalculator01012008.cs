@@ -86,10 +86,10 @@ namespace com.welvidex.feecalc.juris.nv
             weightFee = roundFee(weightFee);
             logger.Debug("weightFee = " + weightFee.ToString());
 
-            response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(maximumGrossWeight) + getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + yearsInService.ToString() + vehicle.getMonths().ToString() + false.ToString());
+            response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(maximumGrossWeight) + getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + yearsInService.ToString() + 12.ToString() + false.ToString());
             // The tax rate lookup is keyed by years in service, not weight, and always uses 12
             // months, so proration is applied only once, later, by getProrationFactor. The
-            // hand-calc key above records the vehicle's months, not the 12 used here.
+            // hand-calc key above records the same 12 months.
             double taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(maximumGrossWeight), getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
             response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, "" + (taxRate).ToString());
             logger.Debug("taxRate = " + taxRate.ToString());
@@ -198,7 +198,7 @@ namespace com.welvidex.feecalc.juris.nv
             weightFee = roundFee(weightFee);
             logger.Debug("weightFee = " + weightFee.ToString());
 
-            response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(maximumGrossWeight) + getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + yearsInService.ToString() + vehicle.getMonths().ToString() + false.ToString());
+            response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(maximumGrossWeight) + getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + yearsInService.ToString() + 12.ToString() + false.ToString());
             double taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(maximumGrossWeight), getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
             response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, "" + (taxRate).ToString());
             logger.Debug("taxRate = " + taxRate.ToString());
