@@ -95,7 +95,7 @@ namespace com.welvidex.feecalc.juris.nv
                                                         maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0.ToString() +
                                                     CarrierTypes.ALL + CommadityClasses.A + 0.ToString() +
                                                     vehicle.getFeeComputationDate() + yearsInService.ToString() +
-                                                    vehicle.getMonths().ToString() + false.ToString());
+                                                    12.ToString() + false.ToString());
 
             // The tax rate lookup passes 12 months and the years in service, while the weight rate
             // lookup passes the vehicle's months and the gross weight. Keep these argument
@@ -305,10 +305,10 @@ namespace com.welvidex.feecalc.juris.nv
                                                                     CarrierTypes.ALL + CommadityClasses.A + 0.ToString() +
                                                                     vehicle.getFeeComputationDate() +
                                                                     yearsInService.ToString() +
-                                                                    vehicle.getMonths().ToString() + false.ToString());
+                                                                    12.ToString() + false.ToString());
 
-                // As in the new fee calculation, the tax rate lookup is fixed at 12 months, while
-                // the key above records the vehicle's months.
+                // As in the new fee calculation, the tax rate lookup is fixed at 12 months, as
+                // the key above records.
                 taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(oldMaximumGrossWeight),
                     getTaxFeeVehicleType(
                         oldMaximumGrossWeight,
