@@ -107,14 +107,13 @@ namespace com.welvidex.feecalc.juris.nv
 
             double taxRate = 0;
 
-            // The recorded key mirrors the getFeeRate arguments below, but with
-            // vehicle.getMonths() where the lookup passes 12.
+            // The recorded key mirrors the getFeeRate arguments below.
             response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY,
                     jurisdiction.getJurisdiction()
                         + getFeeTypeCompareFactoryPrice(weight,vehiclePrice, nvFacPrice) + getTaxFeeVehicleType(weight,getFeeTypeCompareFactoryPrice(weight,vehiclePrice, nvFacPrice))
                         + 0 + CarrierTypes.ALL
                         + CommadityClasses.A + 0 + vehicle.getFeeComputationDate()
-                        + newYearsInService + vehicle.getMonths() + false);
+                        + newYearsInService + 12 + false);
 
 
             // The tax rate is looked up with a fixed 12 months instead of vehicle.getMonths();
@@ -284,14 +283,13 @@ namespace com.welvidex.feecalc.juris.nv
 
                 double taxRate = 0;
 
-                // The recorded key mirrors the lookup arguments, except it records
-                // vehicle.getMonths() where the lookup passes 12.
+                // The recorded key mirrors the lookup arguments.
                 response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY,
                         jurisdiction.getJurisdiction()
                         + getFeeTypeCompareFactoryPrice(weight,vehiclePrice, nvFacPrice) + getTaxFeeVehicleType(weight,getFeeTypeCompareFactoryPrice(weight,vehiclePrice, nvFacPrice))
                         + 0 + CarrierTypes.ALL
                         + CommadityClasses.A + 0 + vehicle.getFeeComputationDate()
-                        + oldYearsInService + vehicle.getMonths() + false);
+                        + oldYearsInService + 12 + false);
 
             // Tax rate lookup uses a fixed 12 months; proration is applied later via
             // getProrationFactor. Keep it consistent with getNewFees so credits offset new fees on
