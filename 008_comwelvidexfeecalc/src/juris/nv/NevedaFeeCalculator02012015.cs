@@ -45,7 +45,7 @@ namespace com.welvidex.feecalc.juris.nv
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_AFTER_ROUND, feeRate.ToString() ?? "");
 			logger.Debug("weightFee = " + feeRate);
 			double num = 0.0;
-			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(weight) + getTaxFeeVehicleType(weight, getFeeType(weight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsInService + vehicle.getMonths() + false.ToString());
+			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(weight) + getTaxFeeVehicleType(weight, getFeeType(weight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsInService + 12 + false.ToString());
 			// The tax rate is looked up with 12 months, so it is always a full-year rate. Month
 			// proration is applied to the resulting fee further down.
 			num = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(weight), getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
@@ -161,7 +161,7 @@ namespace com.welvidex.feecalc.juris.nv
 			response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_AFTER_ROUND, feeRate.ToString() ?? "");
 			logger.Debug("weightFee = " + feeRate);
 			double num2 = 0.0;
-			response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(weight) + getTaxFeeVehicleType(weight, getFeeType(weight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsInService + vehicle.getMonths() + false.ToString());
+			response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(weight) + getTaxFeeVehicleType(weight, getFeeType(weight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsInService + 12 + false.ToString());
 			num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(weight), getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
 			response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, num2.ToString() ?? "");
 			logger.Debug("taxRate = " + num2);
