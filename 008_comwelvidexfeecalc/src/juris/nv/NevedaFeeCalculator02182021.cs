@@ -98,7 +98,7 @@ namespace com.welvidex.feecalc.juris.nv
             // together.
             response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, "" + (jurisdiction.getJurisdiction()
                 + getFeeTypeCompareFactoryPrice(weight, price, higherPrice) + getTaxFeeVehicleType(weight, getFeeTypeCompareFactoryPrice(weight, price, higherPrice)) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0
-                + vehicle.getFeeComputationDate() + yearsInService + vehicle.getMonths() + false));
+                + vehicle.getFeeComputationDate() + yearsInService + 12 + false));
             taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeTypeCompareFactoryPrice(weight, price, higherPrice),
                 getTaxFeeVehicleType(weight, getFeeTypeCompareFactoryPrice(weight, price, higherPrice)), 0, CarrierTypes.ALL,
                 CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
@@ -228,7 +228,7 @@ namespace com.welvidex.feecalc.juris.nv
 				double taxRate = 0;
                 response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, "" + (jurisdiction.getJurisdiction()
                     + getFeeTypeCompareFactoryPrice(weight, price, higherPrice) + getTaxFeeVehicleType(weight, getFeeTypeCompareFactoryPrice(weight, price, higherPrice)) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0
-                    + vehicle.getFeeComputationDate() + yearsInService + vehicle.getMonths() + false));
+                    + vehicle.getFeeComputationDate() + yearsInService + 12 + false));
                 // As for new vehicles, the tax rate is looked up with 12 months; proration comes
                 // from getProrationFactor.
                 taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeTypeCompareFactoryPrice(weight, price, higherPrice),
