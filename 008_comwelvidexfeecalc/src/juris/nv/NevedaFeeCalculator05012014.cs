@@ -96,10 +96,9 @@ namespace com.welvidex.feecalc.juris.nv
 
             //--------Begin Part 4:Compute Fuel Tax-------------
             double taxRate = 0;
-            response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(maximumGrossWeight) + this.getTaxFeeVehicleType(maximumGrossWeight, this.getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + ages.ToString() + vehicle.getMonths().ToString() + false.ToString());
-            // The tax rate lookup always passes 12 months while the stored key text records the
-            // vehicle's actual months, so the key can differ from the arguments used. Proration by
-            // months is applied later to the age fee instead.
+            response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(maximumGrossWeight) + this.getTaxFeeVehicleType(maximumGrossWeight, this.getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + ages.ToString() + 12.ToString() + false.ToString());
+            // The tax rate lookup always passes 12 months, as the stored key text records.
+            // Proration by months is applied later to the age fee instead.
             taxRate = getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(maximumGrossWeight), this.getTaxFeeVehicleType(maximumGrossWeight, this.getFeeType(maximumGrossWeight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), ages, 12, false);
             response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, taxRate + "");
             logger.Debug("taxRate = " + taxRate);
@@ -257,7 +256,7 @@ namespace com.welvidex.feecalc.juris.nv
 
                 //--------Begin Part 4:Compute Fuel Tax-------------
                 double taxRate = 0;
-                response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(maximumGrossWeight) + this.getTaxFeeVehicleType(maximumGrossWeight, this.getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + ages.ToString() + vehicle.getMonths().ToString() + false.ToString());
+                response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(maximumGrossWeight) + this.getTaxFeeVehicleType(maximumGrossWeight, this.getFeeType(maximumGrossWeight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + ages.ToString() + 12.ToString() + false.ToString());
                 taxRate = getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(maximumGrossWeight), this.getTaxFeeVehicleType(maximumGrossWeight, this.getFeeType(maximumGrossWeight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), ages, 12, false);
                 response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, taxRate + "");
                 logger.Debug("taxRate = " + taxRate);
