@@ -96,13 +96,12 @@ namespace com.welvidex.feecalc.juris.nv
             weightFee = roundFee(weightFee);
             logger.Debug("weightFee = " + weightFee);
             double taxRate = 0;
-            // The recorded key ends with the vehicle's months, but the lookup below passes a fixed
-            // 12. The two differ whenever months is not 12.
+            // The recorded key ends with the fixed 12 months that the lookup below passes.
             response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY,
                 jurisdiction.getJurisdiction() + getFeeType(maximumGrossWeight)
                 + getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0 + CarrierTypes.ALL + CommadityClasses.A
                 + 0 + vehicle.getFeeComputationDate() + yearsInService
-                + vehicle.getMonths() + false);
+                + 12 + false);
             // The tax rate is looked up by years in service over a full 12-month term. Proration
             // is applied later, through getProrationFactor.
             taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(maximumGrossWeight),
@@ -221,9 +220,9 @@ namespace com.welvidex.feecalc.juris.nv
                     jurisdiction.getJurisdiction() + getFeeType(maximumGrossWeight)
                     + getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)) + 0 + CarrierTypes.ALL + CommadityClasses.A
                     + 0 + vehicle.getFeeComputationDate() + yearsInService
-                    + vehicle.getMonths() + false);
-                // As in getNewFees, the lookup uses a fixed 12 months, while the recorded key uses
-                // the vehicle's months.
+                    + 12 + false);
+                // As in getNewFees, the lookup uses a fixed 12 months, as the recorded key
+                // shows.
                 taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(maximumGrossWeight),
                     getTaxFeeVehicleType(maximumGrossWeight, getFeeType(maximumGrossWeight)), 0, CarrierTypes.ALL,
                                 CommadityClasses.A, 0, vehicle.getFeeComputationDate(),
