@@ -18,7 +18,7 @@ namespace com.welvidex.feecalc.juris.ny
         private static readonly ILog logger = LogFactory.GetLogger(typeof(NewYorkFeeCalculator05012017));
 
         private String[] countiesForMTAMCTD = { "WEST", "SUFF", "ROCK", "PUTN", "ORAN", "NASS", "DUTC", "BRON", "KING", "NEWY", "QUEE", "RICH" };
-		protected String[] countiesForHUT = { "ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CHEN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "MONT", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "THOM", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST" };
+		protected String[] countiesForHUT = { "ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CHEN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "MONT", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "TOMP", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST" };
         private String[] countiesForNYCCUT = { "KING", "QUEE", "NEWY", "RICH", "BRON" };
         private String[] countiesForCAF = { "KING", "QUEE", "BRON", "NASS", "SUFF", "RICH", "WEST", "ROCK", "NEWY" };
 
