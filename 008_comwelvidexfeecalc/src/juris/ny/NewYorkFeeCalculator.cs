@@ -34,7 +34,7 @@ namespace com.welvidex.feecalc.juris.ny
 	    /// These counties need Highway Use Tax
 	    /// For NY
 	    /// </summary>
-	    protected string[] u = {"ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "THOM", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST"};
+	    protected string[] u = {"ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "TOMP", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST"};
 
 	    /// <summary>
 	    /// These are the counties which the sub admin fee type "CAF" should be calculated with respect to
