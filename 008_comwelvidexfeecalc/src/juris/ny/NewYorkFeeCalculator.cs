@@ -445,7 +445,7 @@ namespace com.welvidex.feecalc.juris.ny
 				string county = temp.Split('~')[1];
 			    
 			    double calculatedFee  = 0;
-			    if (isWreckerTow) {
+			    if (isWreckerTow && !VehicleTypes.BS.Equals(vehicle.getVehicleType())) {
 				    // The fee computed above is read back from the response strings. If TryParse
 				    // fails, calculatedFee stays 0.
 				    Double.TryParse(response.get(HandCalcKeys.NEW_WRECKER_FEE), out calculatedFee);
@@ -630,7 +630,7 @@ namespace com.welvidex.feecalc.juris.ny
 			    if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction()) {
 				    double totalFees = 0;
 				    double calculatedFee  = 0;
-				    if (isWreckerTow) {
+				    if (isWreckerTow && !VehicleTypes.BS.Equals(vehicle.getVehicleType())) {
 					    // For wreckers the stored wrecker rate is used, for the same reason.
 					    Double.TryParse(response.get(HandCalcKeys.OLD_WRECKER_FEE_RATE), out calculatedFee);
 				    }    //NY-wrecker exception for foreign jurisdictions 127556
