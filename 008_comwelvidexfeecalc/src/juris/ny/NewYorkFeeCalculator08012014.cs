@@ -118,7 +118,7 @@ namespace com.welvidex.feecalc.juris.ny
             //artf66197 : Update Highway User Fees
             string supplementType = query.getSupplementType();
             double hwyUserFee = 0;
-            if (specialUse) //Artf70280
+            if (specialUse && !VehicleTypes.BS.Equals(vehicle.getVehicleType())) //Artf70280
             {
                 // Special use reads the wrecker fee key; NEW_FEE_BEFORE_ROUND holds the same
                 // value, but this keeps the two paths distinct. A missing or unparsable value
@@ -319,7 +319,7 @@ namespace com.welvidex.feecalc.juris.ny
                 double hwyUserFee = 0;
                 // Special use reads the wrecker rate rather than the prorated fee, and the
                 // percentage is applied again below; both paths give rate * percent / 100.
-                if (specialUse)
+                if (specialUse && !VehicleTypes.BS.Equals(vehicle.getVehicleType()))
                     double.TryParse(response.get(HandCalcKeys.OLD_WRECKER_FEE_RATE), out hwyUserFee);
                 else
                     double.TryParse(response.get(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE), out hwyUserFee);
