@@ -517,16 +517,16 @@ namespace com.welvidex.feecalc.juris.ny
 
                         if (StringUtils.equalsIgnoreCaseOr(pendingTransfState, w) && !isWrecker)
                         {
-                            // A credit transit surcharge applies for add-with-transfer, delete and
-                            // combined supplements, or a delete service type. Equals here is
-                            // case-sensitive and throws if the supplement or service type is null.
+                            // A credit transit surcharge applies for add-with-transfer and delete
+                            // supplements, or a combined supplement deleting the vehicle. Equals here
+                            // is case-sensitive and throws if the supplement or service type is null.
                             if (
                                 (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(),
                             SupplementServiceTypes.ADD_WITH_TRANSFER))
                                 ||
                                 (
                                     query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) ||
-                                    query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) ||
+                                    query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) &&
                                     response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE)
                                 )
                             )
