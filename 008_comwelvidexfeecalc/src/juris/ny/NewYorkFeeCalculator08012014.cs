@@ -388,12 +388,12 @@ namespace com.welvidex.feecalc.juris.ny
 
                         if (StringUtils.equalsIgnoreCaseOr(fleetCounty, CountiesForHUT) && !specialUse)
                         {
-                            // Credit processing fees apply only for add with transfer, delete
-                            // vehicle or combined supplements, or a delete vehicle service type;
+                            // Credit processing fees apply only for add with transfer or delete
+                            // vehicle supplements, or a combined supplement deleting the vehicle;
                             // the last three compare case sensitively.
                             if (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.ADD_WITH_TRANSFER) ||
                                 query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) ||
-                                query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) ||
+                                query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) &&
                                 response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE))
                             {
                                 //Artf66225 : Update Platerecovery fee
