@@ -372,9 +372,9 @@ namespace com.welvidex.feecalc.juris.ny
 						bool plateTransferFlag = StringUtils.equalsIgnoreCaseOr (query.getSupplementType (), SupplementServiceTypes.COMBINED) && StringUtils.equalsIgnoreCaseOr (query.getFeeCalcBusinessService (), ServiceTypes.PLATE_TRANSFER);
 						if (StringUtils.equalsIgnoreCaseOr (fleetState, "NY") && !isWrecker) {
 							// A credit MTA applies to add-with-transfer, combined plate transfers,
-							// delete-vehicle supplements or service types, and any combined
-							// supplement.
-							if ((StringUtils.equalsIgnoreCaseOr (query.getSupplementType (), SupplementServiceTypes.ADD_WITH_TRANSFER) || plateTransferFlag) || (query.getSupplementType ().Equals (SupplementServiceTypes.DELETE_VEHICLE) || query.getSupplementType ().Equals (SupplementServiceTypes.COMBINED) || response.getServiceType ().Equals (SupplementServiceTypes.DELETE_VEHICLE))) {
+							// delete-vehicle supplements, and combined supplements deleting the
+							// vehicle.
+							if ((StringUtils.equalsIgnoreCaseOr (query.getSupplementType (), SupplementServiceTypes.ADD_WITH_TRANSFER) || plateTransferFlag) || (query.getSupplementType ().Equals (SupplementServiceTypes.DELETE_VEHICLE) || query.getSupplementType ().Equals (SupplementServiceTypes.COMBINED) && response.getServiceType ().Equals (SupplementServiceTypes.DELETE_VEHICLE))) {
 								//1.2 MTA fee= 25.
 								const double _mta = 25;
 								response.set (HandCalcKeys.MTA_CRD, _mta);
