@@ -329,7 +329,7 @@ using com.welvidex.feecalc.util;
             {
                 // Here and below, plate and service fees are skipped when an error correction runs
                 // at the Distance level, so that correction does not charge them again.
-                if(serviceType != SupplementServiceTypes.DELETE_VEHICLE && ((!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))))
+                if(!StringUtils.equalsIgnoreCase(serviceType, SupplementServiceTypes.DELETE_VEHICLE) && ((!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))))
                 {
                     adminFeeList.Add(AdminFeeTypesInFees.TransferFee);
                 }
@@ -375,7 +375,7 @@ using com.welvidex.feecalc.util;
             // a plate together with a new, renewal, amend or duplicate plate transaction.
             if ((newVehicle.TearInd == "Y" || request.getQuery().TearFlag) && ((transferFlag || renewalAmendFlag || amendFlag || StringUtils.equalsIgnoreCaseOr(serviceType, new string[]{SupplementServiceTypes.DUPLICATE_PLATE})) && plateFlag || StringUtils.equalsIgnoreCaseOr(serviceType, new string[]{SupplementServiceTypes.DUPLICATE_CAB_CARD})))
             {
-                if ((serviceType != SupplementServiceTypes.DELETE_VEHICLE) && ((!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))))
+                if ((!StringUtils.equalsIgnoreCase(serviceType, SupplementServiceTypes.DELETE_VEHICLE)) && ((!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))))
                 {
                     TAFeeF = true;
                     if ((newVehicle.OverrideTAFee != "Y"))
@@ -387,7 +387,7 @@ using com.welvidex.feecalc.util;
 
             // The BMV fee applies to every service except delete, subject to the same
             // error-correction guard.
-            if (serviceType != SupplementServiceTypes.DELETE_VEHICLE && ((!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))))
+            if (!StringUtils.equalsIgnoreCase(serviceType, SupplementServiceTypes.DELETE_VEHICLE) && ((!StringUtils.equalsIgnoreCase(query.getFeeComputationType(), FeeComputationTypes.ERROR_CORRECTION) || !StringUtils.equalsIgnoreCase(query.getEodLevel(), "Distance"))))
             {
                 adminFeeList.Add(AdminFeeTypesInFees.BMV);
             }
