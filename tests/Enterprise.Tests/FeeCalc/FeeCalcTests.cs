@@ -10,6 +10,7 @@ using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;
 using com.welvidex.feecalc.juris.ct;
+using com.welvidex.feecalc.juris.ks;
 using com.welvidex.feecalc.juris.me;
 using com.welvidex.feecalc.juris.qc;
 using com.welvidex.feecalc.util;
@@ -203,6 +204,37 @@ namespace Enterprise.Tests.FeeCalc
 
             // (85500 - 80000) / 1000 = 5.5, so 1000 + 20 * 5.5 = 1110.
             Assert.Equal(1110.0, double.Parse(response.get(HandCalcKeys.NEW_FEE_BEFORE_ROUND)), 6);
+        }
+
+        [Fact]
+        public void DalvaroBasePublicUtilityCreditHasNoCommercialVehicleFee()
+        {
+            // Annual registration rate 200, commercial vehicle (VF) rate 100.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.VF ? 100 : 200);
+            Jurisdiction ks = new Jurisdiction();
+            ks.setJurisdiction("KS");
+            ks.setPercentTravelOld(50f);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("KS", 80000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TT);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(12);
+            vehicle.setModelYear(2012);
+            vehicle.setFeeComputationDate(new DateTime(2015, 3, 15));
+            FleetBase fleet = new FleetBase();
+            fleet.setCarrierType(CarrierTypes.PUBLIC_UTILITY_FLEET);
+            fleet.setEffectiveDate(new DateTime(2015, 3, 15));
+            Query query = new Query();
+            query.setBaseJurisdiction("KS");
+            VehicleFeeResponse response = new VehicleFeeResponse(query, ks, fleet, vehicle, null, null, "AVE");
+
+            new DalvaroFeeCalculator01012015().getCreditFees(query, fleet, ks, weightGroup, vehicle, response);
+
+            // getNewFees charges no VF in the base jurisdiction, so only 200 * 50 / 100 is credited.
+            Assert.Equal(100.0, double.Parse(response.get(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND)), 6);
         }
 
         [Fact]
