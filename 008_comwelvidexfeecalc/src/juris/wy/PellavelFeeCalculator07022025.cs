@@ -562,10 +562,6 @@ namespace com.welvidex.feecalc.juris.wy
 				response.set(HandCalcKeys.OLD_VEHICLE_HIGHWAY_FEE_AFTER_ROUND, "" + hwyFeeComputed);
 				logger.Debug("highwayFeeeComputed = " + hwyFeeComputed + debugSuffix);
 
-				// This overwrites the electric fee rate key set above with a formula string. The
-				// response then shows the formula rather than the lookup key.
-				response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE_KEY, "(" + electricFeeRate + ")*(" + percentageTravel + "/" + 100 + ")");
-
 				electricFeeComputed = electricFeeRateComputed * (percentageTravel / 100);
 				response.set(HandCalcKeys.OLD_ELECTRIC_FEE_COMPUTE, electricFeeRateComputed + "*(" + percentageTravel + "/" + 100 + ")");
 
