@@ -96,11 +96,10 @@ namespace com.welvidex.feecalc.juris.on
 			{
 				defMonths -= 12;
 			}
-			// The trace key is built from the three-argument getFeeType, which adds the Extension
-			// suffix for Elreria-based terms over 12 months. The rate below is looked up through
-			// the two-argument overload.
+			// The trace key and the rate lookup below both use the three-argument getFeeType, which
+			// adds the Extension suffix for Elreria-based terms over 12 months.
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)) + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxWt + defMonths + true);
-			newFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A,0, vehicle.getFeeComputationDate(), maxWt, defMonths, true, isWeightInKg);
+			newFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A,0, vehicle.getFeeComputationDate(), maxWt, defMonths, true, isWeightInKg);
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_RATE, newFees + "");
 
 			// Deleting a vehicle keeps the prorated fee unrounded. Every other service rounds up
@@ -198,7 +197,7 @@ namespace com.welvidex.feecalc.juris.on
 					defMonths -= 12;
 				}
 				response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)) + getVehicleType(vehicle, false) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxWt + defMonths + true);
-				tempOldFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxWt, defMonths, true, isWeightInKg);
+				tempOldFees = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(),Jurisdictions.ELRERIA)), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxWt, defMonths, true, isWeightInKg);
 				response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_RATE, tempOldFees + "");
 				response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_FORMULA, "roundUp(" + tempOldFees + "*" + perTravel + "/100)");
 				// Credits are always rounded up, even when a vehicle is deleted, so the credit
