@@ -79,12 +79,10 @@ namespace com.welvidex.feecalc.juris.on
 			{
 				months = months - 12;
 			}
-			// The recorded key passes the Elreria-base flag to getFeeType, but the lookup below
-			// calls the two-argument overload, so the key shown for hand-checking can differ from
-			// the one actually used.
+			// The recorded key and the lookup below both pass the Elreria-base flag to getFeeType.
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), Jurisdictions.ELRERIA)) + getVehicleType(vehicle, false) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + maxGrossWeight.ToString() + months.ToString() + true.ToString());
 
-			feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, months, true, isKg);
+			feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), Jurisdictions.ELRERIA)), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, months, true, isKg);
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_RATE, feeRate.ToString() ?? "");
 
 			if (query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))
@@ -190,7 +188,7 @@ namespace com.welvidex.feecalc.juris.on
 				if (!query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))
 				{
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), Jurisdictions.ELRERIA)) + getVehicleType(vehicle, false) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + maxGrossWeight.ToString() + months.ToString() + true.ToString());
-					feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, months, true, isKg);
+					feeRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle, false, StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), Jurisdictions.ELRERIA)), getVehicleType(vehicle, false), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, months, true, isKg);
 				}
 				else
 				{
