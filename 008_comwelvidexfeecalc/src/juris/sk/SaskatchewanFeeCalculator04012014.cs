@@ -137,10 +137,9 @@ namespace com.welvidex.feecalc.juris.sk
 					if (convertLbsToKg > 32000)
 					{
 						convertLbsToKg = (double)(convertLbsToKg - 32000);
-						// Keeps only the first three characters of the excess's text, e.g. 4281.4
-						// gives "428", so 428 * 75 = 32100 is added; text shorter than three
-						// characters makes Substring throw.
-						string value = Convert.ToString(convertLbsToKg).Substring(0, 3);
+						// Counts the excess in thousands of kilograms, as the new-fee path does, e.g.
+						// 4281.4 gives 4.2814, so 4.2814 * 75 = 321.11 is added.
+						string value = Convert.ToString(convertLbsToKg / 1000);
 						convertLbsToKg = Convert.ToDouble(value);
 						convertLbsToKg = convertLbsToKg * 75;
 						weightBasedFees = weightBasedFees + convertLbsToKg;
