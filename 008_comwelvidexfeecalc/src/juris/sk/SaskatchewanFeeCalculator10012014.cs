@@ -105,12 +105,10 @@ namespace com.welvidex.feecalc.juris.sk
             if (weightInKg > 32000)
             {
                weightInKg = weightInKg - 32000;
-               // Keeps only the first three characters of the excess weight's default text form,
-               // so the multiplier below depends on how many digits the excess has. For example, a
-               // weight of 80000 gives 36281.18 kg, an excess of 4281.18, the text "428" and a
-               // surcharge of 428 * 75 = 32100. An excess under 100 kg yields a string shorter
-               // than three characters, and Substring then throws.
-               string weightSubString = weightInKg.ToString().Substring(0, 3);
+               // Counts the excess weight in thousands of kilograms. For example, a weight of 80000
+               // gives 36281.18 kg, an excess of 4281.18, 4.28118 and a surcharge of
+               // 4.28118 * 75 = 321.09.
+               string weightSubString = (weightInKg / 1000).ToString();
                weightInKg = Convert.ToDouble(weightSubString);
                weightInKg = weightInKg * 75;
                annualFee = annualFee + weightInKg;
@@ -273,10 +271,8 @@ namespace com.welvidex.feecalc.juris.sk
                if (weightInKg > 32000)
                {
                   weightInKg = weightInKg - 32000;
-                  // Same three-character truncation as in getNewFees. Changing how the excess is
-                  // formatted or parsed changes the surcharge, and an excess under 100 kg makes
-                  // Substring throw.
-                  string weightSubString = Convert.ToString(weightInKg).Substring(0, 3);
+                  // Same count in thousands of kilograms as in getNewFees.
+                  string weightSubString = Convert.ToString(weightInKg / 1000);
                   weightInKg = Convert.ToDouble(weightSubString);
                   weightInKg = weightInKg * 75;
                   annualFee = annualFee + weightInKg;
