@@ -89,9 +89,9 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("WeightGroup = " + weightGroup + debugKey);
             logger.Debug("VehicleBase = " + vehicle + debugKey);
 
-            // This is a case-sensitive comparison, so a lowercase "y" records "N" here even though
-            // getVehicleType treats it as the special truck. A null indicator throws.
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // This comparison ignores case, as getVehicleType does, so the recorded indicator agrees
+            // with the type selected.
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -101,7 +101,7 @@ namespace com.welvidex.feecalc.juris.ut
             }
 
 
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -181,7 +181,7 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("WeightGroup = " + weightGroup + debugKey);
             logger.Debug("VehicleBase = " + vehicle + debugKey);
 
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -191,7 +191,7 @@ namespace com.welvidex.feecalc.juris.ut
             }
 
 
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
             }
