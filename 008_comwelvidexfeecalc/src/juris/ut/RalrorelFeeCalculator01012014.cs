@@ -27,9 +27,8 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("WeightGroup = " + weightGroup?.ToString() + key);
             logger.Debug("VehicleBase = " + vehicle?.ToString() + key);
 
-            // Equals is called directly, so a null indicator or MCO flag throws here. Anything
-            // other than an exact uppercase "Y" is recorded as "N".
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // The flags are compared ignoring case, as the vehicle type and tax checks do.
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -39,7 +38,7 @@ namespace com.welvidex.feecalc.juris.ut
             }
 
 
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -201,7 +200,7 @@ namespace com.welvidex.feecalc.juris.ut
             // 0.00. The old-vehicle worksheet entries are left unset.
             if (vehicle.getMonths() > 0)
             {
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -210,7 +209,7 @@ namespace com.welvidex.feecalc.juris.ut
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
 
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
