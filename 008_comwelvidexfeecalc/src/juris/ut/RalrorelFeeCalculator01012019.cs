@@ -28,10 +28,9 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("Jurisdiction = " + jurisdiction + debugKey);
             logger.Debug("WeightGroup = " + weightGroup + debugKey);
             logger.Debug("VehicleBase = " + vehicle + debugKey);
-            // These flags record only an exact uppercase "Y". The tax fee check further down
-            // compares the MCO flag ignoring case, so a lowercase "y" is recorded here as "N" but
-            // still skips the tax fee.
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // These flags are compared ignoring case, as the tax fee check further down compares
+            // the MCO flag.
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -39,7 +38,7 @@ namespace com.welvidex.feecalc.juris.ut
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
             }
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -329,7 +328,7 @@ namespace com.welvidex.feecalc.juris.ut
             // CREDIT_FEE_BEFORE_ROUND is recorded.
             if (vehicle.getMonths() > 0)
             {
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -337,7 +336,7 @@ namespace com.welvidex.feecalc.juris.ut
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
