@@ -33,9 +33,8 @@ namespace com.welvidex.feecalc.juris.ut
 			logger.Debug("WeightGroup = " + weightGroup + debugKey);
 			logger.Debug("VehicleBase = " + vehicle + debugKey);
 
-			// Equals here is case-sensitive, so "y" records "N". A null indicator throws a
-			// NullReferenceException.
-			if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+			// The comparison ignores case, as the vehicle type check does.
+			if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
 			{
 				response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
 			}
@@ -44,7 +43,7 @@ namespace com.welvidex.feecalc.juris.ut
 				response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
 			}
 
-			if (vehicle.getMcoFlag().Equals("Y"))
+			if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
 			{
 				response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
 			}
@@ -234,7 +233,7 @@ namespace com.welvidex.feecalc.juris.ut
 			// credit keys are written.
 			if (vehicle.getMonths() > 0)
 			{
-				if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+				if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
 				{
 					response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
 				}
@@ -243,7 +242,7 @@ namespace com.welvidex.feecalc.juris.ut
 					response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
 				}
 
-				if (vehicle.getMcoFlag().Equals("Y"))
+				if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
 				{
 					response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
 				}
