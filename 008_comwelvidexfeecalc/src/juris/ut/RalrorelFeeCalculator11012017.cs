@@ -32,9 +32,8 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("Jurisdiction = " + jurisdiction + debugKey);
             logger.Debug("WeightGroup = " + weightGroup + debugKey);
             logger.Debug("VehicleBase = " + vehicle + debugKey);
-            // Equals is called on the indicator itself, so a null indicator throws before anything
-            // else is recorded. Only an exact upper-case "Y" counts as set.
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // The indicator is compared ignoring case, as the vehicle type check does.
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -43,9 +42,8 @@ namespace com.welvidex.feecalc.juris.ut
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
             }
 
-            // This check is case-sensitive, but the tax test below ignores case. A lower-case "y"
-            // is therefore recorded as "N" here and still suppresses the tax.
-            if (vehicle.getMcoFlag().Equals("Y"))
+            // This check ignores case, as the tax test below does.
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -137,7 +135,7 @@ namespace com.welvidex.feecalc.juris.ut
             // round of 0.
             if (vehicle.getMonths() > 0)
             {
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -146,7 +144,7 @@ namespace com.welvidex.feecalc.juris.ut
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
 
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
