@@ -13,6 +13,7 @@ using com.welvidex.feecalc.juris.ct;
 using com.welvidex.feecalc.juris.ks;
 using com.welvidex.feecalc.juris.me;
 using com.welvidex.feecalc.juris.qc;
+using com.welvidex.feecalc.juris.wa;
 using com.welvidex.feecalc.util;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Primitives;
@@ -251,6 +252,35 @@ namespace Enterprise.Tests.FeeCalc
         public void QuebecRoundsInTiersByAmount(double fee, double rounded)
         {
             Assert.Equal(rounded, new QuebecFeeCalculator01012014().roundFee(fee), 6);
+        }
+
+        [Fact]
+        public void WashingtonDeleteCreditsFreightForTheMonthsLeft()
+        {
+            // Each month looked up adds 10 to the rate, so the rate shows the months used.
+            FeeCalcSetup.UseRates(r => r.getMonths() * 10);
+            Jurisdiction wa = new Jurisdiction();
+            wa.setJurisdiction("WA");
+            wa.setPercentTravelOld(100);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("WA", 80000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TT);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(3);
+            vehicle.setFeeComputationDate(new DateTime(2016, 11, 15));
+            Query query = new Query();
+            query.setSupplementType(SupplementServiceTypes.DELETE_VEHICLE);
+            FleetBase fleet = new FleetBase();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, wa, fleet, vehicle, null, null, "AVE");
+
+            new WashingtonFeeCalculator10012016().getCreditFees(query, fleet, wa, weightGroup, vehicle, response);
+
+            // A delete credits one month fewer, 2 of 3, for the weight and the freight rate alike.
+            Assert.Equal(20.0, double.Parse(response.get(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE)), 6);
+            Assert.Equal(20.0, double.Parse(response.get(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE)), 6);
         }
 
         [Fact]
