@@ -194,8 +194,8 @@ namespace GenDataLayer.Dao.Sql
 
 
         /// <summary>
-        /// Returns the next sequence value, or 1 if the query yields no row. The value passes
-        /// through Convert.ToInt32, so numbers beyond int range throw.
+        /// Returns the next sequence value, or 1 if the query yields no row. The value is read as
+        /// a 64-bit integer to match the long return type.
         /// </summary>
         public long getUID()
         {
@@ -215,7 +215,7 @@ namespace GenDataLayer.Dao.Sql
 
                 while (dr.Read())
                 {
-                    UIDValue = Convert.ToInt32(dr["seq"]);
+                    UIDValue = Convert.ToInt64(dr["seq"]);
                 }
             }
             catch (Exception e)
