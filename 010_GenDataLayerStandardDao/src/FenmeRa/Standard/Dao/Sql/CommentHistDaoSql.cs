@@ -544,7 +544,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
                 int inc = 0;
 
-                if (commentNbr > 0)
+                if (commentNbr >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(parameters[inc], "COMMENT_NBR", commentNbr);
                     inc = inc + 1;
