@@ -31,7 +31,7 @@ namespace PermitDataLayer.Dao.sql
         /// </summary>
         private static string SQL_GET_ALL_JURISDICTION = " SELECT JUR, JUR_NAME, BASE_JUR_F  FROM dbo.CD_JUR AS A  "
                 + "WHERE JUR_SRVC_TS IN ( SELECT MAX(JUR_SRVC_TS)  FROM dbo.CD_JUR  WHERE JUR = A.JUR)  ORDER BY JUR ASC";
-        private static string GET_IRP_JUR_NAME = "SELECT JUR_NAME FROM dbo.CD_JUR WHERE JUR = @JUR_IN";
+        private static string GET_IRP_JUR_NAME = "SELECT JUR_NAME FROM dbo.CD_JUR WHERE JUR = @JUR_IN ORDER BY JUR_SRVC_TS DESC";
         private static string GET_JURIS_RELATED_COUNTRY = "SELECT COUNTRY_CODE_IND FROM dbo.CD_JUR WHERE JUR=@JUR";
 
         /*
