@@ -109,7 +109,8 @@ namespace GenDataLayer.Dao.Sql
                 {
                     if (updateUser.Length > 14)
                     {
-                        updateUser = updateUser.Trim().Substring(0, 14);
+                        updateUser = updateUser.Trim();
+                        updateUser = updateUser.Substring(0, Math.Min(14, updateUser.Length));
                     }
                 }
                 else
