@@ -87,7 +87,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 					// IDs longer than 14 characters are trimmed, then cut to 14. The cut happens
 					// before upper-casing, which is applied below to every value.
 					if (lastUpdUserId.Length > 14)
-						lastUpdUserId = lastUpdUserId.Trim().Substring(0, 14);
+						lastUpdUserId = lastUpdUserId.Trim().Substring(0, Math.Min(14, lastUpdUserId.Trim().Length));
 				}
 				else
 				{
