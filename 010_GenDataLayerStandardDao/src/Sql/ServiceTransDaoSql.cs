@@ -124,7 +124,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 					// keep their surrounding spaces. Example: a 20-character ID keeps its first 14
 					// characters, upper-cased.
 					if (lastUpdUserId.Length > 14)
-						lastUpdUserId = lastUpdUserId.ToUpper().Trim().Substring(0, 14);
+						lastUpdUserId = lastUpdUserId.ToUpper().Trim().Substring(0, Math.Min(14, lastUpdUserId.Trim().Length));
 				}
 				else
 				{
