@@ -668,7 +668,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 							// For example, "ABCDEFGHIJKLMNOPQ" (17 characters) becomes
 							// "ABCDEFGHIJKLMN".
 							if(lastUpdUser.Length > 14)
-								lastUpdUser = lastUpdUser.Trim().Substring(0,14);
+								lastUpdUser = lastUpdUser.Trim().Substring(0,Math.Min(14, lastUpdUser.Trim().Length));
 						}
 						else
 						{
