@@ -388,6 +388,27 @@ namespace GenDataLayer.Dao.Sql
             }
         }
 
+        private static string removeTrailingOrderBy(string query)
+        {
+            int pos = query.ToUpper().LastIndexOf("ORDER BY");
+            int depth = 0;
+            bool inQuote = false;
+            for (int i = pos; i < query.Length; i++)
+            {
+                char c = query[i];
+                if (c == '\'') inQuote = !inQuote;
+                else if (!inQuote && c == '(') depth++;
+                else if (!inQuote && c == ')') depth--;
+                if (depth < 0 && i < query.Length - 1)
+                    return query;
+            }
+            if (depth == 0)
+                return query.Substring(0, pos);
+            if (depth == -1)
+                return query.Substring(0, pos) + ")";
+            return query;
+        }
+
         /// <summary>
         /// Wraps the query in a COUNT over a derived table. Any ORDER BY is removed first because
         /// SQL Server rejects ORDER BY in a derived table without TOP.
@@ -399,14 +420,9 @@ namespace GenDataLayer.Dao.Sql
             //Remove the order by clause at the end if there..
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
-                bool removeBrace = false;
-                // A trailing ')' is put back after the cut. Everything from the last ORDER BY
-                // onward is dropped.
-                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
-                    removeBrace = true;
-                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
-                if (removeBrace)
-                    query += ")";
+                // Only an ORDER BY that ends the query is dropped; a trailing ')' closing an
+                // outer brace is put back after the cut.
+                query = removeTrailingOrderBy(query);
             }
             using (DbCommand retCount = con.CreateCommand())
             {
@@ -442,12 +458,7 @@ namespace GenDataLayer.Dao.Sql
             //Remove the order by clause at the end if there..
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
-                bool removeBrace = false;
-                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
-                    removeBrace = true;
-                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
-                if (removeBrace)
-                    query += ")";
+                query = removeTrailingOrderBy(query);
             }
             // Any value other than DESC (case-insensitive) becomes ASC. firstField is concatenated
             // into the SQL as it is, so it must be a column name that the caller controls.
