@@ -94,14 +94,7 @@ namespace Utility.Standard.DataLayer.Abstract
                 IDbDataParameter[] gpdp;
                 if (query.ToUpper().IndexOf("ORDER BY") > 0)
                 {
-                    bool rmbr = false;
-                    if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
-                    {
-                        rmbr = true;
-                    }
-                    query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
-                    if (rmbr) query += ")";
-
+                    query = removeTrailingOrderBy(query);
                 }
                 gp.Append("select RESULT.* from (");
                 if (StringUtil.isNotBlank(firstField) && StringUtil.isBlank(dir))
@@ -141,19 +134,38 @@ namespace Utility.Standard.DataLayer.Abstract
 
 
 
+        /// <summary>
+        /// Drops only an ORDER BY that ends the query; a trailing ')' closing an outer brace is put
+        /// back after the cut. An ORDER BY inside a window clause or subquery is left in place.
+        /// </summary>
+        private static string removeTrailingOrderBy(string query)
+        {
+            int pos = query.ToUpper().LastIndexOf("ORDER BY");
+            int depth = 0;
+            bool inQuote = false;
+            for (int i = pos; i < query.Length; i++)
+            {
+                char c = query[i];
+                if (c == '\'') inQuote = !inQuote;
+                else if (!inQuote && c == '(') depth++;
+                else if (!inQuote && c == ')') depth--;
+                if (depth < 0 && i < query.Length - 1)
+                    return query;
+            }
+            if (depth == 0)
+                return query.Substring(0, pos);
+            if (depth == -1)
+                return query.Substring(0, pos) + ")";
+            return query;
+        }
+
         public override int givePagedCount(IDbConnection con, IDbDataParameter[] para, string query)
         {
             int counting = 0;
             IDataReader rscount = null;
             if (query.ToUpper().IndexOf("ORDER BY") > 0)
             {
-                bool rmbr = false;
-                if (query[query.Length - 1] == ')' && query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split(')').Length > query.Substring(query.ToUpper().LastIndexOf("ORDER BY")).Split('(').Length)
-                {
-                    rmbr = true;
-                }
-                query = query.Substring(0, query.ToUpper().LastIndexOf("ORDER BY"));
-                if (rmbr) query += ")";
+                query = removeTrailingOrderBy(query);
             }
 
             using (IDbCommand stmtcount = con.CreateCommand())
