@@ -269,7 +269,7 @@ namespace com.welvidex.feecalc.juris.sc
                     DateTime lastDayOfExpiryMonth = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
                     lastDayOfExpiryMonth = lastDayOfExpiryMonth.AddMonths(1);
                     DateTime fleetBaseDate = lastDayOfExpiryMonth.AddDays(-1.0);
-                    DateTime halfYearBaseDate = fleetBaseDate.AddMonths(-6);
+                    DateTime halfYearBaseDate = lastDayOfExpiryMonth.AddMonths(-6).AddDays(-1.0);
                     if((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && vehicle.getPaymentType() != null)
                     {
                         if(vehicle.getPaymentType().Equals("H") && vehicle.getDeletionDate().CompareTo(halfYearBaseDate)<=0)
@@ -333,9 +333,9 @@ namespace com.welvidex.feecalc.juris.sc
                 logger.Debug("VehicleFeeResponse = " + response?.ToString() + debugInfo);
             }
 
-            // Unlike the new-fee side, any special-mobile vehicle skips the road-use credit,
-            // whichever jurisdiction is the base.
-            if (maximumRegisteredWeight > 26000 &&( isFleetBase) && !isSpecialMobile)
+            // As on the new-fee side, a special-mobile vehicle skips the road-use credit only
+            // when this jurisdiction is its base.
+            if (maximumRegisteredWeight > 26000 &&( isFleetBase) && (!isSpecialMobile || !StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), jurisdiction.getJurisdiction())))
             {
                 int yearOfAppraisedDate = vehicle.getAppraisedDate() != DateTime.MinValue && vehicle.getAppraisedFairValue() > 0.00M ? vehicle.getAppraisedDate().Year : vehicle.getPurchaseDate().Year;
                 int yearPreviousToEffectiveAndComputationDate = vehicle.getFeeComputationDateAsDate().Year + 1 - yearOfAppraisedDate;
@@ -352,7 +352,7 @@ namespace com.welvidex.feecalc.juris.sc
                 millageRate = millageRate / 100;
 
                 millageRate = roundPercentageTravel(millageRate);
-                response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, millageRate + "");
+                response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, millageRate + "");
                 logger.Debug("millageRate = " + millageRate + debugInfo);
 
 
