@@ -311,9 +311,9 @@ namespace com.welvidex.feecalc.juris.sc
                         yearEndDate = yearEndDate.AddMonths(1);
                         periodEndDate = yearEndDate.AddDays(-1);
 
-                        // Second half begins six months before the fleet expiry day, e.g. expiry
-                        // June gives end June 30 and start December 30 of the year before.
-                        periodStartDate = periodEndDate.AddMonths(-6);
+                        // Second half begins at the end of the sixth month before expiry, e.g.
+                        // expiry June gives end June 30 and start December 31 of the year before.
+                        periodStartDate = yearEndDate.AddMonths(-6).AddDays(-1);
                         if ((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && vehicle.getPaymentType() != null)
                         {
                             if (vehicle.getPaymentType().Equals("H") && vehicle.getDeletionDate().CompareTo(periodStartDate) <= 0)
