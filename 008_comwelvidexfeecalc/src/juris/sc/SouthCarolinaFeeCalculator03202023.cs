@@ -423,12 +423,12 @@ namespace com.welvidex.feecalc.juris.sc
 				if (query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE)))
 				{
 					// The fleet expiry date is the last day of the expiry month: the first of that
-					// month, plus one month, minus one day. The half-year date is six months
-					// before it.
+					// month, plus one month, minus one day. The half-year date is the last day
+					// of the sixth month before it.
 					date = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
 					date = date.AddMonths(1);
 					DateTime fleetExpiryDate = date.AddDays(-1.0);
-					DateTime halfYearDate = fleetExpiryDate.AddMonths(-6);
+					DateTime halfYearDate = date.AddMonths(-6).AddDays(-1.0);
 					if ((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && vehicle.getPaymentType() != null)
 					{
 						// A deletion on half-year payment, on or before the half-year date, is
