@@ -342,9 +342,9 @@ namespace com.welvidex.feecalc.juris.sc
                     monthEnd = monthEnd.AddMonths(1);
 
                     DateTime lastDay = monthEnd.AddDays(-1);
-                    // Six calendar months before the last day of the expiry month. Example:
-                    // 2019-06-30 gives 2018-12-30. This is the cutoff for half-year payments.
-                    DateTime hundredAndEightyDays = lastDay.AddMonths(-6);
+                    // The last day of the sixth month before the expiry month. Example:
+                    // 2019-06-30 gives 2018-12-31. This is the cutoff for half-year payments.
+                    DateTime hundredAndEightyDays = monthEnd.AddMonths(-6).AddDays(-1);
 
                     // A null payment type skips the half-year check and uses the full-period count
                     // below.
