@@ -364,12 +364,12 @@ namespace com.welvidex.feecalc.juris.sc
                     DateTime expirationDate;
                     DateTime droplowerLimitDate;
                     // The expiration date is the last day of the fleet expiry month: the first of
-                    // that month, plus one month, minus one day. The drop limit is six months
-                    // before that date.
+                    // that month, plus one month, minus one day. The drop limit is the last day
+                    // of the sixth month before it.
                     expirationDate = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
                     expirationDate = expirationDate.AddMonths(1);
                     expirationDate = expirationDate.AddDays(-1);
-                    droplowerLimitDate = expirationDate.AddMonths(-6);
+                    droplowerLimitDate = expirationDate.AddDays(1).AddMonths(-6).AddDays(-1);
 
 
                     if ((query.getSupplementType().Equals("DEV") ||
