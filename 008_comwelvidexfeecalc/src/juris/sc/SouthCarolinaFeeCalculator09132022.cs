@@ -255,7 +255,7 @@ namespace com.welvidex.feecalc.juris.sc
                     feeCalcEndDate = feeCalcEndDate.AddMonths(1);
                     feeCalcEndDate = feeCalcEndDate.AddDays(-1);
                     // Fee Calc Start Date is calculated by canceling 6 months from the Calculation End Date.
-                    DateTime feeCalcStartDate = feeCalcEndDate.AddMonths(-6);
+                    DateTime feeCalcStartDate = feeCalcEndDate.AddDays(1).AddMonths(-6).AddDays(-1);
                     if ((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && (string)vehicle.getPaymentType() != null)
                     {
                         // A half-year payment deleted on or before the start of the final six
