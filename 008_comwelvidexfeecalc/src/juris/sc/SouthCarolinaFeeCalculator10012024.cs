@@ -443,11 +443,11 @@ namespace com.welvidex.feecalc.juris.sc
                 {
                     // The end of the expiry month is found as the first of the next month minus
                     // one day. Example: expiry 6/2025 gives 2025-06-30, and the half-year point
-                    // 2024-12-30.
+                    // 2024-12-31.
                     DateTime expirationDate = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
                     expirationDate = expirationDate.AddMonths(1);
                     DateTime endOfExpDateAsDate = expirationDate.AddDays(-1);
-                    DateTime expirationDate6Months = endOfExpDateAsDate.AddMonths(-6);
+                    DateTime expirationDate6Months = expirationDate.AddMonths(-6).AddDays(-1);
 
                     if ((query.getSupplementType().Equals("DEV") || query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(constants.ServiceTypes.DELETE_VEHICLE)) && vehicle.getPaymentType() != null)
                     {
