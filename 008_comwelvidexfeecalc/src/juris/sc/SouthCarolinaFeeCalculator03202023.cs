@@ -560,9 +560,9 @@ namespace com.welvidex.feecalc.juris.sc
 			}
 			double depreciation = getDepreciationAllowance(vehicle);
 			response.set(HandCalcKeys.OLD_VEHICLE_DEPRECIATION_PERCENT, depreciation);
-			// Unlike the new fee, a special mobile vehicle never gets a road fee credit, whatever
-			// its base.
-			if (weight > 26000 && isRoadFeeApplicable && !isSpecialMobile)
+			// As for the new fee, a special mobile vehicle gets no road fee credit only in its own
+			// base jurisdiction.
+			if (weight > 26000 && isRoadFeeApplicable && (!isSpecialMobile || !StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), jurisdiction.getJurisdiction())))
 			{
 				response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, (jurisdiction.getJurisdiction() + FeeTypes.MR + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + 12.ToString() + true.ToString()));
 				millageRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.MR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, 12, true);
