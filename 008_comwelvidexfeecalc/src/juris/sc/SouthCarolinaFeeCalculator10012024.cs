@@ -634,7 +634,7 @@ namespace com.welvidex.feecalc.juris.sc
             }
 
             //if registered weight is above 26000 pounds and comprehensive + road fee included
-            if (registeredWeight > 26000 & weightInThouFlag && !sm)
+            if (registeredWeight > 26000 & weightInThouFlag && (!sm || !util.StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), jurisdiction.getJurisdiction())))
             {
                 int vehicleYear = vehicle.getAppraisedDate() != DateTime.MinValue && vehicle.getAppraisedFairValue() > decimal.Zero ? vehicle.getAppraisedDate().Year : vehicle.getPurchaseDate().Year;
                 int yearsSincePurchase = (vehicle.getFeeComputationDateAsDate().Year + 1) - vehicleYear;
