@@ -9,6 +9,7 @@ using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;
+using com.welvidex.feecalc.juris.co;
 using com.welvidex.feecalc.juris.ct;
 using com.welvidex.feecalc.juris.ks;
 using com.welvidex.feecalc.juris.me;
@@ -236,6 +237,38 @@ namespace Enterprise.Tests.FeeCalc
 
             // getNewFees charges no VF in the base jurisdiction, so only 200 * 50 / 100 is credited.
             Assert.Equal(100.0, double.Parse(response.get(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND)), 6);
+        }
+
+        [Fact]
+        public void CalrarioCreditOwnershipTaxIsChargedOnTheReducedFactoryPrice()
+        {
+            // Ownership tax 21 per 1000 of factory price; a light vehicle is taxed on 75% of it.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.TR ? 21 : 0);
+            Jurisdiction co = new Jurisdiction();
+            co.setJurisdiction("CO");
+            co.setPercentTravelOld(100);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("CO", 26000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(1, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TK);
+            vehicle.setWeightGroupNumber(1);
+            vehicle.setMonths(12);
+            vehicle.setUnladenWeight(8000);
+            vehicle.setFactoryPrice(40000);
+            vehicle.setModelYear(2009);
+            vehicle.setCalrarioFlag("N");
+            vehicle.setCalrarioTrailerFlag("N");
+            vehicle.setFeeComputationDate(new DateTime(2010, 3, 15));
+            FleetBase fleet = new FleetBase();
+            Query query = new Query();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, co, fleet, vehicle, null, null, "AVE");
+
+            new CalrarioFeeCalculator07012009().getCreditFees(query, fleet, co, weightGroup, vehicle, response);
+
+            // 0.021 * (40000 * 0.75) * 12 / 12, as the recorded formula shows
+            Assert.Equal(630.0, double.Parse(response.get(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE)), 6);
         }
 
         [Fact]
