@@ -61,5 +61,13 @@ namespace Enterprise.Tests.DataLayer
 
             Assert.Equal("select count(1) as rcount from (select a from t where loc_id = @LOC_ID )as mytable", connection.Commands.Single().CommandText);
         }
+
+        [Fact]
+        public void ACountKeepsAnOrderByInsideAWindowClause()
+        {
+            Assert.ThrowsAny<Exception>(() => dao.givePagedCount(connection, loc("L01"), "select a, row_number() over (order by a) n from t where loc_id = @LOC_ID"));
+
+            Assert.Equal("select count(1) as rcount from (select a, row_number() over (order by a) n from t where loc_id = @LOC_ID)as mytable", connection.Commands.Single().CommandText);
+        }
     }
 }
