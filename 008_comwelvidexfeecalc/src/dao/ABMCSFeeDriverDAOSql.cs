@@ -2695,9 +2695,9 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                // cmd is still null if creating the connection failed. This message line would
-                // then throw NullReferenceException.
-                throw new Exception("Exception while executing the query :: " + cmd.CommandText);
+                // cmd is still null if creating the connection failed, so the message falls back
+                // to the query text itself.
+                throw new Exception("Exception while executing the query :: " + (cmd != null ? cmd.CommandText : GET_VEH_INFO_WHEN_ADDED));
             }
             finally
             {
@@ -2957,7 +2957,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + cmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (cmd != null ? cmd.CommandText : GET_OLD_BILL_RECEIPT_DATE));
             }
             finally
             {
