@@ -1982,7 +1982,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + dbCmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (dbCmd != null ? dbCmd.CommandText : GET_VEH_INFO_WHEN_ADDED));
             } finally
             {
                 disConnect(dr, dbCmd, dbConn);
@@ -2083,7 +2083,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + dbCmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (dbCmd != null ? dbCmd.CommandText : GET_VEH_INFO_WHEN_DELETED));
             } finally
             {
                 disConnect(dr, dbCmd, dbConn);
@@ -2288,7 +2288,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + dbCmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (dbCmd != null ? dbCmd.CommandText : GET_PREVIOUS_SUPP_MJV_TAX_CHARGED));
             }
             finally
             {
@@ -2359,7 +2359,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + dbCmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (dbCmd != null ? dbCmd.CommandText : GET_PREVIOUS_SUPP_VEH_CREDIT_CONSUMED));
             }
             finally
             {
