@@ -2454,7 +2454,7 @@ namespace com.welvidex.feecalc.dao
                 commandParams[currIndex++].Value = previousFee;
                 for (int i = 0; i < 10; i++)
                 { command.Parameters.Add(commandParams[i]); }
-                command.ExecuteNonQuery();
+                result = command.ExecuteNonQuery();
 
                 logger.Debug("Query Result = " + result.ToString());
             }
@@ -2535,7 +2535,7 @@ namespace com.welvidex.feecalc.dao
                 commandParams[currIndex++].Value = "FeeCalc";
                 for (int i = 0; i < 13; i++)
                 { command.Parameters.Add(commandParams[i]); }
-                command.ExecuteNonQuery();
+                result = command.ExecuteNonQuery();
                 logger.Debug("Query Result = " + result.ToString());
             }
             catch (DbException sqlEx)
