@@ -235,10 +235,9 @@ namespace com.welvidex.feecalc.dao{
 			catch (System.Exception e)
 			{
 				logger.Warn("Exception :: " + e);
-				// Position 6 is OUT_TABLE_NAME on the normal path but OUT_SQLCODE on the
-				// error-correction path, so the value added to the message depends on the branch
-				// taken.
-				throw new System.Exception("Exception while executing the query :: " + deleteFeeSQL + "table_name : " + params_Renamed?[6]?.Value?.ToString());
+				// OUT_TABLE_NAME is at position 6 on the normal path and 7 on the
+				// error-correction path, so the message picks the slot by procedure.
+				throw new System.Exception("Exception while executing the query :: " + deleteFeeSQL + "table_name : " + params_Renamed?[(SCHEMA_TRANS + ".DELETE_FEE_ENTRY_E").Equals(deleteFeeSQL) ? 7 : 6]?.Value?.ToString());
 			}
 			finally
 			{
@@ -496,7 +495,7 @@ namespace com.welvidex.feecalc.dao{
 					//None of the supplement type requires the From Fleet info. other than the from-ftol. But from-ftol can be COR-ed as well and hence we need
 					//to fetch the acutal info for from-ftol too..
 					if(!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), new[] {FeeComputationTypes.AUDIT, FeeComputationTypes.ERROR_CORRECTION}))
-						fleetBase = getOldFleetFee(query.getCarrierAccountNumber(), xfrFrFltNbr, xfrFrFltMM, xfrFrFltCCYY, xfrFrSuppNbr);
+						fleetBase = getOldFleetFee(xFrFrAcctNbr, xfrFrFltNbr, xfrFrFltMM, xfrFrFltCCYY, xfrFrSuppNbr);
 
 					// Built lazily on the first row so that an empty result still returns null;
 					// each later row adds one more old fleet to the same object.
