@@ -786,12 +786,11 @@ namespace com.welvidex.feecalc.dao
 
                     vehFeeObj = new VehicleFee();
                     newVehFeeObj = new VehicleBase();
-                    // The old base is built here only to hold the sticker year and trailer invoice
-                    // date. For non-audit runs it is replaced below by a copy of the new base, and
-                    // those values are lost.
+                    // The sticker year goes on the new base; the old base copied from it below
+                    // is given it too.
                     oldVehFeeObj = new VehicleBase();
                     //QC 5624 : Reff. QC5456
-                    oldVehFeeObj.setStickerCCYY((rs["STKR_CCYY"] == DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
+                    newVehFeeObj.setStickerCCYY((rs["STKR_CCYY"] == DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
 
                     newVehFeeObj.setCountryPlateNumber(rs.GetString(rs.GetOrdinal("CNTY_PLATE_NBR")));
                     newVehFeeObj.setCountryPlateType(rs.GetString(rs.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -945,6 +944,7 @@ namespace com.welvidex.feecalc.dao
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), FeeComputationTypes.AUDIT))
                     {
                         oldVehFeeObj = getVehicleCopy(newVehFeeObj);
+                        oldVehFeeObj.setStickerCCYY(newVehFeeObj.getStickerCCYY());
 
                         //2013 - If AUDIT need to use E_WGT tables - QC9592
                         int oldWtGrpNbrInt = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(),
