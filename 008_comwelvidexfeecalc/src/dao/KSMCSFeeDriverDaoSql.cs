@@ -1995,7 +1995,7 @@ WHERE      A1.ACCOUNT_NBR = A2.ACCOUNT_NBR
                     newVehBaseObj = new VehicleBase();
                     oldVehBaseObj = new VehicleBase();
 
-                    oldVehBaseObj.setStickerCCYY((rs["STKR_CCYY"] == System.DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
+                    newVehBaseObj.setStickerCCYY((rs["STKR_CCYY"] == System.DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
 
                     
                     newVehBaseObj.setCountryPlateNumber(rs.GetString(rs.GetOrdinal("CNTY_PLATE_NBR")));
@@ -2181,6 +2181,7 @@ WHERE      A1.ACCOUNT_NBR = A2.ACCOUNT_NBR
                     {
                         oldVehBaseObj = getVehicleCopy(newVehBaseObj);
                         oldVehBaseObj.setChargeReplateVehiclePermitFlag(newVehBaseObj.getChargeReplateVehiclePermitFlag());
+                        oldVehBaseObj.setStickerCCYY(newVehBaseObj.getStickerCCYY());
                         // The old weight group is looked up with the source fleet's number, month,
                         // year and supplement, but with the current account number.
                         int weightGroupNumber = this.getOldWgtGrpNbr(query.getCarrierAccountNumber(),query.getOldFleetBase().getFleetNumber(),query.getOldFleetBase().getFleetExpiryMonth(),
