@@ -1436,11 +1436,11 @@ namespace com.welvidex.feecalc.dao
                 {
                     vehFeeObj = new VehicleFee();
                     vehBaseObj = new VehicleBase();
-                    // This object receives the sticker year and invoice date, but it is replaced
-                    // by a copy below when the run is not an audit.
+                    // The sticker year goes on the new vehicle; the old vehicle copied from it
+                    // below is given it too.
                     oldVehBaseObj = new VehicleBase();
 
-                    oldVehBaseObj.setStickerCCYY(dr["STKR_CCYY"] == DBNull.Value ? "" : dr["STKR_CCYY"].ToString());
+                    vehBaseObj.setStickerCCYY(dr["STKR_CCYY"] == DBNull.Value ? "" : dr["STKR_CCYY"].ToString());
 
                     vehBaseObj.setCountryPlateNumber(dr.GetString(dr.GetOrdinal("CNTY_PLATE_NBR")));
                     vehBaseObj.setCountryPlateType(dr.GetString(dr.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -1567,6 +1567,7 @@ namespace com.welvidex.feecalc.dao
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), new string[] { FeeComputationTypes.AUDIT }))
                     {
                         oldVehBaseObj = getVehicleCopy(vehBaseObj);
+                        oldVehBaseObj.setStickerCCYY(vehBaseObj.getStickerCCYY());
                         int oldWgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(),
                                                 query.getOldFleetBase().getFleetExpiryMonth(), query.getOldFleetBase().getFleetExpiryYear(),
                                                 query.getOldFleetBase().getSupplementNumber(), vehId, query);
