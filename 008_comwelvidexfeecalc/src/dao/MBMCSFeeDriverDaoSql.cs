@@ -1542,9 +1542,9 @@ namespace com.welvidex.feecalc.dao
                     newVehBaseObj = new VehicleBase();
                     oldVehBaseObj = new VehicleBase();
 
-                    // The sticker year is stored on a throwaway old base that is replaced below
-                    // whenever an old base is built.
-                    oldVehBaseObj.setStickerCCYY(Convert.ToString(rs["STKR_CCYY"] == DBNull.Value ? "" : rs["STKR_CCYY"].ToString()));
+                    // The sticker year goes on the new base; the old base copied from it below
+                    // is given it too.
+                    newVehBaseObj.setStickerCCYY(Convert.ToString(rs["STKR_CCYY"] == DBNull.Value ? "" : rs["STKR_CCYY"].ToString()));
 
                     newVehBaseObj.setCountryPlateNumber(rs.GetString(rs.GetOrdinal("CNTY_PLATE_NBR")));
                     newVehBaseObj.setCountryPlateType(rs.GetString(rs.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -1710,6 +1710,7 @@ namespace com.welvidex.feecalc.dao
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), new string[] {FeeComputationTypes.AUDIT}))
                     {
                         oldVehBaseObj = getVehicleCopy(newVehBaseObj);
+                        oldVehBaseObj.setStickerCCYY(newVehBaseObj.getStickerCCYY());
                         // This issues a separate query per vehicle while this reader is still
                         // open.
                         int wgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(), query.getOldFleetBase().getFleetExpiryMonth(),
