@@ -971,12 +971,11 @@ namespace com.welvidex.feecalc.dao
 
                     vehFeeObj = new VehicleFee();
                     vehBaseObj = new VehicleBase();
-                    // Created so the sticker year and trailer invoice date can be recorded. For
-                    // non-audit runs this object is replaced at line 1034 by a copy of the new
-                    // base, so those two values survive only for AUDIT.
+                    // The sticker year goes on the new base; the old base copied from it below
+                    // is given it too.
                     oldVehicleBase = new VehicleBase();
 
-                    oldVehicleBase.setStickerCCYY((dtrstna["STKR_CCYY"] == System.DBNull.Value) ? "" : dtrstna["STKR_CCYY"].ToString());
+                    vehBaseObj.setStickerCCYY((dtrstna["STKR_CCYY"] == System.DBNull.Value) ? "" : dtrstna["STKR_CCYY"].ToString());
 
                     vehBaseObj.setCountryPlateNumber(dtrstna.GetString(dtrstna.GetOrdinal("CNTY_PLATE_NBR")));
                     vehBaseObj.setCountryPlateType(dtrstna.GetString(dtrstna.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -1171,6 +1170,7 @@ namespace com.welvidex.feecalc.dao
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), FeeComputationTypes.AUDIT))
                     {
                         oldVehicleBase = getVehicleCopy(vehBaseObj);
+                        oldVehicleBase.setStickerCCYY(vehBaseObj.getStickerCCYY());
 
                         int OldWgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(),
                             query.getOldFleetBase().getFleetExpiryMonth(),
