@@ -633,10 +633,9 @@ namespace com.welvidex.feecalc.dao
                 vehicleFee = new VehicleFee();
                 vehicleBase = new VehicleBase();
                 oldVehicleBase = new VehicleBase();
-                // This first old base only carries the sticker year and invoice date. Outside
-                // audit it is replaced by a full copy further below, so these two values survive
-                // only for audit.
-                oldVehicleBase.setStickerCCYY(drVehFees["STKR_CCYY"] == DBNull.Value ? "" : drVehFees["STKR_CCYY"].ToString());
+                // The sticker year goes on the new base; the old base copied from it below is
+                // given it too.
+                vehicleBase.setStickerCCYY(drVehFees["STKR_CCYY"] == DBNull.Value ? "" : drVehFees["STKR_CCYY"].ToString());
                 vehicleBase.setCountryPlateNumber(drVehFees.GetString(drVehFees.GetOrdinal("CNTY_PLATE_NBR")));
                 vehicleBase.setCountryPlateType(drVehFees.GetString(drVehFees.GetOrdinal("CNTY_PLATE_TYPE")));
                 vehicleBase.setCreditMmNumber(getShortValue(drVehFees, "CREDIT_MM_NBR"));
@@ -803,6 +802,7 @@ namespace com.welvidex.feecalc.dao
 				// and getOldVehicleBase stays as the VehicleFee default.
 				if(!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), Constants.AUDIT)){
 					oldVehicleBase = getVehicleCopy(vehicleBase);
+					oldVehicleBase.setStickerCCYY(vehicleBase.getStickerCCYY());
 					int oldWgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(), query.getOldFleetBase().getFleetExpiryMonth(), query.getOldFleetBase().getFleetExpiryYear(), query.getOldFleetBase().getSupplementNumber(), vehicleIdInt,query);
 					//Setting old wgt grp nbr
 					oldVehicleBase.setWeightGroupNumber(oldWgtGrpNbr);
