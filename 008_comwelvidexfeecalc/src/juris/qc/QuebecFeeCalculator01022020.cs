@@ -229,7 +229,10 @@ namespace com.welvidex.feecalc.juris.qc
                 }
                 else
                 {
-                    response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, vehicleWeight.ToString());
+                    if (!wgtInKg)
+                    {
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, vehicleWeight.ToString());
+                    }
                     logger.Debug("unladenWeight = " + vehicleWeight + debugKey);
                     response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle) + this.getVehicleType(vehicle, vehicleWeight) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + vehicleWeight + vehicle.getMonths() + true);
                     getOldFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle), this.getVehicleType(vehicle, vehicleWeight), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), vehicleWeight, vehicle.getMonths(), true, wgtInKg);
