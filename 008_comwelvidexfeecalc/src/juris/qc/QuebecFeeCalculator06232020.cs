@@ -259,9 +259,12 @@ public override void getNewFees(com.welvidex.feecalc.busobj.Query query,
 				}
 				else
 				{
-					// For BS vehicles, the unladen weight is recorded under the pound key even
-					// when the kg setting stored it under the kg key above.
-					response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, unladenWeight + "");
+					// For BS vehicles, the unladen weight is recorded under the pound key only in
+					// pound mode; the kg setting already stored it under the kg key above.
+					if (!isCanWgtInKg)
+					{
+						response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, unladenWeight + "");
+					}
 					logger.Debug("unladenWeight = " + unladenWeight + spacers);
 					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle)
 							+ getVehicleType(vehicle, unladenWeight) + (0) + CarrierTypes.ALL + CommadityClasses.A + 0
