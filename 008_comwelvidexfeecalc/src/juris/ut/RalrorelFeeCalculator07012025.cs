@@ -45,9 +45,8 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("Jurisdiction = " + jurisdiction + debugKey);
             logger.Debug("WeightGroup = " + weightGroup + debugKey);
             logger.Debug("VehicleBase = " + vehicle + debugKey);
-            // Equals is case-sensitive here, so "y" records "N" on the breakdown. The vehicle-type
-            // lookup, by contrast, ignores case.
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            // The flags are compared ignoring case, as the vehicle-type lookup compares them.
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -56,7 +55,7 @@ namespace com.welvidex.feecalc.juris.ut
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
             }
 
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
             {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -422,7 +421,7 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("VehicleBase = " + vehicle + debugKey);
             if (vehicle.getMonths() > 0)
             {
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -431,7 +430,7 @@ namespace com.welvidex.feecalc.juris.ut
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
 
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
