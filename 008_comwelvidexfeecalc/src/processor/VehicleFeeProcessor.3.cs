@@ -223,11 +223,10 @@ namespace com.welvidex.feecalc.processor
 				reportSevere(request);
 				if (e is FeeCalculatorNotFoundException)
 				{
-					// The jurisdiction and date are read from a new FeeCalculatorNotFoundException
-					// that wraps e, not from e itself. This branch only logs and does not set an
-					// error response, so the caller gets a response with no error set.
-					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + (new FeeCalculatorNotFoundException("", e)).getJurisdiction() + " AND EFFECTIVE DATE IS" + (new FeeCalculatorNotFoundException("", e)).getDate());
-					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + (new FeeCalculatorNotFoundException("", e)).getJurisdiction() + " AND EFFECTIVE DATE IS" + (new FeeCalculatorNotFoundException("", e)).getDate());
+					// The jurisdiction and date are read from e itself. This branch only logs and
+					// does not set an error response, so the caller gets a response with no error set.
+					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
+					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
 				}
 				else
 				{
