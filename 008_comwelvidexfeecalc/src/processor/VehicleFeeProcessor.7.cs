@@ -250,13 +250,12 @@ namespace com.welvidex.feecalc.processor
             {
                 reportSevere(request);
                 Console.WriteLine(e.StackTrace);
-                // A fresh FeeCalculatorNotFoundException wrapping the caught exception is built
-                // only to read the jurisdiction and date for the log message. No error response is
-                // set in this case.
+                // The jurisdiction and date for the log message are read from the caught exception.
+                // No error response is set in this case.
                 if (e is FeeCalculatorNotFoundException)
                 {
-                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", e).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", e).getDate());
-                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", e).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", e).getDate());
+                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
+                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
                 }
                 else
                 {
@@ -600,8 +599,8 @@ namespace com.welvidex.feecalc.processor
                 // carries no error.
                 if (e is FeeCalculatorNotFoundException)
                 {
-                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", e).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", e).getDate());
-                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", e).getJurisdiction() + " AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", e).getDate());
+                    logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
+                    logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
                 }
                 else
                 {
