@@ -143,11 +143,11 @@ namespace com.welvidex.feecalc.processor
 				// logged and no error response is attached.
 				if(exception is FeeCalculatorNotFoundException)
 				{
-					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", exception).getJurisdiction() +
-						" AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", exception).getDate());
+					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)exception).getJurisdiction() +
+						" AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)exception).getDate());
 
-					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", exception).getJurisdiction() +
-						" AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", exception).getDate());
+					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)exception).getJurisdiction() +
+						" AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)exception).getDate());
 				}
 					else
 				{  
@@ -345,11 +345,11 @@ namespace com.welvidex.feecalc.processor
 				this.reportSevere(request);
 				if(exception is FeeCalculatorNotFoundException)
 				{
-					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", exception).getJurisdiction() +
-						" AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", exception).getDate());
+					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)exception).getJurisdiction() +
+						" AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)exception).getDate());
 
-					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + new FeeCalculatorNotFoundException("", exception).getJurisdiction() +
-						" AND EFFECTIVE DATE IS" + new FeeCalculatorNotFoundException("", exception).getDate());
+					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)exception).getJurisdiction() +
+						" AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)exception).getDate());
 				}
 				else
 					{
