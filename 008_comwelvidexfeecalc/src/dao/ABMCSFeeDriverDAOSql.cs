@@ -786,12 +786,11 @@ namespace com.welvidex.feecalc.dao
 
                     vehFeeObj = new VehicleFee();
                     newVehFeeObj = new VehicleBase();
-                    // The old base is built here only to hold the sticker year and trailer invoice
-                    // date. For non-audit runs it is replaced below by a copy of the new base, and
-                    // those values are lost.
+                    // The sticker year goes on the new base; the old base copied from it below
+                    // is given it too.
                     oldVehFeeObj = new VehicleBase();
                     //QC 5624 : Reff. QC5456
-                    oldVehFeeObj.setStickerCCYY((rs["STKR_CCYY"] == DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
+                    newVehFeeObj.setStickerCCYY((rs["STKR_CCYY"] == DBNull.Value) ? "" : rs["STKR_CCYY"].ToString());
 
                     newVehFeeObj.setCountryPlateNumber(rs.GetString(rs.GetOrdinal("CNTY_PLATE_NBR")));
                     newVehFeeObj.setCountryPlateType(rs.GetString(rs.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -945,6 +944,7 @@ namespace com.welvidex.feecalc.dao
                     if (!StringUtils.equalsIgnoreCaseOr(query.getFeeComputationType(), FeeComputationTypes.AUDIT))
                     {
                         oldVehFeeObj = getVehicleCopy(newVehFeeObj);
+                        oldVehFeeObj.setStickerCCYY(newVehFeeObj.getStickerCCYY());
 
                         //2013 - If AUDIT need to use E_WGT tables - QC9592
                         int oldWtGrpNbrInt = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(),
@@ -1913,10 +1913,11 @@ namespace com.welvidex.feecalc.dao
             DbDataReader rs = null;
 
             WeightGroupBase oldWeightGroupBase = new WeightGroupBase();
-            // The same two map objects are shared by every group number read below. All groups end
-            // up pointing at the same combined jurisdiction maps.
+            // Each group number read below gets its own pair of jurisdiction maps.
             JurisWeightMap oldJurisWgtMap = new JurisWeightMap();
             JurisWeightMap oldJurisWgtMapKg = new JurisWeightMap();
+            Dictionary<int, JurisWeightMap> grpLbMaps = new Dictionary<int, JurisWeightMap>();
+            Dictionary<int, JurisWeightMap> grpKgMaps = new Dictionary<int, JurisWeightMap>();
             int accountNbr = query.getCarrierAccountNumber();
             int fleetNbr = query.getFleetNumber();
             int flteetExpCCYY = query.getRegYear();
@@ -1990,6 +1991,14 @@ namespace com.welvidex.feecalc.dao
                 while (rs != null && rs.Read())
                 {
                     short dbWgtGrpNbr = getShortValue(rs, "WEIGHT_GROUP_NBR");
+                    int grpKey = Convert.ToInt32(dbWgtGrpNbr);
+                    if (!grpLbMaps.TryGetValue(grpKey, out oldJurisWgtMap))
+                    {
+                        oldJurisWgtMap = new JurisWeightMap();
+                        grpLbMaps[grpKey] = oldJurisWgtMap;
+                        grpKgMaps[grpKey] = new JurisWeightMap();
+                    }
+                    oldJurisWgtMapKg = grpKgMaps[grpKey];
                     string juris = getStringValue(rs, "JURIS");
                     string countryCode = getStringValue(rs, "COUNTRY_CODE");
                     int oldWeightQ = rs.GetInt32(rs.GetOrdinal("OLD_WEIGHT_Q"));
@@ -2686,9 +2695,9 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                // cmd is still null if creating the connection failed. This message line would
-                // then throw NullReferenceException.
-                throw new Exception("Exception while executing the query :: " + cmd.CommandText);
+                // cmd is still null if creating the connection failed, so the message falls back
+                // to the query text itself.
+                throw new Exception("Exception while executing the query :: " + (cmd != null ? cmd.CommandText : GET_VEH_INFO_WHEN_ADDED));
             }
             finally
             {
@@ -2948,7 +2957,7 @@ namespace com.welvidex.feecalc.dao
             catch (Exception e)
             {
                 logger.Warn("Exception :: " + e);
-                throw new Exception("Exception while executing the query :: " + cmd.CommandText);
+                throw new Exception("Exception while executing the query :: " + (cmd != null ? cmd.CommandText : GET_OLD_BILL_RECEIPT_DATE));
             }
             finally
             {

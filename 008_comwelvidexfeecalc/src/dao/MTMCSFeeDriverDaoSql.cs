@@ -1035,7 +1035,7 @@ namespace com.welvidex.feecalc.dao
                     vehBaseObj.setCalrarioSpecialTrackIndicator(colorSpecTrkIndicator);
                     string mcoFlag = rset.GetString(rset.GetOrdinal("MCO_F"));
                     vehBaseObj.setMcoFlag(mcoFlag);
-                    string returnedFlag = rset.GetString(rset.GetOrdinal("PLATE_RETURNED_F"));
+                    string returnedFlag = rset["PLATE_RETURNED_F"] == DBNull.Value ? "" : rset["PLATE_RETURNED_F"].ToString();
                     vehBaseObj.setPlateReturnedFlag(returnedFlag);
                     string cabCardFlag = rset.GetString(rset.GetOrdinal("CAB_CARD_F"));
                     vehBaseObj.setCabCardFlag(cabCardFlag);
@@ -2093,7 +2093,7 @@ namespace com.welvidex.feecalc.dao
                     oldVehBaseObj = new VehicleBase();
 
                     //STKR_CCYY
-                    oldVehBaseObj.setStickerCCYY(rset["STKR_CCYY"] == DBNull.Value ? "" : rset["STKR_CCYY"].ToString());
+                    vehBaseObj.setStickerCCYY(rset["STKR_CCYY"] == DBNull.Value ? "" : rset["STKR_CCYY"].ToString());
 
                     vehBaseObj.setCountryPlateNumber(rset.GetString(rset.GetOrdinal("CNTY_PLATE_NBR")));
                     vehBaseObj.setCountryPlateType(rset.GetString(rset.GetOrdinal("CNTY_PLATE_TYPE")));
@@ -2226,6 +2226,7 @@ namespace com.welvidex.feecalc.dao
                     {
                         /* no need to call the same stored proc again , we just need to copy the items from new flt base to old fltbase */
                         oldVehBaseObj = getVehicleCopy(vehBaseObj);
+                        oldVehBaseObj.setStickerCCYY(vehBaseObj.getStickerCCYY());
                         int wgtGrpNbr = getOldWgtGrpNbr(query.getCarrierAccountNumber(), query.getOldFleetBase().getFleetNumber(), query.getOldFleetBase().getFleetExpiryMonth(), query.getOldFleetBase().getFleetExpiryYear(), query.getOldFleetBase().getSupplementNumber(), vehIdd, query);
                         oldVehBaseObj.setWeightGroupNumber(wgtGrpNbr);
                         oldVehBaseObj.TonRating = vehBaseObj.TonRating;
@@ -3670,7 +3671,8 @@ namespace com.welvidex.feecalc.dao
                     int vehIddd = rset.GetInt32(rset.GetOrdinal("VEH_ID"));
                     // All records share the single vehIdList instance, so each one ends up holding
                     // the ids of every row read.
-                    vehIdList.Add(Convert.ToString(vehIddd));
+                    if (!vehIdList.Contains(Convert.ToString(vehIddd)))
+                        vehIdList.Add(Convert.ToString(vehIddd));
 
                     string juris = rset.GetString(rset.GetOrdinal("JURIS"));
                     vehicleFeeRecord.setJurisdiction(juris);

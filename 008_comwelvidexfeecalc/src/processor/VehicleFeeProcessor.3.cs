@@ -85,7 +85,7 @@ namespace com.welvidex.feecalc.processor
 							FeeDriver driver = ServiceLocator.getInstance().getFeeDriver();
 							//	Check Paid Supplement for previously added vehicles for this Supplement
 							//	If  a Paid Supplement Exists, don't re calculate fee
-							bool paidSupplementFound = driver.isPaidSupplementFoundForVehicle(query.getCarrierAccountNumber(), query.getFleetNumber(), query.getRegYear() - 1, System.Convert.ToInt32(vehicle.getVehicleId()));
+							bool paidSupplementFound = driver.isPaidSupplementFoundForVehicle(query.getCarrierAccountNumber(), query.getFleetNumber(), query.getRegYear(), System.Convert.ToInt32(vehicle.getVehicleId()));
 
 							//	Check Supplement vehicle was deleted, if so , process even if paid supplement is found
 							bool checkProcessedInBaseSupplement = driver.checkVehicleDeletedInBaseSupplement(query.getCarrierAccountNumber(), (short)query.getFleetNumber(), (short)query.getRegYear(), (short)query.getRegMonth(), System.Convert.ToInt32(vehicle.getVehicleId()));
@@ -223,11 +223,10 @@ namespace com.welvidex.feecalc.processor
 				reportSevere(request);
 				if (e is FeeCalculatorNotFoundException)
 				{
-					// The jurisdiction and date are read from a new FeeCalculatorNotFoundException
-					// that wraps e, not from e itself. This branch only logs and does not set an
-					// error response, so the caller gets a response with no error set.
-					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + (new FeeCalculatorNotFoundException("", e)).getJurisdiction() + " AND EFFECTIVE DATE IS" + (new FeeCalculatorNotFoundException("", e)).getDate());
-					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + (new FeeCalculatorNotFoundException("", e)).getJurisdiction() + " AND EFFECTIVE DATE IS" + (new FeeCalculatorNotFoundException("", e)).getDate());
+					// The jurisdiction and date are read from e itself. This branch only logs and
+					// does not set an error response, so the caller gets a response with no error set.
+					logger.Error("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
+					logger.Debug("FEE CALCULATOR NOT FOUND FOR JURISDICTION " + ((FeeCalculatorNotFoundException)e).getJurisdiction() + " AND EFFECTIVE DATE IS" + ((FeeCalculatorNotFoundException)e).getDate());
 				}
 				else
 				{

@@ -5,11 +5,16 @@ using System.Reflection;
 using com.welvidex.feecalc;
 using com.welvidex.feecalc.busobj;
 using com.welvidex.feecalc.constants;
+using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;
+using com.welvidex.feecalc.juris.co;
+using com.welvidex.feecalc.juris.ct;
+using com.welvidex.feecalc.juris.ks;
 using com.welvidex.feecalc.juris.me;
 using com.welvidex.feecalc.juris.qc;
+using com.welvidex.feecalc.juris.wa;
 using com.welvidex.feecalc.util;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Primitives;
@@ -101,6 +106,25 @@ namespace Enterprise.Tests.FeeCalc
         {
             Assert.Null(FeeCalculatorFactory.getFeeCalculator("ZZ", new DateTime(2015, 3, 15)));
         }
+
+        [Fact]
+        public void JurisdictionWhoseCalculatorsAllFailedToLoadHasNoCalculator()
+        {
+            Assert.Null(new FeeCalcConfig().getFeeCalculator(new DateTime(2015, 3, 15)));
+        }
+
+        [Fact]
+        public void RateRequestsForDifferentYearsAndWeightsAreCachedApart()
+        {
+            StaggeredFeeRequest elevenYears = new StaggeredFeeRequest();
+            elevenYears.setYearsInService(11);
+            elevenYears.setWeight(500);
+            StaggeredFeeRequest oneYear = new StaggeredFeeRequest();
+            oneYear.setYearsInService(1);
+            oneYear.setWeight(1500);
+
+            Assert.NotEqual(elevenYears.getKey(), oneYear.getKey());
+        }
     }
 
     [Collection("FeeCalc")]
@@ -158,6 +182,96 @@ namespace Enterprise.Tests.FeeCalc
         }
 
         [Fact]
+        public void ConnecticutOverweightFeeCountsThePartialThousand()
+        {
+            // Weight rate 1000; overweight rate 20 per 1000 lb above 80000.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.GF ? 20 : 1000);
+            Jurisdiction ct = new Jurisdiction();
+            ct.setJurisdiction("CT");
+            ct.setPercentTravelNew(100f);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("CT", 85500);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TT);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(12);
+            vehicle.setFeeComputationDate(new DateTime(2015, 3, 15));
+            FleetBase fleet = new FleetBase();
+            Query query = new Query();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, ct, fleet, vehicle, null, null, "AVE");
+
+            new ConnecticutFeeCalculator07012011().getNewFees(query, fleet, ct, weightGroup, vehicle, response);
+
+            // (85500 - 80000) / 1000 = 5.5, so 1000 + 20 * 5.5 = 1110.
+            Assert.Equal(1110.0, double.Parse(response.get(HandCalcKeys.NEW_FEE_BEFORE_ROUND)), 6);
+        }
+
+        [Fact]
+        public void DalvaroBasePublicUtilityCreditHasNoCommercialVehicleFee()
+        {
+            // Annual registration rate 200, commercial vehicle (VF) rate 100.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.VF ? 100 : 200);
+            Jurisdiction ks = new Jurisdiction();
+            ks.setJurisdiction("KS");
+            ks.setPercentTravelOld(50f);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("KS", 80000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TT);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(12);
+            vehicle.setModelYear(2012);
+            vehicle.setFeeComputationDate(new DateTime(2015, 3, 15));
+            FleetBase fleet = new FleetBase();
+            fleet.setCarrierType(CarrierTypes.PUBLIC_UTILITY_FLEET);
+            fleet.setEffectiveDate(new DateTime(2015, 3, 15));
+            Query query = new Query();
+            query.setBaseJurisdiction("KS");
+            VehicleFeeResponse response = new VehicleFeeResponse(query, ks, fleet, vehicle, null, null, "AVE");
+
+            new DalvaroFeeCalculator01012015().getCreditFees(query, fleet, ks, weightGroup, vehicle, response);
+
+            // getNewFees charges no VF in the base jurisdiction, so only 200 * 50 / 100 is credited.
+            Assert.Equal(100.0, double.Parse(response.get(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND)), 6);
+        }
+
+        [Fact]
+        public void CalrarioCreditOwnershipTaxIsChargedOnTheReducedFactoryPrice()
+        {
+            // Ownership tax 21 per 1000 of factory price; a light vehicle is taxed on 75% of it.
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.TR ? 21 : 0);
+            Jurisdiction co = new Jurisdiction();
+            co.setJurisdiction("CO");
+            co.setPercentTravelOld(100);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("CO", 26000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(1, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TK);
+            vehicle.setWeightGroupNumber(1);
+            vehicle.setMonths(12);
+            vehicle.setUnladenWeight(8000);
+            vehicle.setFactoryPrice(40000);
+            vehicle.setModelYear(2009);
+            vehicle.setCalrarioFlag("N");
+            vehicle.setCalrarioTrailerFlag("N");
+            vehicle.setFeeComputationDate(new DateTime(2010, 3, 15));
+            FleetBase fleet = new FleetBase();
+            Query query = new Query();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, co, fleet, vehicle, null, null, "AVE");
+
+            new CalrarioFeeCalculator07012009().getCreditFees(query, fleet, co, weightGroup, vehicle, response);
+
+            // 0.021 * (40000 * 0.75) * 12 / 12, as the recorded formula shows
+            Assert.Equal(630.0, double.Parse(response.get(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE)), 6);
+        }
+
+        [Fact]
         public void FeeIsRoundedToCentsHalfAwayFromZero()
         {
             Assert.Equal(12.35, new RalbevikFeeCalculator01012000().roundFee(12.345));
@@ -171,6 +285,41 @@ namespace Enterprise.Tests.FeeCalc
         public void QuebecRoundsInTiersByAmount(double fee, double rounded)
         {
             Assert.Equal(rounded, new QuebecFeeCalculator01012014().roundFee(fee), 6);
+        }
+
+        [Fact]
+        public void WashingtonDeleteCreditsFreightForTheMonthsLeft()
+        {
+            // Each month looked up adds 10 to the rate, so the rate shows the months used.
+            FeeCalcSetup.UseRates(r => r.getMonths() * 10);
+            Jurisdiction wa = new Jurisdiction();
+            wa.setJurisdiction("WA");
+            wa.setPercentTravelOld(100);
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("WA", 80000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(3, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setVehicleType(VehicleTypes.TT);
+            vehicle.setWeightGroupNumber(3);
+            vehicle.setMonths(3);
+            vehicle.setFeeComputationDate(new DateTime(2016, 11, 15));
+            Query query = new Query();
+            query.setSupplementType(SupplementServiceTypes.DELETE_VEHICLE);
+            FleetBase fleet = new FleetBase();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, wa, fleet, vehicle, null, null, "AVE");
+
+            new WashingtonFeeCalculator10012016().getCreditFees(query, fleet, wa, weightGroup, vehicle, response);
+
+            // A delete credits one month fewer, 2 of 3, for the weight and the freight rate alike.
+            Assert.Equal(20.0, double.Parse(response.get(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE)), 6);
+            Assert.Equal(20.0, double.Parse(response.get(HandCalcKeys.OLD_VEHICLE_FREIGHT_FEE)), 6);
+        }
+
+        [Fact]
+        public void FeeDaoGivesTheMonthOfADateFromOneToTwelve()
+        {
+            Assert.Equal(12, new ONMCSFeeDriverDAOSql().getMonth(new DateTime(2024, 12, 15)));
         }
     }
 }

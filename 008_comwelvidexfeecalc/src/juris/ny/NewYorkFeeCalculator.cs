@@ -34,7 +34,7 @@ namespace com.welvidex.feecalc.juris.ny
 	    /// These counties need Highway Use Tax
 	    /// For NY
 	    /// </summary>
-	    protected string[] u = {"ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "THOM", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST"};
+	    protected string[] u = {"ALBA", "ALLE", "BROO", "CATT", "CHAU", "CHEM", "CLIN", "CORT", "DUTC", "ERIE", "FRAN", "GENE", "LIVI", "MADI", "MONR", "NASS", "NIAG", "ONEI", "ONON", "ORLE", "OSWE", "PUTN", "RENS", "ROCK", "SCHE", "SCHU", "STEU", "SUFF", "SULL", "TIOG", "TOMP", "WARR", "WASH", "WEST", "WYOM", "YATE", "ULST"};
 
 	    /// <summary>
 	    /// These are the counties which the sub admin fee type "CAF" should be calculated with respect to
@@ -445,7 +445,7 @@ namespace com.welvidex.feecalc.juris.ny
 				string county = temp.Split('~')[1];
 			    
 			    double calculatedFee  = 0;
-			    if (isWreckerTow) {
+			    if (isWreckerTow && !VehicleTypes.BS.Equals(vehicle.getVehicleType())) {
 				    // The fee computed above is read back from the response strings. If TryParse
 				    // fails, calculatedFee stays 0.
 				    Double.TryParse(response.get(HandCalcKeys.NEW_WRECKER_FEE), out calculatedFee);
@@ -630,7 +630,7 @@ namespace com.welvidex.feecalc.juris.ny
 			    if (jurisdiction.getJurisdiction() == query.getBaseJurisdiction()) {
 				    double totalFees = 0;
 				    double calculatedFee  = 0;
-				    if (isWreckerTow) {
+				    if (isWreckerTow && !VehicleTypes.BS.Equals(vehicle.getVehicleType())) {
 					    // For wreckers the stored wrecker rate is used, for the same reason.
 					    Double.TryParse(response.get(HandCalcKeys.OLD_WRECKER_FEE_RATE), out calculatedFee);
 				    }    //NY-wrecker exception for foreign jurisdictions 127556
@@ -698,7 +698,7 @@ namespace com.welvidex.feecalc.juris.ny
 					    if (StringUtils.equalsIgnoreCaseOr(county, countiesForMTAMCTD) && !isWreckerTow){ //NY124964 NYCC was calcuating MTA credit twice. Stop doing that as they are in countiesformtamctd list
                             //NY- Admin Fee Misapplications
                             if (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.ADD_WITH_TRANSFER)
-															     || (query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) || (query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) || response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE)))) {
+															     || (query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) || (query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) && response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE)))) {
 							    double mctdCreditFees = 25;
 							    response.set(HandCalcKeys.MTA_CRD, mctdCreditFees);
 							    if(vehicle.getFuelType().Equals(FuelTypes.DIESEL)){

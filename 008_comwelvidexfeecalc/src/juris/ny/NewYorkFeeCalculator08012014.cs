@@ -118,7 +118,7 @@ namespace com.welvidex.feecalc.juris.ny
             //artf66197 : Update Highway User Fees
             string supplementType = query.getSupplementType();
             double hwyUserFee = 0;
-            if (specialUse) //Artf70280
+            if (specialUse && !VehicleTypes.BS.Equals(vehicle.getVehicleType())) //Artf70280
             {
                 // Special use reads the wrecker fee key; NEW_FEE_BEFORE_ROUND holds the same
                 // value, but this keeps the two paths distinct. A missing or unparsable value
@@ -319,7 +319,7 @@ namespace com.welvidex.feecalc.juris.ny
                 double hwyUserFee = 0;
                 // Special use reads the wrecker rate rather than the prorated fee, and the
                 // percentage is applied again below; both paths give rate * percent / 100.
-                if (specialUse)
+                if (specialUse && !VehicleTypes.BS.Equals(vehicle.getVehicleType()))
                     double.TryParse(response.get(HandCalcKeys.OLD_WRECKER_FEE_RATE), out hwyUserFee);
                 else
                     double.TryParse(response.get(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE), out hwyUserFee);
@@ -388,12 +388,12 @@ namespace com.welvidex.feecalc.juris.ny
 
                         if (StringUtils.equalsIgnoreCaseOr(fleetCounty, CountiesForHUT) && !specialUse)
                         {
-                            // Credit processing fees apply only for add with transfer, delete
-                            // vehicle or combined supplements, or a delete vehicle service type;
+                            // Credit processing fees apply only for add with transfer or delete
+                            // vehicle supplements, or a combined supplement deleting the vehicle;
                             // the last three compare case sensitively.
                             if (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.ADD_WITH_TRANSFER) ||
                                 query.getSupplementType().Equals(SupplementServiceTypes.DELETE_VEHICLE) ||
-                                query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) ||
+                                query.getSupplementType().Equals(SupplementServiceTypes.COMBINED) &&
                                 response.getServiceType().Equals(SupplementServiceTypes.DELETE_VEHICLE))
                             {
                                 //Artf66225 : Update Platerecovery fee

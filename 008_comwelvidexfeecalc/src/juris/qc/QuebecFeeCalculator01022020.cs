@@ -220,14 +220,19 @@ namespace com.welvidex.feecalc.juris.qc
                         {
                             vehMaxRegAxles = 6;
                         }
-                        response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle) + this.getVehicleType(vehicle, vehicleWeight) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + this.getWgt(vehicleWeight, vehMaxRegAxles) + vehicle.getMonths() + true);
-                        getOldFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle), this.getVehicleType(vehicle, vehicleWeight), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), this.getWgt(vehicleWeight, vehMaxRegAxles), vehicle.getMonths(), true, wgtInKg);
+                        string vehicleType = wgtInKg ? this.getVehicleTypeIfWgtInKg(vehicle, vehicleWeight) : this.getVehicleType(vehicle, vehicleWeight);
+                        int wgt = wgtInKg ? this.getWgtInKg(vehicleWeight, vehMaxRegAxles) : this.getWgt(vehicleWeight, vehMaxRegAxles);
+                        response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle) + vehicleType + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + wgt + vehicle.getMonths() + true);
+                        getOldFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle), vehicleType, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), wgt, vehicle.getMonths(), true, wgtInKg);
                         response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, "" + getOldFee);
                     }
                 }
                 else
                 {
-                    response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, vehicleWeight.ToString());
+                    if (!wgtInKg)
+                    {
+                        response.set(HandCalcKeys.OLD_VEHICLE_UNLADEN_WEIGHT, vehicleWeight.ToString());
+                    }
                     logger.Debug("unladenWeight = " + vehicleWeight + debugKey);
                     response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle) + this.getVehicleType(vehicle, vehicleWeight) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + vehicleWeight + vehicle.getMonths() + true);
                     getOldFee = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle), this.getVehicleType(vehicle, vehicleWeight), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), vehicleWeight, vehicle.getMonths(), true, wgtInKg);

@@ -423,12 +423,12 @@ namespace com.welvidex.feecalc.juris.sc
 				if (query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE)))
 				{
 					// The fleet expiry date is the last day of the expiry month: the first of that
-					// month, plus one month, minus one day. The half-year date is six months
-					// before it.
+					// month, plus one month, minus one day. The half-year date is the last day
+					// of the sixth month before it.
 					date = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
 					date = date.AddMonths(1);
 					DateTime fleetExpiryDate = date.AddDays(-1.0);
-					DateTime halfYearDate = fleetExpiryDate.AddMonths(-6);
+					DateTime halfYearDate = date.AddMonths(-6).AddDays(-1.0);
 					if ((query.getSupplementType().Equals("DEV") || (query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(ServiceTypes.DELETE_VEHICLE))) && vehicle.getPaymentType() != null)
 					{
 						// A deletion on half-year payment, on or before the half-year date, is
@@ -560,14 +560,14 @@ namespace com.welvidex.feecalc.juris.sc
 			}
 			double depreciation = getDepreciationAllowance(vehicle);
 			response.set(HandCalcKeys.OLD_VEHICLE_DEPRECIATION_PERCENT, depreciation);
-			// Unlike the new fee, a special mobile vehicle never gets a road fee credit, whatever
-			// its base.
-			if (weight > 26000 && isRoadFeeApplicable && !isSpecialMobile)
+			// As for the new fee, a special mobile vehicle gets no road fee credit only in its own
+			// base jurisdiction.
+			if (weight > 26000 && isRoadFeeApplicable && (!isSpecialMobile || !StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), jurisdiction.getJurisdiction())))
 			{
 				response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, (jurisdiction.getJurisdiction() + FeeTypes.MR + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + 12.ToString() + true.ToString()));
 				millageRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.MR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, 12, true);
 				millageRate /= 100.0;
-				response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, (millageRate.ToString() ?? ""));
+				response.set(HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, (millageRate.ToString() ?? ""));
 				logger.Debug("millageRate = " + millageRate.ToString() + debugText);
 				response.set(HandCalcKeys.OLD_ROAD_USE_TIME_FACTOR_KEY, (jurisdiction.getJurisdiction() + FeeTypes.RF + VehicleTypes.AA + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0.ToString() + vehicle.getFeeComputationDate() + 0.ToString() + ((vehicle.getMonths() > 12) ? 12 : vehicle.getMonths()).ToString() + true.ToString()));
 				roadUseTimeFactor = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.RF, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), 0, (vehicle.getMonths() > 12) ? 12 : vehicle.getMonths(), true);

@@ -443,11 +443,11 @@ namespace com.welvidex.feecalc.juris.sc
                 {
                     // The end of the expiry month is found as the first of the next month minus
                     // one day. Example: expiry 6/2025 gives 2025-06-30, and the half-year point
-                    // 2024-12-30.
+                    // 2024-12-31.
                     DateTime expirationDate = new DateTime(fleet.getFleetExpiryYear(), fleet.getFleetExpiryMonth(), 1);
                     expirationDate = expirationDate.AddMonths(1);
                     DateTime endOfExpDateAsDate = expirationDate.AddDays(-1);
-                    DateTime expirationDate6Months = endOfExpDateAsDate.AddMonths(-6);
+                    DateTime expirationDate6Months = expirationDate.AddMonths(-6).AddDays(-1);
 
                     if ((query.getSupplementType().Equals("DEV") || query.getSupplementType().Equals("CMB") && query.getFeeCalcBusinessService().Equals(constants.ServiceTypes.DELETE_VEHICLE)) && vehicle.getPaymentType() != null)
                     {
@@ -634,7 +634,7 @@ namespace com.welvidex.feecalc.juris.sc
             }
 
             //if registered weight is above 26000 pounds and comprehensive + road fee included
-            if (registeredWeight > 26000 & weightInThouFlag && !sm)
+            if (registeredWeight > 26000 & weightInThouFlag && (!sm || !util.StringUtils.equalsIgnoreCase(query.getBaseJurisdiction(), jurisdiction.getJurisdiction())))
             {
                 int vehicleYear = vehicle.getAppraisedDate() != DateTime.MinValue && vehicle.getAppraisedFairValue() > decimal.Zero ? vehicle.getAppraisedDate().Year : vehicle.getPurchaseDate().Year;
                 int yearsSincePurchase = (vehicle.getFeeComputationDateAsDate().Year + 1) - vehicleYear;
@@ -655,9 +655,9 @@ namespace com.welvidex.feecalc.juris.sc
                         vehicle.getFeeComputationDate(), 0, 12, true);
 
                 preAppMillageRate = roundPercentageTravel(preAppMillageRate / 100);
-                // The rounded rate is stored under the millage key, not a separate millage-rate
-                // value.
-                response.set(constants.HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE_KEY, preAppMillageRate.ToString());
+                // The rounded rate is stored as a separate millage-rate value, next to the
+                // millage key.
+                response.set(constants.HandCalcKeys.OLD_VEHICLE_MILLAGE_RATE, preAppMillageRate.ToString());
                 logger.Debug("millageRate = " + preAppMillageRate + strDebugKey);
 
                 response.set(constants.HandCalcKeys.OLD_ROAD_USE_TIME_FACTOR_KEY,

@@ -30,7 +30,7 @@ namespace com.welvidex.feecalc.juris.ut
             logger.Debug("VehicleBase = " + vehicle + methodName);
 
             //code change for UT fee supplement 
-            if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
           {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "Y");
             }
@@ -38,7 +38,7 @@ namespace com.welvidex.feecalc.juris.ut
           {
                 response.set(HandCalcKeys.NEW_VEHICLE_UT_SPECIAL_TRUCK, "N");
             }
-            if (vehicle.getMcoFlag().Equals("Y"))
+            if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
           {
                 response.set(HandCalcKeys.NEW_VEHICLE_MCO_PROVIDED, "Y");
             }
@@ -281,7 +281,7 @@ namespace com.welvidex.feecalc.juris.ut
           {
 
                 //code change for UT fee supplement 
-                if (vehicle.getRalrorelSpecialTrackIndicator().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getRalrorelSpecialTrackIndicator(), "y"))
               {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "Y");
                 }
@@ -289,7 +289,7 @@ namespace com.welvidex.feecalc.juris.ut
                 {
                     response.set(HandCalcKeys.OLD_VEHICLE_UT_SPECIAL_TRUCK, "N");
                 }
-                if (vehicle.getMcoFlag().Equals("Y"))
+                if (StringUtils.equalsIgnoreCase(vehicle.getMcoFlag(), "y"))
               {
                     response.set(HandCalcKeys.OLD_VEHICLE_MCO_PROVIDED, "Y");
                 }
@@ -420,7 +420,7 @@ namespace com.welvidex.feecalc.juris.ut
             if (!StringUtils.equalsIgnoreCaseOr(vehicle.getFuelType(), new string[] { FuelTypes.HYBRID_ELECTRIC_GASOLINE, FuelTypes.ELECTRIC, FuelTypes.HYBRID_ELECTRIC_NON_GASOLINE }))
             {
                     response.set(HandCalcKeys.OLD_ELECTRIC_FEE_RATE, 0 + "");
-                    response.set(HandCalcKeys.OLD_HYBRID_FEE_RATE, 0 + "");
+                    response.set(HandCalcKeys.OLD_HYBRID_FEE_RATE, hybridFee + "");
             }
             double taxRateOld = 0;
                 double taxRateNew = 0;
