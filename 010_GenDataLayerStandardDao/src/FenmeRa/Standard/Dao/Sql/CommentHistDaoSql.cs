@@ -645,7 +645,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     SQL += " AND H.HIST_TS <=@HIST_TS";
                     arrayLength = arrayLength + 1;
                 }
-                SQL = SQL + "ORDER BY " + sortExpression + " " + Direction + " ";
+                SQL = SQL + " ORDER BY " + sortExpression + " " + Direction + " ";
                 con = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(con, SQL);
                 IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cmd, arrayLength);
@@ -680,6 +680,10 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (cmd != null)
+                {
+                    cmd.Dispose();
+                }
                 if (con != null)
                 {
                     con.Close();
