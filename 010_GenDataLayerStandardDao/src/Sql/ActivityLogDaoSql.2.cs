@@ -205,7 +205,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
 				activityNames = new string[] { "IRP-POST PAYMENT" };
 				intUser = false;
-				jurisdiction = "C";
+				jurisdiction = "I";
 				activityLogDto.TotPostPaymnets=countForExtIntUser(fromDate, toDate, officeId, jurisdiction, 
 					activityNames, userId, intUser);
 
