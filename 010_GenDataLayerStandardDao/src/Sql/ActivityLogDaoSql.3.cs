@@ -99,9 +99,9 @@ namespace GenDataLayer.Standard.Dao.Sql
             int TotalEntPmtVehicles = 0;
             int TotalEntPmtSupplements = 0;
             int TotalEntPmtInvoices = 0;
-            // summaryLogCreated is set to true by the first SIU user that gets counted and is
-            // never set back to false. isDailyLtUpdate does the same for SEU. Either one lets the
-            // shared block near the end of the loop add a row.
+            // summaryLogCreated is cleared for each SIU user and set to true once that user is
+            // counted. isDailyLtUpdate is set to true by the first SEU user and never set back to
+            // false. Either one lets the shared block near the end of the loop add a row.
             bool summaryLogCreated = false;
             bool isDailyLtUpdate = false;
             actLogDto = new ActivityLogDto();
@@ -249,14 +249,15 @@ namespace GenDataLayer.Standard.Dao.Sql
                     if (flag.Equals("SIU"))
                     {
                         actLogDto = new ActivityLogDto();
+                        summaryLogCreated = false;
                         offId = offArray[i];
                         // Every SIU row gets the number of collected entries as its user total.
                         // Because entries are user and office pairs, a user seen at two offices
                         // counts twice.
                         totUsers = cntMgrArray.Count;
                         // Numeric user ids are skipped in SIU, so no counts are run for them. The
-                        // shared block below still sees the summaryLogCreated flag left by an
-                        // earlier user.
+                        // shared block below sees summaryLogCreated cleared, so no row is added
+                        // for them.
                         if (!StringUtil.isNumeric(cntLocId))
                         {
                             String appTypeLD = string.Empty;
@@ -267,6 +268,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             // under the same condition.
                             if (StringUtil.isNotBlank(offId)) query = query + (" AND OFFICE_ID=@OFFICE_ID");
                             query = query + (" GROUP BY USER_ID");
+                            if (stmntTemp != null) stmntTemp.Dispose();
                             stmntTemp = _daoImpl.CreateIDbCommand(connection, query);
                             cmntParameters = null;
                             setStatementForDailyReport(stmntTemp, cmntParameters, cntLocId, fromDate, toDate, offId);
@@ -422,8 +424,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                             isLtUpdt = false;
                             totalPermitsPostPayments = countForExtIntUser(fromDate, toDate, offId, appType, activId, cntLocId, isLtUpdt);
 
-                            // This marks that at least one SIU user has been counted, so the
-                            // shared block can add rows from now on.
+                            // This marks that the current SIU user has been counted, so the
+                            // shared block adds its row.
                             summaryLogCreated = true;
                         }
                     }
@@ -438,6 +440,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                         query = SQL_GET_TOT_ACTIVITIES_FOR_SUMMARY_DAILY;
                         if (StringUtil.isNotBlank(offId)) query = query + (" AND OFFICE_ID=@OFFICE_ID");
                         query = query + (" GROUP BY USER_ID");
+                        if (stmntTemp != null) stmntTemp.Dispose();
                         stmntTemp = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         // When called with the web-user location, this counts the user's activity
@@ -487,7 +490,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                         "SUP_HAP_D","SUP_HAP_RWC", "SUP_HAP_BRWC","SUP_HMP", "SUP_HMP_U", "SUP_HMP_D","SUP_HMP_RWC", "SUP_HMP_BRWC" };
                         // The result of this count goes into the EntPmt supplements total, using
                         // the appTypeLD value set on this line.
-                        appTypeLD = "C";
+                        appTypeLD = "H";
                         TotalEntPmtSupplements = countForExtIntUser(fromDate, toDate, offId, appTypeLD, activId, cntLocId, isLtUpdt);
 
                         activId = new string[] { "RENEW LICENSE", "ADDITIONAL DECALS", "CHANGE NAME", "DUPLICATE LICENSE", "REINSTATEMENT" };
@@ -602,6 +605,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         // The user id goes in as the last argument. That is the only thing that
@@ -637,6 +641,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -664,6 +669,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -689,6 +695,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -717,6 +724,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -740,6 +748,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -767,6 +776,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -792,6 +802,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -817,6 +828,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                             query += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
                         }
                         query += " GROUP BY USER_ID";
+                        if (statement != null) statement.Dispose();
                         statement = _daoImpl.CreateIDbCommand(connection, query);
                         cmntParameters = null;
                         setStatementForInternalUser(statement, cmntParameters, fromDate, toDate, offId, appTypeLD, cntLocId);
@@ -934,7 +946,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                         actLogDto.TotalEntPmtSupplements = TotalEntPmtSupplements;
                         // This count runs with type "H", and the tag set from it is the one
                         // written on this line.
-                        if (TotalEntPmtSupplements > 0) actLogDto.AppType = "C";
+                        if (TotalEntPmtSupplements > 0) actLogDto.AppType = "H";
 
                         isLtUpdt = false;
                         appTypeLD = "I";
@@ -1150,8 +1162,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                         activitiesLog.Add(actLogDto);
                         summaryLogCreated = true;
                     }
-                    // Non-DLS modes add their row here, once at least one SIU or SEU user has been
-                    // counted. Totals that were never assigned in the current mode are written as
+                    // Non-DLS modes add their row here, once the current SIU user or any SEU user has
+                    // been counted. Totals that were never assigned in the current mode are written as
                     // their starting 0.
                     if (flag != "DLS")
                     {
