@@ -666,6 +666,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 {
                     rs.Close();
                 }
+                if (pStmt != null)
+                {
+                    pStmt.Dispose();
+                }
                 if (conn != null)
                 {
                     conn.Close();
