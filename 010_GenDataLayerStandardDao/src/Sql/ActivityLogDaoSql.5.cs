@@ -105,7 +105,7 @@ ORDER BY OFFICE_ID;";
             try
             {
                 //As we are not storing time we are adding extra days
-                toDt = toDt.AddDays(1);
+                toDt = toDt == DateTime.MinValue ? toDt : toDt.AddDays(1);
                 da = _daoImpl.CreateIDbDataAdapter();
                 String statement = SQL_GET_ADMIN_OVERRIDE_DETAIL;
                 // Exactly one of these three branches adds the leading filter. The branch chosen
@@ -146,7 +146,7 @@ ORDER BY OFFICE_ID;";
                     if (!StringUtil.equalsIgnoreCase(locId, "ALL"))
                     {
                         statement += " AND OFFICE_ID=@OFFICE_ID";
-                        variableParams = 3;
+                        variableParams = variableParams + 1;
                     }
                     if (!StringUtil.equalsIgnoreCase(appType, "ALL"))
                     {
@@ -158,7 +158,7 @@ ORDER BY OFFICE_ID;";
                         else
                         {
                             statement += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
-                            variableParams = 3;
+                            variableParams = variableParams + 1;
                         }
 
                     }
