@@ -15,6 +15,11 @@ namespace GenDataLayer.Standard.Dao.Sql
             " WHERE USER_TS >=@USER_TS AND USER_TS <@USER_TS_IN " +
             " GROUP BY USER_ID";
 
+        private string SQL_GET_TOT_ACCOUNTS = @"SELECT COUNT(DISTINCT ACCOUNT_NBR) AS TOTACCOUNTS " +
+            " FROM GVWADM.GVT_USER_ACTIVITY " +
+            " WHERE USER_TS >=@USER_TS AND USER_TS <@USER_TS_IN " +
+            " AND USER_ID =@USER_ID";
+
         /// <summary>
         /// A row counts as a fleet only when it has a fleet number, no supplement number and a
         /// nonzero expiry year, and its activity code is in the listed set. Supplement rows are
@@ -152,7 +157,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         AND CASH.TRANS_TYPE <> 'T' ORDER BY CASH.CORE_JURIS_CD, CASH.INSERTED_ON";
 
         private string SQL_GET_ALL_USER_PAYMENT_CANCEL_DETAIL = @"SELECT USER_TS, ACTIVITY_CODE, ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, SUP_NBR, VEH_ID, FUEL_TYPE, 
-        OFFICE_ID, WORKSTATION_ID , APPLICATION_TYPE, WEB_USER, LAST_UPD_TS, LAST_UPD_USERID, USER_ID
+        FL_EXP_MM, IP_ADDR, OFFICE_ID, WORKSTATION_ID , APPLICATION_TYPE, WEB_USER, LAST_UPD_TS, LAST_UPD_USERID, USER_ID
         FROM GVWADM.GVT_USER_ACTIVITY
         WHERE USER_TS >= @FROM_USER_TS AND USER_TS < @TO_USER_TS
         AND ACTIVITY_CODE IN ('556','618')
@@ -173,6 +178,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDataReader rdrTotActivities = null;
             IDataReader rdrTotIRPs = null;
             IDataReader rdrTotSup = null;
+            IDbConnection connInner = null;
             Dictionary<string, object> dataMap = new Dictionary<string, object>();
             dataMap.Add("fromDate", fromDate);
             dataMap.Add("toDate", toDate);
@@ -191,6 +197,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
                 paramIDbDataParameter[1] = cmd.CreateParameter();
                 _daoImpl.PopulateIDbDataParameter(paramIDbDataParameter[1], "USER_TS_IN", toDate.Date.AddMonths(-1));
+                _daoImpl.AddRange(cmd, paramIDbDataParameter);
 
                 rdr = cmd.ExecuteReader();
                 if (rdr != null)
@@ -201,10 +208,16 @@ namespace GenDataLayer.Standard.Dao.Sql
                         objActivityLogDto.setUserId(_daoImpl.getStringValue(rdr, "USER_ID"));
                         objActivityLogDto.setTotActivities(_daoImpl.getIntValue(rdr, "TOTACTIVITIES"));
 
-                        // The same command is reused for every user. Parameters are cleared and
+                        // One command on a second connection is reused for every user, since the
+                        // outer reader still holds the first. Parameters are cleared and
                         // rebuilt each time so that only this user's USER_ID is bound.
+                        if (connInner == null)
+                        {
+                            connInner = _daoImpl.getDatabaseConnection();
+                            cmd = _daoImpl.CreateIDbCommand(connInner, SQL_GET_TOT_ACCOUNTS);
+                        }
                         cmd.Parameters.Clear();
-                        cmd.CommandText = SQL_GET_TOT_ACTIVITIES;
+                        cmd.CommandText = SQL_GET_TOT_ACCOUNTS;
                         cmd.CommandType = CommandType.Text;
                         paramIDbDataParameter = null;
                         paramIDbDataParameter = new IDbDataParameter[3];
@@ -230,6 +243,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                         {
                             objActivityLogDto.setTotAccounts(0);
                         }
+                        if (rdrTotActivities != null)
+                            rdrTotActivities.Close();
                         // Only the command text changes here. The three parameters bound above are
                         // reused, so both follow-up queries must keep using the names @USER_TS,
                         // @USER_TS_IN and @USER_ID.
@@ -243,6 +258,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                         {
                             objActivityLogDto.setTotFleets(0);
                         }
+                        if (rdrTotIRPs != null)
+                            rdrTotIRPs.Close();
                         // This is the same parameter set again, so the supplement total covers the
                         // same window and user as the fleet total.
                         cmd.CommandText = SQL_GET_TOT_IRP_SUPPLEMENTS;
@@ -255,6 +272,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                         {
                             objActivityLogDto.setTotSupplements(0);
                         }
+                        if (rdrTotSup != null)
+                            rdrTotSup.Close();
                         returnVal.Add(objActivityLogDto);
                     }
 
@@ -272,8 +291,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // Every reader opened during the loop is closed before the connection. The
-                // connection is closed on both success and failure.
+                // Every reader opened during the loop is closed before the connection. Both
+                // connections are closed on both success and failure.
                 if (rdr != null)
                     rdr.Close();
                 if (rdrTotActivities != null)
@@ -282,6 +301,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                     rdrTotIRPs.Close();
                 if (rdrTotSup != null)
                     rdrTotSup.Close();
+                if (connInner != null)
+                    connInner.Close();
                 if (conn != null)
                     conn.Close();
             }
@@ -313,8 +334,11 @@ namespace GenDataLayer.Standard.Dao.Sql
                     conn = _daoImpl.getDatabaseConnection();
                     cmd = _daoImpl.CreateIDbCommand(conn, sqlGetUserDetails);
                 }
-                conn = _daoImpl.getDatabaseConnection();
-                cmd = _daoImpl.CreateIDbCommand(conn, sqlGetUserDetails);
+                if (conn == null)
+                {
+                    conn = _daoImpl.getDatabaseConnection();
+                    cmd = _daoImpl.CreateIDbCommand(conn, sqlGetUserDetails);
+                }
 
                 // The array size must equal the number of parameters filled in below. Otherwise an
                 // unfilled parameter would be passed to the command.
@@ -536,7 +560,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                         }
                         else
                         {
-                            queryToRun += " AND act.OFFICE_ID=@OFFICE_ID";
+                            queryToRun += " AND OFFICE_ID=@OFFICE_ID";
                             totalParameters = totalParameters + 1;
                         }
                     }
@@ -605,7 +629,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     objActivityLogDto.setpermitCode(_daoImpl.getStringValue(rdr, "PERMIT_CD"));
                     objActivityLogDto.setPermitYear(_daoImpl.getShortValue(rdr, "PERMIT_CCYY"));
                     objActivityLogDto.setInvId(_daoImpl.getIntValue(rdr, "INV_ID"));
-                    objActivityLogDto.setWorkStationId(_daoImpl.getStringValue(rdr, "SESSION_NBR"));
+                    objActivityLogDto.setWorkStationId(_daoImpl.getStringValue(rdr, "WORKSTATION_ID"));
                     objActivityLogDto.setFinPayAmtUSD(_daoImpl.getDecimalValue(rdr, "FIN_PAY_AMT_USD"));
                     // The CAD amount is set through a property, while the other fields use setter
                     // methods.
