@@ -161,7 +161,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// </summary>
         private static string SQL_DELETE_FLEET_ADDRESS = @" DELETE 
                FROM "+SCHEMA_TRANS+@".MCS_FL_ADDR 
-               WHERE ACCOUNT_NBR= @ACCOUNT_NBR_IN 
+               WHERE CAN= @ACCOUNT_NBR_IN 
                   AND FL_NBR= @FL_NBR_IN 
                   AND APP_TYPE_IND = @APP_TYPE_IND_IN 
                   AND ADDR_TYPE_IND= @ADDR_TYPE_IND_IN 
@@ -234,7 +234,6 @@ namespace GenDataLayer.Standard.Dao.Sql
                     "           A.ZIP                                        \r\n" +
                     "    FROM                                                \r\n" +
                     "      "+SCHEMA_TRANS+".MCS_FL_ADDR A                      \r\n" +
-                    "      "+SCHEMA_TRANS+".MCS_FL_ADDR B                      \r\n" +
                     "     WHERE CONVERT(CHAR(10),A.LAST_UPD_TS,101) = CONVERT(CHAR(10), @LAST_UPD_TS, 101) ";
 
 		/// <summary>
