@@ -263,6 +263,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 {
                     dr.Close();
                 }
+                if (dbCmd != null)
+                {
+                    dbCmd.Dispose();
+                }
                 if (con != null)
                 {
                     con.Close();
@@ -367,6 +371,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                     _daoImpl.AddRange(dbCmd, retVal);
 
                     num = dbCmd.ExecuteNonQuery();
+                    dbCmd.Dispose();
+                    dbCmd = null;
                 }
             }
             catch (System.Data.Common.DbException dbe)
@@ -384,6 +390,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 if (dr != null)
                 {
                     dr.Close();
+                }
+                if (dbCmd != null)
+                {
+                    dbCmd.Dispose();
                 }
                 if (con != null)
                 {
