@@ -402,7 +402,6 @@ namespace GenDataLayer.Standard.Dao.Sql
                     batchDto.BATCH_ID);
                 _daoImpl.AddRange(cmd, parms);                                
                 n = cmd.ExecuteNonQuery();
-                n = 1;
 
                 if (n <= 0)
                 {
@@ -462,7 +461,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(parms[i++], "SUP_NBR_IN",
                     batchDto.getSuppNbr());
                 _daoImpl.AddRange(cmd, parms);
-                cmd.ExecuteNonQuery();
+                n = cmd.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
