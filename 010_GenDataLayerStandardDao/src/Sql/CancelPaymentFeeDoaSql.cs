@@ -24,7 +24,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         }
 
         private static string SQL_GET_CANCEL_PAYMENT_FEE_REPORT = @"SELECT IPC.INV_ID, IPC.CANCEL_DT, IPC.FINANCIAL_TRANS,IPC.APP_TYPE
-                                                              FROM " + SCHEMA_TRANS + ".MV_INVOICE_PAY_CANCEL IPC where IPC.CANCEL_DT >= @START_DATE AND IPC.CANCEL_DT<= @END_DATE";
+                                                              FROM " + SCHEMA_TRANS + ".MV_INVOICE_PAY_CANCEL IPC where 1=1";
         
 
         /// <summary>
@@ -48,15 +48,16 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 string sqlString = SQL_GET_CANCEL_PAYMENT_FEE_REPORT;
                 int paramCount = 0;
-                // START_DATE and END_DATE are already in the base SQL, yet they are only counted
-                // and bound when not DateTime.MinValue; passing MinValue for either leaves a
-                // placeholder in the query with no parameter, and the query fails.
+                // START_DATE and END_DATE are appended, counted and bound only when not
+                // DateTime.MinValue; passing MinValue for either leaves that side unbounded.
                 if (startDate != DateTime.MinValue)
                 {
+                    sqlString = ConcateSqlQueryUtil.concateSqlQuery(sqlString, " IPC.CANCEL_DT >= @START_DATE");
                     paramCount++;
                 }
                 if (endDate != DateTime.MinValue)
                 {
+                    sqlString = ConcateSqlQueryUtil.concateSqlQuery(sqlString, " IPC.CANCEL_DT<= @END_DATE");
                     paramCount++;
                 }
                 // A blank or null appType adds no filter, so every application type is returned.
@@ -267,7 +268,11 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed here; the reader and command are left as they are.
+                // The reader and command are disposed before the connection is closed.
+                if (result != null)
+                    result.Dispose();
+                if (cmd != null)
+                    cmd.Dispose();
                 if (connection != null && connection.State != System.Data.ConnectionState.Closed)
                     connection.Close();
             }
@@ -319,6 +324,10 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (result != null)
+                    result.Dispose();
+                if (cmd != null)
+                    cmd.Dispose();
                 if (connection != null && connection.State != System.Data.ConnectionState.Closed)
                     connection.Close();
             }
