@@ -287,6 +287,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 			}
 			finally 
 			{		
+				if(dr != null) dr.Close();
 				if(dbCommand != null) dbCommand.Dispose();
 				if(dbConn != null) dbConn.Close();
 			}
