@@ -63,7 +63,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 cmd = _daoImpl.CreateIDbCommand(con, SQL_INSERT_CD_COUNTY);
                 // Parameters are filled by index and bound by name through AddRange, so every name
                 // here must match a placeholder in SQL_INSERT_CD_COUNTY.
-                IDbDataParameter[] prms = _daoImpl.CreateIDbDataParameter(cmd, 12);
+                IDbDataParameter[] prms = _daoImpl.CreateIDbDataParameter(cmd, 17);
                 
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(prms[i++], "CD_EFF_DT", cdCountyDto.CdEffDt);
@@ -193,7 +193,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 con = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(con, SQL_UPDATE_CD_COUNTY);
-                IDbDataParameter[] prms = _daoImpl.CreateIDbDataParameter(cmd,12);
+                IDbDataParameter[] prms = _daoImpl.CreateIDbDataParameter(cmd,17);
                 int i = 0;
                 
                 _daoImpl.PopulateIDbDataParameter(prms[i++], "CD_EXP_DT", cdCountyDto.CdExpDt);
@@ -593,7 +593,6 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDataReader dr = null;
             try
             {
-                con = _daoImpl.getDatabaseConnection();
                 con = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(con, SQL_GET_COUNTY);
                 // The parameter is built straight from the command here rather than through
