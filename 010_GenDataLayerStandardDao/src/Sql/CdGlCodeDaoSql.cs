@@ -92,7 +92,6 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                                         WHERE  CD_EFF_DT = (SELECT Max(GL_CODE2.CD_EFF_DT)
                                                                                             FROM   " + SCHEMA_CD + @".CD_GL_CODE GL_CODE2
                                                                                             WHERE  GL_CODE1.GL_CD = GL_CODE2.GL_CD
-                                                                                                   AND GL_CODE1.CD_EFF_DT = GL_CODE2.CD_EFF_DT
                                                                                                    AND GL_CODE2.CD_EFF_DT <= @CD_EFF_DT
                                                                                                    AND GL_CODE2.CD_EXP_DT > @CD_EFF_DT) ";
 
