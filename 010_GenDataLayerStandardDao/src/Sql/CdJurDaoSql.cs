@@ -111,7 +111,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                         "                    CLEARINGHOUSE_F,                          \r\n" +
                                         "                    COUNTRY_CODE_IND,                         \r\n" +
                                         "                    IFTA_JUR_F,                               \r\n" +
-										"                    EMAIL_ADDR,                            \r\n" +
+										"                    INTERNET_ADDR,                            \r\n" +
                                         "                    JUR,                                      \r\n" +
                                         "                    JUR_ADDR_LINE1,                           \r\n" +
                                         "                    JUR_ADDR_LINE2,                           \r\n" +
@@ -127,7 +127,12 @@ namespace GenDataLayer.Standard.Dao.Sql
                                         "                    LAST_UPD_USERID,                          \r\n" +
                                         "                    NON_IFTA_MLG_IND,                         \r\n" +
                                         "                    RPC_F,                                    \r\n" +
-                                        "                    TIN                                       \r\n" +
+                                        "                    TIN,                                      \r\n" +
+                                        "                    HEADING_1_TXT,                            \r\n" +
+                                        "                    HEADING_2_TXT,                            \r\n" +
+                                        "                    VENDOR_ID,                                \r\n" +
+                                        "                    ADDRESS_ID,                               \r\n" +
+                                        "                    IRP_JUR_F                                 \r\n" +
                                         "             FROM " + IftaSCHEMA_CD + ".CD_IF_JUR                    \r\n" +
                                         "             WHERE JUR = @JUR";
 
@@ -1052,7 +1057,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                         // array is returned rather than null.
                         while (dr.Read())
                         {
-                            cdJurDto = rsToDto(dr);
+                            cdJurDto = rsToDtoForIfta(dr);
                             arrayList.Add(cdJurDto);
                         }
                         
@@ -1976,10 +1981,10 @@ namespace GenDataLayer.Standard.Dao.Sql
 					{
 						
 						dbAdapter = _daoImpl.CreateIDbDataAdapter();
-                        String dynamicFields = SQL_GET_JURISDICTION_LIST;
+                        String dynamicFields = appType == "IFTA" ? SQL_GET_IFTA_JURISDICTION_LIST : appType == "Permit" ? SQL_GET_PERMIT_JURISDICTION_LIST : SQL_GET_JURISDICTION_LIST;
                         // When a JUR is given, the newest version, the one with MAX(JUR_SRVC_TS),
                         // is left out. The result then holds only earlier history rows. Without a
-                        // JUR, every row of CD_JUR is listed.
+                        // JUR, every row of the table for the application type is listed.
                         if (StringUtil.isNotBlank(Jur))
 						{
                             if (appType == "IRP")
