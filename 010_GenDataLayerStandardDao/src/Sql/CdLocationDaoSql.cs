@@ -645,6 +645,7 @@ BUS_START_TIME=@BUS_START_TIME,
                     _daoImpl.PopulateIDbDataParameter(dbParams[pCount], queryParam.Key, queryParam.Value);
                     pCount++;
                 }
+                _daoImpl.AddRange(dbCmd, dbParams);
 
                 dr = dbCmd.ExecuteReader();
 
