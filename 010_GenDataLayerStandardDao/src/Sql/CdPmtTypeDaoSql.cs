@@ -248,6 +248,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 if (dr != null)
                 	dr.Close();
+                if (cmd != null)
+                    cmd.Dispose();
                 if(conn != null)
                 	conn.Close();
             }
