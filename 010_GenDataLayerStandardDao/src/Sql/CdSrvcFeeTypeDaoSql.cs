@@ -143,7 +143,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                    FROM                                      
                                             " + SCHEMA_CD + @".CD_SRVC_FEE_TYPE A                      
                                                    where SRVC_FEE_TYPE=@SRVC_FEE_TYPE AND            
-                                                   @FEE_TYPE_EFF_DT BETWEEN SRVC_FEE_TYPE_EFF_DT AND CD_EXP_DT";
+                                                   @FEE_TYPE_EFF_DT >= SRVC_FEE_TYPE_EFF_DT AND (@FEE_TYPE_EFF_DT <= CD_EXP_DT OR CD_EXP_DT IS NULL)";
         /// <summary>
         /// Constructor that instatiates the <CODE>IDao</CODE> implementation class.
         /// </summary>
@@ -562,9 +562,9 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // command is never given a name outside try, so only the reader and connection are
-                // closed here.
+                // The reader, command and connection are all released here.
                 if (reader != null) reader.Close();
+                if (command != null) command.Dispose();
                 if (connection != null) connection.Close();
             }
             logger.debug("Ending of CdSrvcFeeTypeDaoSql.FetchRecordByAdminFeeType() ");
