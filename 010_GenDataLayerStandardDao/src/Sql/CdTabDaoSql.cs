@@ -92,9 +92,9 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(dbParams[index++], "WORKSTATION_ID", cdTabDto.WorkstationId);
                 _daoImpl.AddRange(dbCmd, dbParams);
 
-                // The insert runs through ExecuteReader, and the reader is not kept. The command
+                // The insert runs through ExecuteNonQuery. The command
                 // is then disposed before the connection closes.
-                dbCmd.ExecuteReader();
+                dbCmd.ExecuteNonQuery();
             }
             finally
             {
@@ -949,9 +949,9 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                // This finally block closes only the reader and the connection. The command is not
-                // disposed here, unlike the other methods.
-                if (dr != null) dr.Close(); if (dbConn != null) dbConn.Close();
+                // This finally block closes the reader, disposes the command and closes the
+                // connection.
+                if (dr != null) dr.Close(); if (dbCmd != null) dbCmd.Dispose(); if (dbConn != null) dbConn.Close();
             }
             logger.debug("Ending of CdTabDaoSql.getDynamicPermitMenuList()");
             return cdPermitTypesDtoList;
