@@ -237,9 +237,6 @@ namespace GenDataLayer.Standard.Dao.Sql
 				cdWidgetDto.CreateUserid =  _daoImpl.getStringValue(dr, "CREATE_USERID");
 				cdWidgetDto.LastUpdTs =  _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS");
 				cdWidgetDto.LastUpdUserid =  _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
-				// The read uses column "REF_INTERVAL" while insert and update write
-				// "REF_INVTERVAL", so this value comes from whichever column the table actually
-				// holds under that name.
 				cdWidgetDto.RefInvterval =  _daoImpl.getIntValue(dr, "REF_INTERVAL");
 				cdWidgetDto.VwLoc =  _daoImpl.getStringValue(dr, "VW_LOC");
 				cdWidgetDto.WidgetType =  _daoImpl.getStringValue(dr, "WIDGET_TYPE");
@@ -346,7 +343,7 @@ namespace GenDataLayer.Standard.Dao.Sql
              CREATE_USERID,
              LAST_UPD_TS,
              LAST_UPD_USERID,
-             REF_INVTERVAL,
+             REF_INTERVAL,
              VW_LOC,
              WIDGET_TYPE,
              WORKSTATION_ID)
@@ -367,7 +364,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 CREATE_USERID =@CREATE_USERID,
                 LAST_UPD_TS =@LAST_UPD_TS,
                 LAST_UPD_USERID =@LAST_UPD_USERID,
-                REF_INVTERVAL =@REF_INVTERVAL,
+                REF_INTERVAL =@REF_INVTERVAL,
                 VW_LOC =@VW_LOC,
                 WORKSTATION_ID =@WORKSTATION_ID
             where CD_EFF_DT =@CD_EFF_DT
