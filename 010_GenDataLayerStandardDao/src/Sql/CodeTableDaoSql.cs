@@ -23,9 +23,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
         private static string SQL_GET_CD_TABLE_OF_BY_LIST_OF_TABLENAME = @$"SELECT *
                                                       FROM   {SCHEMA_CD}.CD_TABLE_OF
-                                                      WHERE   =@TABLE_NAME
-                                                      ORDER  BY TABLE_CD 
-                                                      ";
+                                                      WHERE ";
 
         private string SQL_GET_TABLE_DESC = @$"SELECT *
                       FROM   {SCHEMA_CD}.CD_TABLE_OF
@@ -559,6 +557,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // The table-name filter comes from addQueryArray and is appended to the SQL text,
                 // so this command carries no bound parameters.
                 SQL_ADD_LIST_OF_TBLNAMES += _daoImpl.addQueryArray("TABLE_NAME", tableNames.ToArray(), true);
+                SQL_ADD_LIST_OF_TBLNAMES += " ORDER  BY TABLE_CD";
 
 
                 conn = _daoImpl.getDatabaseConnection();
