@@ -379,6 +379,9 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (dr != null)
+                    dr.Close();
+
                 if(cmd != null)
                     cmd.Dispose();
 
