@@ -38,8 +38,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             where COMMENT_IDX =@COMMENT_IDX";
 
         /// <summary>
-        /// COMMENT_IDX is the WHERE key and is never changed. Every link row sharing that index
-        /// gets the same values, including COMMENT_NBR.
+        /// COMMENT_IDX and COMMENT_NBR together are the WHERE key, so only the one link row
+        /// matching both is changed. Other link rows sharing that index are left as they are.
         /// </summary>
         private static string SQL_UPDATE_MCS_COMMENT_REL_COMMON = "UPDATE " + SCHEMA_TRANS + @".MCS_COMMENT_REL_COMMON
                                                                     SET    APPLICATION_TYPE =@APPLICATION_TYPE,
@@ -51,6 +51,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                                            LAST_UPD_USERID =@LAST_UPD_USERID,
                                                                            OFFICE_ID =@OFFICE_ID,WORKSTATION_ID=@WORKSTATION_ID
                                                                     WHERE  COMMENT_IDX =@COMMENT_IDX 
+                                                                           AND COMMENT_NBR =@COMMENT_NBR 
                                                                     ";
 
         /// <summary>
