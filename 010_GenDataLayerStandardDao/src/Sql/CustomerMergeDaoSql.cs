@@ -201,6 +201,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (ds != null) ds.Close();
+                if (idbCommand != null) idbCommand.Dispose();
                 if (conn != null)
                     conn.Close();
             }
