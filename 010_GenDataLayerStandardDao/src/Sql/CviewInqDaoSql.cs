@@ -137,6 +137,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (comm != null)
+                    comm.Dispose();
                 if (conn != null)
                     conn.Close();
             }
@@ -293,6 +295,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 if (rs != null)
                     rs.Close();
+                if (comm != null)
+                    comm.Dispose();
                 if (conn != null)
                     conn.Close();
             }
