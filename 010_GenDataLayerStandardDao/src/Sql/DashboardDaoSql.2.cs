@@ -176,7 +176,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                         		INNER JOIN " + SCHEMA_TRANS + @".MV_CART_INVOICE_PAY P ON P.INV_ID = PP.INVOICE_NBR 
                                         		INNER JOIN " + SCHEMA_TRANS + @".MV_CART C ON C.CART_ID = P.CART_ID
                                         		INNER JOIN " + SCHEMA_TRANS + @".MCS_BUS_CLIENT B ON A.ACCOUNT_NBR = B.CAN
-                                                INNER JOIN " + SCHEMA_TRANS + @".MCS_INVOICE I ON a.INVOICE_NBR = I.INVOICE_NBR
+                                                INNER JOIN " + SCHEMA_TRANS + @".MCS_INVOICE I ON PP.INVOICE_NBR = I.INVOICE_NBR
                                         where PP.INVOICE_NBR <>'' AND 
                                         PP.PAY_PLAN_STATUS != 'P' AND
                                         P.INV_ID = PP.INVOICE_NBR AND 
@@ -401,11 +401,12 @@ namespace GenDataLayer.Standard.Dao.Sql
             finally
             {
                 // The reader is closed first, then the command is cancelled, then the connection
-                // is closed. Each step is guarded for a failure that happened before that object
-                // was created.
+                // is closed and the command is disposed. Each step is guarded for a failure that
+                // happened before that object was created.
                 if (dataReader != null) dataReader.Close();
                 if (dbCommand != null) dbCommand.Cancel();
                 if (dbConn != null) dbConn.Close();
+                if (dbCommand != null) dbCommand.Dispose();
             }
             logger.debug("Existing of DashboardDaoSql.getRevenueForWeek() ");
             return widgetVOs;
