@@ -67,7 +67,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 if (reader != null)
                     reader.Close();
                 if (getRevenueForWeekByPaymentDateCmd != null)
-                    getRevenueForWeekByPaymentDateCmd.Cancel();
+                    getRevenueForWeekByPaymentDateCmd.Dispose();
                 if (conn != null)
                     conn.Close();
             }
