@@ -310,7 +310,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 				// The reader is closed before the connection because it holds that connection open
 				// while reading.
 				if (reader != null) reader.Close();
-				if (command != null) command.Cancel();
+				if (command != null) command.Dispose();
 				if (connection != null) connection.Close();
 			}
             logger.debug("Existing of DashboardDaoSql.getPemitQueueInfo() ");
@@ -365,7 +365,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             finally
 			{
 				if (reader != null) reader.Close();
-				if (command != null) command.Cancel();
+				if (command != null) command.Dispose();
 				if (connection != null) connection.Close();
 			}
             logger.debug("Existing of DashboardDaoSql.getPemitQueueInfo() ");
@@ -865,6 +865,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (reader != null)
+                    reader.Close();
                 if (command != null)
                     command.Dispose();
                 if (connection != null)
