@@ -71,7 +71,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                                                        AND LAST_UPD_TS < @TO_DATE
                                                                                        AND ( CREATE_USERID = @LOGIN_USERID
                                                                                               OR LAST_UPD_USERID = @LOGIN_USERID )
-                                                                                UNION
+                                                                                UNION ALL
                                                                                 SELECT 'IFTA'   AS APP_TYPE,
                                                                                        Count(1) AS T_TRANS
                                                                                 FROM   " + IftaSCHEMA_TRANS + @".MCS_IF_TAX_RETURN
@@ -94,7 +94,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                                                             AND LAST_UPD_TS < @TO_DATE
                                                                                             AND ( CREATE_USERID = @LOGIN_USERID
                                                                                                     OR LAST_UPD_USERID = @LOGIN_USERID )
-                                                                                    UNION
+                                                                                    UNION ALL
                                                                                     SELECT 'FTAX'   AS APP_TYPE,
                                                                                             Count(1) AS T_TRANS
                                                                                     FROM   " + FuelTaxSCHEMA_TRANS + @".MCS_FT_TAX_RETURN
@@ -860,12 +860,11 @@ WHERE  UID = (SELECT Max(UID)
                           SUM(FIN_PAY_AMT_USD + FIN_PAY_AMT_CAD) AS TOTAL_AMOUNT 
                           FROM    
                           " + SCHEMA_TRANS + @".MV_FIN_PAY A, 
-                                   " + SCHEMA_TRANS + @".MV_CASH_DR B, 
-                                   " + SCHEMA_TRANS + @".MV_INVOICE_PAY C 
+                                   " + SCHEMA_TRANS + @".MV_CASH_DR B 
                           WHERE     CAST(FIN_PAY_DT as DATE) =  CAST(@FIN_PAY_DT as DATE)
                           AND      A.CASH_DR_ID = B.CASH_DR_ID 
-                          AND      A.FINANCIAL_TRANS = C.FINANCIAL_TRANS 
-                          AND      C.INV_PAY_STAT = 'P' 
+                          AND      EXISTS (SELECT 1 FROM " + SCHEMA_TRANS + @".MV_INVOICE_PAY C WHERE A.FINANCIAL_TRANS = C.FINANCIAL_TRANS 
+                          AND      C.INV_PAY_STAT = 'P') 
                           AND      B.LOC_ID = @LOC_ID
                           GROUP BY CAST(FIN_PAY_DT as DATE), 
                                    A.LAST_UPD_USERID;";
