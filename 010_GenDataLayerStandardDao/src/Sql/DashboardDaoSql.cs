@@ -264,10 +264,10 @@ INV.INVOICE_AMT_DUE_USD AS LEEWAY_M,
 			}
 			finally
 			{
-				// Cleanup runs in this order: reader closed first, then the command cancelled,
+				// Cleanup runs in this order: reader closed first, then the command disposed,
 				// then the connection closed, each only if it was created before the failure.
 				if (reader != null) reader.Close();
-				if (cmd != null) cmd.Cancel();
+				if (cmd != null) cmd.Dispose();
 				if (conn != null) conn.Close();
 			}
 			logger.debug($"Existing of DashboardDaoSql.getDailyInvtByOfficeId() ");
@@ -332,6 +332,10 @@ INV.INVOICE_AMT_DUE_USD AS LEEWAY_M,
 				if (Constants.IsPermitAppPresent && appType.Contains("O/O"))
 				{
 				}
+				if (!StringUtil.isNotBlank(query))
+				{
+					return dashboardlist;
+				}
 				conn = _daoImpl.getDatabaseConnection();
 				cmd = _daoImpl.CreateIDbCommand(conn, query);
 				// Three parameters are bound no matter which blocks were appended, so every
@@ -367,7 +371,7 @@ INV.INVOICE_AMT_DUE_USD AS LEEWAY_M,
 			finally
 			{
 				if (reader != null) reader.Close();
-				if (cmd != null) cmd.Cancel();
+				if (cmd != null) cmd.Dispose();
 				if (conn != null) conn.Close();
 			}
 			logger.debug($"Existing of DashboardDaoSql.getTransactionPerfromPerUser() ");
