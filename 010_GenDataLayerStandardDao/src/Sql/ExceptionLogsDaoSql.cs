@@ -104,7 +104,7 @@ namespace GenDataLayer.Standard.Dao.Sql {
                 // LOG_DETAIL is cut to its first 65536 characters before insert, so a longer
                 // detail is stored only in part. For example, a 70000-character detail keeps
                 // characters 0 through 65535.
-                _daoImpl.PopulateDBParameterNoCase(commandParameters[paraIndex++], "LOG_DETAIL", ExceptionLogsDto.LogDetail.Length > 65536 ? ExceptionLogsDto.LogDetail.Substring(0, 65536) : ExceptionLogsDto.LogDetail);
+                _daoImpl.PopulateDBParameterNoCase(commandParameters[paraIndex++], "LOG_DETAIL", ExceptionLogsDto.LogDetail != null && ExceptionLogsDto.LogDetail.Length > 65536 ? ExceptionLogsDto.LogDetail.Substring(0, 65536) : ExceptionLogsDto.LogDetail);
                 _daoImpl.PopulateIDbDataParameter(commandParameters[paraIndex++], "LOG_ID", ExceptionLogsDto.LogId);
                 _daoImpl.PopulateIDbDataParameter(commandParameters[paraIndex++], "LOG_SESSION_ID", ExceptionLogsDto.LogSessionId);
                 _daoImpl.PopulateIDbDataParameter(commandParameters[paraIndex++], "LOG_USERID", ExceptionLogsDto.LogUserid);
@@ -445,7 +445,7 @@ namespace GenDataLayer.Standard.Dao.Sql {
                 if (sortExpression != "" && !isSafeSortExpression(sortExpression)) {
                     sortExpression = "";
                 }
-                sortExpression = sortExpression != "" ? (" ORDER BY " + sortExpression + " " + sortingdirection) : "";
+                sortExpression = !String.IsNullOrEmpty(sortExpression) ? (" ORDER BY " + sortExpression + " " + sortingdirection) : "";
                 String sql = selectPart + whereConditionPart + sortExpression;
 
                 command = _daoImpl.CreateIDbCommand(con, sql);
