@@ -59,9 +59,9 @@ namespace GenDataLayer.Standard.Dao.Sql {
                         // calls add to the same list.
                         if (!result.ContainsKey(fieldLabel))
                             result.Add(fieldLabel, new List<object>());
-                        // DBNull becomes null. Lookup is by name, so if two columns share a name,
-                        // both add the value of the first such column.
-                        result[fieldLabel].Add(dr[fieldLabel] == DBNull.Value ? null : dr[fieldLabel]);
+                        // DBNull becomes null. Lookup is by position, so if two columns share a name,
+                        // each adds its own value.
+                        result[fieldLabel].Add(dr[index] == DBNull.Value ? null : dr[index]);
                     }
                 }
             } catch (Exception e) {
