@@ -149,8 +149,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 {
                     // Deposit-date branch. The {0} placeholder appears twice and is always filled
                     // by one string.Format call below, either with an office filter or a blank.
-                    // Both @FROM_DATE and @TO_DATE are always referenced here, so the command
-                    // needs both parameters even when a date is MinValue.
+                    // A date left at MinValue has its clause removed below, so only the dates
+                    // that are set are referenced.
                     sql = sql + "AND ( EXISTS(SELECT *"+
                         "                    FROM   "+ IftaSCHEMA_TRANS + ".MCS_IF_SUP S"+
                         "                    WHERE  I.INV_ID = S.INVOICE_NBR"+
@@ -179,10 +179,20 @@ namespace GenDataLayer.Standard.Dao.Sql
                         "                                               AND DEPOSIT_DT < @TO_DATE" +
                         "                                                AND DEP_ID > 0 {0}" +
                         "                                               )) ) )";
-                    // Counts FROM_DATE and TO_DATE for the deposit branch. The parameters are
-                    // added further down only when the dates are not MinValue, so the count and
-                    // the filled slots can differ.
+                    // Counts FROM_DATE and TO_DATE for the deposit branch. A date left at
+                    // MinValue has its clause removed and is not counted, matching the slots
+                    // filled further down.
                     parameterCount += 2;
+                    if (fromDate.Equals(DateTime.MinValue))
+                    {
+                        sql = sql.Replace("AND DEPOSIT_DT >= @FROM_DATE", "");
+                        parameterCount--;
+                    }
+                    if (toDate.Equals(DateTime.MinValue))
+                    {
+                        sql = sql.Replace("AND DEPOSIT_DT < @TO_DATE", "");
+                        parameterCount--;
+                    }
                 }
                 // Blank or "O" office means no office filter. officeID must not be null, because
                 // Trim is called on it.
@@ -349,7 +359,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 else
                 {
                     // The {0} placeholder receives the LOC_ID office filter or a blank through the
-                    // string.Format below, and @FROM_DATE and @TO_DATE are always referenced.
+                    // string.Format below; a date left at MinValue has its clause removed.
                     sql = sql + "  AND  EXISTS(SELECT TOP 1 *" +
                         "                          FROM  " + SCHEMA_TRANS + ".MV_CD_RECON" +
                         "                          WHERE  F.RECON_ID = RECON_ID" +
@@ -361,6 +371,16 @@ namespace GenDataLayer.Standard.Dao.Sql
                         "                                                AND DEP_ID > 0 {0}" +
                         "                                               ))  ";
                     parameterCount += 2;
+                    if (fromDate.Equals(DateTime.MinValue))
+                    {
+                        sql = sql.Replace("AND DEPOSIT_DT >= @FROM_DATE", "");
+                        parameterCount--;
+                    }
+                    if (toDate.Equals(DateTime.MinValue))
+                    {
+                        sql = sql.Replace("AND DEPOSIT_DT < @TO_DATE", "");
+                        parameterCount--;
+                    }
                 }
                 if (!officeID.Trim().Equals(string.Empty) && !officeID.Trim().Equals("O"))
                 {
