@@ -72,7 +72,7 @@ namespace GenDataLayer.Standard.Dao.Sql
           @"SELECT MAX(LETTER_ID) from " + SCHEMA + @".LETTER";
 
         private static string SQL_GET_MAX_LETTER_ID_WITH_TEMPLATE_ID =
-          @"SELECT MAX(LETTER_ID) from " + SCHEMA + @".LETTER WHERE TEMPLATE_ID=@TEMPLATE_ID";
+          @"Select * from " + SCHEMA + @".LETTER WHERE LETTER_ID = (SELECT MAX(LETTER_ID) from " + SCHEMA + @".LETTER WHERE TEMPLATE_ID=@TEMPLATE_ID)";
 
       /// <summary>
       /// MAX over no matching rows yields NULL, which the reading code turns into 0.
