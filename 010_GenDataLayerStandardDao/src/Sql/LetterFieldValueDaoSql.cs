@@ -49,7 +49,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             set CREATE_TS =@CREATE_TS,
                 LAST_UPD_TS =@LAST_UPD_TS,
                 LAST_UPD_USERID =@LAST_UPD_USERID,
-                VALUE =@VALUE
+                VALUE =@VALUE,
+                OFFICE_ID =@OFFICE_ID
             where FIELD_ID =@FIELD_ID
               and LETTER_ID =@LETTER_ID
 ";
