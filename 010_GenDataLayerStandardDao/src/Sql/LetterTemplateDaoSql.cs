@@ -900,8 +900,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             string sortExpression = SortDirection == SortDirection.Ascending ? "ASC" : "DESC";
             // SortExpression is pasted straight into the SQL text. Any character other than a
             // letter, digit, underscore, dot, comma or space makes the whole value fall back to
-            // TEMPLATE_ID. A null or empty value is left as it is.
-            if (!string.IsNullOrEmpty(SortExpression) && !SortExpression.All(c => char.IsLetterOrDigit(c) || c == '_' || c == '.' || c == ',' || c == ' '))
+            // TEMPLATE_ID. A null or empty value also falls back to TEMPLATE_ID.
+            if (string.IsNullOrEmpty(SortExpression) || !SortExpression.All(c => char.IsLetterOrDigit(c) || c == '_' || c == '.' || c == ',' || c == ' '))
             {
                 SortExpression = "TEMPLATE_ID";
             }
@@ -933,7 +933,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
 
                 // Unlike the other listings, the ORDER BY here uses the caller's sort column and
-                // direction. An empty SortExpression would leave "ORDER BY" with nothing after it.
+                // direction. An empty SortExpression has already been replaced by TEMPLATE_ID.
                 SQL_COUNT_LETTER_TEMPLATE_DTOS = SQL_COUNT_LETTER_TEMPLATE_DTOS + " ORDER BY " + SortExpression + " "+ sortExpression +" ";
 
                 dbConnection = _daoImpl.getDatabaseConnection();
