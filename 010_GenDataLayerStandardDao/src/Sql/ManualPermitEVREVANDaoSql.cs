@@ -76,7 +76,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                                                    "B.GL_CD,"+
                                                                                    @"A.*
                                                                             FROM   "+OOSCHEMA_TRANS+@".MCS_PERMIT_HANDWRITTEN_FEES A,
-                                                                                   "+ SCHEMA_CD + @".CD_GL_CODECD_GL_CODE_SRVC_TYPE B,
+                                                                                   "+ SCHEMA_CD + @".CD_GL_CODE_SRVC_TYPE B,
                                                                                    " + SCHEMA_CD + @".CD_GL_CODE C
                                                                             WHERE  A.FEE_TYPE = B.SRVC_FEE_TYPE
                                                                                    AND B.GL_CD = C.GL_CD
