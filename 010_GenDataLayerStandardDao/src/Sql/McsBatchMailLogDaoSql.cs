@@ -27,8 +27,9 @@ namespace GenDataLayer.Standard.Dao.Sql
              UID1,
              WORKSTATION_ID,
              ELEC_DEL_TYPE_IND)
-            values
-            (@ACCOUNT_NBR,
+            OUTPUT INSERTED.UID1
+            select
+             @ACCOUNT_NBR,
              @FL_EXP_CCYY,
              @FL_EXP_MM,
              @FL_NBR,
@@ -38,9 +39,9 @@ namespace GenDataLayer.Standard.Dao.Sql
              @OFFICE_ID,
              @RUN_DT,
              @SUP_NBR,
-             @UID1,
+             (SELECT ISNULL(MAX(UID1), 0) + 1 FROM " + SCHEMA_TRANS + @".MCS_BATCH_MAIL_LOG WITH (UPDLOCK, HOLDLOCK)),
              @WORKSTATION_ID,
-             @ELEC_DEL_TYPE_IND)";
+             @ELEC_DEL_TYPE_IND";
 
         private string GET_MAX_UID1 = "SELECT MAX(UID1) as MAXUID FROM " + SCHEMA_TRANS + ".MCS_BATCH_MAIL_LOG";
 
@@ -64,13 +65,12 @@ namespace GenDataLayer.Standard.Dao.Sql
 
             try
             {
-                // The next id is read on a separate connection, and nothing locks the table
-                // between that read and the insert. Two callers running at the same time can get
-                // the same UID1.
+                // The insert statement computes UID1 itself under a table lock, and the value it
+                // stored is copied back into the dto after it runs.
                 mcsBatchMailLogDto.Uid1 = getMcsBatchMailNextUID();
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, SQL_INSERT_MCS_BATCH_MAIL_LOG);
-                // Thirteen parameters, one for each column in the INSERT list, in the same order.
+                // Thirteen parameters in INSERT column order; the statement computes UID1 itself.
                 IDbDataParameter[] paramArray = _daoImpl.CreateIDbDataParameter(cmd, 13);
                 int iParam = 0;
 
@@ -88,7 +88,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(paramArray[iParam++], "WORKSTATION_ID", mcsBatchMailLogDto.WorkstationId);
                 _daoImpl.PopulateIDbDataParameter(paramArray[iParam++], "ELEC_DEL_TYPE_IND", mcsBatchMailLogDto.ElecDelTypeInd);
                 _daoImpl.AddRange(cmd, paramArray);
-                cmd.ExecuteNonQuery();
+                mcsBatchMailLogDto.Uid1 = Convert.ToInt32(cmd.ExecuteScalar());
             }
             catch (DbException dex)
             {
