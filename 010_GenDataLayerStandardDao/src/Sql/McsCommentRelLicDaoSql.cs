@@ -219,7 +219,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, SQL_UPDATE_MCS_COMMENT_REL_LIC);
-                IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, 17);
+                IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, 13);
 
                 int loopCtr = 0;
                 _daoImpl.PopulateIDbDataParameter(parameter[loopCtr++], "COMMENT_NBR", mcsCommentRelLicDto.CommentNbr);
