@@ -104,8 +104,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                        AND SUP_NBR = @SUP_NBR";
 
         /// <summary>
-        /// Rows are matched on account, fee type, filing expiry year, filing number and supplement
-        /// number. Every row sharing those five values receives the same new values. ADM_FEE_TYPE
+        /// Rows are matched on account, fee type, filing expiry year, filing number, supplement
+        /// number and UID, so one record receives the new values. ADM_FEE_TYPE
         /// and the key columns are never changed by this statement.
         /// </summary>
         private static string SQL_UPDATE_MCS_DENIAL_FEE_DETAIL = "Update " + BasicDao.SCHEMA_TRANS + @".MCS_DENIAL_FEE_DETAIL
@@ -138,6 +138,7 @@ namespace GenDataLayer.Standard.Dao.Sql
               and FL_EXP_CCYY = @FL_EXP_CCYY
               and FL_NBR = @FL_NBR
               and SUP_NBR = @SUP_NBR
+              and UID = @UID
 ";
         /// <summary>
         /// Delete needs all six key values including UID, so it removes one detail record rather
@@ -420,8 +421,8 @@ namespace GenDataLayer.Standard.Dao.Sql
         }
 
         /// <summary>
-        /// Overwrites the non-key columns of every row matching the DTO's account, fee type, filing
-        /// and supplement. CREATE_TS and CREATE_USERID are also rewritten from the DTO, so the
+        /// Overwrites the non-key columns of the row matching the DTO's account, fee type, filing,
+        /// supplement and UID. CREATE_TS and CREATE_USERID are also rewritten from the DTO, so the
         /// caller must carry the original values to preserve them.
         /// </summary>
         public void updateMcsDenialFeeDetailDto(McsDenialFeeDetailDto mcsDenialFeeDetailDto)
@@ -599,8 +600,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             paras.Add("flExpCcyy", flExpCcyy);
             paras.Add("flNbr", flNbr);
             paras.Add("supNbr", supNbr);
-            // The result defaults to 0 only if execution is never reached. Once ExecuteScalar
-            // runs, its converted result replaces this value.
+            // The result stays 0 if execution is never reached or no rows exist. Otherwise
+            // the converted ExecuteScalar result replaces this value.
             short retVal = 0;
 
 
@@ -620,7 +621,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.AddRange(stmt, para);
                 // ExecuteScalar reads the first column of the first row, so no reader is opened.
                 // The reader variable below stays null and its Close is skipped.
-                retVal = Convert.ToInt16(stmt.ExecuteScalar());
+                object maxUid = stmt.ExecuteScalar();
+                if (maxUid != null && maxUid != DBNull.Value) retVal = Convert.ToInt16(maxUid);
             }
             catch (Exception e)
             {
