@@ -426,6 +426,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (stmt != null)
+                    stmt.Dispose();
                 if (conn != null && conn.State != ConnectionState.Closed)
                     conn.Close();
             }
@@ -449,6 +451,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             htData.Add("applicationNbr", applicationNbr);
             htData.Add("legalName", legalName);
             htData.Add("dbaName", dbaName);
+            IDbCommand pagedStmt = null;
 
             try
             {
@@ -527,8 +530,9 @@ namespace GenDataLayer.Standard.Dao.Sql
                 {
                     totalCount = _daoImpl.givePagedCount(conn, param, query);
                 }
-                da.SelectCommand = this._daoImpl.givePaged(conn, param, query, currentindex, count,
+                pagedStmt = this._daoImpl.givePaged(conn, param, query, currentindex, count,
                                                             fieldToSort, sort, totalCount);
+                da.SelectCommand = pagedStmt;
                 da.Fill(ds);
             }
             catch (Exception e)
@@ -541,6 +545,10 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (pagedStmt != null)
+                    pagedStmt.Dispose();
+                if (stmt != null)
+                    stmt.Dispose();
                 if (conn != null && conn.State != ConnectionState.Closed)
                     conn.Close();
             }
