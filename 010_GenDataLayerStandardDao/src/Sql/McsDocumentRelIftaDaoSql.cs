@@ -268,7 +268,7 @@ WHERE DOC_NBR = @DOC_NBR";
 				int i = 0;
 				this._daoImpl.PopulateIDbDataParameter(parms[i++], "DOC_NBR", DocumentNbr);
 				this._daoImpl.AddRange(stmt, parms);
-				IDataReader reader = stmt.ExecuteReader();
+				using (IDataReader reader = stmt.ExecuteReader())
 				// Only the first row is read. The method returns null when no link exists for the
 				// document number.
 				if(reader.Read())
@@ -355,7 +355,7 @@ WHERE DOC_NBR = @DOC_NBR";
 				}
 
 				this._daoImpl.AddRange(stmt, parms);
-				IDataReader reader = stmt.ExecuteReader();
+				using (IDataReader reader = stmt.ExecuteReader())
 				// Every matching row is mapped. When nothing matches, an empty list is returned,
 				// never null.
 				while(reader.Read())
@@ -511,15 +511,15 @@ WHERE DOC_NBR = @DOC_NBR";
                 // in the same order as those conditions.
                 IDbDataParameter[] parms = this._daoImpl.CreateIDbDataParameter(stmt, paramCount);
                 int i = 0;
-                if (can > 0)
+                if (can != -1)
                 {
                     this._daoImpl.PopulateIDbDataParameter(parms[i++], "CAN", can);
                 }
-                if (fleetNo > 0)
+                if (fleetNo != -1)
                 {
                     this._daoImpl.PopulateIDbDataParameter(parms[i++], "FL_NBR", fleetNo);
                 }
-                if (flExpCcyy > 0)
+                if (flExpCcyy != -1)
                 {
                     this._daoImpl.PopulateIDbDataParameter(parms[i++], "FL_EXP_CCYY", flExpCcyy);
                 }
