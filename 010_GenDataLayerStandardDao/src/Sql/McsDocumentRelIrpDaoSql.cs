@@ -553,6 +553,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 				}
 				// givePaged returns a new command that replaces the one created above. The sort
 				// expression and direction are passed again because paging needs its own ordering.
+				dbCommand.Dispose();
 				dbCommand=_daoImpl.givePaged(connection,parameters,SQL_GET_MCS_DOCUMENT_REL_IRP_DTOS_FOR_DOCUMENT_TRACKING_PAGED
 												,pageNbr,pageSize,SortExpression,sortDirection,totalCount);
 				dr=dbCommand.ExecuteReader();
