@@ -441,13 +441,13 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
                 else
                 {
-                    // Without a user, count is set to the total instead of being incremented,
-                    // because the base is then either the two date slots or the three slots of the
+                    // Without a user, each filter also adds one slot to the base, which is then
+                    // either the two date slots or the three slots of the
                     // combined branch.
                     if (!StringUtil.equalsIgnoreCase(locId, "ALL") )
                     {
                         sql += " AND OFFICE_ID=@OFFICE_ID";
-                        count = 3;
+                        count++;
                     }
 
                     if (!StringUtil.equalsIgnoreCase(appType, "ALL") )
@@ -460,7 +460,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                         else
                         {
                             sql += " AND APPLICATION_TYPE=@APPLICATION_TYPE";
-                            count = 3;
+                            count++;
                         }
                     }
                 }
