@@ -945,7 +945,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
             /// If Application type is tax return, then 
             /// one more column should be selected from TAX_RETURN table
-            if (appType.Equals("F"))
+            if ("F".Equals(appType))
             {
                 selectPart = SQL_SEARCH_WEB_INFORMATION_IFTA;
             }
@@ -1198,7 +1198,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
             /// If Application type is tax return, then 
             /// one more column should be selected from TAX_RETURN table
-            if (appType.Equals("F"))
+            if (string.Equals(appType, "F", StringComparison.OrdinalIgnoreCase))
             {
                 selectPart = SQL_SEARCH_WEB_INFORMATION_IFTA;
             }
@@ -1211,7 +1211,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 int assignCtr = 0;
                 // App type is both the query choice above and a filter here; it is sent
-                // upper-cased, while the "F" test above is case-sensitive.
+                // upper-cased, and the "F" test above ignores case.
                 if (StringUtil.isNotBlank(appType))
                 {
                     selectPart = ConcateSqlQueryUtil.concateSqlQuery(selectPart, " WEB.APP_TYPE_IND = @APP_TYPE_IND_IN ");
@@ -1272,7 +1272,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // type "F", REG_NAME otherwise.
                 if (StringUtil.isNotBlank(legalName))
                 {
-                    if (appType.Equals("F"))
+                    if (string.Equals(appType, "F", StringComparison.OrdinalIgnoreCase))
                     {
                         selectPart = ConcateSqlQueryUtil.concateSqlQuery(selectPart, " FL.REGISTRANT_NAME LIKE @REGISTRANT_NAME_IN");
                         assignCtr++;
