@@ -108,7 +108,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     ix++;
                 }
 
-                sqlCmd = sqlCmd + strWhereClause;
+                sqlCmd = sqlCmd + (strWhereClause == "" ? " WHERE 1 = 1 " : strWhereClause);
 
                 // Ready (RDY) and IST rows are always excluded, whichever optional filters were
                 // applied before.
