@@ -146,6 +146,10 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (rs != null)
+                    rs.Close();
+                if (cmd != null)
+                    cmd.Dispose();
                 if (connection != null)
                     connection.Close();
             }
@@ -308,7 +312,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
 
                 // How the status and application type filter is joined depends on whether any
-                // condition was built: with both dates empty and type and user both ALL, no
+                // condition was built: with both dates empty, type ALL and user ALL or blank, no
                 // condition exists, so it must start with WHERE; in the other cases it is joined
                 // with AND.
                 if (StringUtil.equalsIgnoreCaseAnd("", new string[] { fromDt, toDt }))
@@ -317,7 +321,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     {
                         // This is the only case on the typed path with no condition at all,
                         // because both the type and the user filters were skipped.
-                        if (StringUtil.equalsIgnoreCase("ALL", invType) && StringUtil.equalsIgnoreCase("ALL", user))
+                        if (StringUtil.equalsIgnoreCase("ALL", invType) && (StringUtil.equalsIgnoreCase("ALL", user) || !StringUtil.isNotBlank(user)))
                             finalQuery = SQL_GET_INVENTORY_LIST_FOR_ISSUED_INV + condition + " WHERE A.PROD_STATUS_IND ='RDY' AND APP_TYPE='PRMT'" + "ORDER BY RIGHT('000000000000'+ CONVERT(VARCHAR(50), A.PROD_CNTL_NBR),10) , A.PROD_STATUS_IND ,A.LAST_UPD_TS";
                         else
                         {
@@ -327,8 +331,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                     else
                     {
                         // With the type blank, only the user filter could have added a condition,
-                        // so a user of ALL leaves the query without a WHERE clause.
-                        if (StringUtil.equalsIgnoreCase("ALL", user))
+                        // so a user of ALL or blank leaves the query without a WHERE clause.
+                        if (StringUtil.equalsIgnoreCase("ALL", user) || !StringUtil.isNotBlank(user))
                         {
                             finalQuery = SQL_GET_INVENTORY_LIST_FOR_ISSUED_INV + condition + " WHERE A.PROD_STATUS_IND ='RDY' AND APP_TYPE='PRMT'" + "ORDER BY RIGHT('000000000000'+ CONVERT(VARCHAR(50), A.PROD_CNTL_NBR),10) , A.PROD_STATUS_IND ,A.LAST_UPD_TS";
                         }
