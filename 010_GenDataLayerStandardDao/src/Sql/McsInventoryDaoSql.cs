@@ -11,8 +11,8 @@ namespace GenDataLayer.Standard.Dao.Sql
     public partial class McsInventoryDaoSql : BasicDao, McsInventoryDao
     {
         /// <summary>
-        /// Holds the count query that hasInventory rebuilds from scratch on every call. It is
-        /// static, so all instances share one value.
+        /// Shared count query text. hasInventory builds its own copy in a local variable on every
+        /// call. It is static, so all instances share one value.
         /// </summary>
         private static string SQL_GET_COUNT_MCS_INVENTORY_PERFORMANCE;
 
@@ -314,7 +314,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDataReader dataReader = null;
             // The query text is reset and rebuilt on every call. Each branch below appends
             // different clauses.
-            SQL_GET_COUNT_MCS_INVENTORY_PERFORMANCE = "";
+            string SQL_GET_COUNT_MCS_INVENTORY_PERFORMANCE = "";
             SQL_GET_COUNT_MCS_INVENTORY_PERFORMANCE += "SELECT COUNT(*) as TOTAL\r\n            FROM   " + SCHEMA_TRANS + ".MCS_INVENTORY";
             try
             {
