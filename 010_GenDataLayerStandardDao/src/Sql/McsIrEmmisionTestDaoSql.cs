@@ -802,7 +802,8 @@ LAST_UPD_TS =@LAST_UPD_TS
             }
             finally
             {
-                // Only the connection is closed here; the command is not disposed.
+                // The command is disposed before the connection is closed.
+                if (stmt != null) stmt.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Exiting of EntClientDaoSql.getMaxControlUID() ");
@@ -839,6 +840,7 @@ LAST_UPD_TS =@LAST_UPD_TS
             }
             finally
             {
+                if (stmt != null) stmt.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Exiting of EntClientDaoSql.getMaxUID() ");
@@ -878,6 +880,7 @@ LAST_UPD_TS =@LAST_UPD_TS
             }
             finally
             {
+                if (stmt != null) stmt.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Exiting of EntClientDaoSql.getMaxSequenceNo() ");
@@ -929,7 +932,9 @@ LAST_UPD_TS =@LAST_UPD_TS
             }
             finally
             {
-                // Only the connection is closed; the reader and the command are not closed here.
+                // The reader is closed and the command disposed before the connection is closed.
+                if (reader != null) reader.Close();
+                if (stmt != null) stmt.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Exiting of EntClientDaoSql.getMaxControlUID() ");
