@@ -113,7 +113,7 @@ COMMENT_NBR=@COMMENT_NBR
 		/// those tables is left out of the report. The sort groups rows by USDOT number, then by
 		/// account and fleet, with VIN_ID last.
 		/// </summary>
-		private static string SQL_FETCH_PRISM_SUSP_FOR_DENIAL_REPORT = @"SELECT PSV.*, R.USDOT_NBR, R.TIN
+		private static string SQL_FETCH_PRISM_SUSP_FOR_DENIAL_REPORT = @"SELECT PSV.*, R.USDOT_NBR AS REG_USDOT_NBR, R.TIN AS REG_TIN
                                 FROM   "+SCHEMA_TRANS + @".MCS_IR_PRISM_SUSP_VEH PSV,
                                        " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP VS,
                                        " + SCHEMA_TRANS + @".MCS_IR_VEH V,
@@ -671,11 +671,11 @@ COMMENT_NBR=@COMMENT_NBR
 				while (dataReader.Read())
 				{
 					mcsIrPrismSuspVehDto = rsToDto(dataReader);
-					// The query returns USDOT_NBR and TIN from both PSV.* and R. These two lines
-					// read them by name again after rsToDto, so the report values come from this
-					// second read.
-					mcsIrPrismSuspVehDto.UsdotNo = _daoImpl.getIntValue(dataReader, "USDOT_NBR");
-					mcsIrPrismSuspVehDto.Tin = _daoImpl.getIntValue(dataReader, "TIN");
+					// The query returns USDOT_NBR and TIN from PSV.* and, under aliases, from R.
+					// These two lines read the aliased values after rsToDto, so the report values
+					// come from this second read.
+					mcsIrPrismSuspVehDto.UsdotNo = _daoImpl.getIntValue(dataReader, "REG_USDOT_NBR");
+					mcsIrPrismSuspVehDto.Tin = _daoImpl.getIntValue(dataReader, "REG_TIN");
 					result.Add(mcsIrPrismSuspVehDto);
 				}
 			}
@@ -742,7 +742,7 @@ COMMENT_NBR=@COMMENT_NBR
 				}
 				// Both pending ('PND') and 'PRC' rows count as open here.
 				// GetDataForPrismSuspension takes only 'PND'.
-				whereClause = whereClause + "AND PROC_STATUS  IN('PND','PRC')";
+				whereClause = whereClause.Length == 0 ? " WHERE PROC_STATUS  IN('PND','PRC')" : whereClause + "AND PROC_STATUS  IN('PND','PRC')";
 				sqlCommandText = SQL_FETCH_PRISM_SUSP_FOR_MT_DATA_CHECK + whereClause;
 				
 				databaseConnection = _daoImpl.getDatabaseConnection();
