@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Threading;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Interface;
@@ -148,6 +149,8 @@ AND sb.STATUS='" + Constants.RemanufacturalStatusInd.PENDING + "' AND sb.SENT_IN
                 SENT_IN_BATCH = @SENT_IN_BATCH,
                 STATUS = @STATUS WHERE ACCOUNT_NBR=@ACCOUNT_NBR AND VEH_ID=@VEH_ID AND SEQ_NBR=@SEQ_NBR AND UID= @UID";
 
+        private static readonly object insertLock = new object();
+
         /// <summary>
         ///         Method that inserts a McsIrRemanufacturedPlateDto object.
         ///         <param name="mcsIrRemanufacturedPlateDto">The McsIrRemanufacturedPlateDto value.</param>
@@ -158,12 +161,14 @@ AND sb.STATUS='" + Constants.RemanufacturalStatusInd.PENDING + "' AND sb.SENT_IN
             IDbConnection dbConn = null;
             IDbCommand cStmt = null;
             IDataReader rs = null;
+            bool lockTaken = false;
             try
             {
                 // A zero UID means the caller wants one assigned: the next id is taken as
-                // MAX(UID)+1 on a separate connection before the insert. Two inserts running at
-                // once can read the same maximum, so the second may collide on UID. A non-zero UID
+                // MAX(UID)+1 on a separate connection before the insert. Inserts through this
+                // class are serialized, so two in this process do not read the same maximum. A non-zero UID
                 // is inserted as given.
+                Monitor.Enter(insertLock, ref lockTaken);
                 if(mcsIrRemanufacturedPlateDto.Uid.Equals(0)) mcsIrRemanufacturedPlateDto.Uid = getMaxId();
                 dbConn = _daoImpl.getDatabaseConnection();
                 cStmt = _daoImpl.CreateIDbCommand(dbConn, McsIrRemanufacturedPlateDaoSql.SQL_INSERT_MCS_IR_REMANUFACTURED_PLATE);       
@@ -210,6 +215,7 @@ AND sb.STATUS='" + Constants.RemanufacturalStatusInd.PENDING + "' AND sb.SENT_IN
                 // is left undisposed.
                 if (rs != null) rs.Close();
                 if (dbConn != null) dbConn.Close();
+                if (lockTaken) Monitor.Exit(insertLock);
             }
             logger.debug("Exiting McsIrRemanufacturedPlateDaoSql.insertMcsIrRemanufacturedPlateDto()");            
         }
