@@ -428,7 +428,7 @@ namespace GenDataLayer.Standard.Dao.Sql {
             try
             {
                 string sqlQuery = GET_DTO_LIST;
-                string sqlWhere = "";
+                string sqlWhere = " AND 1=1";
                 int length = 0;
 
                 // The first filter is written with its own leading AND because GET_DTO_LIST
@@ -670,10 +670,10 @@ namespace GenDataLayer.Standard.Dao.Sql {
                 {
                     sortExpression = "SUP_STAT_IND ";
                 }
-                // The WHERE keyword ends GET_GRID_FOR_PENDING, so strField must never be empty. If
-                // every filter is off, the statement ends in "WHERE ORDER BY" and fails.
+                // The WHERE keyword ends GET_GRID_FOR_PENDING, so an empty strField is replaced
+                // by an always-true condition when every filter is off.
                 // ConcateSqlQueryUtil is relied on to join the fragments with AND.
-                string sqlQuery = sqlQry + strField + " ORDER BY " + sortExpression + " " + sortDirection;
+                string sqlQuery = sqlQry + (strField == "" ? "1=1" : strField) + " ORDER BY " + sortExpression + " " + sortDirection;
 
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn,sqlQuery);
