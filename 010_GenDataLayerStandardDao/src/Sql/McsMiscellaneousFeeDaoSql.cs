@@ -73,6 +73,9 @@ namespace GenDataLayer.Standard.Dao.Sql
                 if (reader != null)
                     reader.Close();
 
+                if (cmd != null)
+                    cmd.Dispose();
+
                 if (conn != null)
                     conn.Close();
             }
@@ -274,6 +277,9 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 if (reader != null)
                     reader.Close();
+
+                if (cmd != null)
+                    cmd.Dispose();
 
                 if (conn != null)
                     conn.Close();
