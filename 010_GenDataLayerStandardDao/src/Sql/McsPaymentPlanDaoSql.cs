@@ -215,7 +215,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                                                                             FROM   " + SCHEMA_TRANS + @".MCS_IR_PAYMENT_PLAN
                                                                             WHERE  PLAN_NBR != 1
                                                                                    AND PAY_PLAN_STATUS !='P'
-                                                                                   AND PAY_DUE_DT BETWEEN @DATE1 AND @DATE2 ";
+                                                                                   AND PAY_DUE_DT >= @DATE1 AND PAY_DUE_DT < @DATE2 ";
 
         /// <summary>
         /// Returns only status 'I' installments earlier in the plan than the given number, that is,
@@ -965,10 +965,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 IDbDataParameter[] parameters = this._daoImpl.CreateIDbDataParameter(myCmd, 2);
                 int paraIndex = 0;
 
-                // BETWEEN is inclusive at both ends, so DATE1 = RunDate and DATE2 = RunDate + 1
-                // day take due dates from RunDate up to and including midnight of the next day. A
-                // row due at exactly that next midnight is taken on this run and again on the next
-                // day's run.
+                // The lower bound is inclusive and the upper bound exclusive, so DATE1 = RunDate
+                // and DATE2 = RunDate + 1 day take due dates from RunDate up to but not including
+                // midnight of the next day. A row due at exactly that next midnight is taken only
+                // on the next day's run.
                 _daoImpl.PopulateIDbDataParameter(parameters[paraIndex++], "DATE1", RunDate);
                 _daoImpl.PopulateIDbDataParameter(parameters[paraIndex++], "DATE2", RunDate.AddDays(1));
 
