@@ -298,11 +298,11 @@ namespace GenDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(parameters[count2++], "REFUND_STATUS_DT_FROM_IN", StatusDateFrom);
                     _daoImpl.PopulateIDbDataParameter(parameters[count2++], "REFUND_STATUS_DT_TO_IN", StatusDateTo);
                 }
-                if (RefundAmt > 0.0M)
+                if (RefundAmt != 0.0M)
                 {
                     _daoImpl.PopulateIDbDataParameter(parameters[count2++], "REFUND_M_IN", RefundAmt);
                 }
-                if (RefundAmtUsd > 0.0M)
+                if (RefundAmtUsd != 0.0M)
                 {
                     _daoImpl.PopulateIDbDataParameter(parameters[count2++], "REFUND_M_USD", RefundAmtUsd);
                 }
