@@ -162,11 +162,11 @@ namespace GenDataLayer.Standard.Dao.Sql
              {
 				_daoImpl.PopulateIDbDataParameter(parms[i++], "SUP_NBR", suppNbr);
              }
-            if(Utility.Standard.Util.StringUtil.isNotBlank(refundstatus))
+            if(refundstatus!=null&&!refundstatus.Equals(""))
 			{
 				_daoImpl.PopulateIDbDataParameter(parms[i++], "REFUND_STATUS_IND", refundstatus);
             }
-            if(Utility.Standard.Util.StringUtil.isNotBlank(unitno))
+            if(unitno!=null&&!unitno.Equals(""))
 			{
 				_daoImpl.PopulateIDbDataParameter(parms[i++], "UNIT_NBR",unitno);
             }
