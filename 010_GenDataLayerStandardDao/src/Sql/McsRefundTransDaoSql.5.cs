@@ -242,10 +242,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
                 if (runDate != DateTime.MinValue)
                 {
-                    // This query compares with "<=" against runDate plus one day. Besides the
-                    // whole of runDate, it also matches a row stamped exactly at midnight of the
+                    // This query compares with "<" against runDate plus one day, so it matches
+                    // the whole of runDate but not a row stamped exactly at midnight of the
                     // following day.
-                    sql += " AND REFUND_STATUS_DT <=@ToDate";
+                    sql += " AND REFUND_STATUS_DT <@ToDate";
                     noOfParams += 1;
                 }
 
