@@ -327,6 +327,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             // Refund status and type are always bound. Each active filter, including CaseNbr, adds
             // one.
             int localcount = 2;
+            string baseDetailSql = GET_REFUND_APPROVAL_DETAIL;
+            IDbCommand pagedCmd = null;
 
             try
             {
@@ -336,8 +338,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
                 else if (StringUtil.equalsIgnoreCase(RefundType, "E"))
                 {
-                    // GET_REFUND_APPROVAL_DETAIL is an instance field, so the query text chosen
-                    // here stays on this object after the call returns.
+                    // GET_REFUND_APPROVAL_DETAIL is an instance field; its earlier value is put
+                    // back when the call returns.
                     GET_REFUND_APPROVAL_DETAIL = "";
                     GET_REFUND_APPROVAL_DETAIL = GET_PREPAYMENT_REFUND_APPROVAL;
                 }
@@ -474,8 +476,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 }
                 // Fetches only the rows of the page that starts at currentIndex and holds up to
                 // count rows, sorted by the cleaned expression.
-                rs = _daoImpl.givePaged(conn, paras, strsql1, currentIndex, count, SortExpression, sortType, totalcount)
-                    .ExecuteReader();
+                pagedCmd = _daoImpl.givePaged(conn, paras, strsql1, currentIndex, count, SortExpression, sortType, totalcount);
+                rs = pagedCmd.ExecuteReader();
 
 
                 while (rs.Read())
@@ -510,8 +512,11 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 // Close the reader before the connection, because the paged reader depends on that
                 // connection.
+                GET_REFUND_APPROVAL_DETAIL = baseDetailSql;
                 if (rs != null)
                     rs.Close();
+                if (pagedCmd != null)
+                    pagedCmd.Dispose();
                 if (conn != null)
                     conn.Close();
                 if (cmd != null)
