@@ -302,7 +302,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 mvAppRoleDto.OvrAllowedF = _daoImpl.getStringValue(dr, "OVER_ALLOWED_F");
                 mvAppRoleDto.RoleId = _daoImpl.getIntValue(dr, "ROLE_ID");
                 mvAppRoleDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
-                mvAppRoleDto.WorkstationId = _daoImpl.getStringValue(dr, "OFFICE_ID");
+                mvAppRoleDto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
             }
             return mvAppRoleDto;
         }
@@ -325,7 +325,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 mvAppRoleDto.OvrAllowedF = _daoImpl.getStringValue(dr, "OVER_ALLOWED_F");
                 mvAppRoleDto.RoleId = _daoImpl.getIntValue(dr, "ROLE_ID");
                 mvAppRoleDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
-                mvAppRoleDto.WorkstationId = _daoImpl.getStringValue(dr, "OFFICE_ID");
+                mvAppRoleDto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
             }
             return mvAppRoleDto;
         }
