@@ -833,8 +833,10 @@ namespace  GenDataLayer.Standard.Dao.Sql
             IDataReader results = null;
 
             var mvCartSrvcFeeDtos = new List<MvCartSrvcFeeDto>();
-            // An empty array produces "in()", which SQL Server rejects. That error then surfaces
-            // as an Exception from the catch below.
+            // An empty array would produce "in()", which SQL Server rejects, so it returns an
+            // empty list without querying.
+            if (cartIds.Length == 0)
+                return mvCartSrvcFeeDtos;
             string sqlString = SQL_GET_MV_CART_SRVC_FEE_BY_CART_IDS + StringUtil.getCommaSeparatedStringFromArray(cartIds) + ")";
             try
             {
