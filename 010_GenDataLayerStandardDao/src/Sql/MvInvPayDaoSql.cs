@@ -854,11 +854,14 @@ namespace GenDataLayer.Standard.Dao.Sql {
             }
             finally
             {
-                // The command is never disposed in this method; only the reader and the connection
-                // are closed.
+                // The reader is closed and the command disposed before the connection is closed.
                 if (dr != null)
                 {
                     dr.Close();
+                }
+                if (cmd != null)
+                {
+                    cmd.Dispose();
                 }
                 if (conn != null)
                 {
