@@ -509,6 +509,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (rs != null) rs.Close();
                 if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
