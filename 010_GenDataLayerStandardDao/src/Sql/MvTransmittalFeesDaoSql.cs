@@ -83,7 +83,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// All four conditions must hold: the jurisdiction and the amount match exactly, and the
         /// record's start-to-end span lies inside the requested range.
         /// </summary>
-        private String GET_MV_TRANSMITTAL_FEES_DTO_BY_DATE_JUR = "SELECT * FROM " + SCHEMA_TRANS + ".MV_TRANSMITTAL_FEES WHERE JUR = @JUR_IN AND TRANSMITTAL_START_DATE >= @FROM_DATE AND TRANSMITTAL_END_DATE <= @TO_DATE AND AMOUNT_DUE = @AMOUNT_DUE_IN";
+        private String GET_MV_TRANSMITTAL_FEES_DTO_BY_DATE_JUR = "SELECT * FROM " + SCHEMA_TRANS + ".MV_TRANSMITTAL_FEES WHERE JUR = @JUR_IN AND TRANSMITTAL_START_DATE >= @FROM_DATE AND TRANSMITTAL_END_DATE < @TO_DATE AND AMOUNT_DUE = @AMOUNT_DUE_IN";
 
         public MvTransmittalFeesDaoSql(IDao daoImpl)
         {
@@ -387,8 +387,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(idbDataParameter[1], "FROM_DATE", fromDate);
                 // The end bound is pushed one day forward so a record whose end date falls
                 // anywhere on the given day still matches; for toDate 2024-03-31,
-                // TRANSMITTAL_END_DATE up to 2024-04-01 00:00 passes the <= test, midnight of the
-                // next day included.
+                // TRANSMITTAL_END_DATE before 2024-04-01 00:00 passes the < test, midnight of the
+                // next day excluded.
                 _daoImpl.PopulateIDbDataParameter(idbDataParameter[2], "TO_DATE", toDate.AddDays(1));
                 _daoImpl.PopulateIDbDataParameter(idbDataParameter[3], "AMOUNT_DUE_IN", amountDue);
                 _daoImpl.AddRange(command, idbDataParameter);
