@@ -379,9 +379,8 @@ namespace GenDataLayer.Standard.Dao.Sql {
 				}
 
 				if (StringUtil.isNotBlank(locid)) {
-					// This filter uses the bare LOC_ID name, while the paged search qualifies it
-					// as L.LOC_ID.
-					sql += " AND  LOC_ID =@LOC_ID";
+					// This filter is qualified with L., the same as in the paged search.
+					sql += " AND  L.LOC_ID =@LOC_ID";
 					size = size + 1;
 				}
 
@@ -1122,7 +1121,7 @@ namespace GenDataLayer.Standard.Dao.Sql {
 		/// assignment, and the service account ids from UtilSettings are always excluded. LOC_ID is
 		/// returned as "id - name".
 		/// </summary>
-		private static string SQL_GET_USER_LIST = "Select M.*,CR.ROLE_DESC,(L.LOC_ID+' - '+L.LOC_NAME) as 'LOC_ID' from "
+		private static string SQL_GET_USER_LIST = "Select M.*,CR.ROLE_NAME,CR.ROLE_DESC,(L.LOC_ID+' - '+L.LOC_NAME) as 'LOC_ID' from "
 			+ SCHEMA_CD + ".MV_USER M," + SCHEMA_CD + ".MV_USER_ROLE R," + SCHEMA_CD + ".MV_ROLE CR," + SCHEMA_CD + ".CD_LOCATION L"
 			+ " where  R.ROLE_ID=CR.ROLE_ID and R.USER_ID = M.USER_ID and R.LOC_ID = L.LOC_ID and M.USER_ID not in ('"
 			+ UtilSettings.WebUserId + "','" + UtilSettings.KIOSKUserId + "','" + UtilSettings.webUserIDIRP + "','" + UtilSettings.webUserIDOO + "')";
