@@ -60,9 +60,10 @@ namespace GenDataLayer.Standard.Dao.Sql
              USER_SECRET_ANSWER,
              USER_SECRET_QUESTION,
              WORKSTATION_ID,
-             OFFICE_ID)
+             OFFICE_ID,
+             CREATE_USERID)
             values
-            (@CREATE_TS,@LAST_UPD_TS,@LAST_UPD_USERID,@PASSWORD_EFF_TS,@PASSWORD_EXP_DT,@PASSWORD_RESET_REQ_F,@USER_ID,@USER_PASSWORD,@USER_SECRET_ANSWER,@USER_SECRET_QUESTION,@WORKSTATION_ID,@OFFICE_ID)";
+            (@CREATE_TS,@LAST_UPD_TS,@LAST_UPD_USERID,@PASSWORD_EFF_TS,@PASSWORD_EXP_DT,@PASSWORD_RESET_REQ_F,@USER_ID,@USER_PASSWORD,@USER_SECRET_ANSWER,@USER_SECRET_QUESTION,@WORKSTATION_ID,@OFFICE_ID,@CREATE_USERID)";
 
         private static String SQL_DELETE_MV_USER_SECURITY = @"Delete from " + SCHEMA_CD + @".MV_USER_SECURITY
             where PASSWORD_EFF_TS =@PASSWORD_EFF_TS
@@ -126,7 +127,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "PASSWORD_EXP_DT", mvUserSecurityDto.PasswordExpDt);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "PASSWORD_RESET_REQ_F", mvUserSecurityDto.PasswordResetReqF);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "USER_ID", mvUserSecurityDto.UserId);
-                if (StringUtil.equalsIgnoreCase(irpSettings.PasswordEncryptionPhase, "Y") && !Constants.UtilSettings.IdentityServerEnabled)
+                if (StringUtil.equalsIgnoreCase(irpSettings.PasswordEncryptionPhase, "Y"))
                 {
                     if (passwordauth == "T")
                     {
@@ -300,9 +301,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "LAST_UPD_USERID", mvUserSecurityDto.LastUpdUserid);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "PASSWORD_EXP_DT", mvUserSecurityDto.PasswordExpDt);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "PASSWORD_RESET_REQ_F", mvUserSecurityDto.PasswordResetReqF);
-                _daoImpl.PopulateDBParameterNoCase(dpArray[index++], "USER_PASSWORD", mvUserSecurityDto.UserPassword);
-                _daoImpl.PopulateIDbDataParameter(dpArray[index++], "USER_SECRET_ANSWER", mvUserSecurityDto.UserSecretAnswer);
-                _daoImpl.PopulateDBParameterNoCase(dpArray[index++], "USER_SECRET_QUESTION", mvUserSecurityDto.UserSecretQuestion);
+                bool encryptPhase = StringUtil.equalsIgnoreCase(irpSettings.PasswordEncryptionPhase, "Y");
+                _daoImpl.PopulateDBParameterNoCase(dpArray[index++], "USER_PASSWORD", encryptPhase ? appUtil.getPasswordEncrypted(mvUserSecurityDto.UserPassword, mvUserSecurityDto.LastUpdTs, irpSettings.EnvironmentVariableForUserCredentials) : mvUserSecurityDto.UserPassword);
+                _daoImpl.PopulateIDbDataParameter(dpArray[index++], "USER_SECRET_ANSWER", (encryptPhase && mvUserSecurityDto.UserSecretAnswer != null) ? appUtil.getPasswordEncrypted(mvUserSecurityDto.UserSecretAnswer, mvUserSecurityDto.LastUpdTs, irpSettings.EnvironmentVariableForUserCredentials) : mvUserSecurityDto.UserSecretAnswer);
+                _daoImpl.PopulateDBParameterNoCase(dpArray[index++], "USER_SECRET_QUESTION", (encryptPhase && mvUserSecurityDto.UserSecretQuestion != null) ? appUtil.getPasswordEncrypted(mvUserSecurityDto.UserSecretQuestion, mvUserSecurityDto.LastUpdTs, irpSettings.EnvironmentVariableForUserCredentials) : mvUserSecurityDto.UserSecretQuestion);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "WORKSTATION_ID", mvUserSecurityDto.WorkstationId);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "PASSWORD_EFF_TS", mvUserSecurityDto.PasswordEffTs);
                 _daoImpl.PopulateIDbDataParameter(dpArray[index++], "USER_ID", mvUserSecurityDto.UserId);
