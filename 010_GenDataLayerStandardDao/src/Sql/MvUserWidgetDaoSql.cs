@@ -47,11 +47,11 @@ namespace GenDataLayer.Standard.Dao.Sql
             where USER_ID =@USER_ID";
 
         /// <summary>
-        /// This statement uses BasicDao.SCHEMA and the table USER_WIDGET, while the other widget
-        /// statements use SCHEMA_CD and MV_USER_WIDGET.
+        /// This statement uses BasicDao.SCHEMA_CD and the table MV_USER_WIDGET, like the other widget
+        /// statements.
         /// </summary>
         private static  String SQL_UPDATE_USER_WIDGET =
-            "Update "+BasicDao.SCHEMA+".USER_WIDGET"       +
+            "Update "+BasicDao.SCHEMA_CD+".MV_USER_WIDGET"       +
             @"
             set  WIDGET_TYPE =@WIDGET_TYPE,
                 WORKSTATION_ID =@WORKSTATION_ID,
@@ -341,8 +341,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             
             finally
             {
-                // Only the command and the connection are released here; the reader is left to go
-                // when the connection closes.
+                // The reader, the command and the connection are all released here.
+                if (reader != null) reader.Dispose();
                 if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
@@ -393,6 +393,7 @@ namespace GenDataLayer.Standard.Dao.Sql
   
             finally
             {
+                if (reader != null) reader.Dispose();
                 if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
@@ -443,6 +444,7 @@ namespace GenDataLayer.Standard.Dao.Sql
          
             finally
             {
+                if (reader != null) reader.Dispose();
                 if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
