@@ -307,6 +307,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (stmt != null) { stmt.Dispose(); }
                 if (conn != null) { conn.Close(); }
             }
             logger.debug("Ending in OnlineBatchProcessDaoSql.updateBatchProcessDetail()");
@@ -401,6 +402,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                if (stmt != null) { stmt.Dispose(); }
                 if (conn != null) { conn.Close(); }
             }
             logger.debug("Ending in OnlineBatchProcessDaoSql.updateBatchProcess()");
@@ -760,6 +762,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // givePaged wraps the built query in a page window that starts at currentIndex and
                 // holds count rows, sorted by SortExpression and order; the adapter fills the
                 // DataSet from this command.
+                if (stmt != null) { stmt.Dispose(); }
                 stmt = _daoImpl.givePaged(conn, pmh, inquiryUserQuery, currentIndex, count, SortExpression, order, totalcount);
                 adapt.SelectCommand = stmt;
                 adapt.Fill(ds);
@@ -1044,7 +1047,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// <summary>
         /// BETWEEN includes both ends, so a run starting exactly at toDate is returned.
         /// </summary>
-        private static string GET_BATCH_DETAIL_BY_BATCH_CODE = "SELECT * FROM  " + SCHEMA + ".MCS_BATCH_PROCESS B \r\n" +
+        private static string GET_BATCH_DETAIL_BY_BATCH_CODE = "SELECT * FROM  " + SCHEMA_TRANS + ".MCS_BATCH_PROCESS B \r\n" +
                     "        WHERE  B.BATCH_CD = @BATCH_CD \r\n" +
                     "        AND START_TS BETWEEN @FROM_DT AND @TO_DT";
         /// <summary>
@@ -1073,10 +1076,9 @@ namespace GenDataLayer.Standard.Dao.Sql
                 int idx = 0;
          
                 _daoImpl.PopulateIDbDataParameter(pmh[idx++], "BATCH_CD", batchCd);
-                // The dates are bound as strings from DateTime.ToString(), so the server converts
-                // them from text.
-                _daoImpl.PopulateIDbDataParameter(pmh[idx++], "FROM_DT", fromDate.ToString());
-                _daoImpl.PopulateIDbDataParameter(pmh[idx++], "TO_DT", toDate.ToString());
+                // The dates are bound as DateTime values, so the server needs no text conversion.
+                _daoImpl.PopulateIDbDataParameter(pmh[idx++], "FROM_DT", fromDate);
+                _daoImpl.PopulateIDbDataParameter(pmh[idx++], "TO_DT", toDate);
                 _daoImpl.AddRange(stmt, pmh);
 
                 rs = stmt.ExecuteReader();
