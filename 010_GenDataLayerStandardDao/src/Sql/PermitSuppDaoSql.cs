@@ -57,7 +57,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// with both ends inclusive. For example, "202301" to "202312" covers a whole year.
         /// </summary>
         private string GET_PERMIT_DTOS_FOR_COUNT_REPORT = "SELECT * \r\n                FROM " + SCHEMA_TRANS +
-                                                          ".MCS_PMT_SUP\r\n                WHERE PERMIT_TYPE =@PERMIT_TYPE\r\n                AND TO_CHAR(CREATE_TS,'YYYYMM') BETWEEN @START_FYEAR AND @END_FYEAR\r\n                ORDER BY START_PERMIT_NBR \r\n                ";
+                                                          ".MCS_PMT_SUP\r\n                WHERE PERMIT_TYPE =@PERMIT_TYPE\r\n                AND CONVERT(CHAR(6), CREATE_TS, 112) BETWEEN @START_FYEAR AND @END_FYEAR\r\n                ORDER BY START_PERMIT_NBR \r\n                ";
 
         /// <summary>
         /// Session and transaction values are passed as strings and compared with the columns as
