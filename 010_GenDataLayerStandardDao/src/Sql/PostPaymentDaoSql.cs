@@ -543,7 +543,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     SqlPaymentStatus = " AND C.CART_STAT_IND = 'P' AND(NOT EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_IR_SUP WHERE INVOICE_NBR = IP.INV_ID) \r\n"
                                 + "                                OR EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_IR_SUP WHERE INVOICE_NBR = IP.INV_ID AND SUP_STAT_IND IN ("
                                 + StringUtil.getCommaSeparatedStringFromArray(supplementStatus.ToArray())
-                                + ") AND FL_NBR IN(SELECT FL_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "))"
+                                + ") AND FL_NBR IN(SELECT FL_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = I.CAN AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "))"
                                 + " AND  I.INVOICE_STATUS = 'P')";
 
                     // Payment-plan, deposit-escrow and miscellaneous invoices are limited in the
@@ -552,17 +552,17 @@ namespace GenDataLayer.Standard.Dao.Sql
                     SqlPaymentStatus = SqlPaymentStatus + " AND (NOT EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = IP.INV_ID) \r\n"
                                 + "                                OR EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_IR_PAYMENT_PLAN WHERE INVOICE_NBR = IP.INV_ID AND PAY_PLAN_STATUS IN ("
                                 + StringUtil.getCommaSeparatedStringFromArray(supplementStatus.ToArray())
-                                + ")  AND FL_NBR IN(SELECT FL_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "  ))"
+                                + ")  AND FL_NBR IN(SELECT FL_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = I.CAN AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "  ))"
                                 + "  AND  I.INVOICE_STATUS = 'P')";
 
                     // Deposit escrow counts only when it is available or consumed.
                     SqlPaymentStatus = SqlPaymentStatus + " AND (NOT EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MV_CUST_CR_ESCROW WHERE INV_ID = IP.INV_ID AND ESCROW_REASON ='DEPST')\r\n"
                                 + "                                OR EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MV_CUST_CR_ESCROW WHERE INV_ID = IP.INV_ID AND ESCROW_REASON ='DEPST' AND ESCROW_STAT_IND IN ('" + Constants.paymentStatusInd.AVIALABLE + "','" + Constants.paymentStatusInd.Consumed + "') "
-                                + "AND CAN IN(SELECT ACCOUNT_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "  ))"
+                                + "AND CAN IN(SELECT ACCOUNT_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = I.CAN AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "  ))"
                                 + "  AND  I.INVOICE_STATUS = 'P') ";
 
                     SqlPaymentStatus = SqlPaymentStatus + " AND (NOT EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_MISCELLANEOUS WHERE INVOICE_NBR = IP.INV_ID) \r\n"
-                                + "                                OR  EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_MISCELLANEOUS WHERE INVOICE_NBR = IP.INV_ID AND ACCOUNT_NBR IN(SELECT ACCOUNT_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = @ACCOUNT_NBR AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "  ))"
+                                + "                                OR  EXISTS(SELECT 1 FROM " + SCHEMA_TRANS + ".MCS_MISCELLANEOUS WHERE INVOICE_NBR = IP.INV_ID AND ACCOUNT_NBR IN(SELECT ACCOUNT_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_FL WHERE ACCOUNT_NBR = I.CAN AND SRVC_PRVDR_ID = " + context.SrvcProviderCan.ToString() + "  ))"
                                 + "  AND  I.INVOICE_STATUS = 'P')";
                 }
 
