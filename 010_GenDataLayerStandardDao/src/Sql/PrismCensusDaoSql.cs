@@ -243,8 +243,8 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDbCommand stmt = null;
             try
             {
-                // A new connection and command are opened for each record. Only the last
-                // connection is closed in finally, and there is no shared transaction, so rows
+                // A new connection and command are opened for each record, and each connection is
+                // closed after its insert. There is no shared transaction, so rows
                 // inserted before a failure stay in place.
                 for (int i = 0; i < prismCensusDtos.Length; i++)
                 {
@@ -303,6 +303,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     // Clearing the parameters keeps this command from carrying values into any
                     // reuse. A fresh command is created on the next pass anyway.
                     stmt.Parameters.Clear();
+                    conn.Close();
                 }
             }
             catch (System.Exception exception)
@@ -433,6 +434,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(dbDataParameter, "US_DOT_NBR", prismCensusDtos[i].USDOT_NBR);
                     stmt.Parameters.Add(dbDataParameter);
                     stmt.ExecuteNonQuery();
+                    conn.Close();
                 }
             }
             catch (System.Exception exception)
@@ -636,6 +638,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(dbDataParameter, "US_DOT_NBR", prismCarrierDtos[i].US_DOT_NBR);
                     cStmt.Parameters.Add(dbDataParameter);
                     cStmt.ExecuteNonQuery();
+                    cDbConn.Close();
                 }
             }
             catch (System.Exception exception)
@@ -874,6 +877,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(dbDataParameter, "US_DOT_NBR", prismVehicleDtos[i].US_DOT_NBR);
                     cStmt.Parameters.Add(dbDataParameter);
                     cStmt.ExecuteNonQuery();
+                    cDbConn.Close();
                 }
             }
             catch (System.Exception exception)
@@ -1276,17 +1280,17 @@ namespace GenDataLayer.Standard.Dao.Sql
                 {
                     _daoImpl.PopulateIDbDataParameter(dbDataParameters[i++], "TIN_NBR", tin);
                 }
-                if (dbaName != null && dbaName.Length > 0)
+                if (!StringUtil.isBlank(dbaName))
                 {
                     // The name filters use LIKE with a pattern built by getNameSearchWildCard. The
                     // zip filter is a prefix match: "123" becomes "123%".
                     _daoImpl.PopulateIDbDataParameter(dbDataParameters[i++], "DBA_NAME", _daoImpl.getNameSearchWildCard(dbaName));
                 }
-                if (phyZipCode != null && phyZipCode.Length > 0)
+                if (!StringUtil.isBlank(phyZipCode))
                 {
                     _daoImpl.PopulateIDbDataParameter(dbDataParameters[i++], "PHYS_ZIP_CD", phyZipCode + "%");
                 }
-                if(LegalName != null && LegalName.Length>0)
+                if(!StringUtil.isBlank(LegalName))
                 {
 					_daoImpl.PopulateIDbDataParameter(dbDataParameters[i++], "LEGAL_NAME", _daoImpl.getNameSearchWildCard(LegalName));
 				}
@@ -2510,6 +2514,11 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
+                string batchFile = irpSettings.PrismCensusBaselineBatchFilePath + irpSettings.PrismCensusBaselineBatchFileName;
+                if (File.Exists(batchFile))
+                {
+                    File.Delete(batchFile);
+                }
             }
         }
 
@@ -2520,7 +2529,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         public List<string> getConnectionStringCredentials()
         {
             List<string> UIdnPwds = new List<string>();
-            IDbConnection conn = null;
+            IDbConnection conn = _daoImpl.getClosedDatabaseConnection();
             string con = conn.ConnectionString;
             string [] keys;
             keys = con.Split(';');
@@ -2693,6 +2702,34 @@ namespace GenDataLayer.Standard.Dao.Sql
             return errorMsg;
         }
 
+        private PrismCarrierDto checkLatestPrismCarrier(int USDOT_NBR)
+        {
+            IDataReader dataReader = null;
+            IDbConnection cDbConn = null;
+            IDbCommand dbCommand = null;
+            PrismCarrierDto prismCarrierDto = null;
+            try
+            {
+                cDbConn = _daoImpl.getDatabaseConnection();
+                dbCommand = _daoImpl.CreateIDbCommand(cDbConn, SQL_SELECT_PRISM_CARRIER);
+                IDbDataParameter[] dbDataParameters = _daoImpl.CreateIDbDataParameter(dbCommand, 1);
+                _daoImpl.PopulateIDbDataParameter(dbDataParameters[0], "US_DOT_NBR", USDOT_NBR);
+                _daoImpl.AddRange(dbCommand, dbDataParameters);
+                dataReader = dbCommand.ExecuteReader();
+                if (dataReader.Read())
+                {
+                    prismCarrierDto = this.rsToCarrierDto(dataReader);
+                }
+            }
+            finally
+            {
+                if (dataReader != null) dataReader.Close();
+                if (dbCommand != null) dbCommand.Dispose();
+                if (cDbConn != null) cDbConn.Close();
+            }
+            return prismCarrierDto;
+        }
+
         public AppErrors ValidateForSafetyCheckForCarrier(int US_DOT_NBR, string TIN_NBR, string ModuleName, SessionContext context)
         {
             logger.debug("Entering PrismCensusServiceImpl.ValidateForSafetyCheckForCarrier()");
@@ -2700,10 +2737,10 @@ namespace GenDataLayer.Standard.Dao.Sql
             AppError appError = null;
             try
             {
-                // Uses the single-argument lookup, which orders by TARGET_HIST_DT descending and
-                // keeps the last row read, so the carrier checked is the one with the oldest
+                // Uses a DOT-only lookup ordered by TARGET_HIST_DT descending that keeps the
+                // first row read, so the carrier checked is the one with the latest
                 // target date. The TIN is used only for the safety entry.
-                PrismCarrierDto prismCarrierDto = this.checkPrismCarrier(US_DOT_NBR);
+                PrismCarrierDto prismCarrierDto = this.checkLatestPrismCarrier(US_DOT_NBR);
                 String msg = "";
                 if (prismCarrierDto != null)
                 {
