@@ -83,10 +83,10 @@ namespace GenDataLayer.Standard.Dao.Sql
 
         /// <summary>
         /// The history is taken as of the fleet history row B whose FL_SRVC_TS is passed in. The
-        /// subquery does not correlate on SEQ_NBR or CLIENT_APP_TYPE. It picks one single latest
-        /// PWR_SRVC_TS across all sequences of the fleet year that is at or before B.LAST_UPD_TS,
-        /// so only rows stamped with exactly that timestamp are returned. For example, if seq 1 is
-        /// at 09:00 and seq 2 is at 10:00, and B.LAST_UPD_TS is 12:00, only seq 2 rows match. Rows
+        /// subquery correlates on SEQ_NBR but not on CLIENT_APP_TYPE. It picks, for each sequence
+        /// of the fleet year, its own latest PWR_SRVC_TS that is at or before B.LAST_UPD_TS. For
+        /// example, if seq 1 is at 09:00 and seq 2 is at 10:00, and B.LAST_UPD_TS is 12:00, both
+        /// seq 1 and seq 2 rows match. Rows
         /// with status 'D' are excluded afterward. B comes from IftaSCHEMA_TRANS, not SCHEMA_TRANS,
         /// and joins on B.CAN.
         /// </summary>
@@ -99,7 +99,7 @@ namespace GenDataLayer.Standard.Dao.Sql
              AND A.PWR_SRVC_TS = (SELECT MAX(PWR_SRVC_TS) FROM " + SCHEMA_TRANS + @".MCS_PWR_ATTORNEY 
                                  WHERE PWR_SRVC_TS <= B.LAST_UPD_TS AND 
                                  CAN = B.CAN AND FL_NBR = B.FL_NBR AND 
-                                 FL_EXP_CCYY = B.FL_EXP_CCYY )
+                                 FL_EXP_CCYY = B.FL_EXP_CCYY AND SEQ_NBR=A.SEQ_NBR )
              AND A.ATTORNEY_STATUS_IND != 'D' 
              AND A.CAN = @CAN 
              AND A.FL_NBR = @FL_NBR
