@@ -179,11 +179,11 @@ namespace GenDataLayer.Standard.Dao.Sql
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "UID1", uicMaster.UID);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "INTERFACETYPE", uicMaster.InterfaceType);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "OPERATION", uicMaster.Operation);
-				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "XML_DATA", uicMaster.RequestXml);
+				_daoImpl.PopulateDBParameterNoCase(parameters[parameterCount++], "XML_DATA", uicMaster.RequestXml);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "STATUS", uicMaster.ReturnStatus);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "FAILURE_CODE", uicMaster.FailureCode);
-				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "FAILURE_REASON", uicMaster.FailureReason);
-				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "RESPONSE_DATA", uicMaster.ResponseXml);
+				_daoImpl.PopulateDBParameterNoCase(parameters[parameterCount++], "FAILURE_REASON", uicMaster.FailureReason);
+				_daoImpl.PopulateDBParameterNoCase(parameters[parameterCount++], "RESPONSE_DATA", uicMaster.ResponseXml);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "LAST_UPD_TS", uicMaster.LastUpdTs);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "LAST_UPD_USERID", uicMaster.LastUpdUser);
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterCount++], "WORKSTATION", uicMaster.WorkStation);
@@ -236,10 +236,8 @@ namespace GenDataLayer.Standard.Dao.Sql
 
 				while (reader.Read())
 				{
-					  // The sequence value is converted to Int32 and then widened to long. Values
-					  // beyond int range make Convert.ToInt32 throw, which surfaces as the wrapped
-					  // exception below.
-					  uniqueId = Convert.ToInt32(reader["seq"]);
+					  // The sequence value is converted to Int64 to match the long return type.
+					  uniqueId = Convert.ToInt64(reader["seq"]);
 				}
 
 

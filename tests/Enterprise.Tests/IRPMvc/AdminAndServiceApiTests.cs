@@ -487,19 +487,19 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("{\"root\":\"SUCCESS\"}", taken.Content.ReadAsStringAsync().Result);
             Assert.Contains("T0001", Convert.ToString(program.Scalar("SELECT XML_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // the request logged
             Assert.Equal("DOJ/HQ", Convert.ToString(program.Scalar("SELECT LAST_UPD_USERID + '/' + OFFICE_ID FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));   // under the settings' user and office
-            // The answer, written to the log row by the lookup's own thread (the data layer upper-cases text): the vehicle of that VIN, its make, weight and owner.
+            // The answer, written to the log row by the lookup's own thread as it was sent: the vehicle of that VIN, its make, weight and owner.
             string answer = "";
             for (int i = 0; i < 60 && answer == ""; i++)
             {
                 System.Threading.Thread.Sleep(500);
                 answer = Convert.ToString(program.Scalar("SELECT RESPONSE_DATA FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'"));
             }
-            Assert.True(answer.Contains("<J:ID>1FUJGLDR0CLBP8834</J:ID>"), answer + Convert.ToString(program.Scalar("SELECT FAILURE_REASON FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));
-            Assert.Contains("<J:VEHICLEMAKECODE>FRHT</J:VEHICLEMAKECODE>", answer);
-            Assert.Contains("<J:VEHICLEREGISTRATIONGROSSWEIGHTMEASURE>80000</J:VEHICLEREGISTRATIONGROSSWEIGHTMEASURE>", answer);
-            Assert.Contains("<J:PERSONFULLNAME>ACME TRUCKING</J:PERSONFULLNAME>", answer);
+            Assert.True(answer.Contains("<j:ID>1FUJGLDR0CLBP8834</j:ID>"), answer + Convert.ToString(program.Scalar("SELECT FAILURE_REASON FROM dbo.UICMASTER WHERE INTERFACETYPE = 'DOJSERVICE'")));
+            Assert.Contains("<j:VehicleMakeCode>FRHT</j:VehicleMakeCode>", answer);
+            Assert.Contains("<j:VehicleRegistrationGrossWeightMeasure>80000</j:VehicleRegistrationGrossWeightMeasure>", answer);
+            Assert.Contains("<j:PersonFullName>ACME TRUCKING</j:PersonFullName>", answer);
             Assert.Contains("T601", answer);   // the title number given on the vehicle page (VehicleTests.tractor)
-            Assert.DoesNotContain("<RETURNCODE>", answer);   // neither No Hit nor Too Many records
+            Assert.DoesNotContain("<ReturnCode>", answer);   // neither No Hit nor Too Many records
             Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
             Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);
         }
