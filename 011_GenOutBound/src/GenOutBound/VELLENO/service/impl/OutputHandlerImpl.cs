@@ -78,9 +78,12 @@ namespace GenOutBound.VELLENO.service.impl
                     client.Endpoint.Address = new EndpointAddress(vellenoURL);
                 }
 
-                // This replaces any client built above, so the call always uses the configured
-                // default endpoint and binding.
-                client = new ConnectorWebServiceDelegateClient();
+                // The configured default endpoint and binding are used only when no client was
+                // built above.
+                if (client == null)
+                {
+                    client = new ConnectorWebServiceDelegateClient();
+                }
                 callMFConnectMgrRequest connectMgrRequest = new callMFConnectMgrRequest();
                 connectMgrRequest.arg0 = inputResource;
                 connectMgrRequest.arg1 = tranction;
@@ -118,7 +121,14 @@ namespace GenOutBound.VELLENO.service.impl
             {
                 if (client != null)
                 {
-                    client.Close();
+                    try
+                    {
+                        client.Close();
+                    }
+                    catch (Exception)
+                    {
+                        client.Abort();
+                    }
                 }
             }
 
@@ -150,10 +160,10 @@ namespace GenOutBound.VELLENO.service.impl
                 {
                     found = true;
                     // Each pass rewrites the first "/>" using the nearest preceding "<"; for
-                    // example "<A/>" becomes "<A></A>". Attributes inside such a tag would be
-                    // copied into the closing tag.
+                    // example "<A/>" becomes "<A></A>". Attributes inside such a tag are kept
+                    // out of the closing tag.
                     int startPos = xml.Substring(0, pos).LastIndexOf("<");
-                    String tagName = xml.Substring(startPos + 1, pos - startPos - 1).Trim();
+                    String tagName = xml.Substring(startPos + 1, pos - startPos - 1).Trim().Split()[0];
                     xml = xml.Substring(0, pos).Trim() + "></" + tagName.Trim() + ">" + xml.Substring(pos + 2);
                 }
             }
