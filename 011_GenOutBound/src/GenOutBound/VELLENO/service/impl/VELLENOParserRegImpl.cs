@@ -91,14 +91,14 @@ namespace GenOutBound.VELLENO.service.impl
                             if (vellenoObject.REG.CITY != null && vellenoObject.REG.CITY.Length >= 5 && vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 2) == "US") //Example city= VANCOUVER WATENG US
                             {
                                 lcsRegDto.Jur = vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 5, 2);
-                                // City is overwritten untrimmed here, replacing the trimmed value
-                                // assigned earlier.
-                                lcsRegDto.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 5);
+                                // City is overwritten here with the trimmed text before the suffix,
+                                // replacing the value assigned earlier.
+                                lcsRegDto.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 5).Trim();
                             }
                             else if (vellenoObject.REG.CITY != null && vellenoObject.REG.CITY.Length >= 6 && vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 3) == "USA")                        //Example city= VANCOUVER WATENG USA
                             {
                                 lcsRegDto.Jur = vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 6, 2);
-                                lcsRegDto.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 6);
+                                lcsRegDto.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 6).Trim();
                             }
                         }
                         else
