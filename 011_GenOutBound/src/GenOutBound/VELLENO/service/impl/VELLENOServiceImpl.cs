@@ -280,8 +280,39 @@ namespace GenOutBound.VELLENO.service.impl
                 appErrors.addAppError(UtilSettings.ApplicationMessages(IRPConstants.ErrorMessages.IRPGEN309, new string[] { "PCLOOKUP", ex.Message }));
                 appErrorsList.Add(appErrors);
             }
+            finally
+            {
+                CloseClient(pcl);
+                CloseClient(client);
+            }
             logger.debug("Exiting VELLENOServiceImpl.validateAddressPCLookup() ");
             return appErrorsList;
+        }
+
+        /// <summary>
+        /// Closes the client, or aborts it when it is faulted or cannot be closed.
+        /// </summary>
+        private static void CloseClient(ICommunicationObject client)
+        {
+            if (client == null)
+            {
+                return;
+            }
+            try
+            {
+                if (client.State == CommunicationState.Faulted)
+                {
+                    client.Abort();
+                }
+                else
+                {
+                    client.Close();
+                }
+            }
+            catch (Exception)
+            {
+                client.Abort();
+            }
         }
 
         /// <summary>
