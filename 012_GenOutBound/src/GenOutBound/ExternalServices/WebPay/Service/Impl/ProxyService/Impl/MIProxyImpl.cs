@@ -53,10 +53,10 @@ namespace GenOutBound.ExternalServices.WebPay.Service.Impl.ProxyService.Impl
             {
                 var paymentInfo = getPaymentInfov2(tokenRequestDto);
 
-                requestXML = StringUtil.getSerializedXml(typeof(MIWebPaymentProxy.PaymentInfov2), paymentInfo);
+                requestXML = maskSecret(StringUtil.getSerializedXml(typeof(MIWebPaymentProxy.PaymentInfov2), paymentInfo), paymentInfo.MERCHANTKEY);
                 // The merchant key is inside the serialized request, so it is masked before
-                // logging; the unmasked XML still goes to the log table.
-                logger.info("MIProxyImpl.GetWebPaymentToken Request XML: " + maskSecret(requestXML, paymentInfo.MERCHANTKEY));
+                // logging and before it goes to the log table.
+                logger.info("MIProxyImpl.GetWebPaymentToken Request XML: " + requestXML);
 
                 // Save request xml to tgenUICMaster
                 uicMaster.RequestXml = requestXML;
