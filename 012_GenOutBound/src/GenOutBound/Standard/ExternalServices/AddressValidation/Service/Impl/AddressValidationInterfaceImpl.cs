@@ -122,9 +122,9 @@ namespace GenOutbound.Standard.ExternalServices.AddressValidation.Service.Impl
                 }
 
                 logger.info("AddressValidationInterfaceImpl.validateAddress Response XML: " + responseXml);
-                // ResponseDto is always null on this path, so the audit row never receives the
-                // failure details.
-                if (retUICOutput != null && retUICOutput.ResponseDto != null)
+                // ResponseDto is always null on this path, so the audit row is updated whenever
+                // an output exists.
+                if (retUICOutput != null)
                 {
                     uicMaster.ResponseXml = responseXml;
                     uicMaster.FailureCode = retUICOutput.ErrorCode;
