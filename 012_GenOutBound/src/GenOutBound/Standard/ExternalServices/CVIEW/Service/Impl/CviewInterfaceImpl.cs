@@ -213,8 +213,8 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 }
                 else
                 {
-                    // If the service returns null, ResponseDto stays null, so the finally block
-                    // skips the record update and the row keeps only its request XML.
+                    // If the service returns null, ResponseDto stays null, and the finally block
+                    // still writes the error code to the record.
                     output = new UICOutput()
                     {
                         ResponseDto = null,
@@ -248,9 +248,9 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 }
                 logger.info("CVIEW CviewInterfaceImpl.GetPrismTargetedVehicleSearch Response XML: " + responseXmlString);
 
-                // The catch sets ResponseDto to null, so failed calls never write response,
-                // failure code or status to the exchange record.
-                if (output != null && output.ResponseDto != null)
+                // The catch sets ResponseDto to null; failed calls still write response,
+                // failure code and status to the exchange record.
+                if (output != null)
                 {
                     uicMaster.ResponseXml = responseXmlString;
                     uicMaster.FailureCode = output.ErrorCode;
@@ -336,7 +336,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 }
                 logger.info("CVIEW CviewInterfaceImpl.getLetsVinSearch Response XML: " + responseXmlString);
 
-                if (output != null && output.ResponseDto != null)
+                if (output != null)
                 {
                     uicMaster.ResponseXml = responseXmlString;
                     uicMaster.FailureCode = output.ErrorCode;
@@ -497,9 +497,9 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 logger.info("End Time : " + DateTime.Now.ToString());
             }
             logger.debug("Exiting CviewInterfaceImpl.getCarrierUCR()");
-            // The record is updated after the finally block and only when a response object
-            // exists, so the catch path leaves the stored response untouched.
-            if (output != null && output.ResponseDto != null)
+            // The record is updated after the finally block whenever an output exists, so the
+            // catch path also writes its failure to the record.
+            if (output != null)
             {
                 uicMaster.ResponseXml = resXmlString;
                 uicMaster.FailureCode = output.ErrorCode;
@@ -634,7 +634,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                         // The intrastate check applies only when a USDOT was entered.
                         // objCview.USDOT is non-null here only when the request had one, because
                         // the "N" branch that sets it to "0" does not run on this path.
-                        if (StringUtil.isNotBlank(temp.CVIEWSingleUSDOTSearchData.IntraStateFlag) && StringUtil.equalsIgnoreCase(temp.CVIEWSingleUSDOTSearchData.IntraStateFlag.Trim(), "1") && objCview.USDOT.Trim() != "")
+                        if (StringUtil.isNotBlank(temp.CVIEWSingleUSDOTSearchData.IntraStateFlag) && StringUtil.equalsIgnoreCase(temp.CVIEWSingleUSDOTSearchData.IntraStateFlag.Trim(), "1") && StringUtil.isNotBlank(objCview.USDOT))
                         {
                             output.AppErrors.addAppError(
                                 new AppError(CviewErrorCodes.INTRASTATE_NOT_ALLOWED_USDOT, string.Format(UtilSettings.ErrorMessages("GEN28"), temp.CVIEWSingleUSDOTSearchData.USDOT, temp.CVIEWSingleUSDOTSearchData.CviewTIN, temp.CVIEWSingleUSDOTSearchData.IntraStateFlag.Trim()), "GEN28", false));
@@ -670,7 +670,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 logger.info("CVIEW CviewInterfaceImpl.GetSingleUSDOTSearchData Response XML: " + resXmlString);
                 logger.info("End Time : " + DateTime.Now.ToString());
             }
-            if (output != null && output.ResponseDto != null)
+            if (output != null)
             {
                 uicMaster.ResponseXml = resXmlString;
                 uicMaster.FailureCode = output.ErrorCode;
@@ -747,7 +747,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
 
         /// <summary>
         /// Uploads one permit. Status is "0" on success and "1" otherwise. A null response makes
-        /// IsSuccess throw, which the catch turns into an Error output with no record update.
+        /// IsSuccess throw, which the catch turns into an Error output written to the record.
         /// </summary>
         private UICOutput uploadPermitCviewData(CviewPermitUploadRequestDto objCview, SessionContext context)
         {
@@ -793,7 +793,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
                 logger.info("CVIEW CviewInterfaceImpl.UploadPermitCviewData Response XML: " + resXmlString);
                 logger.info("End Time : " + DateTime.Now.ToString());
             }
-            if (output != null && output.ResponseDto != null)
+            if (output != null)
             {
                 uicMaster.ResponseXml = resXmlString;
                 uicMaster.FailureCode = output.ErrorCode;
@@ -813,7 +813,7 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl
         /// </summary>
         private string getXmlUnEscapeSeqForSpecialCharFromCVIEW(string encodedXmlString)
         {
-            return encodedXmlString.Replace("&amp;", "&").Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"");
+            return encodedXmlString.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&amp;", "&");
         }
     }
 }
