@@ -75,11 +75,10 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl.ProxyService.
                         // "GetSingleUSDOTSearchData".
                         CVIEWSingleUSDOTSearch objSingleUsdotSearch = GetSingleUSDOTSearchData(localUicMasterDto, objCview, context);
 
-                        if (objSingleUsdotSearch != null && objSingleUsdotSearch.CVIEWSingleUSDOTSearchData != null)
+                        if (objSingleUsdotSearch != null && objSingleUsdotSearch.CVIEWSingleUSDOTSearchData != null && objSingleUsdotSearch.CVIEWSingleUSDOTSearchData.ValidationFlag == "Y")
                         {
                             // The carrier lookup's MCSIP level replaces the value read from the
-                            // vehicle record. An empty or rejected carrier reply leaves MCSIPLevel
-                            // null, which also overwrites the vehicle value.
+                            // vehicle record. An empty or rejected carrier reply keeps the vehicle value.
                             objPrismTargetedVehicleSearch.PRISMTargetedVehicleSearchData.MCSIP_STEP = objSingleUsdotSearch.CVIEWSingleUSDOTSearchData.MCSIPLevel;
                         }
                     }
@@ -487,12 +486,15 @@ namespace GenOutbound.Standard.ExternalServices.CVIEW.Service.Impl.ProxyService.
                     // caller's catch block.
                     using (var response = client.PostAsync(url, content).Result)
                     {
-                        // A non-success status is not an error here: the method returns an empty
-                        // string, callers skip parsing, and the audit row is still marked "0" with
-                        // an empty ResponseXml.
+                        // A non-success status throws, so it reaches the caller's catch block and
+                        // the audit row is marked "-1".
                         if (response.IsSuccessStatusCode)
                         {
                             responseString = response.Content.ReadAsStringAsync().Result;
+                        }
+                        else
+                        {
+                            throw new HttpRequestException("CVIEW request to " + url + " failed with status " + (int)response.StatusCode + " " + response.ReasonPhrase);
                         }
                     }
                 }
