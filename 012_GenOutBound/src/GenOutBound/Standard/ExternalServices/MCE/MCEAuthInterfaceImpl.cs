@@ -128,9 +128,8 @@ namespace GenOutbound.Standard.ExternalServices.MCE
                 logger.info("MCEAuthInterfaceImpl.DoPostAuthAccess Response XML: " + responseFromMCE);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                // Runs only on success, since failures set ResponseDto to null; error rows keep
-                // only the request.
-                if (uICOutput != null && uICOutput.ResponseDto != null)
+                // Runs on success and on failure, so error rows also record status and reason.
+                if (uICOutput != null)
                 {
                     uicMaster.ResponseXml = responseFromMCE;
                     // On success ErrorCode and ErrorMessage are unset, so the failure columns
@@ -185,7 +184,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
                 logger.info("MCEAuthInterfaceImpl.GetCredentialingAccessToken Response XML: " + responseFromMCE);
                 logger.info("End Time : " + System.DateTime.Now.ToString());
 
-                if (uICOutput != null && uICOutput.ResponseDto != null)
+                if (uICOutput != null)
                 {
                     uicMaster.ResponseXml = responseFromMCE;
                     uicMaster.FailureCode = uICOutput.ErrorCode;
