@@ -156,7 +156,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE.Service.Impl
         /// </summary>
         private string cleanReqResponse(string xml)
         {
-            string reg1 = "\\s+xmlns\\s*(:\\w)?\\s*=\\s*\\\"(?<url>[^\\\"]*)\\\"";
+            string reg1 = "\\s+xmlns\\s*(:\\w+)?\\s*=\\s*\\\"(?<url>[^\\\"]*)\\\"";
             MatchCollection matches = Regex.Matches(xml, reg1);
             foreach (Match m in matches)
             {
