@@ -46,10 +46,10 @@ namespace GenOutbound.Standard.ExternalServices.MCE.Service.Impl.ProxyService.Im
         /// </summary>
         private string cleanReqResponse(string xml)
         {
-            // The optional group allows a colon and one word character between "xmlns" and "=",
-            // with whitespace allowed around each part. The quoted value is captured as "url" but
-            // is never read.
-            string regex = "\\s+xmlns\\s*(:\\w)?\\s*=\\s*\\\"(?<url>[^\\\"]*)\\\"";
+            // The optional group allows a colon and a prefix of one or more word characters between
+            // "xmlns" and "=", with whitespace allowed around each part. The quoted value is
+            // captured as "url" but is never read.
+            string regex = "\\s+xmlns\\s*(:\\w+)?\\s*=\\s*\\\"(?<url>[^\\\"]*)\\\"";
             MatchCollection matchCollection = Regex.Matches(xml, regex);
             foreach (Match match in matchCollection)
             {
