@@ -55,15 +55,23 @@ namespace GenOutbound.Standard.ExternalServices.SendFile.Service.Impl
                 };
                 _UICMasterDao.InsertUICMaster(uicMaster);
                 // ParameterDto must be a SendFileRequest; any other type throws here and the
-                // method returns null.
+                // method returns the error output.
                 SendFileRequest sendFileRequest = (SendFileRequest)input.ParameterDto;
                 uICOutput = sendFile(sendFileRequest);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                logger.fatal("Exception in  SendFileInterfaceImpl.realExecute():" + ex.Message, ex);
+                uICOutput = new UICOutput()
+                {
+                    ResponseDto = null,
+                    Status = null,
+                    ErrorCode = "1",
+                    ErrorMessage = (ex.Message.Length > 50) ? ex.Message.Substring(0, 50) : ex.Message
+                };
             }
-            // Null when anything before or inside the cast throws, because the catch swallows the
-            // exception.
+            // Error output when anything before or inside the cast throws, because the catch
+            // does not rethrow the exception.
             return uICOutput;
         }
         private UICOutput sendFile(SendFileRequest requestDto)
@@ -129,9 +137,9 @@ namespace GenOutbound.Standard.ExternalServices.SendFile.Service.Impl
                 logger.info("SendFileInterfaceImpl.sendFile Response XML: " + response);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                // On failure ResponseDto is null, so the audit row keeps only the request and no
-                // failure details are written.
-                if (uICOutput != null && uICOutput.ResponseDto != null)
+                // On failure ResponseDto is null; the failure code and reason are still written
+                // to the audit row.
+                if (uICOutput != null)
                 {
                     uicMaster.ResponseXml = response;
                     uicMaster.FailureCode = uICOutput.ErrorCode;
