@@ -170,8 +170,10 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
 							mcsDenialFeeDetailDto.Uid = ++maxCnt;
 						}
 						mcsDenialFeeDetailDto.XmlAmount = lcsDenial.Amount;
-						// Negative penalty or admin amounts are not copied, so the DTO keeps the
-						// value set by the previous denial.
+						// Negative penalty or admin amounts are not copied, so the field is left
+						// at its default value.
+						mcsDenialFeeDetailDto.XmlPenaltyAmount = default;
+						mcsDenialFeeDetailDto.XmlAdminAmount = default;
 						if (lcsDenial.PenaltyFee >= 0)
 						{
 							mcsDenialFeeDetailDto.XmlPenaltyAmount = lcsDenial.PenaltyFee;
