@@ -62,9 +62,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 VRSR56request.REG.CITY = address.CityDesc;
                 VRSR56request.REG.JUR = address.JUR;
                 VRSR56request.REG.POSTCODE = address.ZIP;
-                // In a leap year a February expiry is sent one day earlier, so a day of 29 goes
-                // out as "0228". In other years the day is sent as given.
-                if (DateTime.IsLeapYear((int)fleetInfo.FltExpYear) && fleetInfo.FltExpMonth == 2)
+                // In a leap year a February 29 expiry is sent one day earlier, so it goes
+                // out as "0228". Other days are sent as given.
+                if (DateTime.IsLeapYear((int)fleetInfo.FltExpYear) && fleetInfo.FltExpMonth == 2 && fleetInfo.FltExpDay == 29)
                 {
                     VRSR56request.REG.STAGGERMMDD = fleetInfo.FltExpMonth.ToString("00") + (fleetInfo.FltExpDay-1).ToString("00");
                 }
