@@ -73,12 +73,13 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             if (vellenoObject != null)
             {
                 // Only the first REG entry of type "I" is mapped. If none exists, a successful
-                // status leads to dereferencing null.
+                // status returns null.
                 LCSREG vrsReg = vellenoObject.REG.FirstOrDefault(x => x.TYPE == "I");
                 if (StringUtil.isMessageStatusOK(vellenoObject.MSGS.STATUS))
                 {
                     // Indicator fields become true only for the Y enum value; any other value,
                     // including an absent one, maps to false.
+                    if (vrsReg != null)
                     credentials = new LcsRegDto() //MD_VELLENOXmlvalues_CR START
                     {
                         AddrLine1 = vrsReg.ADDR,
