@@ -59,8 +59,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 //VehicleTransfer
                 vrsX01.VEHICLETRANSFER = new GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01ORIGINALREGISTRATIONENQUIRY.request.VEHICLETRANSFER();
                 vrsX01.VEHICLETRANSFER.BUYERDEALER = lcsVehicleInfo.SalesTaxInfo.BuyerDealer;
-                // The buyer override is taken from BuyerDealerOverride, but the seller override
-                // below is taken from SellerDealerName, not SellerDealerOverride.
+                // The buyer override is taken from BuyerDealerOverride, and the seller override
+                // below is taken from SellerDealerOverride.
                 vrsX01.VEHICLETRANSFER.BUYEROVERRIDE = lcsVehicleInfo.SalesTaxInfo.BuyerDealerOverride;
                 vrsX01.VEHICLETRANSFER.HSTJURISDICTION = lcsVehicleInfo.SalesTaxInfo.Jurisdiction;
                 vrsX01.VEHICLETRANSFER.HSTREGISTRATIONNUM = lcsVehicleInfo.SalesTaxInfo.HstRegNum;
@@ -68,9 +68,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 vrsX01.VEHICLETRANSFER.PURCHASEAMT = lcsVehicleInfo.SalesTaxInfo.PurchaseAmt;
                 vrsX01.VEHICLETRANSFER.SALESTAXREASON = lcsVehicleInfo.SalesTaxInfo.SalesTaxReason;
                 vrsX01.VEHICLETRANSFER.SELLERDEALER = lcsVehicleInfo.SalesTaxInfo.SellerDealer;
-                // This mapping does not mirror the reply side, which reads SELLEROVERRIDE back
+                // This mapping mirrors the reply side, which reads SELLEROVERRIDE back
                 // into SellerDealerOverride.
-                vrsX01.VEHICLETRANSFER.SELLEROVERRIDE = lcsVehicleInfo.SalesTaxInfo.SellerDealerName;
+                vrsX01.VEHICLETRANSFER.SELLEROVERRIDE = lcsVehicleInfo.SalesTaxInfo.SellerDealerOverride;
 
                 xml = GratisUtil.getSerializedXml(typeof(GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01ORIGINALREGISTRATIONENQUIRY.request.VRSX01ORIGINALREGISTRATIONENQUIRY), vrsX01);
 
