@@ -147,7 +147,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     lcsVehicle.SystemVin = vrsx01plateattachenquiryResponse.VEH.SYSVIN;
                     lcsVehicle.Vin = vrsx01plateattachenquiryResponse.VEH.VIN;
                     // A RIN that does not convert to a positive number is stored as "0".
-                    lcsVehicle.Rin = StringUtil.ConvertToInt(vrsx01plateattachenquiryResponse.VEH.Item.ToString()) > 0 ? vrsx01plateattachenquiryResponse.VEH.Item.ToString() : "0";
+                    lcsVehicle.Rin = vrsx01plateattachenquiryResponse.VEH.Item != null && StringUtil.ConvertToInt(vrsx01plateattachenquiryResponse.VEH.Item.ToString()) > 0 ? vrsx01plateattachenquiryResponse.VEH.Item.ToString() : "0";
                     // The XML text is checked for the element name to tell whether the indicator
                     // was actually sent, since a missing value element would deserialise to its
                     // default.
@@ -172,7 +172,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     lcsPlate.VersionNum = vrsx01plateattachenquiryResponse.PLT.VERSIONNUM;
                     lcsPlate.ValTag = vrsx01plateattachenquiryResponse.PLT.VALTAG;
                     lcsPlate.ValEndDate = vrsx01plateattachenquiryResponse.PLT.VALENDDATE;
-                    lcsPlate.ValStartDate = vrsx01plateattachenquiryResponse.PLT.VALENDDATE;
+                    lcsPlate.ValStartDate = vrsx01plateattachenquiryResponse.PLT.VALSTARTDATE;
                     lcsPlate.OldValEndDate = vrsx01plateattachenquiryResponse.PLT.OLDVALENDDATE;
                     lcsPlate.NewPlateInd = vrsx01plateattachenquiryResponse.PLT.NEWPLATEIND.ToString();
                     // A missing plate RIN becomes 0.
