@@ -100,9 +100,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                 returnVal.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 2);
                             }
 
-                            // This chain is a separate if, not an else of the Canadian chain. A
-                            // US-style match here overwrites any Jur and City set just above.
-                            if (vellenoObject.REG.CITY != null && vellenoObject.REG.CITY.Length >= 5 && (vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 2)) == "US")
+                            // This chain is tried only when the Canadian chain above did not
+                            // match.
+                            else if (vellenoObject.REG.CITY != null && vellenoObject.REG.CITY.Length >= 5 && (vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 2)) == "US")
                             {
                                 returnVal.Jur = vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 5, 2);
                                 returnVal.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 5);
@@ -141,7 +141,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                 returnVal.MailCity = vellenoObject.REG.MAILCITY.Substring(0, vellenoObject.REG.MAILCITY.Length - 2);
                             }
 
-                            if (vellenoObject.REG.MAILCITY != null && vellenoObject.REG.MAILCITY.Length >= 5 && (vellenoObject.REG.MAILCITY.Substring(vellenoObject.REG.MAILCITY.Length - 2)) == "US")
+                            else if (vellenoObject.REG.MAILCITY != null && vellenoObject.REG.MAILCITY.Length >= 5 && (vellenoObject.REG.MAILCITY.Substring(vellenoObject.REG.MAILCITY.Length - 2)) == "US")
                             {
                                 returnVal.MailJur = vellenoObject.REG.MAILCITY.Substring(vellenoObject.REG.MAILCITY.Length - 5, 2);
                                 returnVal.MailCity = vellenoObject.REG.MAILCITY.Substring(0, vellenoObject.REG.MAILCITY.Length - 5);
