@@ -91,9 +91,9 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 Constants.UtilSettings.LcsErrorMessages("LCSGEN03", false) +
                 Constants.UtilSettings.LcsErrorMessages(responseObject.MSGS.MSGNUM, true), false));
                 // The failure record keeps the raw MSGNUM plus its description, which comes from
-                // ErrorMessages, not LcsErrorMessages.
+                // LcsErrorMessages, as for the user error.
                 phxRegFailDto.RgErrorCode = responseObject.MSGS.MSGNUM;
-                phxRegFailDto.RgErrorDesc = Constants.UtilSettings.ErrorMessages(responseObject.MSGS.MSGNUM, true);
+                phxRegFailDto.RgErrorDesc = Constants.UtilSettings.LcsErrorMessages(responseObject.MSGS.MSGNUM, true);
             }
             else
             {
