@@ -101,11 +101,11 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
                 appUtil.ApplyTLS1Configuration();
                 client.ClientCredentials.UserName.UserName = UtilSettings.VinDecoderServiceUserName;
                 client.ClientCredentials.UserName.Password = servicePwd;
-                // The client is opened before ApplyCertificateValidation runs. That setting is
-                // applied to an already opened client.
-                client.OpenAsync().Wait();
-
+                // ApplyCertificateValidation runs before the client is opened, so the setting
+                // governs the connection.
                 ApplyCertificateValidation(client);
+
+                client.OpenAsync().Wait();
 
                 // The service returns only the fields named in this comma-separated list. Every
                 // field handled in getDecodeVinResponseDto must be listed here, or its case never
@@ -135,6 +135,8 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
                 logger.fatal("Exception in MOVintelligenceProxyImpl.DecodeVIN(). Exception: " + ex?.ToString(), ex);
                 uICMasterDto.FailureReason = ex?.ToString();
                 uICMasterDto.ReturnStatus = "-1";
+                appErrors.addAppError(errorMessagePrefix + UtilSettings.MTInterfacesErrorMessages("VIND04", true));
+                decodeVINResponseDto.Status = "1";
             }
             finally
             {                
@@ -390,7 +392,7 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
         private string cleanReqResponse(string xml)
         {
             //namespace cleanup
-            string strToRemove = "\\s+xmlns\\s*(:\\w)?\\s*=\\s*\\\"(?<url>[^\\\"]*)\\\"";
+            string strToRemove = "\\s+xmlns\\s*(:\\w+)?\\s*=\\s*\\\"(?<url>[^\\\"]*)\\\"";
             MatchCollection m = Regex.Matches(xml, strToRemove);
             foreach (Match match in m)
             {
