@@ -131,10 +131,9 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl
             {
                 logger.info("VINDecoderInterfaceImpl.DecodeVIN Response XML: " + responseXml);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                // The response fields of the audit row are written only on success. When the catch
-                // built the output, ResponseDto is null, so the failure code and reason are never
-                // stored here.
-                if (output != null && output.ResponseDto != null)
+                // The response fields of the audit row are written whenever an output was built, so
+                // a failure built by the catch also stores its status, code and reason here.
+                if (output != null)
                 {
                     uicMaster.ResponseXml = responseXml;
                     uicMaster.FailureCode = output.ErrorCode;
