@@ -86,7 +86,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
         }
 
         /// <summary>
-        /// Returns as soon as the request is started. The service call is not awaited here.
+        /// Blocks until the service call completes. A fault surfaces and is wrapped below.
         /// </summary>
         public void insertingReocrdsIntoMvCartSrvcFee(RequestDto requestDto, decimal payAmt)
         {
@@ -95,7 +95,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
             try
             {
                 client = getNewClient();
-                client.insertingReocrdsIntoMvCartSrvcFeeAsync(requestDto, payAmt);
+                client.insertingReocrdsIntoMvCartSrvcFeeAsync(requestDto, payAmt).Wait();
               
             }
             catch (Exception e)
@@ -111,7 +111,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
         }
 
         /// <summary>
-        /// Same pattern as insertingReocrdsIntoMvCartSrvcFee: a new client, the call started, the
+        /// Same pattern as insertingReocrdsIntoMvCartSrvcFee: a new client, the call waited on, the
         /// client closed in finally.
         /// </summary>
         public void UpdateTaxRetunRefundAmount(int can, string payType, decimal refundamount)
@@ -122,7 +122,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
             try
             {
                 client = getNewClient();
-                client.UpdateTaxRetunRefundAmountAsync(can, payType, refundamount);
+                client.UpdateTaxRetunRefundAmountAsync(can, payType, refundamount).Wait();
                
             }
             catch (Exception e)
