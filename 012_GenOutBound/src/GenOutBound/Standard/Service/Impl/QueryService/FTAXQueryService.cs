@@ -45,8 +45,8 @@ namespace GenOutbound.Standard.Service.Impl.QueryService
         /// </returns>
         public string ProgAreaFromInvoiceNo(int invoiceNo)
         {
-            // Unlike most methods here, a failure is only logged and not rethrown, so callers get
-            // an empty string and cannot tell a failed lookup from an empty program area.
+            // As with most methods here, a failure is logged and rethrown, so callers can tell a
+            // failed lookup from an empty program area.
             logger.debug("Entering FTAXServiceImpl.ProgAreaFromInvoiceNo()");
             string progAreaRes = "";
 
@@ -55,12 +55,13 @@ namespace GenOutbound.Standard.Service.Impl.QueryService
             {
                 client = getNewClient();
                 // Blocking on .Result wraps service faults in an AggregateException, which the
-                // catch below swallows.
+                // catch below logs and rethrows.
                 progAreaRes = client.ProgAreaFromInvoiceNoAsync(invoiceNo).Result;
             }
             catch (Exception exception)
             {
                 logger.fatal("Exception at FTAXServiceImpl.ProgAreaFromInvoiceNo()", exception);
+                throw new Exception("Exception in FTAXServiceImpl.ProgAreaFromInvoiceNo():" + exception.Message, exception);
             }
             finally
             {
@@ -232,7 +233,12 @@ namespace GenOutbound.Standard.Service.Impl.QueryService
             {
                 // Takes the three characters after the ";FUEL:" marker, 6 being the marker's
                 // length; for "X;FUEL:DSL;Q" this gives "DSL".
-                fuelType = invoiceData.Substring(invoiceData.IndexOf(";FUEL:") + 6, 3);
+                int markerIndex = invoiceData.IndexOf(";FUEL:");
+                if (markerIndex < 0)
+                {
+                    throw new ArgumentException("Invoice data has no fuel marker.");
+                }
+                fuelType = invoiceData.Substring(markerIndex + 6, 3);
             }
             catch (Exception exception)
             {
