@@ -835,6 +835,7 @@ namespace RoutingProxy {
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="RoutingProxy.IRoutingService")]
     public interface IRoutingService {
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/RoutingService/doworkAsync", ReplyAction="http://tempuri.org/RoutingService/doworkAsyncResponse")]
