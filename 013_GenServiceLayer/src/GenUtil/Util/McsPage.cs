@@ -84,7 +84,7 @@ namespace GenUtil.Util
         {
             SessionContext ssnCont = UtilSettings.SessionContext;
             string timUrl = "";
-            string curUrl = (System.Web.HttpContext.Current.Request.ApplicationPath == "/" ? "" : System.Web.HttpContext.Current.Request.ApplicationPath) + System.Web.HttpContext.Current.Request.RawUrl;
+            string curUrl = System.Web.HttpContext.Current.Request.RawUrl;
 
             timUrl = UtilSettings.TimeOutUrl;
 
@@ -245,8 +245,8 @@ namespace GenUtil.Util
                     {
                         System.Web.UI.WebControls.Panel panel = control as System.Web.UI.WebControls.Panel;
                         // Only direct Label children of a header panel are wrapped, not deeper
-                        // ones. Because the text is rewrapped on every request, a label whose text
-                        // survives in view state would be wrapped again each time.
+                        // ones. Text that is already wrapped is left as it is, so a label whose text
+                        // survives in view state is not wrapped again.
                         if (panel.SkinID.Contains("Header"))
                             foreach (System.Web.UI.Control con in panel.Controls)
                             {
@@ -254,7 +254,8 @@ namespace GenUtil.Util
                                 {
                                     System.Web.UI.WebControls.Label Label = (System.Web.UI.WebControls.Label)con;
                                     
-                                    Label.Text = $"<div><h4 style =\" font-size:10pt; margin:0px \">{Label.Text}</h4></div>";
+                                    if (!Label.Text.StartsWith("<div><h4 style =\" font-size:10pt; margin:0px \">", StringComparison.Ordinal))
+                                        Label.Text = $"<div><h4 style =\" font-size:10pt; margin:0px \">{Label.Text}</h4></div>";
                                 }
                             }
                     }
