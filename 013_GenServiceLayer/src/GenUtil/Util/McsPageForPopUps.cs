@@ -404,7 +404,7 @@ namespace GenUtil.Util
 		{
 			SessionContext ssnCont = UtilSettings.SessionContext;
 			string timUrl = "";
-			string curUrl = (System.Web.HttpContext.Current.Request.ApplicationPath == "/" ? "" : System.Web.HttpContext.Current.Request.ApplicationPath) + System.Web.HttpContext.Current.Request.RawUrl;
+			string curUrl = System.Web.HttpContext.Current.Request.RawUrl;
 			// The timeout URL comes from EntPath with Enterprise.aspx replaced by TimeOut.aspx. If
 			// EntPath lacks that name, the URL is left unchanged.
 			timUrl = UtilSettings.EntPath.Replace("Enterprise.aspx", "TimeOut.aspx");
