@@ -365,7 +365,7 @@ namespace GenServiceLayer.Util
                         url2 = "~/Permit/PermitConditions.aspx";
                         break;
                     case "O/O":
-                        url2 = "ODOW_Default.aspx";
+                        url2 = "~/ODOW_Default.aspx";
                         break;
 
                 }
