@@ -249,7 +249,7 @@ namespace GenServiceLayer.service.Impl
                     ActivityLog _activityLog = new ActivityLog();
                     // The fleet and supplement values are cast to int; a value too large for int
                     // can overflow.
-                    _activityLog.addActivityToLog(Convert.ToChar("ENT"), context.getUserId(), context.WorkstationId, "DELETE TAB", context.getCan(), (int)context.getFleetNumber(), (int)context.getFleetExpCcYy(), (int)context.getFleetExpMm(), (int)context.getSupplementNbr(), "", 0, context.IsInternal, context);
+                    _activityLog.addActivityToLog('E', context.getUserId(), context.WorkstationId, "DELETE TAB", context.getCan(), (int)context.getFleetNumber(), (int)context.getFleetExpCcYy(), (int)context.getFleetExpMm(), (int)context.getSupplementNbr(), "", 0, context.IsInternal, context);
 
                     // Only reached when both the delete and the log succeed.
                     tx.Complete();
