@@ -200,6 +200,8 @@ namespace GenServiceLayer.service.Impl
                     // The logical delete flag is set on the after image only. The before image and
                     // the history row keep the comment's earlier LogDel value.
                     AfterDto.setLogDel("Y");
+                    AfterDto.setLastUpdTs(activeTime);
+                    AfterDto.setLastUpdUserid(Context.getUserId().ToUpper());
                     GenDaoFactory.getCommentDao().updateMcsCommentDto(AfterDto);
                     transLogService.insertTransLog(Context, Context.getTransectionId(), DBTablesNames.MCS_COMMENT, "U", "B", programGroupInd, beforeDto.getString());
                     transLogService.insertTransLog(Context, Context.getTransectionId(), DBTablesNames.MCS_COMMENT, "U", "A", programGroupInd, AfterDto.getString());
