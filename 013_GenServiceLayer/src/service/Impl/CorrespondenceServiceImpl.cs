@@ -91,9 +91,10 @@ namespace GenServiceLayer.service.Impl
             }
             catch (Exception e)
             {
-                // Failures are logged with the template's field values and are not passed to the
-                // caller, so a failed insert looks the same to the caller as a successful one.
+                // Failures are logged with the template's field values and are then passed to the
+                // caller.
                 logger.fatal("Exception in CorrespondenceServiceImpl.insertLetterTemplateForConfiguration()-Data[" + StringUtil.InvokeMethods(letterTemplateDto) + "]" + e.Message, e);
+                throw new Exception("Exception in CorrespondenceServiceImpl.insertLetterTemplateForConfiguration():" + e.Message, e);
             }
             logger.debug("Exiting CorrespondenceServiceImpl.insertLetterTemplateForConfiguration()");
         }
