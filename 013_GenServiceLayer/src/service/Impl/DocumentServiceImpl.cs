@@ -204,6 +204,12 @@ namespace GenServiceLayer.service.Impl
                     logger.fatal("Timeout Exception at DocumentServiceImpl.CheckDocumentForCredentialForVehicle() -Data[" + GiveStringOfParas(paramMap) + "]" + e.Message, e);
                     isTimeOut = true;
                 }
+                else
+                {
+                    logger.fatal("Exception in DocumentServiceImpl.getDataSetForDocumentUpdateSearch():" + e);
+
+                    throw new Exception("Exception in DocumentServiceImpl.getDataSetForDocumentUpdateSearch():" + e.Message, e);
+                }
             }
             catch (Exception e)
             {
@@ -254,7 +260,11 @@ namespace GenServiceLayer.service.Impl
             foreach (McsPermitDefDocDtoVo mcsPermitDefDocDtoVo in mcsPermitDefDocDtoVos)
             {
                 DocumentsVo documentsVo = new DocumentsVo();
-                documentsVo.DocNo = mcsDocRelCparseDtoList.Where(a => a.DocType == mcsPermitDefDocDtoVo.DocName).FirstOrDefault().DocNbr;
+                McsDocumentRelCparsDto docRel = mcsDocRelCparseDtoList.Where(a => a.DocType == mcsPermitDefDocDtoVo.DocName).FirstOrDefault();
+                if (docRel != null)
+                {
+                    documentsVo.DocNo = docRel.DocNbr;
+                }
                 documentsVo.DocumentRefNo = mcsPermitDefDocDtoVo.DocumentRefNo.ToString();
                 documentsVo.Status = mcsPermitDefDocDtoVo.Status;
                 documentsVo.DocumentCode = mcsPermitDefDocDtoVo.DocName;
