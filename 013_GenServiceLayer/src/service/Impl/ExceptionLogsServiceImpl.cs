@@ -12,7 +12,9 @@ namespace GenServiceLayer.service.Impl
 
         private ExceptionLogsDao exceptionLogsDao;
 
-        private static AppLogger logger = new AppLogger(typeof(EntInvoiceServiceImpl));
+        private static AppLogger logger = new AppLogger(typeof(ExceptionLogsServiceImpl));
+
+        private static readonly object logIdLock = new object();
 
         public ExceptionLogsServiceImpl()
         {
@@ -29,6 +31,8 @@ namespace GenServiceLayer.service.Impl
             {
                 SessionContext context = UtilSettings.SessionContext;
 
+                lock (logIdLock)
+                {
                 maxID = exceptionLogsDao.getMaxLogId();
 
                 ExceptionLogsDto.LogId = maxID + 1;
@@ -37,6 +41,7 @@ namespace GenServiceLayer.service.Impl
                 ExceptionLogsDto.WorkStationId = context.WorkstationId;
 
                 exceptionLogsDao.insertExceptionLogsDto(ExceptionLogsDto);
+                }
 
             }
 
