@@ -11,7 +11,7 @@ namespace GenServiceLayer.service.Impl
     public class MvRoleServiceImpl : MvRoleService
     {
 
-        private AppLogger logger = new AppLogger(typeof(CdLocationServiceImpl));
+        private AppLogger logger = new AppLogger(typeof(MvRoleServiceImpl));
         private SessionContext context = UtilSettings.SessionContext;
 
 
