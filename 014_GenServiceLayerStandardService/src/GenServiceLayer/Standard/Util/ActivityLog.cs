@@ -262,15 +262,15 @@ namespace GenServiceLayer.Standard.Util
         }
 
         /// <summary>
-        /// The fuel type passed in is not forwarded; the entry is always logged with an empty fuel
-        /// type and empty activity detail.
+        /// The fuel type passed in is forwarded; the entry is always logged with empty activity
+        /// detail.
         /// </summary>
         public void addActivityToLog(char logMode, string userId, string officeID, string workStationID, string remoteAddr, string activityCode, int accountNumber, int fleetNumber, int fltExpCcYy, int fltExpMm, int supplementNumber, string fuelType, int vehicleNumber, Utility.Standard.Util.SessionContext context, string KeyValue, string KeyIndex)
         {
             Applogger.debug("Start of ActivityLog.addActivityToLog()");
             try
             {
-                addActivityToLog(logMode, userId, officeID, workStationID, remoteAddr, activityCode, accountNumber, fleetNumber, fltExpCcYy, fltExpMm, supplementNumber, "", vehicleNumber, "", context, KeyValue, KeyIndex);
+                addActivityToLog(logMode, userId, officeID, workStationID, remoteAddr, activityCode, accountNumber, fleetNumber, fltExpCcYy, fltExpMm, supplementNumber, fuelType, vehicleNumber, "", context, KeyValue, KeyIndex);
             }
             catch (Exception e)
             {
