@@ -54,6 +54,13 @@ namespace GenServiceLayer.Standard.Util
 
                 dataSetId = getDataSetId(letterFieldValue.TableId);
 
+                while (dataSources.Count <= dataSetId)
+                {
+                    DataSet nextDataSet = new DataSet();
+                    nextDataSet.ReadXmlSchema(Constants.AppUtil.getPhysicalPath("~/Reports/DataFields.xsd"));
+                    dataSources.Add(nextDataSet);
+                }
+
                 // Check whether the DataSet contains the number of rows as provided in the
                 // RowId variable. If yes no need to add any new rows to the Dataset. Just add the 
                 // Column value to the Proper DataSet.
