@@ -260,7 +260,7 @@ namespace GenServiceLayer.Standard.Util
                     }
                 }
                 //Checking if dynamic Permit Menu is present in the Site
-                if (Constants.IsPermitAppPresent)
+                if (Constants.IsPermitAppPresent && permitMenu != null)
                 {
                     itemsAdded.AddRange(bindDynamicPermitMenus(searchStringSplittedArray, permitMenu, context.Role, context.UserLanguagePref, applicationType));
                 }
@@ -382,7 +382,8 @@ namespace GenServiceLayer.Standard.Util
             try
             {
                 string PrintTray = "Letter", SearchKey;
-                SearchKey = fileFullPath.Replace('/', '\\').Substring((fileFullPath.LastIndexOf("\\") + 1));
+                SearchKey = fileFullPath.Replace('/', '\\');
+                SearchKey = SearchKey.Substring((SearchKey.LastIndexOf("\\") + 1));
                 if (extraParam != null && extraParam.Keys.Count > 0)
                 {
                     context = extraParam.ContainsKey("Context") ? (SessionContext)extraParam["Context"] : context;
@@ -618,11 +619,11 @@ namespace GenServiceLayer.Standard.Util
                     List<CdJurDto> stateCodeValues = _cdJurQueryService.getAllJurisdiction();
 
                     //The first character of the juris is a space; the second and third characters are the jurisdiction id
-                    if (juris.Substring(0, 1) == " " && (stateCodeValues.ToList<CdJurDto>().Where(a => a.Equals(juris.Substring(1, 2)))).Count() > 0)
+                    if (juris.Substring(0, 1) == " " && (stateCodeValues.ToList<CdJurDto>().Where(a => a.Jur == juris.Substring(1, 2))).Count() > 0)
                     {
                         returnDictionary.Add("City", city.Substring(0, (city.Length - 3)));
                         returnDictionary.Add("Jur", juris.Substring(1, 2));
-                        returnDictionary.Add("Country", Constants.AppUtil.getCountryCode(city.Substring(1, 2)));
+                        returnDictionary.Add("Country", Constants.AppUtil.getCountryCode(juris.Substring(1, 2)));
                     }
 
                     else if (stateCodeValues.Any(a => a.Jur == tempJur))
