@@ -197,7 +197,7 @@ namespace GenServiceLayer.Standard.Util
                     irpStatus = _iIRPQueryService.getIrpStatus(fleetNumber, year, fleetCcYy, fleetMm);
                 }
 
-                if (StringUtil.equalsIgnoreCase("N", "Y"))
+                if (Constants.IsIFTAAppPresent)
                 {
                     iftaStatus = _iIFTAQueryService.getIftaStatus(fleetNumber, year, fleetCcYy);
                 }
