@@ -132,7 +132,7 @@ namespace GenDataLayer.Dao.Sql {
 				PopulateDBParameter(parameters[i++], "TAB_SEQ_NBR", cdTabDto.TabSeqNbr);
 				PopulateDBParameter(parameters[i++], "WORKSTATION_ID", cdTabDto.WorkstationId);
 				dbStatement.Parameters.AddRange(parameters);
-				dbStatement.ExecuteReader();
+				dbStatement.ExecuteNonQuery();
 			} catch (DbException e) {
 				logger.fatal("Exception in CdTabDaoSql.insertCdTabDto():" + e.Message);
 				throw new Exception("Exception in CdTabDaoSql.insertCdTabDto():" + e.Message, e);
