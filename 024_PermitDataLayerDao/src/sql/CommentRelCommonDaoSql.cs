@@ -40,8 +40,8 @@ namespace PermitDataLayer.Dao.sql {
             + "            where COMMENT_IDX = @COMMENT_IDX";
 
         /// <summary>
-        /// COMMENT_IDX is only the WHERE key and is never changed by this update. If no row
-        /// matches, nothing changes and no error is raised.
+        /// COMMENT_IDX and COMMENT_NBR together are the WHERE key, so only the one link row
+        /// matching both is changed. If no row matches, nothing changes and no error is raised.
         /// </summary>
         private static String SQL_UPDATE_MCS_COMMENT_REL_COMMON = 
             "Update coo.MCS_COMMENT_REL_COMMON\r\n"
@@ -52,7 +52,8 @@ namespace PermitDataLayer.Dao.sql {
             + "                COMMENT_TYPE = @COMMENT_TYPE,\r\n"
             + "                LAST_UPD_TS = @LAST_UPD_TS,\r\n"
             + "                LAST_UPD_USERID = @LAST_UPD_USERID\r\n"
-            + "            where COMMENT_IDX = @COMMENT_IDX\r\n";
+            + "            where COMMENT_IDX = @COMMENT_IDX\r\n"
+            + "              and COMMENT_NBR = @COMMENT_NBR\r\n";
 
         #endregion
 
