@@ -49,9 +49,9 @@ namespace PermitDataLayer.Dao.sql
                             result.Add(columnName, new List<object>());
                         }
                         // DBNull is turned into a plain null so callers can test for null rather
-                        // than DBNull.Value; the value is looked up by name, so with duplicate
-                        // column names every entry repeats the first column's value.
-                        result[columnName].Add(dataReader[columnName] == DBNull.Value ? null : dataReader[columnName]);
+                        // than DBNull.Value; the value is looked up by position, so with duplicate
+                        // column names each entry gets its own column's value.
+                        result[columnName].Add(dataReader[i1] == DBNull.Value ? null : dataReader[i1]);
                     }
                 }
             }
