@@ -586,11 +586,11 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 else
                 {
-                    where = where + " AND S.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C' AND DEPOSIT_DT >= @FROM_DATE AND DEPOSIT_DT < @TO_DATE and DEP_ID > 0  {0}))";
-                    // The deposit subquery always uses both dates, so two parameters are counted.
+                    where = where + " AND S.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C'" + (fromDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT >= @FROM_DATE") + (toDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT < @TO_DATE") + " and DEP_ID > 0  {0}))";
+                    // The deposit subquery uses only the dates that are set, and counts them.
                     // Its {0} is a slot for the office condition and is filled in by the office
                     // step below.
-                    noOfParameters = noOfParameters + 2;
+                    noOfParameters += (fromDate.Equals(DateTime.MinValue) ? 0 : 1) + (toDate.Equals(DateTime.MinValue) ? 0 : 1);
                 }
                 
 
