@@ -69,8 +69,8 @@ namespace IRPDataLayer.Standard.Dao
                     // The {0} placeholder is filled below by string.Format, either with the office
                     // filter or with a blank. It must be resolved before the user clause is
                     // appended, and this clause must contain no other braces, or Format will fail.
-                    dateCondition = dateCondition + " AND F.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C' AND DEPOSIT_DT >= @FROM_DATE AND DEPOSIT_DT < @TO_DATE and DEP_ID > 0  {0}))";
-                    paramCount = paramCount + 2;
+                    dateCondition = dateCondition + " AND F.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C'" + (fromDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT >= @FROM_DATE") + (toDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT < @TO_DATE") + " and DEP_ID > 0  {0}))";
+                    paramCount += (fromDate.Equals(DateTime.MinValue) ? 0 : 1) + (toDate.Equals(DateTime.MinValue) ? 0 : 1);
                 }
 
                 // In deposit mode the office is matched on the deposit's LOC_ID inside the
@@ -226,8 +226,8 @@ namespace IRPDataLayer.Standard.Dao
                 {
                     // The deposit-date filter is the same as in the hunter ledger. {0} is later
                     // filled with the office clause or a blank.
-                    dateCondition = dateCondition + " AND F.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C' AND DEPOSIT_DT >= @FROM_DATE AND DEPOSIT_DT < @TO_DATE and DEP_ID > 0  {0}))";
-                    paramCount = paramCount + 2;
+                    dateCondition = dateCondition + " AND F.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C'" + (fromDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT >= @FROM_DATE") + (toDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT < @TO_DATE") + " and DEP_ID > 0  {0}))";
+                    paramCount += (fromDate.Equals(DateTime.MinValue) ? 0 : 1) + (toDate.Equals(DateTime.MinValue) ? 0 : 1);
                 }
 
                 if (!officeID.Trim().Equals(string.Empty) && !officeID.Trim().Equals("O"))
@@ -439,8 +439,8 @@ namespace IRPDataLayer.Standard.Dao
                 {
                     // This uses S.CASH_DR_ID where the other ledgers use F.CASH_DR_ID, so the
                     // deposit is traced through the supplement row.
-                    dateCondition = dateCondition + " AND S.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C' AND DEPOSIT_DT >= @FROM_DATE AND DEPOSIT_DT < @TO_DATE and DEP_ID > 0  {0}))";
-                    paramCount = paramCount + 2;
+                    dateCondition = dateCondition + " AND S.CASH_DR_ID IN (SELECT CASH_DR_ID FROM " + SCHEMA_TRANS + ".MV_CD_RECON WHERE DEP_ID IN (SELECT DEP_ID FROM " + SCHEMA_TRANS + ".MV_DEPOSIT WHERE  DEP_STAT_IND = 'C'" + (fromDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT >= @FROM_DATE") + (toDate.Equals(DateTime.MinValue) ? "" : " AND DEPOSIT_DT < @TO_DATE") + " and DEP_ID > 0  {0}))";
+                    paramCount += (fromDate.Equals(DateTime.MinValue) ? 0 : 1) + (toDate.Equals(DateTime.MinValue) ? 0 : 1);
                 }
 
                 if (!officeID.Trim().Equals(string.Empty) && !officeID.Trim().Equals("O"))
