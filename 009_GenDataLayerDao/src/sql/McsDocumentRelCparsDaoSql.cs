@@ -453,6 +453,7 @@ namespace GenDataLayer.Dao.Sql
             DataSet ds = new DataSet();
             DbConnection conn = null;
             DbCommand cmd = null;
+            DbCommand pagedCmd = null;
             string whereClause = string.Empty;
             string sortTableSql    = string.Empty;
             string sortTableWhere  = string.Empty;
@@ -601,7 +602,8 @@ namespace GenDataLayer.Dao.Sql
                 // blocksize select the page, and SortExpression with ASC/DESC orders it. The
                 // SUP_TYPE_DESC and PERMIT_NAME sorts work because those aliases were added to the
                 // select list above.
-                da.SelectCommand = givePaged(conn, dbParamArray, finalDataSQL, CurrentIndex, blocksize, SortExpression, paramSortDirection);
+                pagedCmd = givePaged(conn, dbParamArray, finalDataSQL, CurrentIndex, blocksize, SortExpression, paramSortDirection);
+                da.SelectCommand = pagedCmd;
                 da.Fill(ds);
             }
             catch (DbException de)
@@ -618,8 +620,9 @@ namespace GenDataLayer.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed here. The DataSet is already filled, so the caller
-                // receives disconnected data.
+                // The DataSet is already filled, so the caller receives disconnected data.
+                if (pagedCmd != null) pagedCmd.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null && conn.State != ConnectionState.Closed) conn.Close();
             }
             logger.debug("Ending in McsDocumentRelCparsDaoSql.getDataSetForDocumentUpdateSearch()");
