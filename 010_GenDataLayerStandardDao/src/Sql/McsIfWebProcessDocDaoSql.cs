@@ -493,7 +493,7 @@ string fuelType
             try
             {
                 string fitler = GET_DTO_LIST;
-                string cond = "";
+                string cond = " AND 1=1";
 
                 int noOfParams = 0;
 
