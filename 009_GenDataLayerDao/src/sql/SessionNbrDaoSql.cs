@@ -132,6 +132,10 @@ namespace GenDataLayer.Dao.Sql
             }
             finally
             {
+                if (dbCommand != null)
+                {
+                    dbCommand.Dispose();
+                }
                 if (returnConn != null)
                 {
                     returnConn.Close();
