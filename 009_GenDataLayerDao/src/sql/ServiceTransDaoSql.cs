@@ -137,6 +137,10 @@ namespace GenDataLayer.Dao.Sql
             }
             finally
             {
+                if (dbCommand != null)
+                {
+                    dbCommand.Dispose();
+                }
                 if (dbconn != null)
                 {
                     dbconn.Close();
