@@ -146,6 +146,8 @@ namespace GenDataLayer.Standard.Dao.Sql
 			}
 			finally
 			{
+				if (dbCmd != null)
+					dbCmd.Dispose();
 				if (cnx != null)
 					cnx.Close();
 				if (dr != null)
