@@ -1567,6 +1567,7 @@ SELECT R.REFUND_M_CAD,
             DbCommand stmt = null;
             DbDataReader rs = null;
             int count = 2;
+            string baseDetailSql = GET_REFUND_APPROVAL_DETAIL;
             
             try
             {
@@ -1643,6 +1644,7 @@ SELECT R.REFUND_M_CAD,
             }
             finally
             {
+                GET_REFUND_APPROVAL_DETAIL = baseDetailSql;
                 if (db != null)
                 {
                     db.Close();
@@ -1721,8 +1723,8 @@ SELECT R.REFUND_M_CAD,
 
         /// <summary>
         /// Paged approval/inquiry search. The refund type picks the base query: 'E' prepayment,
-        /// 'I'/'O' the UNION query, 'A' audit by status, and anything else the field's current
-        /// text. With 'I'/'O' the filters use unqualified columns, because the outer SELECT exposes
+        /// 'I'/'O' the UNION query, 'A' audit by status, and anything else the base detail
+        /// query. With 'I'/'O' the filters use unqualified columns, because the outer SELECT exposes
         /// only the UNION's alias.
         /// </summary>
         public UpdateRefundDto[] getRefundDetailForInquiry(string RefundType, string RefundStatus, int CAN, int InvoiceNo, double refundAmt, DateTime date,
@@ -1734,6 +1736,8 @@ SELECT R.REFUND_M_CAD,
             DbConnection db = null;
             DbDataReader rs = null;
             int paramCount = 2;
+            string baseDetailSql = GET_REFUND_APPROVAL_DETAIL;
+            DbCommand pagedCmd = null;
             try
             {
                 SortExpression = safeSortExpression(SortExpression);
@@ -1888,7 +1892,8 @@ SELECT R.REFUND_M_CAD,
                     totalcount = givePagedCount(db, inParams, selectQuery);
                 }
                 
-                rs = givePaged(db, inParams, selectQuery, currentIndex, count, SortExpression, ord).ExecuteReader();
+                pagedCmd = givePaged(db, inParams, selectQuery, currentIndex, count, SortExpression, ord);
+                rs = pagedCmd.ExecuteReader();
                 
 
                 while (rs.Read())
@@ -1921,9 +1926,14 @@ SELECT R.REFUND_M_CAD,
             }
             finally
             {
+                GET_REFUND_APPROVAL_DETAIL = baseDetailSql;
                 if (db != null)
                 {
                     db.Close();
+                }
+                if (pagedCmd != null)
+                {
+                    pagedCmd.Dispose();
                 }
                 if (stmt != null)
                 {
@@ -2498,6 +2508,7 @@ SELECT R.REFUND_M_CAD,
             DbCommand stmt = null;
             DbDataReader rs = null;
             int paramCount = 2;
+            string baseDetailSql = GET_REFUND_APPROVAL_DETAIL;
             try
             {
                 #region Query Selected on Basis of type
@@ -2666,6 +2677,7 @@ SELECT R.REFUND_M_CAD,
             }
             finally
             {
+                GET_REFUND_APPROVAL_DETAIL = baseDetailSql;
                 if (db != null)
                 {
                     db.Close();
