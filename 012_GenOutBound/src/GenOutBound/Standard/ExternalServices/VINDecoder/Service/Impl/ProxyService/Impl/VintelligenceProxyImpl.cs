@@ -104,8 +104,8 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
                 // OpenAsync and decodeVinAsync are blocked on with Wait and Result, so a fault
                 // arrives wrapped in an AggregateException and is caught by the catch below.
                 vinDecoderServiceClient.OpenAsync().Wait();
-                // This adds another handler to a process-wide callback on every call, so handlers
-                // pile up over the life of the process.
+                // This registers one shared handler on a process-wide callback, replacing any
+                // earlier registration of the same handler.
                 BypassCertificateError();
                 // The field list sent here decides which cases in the mapping switch can ever
                 // match; add a name here and in the constants together.
@@ -135,6 +135,8 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
                 logger.fatal("Exception in VintelligenceProxyImpl.DecodeVIN(). Exception: " + Ex.ToString(), Ex);
                 UICMasterDto.FailureReason = Ex.ToString();
                 UICMasterDto.ReturnStatus = "-1";
+                appErrors.addAppError(errorMessagePrefix + Constants.UtilSettings.MTInterfacesErrorMessages("VIND04", true));
+                decodeVINresponseDto.Status = "1";
             }
             finally
             {
@@ -422,9 +424,9 @@ namespace GenOutbound.Standard.ExternalServices.VINDecoder.Service.Impl.ProxySer
 
         private string cleanReqResponse(string xml)
         {
-            // Removes every xmlns declaration, with or without a one-letter prefix, so the stored
+            // Removes every xmlns declaration, with or without a prefix, so the stored
             // XML is shorter; prefixed element names are left in place.
-            string pattern = @"\s+xmlns\s*(:\w)?\s*=\s*\""(?<url>[^\""]*)\""";
+            string pattern = @"\s+xmlns\s*(:\w+)?\s*=\s*\""(?<url>[^\""]*)\""";
             MatchCollection result = Regex.Matches(xml, pattern);
             foreach (Match match in result)
             {
