@@ -70,10 +70,14 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
             string fuelTypeCurrent = string.Empty;
             try
             {
-                // With no marker, IndexOf gives -1, so reading starts at index 5. A null
-                // invoiceData, or fewer than three characters left, throws, and that is rethrown
-                // wrapped.
-                fuelTypeCurrent = invoiceData.Substring(invoiceData.IndexOf(";FUEL:") + 6, 3);
+                // With no marker, a null invoiceData, or fewer than three characters left, this
+                // throws, and that is rethrown wrapped.
+                int markerIndex = invoiceData.IndexOf(";FUEL:");
+                if (markerIndex < 0)
+                {
+                    throw new ArgumentException("Invoice data has no fuel marker.");
+                }
+                fuelTypeCurrent = invoiceData.Substring(markerIndex + 6, 3);
             }
             catch (Exception e)
             {
