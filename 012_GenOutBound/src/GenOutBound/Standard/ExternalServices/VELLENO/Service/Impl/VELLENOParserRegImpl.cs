@@ -80,8 +80,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                         returnVal.JointParticipantInd = (vellenoObject.REG.JOINTPARTICIPANTIND == OIFJOINTPARTICIPANTIND.Y);
                         returnVal.STAGGERMMDD = vellenoObject.REG.STAGGERMMDD;
                         // When no explicit JUR is sent, the jurisdiction is pulled from the end of
-                        // the raw CITY text. The city is then cut back to the text before it.
-                        // Those cut values are not trimmed.
+                        // the raw CITY text. The city is then cut back to the trimmed text
+                        // before it.
                         if (vellenoObject.REG.JUR == null || vellenoObject.REG.JUR == "")
                         {
                             // The country suffix "CA" takes priority over the two-letter Canadian
@@ -117,6 +117,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                 returnVal.Jur = vellenoObject.REG.CITY.Substring(vellenoObject.REG.CITY.Length - 2, 2);
                                 returnVal.City = vellenoObject.REG.CITY.Substring(0, vellenoObject.REG.CITY.Length - 2);
                             }
+                            returnVal.City = returnVal.City?.Trim();
                         }
                         else
                         {
@@ -156,6 +157,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                                 returnVal.MailJur = vellenoObject.REG.MAILCITY.Substring(vellenoObject.REG.MAILCITY.Length - 2, 2);
                                 returnVal.MailCity = vellenoObject.REG.MAILCITY.Substring(0, vellenoObject.REG.MAILCITY.Length - 2);
                             }
+                            returnVal.MailCity = returnVal.MailCity?.Trim();
                         }
                         else
                         {
