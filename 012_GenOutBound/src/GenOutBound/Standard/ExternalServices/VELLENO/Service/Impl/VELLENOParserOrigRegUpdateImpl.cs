@@ -72,8 +72,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 vrsX01.VEHICLETRANSFER.PURCHASEAMT = lcsVehicleInfo.SalesTaxInfo.PurchaseAmt;
                 vrsX01.VEHICLETRANSFER.SALESTAXREASON = lcsVehicleInfo.SalesTaxInfo.SalesTaxReason;
                 vrsX01.VEHICLETRANSFER.SELLERDEALER = lcsVehicleInfo.SalesTaxInfo.SellerDealer;
-                // As in the enquiry, the seller override is filled from the seller dealer name.
-                vrsX01.VEHICLETRANSFER.SELLEROVERRIDE = lcsVehicleInfo.SalesTaxInfo.SellerDealerName;
+                // As in the enquiry, the seller override is filled from the seller dealer override.
+                vrsX01.VEHICLETRANSFER.SELLEROVERRIDE = lcsVehicleInfo.SalesTaxInfo.SellerDealerOverride;
 
                 //Service Provider
                 vrsX01.SERVICEPROVIDER = new GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01ORIGINALREGISTRATIONUPDATE.request.LCSSP();
