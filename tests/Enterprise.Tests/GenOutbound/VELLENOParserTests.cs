@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
@@ -13,6 +14,7 @@ using Xunit;
 using StatusRequest = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLTSTATUSUPDATE.request;
 using StatusResponse = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLTSTATUSUPDATE.response;
 using RenewalEnquiryResponse = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATERENEWALENQUIRY.response;
+using AttachEnquiryResponse = GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTACHENQUIRY.response;
 
 namespace Enterprise.Tests.GenOutbound
 {
@@ -109,6 +111,36 @@ namespace Enterprise.Tests.GenOutbound
             Assert.Equal("AB123", vehicle.LcsPlateInfo.Plate);
             Assert.Equal("T55", vehicle.LcsPlateInfo.ValTag);
             Assert.Equal("36000", vehicle.LcsPlateInfo.RgwNum);
+        }
+
+        [Fact]
+        public void Fleet_update_request_sends_a_february_expiry_of_a_leap_year_as_given()
+        {
+            TransLogDao transLogDao = Fake<TransLogDao>(name => name == "getDtobySessionNbrLastUID" ? new TransLogDto { TransLogUid = 4711 } : null);
+            var fleet = new FleetDto { FltExpYear = 2024, FltExpMonth = 2, FltExpDay = 15, DBA = "ACME" };
+            var addresses = new List<AddressDto> { new AddressDto { TypeInd = "P", Line1 = "1 MAIN ST", CityDesc = "OTTAWA", JUR = "ON", ZIP = "K1A0B1" } };
+
+            string xml = new VELLENOParserFleetImpl(transLogDao).ConvertToXmlVRSX01FLEETUPDATE(fleet, addresses, 12, "MF01", new SessionContext { TransectionId = 33, SessionNbr = 5 });
+
+            Assert.Contains("<STAGGER-MMDD>0215</STAGGER-MMDD>", xml);
+        }
+
+        [Fact]
+        public void Plate_attach_enquiry_reply_without_a_vehicle_rin_gives_rin_0_and_the_plate_validity_start()
+        {
+            IUtilSettings settings = Fake<IUtilSettings>(name => name == "get_IsVELLENOAvailable" ? "Y" : null);
+            var reply = new AttachEnquiryResponse.VRSX01PLATEATTACHENQUIRY
+            {
+                MSGS = new AttachEnquiryResponse.LCSMSGS { STATUS = "0" },
+                VEH = new AttachEnquiryResponse.LCSVEH { VIN = "1FUJA6CK14LM94383", SYSVIN = 991 },
+                PLT = new AttachEnquiryResponse.LCSPLT { PLATE = "AB123", VALSTARTDATE = "20240301", VALENDDATE = "20250228" }
+            };
+
+            LcsVehicleDto vehicle = new VELLENOParserPlateAttachEnquiryImpl(null, settings).ConvertXmlToVRSX01PLATEATTACHENQUIRY(Serialize(reply), new AppErrors());
+
+            Assert.Equal("0", vehicle.Rin);
+            Assert.Equal("20240301", vehicle.LcsPlateInfo.ValStartDate);
+            Assert.Equal("20250228", vehicle.LcsPlateInfo.ValEndDate);
         }
 
         private static AppError[] AppUtilErrors(AppErrors errors)
