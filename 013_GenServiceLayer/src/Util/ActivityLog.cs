@@ -713,17 +713,17 @@ namespace GenServiceLayer.Util
             Applogger.debug("Start of ActivityLog.addActivityToLog()");
             try
             {
-                // Here the base is a local DateTime.Now, not the shared last stamp, so each call
-                // only moves its own time forward past now plus 4 ms. Nothing is spaced against
-                // earlier calls, and the value assigned back is never read.
-                DateTime lastTime = DateTime.Now;
                 ActivityLogDto activityLogDto = new ActivityLogDto();
                 DateTime currentTime = DateTime.Now;
-                while (currentTime <= lastTime.AddMilliseconds(4))
+                // Same 4 ms spacing as the other overloads, on the shared last stamp.
+                lock (lastUserTimeStampLock)
                 {
-                    currentTime = currentTime.AddMilliseconds(4);
+                    while (currentTime <= lastUserTimeStamp.AddMilliseconds(4))
+                    {
+                        currentTime = currentTime.AddMilliseconds(4);
+                    }
+                    lastUserTimeStamp = currentTime;
                 }
-                lastTime = currentTime;
                 activityLogDto.setUserId(userId);
                 // Office and workstation come from the supplied session context, so context must
                 // not be null.
