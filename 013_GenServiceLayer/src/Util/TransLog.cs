@@ -598,8 +598,7 @@ namespace GenServiceLayer.Util
         }
 
         /// <summary>
-        /// Merges the comment history columns. The key parts HistTs and Uid are not copied into
-        /// newDto here.
+        /// Merges the comment history columns, including the key parts HistTs and Uid.
         /// </summary>
         private bool margeCommentHistDto(
             CommentHistDto dbCommentDto,
@@ -618,6 +617,8 @@ namespace GenServiceLayer.Util
             newDto.setWorkstationId(mergeData(dbCommentDto.getWorkstationId(), transAfterCommentDto.getWorkstationId(), transBeforeCommentDto.getWorkstationId()));
 
             newDto.setLogDel(mergeData(dbCommentDto.getLogDel(), transAfterCommentDto.getLogDel(), transBeforeCommentDto.getLogDel()));
+            newDto.HistTs = mergeData(dbCommentDto.HistTs, transAfterCommentDto.HistTs, transBeforeCommentDto.HistTs);
+            newDto.Uid = mergeData(dbCommentDto.Uid, transAfterCommentDto.Uid, transBeforeCommentDto.Uid);
             return changeFound;
         }
 
