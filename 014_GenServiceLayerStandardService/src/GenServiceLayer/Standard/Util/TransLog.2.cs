@@ -429,6 +429,8 @@ namespace GenServiceLayer.Standard.Util
             newDto.setWorkstationId(mergeData(dbCommentDto.getWorkstationId(), transAfterCommentDto.getWorkstationId(), transBeforeCommentDto.getWorkstationId()));
             newDto.setLogDel(mergeData(dbCommentDto.getLogDel(), transAfterCommentDto.getLogDel(), transBeforeCommentDto.getLogDel()));
             newDto.WorkstationId = mergeData(dbCommentDto.WorkstationId, transAfterCommentDto.WorkstationId, transBeforeCommentDto.WorkstationId);
+            newDto.HistTs = mergeData(dbCommentDto.HistTs, transAfterCommentDto.HistTs, transBeforeCommentDto.HistTs);
+            newDto.Uid = mergeData(dbCommentDto.Uid, transAfterCommentDto.Uid, transBeforeCommentDto.Uid);
 
             return diffs;
         }
