@@ -16,6 +16,8 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
 
         private static AppLogger Applogger = new AppLogger(typeof(ExceptionLogsCommandService));
 
+        private static readonly object logIdLock = new object();
+
         public ExceptionLogsCommandService(ExceptionLogsDao exceptionLogsDao)
         {
             _ExceptionLogsDao = exceptionLogsDao;
@@ -26,11 +28,14 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             Applogger.debug("Entering in  ExceptionLogsServiceImpl.insertExceptionLogsDto()");
             try
             {
-                ExceptionLogsDto.LogId = _ExceptionLogsDao.getMaxLogId() + 1;
-                ExceptionLogsDto.LastUpdTs = DateTime.Now;
-                ExceptionLogsDto.LastUpdUserid = context?.UserId;
-                ExceptionLogsDto.WorkStationId = context?.WorkstationId;
-                _ExceptionLogsDao.insertExceptionLogsDto(ExceptionLogsDto);
+                lock (logIdLock)
+                {
+                    ExceptionLogsDto.LogId = _ExceptionLogsDao.getMaxLogId() + 1;
+                    ExceptionLogsDto.LastUpdTs = DateTime.Now;
+                    ExceptionLogsDto.LastUpdUserid = context?.UserId;
+                    ExceptionLogsDto.WorkStationId = context?.WorkstationId;
+                    _ExceptionLogsDao.insertExceptionLogsDto(ExceptionLogsDto);
+                }
             }
             catch (Exception e)
             {
