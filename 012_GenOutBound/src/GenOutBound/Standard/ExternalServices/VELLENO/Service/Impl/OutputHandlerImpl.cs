@@ -109,10 +109,10 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     }
                     catch (Exception e)
                     {
-                        // The error is recorded, but execution goes on with a null client. The
-                        // call below then fails, and the outer catch adds a second GEN1307 error.
+                        // The error is recorded and null is returned without calling the service.
                         logger.fatal("Exception in OutputHandlerImpl.callVELLENO(): for secure url" + e.Message, e);
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1307, new string[] { "VELLENO", e.Message }));
+                        return null;
                     }
                 }
                 else
@@ -171,7 +171,12 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             finally
             {
                 if (client != null)
-                    client.Close();
+                {
+                    if (client.State == CommunicationState.Faulted)
+                        client.Abort();
+                    else
+                        client.Close();
+                }
             }
             logger.info("Response xml:" + stringresult);
 
@@ -200,7 +205,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 {
                     isLoop = true;
                     int idSec = xml.Substring(0, id).LastIndexOf("<");
-                    String tagName = xml.Substring(idSec + 1, id - idSec - 1).Trim();
+                    String tagName = xml.Substring(idSec + 1, id - idSec - 1).Trim().Split()[0];
                     xml = xml.Substring(0, id).Trim() + "></" + tagName.Trim() + ">" + xml.Substring(id + 2);
                 }
             }
