@@ -485,14 +485,14 @@ namespace GenOutBound.APproxy.Service.Impl
         }
 
         /// <summary>
-        /// Removes each xmlns declaration together with its leading whitespace. Only a default
-        /// namespace or a one-character prefix matches, so xmlns:xsi="..." stays. Every occurrence
+        /// Removes each xmlns declaration together with its leading whitespace, including
+        /// prefixed ones such as xmlns:xsi="...". Every occurrence
         /// of each match is replaced, so repeats are harmless. An empty string comes back
         /// unchanged, while null makes Regex.Matches throw ArgumentNullException.
         /// </summary>
         private String cleanReqResponse(string xml)
         {
-            string patternns = @"\s+xmlns\s*(:\w)?\s*=\s*\""(?<url>[^\""]*)\""";
+            string patternns = @"\s+xmlns\s*(:\w+)?\s*=\s*\""(?<url>[^\""]*)\""";
             MatchCollection rx = Regex.Matches(xml, patternns);
             foreach (Match item in rx)
             {
