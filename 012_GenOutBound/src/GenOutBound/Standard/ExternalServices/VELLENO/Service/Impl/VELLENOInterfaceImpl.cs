@@ -2162,6 +2162,13 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     uicMaster.WorkStation = sessionContext.WorkstationId;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
                 }
+                if (pcLookupClient != null)
+                {
+                    if (pcLookupClient.State == CommunicationState.Faulted)
+                        pcLookupClient.Abort();
+                    else
+                        pcLookupClient.Close();
+                }
                 logger.debug("Exiting VELLENOServiceImpl.validateAddressPCLookup()");
             }
             return finalOutput;
@@ -2333,6 +2340,13 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     uicMaster.ReturnStatus = finalOutput.Status;
                     uicMaster.WorkStation = sessionContext.WorkstationId;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
+                }
+                if (pcLookupClient != null)
+                {
+                    if (pcLookupClient.State == CommunicationState.Faulted)
+                        pcLookupClient.Abort();
+                    else
+                        pcLookupClient.Close();
                 }
                 logger.debug("Exiting VELLENOServiceImpl.GetAddressSuggestions()");
             }
