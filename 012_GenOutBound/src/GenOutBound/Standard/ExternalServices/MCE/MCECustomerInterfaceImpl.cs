@@ -168,7 +168,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
                 uicMaster.RequestXml = xmlText;
                 uicMaster.WorkStation = context.WorkstationId;
                 // This is the second write to the row inserted in realExecute. The same DTO
-                // instance is updated again in finally once a response arrives.
+                // instance is updated again in finally with the outcome.
                 _UICMasterDao.UpdateUICMaster(uicMaster);
                 // A fresh client is taken from the factory on every call; no client is kept
                 // between operations.
@@ -213,12 +213,10 @@ namespace GenOutbound.Standard.ExternalServices.MCE
                 // the log shows an empty response.
                 logger.info("MCECustomerInterfaceImpl.CustomerInformationResponse Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                // The audit row is completed only when a response object exists. On the failure
-                // path ResponseDto is null, so FailureCode, FailureReason and ReturnStatus are
-                // never written and the row keeps only the request. A client that returns null
-                // without throwing also leaves the row without a response, even though Status is
-                // "0".
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                // The audit row is completed whenever an output exists. On the failure path
+                // ResponseDto is null, and FailureCode, FailureReason and ReturnStatus are still
+                // written.
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -310,7 +308,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.QueryProgramInfoResponse Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -375,7 +373,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.doPostEPaymentProcess Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -440,7 +438,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.doProcessCreditTransaction Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -506,7 +504,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.VerifyEPaymentResponse Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -571,7 +569,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.IFTAStatusUpdatebacktoMCE Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -634,7 +632,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.IRPStatusUpdatebacktoMCE Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -697,7 +695,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.OPAStatusUpdatebacktoMCE Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -761,7 +759,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.InsuranceInformationResponse Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
@@ -825,7 +823,7 @@ namespace GenOutbound.Standard.ExternalServices.MCE
             {
                 logger.info("MCECustomerInterfaceImpl.doPostNSFUpdatetoMCE Response XML: " + xmlResponseText);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICoutput != null && uICoutput.ResponseDto != null)
+                if (uICoutput != null)
                 {
                     uicMaster.ResponseXml = xmlResponseText;
                     uicMaster.FailureCode = uICoutput.ErrorCode;
