@@ -384,10 +384,10 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOInterface.GetRegistrantInfo Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                // The final audit update with status and failure fields happens only when a DTO
-                // was returned. Exception paths always set ResponseDto to null, so their status is
-                // not written to the audit row.
-                if (response != null && response.ResponseDto != null)
+                // The final audit update with status and failure fields happens whenever an output
+                // exists. Exception paths set ResponseDto to null, and their status is still
+                // written to the audit row.
+                if (response != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = response.ErrorCode;
@@ -520,7 +520,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOInterface.GetVehicleRegInfo Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -584,7 +584,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOServiceImpl.PermitReissueUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -648,7 +648,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.PlateAttachUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -712,7 +712,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.GetPlateAttachEnquiryInfo() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -768,7 +768,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.PlateRenewalUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -826,7 +826,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.PlateRenewalInquiryInfo() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -881,7 +881,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.PlateStatusUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -938,7 +938,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.ValTagReissueUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -994,7 +994,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.VehicleTransferUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1050,7 +1050,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.PlateVehicleTransferUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1147,7 +1147,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.VehicleDataLicensingUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.FailureCode = finalOutput.ErrorCode;
                     uicMaster.FailureReason = finalOutput.ErrorMessage;
@@ -1199,7 +1199,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.getSalesTax() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.FailureCode = finalOutput.ErrorCode;
                     uicMaster.FailureReason = finalOutput.ErrorMessage;
@@ -1252,7 +1252,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.nameEnquiry() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1268,7 +1268,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
 
         /// <summary>
         /// E21 company registration. On a reply the output holds only AppErrors, with no DTO and no
-        /// Status, so the final audit update is skipped.
+        /// Status.
         /// </summary>
         private UICOutput CreateCompanyUpdate(CreateCompanyUpdateRequest request, SessionContext sessionContext)
         {
@@ -1304,7 +1304,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.createCompanyUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1360,7 +1360,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOServiceImpl.createIndividualUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1422,7 +1422,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOServiceImpl.getCvorInfo() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1490,7 +1490,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.fleetUpdateRequest() Response XML: " + dealerResponse);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uICOutput != null && uICOutput.ResponseDto != null)
+                if (uICOutput != null)
                 {
                     uicMaster.ResponseXml = dealerResponse;
                     uicMaster.FailureCode = uICOutput.ErrorCode;
@@ -1543,7 +1543,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.originalRegistrationUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1595,7 +1595,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.originalRegistrationEnquiry() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1716,7 +1716,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.UpdateDenialInfo() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1770,7 +1770,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOServiceImpl.logCardPayment() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1818,7 +1818,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     _VELLENOParserBackOut.ConvertXmlToVRSX13BACKOUT(outputString, appErrors);
                     uicMaster.ResponseXml = outputString;
                     _UICMasterDao.UpdateUICMaster(uicMaster);
-                    // ResponseDto is null on every path, so the final audit update never runs for
+                    // ResponseDto is null on every path; the final audit update still runs for
                     // back-outs.
                     finalOutput = new UICOutput { ResponseDto = null, AppErrors = appErrors };
                 }
@@ -1834,7 +1834,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOServiceImpl.backOut() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1888,7 +1888,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.plateTransferUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1941,7 +1941,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.vehicleStatusUpdate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -1994,7 +1994,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.enquiryPlateVinByDate() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -2152,8 +2152,8 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                 logger.info("VELLENOServiceImpl.validateAddressPCLookup() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
                 // finalOutput is set only in the catch block, where ResponseDto is null, so this
-                // final audit update is never reached in this method.
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                // final audit update runs only on failure in this method.
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = Constants.AppUtil.InvokeMethods(pcGenericResponseArray);
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -2216,7 +2216,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.getVehicleHistoryEnquiry() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = outputString;
                     uicMaster.FailureCode = finalOutput.ErrorCode;
@@ -2332,7 +2332,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
             {
                 logger.info("VELLENOServiceImpl.GetAddressSuggestions() Response XML: " + outputString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (finalOutput != null && finalOutput.ResponseDto != null)
+                if (finalOutput != null)
                 {
                     uicMaster.ResponseXml = Constants.AppUtil.InvokeMethods(pcGenericResponse);
                     uicMaster.FailureCode = finalOutput.ErrorCode;
