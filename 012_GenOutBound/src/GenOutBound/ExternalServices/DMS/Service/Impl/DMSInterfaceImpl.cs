@@ -224,9 +224,9 @@ namespace GenOutBound.ExternalServices.DMS.Service.Impl
                 AppUtil.closeWebServiceClient(documentScanQueueUpdateClient);
                 logger.info("CVIEW DMSInterfaceImpl.insertToScanDocQueue Response XML: " + responseXmlString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                // The audit row gets response, status and failure fields only when a ResponseDto
-                // was set, which happens only on the success branch.
-                if (uicOutput != null && uicOutput.ResponseDto != null)
+                // The audit row gets response, status and failure fields whenever an output was
+                // set, on the success, service-error and exception branches.
+                if (uicOutput != null)
                 {
                     uicMaster.ResponseXml = responseXmlString;
                     uicMaster.FailureCode = uicOutput.ErrorCode;
@@ -396,7 +396,7 @@ namespace GenOutBound.ExternalServices.DMS.Service.Impl
                 AppUtil.closeWebServiceClient(fileDownloadClient);
                 logger.info("CVIEW DMSInterfaceImpl.downloadFileFromDMS Response XML: " + responseXmlString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uicOutput != null && uicOutput.ResponseDto != null)
+                if (uicOutput != null)
                 {
                     uicMaster.ResponseXml = responseXmlString;
                     uicMaster.FailureCode = uicOutput.ErrorCode;
@@ -502,7 +502,7 @@ namespace GenOutBound.ExternalServices.DMS.Service.Impl
                 AppUtil.closeWebServiceClient(scanQueueFileUploadServiceClient);
                 logger.info("CVIEW DMSInterfaceImpl.uploadFileToDMS Response XML: " + responseXmlString);
                 logger.info("End Time : " + DateTime.Now.ToString());
-                if (uicOutput != null && uicOutput.ResponseDto != null)
+                if (uicOutput != null)
                 {
                     uicMaster.ResponseXml = responseXmlString;
                     uicMaster.FailureCode = uicOutput.ErrorCode;
