@@ -180,9 +180,9 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 logger.info("WebPayInterfaceImpl.GetWebPaymentToken Response XML: " + xmlResString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                // Runs only when a response DTO exists. The exception path sets ResponseDto to
-                // null, so the row then keeps just the request XML written earlier.
-                if (null != uicOutput && null != uicOutput.ResponseDto)
+                // Runs whenever an output exists. The exception path sets ResponseDto to null,
+                // and its status and failure reason are still written to the row.
+                if (null != uicOutput)
                 {
                     uicMaster.ResponseXml = xmlResString;
                     // ErrorCode is never set on the success path, so FailureCode is written with
@@ -268,7 +268,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 logger.info("WebPayInterfaceImpl.GetPaymentInfo Response XML: " + xmlResString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (null != uicOutput && null != uicOutput.ResponseDto)
+                if (null != uicOutput)
                 {
                     uicMaster.ResponseXml = xmlResString;
                     uicMaster.FailureCode = uicOutput.ErrorCode;
@@ -349,7 +349,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 logger.info("WebPayInterfaceImpl.GetRedirectionUrl Response XML: " + xmlResString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (null != uicOutput && null != uicOutput.ResponseDto)
+                if (null != uicOutput)
                 {
                     uicMaster.ResponseXml = xmlResString;
                     uicMaster.FailureCode = uicOutput.ErrorCode;
@@ -428,7 +428,7 @@ namespace GenOutbound.Standard.ExternalServices.WebPay.Service.Impl
                 logger.info("WebPayInterfaceImpl.VoidPayment Response XML: " + xmlResString);
                 logger.info("End Time : " + DateTime.Now.ToString());
 
-                if (null != uicOutput && null != uicOutput.ResponseDto)
+                if (null != uicOutput)
                 {
                     uicMaster.ResponseXml = xmlResString;
                     uicMaster.FailureCode = uicOutput.ErrorCode;
