@@ -24,7 +24,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// getMaxUid never sees DBNull.
         /// </summary>
         private string GET_MAX_UID = "SELECT ISNULL( MAX(UID1) , 0) maxid FROM " + IftaSCHEMA_TRANS + ".MCS_IF_WEB_PROCESS_DOC ";
-        private string GET_DTO_LIST = "SELECT a.*,  s.SUP_STAT_IND,  b.FL_CARRIER_TYPE_IND,   cli.BUS_NAME,  C.TABLE_E AS SUP_DESC FROM " + IftaSCHEMA_TRANS + ".MCS_IF_WEB_PROCESS_DOC a INNER JOIN " + IftaSCHEMA_TRANS + ".MCS_IF_FL b ON a.ACCOUNT_NBR  =b.ACCOUNT_NBR AND a.FL_NBR      =b.FL_NBR AND a.FL_EXP_CCYY =b.FL_EXP_CCYY AND a.FL_EXP_MM   =b.FL_EXP_MM INNER JOIN " + SCHEMA_TRANS + ".MCS_IR_SUP s ON a.ACCOUNT_NBR        =s.ACCOUNT_NBR AND a.FL_NBR            =s.FL_NBR AND a.FL_EXP_CCYY       =s.FL_EXP_CCYY AND a.FL_EXP_MM         =s.FL_EXP_MM AND a.SUP_NBR           =s.SUP_NBR AND a.SUP_TYPE_IND NOT IN ('AFF') LEFT OUTER JOIN " + SCHEMA_CD + ".CD_TABLE_OF C ON C.TABLE_NAME     ='SUPPSTS' AND s.SUP_STAT_IND  =C.TABLE_CD   INNER JOIN " + SCHEMA_TRANS + ".MCS_BUS_CLIENT cli on a.ACCOUNT_NBR=cli.CAN where cli.UID1 in(select MAX(UID1)from " + SCHEMA_TRANS + ".MCS_BUS_CLIENT where CAN=@ACCOUNT_NBR)";
+        private string GET_DTO_LIST = "SELECT a.*,  s.SUP_STAT_IND,  b.FL_CARRIER_TYPE_IND,   cli.BUS_NAME,  C.TABLE_E AS SUP_DESC FROM " + IftaSCHEMA_TRANS + ".MCS_IF_WEB_PROCESS_DOC a INNER JOIN " + IftaSCHEMA_TRANS + ".MCS_IF_FL b ON a.ACCOUNT_NBR  =b.ACCOUNT_NBR AND a.FL_NBR      =b.FL_NBR AND a.FL_EXP_CCYY =b.FL_EXP_CCYY AND a.FL_EXP_MM   =b.FL_EXP_MM INNER JOIN " + SCHEMA_TRANS + ".MCS_IR_SUP s ON a.ACCOUNT_NBR        =s.ACCOUNT_NBR AND a.FL_NBR            =s.FL_NBR AND a.FL_EXP_CCYY       =s.FL_EXP_CCYY AND a.FL_EXP_MM         =s.FL_EXP_MM AND a.SUP_NBR           =s.SUP_NBR AND a.SUP_TYPE_IND NOT IN ('AFF') LEFT OUTER JOIN " + SCHEMA_CD + ".CD_TABLE_OF C ON C.TABLE_NAME     ='SUPPSTS' AND s.SUP_STAT_IND  =C.TABLE_CD   INNER JOIN " + SCHEMA_TRANS + ".MCS_BUS_CLIENT cli on a.ACCOUNT_NBR=cli.CAN where cli.UID1 in(select MAX(UID1)from " + SCHEMA_TRANS + ".MCS_BUS_CLIENT where CAN=a.ACCOUNT_NBR)";
         /// <summary>
         /// The 17 placeholders here must match the 17 parameters built in
         /// insertMcsIfWebProcessDocDto.
@@ -493,7 +493,7 @@ string fuelType
             try
             {
                 string fitler = GET_DTO_LIST;
-                string cond = "";
+                string cond = " AND 1=1";
 
                 int noOfParams = 0;
 

@@ -70,10 +70,14 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
             string fuelTypeCurrent = string.Empty;
             try
             {
-                // With no marker, IndexOf gives -1, so reading starts at index 5. A null
-                // invoiceData, or fewer than three characters left, throws, and that is rethrown
-                // wrapped.
-                fuelTypeCurrent = invoiceData.Substring(invoiceData.IndexOf(";FUEL:") + 6, 3);
+                // With no marker, a null invoiceData, or fewer than three characters left, this
+                // throws, and that is rethrown wrapped.
+                int markerIndex = invoiceData.IndexOf(";FUEL:");
+                if (markerIndex < 0)
+                {
+                    throw new ArgumentException("Invoice data has no fuel marker.");
+                }
+                fuelTypeCurrent = invoiceData.Substring(markerIndex + 6, 3);
             }
             catch (Exception e)
             {
@@ -86,7 +90,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
         }
 
         /// <summary>
-        /// Returns as soon as the request is started. The service call is not awaited here.
+        /// Blocks until the service call completes. A fault surfaces and is wrapped below.
         /// </summary>
         public void insertingReocrdsIntoMvCartSrvcFee(RequestDto requestDto, decimal payAmt)
         {
@@ -95,7 +99,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
             try
             {
                 client = getNewClient();
-                client.insertingReocrdsIntoMvCartSrvcFeeAsync(requestDto, payAmt);
+                client.insertingReocrdsIntoMvCartSrvcFeeAsync(requestDto, payAmt).Wait();
               
             }
             catch (Exception e)
@@ -111,7 +115,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
         }
 
         /// <summary>
-        /// Same pattern as insertingReocrdsIntoMvCartSrvcFee: a new client, the call started, the
+        /// Same pattern as insertingReocrdsIntoMvCartSrvcFee: a new client, the call waited on, the
         /// client closed in finally.
         /// </summary>
         public void UpdateTaxRetunRefundAmount(int can, string payType, decimal refundamount)
@@ -122,7 +126,7 @@ namespace GenOutbound.Standard.Service.Impl.CommandService
             try
             {
                 client = getNewClient();
-                client.UpdateTaxRetunRefundAmountAsync(can, payType, refundamount);
+                client.UpdateTaxRetunRefundAmountAsync(can, payType, refundamount).Wait();
                
             }
             catch (Exception e)
