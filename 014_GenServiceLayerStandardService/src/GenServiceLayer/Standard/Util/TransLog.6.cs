@@ -78,22 +78,22 @@ namespace GenServiceLayer.Standard.Util
                     // case-sensitive Equals on the trimmed name.
                     if (StringUtil.equalsIgnoreCase(tableName, DBTablesNames.MCS_PMT_CLIENT))
                     {
-                       // result is overwritten by each handler that returns a code. Handlers whose
+                       // result keeps the highest code returned by any handler. Handlers whose
                        // return value is ignored leave the previous code in place, so the value
-                       // returned reflects the last assigning handler, not the worst one.
-                       result = backOutPermitClient(irpContext, transLogDto, ref locTransLogCounter);
+                       // returned reflects the worst assigning handler.
+                       result = Math.Max(result, backOutPermitClient(irpContext, transLogDto, ref locTransLogCounter));
                     }
 
                     else
                         if (tableName.Equals(DBTablesNames.MCS_PMT_SUP))
                     {
-                        result =backOutPermitSup(irpContext, transLogDto, ref locTransLogCounter);
+                        result = Math.Max(result, backOutPermitSup(irpContext, transLogDto, ref locTransLogCounter));
                     }
 
                     else
                         if (tableName.Equals(DBTablesNames.MCS_PMT_PERMIT))
                     {
-                       result= backOutPermit(irpContext, transLogDto, ref locTransLogCounter);
+                       result = Math.Max(result, backOutPermit(irpContext, transLogDto, ref locTransLogCounter));
                     }
 
                     else
@@ -116,12 +116,12 @@ namespace GenServiceLayer.Standard.Util
                     else
                             if (tableName.Equals(DBTablesNames.MCS_DOCUMENT_REL_IRP))
                     {
-                        result=backOutMcsDocumentRelIrp(irpContext, transLogDto, ref locTransLogCounter);
+                        result = Math.Max(result, backOutMcsDocumentRelIrp(irpContext, transLogDto, ref locTransLogCounter));
                     }
                     else
                                 if (tableName.Equals(DBTablesNames.MCS_DOCUMENT))
                     {
-                       result= backOutMcsDocument(irpContext, transLogDto, ref locTransLogCounter);
+                       result = Math.Max(result, backOutMcsDocument(irpContext, transLogDto, ref locTransLogCounter));
                     }
                     else
                                     if (tableName.Equals(DBTablesNames.MCS_COMMENT))
@@ -161,19 +161,19 @@ namespace GenServiceLayer.Standard.Util
                     else
                                                                 if (tableName.Equals(DBTablesNames.MCS_INVOICE))
                     {
-                       result= backOutEntInvoice(irpContext, transLogDto, ref locTransLogCounter);
+                       result = Math.Max(result, backOutEntInvoice(irpContext, transLogDto, ref locTransLogCounter));
                     }
                     else if (tableName.Equals(DBTablesNames.MCS_PMT_VEH_SUP))
                     {
-                        result=backOutPermitVehSup(irpContext, transLogDto, ref locTransLogCounter);
+                        result = Math.Max(result, backOutPermitVehSup(irpContext, transLogDto, ref locTransLogCounter));
                     }
                     else if (tableName.Equals(DBTablesNames.MCS_PMT_SUP_FEE))
                     {
-                        result=backOutPermitSupFee(irpContext, transLogDto, ref locTransLogCounter);
+                        result = Math.Max(result, backOutPermitSupFee(irpContext, transLogDto, ref locTransLogCounter));
                     }
                     else if (tableName.Equals(DBTablesNames.MCS_INVENTORY))
                     {
-                        result=backOutMcsInv(irpContext, transLogDto, ref locTransLogCounter);
+                        result = Math.Max(result, backOutMcsInv(irpContext, transLogDto, ref locTransLogCounter));
                     }
                     else
                     {
