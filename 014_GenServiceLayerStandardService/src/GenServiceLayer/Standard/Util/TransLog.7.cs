@@ -599,12 +599,12 @@ namespace GenServiceLayer.Standard.Util
                                                bienTLog.getTransLogUid(),
                                                irpContext.getUserId());
 
-                                // After a successful write the flag is set so that the check below
+                                // After a successful write the flag is cleared so that the check below
                                 // does not report code 1.
-                                dataMatch = true;
+                                dataMatch = false;
                             }
 
-                            if (dataMatch == false)
+                            if (dataMatch == true)
                             {
                                 // Reached only when the merge found a differing invoice number.
                                 // The pair is then left unmarked.
