@@ -16,6 +16,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
     public class ActivityLogCommandService : IActivityLogCommandService
     {
         private static readonly AppLogger Applogger = new AppLogger(typeof(ActivityLogCommandService));
+        internal static readonly object TimeStampLock = new object();
         private readonly ActivityLogDao _ActivityLogDao;
         private readonly IUtilSettings utilSettings;
         private readonly IHttpContextAccessor httpContextAccessor;
@@ -64,13 +65,16 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 // Example: last stamp 10:00:00.000 and now 09:59:59.998 gives 10:00:00.006.
                 DateTime dt = System.DateTime.Now;
 
-                while (dt <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                // The shared stamp is read and written under a lock, so two threads cannot pick
+                // the same value.
+                lock (TimeStampLock)
                 {
-                    dt = dt.AddMilliseconds(4);
+                    while (dt <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                    {
+                        dt = dt.AddMilliseconds(4);
+                    }
+                    UserActivityTimeStamp.DateTimeStamp = dt;
                 }
-                // The shared stamp is read and written without a lock, so two threads can still
-                // pick the same value.
-                UserActivityTimeStamp.DateTimeStamp = dt;
 
                 activityLogDto.setUserId(context.UserId);
                 activityLogDto.setFromDate(System.DateTime.Now);
@@ -109,12 +113,15 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 // the row is marked "N".
                 var isInternal = HttpContext != null && context != null && context.getUserId() != null ? context.IsInternal : true;
 
-                while (dt <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                lock (TimeStampLock)
                 {
-                    dt = dt.AddMilliseconds(4);
-                }
+                    while (dt <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                    {
+                        dt = dt.AddMilliseconds(4);
+                    }
 
-                UserActivityTimeStamp.DateTimeStamp = dt;
+                    UserActivityTimeStamp.DateTimeStamp = dt;
+                }
                 activityLogDto.setFromDate(System.DateTime.Now);
                 activityLogDto.setToDate(System.DateTime.Now);
                 activityLogDto.setUserTimeStamp(dt);
