@@ -95,11 +95,10 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     // message is cleared on pass.
                     AlertDTO.EmailStatus = obj.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
                     AlertDTO.EmailFailureMessage = obj.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.EMAIL_MESSAGE;
-                    // The cancelled check for text and mobile reads EMAIL_STATUS, so a -1 text or
-                    // mobile status alone still yields "ERR".
-                    AlertDTO.TextStatus = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
+                    // The cancelled check for text and mobile reads each channel's own status.
+                    AlertDTO.TextStatus = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.TEXT_STATUS == -1 ? "CANC" : "ERR";
                     AlertDTO.TextFailureMessage = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.TEXT_MESSAGE;
-                    AlertDTO.MobileStatus = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.MobileStatus = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.MOBILE_NOTIFICATION_STATUS == -1 ? "CANC" : "ERR";
                     AlertDTO.MobileFailureMessage = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.MOBILE_MESSAGE;
                     AlertDTO.LastUpdTs = System.DateTime.Now;
                     AlertDTO.LastUpdUserid = context.UserId;
