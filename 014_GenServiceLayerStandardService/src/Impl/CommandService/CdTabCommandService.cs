@@ -18,6 +18,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
     public class CdTabCommandService : ICdTabCommandService
     {
         private static AppLogger Applogger = new AppLogger(typeof(CdTabCommandService));
+        private static readonly object TabIdLock = new object();
         private readonly ActivityLog _activityLog;
         private readonly CdTabDao _cdTabDao;
         private readonly IUtilSettings utilSettings;
@@ -46,10 +47,11 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 // minute limit.
                 transactionOption.Timeout = new TimeSpan(0, utilSettings.TransactionTimeout, 0);
 
+                lock (TabIdLock)
                 using (TransactionScope transactionScope = new TransactionScope(TransactionScopeOption.Required, transactionOption))
                 {
                     // ReadCommitted does not block another insert from reading the same maximum,
-                    // so two concurrent inserts can compute the same id.
+                    // so inserts in this process are serialised until the insert commits.
                     int maxTabId = _cdTabDao.getMaxTabId();
                     cdTabDto.TabId = maxTabId + 1;
                     cdTabDto.WorkstationId = context.WorkstationId;
