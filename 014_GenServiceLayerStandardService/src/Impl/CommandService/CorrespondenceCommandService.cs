@@ -1046,8 +1046,9 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 }
 
                                 // The mail is rendered from the template file name and emailVo.
-                                // The parameter list is passed to the support copy below, not to
-                                // this call.
+                                // The parameter list is passed as an array to this call and to
+                                // the support copy below.
+                                array = parameters.ToArray();
                                 sendEmail = mailSender1.SendEmailFromTemplate(letterTemplateDto.FileName, emailVo, application, array);
                                 // The support copy is sent whether or not the main send succeeded,
                                 // and its result is not checked.
