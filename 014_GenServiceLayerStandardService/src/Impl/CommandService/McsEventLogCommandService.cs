@@ -16,6 +16,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
         private readonly McsEventLogDao _McsEventLogDao;
         private readonly IUtilSettings utilSettings;
         private static AppLogger Applogger = new AppLogger(typeof(McsEventLogCommandService));
+        private static readonly object UidLock = new object();
 
         public McsEventLogCommandService(McsEventLogDao mcsEventLogDao, IUtilSettings utilSettings)
         {
@@ -34,6 +35,8 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 {
                     // The new Uid is the current maximum plus one. For example, a maximum of 41
                     // gives 42.
+                    lock (UidLock)
+                    {
                     int seq = _McsEventLogDao.getMaxUid();
 
                     mcsEventLogDto.Uid = seq + 1;
@@ -43,6 +46,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     mcsEventLogDto.CreateUserid = context.UserId;
                     mcsEventLogDto.WorkStationId = context.WorkstationId;
                     _McsEventLogDao.insertMcsEventLogDto(mcsEventLogDto);
+                    }
                 }
             }
             catch (Exception e)
