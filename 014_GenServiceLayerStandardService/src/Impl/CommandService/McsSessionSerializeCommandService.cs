@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using GenDataLayer.Standard.Dao;
 using GenServiceLayer.Standard.Service.ICommand;
 using Utility.Standard.Dto.Enterprise;
@@ -92,7 +93,12 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             string userToken = string.Empty;
             try
             {
-                userToken = context.UserId + DateTime.Now.ToString("MMddyyHHmmssff");
+                byte[] tokenBytes = new byte[7];
+                using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+                {
+                    rng.GetBytes(tokenBytes);
+                }
+                userToken = context.UserId + BitConverter.ToString(tokenBytes).Replace("-", string.Empty);
                 McsSessionSerializeDto mcsSessionSerializeDto = new McsSessionSerializeDto
                 {
                     Session = SerializationUtil.JsonSerializeObject<SessionContext>(context),
