@@ -400,7 +400,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     {
                         mvRoleWidgetDto.RoleId = roleId;
                         mvRoleWidgetDto.OfficeId = context.OfficeId;
-                        mvRoleWidgetDto.WorkstationId = context.UserId;
+                        mvRoleWidgetDto.WorkstationId = context.WorkstationId;
                         mvRoleWidgetDto.CreateUserid = context.UserId;
                         mvRoleWidgetDto.LastUpdUserid = context.UserId;
                         mvRoleWidgetDto.CreateTs = DateTime.Now;
