@@ -660,7 +660,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 {
                                     string email = mvUserDto.UserEmail;
                                     bool isCredntialSend = false;
-                                    if (utilSettings.AuthenticationForExternalUser == "T")
+                                    if ((mvUserDto.UserType == "I") ? utilSettings.AuthenticationForInternalUser == "T" : utilSettings.AuthenticationForExternalUser == "T")
                                     {
                                         isCredntialSend = true;
                                     }
@@ -776,6 +776,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             catch (System.Exception ex)
             {
                 logger.fatal("Exception in MvUserCommandService.updateRegistrationCode():" + ex);
+                throw new System.Exception("Exception in MvUserCommandService.updateRegistrationCode():" + ex.Message, ex);
             }
             logger.debug("Exiting MvUserCommandService.updateRegistrationCode()");
 
@@ -791,6 +792,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             catch (System.Exception ex)
             {
                 logger.fatal("Exception in MvUserCommandService.updateSsOid():" + ex);
+                throw new System.Exception("Exception in MvUserCommandService.updateSsOid():" + ex.Message, ex);
             }
             logger.debug("Exiting MvUserCommandService.updateSsOid()");
         }
