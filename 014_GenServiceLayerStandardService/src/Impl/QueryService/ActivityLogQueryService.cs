@@ -781,10 +781,8 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                         excelFileUtility.getCell(i, 0);
                         excelFileUtility.setCellValue("OFFICE ID:" + kp.Key.ToString());
                         excelFileUtility.setLableStyle();
-                        // This merge starts at row i+1 and ends at row i; NPOI's region is built
-                        // from these indexes as given. The same cell is then overwritten with
+                        // The blank written to row i+1 here is then overwritten with
                         // "USER NAME" below.
-                        excelFileUtility.mergeCell(i+1, 0, i, 6);
                         excelFileUtility.getCell(i + 1, 0);
                         excelFileUtility.setCellValue("");
 
@@ -886,7 +884,6 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                         excelFileUtility.getCell(i, 0);
                         excelFileUtility.setCellValue("OFFICE ID:" + kp.Key.ToString());
                         excelFileUtility.setLableStyle();
-                        excelFileUtility.mergeCell(i+1, 0, i, 6);
                         excelFileUtility.getCell(i + 1, 0);
                         excelFileUtility.setCellValue("");
                         excelFileUtility.getCell(i + 1, 0);
@@ -934,6 +931,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                         excelFileUtility.mergeCell(i, 0, i, 6);
                         excelFileUtility.getCell(i, 0);
                         excelFileUtility.setCellValue("");
+                        i=i + 1;
                     }
 
                     i=i+1;
@@ -1184,9 +1182,9 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             string excelFolderName = "";
             string excelFileName = "";
 
-		    // Declared outside the office loops, so these totals accumulate across offices. Each
-		    // office's TOTAL row shows the running sum up to that office. For example, offices at
-		    // $10.00 and $5.00 show $10.00, then $15.00.
+		    // Declared outside the office loops and reset after each office's TOTAL row, so each
+		    // TOTAL row shows that office's own sum. For example, offices at
+		    // $10.00 and $5.00 show $10.00, then $5.00.
 		    decimal supplementAmountTotal = 0;
 		    decimal taxReturnsAmountTotal = 0;
 
@@ -1341,8 +1339,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                             excelFileUtility.setCellValue("IP ADDRESS");
                             excelFileUtility.setLableStyle();
                             // The header order here puts WORKSTATION ID at column 10 and IP
-                            // ADDRESS at 9, but the data rows below write the IP address to column
-                            // 10 and the workstation id to 9.
+                            // ADDRESS at 9, and the data rows below follow the same order.
                             excelFileUtility.getCell(i + 1, 10);
                             excelFileUtility.setCellValue("WORKSTATION ID");
                             excelFileUtility.setLableStyle();
@@ -1377,9 +1374,9 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                 excelFileUtility.setCellValue("$" + acLog.getTotalAmounts().ToString(amountFormat));
                                 excelFileUtility.getCell(i, 8);
                                 excelFileUtility.setCellValue(acLog.getWebUser().ToString());
-                                excelFileUtility.getCell(i, 9);
-                                excelFileUtility.setCellValue(acLog.getWorkStationId().ToString());
                                 excelFileUtility.getCell(i, 10);
+                                excelFileUtility.setCellValue(acLog.getWorkStationId().ToString());
+                                excelFileUtility.getCell(i, 9);
                                 excelFileUtility.setCellValue(acLog.getIpAddress().ToString());
                                 excelFileUtility.getCell(i, 11);
                                 excelFileUtility.setCellValue(acLog.getLastUpdTs().ToString());
@@ -1396,6 +1393,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                             excelFileUtility.getCell(i, 7);
                             excelFileUtility.setCellValue("$" + supplementAmountTotal.ToString(amountFormat));
                             excelFileUtility.setLableStyle();
+                            supplementAmountTotal = 0;
                             i=i+1;
                         }
                         // Column widths are set only when the supplement section exists. When both
@@ -1532,6 +1530,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                             excelFileUtility.getCell(i, 5);
                             excelFileUtility.setCellValue("$" + taxReturnsAmountTotal.ToString(amountFormat));
                             excelFileUtility.setLableStyle();
+                            taxReturnsAmountTotal = 0;
                             i=i+1;
 
                         }
