@@ -88,6 +88,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 }
                 else //If there are no menu's defined for assigned role
                 {
+                    cdFunctionDtos = cdFunctionDtos ?? new List<CdFunctionDto>();
                     CdFunctionDto cdFunctionDto = _cdFunctionDao.getCdFunctionDto((applicationType == "IRP" || applicationType == "IFTA") ? "Finish" : "SIGN OFF");
                     cdFunctionDtos.Add(cdFunctionDto);
                 }
