@@ -130,9 +130,9 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                 if (!StringUtil.equalsIgnoreCase(errorDetails, ""))
                                 {
                                     // For internal users, only modules A, F and V produce an
-                                    // error. For any other module, appError keeps its earlier
-                                    // value. That is either null or the TIN-mismatch error, and
-                                    // the latter would then be added a second time below.
+                                    // error. For any other module, appError stays null and
+                                    // nothing is added below.
+                                    appError = null;
                                     if (irpSessionContext.IsInternal)
                                     {
                                         if (StringUtil.equalsIgnoreCaseOr(ModuleName, "A", "F"))
@@ -340,6 +340,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
 
                                 if (!StringUtil.equalsIgnoreCase(errorDetails, ""))
                                 {
+                                    appError = null;
                                     if (irpSessionContext.IsInternal)
                                     {
                                         if (StringUtil.equalsIgnoreCaseOr(ModuleName, "A", "F"))
@@ -769,9 +770,8 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
         }
 
         /// <summary>
-        /// Returns USDOTs that produced errors, each mapped to true. Add throws on a duplicate key,
-        /// so two entries with the same USDOT and different TINs that both fail will raise
-        /// ArgumentException.
+        /// Returns USDOTs that produced errors, each mapped to true. Two entries with the same
+        /// USDOT and different TINs that both fail yield a single entry for that USDOT.
         /// </summary>
         public Dictionary<int, bool> getUnsafeUsdotList(Dictionary<KeyValuePair<int, int>, int> distinctUSDOTwithCount, SessionContext context)
         {
@@ -783,7 +783,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 AppErrors cviewerrors = this.validateCustomerInCViewOrPrism(usdotWithVehCount.Key.Key, usdotWithVehCount.Key.Value, "V", context.ApplicationType, context.OfficeId, context);
                 if (appUtil.extractErrors(cviewerrors) != null || appUtil.extractOverridableErrors(cviewerrors) != null)
                 {
-                    usdotErrorList.Add(usdotWithVehCount.Key.Key, true);
+                    usdotErrorList[usdotWithVehCount.Key.Key] = true;
                 }
             }
             return usdotErrorList;
