@@ -146,7 +146,7 @@ namespace Enterprise.Tests.IRPMvc
             user.Press("WebSubmitSubmit", ("OfficeLoc", "986"), ("Status", "PEN"));
             Assert.Equal(new[] { "[I] The supplement is submitted." }, user.Messages());
             string file = "500001_1_" + year + "_" + month + "_01FUJGLDR0CLBP8834_1_HVUT.PDF";
-            Assert.Contains("\"1FUJGLDR0CLBP8834\",\"HVUT - HVUT\",\"" + file + "\"", user.Post("/IRP/WebSubmit/BindVehiceDocument", grid.Append(("Arguments", keys)).ToArray()));
+            Assert.Contains("\"1FUJGLDR0CLBP8834\",\"HVUT\",\"" + file + "\"", user.Post("/IRP/WebSubmit/BindVehiceDocument", grid.Append(("Arguments", keys)).ToArray()));
 
             IrpSite.User admin = site.SignIn();
             // The agency's DOCUMENT TRACKING of the supplement saved: the tractor's HVUT upload, not on that page, is kept.

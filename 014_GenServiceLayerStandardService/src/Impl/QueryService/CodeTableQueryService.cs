@@ -363,7 +363,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             {
                 string desc = getCodeTableDesc(tableName, tableCd, userLanguagePreference);
                 // description derived with the code
-                result = StringUtil.isNotBlank(desc) ? getHyphenatedDescription(tableCd, desc) : tableCd;
+                result = (StringUtil.isNotBlank(desc) && !string.Equals(desc, tableCd)) ? getHyphenatedDescription(tableCd, desc) : tableCd;
             }
             catch (Exception exception)
             {
