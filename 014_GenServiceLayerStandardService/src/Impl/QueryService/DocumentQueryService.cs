@@ -190,7 +190,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             {
                 // Only the account, vehicle and "AT" module are passed. The zeros fill the fleet,
                 // year, month and supplement positions.
-                var listMcsDocumentsRelIrpDto = _McsDocumentRelIrpDao.getMcsDocumentRelIrpDtoListWithVehId(accountNbr, vehId, 0, 0, 0, 0, "AT");
+                var listMcsDocumentsRelIrpDto = _McsDocumentRelIrpDao.getMcsDocumentRelIrpDtoListWithVehId(accountNbr, 0, 0, 0, 0, vehId, "AT");
                 foreach (McsDocumentRelIrpDto mcsDocumentsRelIrpDto in listMcsDocumentsRelIrpDto)
                 {
                     // One document lookup is made per relation row. The row supplies the document
@@ -1633,7 +1633,10 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 {
                     appErrors.addAppErrors(uicOutput.AppErrors);
                 }
-                appErrors.addAppError(utilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1447));
+                if (pathList.Count == 0)
+                {
+                    appErrors.addAppError(utilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1447));
+                }
                 
                                 
             }
@@ -1659,13 +1662,14 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
         public String DMSFileExportToDisk(string fileFormate, string documentNbr, string fileContent, int count)
         {
             var path = Constants.ReportFolderPath.DMS.DMSFileDownload + documentNbr + "\\";
+            string outputFilePath = string.Empty;
             try
             {
                 var baseFolder = Constants.ReportFolderPath.DMS.DMSFileDownload;
                 var baseFullPath = System.IO.Path.GetFullPath(string.IsNullOrEmpty(baseFolder) ? "." : baseFolder);
                 // The timestamp uses hh, a 12-hour clock. The count keeps two files written in the
                 // same millisecond from sharing a name.
-                string outputFilePath = path + System.DateTime.Now.ToString("yyyyMMdd_hhmmssfff") + "_" + documentNbr + "_" + count.ToString() + "." + fileFormate;
+                outputFilePath = path + System.DateTime.Now.ToString("yyyyMMdd_hhmmssfff") + "_" + documentNbr + "_" + count.ToString() + "." + fileFormate;
                 // Both the folder and the file must resolve inside the base folder. A document
                 // number or format containing ".." or a rooted path is rejected before anything is
                 // created. The prefix test is case-insensitive.
@@ -1690,7 +1694,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 // elsewhere in this class.
                 throw;
             }
-            return path;
+            return outputFilePath;
         }
     }
 }
