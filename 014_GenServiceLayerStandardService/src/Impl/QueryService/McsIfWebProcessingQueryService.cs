@@ -199,7 +199,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                             // The value set here is only provisional. The loop
                                             // below overwrites it whenever any cart row exists,
                                             // and the else branch sets WIP when none does.
-                                            if (mvInvPayDto.FinTransId != taxclient.FinancialTrans)
+                                            if (mvInvPayDto != null && mvInvPayDto.FinTransId != taxclient.FinancialTrans)
                                             {
                                                 wipReturnValue = "Post-Payment";
                                             }
