@@ -633,19 +633,19 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 int j = 0;
                 string[] split;
                 // Strips the prefix and suffix so that each entry parses as a plain integer.
-                // Replace removes every occurrence of the text, not only the leading or trailing
-                // one.
+                // Only the leading prefix and the trailing suffix are removed, so matching digits
+                // inside the number stay.
                 if (StringUtil.isEmpty(prefix))
                 {
                     split = assignedUnIssuedInvNbrList.Split(',');
                 }
                 else
                 {
-                    split = assignedUnIssuedInvNbrList.Replace(prefix, string.Empty).Split(',');
+                    split = assignedUnIssuedInvNbrList.Split(',').Select(a => a.StartsWith(prefix, StringComparison.Ordinal) ? a.Substring(prefix.Length) : a).ToArray();
                 }
                 if(StringUtil.isNotBlank(suffix))
                 {
-                    split = split.Select(a => a.Replace(suffix, string.Empty)).ToArray();
+                    split = split.Select(a => a.EndsWith(suffix, StringComparison.Ordinal) ? a.Substring(0, a.Length - suffix.Length) : a).ToArray();
                 }
                
                 // This collapses consecutive numbers into "start-end" runs. Each entry is compared
@@ -701,11 +701,11 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 }
                 else
                 {
-                    split = assignedAloInvNbrList.Replace(prefix, string.Empty).Split(',');
+                    split = assignedAloInvNbrList.Split(',').Select(a => a.StartsWith(prefix, StringComparison.Ordinal) ? a.Substring(prefix.Length) : a).ToArray();
                 }
                 if (StringUtil.isNotBlank(suffix))
                 {
-                    split = split.Select(a => a.Replace(suffix, string.Empty)).ToArray();
+                    split = split.Select(a => a.EndsWith(suffix, StringComparison.Ordinal) ? a.Substring(0, a.Length - suffix.Length) : a).ToArray();
                 }
                 // This uses the same run-collapsing as above, applied to the allocated ("ALO")
                 // numbers.
