@@ -687,6 +687,12 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                         {
                                             batchResponse.Info.AppendLine("Duplicate records - Failed to insert :" + censusRecord);
                                         }
+                                        else
+                                        {
+                                            batchResponse.Info.AppendLine("Data while error:" + censusRecord);
+                                            batchResponse.Info.Append("Exception occured at PrismCensusServiceImpl.DumpCensusFileDetails() : " + ex.Message);
+                                            batchResponse.InsertException(ex);
+                                        }
                                     }
                                     catch (Exception e)
                                     {
@@ -735,6 +741,12 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                         if (ex.Number == 2627)
                                         {
                                             batchResponse.Info.AppendLine("Duplicate records - Failed to insert :" + censusRecord);
+                                        }
+                                        else
+                                        {
+                                            batchResponse.Info.AppendLine("Data while error:" + censusRecord);
+                                            batchResponse.Info.Append("Exception occured at PrismCensusServiceImpl.DumpCensusFileDetails() : " + ex.Message);
+                                            batchResponse.InsertException(ex);
                                         }
                                     }
                                     catch (Exception e)
@@ -890,6 +902,12 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                             {
                                                 batchResponse.Info.AppendLine("Duplicate records - Failed to insert :" + insertedRecord);
                                             }
+                                            else
+                                            {
+                                                batchResponse.Info.AppendLine("Data while error:" + insertedRecord);
+                                                batchResponse.Info.Append("Exception occured at PrismCensusServiceImpl.DumpCarrierNVehicleFileDetails() : " + ex.Message);
+                                                batchResponse.InsertException(ex);
+                                            }
                                         }
                                         catch (Exception e)
                                         {
@@ -944,6 +962,12 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                             {
                                                 batchResponse.Info.AppendLine("Duplicate records - Failed to insert :" + insertedRecord);
                                             }
+                                            else
+                                            {
+                                                batchResponse.Info.AppendLine("Data while error:" + insertedRecord);
+                                                batchResponse.Info.Append("Exception occured at PrismCensusServiceImpl.DumpCarrierNVehicleFileDetails() : " + ex.Message);
+                                                batchResponse.InsertException(ex);
+                                            }
                                         }
                                         catch (Exception e)
                                         {
@@ -980,6 +1004,12 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                             if (ex.Number == 2627)
                                             {
                                                 batchResponse.Info.AppendLine("Duplicate records - Failed to insert :" + insertedRecord);
+                                            }
+                                            else
+                                            {
+                                                batchResponse.Info.AppendLine("Data while error:" + insertedRecord);
+                                                batchResponse.Info.Append("Exception occured at PrismCensusServiceImpl.DumpCarrierNVehicleFileDetails() : " + ex.Message);
+                                                batchResponse.InsertException(ex);
                                             }
                                         }
                                         catch (Exception e)
@@ -1023,6 +1053,12 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                                             if (ex.Number == 2627)
                                             {
                                                 batchResponse.Info.AppendLine("Failed Record :" + insertedRecord);
+                                            }
+                                            else
+                                            {
+                                                batchResponse.Info.AppendLine("Data while error:" + insertedRecord);
+                                                batchResponse.Info.Append("Exception occured at PrismCensusServiceImpl.DumpCarrierNVehicleFileDetails() : " + ex.Message);
+                                                batchResponse.InsertException(ex);
                                             }
                                         }
                                         catch (Exception e)
