@@ -682,7 +682,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 isMenuassigned = CheckAppAccountPresentOrNot(context, applicationMenuDict);
                 if (isMenuassigned)
                 {
-                    foreach (var data in applicationMenuDict)
+                    foreach (var data in getAllApplicationMenus(context.Role, context.UserLanguagePref))
                     {
                         var menuListVos = (List<MenuListVo>)data.Value.get(Constants.MAP_MENU);
                         appMenusTupleList.Add(new Tuple<string, List<MenuListVo>>(data.Key, menuListVos));
