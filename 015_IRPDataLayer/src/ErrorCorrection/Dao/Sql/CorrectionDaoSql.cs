@@ -618,17 +618,17 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 // Parameters are filled in a different order from the conditions above. Binding is
                 // by name, so position in the array does not have to follow the WHERE clause.
                 IDbDataParameter[] pIDbDataParameters = _daoImpl.CreateIDbDataParameter(stmt, parameters);
-                if (accountNbr != -1)
+                if (accountNbr >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "ACCOUNT_NBR_IN", accountNbr);
                 }
 
-                if (fltNbr > 0)
+                if (fltNbr >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "FL_NBR_IN", fltNbr);
                 }
 
-                if (fltExpCcYy > 0)
+                if (fltExpCcYy >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "FL_EXP_CCYY_IN", fltExpCcYy);
                 }
@@ -643,12 +643,12 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "PAYMENT_DT_TO", paymentDtTo);
                 }
 
-                if (flExpMM > 0)
+                if (flExpMM >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "FL_EXP_MM", flExpMM);
                 }
 
-                if (corUID > 0)
+                if (corUID >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "COR_UID_IN", corUID);
                 }
@@ -754,27 +754,27 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 // the fill index.
                 IDbDataParameter[] pIDbDataParameters = _daoImpl.CreateIDbDataParameter(stmt, index);
                 index = 0;
-                if (accountNbr > 0)
+                if (accountNbr >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "ACCOUNT_NBR_IN", accountNbr);
                 }
 
-                if (fltNbr > 0)
+                if (fltNbr >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "FL_NBR_IN", fltNbr);
                 }
 
-                if (fltExpCcYy > 0)
+                if (fltExpCcYy >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "FL_EXP_CCYY_IN", fltExpCcYy);
                 }
 
-                if (fltExpMm > 0)
+                if (fltExpMm >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "FL_EXP_MM_IN", fltExpMm);
                 }
 
-                if (corUid > 0)
+                if (corUid >= 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[index++], "COR_UID_IN", corUid);
                 }
@@ -1019,9 +1019,9 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
       
             try
             {
-                IDbDataParameter[] pIDbDataParameters = _daoImpl.CreateIDbDataParameter(updateStmt, 6);
                 rConnection = _daoImpl.getDatabaseConnection();
                 updateStmt = _daoImpl.CreateIDbCommand(rConnection, SQL_UP_FOR_REFUND);
+                IDbDataParameter[] pIDbDataParameters = _daoImpl.CreateIDbDataParameter(updateStmt, 6);
                 _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[0], "AUDIT_REFUND_F", correctionDto.getAuditRefundF());
                 _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[1], "ACCOUNT_NBR", correctionDto.getAccountNbr());
                 _daoImpl.PopulateIDbDataParameter(pIDbDataParameters[2], "FL_NBR", correctionDto.getFltNbr());
@@ -1213,7 +1213,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 if (results != null)
                     results.Close();
                 if (stmt != null)
-                    stmt.Cancel();
+                    stmt.Dispose();
                 if (conn != null)
                 {
                     conn.Close();
