@@ -523,8 +523,7 @@ CREATE TABLE dbo.MCS_IR_COR_FL (
     INS_COMPANY_NAME varchar(255) NULL,
     INS_POLCY_NBR varchar(255) NULL,
     OLD_ACCOUNT_NBR bigint NULL,
-    OLD_FLT_NBR smallint NULL,
-    OLD_FL_NBR smallint NULL,          -- CorrectionFleetDaoSql inserts OLD_FLT_NBR, reads and updates OLD_FL_NBR
+    OLD_FL_NBR smallint NULL,
     ACTUAL_MLG_VERIFIED_F varchar(10) NULL,   -- as MCS_IR_FL's; CorrectionFleetDaoSql reads it
     LAST_UPD_TS datetime NULL,
     LAST_UPD_USERID varchar(255) NULL,

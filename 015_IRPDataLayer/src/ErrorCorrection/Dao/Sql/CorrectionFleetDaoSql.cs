@@ -858,7 +858,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             INS_COMPANY_NAME,
             INS_POLCY_NBR,
             OLD_ACCOUNT_NBR,
-            OLD_FLT_NBR,
+            OLD_FL_NBR,
             LAST_UPD_TS,
             LAST_UPD_USERID,
             FIRST_OPERATION_DT,
