@@ -493,6 +493,15 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             "           ,LIGHT_VEH_CREDIT_M = @LIGHT_VEH_CREDIT_M\r\n" +
             "           ,AGE_FEE_M=@AGE_FEE_M\r\n" +
             "           ,AGE_CREDIT_M=@AGE_CREDIT_M\r\n" +
+            "           ,BASE_CNTY_EXCESS_CREDIT_M = @BASE_CNTY_EXCESS_CREDIT_M\r\n" +
+            "           ,BASE_CNTY_REG_M = @BASE_CNTY_REG_M\r\n" +
+            "           ,BASE_CNTY_REG_CREDIT_M = @BASE_CNTY_REG_CREDIT_M\r\n" +
+            "           ,EQUAL_HWY_FEE_M = @EQUAL_HWY_FEE_M\r\n" +
+            "           ,EQUAL_HWY_FEE_CREDIT_M = @EQUAL_HWY_FEE_CREDIT_M\r\n" +
+            "           ,HYBRID_FEE_M = @HYBRID_FEE_M\r\n" +
+            "           ,HYBRID_CREDIT_M = @HYBRID_CREDIT_M\r\n" +
+            "           ,ELECTRIC_FEE_M = @ELECTRIC_FEE_M\r\n" +
+            "           ,ELECTRIC_CREDIT_M = @ELECTRIC_CREDIT_M\r\n" +
             "           ,WORKSTATION_ID = @WORKSTATION_ID\r\n" +
             "           WHERE \r\n" +
             "           ACCOUNT_NBR = @ACCOUNT_NBR\r\n" +
@@ -520,8 +529,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 update = _daoImpl.CreateIDbCommand(conn, SQL_UP_COR_ORI_BASE_VEH_FEE);
 
                 // Reuses the insert parameter set, which also carries the key values the WHERE
-                // clause needs. Parameters for columns that the update does not set are passed but
-                // not referenced.
+                // clause needs. Every parameter is referenced either in the SET list or in the
+                // WHERE clause.
                 setStatement(null, update, correctionOriginalBaseVehicleFeeDto);
                 update.ExecuteNonQuery();
             }
@@ -687,6 +696,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             }
             finally
             {
+                if (select != null) select.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Exiting CorrectionOriginalVehicleFeeDaoSql.deleteCorOriBaseVehFeeDtoForVinCorrection()");
@@ -731,6 +741,15 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 correctionBaseVehFeesDto.LastUpdTs = _daoImpl.getDateTimeValue(rs, "LAST_UPD_TS");
                 correctionBaseVehFeesDto.LastUpdUserId = _daoImpl.getStringValue(rs, "LAST_UPD_USERID");
                 correctionBaseVehFeesDto.OfficeId = _daoImpl.getStringValue(rs, "OFFICE_ID");
+                correctionBaseVehFeesDto.BaseCntyExcessCreditM = _daoImpl.getDecimalValue(rs, "BASE_CNTY_EXCESS_CREDIT_M");
+                correctionBaseVehFeesDto.BaseCntyRegM = _daoImpl.getDecimalValue(rs, "BASE_CNTY_REG_M");
+                correctionBaseVehFeesDto.BaseCntyRegCreditM = _daoImpl.getDecimalValue(rs, "BASE_CNTY_REG_CREDIT_M");
+                correctionBaseVehFeesDto.EqualHWYFeeM = _daoImpl.getDecimalValue(rs, "EQUAL_HWY_FEE_M");
+                correctionBaseVehFeesDto.EqualHWYFeeCreditM = _daoImpl.getDecimalValue(rs, "EQUAL_HWY_FEE_CREDIT_M");
+                correctionBaseVehFeesDto.HybridFeeM = _daoImpl.getDecimalValue(rs, "HYBRID_FEE_M");
+                correctionBaseVehFeesDto.HybridCreditM = _daoImpl.getDecimalValue(rs, "HYBRID_CREDIT_M");
+                correctionBaseVehFeesDto.ElectricFeeM = _daoImpl.getDecimalValue(rs, "ELECTRIC_FEE_M");
+                correctionBaseVehFeesDto.ElectricCreditM = _daoImpl.getDecimalValue(rs, "ELECTRIC_CREDIT_M");
                 return correctionBaseVehFeesDto;
             }
             else
