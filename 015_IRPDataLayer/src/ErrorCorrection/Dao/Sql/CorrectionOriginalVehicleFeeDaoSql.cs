@@ -979,7 +979,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed here. No reader is opened in this method.
+                // The command is disposed and the connection closed here. No reader is opened in this method.
+                if (pStmt != null) pStmt.Dispose();
                 if (pConn != null) pConn.Close();
             }
 
