@@ -27,7 +27,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 // The array is sized once up front and filled slot by slot. Any parameter added
                 // below must fit within this size, or the index runs past the end of the array.
-                IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, 124);
+                IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, 120);
                 // The index moves forward by one for each parameter, so the order of the lines
                 // below decides which slot each value takes. Each slot carries its own name, so
                 // inserting a line shifts only slot positions, not name bindings.
