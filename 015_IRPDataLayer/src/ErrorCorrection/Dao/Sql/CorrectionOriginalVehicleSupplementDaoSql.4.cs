@@ -46,7 +46,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 //
                 // Create Parameter array based on number of input data from CorrectionVehicleSupplementDto.
                 //
-                IDbDataParameter[] parms = _daoImpl.CreateIDbDataParameter(cmd, 121);
+                IDbDataParameter[] parms = _daoImpl.CreateIDbDataParameter(cmd, 131);
 
                 //
                 // Populate the SqlParameter array.
