@@ -96,12 +96,12 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 
 				// Append the order by code
 				strCondition += " ORDER BY  VIN_ID, UNIT_NBR, PLATE_NBR";
-				// The base query is extended with " AND " followed by the collected conditions.
+				// When any condition is given, the base query is extended with " AND " followed by the collected conditions.
 				// The first six characters of the built string are dropped, which removes the
 				// leading connector that ConcateSqlQueryUtil puts in front of the first condition.
 				// For example, with only account and fleet given, the tail becomes " AND
 				// A.ACCOUNT_NBR = @ACCOUNT_NBR_IN ... A.FL_NBR = @FL_NBR_IN  ORDER BY ...".
-				strCondition = " AND " + strCondition.Substring(6);
+				strCondition = cnt > 0 ? " AND " + strCondition.Substring(6) : strCondition;
 				connection = _daoImpl.getDatabaseConnection();
 				command = _daoImpl.CreateIDbCommand(connection, SQL_GET_SUPP_FOR_VEH_ERROR_CORRECTION + strCondition);
 				// Add parameters
@@ -217,7 +217,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 				connection = _daoImpl.getDatabaseConnection();
 				command = _daoImpl.CreateIDbCommand(connection, SQL_GET_VEHICLE_DETAILS);
 				// Add parameters
-				IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, 0);
+				IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, 1);
 				_daoImpl.PopulateIDbDataParameter(parameters[0], "VEH_ID_IN", vehicleId);
 				_daoImpl.AddRange(command, parameters);
 				reader = command.ExecuteReader();
