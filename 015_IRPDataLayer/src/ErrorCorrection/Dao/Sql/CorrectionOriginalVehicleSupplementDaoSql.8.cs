@@ -520,7 +520,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed here. The command is not disposed in this method.
+                // The command is disposed before the connection is closed.
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
 
