@@ -515,7 +515,7 @@ CHRG_RPL_VEH_STKR_IND
         private static string SQL_GET_VEHICLE_DETAILS = @" SELECT A.* 
              FROM " + SCHEMA_TRANS + @".MCS_IR_VEH A 
              WHERE A.VEH_ID = @VEH_ID_IN 
-                 AND A.SEQ_NBR = @SEQ_NBR_IN
+                 AND A.SEQ_NBR =
                        ( SELECT MAX(B.SEQ_NBR) 
                          FROM " + SCHEMA_TRANS + @".MCS_IR_VEH B 
                          WHERE B.VEH_ID = A.VEH_ID)";
