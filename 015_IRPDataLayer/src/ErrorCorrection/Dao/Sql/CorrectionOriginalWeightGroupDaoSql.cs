@@ -584,42 +584,42 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 
         /// <summary>
         /// Returns the rows of the latest expiry period at or before the given year and month for
-        /// one account, fleet and correction. Year and month are each filtered with &lt;=, not as
-        /// one combined date, so a row such as 2023/12 is excluded when the request is 2024/06. The
-        /// year subquery also needs the row's month to match the highest month found and its
-        /// SUP_NBR to match the highest SUP_NBR found, and both maxima are taken over all matching
-        /// years.
+        /// one account, fleet and correction. Year and month are filtered as one combined period,
+        /// so a row such as 2023/12 is included when the request is 2024/06. The year subquery
+        /// also needs the row's month to match the highest month found in that row's year and its
+        /// SUP_NBR to match the highest SUP_NBR found, which is taken over all matching periods.
         /// </summary>
         private static String SQL_FETCH_Wgt_GRP_DTO = " SELECT * \r\n             " +
             "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_ORI_WGT_GROUP \r\n             " +
             "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN  \r\n                " +
             "AND FL_NBR = @FL_NBR_IN  \r\n                " +
-            "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN  \r\n                " +
-            "AND FL_EXP_MM <= @FL_EXP_MM_IN  \r\n                " +
+            "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN  \r\n                " +
+            "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN AND FL_EXP_MM <= @FL_EXP_MM_IN))  \r\n                " +
             "AND COR_UID = @COR_UID_IN  \r\n                " +
             "AND FL_EXP_CCYY =  \r\n                   " +
             "( SELECT MAX(FL_EXP_CCYY)  \r\n                            " +
-            "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_ORI_WGT_GROUP \r\n                            " +
+            "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_ORI_WGT_GROUP YR \r\n                            " +
             "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN2  \r\n                                " +
             "AND FL_NBR = @FL_NBR_IN2  \r\n                                " +
-            "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN2  \r\n                                " +
-            "AND FL_EXP_MM <= @FL_EXP_MM_IN2  \r\n                                " +
+            "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN2  \r\n                                " +
+            "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN2 AND FL_EXP_MM <= @FL_EXP_MM_IN2))  \r\n                                " +
             "AND COR_UID = @COR_UID_IN2 \r\n                                " +
             "AND FL_EXP_MM =  \r\n\r\n                                             " +
             "( SELECT MAX(FL_EXP_MM)  \r\n                                              " +
             "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_ORI_WGT_GROUP \r\n                                              " +
             "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN3  \r\n                                                 " +
             "AND FL_NBR = @FL_NBR_IN3  \r\n                                                 " +
-            "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN3  \r\n                                                 " +
-            "AND FL_EXP_MM <= @FL_EXP_MM_IN3 \r\n                                                 " +
+            "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN3  \r\n                                                 " +
+            "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN3 AND FL_EXP_MM <= @FL_EXP_MM_IN3)) \r\n                                                 " +
+            "AND FL_EXP_CCYY = YR.FL_EXP_CCYY \r\n                                                 " +
             "AND COR_UID = @COR_UID_IN3 )  \r\n                                " +
             "AND SUP_NBR =  \r\n\r\n                                         " +
             "( SELECT MAX(SUP_NBR)   \r\n                                           " +
             "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_ORI_WGT_GROUP \r\n                                           " +
             "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN4  \r\n                                               " +
             "AND FL_NBR = @FL_NBR_IN4  \r\n                                               " +
-            "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN4  \r\n                                               " +
-            "AND FL_EXP_MM <= @FL_EXP_MM_IN4 \r\n                                               " +
+            "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN4  \r\n                                               " +
+            "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN4 AND FL_EXP_MM <= @FL_EXP_MM_IN4)) \r\n                                               " +
             "AND COR_UID = @COR_UID_IN4) \r\n                          )";
         #endregion fetchWeightGroupDetails method- ends **************
     }
