@@ -277,6 +277,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 WORKSTATION_ID= @WORKSTATION_ID,
                 LEASE_CONTRACT_F= @LEASE_CONTRACT_F,
                 PSC_FORM_F= @PSC_FORM_F,
+                ONE_TIME_MAIL_F= @ONE_TIME_MAIL_F,
                 CASH_DR_ID= @CASH_DR_ID,
                 PORT_LOCATION= @PORT_LOCATION,
                 BADGE_NBR= @BADGE_NBR
@@ -487,9 +488,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(parameters[noOfParams++], "LEASE_CONTRACT_F", correctionSupplementDto.LeaseContractF);
                 _daoImpl.PopulateIDbDataParameter(parameters[noOfParams++], "CASH_DR_ID", correctionSupplementDto.CashDrawID);
                 _daoImpl.PopulateIDbDataParameter(parameters[noOfParams++], "PSC_FORM_F", correctionSupplementDto.PSCForm4);
-                // This value is bound for update as well, but the UPDATE text has no
-                // ONE_TIME_MAIL_F assignment. The parameter goes unused there, so an update leaves
-                // the stored flag as it was.
+                // This value is bound for update as well, where it feeds the ONE_TIME_MAIL_F
+                // assignment.
                 _daoImpl.PopulateIDbDataParameter(parameters[noOfParams++], "ONE_TIME_MAIL_F", correctionSupplementDto.OneTimeMailFlag);
                 _daoImpl.PopulateIDbDataParameter(parameters[noOfParams++], "PORT_LOCATION", correctionSupplementDto.PortLocation);
                 _daoImpl.PopulateIDbDataParameter(parameters[noOfParams++], "BADGE_NBR", correctionSupplementDto.BadgeNumber);
