@@ -806,7 +806,9 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             }
             finally
             {
-                // Only the connection is closed in this method.
+                // The command is disposed and the connection is closed in this method.
+                if (command != null)
+                    command.Dispose();
                 if (connection != null)
                     connection.Close();
             }
