@@ -300,6 +300,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 if (rs != null)
                     rs.Close();
+                if (cmd != null)
+                    cmd.Dispose();
                 if (conn != null)
                     conn.Close();
             }
