@@ -1109,9 +1109,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                     feeDto.setFltNbr(_daoImpl.getShortValue(rs, "FL_NBR"));
                     feeDto.setFltExpCcYy(_daoImpl.getShortValue(rs, "FL_EXP_CCYY"));
                     feeDto.setFltExpMm(_daoImpl.getShortValue(rs, "FL_EXP_MM"));
-                    // COR_UID is read as a short and widened to int, so values beyond the short
-                    // range cannot be read here.
-                    feeDto.setCorUid((int)_daoImpl.getShortValue(rs, "COR_UID"));
+                    // COR_UID is read as an int, matching the other reads of this column.
+                    feeDto.setCorUid(_daoImpl.getIntValue(rs, "COR_UID"));
                     feeDto.setSupNbr(_daoImpl.getShortValue(rs, "SUP_NBR"));
                     feeDto.setJur(_daoImpl.getStringValue(rs, "JUR"));
                     feeDto.IrpFeeM = _daoImpl.getDecimalValue(rs, "IRP_FEE_M");
@@ -1801,8 +1800,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
         public void deleteCorVehFeeDtoForVinCorrection(int accountNo, short fltNo, short fltExpYear, short fltExpMonth,
                  short supNoFrom, short supNoTo, int corUid, int vehId)
         {
-            // Only the connection is closed in finally. The command is left to the garbage
-            // collector.
+            // The command is disposed and the connection closed in finally.
             IDbConnection conn = null;
             IDbCommand stmt = null;
             logger.debug("Entering CorrectionVehicleFeeDaoSql.deleteCorVehFeeDtoForVinCorrection()");
@@ -1842,6 +1840,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             }
             finally
             {
+                if (stmt != null)
+                    stmt.Dispose();
                 if (conn != null)
                     conn.Close();
             }
