@@ -678,8 +678,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
         public void deleteCorVehSuppDtoForVinCorrection(int accountNo, short fltNo, short fltExpYear, short fltExpMonth,
             short supNoFrom, short supNoTo, int corUid, int vehId)
         {
-            // Only the connection is closed in finally. The command is not disposed in this
-            // method.
+            // The command is disposed and the connection is closed in finally.
             IDbConnection dbConn = null;
             IDbCommand cmdDelCorVehSupp = null;
 
@@ -729,6 +728,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             }
             finally
             {
+                if (cmdDelCorVehSupp != null)
+                    cmdDelCorVehSupp.Dispose();
                 if (dbConn != null)
                     dbConn.Close();
             }
@@ -752,8 +753,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             // </method>
             logger.debug("Entering at VehicleSupplementDaoDb2sp.fetchVehicleForCensusFailForEOD()");
 
-            // Only the reader and the connection are released in finally. The command is not
-            // disposed here.
+            // The reader, the command and the connection are released in finally.
             IDataReader dr = null;
             IDbConnection dbConn = null;
             IDbCommand cmdSel = null;
@@ -807,6 +807,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 if (dr != null)
                     dr.Close();
+                if (cmdSel != null)
+                    cmdSel.Dispose();
                 if (dbConn != null)
                     dbConn.Close();
             }
