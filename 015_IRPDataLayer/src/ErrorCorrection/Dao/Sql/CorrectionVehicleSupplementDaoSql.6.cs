@@ -157,7 +157,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 				// service type is counted.
 				if (notInSrvcTypeInd != null && notInSrvcTypeInd.Count > 0)
 				{
-					query = query + "and" + _daoImpl.addQueryArray("SRVC_TYPE_IND", notInSrvcTypeInd.ToArray(), false);
+					query = query + " and " + _daoImpl.addQueryArray("SRVC_TYPE_IND", notInSrvcTypeInd.ToArray(), false);
 				}
 
 				dbConn = _daoImpl.getDatabaseConnection();
