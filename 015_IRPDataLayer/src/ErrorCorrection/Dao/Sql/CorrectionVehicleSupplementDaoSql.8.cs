@@ -621,11 +621,13 @@ $@" DELETE FROM {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP
         /// text once, when the class is first initialised. A later change to
         /// PowerUnitFleetBodyTypes does not reach this string until the process restarts. FL_EXP_MM
         /// is not part of the filter, so rows of the same expiry year and every month match. The
-        /// joins to R and V do not compare COR_UID.
+        /// joins to R and V also compare COR_UID.
         /// </summary>
         private static String FETCH_VEHICLE_FOR_CENSUS_FAIL_EOD =
        $@"Select vs.* from {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP vs, {SCHEMA_TRANS}.MCS_IR_COR_REG r, {SCHEMA_TRANS}.MCS_IR_COR_VEH v
         where vs.reg_id=r.reg_id 
+        and vs.cor_uid=r.cor_uid 
+        and vs.cor_uid=v.cor_uid 
         and vs.veh_id=v.veh_id 
         and vs.seq_nbr=v.seq_nbr 
         and v.body_style_ind in ({Utility.Standard.Util.StringUtil.getCommaSeparatedStringFromArray(Utility.Standard.Util.Constants.PowerUnitFleetBodyTypes.ToArray())}) 
@@ -644,6 +646,8 @@ $@" DELETE FROM {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP
         private static String FETCH_VEHICLE_FOR_CENSUS_FAIL_BYUSDOT_EOD =
        $@"Select vs.* from {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP vs, {SCHEMA_TRANS}.MCS_IR_COR_REG r, {SCHEMA_TRANS}.MCS_IR_COR_VEH v
         where vs.reg_id=r.reg_id 
+        and vs.cor_uid=r.cor_uid 
+        and vs.cor_uid=v.cor_uid 
         and vs.veh_id=v.veh_id 
         and vs.seq_nbr=v.seq_nbr 
         and v.body_style_ind in ({Utility.Standard.Util.StringUtil.getCommaSeparatedStringFromArray(Utility.Standard.Util.Constants.PowerUnitFleetBodyTypes.ToArray())}) 
@@ -657,11 +661,13 @@ $@" DELETE FROM {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP
         /// <summary>
         /// This string filters the same rows as the census statements, with the service-type
         /// condition placed before the body-style list. Like them, it has no FL_EXP_MM filter and
-        /// no COR_UID match on R or V.
+        /// matches COR_UID on R and V.
         /// </summary>
         private static String FETCH_VEHICLE_FOR_CARRIER_SAFETY_FAIL_EOD =
          $@"Select vs.* from {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP vs, {SCHEMA_TRANS}.MCS_IR_COR_REG r, {SCHEMA_TRANS}.MCS_IR_COR_VEH v
                  where vs.reg_id=r.reg_id
+                 and vs.cor_uid=r.cor_uid
+                 and vs.cor_uid=v.cor_uid
                  and vs.veh_id=v.veh_id 
                  and vs.seq_nbr=v.seq_nbr 
                  and vs.srvc_type_ind not in ('DEV','AXF') 
@@ -673,7 +679,7 @@ $@" DELETE FROM {SCHEMA_TRANS}.MCS_IR_COR_VEH_SUP
                  and vs.cor_uid = @Cor_uid "; 
 
         /// <summary>
-        /// Unlike the EOD census and safety statements, COR_UID is matched across all three tables.
+        /// As in the EOD census and safety statements, COR_UID is matched across all three tables.
         /// A registration or vehicle row belonging to another correction cannot join. FL_EXP_MM is
         /// still not filtered. The parameters carry no _IN suffix, so bound names must match
         /// exactly.
