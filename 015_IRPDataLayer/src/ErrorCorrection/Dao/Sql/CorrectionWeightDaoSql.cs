@@ -28,7 +28,10 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
         /// </summary>
         private static string SQL_UP_COR_WGT = @" UPDATE " + BasicDao.SCHEMA_TRANS + @".MCS_IR_COR_WGT SET 
          
-         OLD_WGT = @OLD_WGT_IN,  
+         OLD_WGT_LBS = @OLD_WGT_IN,  
+         WGT_LBS = @WGT_LBS,
+         WGT_KGS = @WGT_KGS,
+         OLD_WGT_KGS = @WGT_OLD_KGS,
          LAST_UPD_TS = @LAST_UPD_TS_IN,  
          LAST_UPD_USERID = @LAST_UPD_USERID_IN,
          WORKSTATION_ID= @WORKSTATION_ID
