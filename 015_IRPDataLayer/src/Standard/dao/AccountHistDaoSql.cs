@@ -135,7 +135,7 @@ namespace IRPDataLayer.Standard.Dao
                                                             +"            FROM " + SCHEMA_TRANS + ".MCS_IR_CLIENT_HIST WHERE ACCOUNT_NBR= @ACCOUNT_NBR";
 
         private static string FETCH_ACCOUNT_HIST_FOR_INQUIRY_TREE3 = "SELECT * FROM TEMPDATA\r\n"
-                                                            +"            WHERE row1 +1 BETWEEN (( @STARTINDEX /@COUNT)* @COUNT + 1) AND (( @STARTINDEX/@COUNT)*@COUNT + @COUNT)";
+                                                            +"            WHERE row1 BETWEEN (( @STARTINDEX /@COUNT)* @COUNT + 1) AND (( @STARTINDEX/@COUNT)*@COUNT + @COUNT)";
 
         /// <summary>
         /// The parameter names end in _IN, unlike the fetch statements. The names bound in
