@@ -199,7 +199,7 @@ namespace IRPDataLayer.Standard.Dao
         $@"SELECT *
                             FROM   (SELECT Row_number()
                                              OVER (
-                                               ORDER BY B.ACCOUNT_NBR, B.FL_NBR, B.FL_EXP_CCYY DESC) AS ROW_NUM_IS,
+                                               ORDER BY B.ACCOUNT_NBR, B.FL_NBR, B.FL_EXP_CCYY DESC, B.FL_EXP_MM, B.VEH_ID, B.SEQ_NBR, B.REG_ID, VS.FL_EXP_CCYY, VS.FL_EXP_MM, VS.SUP_NBR) AS ROW_NUM_IS,
                                            FL.ACCOUNT_NBR                                            AS CARRIER_ACCT_NBR,
                                            FL.FL_EXP_CCYY                                            AS FLT_EXP_CCYY,
                                            FL.FL_EXP_MM                                              AS FLT_EXP_MM,
@@ -351,7 +351,7 @@ namespace IRPDataLayer.Standard.Dao
         $@"SELECT *
                             FROM   (SELECT Row_number()
                                              OVER (
-                                               ORDER BY B.ACCOUNT_NBR, B.FL_NBR, B.FL_EXP_CCYY DESC) AS ROW_NUM_IS,
+                                               ORDER BY B.ACCOUNT_NBR, B.FL_NBR, B.FL_EXP_CCYY DESC, B.FL_EXP_MM, B.VEH_ID, B.SEQ_NBR, B.REG_ID, VS.FL_EXP_CCYY, VS.FL_EXP_MM, VS.SUP_NBR) AS ROW_NUM_IS,
                                            FL.ACCOUNT_NBR                                            AS CARRIER_ACCT_NBR,
                                            FL.FL_EXP_CCYY                                            AS FLT_EXP_CCYY,
                                            FL.FL_EXP_MM                                              AS FLT_EXP_MM,
