@@ -24,6 +24,8 @@ namespace IRPDataLayer.Standard.Dao
         /// </summary>
         private static String FETCH_MAX_CHK_SEQ = "SELECT MAX(CHECK_SEQ_NBR) AS MAX_CHECK_SEQ_NBR_IN FROM "+ SCHEMA +".MCS_CHECK";
 
+        private static readonly object INSERT_CHECK_LOCK = new object();
+
         private static String GET_IF_CHECK_DETAIL = @" Select * from  " + BasicDao.SCHEMA +
                                                             ".MCS_CHECK WHERE FINANCIAL_TRANS = @FINANCIAL_TRANS_IN ";
 
@@ -61,8 +63,7 @@ namespace IRPDataLayer.Standard.Dao
 
                 idaDataParameter[0].ParameterName = _daoImpl.getParameterString("CHECK_SEQ_NBR_IN");
                 // The next sequence number is MAX + 1, read on its own connection before the
-                // insert runs, so two inserts at once can read the same maximum and use the same
-                // number.
+                // insert runs; insertCheck serialises this read and the insert within the process.
                 int chkSeqNbr = fetchMaxCheckSeqNbr();
                 // An empty table yields 0, giving a first number of 1; a maximum of 41 gives 42.
                 if (chkSeqNbr == 0)
@@ -128,8 +129,11 @@ namespace IRPDataLayer.Standard.Dao
             {
                 cnn = _daoImpl.getDatabaseConnection();
                 cStmt = this._daoImpl.CreateIDbCommand(cnn, INSERT_CHECK);
-                setStatement(null, cStmt, checkDto);
-                cStmt.ExecuteNonQuery();
+                lock (INSERT_CHECK_LOCK)
+                {
+                    setStatement(null, cStmt, checkDto);
+                    cStmt.ExecuteNonQuery();
+                }
                 ret = 1;
             }
             catch (Exception sqlE)
@@ -139,9 +143,9 @@ namespace IRPDataLayer.Standard.Dao
             }
             finally
             {
-                // The command is not disposed here, unlike the other methods; only the reader and
-                // connection are closed.
+                // The reader and command are released and the connection closed.
                 if (rs != null) rs.Close();
+                if (cStmt != null) cStmt.Dispose();
 
                 if (cnn != null) cnn.Close();
 
