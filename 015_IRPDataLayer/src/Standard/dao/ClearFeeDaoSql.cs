@@ -204,7 +204,8 @@ namespace IRPDataLayer.Standard.Dao
                                                                 FROM " + SCHEMA_TRANS + @".MCS_IR_CLR_FEE
                                                                 WHERE month(payment_dt) = @MONTH
                                                                 AND year(payment_dt) = @YEAR
-                                                                AND Vin_Id NOT IN ('SUP20%', 'AU 20%')
+                                                                AND Vin_Id NOT LIKE 'SUP20%'
+                                                                AND Vin_Id NOT LIKE 'AU 20%'
                                                                 {0} 
                                                                 ORDER BY 
                                                                   jur,
