@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Threading;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
@@ -331,6 +332,8 @@ namespace IRPDataLayer.Standard.Dao
         /// </summary>
         private static String GET_MAX_ID = "SELECT MAX(UID1) AS MAX_ID FROM " + SCHEMA + ".MCS_DESTINY_DRIVER";
 
+        private static readonly object UID1_LOCK = new object();
+
         /// <summary>
         /// The alias MAX_ID is shared with GET_MAX_ID so both helper methods can read the result
         /// column by the same name.
@@ -358,11 +361,13 @@ namespace IRPDataLayer.Standard.Dao
             logger.debug("Entering DestinyDaoSql.insertDestinyDto()");
             IDbConnection conn = null;
             IDbCommand cmd = null;
+            bool uid1LockTaken = false;
             try
             {
                 // The identifier is taken from a separate query on its own connection before the
-                // insert runs, so two concurrent inserts can read the same maximum and compute the
-                // same UID1; nothing here reserves the value between the read and the insert.
+                // insert runs; UID1_LOCK is held from the read until the insert has run, so
+                // concurrent inserts in this process do not compute the same UID1.
+                Monitor.Enter(UID1_LOCK, ref uid1LockTaken);
                 destinyDto.Uid1 = getUID1();
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, SQL_INSERT_MCS_DESTINY_DRIVER);
@@ -487,6 +492,10 @@ namespace IRPDataLayer.Standard.Dao
                 // inserts do not leak connections.
                 cmd?.Dispose();
                 conn?.Close();
+                if (uid1LockTaken)
+                {
+                    Monitor.Exit(UID1_LOCK);
+                }
             }
             logger.debug("Exiting DestinyDaoSql.insertDestinyDto()");
         }
