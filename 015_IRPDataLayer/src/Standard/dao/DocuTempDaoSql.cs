@@ -1511,7 +1511,7 @@ GROUP BY ACCOUNT_NBR,
             {
                 conn = _daoImpl.getDatabaseConnection();
                 cStmt = _daoImpl.CreateIDbCommand(conn, UPDATE_DOC_TEMP_TBL);
-                System.Data.IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cStmt, 16);
+                System.Data.IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cStmt, 43);
                 _daoImpl.PopulateIDbDataParameter(parameters[0], "TITLE_F_IN", docuTempDto.getTitleF());
                 _daoImpl.PopulateIDbDataParameter(parameters[1], "FED_VEH_USE_TAX_F_IN", docuTempDto.getFedVehUseTaxF());
                 _daoImpl.PopulateIDbDataParameter(parameters[2], "MCS150_F_IN", docuTempDto.getMcs150F());
@@ -1523,10 +1523,39 @@ GROUP BY ACCOUNT_NBR,
                 _daoImpl.PopulateIDbDataParameter(parameters[8], "OVERRIDE_F_IN", docuTempDto.getOverrideF());
                 _daoImpl.PopulateIDbDataParameter(parameters[9], "MORE_DOC_F_IN", docuTempDto.getMoreDocsF());
                 _daoImpl.PopulateIDbDataParameter(parameters[10], "UPDATE_F_IN", docuTempDto.getUpdateF());
+                _daoImpl.PopulateIDbDataParameter(parameters[11], "SESSION_ID_IN", docuTempDto.getSessionId());
                 _daoImpl.PopulateIDbDataParameter(parameters[12], "VEH_ID_IN", docuTempDto.getVehId());
                 _daoImpl.PopulateIDbDataParameter(parameters[13], "UNIT_NBR_IN", docuTempDto.getUnitNo());
                 _daoImpl.PopulateIDbDataParameter(parameters[14], "TITLE_NBR_IN", docuTempDto.getTitleNbr());
                 _daoImpl.PopulateIDbDataParameter(parameters[15], "TITLE_JUR_IN", docuTempDto.getTitleJur());
+                _daoImpl.PopulateIDbDataParameter(parameters[16], "OFFICE_ID", docuTempDto.OfficeId);
+                _daoImpl.PopulateIDbDataParameter(parameters[17], "LAPV", docuTempDto.LAPV);
+                _daoImpl.PopulateIDbDataParameter(parameters[18], "BOSL", docuTempDto.BOSL);
+                _daoImpl.PopulateIDbDataParameter(parameters[19], "LSAGR", docuTempDto.LSAGR);
+                _daoImpl.PopulateIDbDataParameter(parameters[20], "LRELS", docuTempDto.LRELS);
+                _daoImpl.PopulateIDbDataParameter(parameters[21], "OPOAT", docuTempDto.OPOAT);
+                _daoImpl.PopulateIDbDataParameter(parameters[22], "OVPOS", docuTempDto.OVPOS);
+                _daoImpl.PopulateIDbDataParameter(parameters[23], "OPPOS", docuTempDto.OPPOS);
+                _daoImpl.PopulateIDbDataParameter(parameters[24], "OOSP", docuTempDto.OOSP);
+                _daoImpl.PopulateIDbDataParameter(parameters[25], "OSSCF", docuTempDto.OSSCF);
+                _daoImpl.PopulateIDbDataParameter(parameters[26], "EMTST", docuTempDto.EMTST);
+                _daoImpl.PopulateIDbDataParameter(parameters[27], "ONVIS", docuTempDto.ONVIS);
+                _daoImpl.PopulateIDbDataParameter(parameters[28], "OOPRV", docuTempDto.OOPRV);
+                _daoImpl.PopulateIDbDataParameter(parameters[29], "OTLE", docuTempDto.OTLE);
+                _daoImpl.PopulateIDbDataParameter(parameters[30], "OCFO", docuTempDto.OCFO);
+                _daoImpl.PopulateIDbDataParameter(parameters[31], "OPCNL", docuTempDto.OPCNL);
+                _daoImpl.PopulateIDbDataParameter(parameters[32], "OSTIN", docuTempDto.OSTIN);
+                _daoImpl.PopulateIDbDataParameter(parameters[33], "SRLV6", docuTempDto.SRLV6);
+                _daoImpl.PopulateIDbDataParameter(parameters[34], "OCSTF", docuTempDto.OCSTF);
+                _daoImpl.PopulateIDbDataParameter(parameters[35], "IRPPL", docuTempDto.IRPPL);
+                _daoImpl.PopulateIDbDataParameter(parameters[36], "PLCRP", docuTempDto.PLCRP);
+                _daoImpl.PopulateIDbDataParameter(parameters[37], "PRSZP", docuTempDto.PRSZP);
+                _daoImpl.PopulateIDbDataParameter(parameters[38], "STFMG", docuTempDto.STFMG);
+                _daoImpl.PopulateIDbDataParameter(parameters[39], "STRNU", docuTempDto.STRNU);
+                _daoImpl.PopulateIDbDataParameter(parameters[40], "ADENS", docuTempDto.ADENS);
+                _daoImpl.PopulateIDbDataParameter(parameters[41], "B3CSF", docuTempDto.B3CSF);
+                _daoImpl.PopulateIDbDataParameter(parameters[42], "OWGTS", docuTempDto.OWGTS);
+                _daoImpl.AddRange(cStmt, parameters);
                 retvalue = cStmt.ExecuteNonQuery();
                 if (retvalue == 0)
                 {
@@ -1633,8 +1662,8 @@ GROUP BY ACCOUNT_NBR,
                 }
 
                 // This closes the derived table opened in SQL_FETCH_DETAILS_VEHID and pivots on
-                // its own list of document types.
-                SORT_CLAUSE = @") dt Pivot (MAX(DOC_STAT_IND) FOR dt.DOC_TYPE IN ([ANN_INS],[PR_VEH_OWN],[LEASE_AGR],[PRIOR_REG],[LS_PUR_AGR],[COUNTY_REG],[LEN_REL],[BILL_OF_SALE],[S_TAX_DOC],[VIN_INS],[ETSAM],[SGN_TTL_APP],[HVUT],[POE])) pt";
+                // the document types named in its outer select list.
+                SORT_CLAUSE = @") dt Pivot (MAX(DOC_STAT_IND) FOR dt.DOC_TYPE IN ([OCSTF],[LAPV],[BOSL],[LSAGR],[LRELS],[OPOAT],[OVPOS],[OPPOS],[OOSP],[OSSCF],[EMTST],[ONVIS],[OOPRV],[OTLE],[OCFO],[OPCNL],[OSTIN],[SRLV6],[IRPPL],[PLCRP],[PRSZP],[STFMG],[STRNU],[ADENS],[B3CSF],[OWGTS])) pt";
                 DOCU_TEMP_VEH = DOCU_TEMP_VEH  + SORT_CLAUSE;
                 
                 conn = _daoImpl.getDatabaseConnection();
