@@ -344,6 +344,8 @@ and j.JUR_SRVC_TS = (select MAX(JUR_SRVC_TS) from " + SCHEMA_CD + @".CD_JUR wher
                             _daoImpl.PopulateIDbDataParameter(para[5], "LAST_UPD_USERID", UserId.BatchProcess);
                             _daoImpl.AddRange(cmd, para);
                             cmd.ExecuteNonQuery();
+                            cmd.Dispose();
+                            conn.Close();
                         }
                     }
                 }
