@@ -187,11 +187,10 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				string strSql1 = "WITH MYTABLE AS (";
 				// FP3 is joined on a higher axle count than FP2, so a year qualifies only when at
-				// least two axle counts exist for it. FP2 here reads from SCHEMA_TRANS, while the
-				// paged listing reads all three aliases from SCHEMA_CD, so the count and the
-				// listing can differ.
+				// least two axle counts exist for it. All three aliases read from SCHEMA_CD, as
+				// in the paged listing.
 				string strSql2 = "SELECT FP1.VEH_CCYY,'CO' AS JUR FROM " + SCHEMA_CD +
-							 ".MCS_IR_FACTORY_PRICE FP1," + SCHEMA_TRANS + ".MCS_IR_FACTORY_PRICE FP2," + SCHEMA_CD +
+							 ".MCS_IR_FACTORY_PRICE FP1," + SCHEMA_CD + ".MCS_IR_FACTORY_PRICE FP2," + SCHEMA_CD +
 							 @".MCS_IR_FACTORY_PRICE FP3
                      WHERE FP1.VEH_CCYY = FP2.VEH_CCYY 
                      AND FP2.VEH_CCYY = FP3.VEH_CCYY 
@@ -201,7 +200,7 @@ namespace IRPDataLayer.Standard.Dao
                      AND FP2.AXLES < FP3.AXLES 
                      AND FP1.BODY_STYLE = @BODY_STYLE";
 				string strSql3 = "SELECT FP1.VEH_CCYY,'NV' AS JUR FROM " + SCHEMA_CD +
-							 ".MCS_IR_NEW_FACTORY_PRICE FP1," + SCHEMA_TRANS + ".MCS_IR_NEW_FACTORY_PRICE FP2," + SCHEMA_CD +
+							 ".MCS_IR_NEW_FACTORY_PRICE FP1," + SCHEMA_CD + ".MCS_IR_NEW_FACTORY_PRICE FP2," + SCHEMA_CD +
 							 @".MCS_IR_NEW_FACTORY_PRICE FP3
                      WHERE FP1.VEH_CCYY = FP2.VEH_CCYY 
                      AND FP2.VEH_CCYY = FP3.VEH_CCYY 
