@@ -379,8 +379,8 @@ namespace IRPDataLayer.Standard.Dao
 
 				_daoImpl.PopulateIDbDataParameter(parameters[0], "ACCOUNT_NBR_IN", accountNbr);
 				_daoImpl.PopulateIDbDataParameter(parameters[1], "FL_NBR_IN", fleetNbr);
-				_daoImpl.PopulateIDbDataParameter(parameters[2], "FL_EXP_CCYY_IN", fleetExpMm);
-				_daoImpl.PopulateIDbDataParameter(parameters[3], "FL_EXP_MM_IN", fleetExpYear);
+				_daoImpl.PopulateIDbDataParameter(parameters[2], "FL_EXP_CCYY_IN", fleetExpYear);
+				_daoImpl.PopulateIDbDataParameter(parameters[3], "FL_EXP_MM_IN", fleetExpMm);
 
 				_daoImpl.AddRange(dbCommand, parameters);
 
@@ -491,7 +491,7 @@ namespace IRPDataLayer.Standard.Dao
 				_daoImpl.AddRange(dbCommand, parameters);
 
 				// A null scalar becomes 0 through Convert.ToInt32. No reader is opened here, so
-				// only the connection needs closing.
+				// only the command and the connection need releasing.
 				count = Convert.ToInt32(dbCommand.ExecuteScalar());
 			}
 			catch (Exception exp)
@@ -503,6 +503,8 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				if (conn != null)
 					conn.Close();
+				if (dbCommand != null)
+					dbCommand.Dispose();
 			}
 			logger.debug("Ending FleetDaoSql.getNumberOfFleetByDateRange() ");
 
