@@ -115,6 +115,7 @@ namespace IRPDataLayer.Standard.Dao
 			finally
 			{
 				if (conn != null) conn.Close();
+				if (pStmt != null) pStmt.Dispose();
 			}
 			logger.debug("Exiting FleetDaoSql.getFleetNotActiveCount()");
 			return nonActiveFleetCount;
@@ -150,7 +151,6 @@ namespace IRPDataLayer.Standard.Dao
 
 				// Rows come back ordered by expiry year, expiry month, account and fleet number.
 				stmt += " ORDER BY FL_EXP_CCYY,FL_EXP_MM,ACCOUNT_NBR,FL_NBR";
-				conn = _daoImpl.getDatabaseConnection();
 				pStmt = _daoImpl.CreateIDbCommand(conn, stmt);
 				// The parameter count must equal the number of PopulateIDbDataParameter calls
 				// below, so it is 3, or 4 when a fleet number is given.
@@ -186,7 +186,7 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				if (conn != null) conn.Close();
 				if (rs != null) rs.Close();
-				if (pStmt != null) pStmt.Cancel();
+				if (pStmt != null) pStmt.Dispose();
 			}
 			logger.debug("exiting FleetDaoSql.getNonRenewedFleets()");
 			return fleetDtoList;
@@ -732,7 +732,7 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				if (conn != null) conn.Close();
 				if (rs != null) rs.Close();
-				if (pStmt != null) pStmt.Cancel();
+				if (pStmt != null) pStmt.Dispose();
 			}
 			logger.debug("exiting FleetDaoSql.getFleetsForMaxRegYear()");
 			return fleetDtoList;
