@@ -1253,7 +1253,7 @@ WHERE  f.account_nbr = S.account_nbr
 where v.VEH_ID=r.VEH_ID
 and v.FUEL_TYPE_IND='G'
 AND R.ACCOUNT_NBR=@ACCOUNT_NBR
-AND R.FL_NBR=FL_NBR
+AND R.FL_NBR=@FL_NBR
 AND R.FL_EXP_CCYY=@FL_EXP_CCYY             
               ";
 
@@ -1329,7 +1329,6 @@ SELECT R.veh_Verified_Date,
                                     AND FL_NBR             =VS.FL_NBR
                                     AND FL_EXP_CCYY        =VS.FL_EXP_CCYY
                                     AND FL_EXP_MM          =VS.FL_EXP_MM
-                                    AND SUP_NBR            = VS.SUP_NBR
                                     AND VEH_ID             =VS.VEH_ID
                                     AND SRVC_TYPE_IND NOT IN ('DEV','AXF','AFF')
                             )
