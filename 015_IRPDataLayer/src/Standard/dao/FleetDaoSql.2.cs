@@ -456,10 +456,10 @@ namespace IRPDataLayer.Standard.Dao {
             throw new Exception("Exception @ FleetDaoSql.searchFleet() @ " + dae.Message, dae);
          }
          finally {
-            // The command is not disposed in this finally block; only the connection and reader
-            // are closed.
+            // The connection and reader are closed, then the command is disposed.
             if (dbConn != null) dbConn.Close();
             if (rs != null) rs.Close();
+            if (ps != null) ps.Dispose();
          }
          logger.debug("exiting FleetDaoSql.searchFleet()");
          return searchResultList.ToArray();
@@ -504,6 +504,7 @@ namespace IRPDataLayer.Standard.Dao {
          finally {
             if (dbConn != null) dbConn.Close();
             if (rs != null) rs.Close();
+            if (ps != null) ps.Dispose();
          }
          logger.debug("exiting FleetDaoSql.searchFleet()");
          return searchResultList.ToArray();
