@@ -120,6 +120,8 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 if (rs != null)
                     rs.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             logger.debug("exiting " + ClassName + ".searchFleetForReport()");
             return fleetList;
