@@ -109,6 +109,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (conn != null) conn.Close();
                 if (rs != null) rs.Close();
                 
+                if (command != null) command.Dispose();
             }
             logger.debug("exiting FleetDaoSql.getFleetsForBatchRenewal()");
             return fteNoteDtosList.ToArray();
@@ -397,7 +398,7 @@ namespace IRPDataLayer.Standard.Dao
 
                 if (StringUtil.isNotBlank(acronymRegName))
                 {
-                    GET_FLTS_FOR_BATCH_RENEWAL_SQL = ConcateSqlQueryUtil.concateSqlQuery(GET_FLTS_FOR_BATCH_RENEWAL_SQL, @"REG_SHORT_NAME = @REG_SHORT_NAME_IN ");
+                    GET_FLTS_FOR_BATCH_RENEWAL_SQL = ConcateSqlQueryUtil.concateSqlQuery(GET_FLTS_FOR_BATCH_RENEWAL_SQL, @"REG_SHORT_NAME LIKE @REG_SHORT_NAME_IN ");
                     paramCount++;
                 }
 
