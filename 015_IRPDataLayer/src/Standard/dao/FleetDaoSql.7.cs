@@ -253,15 +253,17 @@ namespace IRPDataLayer.Standard.Dao
             "        WHEN F.MIDDLE_NAME     IS NOT NULL\r\n" +
             "        OR F.MIDDLE_NAME <> ''\r\n" +
             "        THEN ' '\r\n" +
+            "        ELSE ''\r\n" +
             "      END )\r\n" +
-            "      + F.MIDDLE_NAME\r\n" +
+            "      + COALESCE(F.MIDDLE_NAME, '')\r\n" +
             "      + (\r\n" +
             "      CASE\r\n" +
             "        WHEN F.NAME_SUFFIX     IS NOT NULL\r\n" +
             "        OR F.NAME_SUFFIX <> ''\r\n" +
             "        THEN ' '\r\n" +
+            "        ELSE ''\r\n" +
             "      END )\r\n" +
-            "      + F.NAME_SUFFIX )\r\n" +
+            "      + COALESCE(F.NAME_SUFFIX, '') )\r\n" +
             "  END AS NAME\r\n ";
 
             // These tables are listed with commas, so the join conditions all come from
@@ -351,7 +353,7 @@ namespace IRPDataLayer.Standard.Dao
 
                 // fleetAndClientSql begins with AND, so it has to come after the filter text. The
                 // filters must stay ahead of it in this string.
-                String fullSql = SQL_LIST_ALL + SQL_LIST_ALL_PART1 + defaultSql + fleetAndClientSql;
+                String fullSql = SQL_LIST_ALL + SQL_LIST_ALL_PART1 + (StringUtil.isNotBlank(defaultSql) ? defaultSql : " WHERE 1=1 ") + " " + fleetAndClientSql;
 
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, fullSql);
@@ -435,6 +437,8 @@ namespace IRPDataLayer.Standard.Dao
             }
             finally
             {
+                if (cmd != null)
+                    cmd.Dispose();
                 if (conn != null)
                     conn.Close();
             }
@@ -733,7 +737,7 @@ namespace IRPDataLayer.Standard.Dao
 
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, fullSql);
-                IDbDataParameter[] parms = _daoImpl.CreateIDbDataParameter(cmd, paramsLength + 2);
+                IDbDataParameter[] parms = _daoImpl.CreateIDbDataParameter(cmd, paramsLength);
                 int index = 0;
 
                 if (accountNbr != -1)
