@@ -649,7 +649,8 @@ namespace IRPDataLayer.Standard.Dao
             }
             finally
             {
-                // Only the connection is closed here, because no reader is opened.
+                // No reader is opened, so only the command and the connection are released here.
+                if (stmt != null) stmt.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Ending FleetDaoSql.getNumberOfFleetByYear() ");
