@@ -351,6 +351,7 @@ namespace IRPDataLayer.Standard.Dao
 				}
                 finally
                 {
+                    if (sqlCommand != null) sqlCommand.Dispose();
                     if (connection != null) connection.Close();
                 }
 
@@ -413,7 +414,7 @@ namespace IRPDataLayer.Standard.Dao
 
 					// These two subqueries add conditions but bind no parameters, so they do not
 					// change count2.
-					if (inquiryFlag == false && !accountNameFirst.Equals("") || StringUtil.isNotBlank(accountNameLast))
+					if (inquiryFlag == false && (!string.IsNullOrEmpty(accountNameFirst) || StringUtil.isNotBlank(accountNameLast)))
 					{ 
 						conditionStr = ConcateSqlQueryUtil.concateSqlQuery(conditionStr, "ACCOUNT_NBR IN (SELECT CAN FROM "+ BasicDao.SCHEMA_TRANS +".MCS_CLIENT WHERE CLIENT_STATUS!='C')");
 						conditionStr = ConcateSqlQueryUtil.concateSqlQuery(conditionStr, "ACCOUNT_NBR IN ( Select ACCOUNT_NBR from " + BasicDao.SCHEMA_TRANS + ".MCS_IR_CLIENT WHERE AC_STAT_IND != 'C' )"); 
