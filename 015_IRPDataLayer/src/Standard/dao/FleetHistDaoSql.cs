@@ -915,7 +915,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(dataParameters[2], "FL_EXP_CCYY_IN", fleetExpCcYy);
                 _daoImpl.PopulateIDbDataParameter(dataParameters[3], "FL_EXP_MM_IN", fleetExpMm);
                 if (fleetSerTs.HasValue)
-                    _daoImpl.PopulateIDbDataParameter(dataParameters[4], "FL_SRVC_TS", Convert.ToString(fleetSerTs.Value));
+                    _daoImpl.PopulateIDbDataParameter(dataParameters[4], "FL_SRVC_TS", fleetSerTs.Value);
 
 
                 _daoImpl.AddRange(dbCmd, dataParameters);
