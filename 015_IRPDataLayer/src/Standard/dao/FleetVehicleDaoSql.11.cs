@@ -128,7 +128,7 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 // The search filters act on the outer numbered set, so rnum keeps each vehicle's
                 // position in the full unfiltered list rather than within the matches.
-                selectQuery += whereClause;
+                selectQuery += bWhere ? " result" : whereClause;
 
                 dbconn = _daoImpl.getDatabaseConnection();
                 dbcmd = _daoImpl.CreateIDbCommand(dbconn, selectQuery);
@@ -309,7 +309,8 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 // givePaged builds its own command from the same parameters and query; the command
                 // created above is replaced here.
-                dbcmd = _daoImpl.givePaged(dbconn, selectParms, selectQuery, pageNbr, pageSize, "", "", totalNbr);
+                String sortExpr = (SortExpression != null && Regex.IsMatch(SortExpression, "^[A-Za-z0-9_.]+$")) ? SortExpression : "VIN_ID";
+                dbcmd = _daoImpl.givePaged(dbconn, selectParms, selectQuery, pageNbr, pageSize, sortExpr, sortDirectionParam, totalNbr);
                 reader = dbcmd.ExecuteReader();
 
                 while (reader.Read())
@@ -332,6 +333,8 @@ namespace IRPDataLayer.Standard.Dao
                 }
 
                 //Prepare counter
+                reader.Close();
+                dbconn.Close();
                 dbconn = _daoImpl.getDatabaseConnection();
                 dbcmd2 = _daoImpl.CreateIDbCommand(dbconn, selectQuery);
                 // The count query needs its own parameter objects, since the first set is already
