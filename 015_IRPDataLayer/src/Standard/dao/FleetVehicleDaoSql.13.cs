@@ -392,7 +392,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (connection != null)
                     connection.Close();
                 if (cmd != null)
-                    cmd.Cancel();
+                    cmd.Dispose();
             }
 
             logger.debug("Exiting from FleetVehicleDaoSql.GetVehicleOfAccountForParticularStatus()");
@@ -421,11 +421,11 @@ namespace IRPDataLayer.Standard.Dao
                 string strSQL = GET_VINA_CHECK_VINS;
                 if (accountNo > 0)
                 {
-                    ConcateSqlQueryUtil.concateSqlQuery(strSQL, " ACCOUNT_NBR = :ACCOUNT_NBR ");
+                    strSQL = ConcateSqlQueryUtil.concateSqlQuery(strSQL, " ACCOUNT_NBR = @ACCOUNT_NBR ");
                     paramCounter++;
                 }
                 databaseConnection = _daoImpl.getDatabaseConnection();
-                cmd = _daoImpl.CreateIDbCommand(databaseConnection, GET_VINA_CHECK_VINS);
+                cmd = _daoImpl.CreateIDbCommand(databaseConnection, strSQL);
                 IDbDataParameter[] sqlPara = _daoImpl.CreateIDbDataParameter(cmd, paramCounter);
                 int i = 0;
                 // The year must stay in the first slot, because the array is sized before it is
