@@ -534,7 +534,7 @@ namespace IRPDataLayer.Standard.Dao
                                                                                  AND MD.FL_EXP_CCYY = @FL_EXP_CCYY_IN
                                                                                  AND MD.FL_EXP_MM = @FL_EXP_MM_IN
                                                                                  AND MD.SUP_NBR = @SUP_NBR_IN 
-                                                                                 AND MD.VEH_ID = VEH_ID
+                                                                                 AND MD.VEH_ID = A.VEH_ID
                                                                                  AND MD.DOC_TYPE ='BOS' ORDER BY MD.DOC_NBR DESC) AS BOS,
                                                                          ( SELECT TOP 1 DOC_STAT_IND FROM 
                                                                              {SCHEMA_TRANS}.MCS_DOCUMENT D,
@@ -545,7 +545,7 @@ namespace IRPDataLayer.Standard.Dao
                                                                                  AND MD.FL_EXP_CCYY = @FL_EXP_CCYY_IN
                                                                                  AND MD.FL_EXP_MM = @FL_EXP_MM_IN
                                                                                  AND MD.SUP_NBR = @SUP_NBR_IN 
-                                                                                 AND MD.VEH_ID = VEH_ID
+                                                                                 AND MD.VEH_ID = A.VEH_ID
                                                                                  AND MD.DOC_TYPE = 'REG'
                                                                                  ORDER BY MD.DOC_NBR DESC) AS REG,
                                                                          ( SELECT TOP 1 DOC_STAT_IND FROM 
@@ -557,7 +557,7 @@ namespace IRPDataLayer.Standard.Dao
                                                                                  AND MD.FL_EXP_CCYY = @FL_EXP_CCYY_IN
                                                                                  AND MD.FL_EXP_MM = @FL_EXP_MM_IN
                                                                                  AND MD.SUP_NBR = @SUP_NBR_IN 
-                                                                                 AND MD.VEH_ID = VEH_ID
+                                                                                 AND MD.VEH_ID = A.VEH_ID
                                                                                  AND MD.DOC_TYPE = 'POS'
                                                                                  ORDER BY MD.DOC_NBR DESC) AS POS,
                                                                          ( SELECT TOP 1 DOC_STAT_IND FROM 
@@ -569,7 +569,7 @@ namespace IRPDataLayer.Standard.Dao
                                                                                  AND MD.FL_EXP_CCYY = @FL_EXP_CCYY_IN
                                                                                  AND MD.FL_EXP_MM = @FL_EXP_MM_IN
                                                                                  AND MD.SUP_NBR = @SUP_NBR_IN 
-                                                                                 AND MD.VEH_ID = VEH_ID
+                                                                                 AND MD.VEH_ID = A.VEH_ID
                                                                                  AND MD.DOC_TYPE = 'POT'
                                                                                  ORDER BY MD.DOC_NBR DESC) AS POT,
                                                                          ( SELECT TOP 1 DOC_STAT_IND FROM 
@@ -581,7 +581,7 @@ namespace IRPDataLayer.Standard.Dao
                                                                                  AND MD.FL_EXP_CCYY = @FL_EXP_CCYY_IN
                                                                                  AND MD.FL_EXP_MM = @FL_EXP_MM_IN
                                                                                  AND MD.SUP_NBR = @SUP_NBR_IN 
-                                                                                 AND MD.VEH_ID = VEH_ID
+                                                                                 AND MD.VEH_ID = A.VEH_ID
                                                                                  AND MD.DOC_TYPE = 'TRL'
                                                                                  ORDER BY MD.DOC_NBR DESC) AS TRL
                                                                  from {SCHEMA_TRANS}.MCS_IR_VEH_SUP A, {SCHEMA_TRANS}.MCS_IR_VEH B, {SCHEMA_TRANS}.MCS_IR_REG C 
