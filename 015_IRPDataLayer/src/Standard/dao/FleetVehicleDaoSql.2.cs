@@ -547,6 +547,16 @@ namespace IRPDataLayer.Standard.Dao
                     }
                     searchParams++;
                 }
+                if (fuelType != null && !fuelType.Equals(""))
+                {
+                    searchCondition = ConcateSqlQueryUtil.concateSqlQuery(searchCondition, " C.FUEL_TYPE_IND = @FUEL_TYPE_IND ");
+                    searchParams++;
+                }
+                if (fleetType != null && !fleetType.Equals(""))
+                {
+                    searchCondition = ConcateSqlQueryUtil.concateSqlQuery(searchCondition, " F.FL_CARRIER_TYPE_IND = @FL_CARRIER_TYPE_IND ");
+                    searchParams++;
+                }
                 // Keeps fleets expiring in the current month or later. If the server date is in
                 // month 6 of year Y, expiry Y/5 is excluded while Y/6 and (Y+1)/1 are kept.
                 if(checkCurrentMonthYear)
