@@ -132,7 +132,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 string sql = string.Empty;
                 sql = " WITH ALLVEHDATA AS " +
-                    " (SELECT  rank() over(order by " + SortExpression + " " + direction + ") as row1, " +
+                    " (SELECT  row_number() over(order by " + SortExpression + " " + direction + ") as row1, " +
                      "A.VEH_ID,B.SEQ_NBR,B.VIN_ID,C.UNIT_NBR,C.PLATE_NBR,C.REG_ID, D.PERSONALIZED_F ,C.STKR_TYPE" +
                                              " FROM " + BasicDao.SCHEMA_TRANS + " .MCS_IR_FL_VEH A, " +
                                                BasicDao.SCHEMA_TRANS + " .MCS_IR_VEH B, " + BasicDao.SCHEMA_TRANS + " .MCS_IR_REG C, " + BasicDao.SCHEMA_TRANS + " .MCS_IR_VEH_SUP D" +
