@@ -113,6 +113,8 @@ namespace IRPDataLayer.Standard.Dao
                     conn.Close();
                 if (reader != null)
                     reader.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
 
             logger.debug("Exiting FleetVehicleDaoSql.getActiveVehicleForDuplicateplate()");
@@ -154,8 +156,8 @@ namespace IRPDataLayer.Standard.Dao
 
             // The sort expression is spliced into ORDER BY as text, so anything outside letters,
             // digits, underscore and dot is replaced by the vehicle id. An empty or null value
-            // skips this check and leaves ORDER BY with no column.
-            if (!string.IsNullOrEmpty(SortExpression) && !Regex.IsMatch(SortExpression, "^[A-Za-z0-9_.]+$"))
+            // is also replaced by the vehicle id.
+            if (string.IsNullOrEmpty(SortExpression) || !Regex.IsMatch(SortExpression, "^[A-Za-z0-9_.]+$"))
             {
                 SortExpression = "A.VEH_ID";
             }
