@@ -156,11 +156,13 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 // The connection is closed before the reader; both are closed on success and on
-                // failure, and the command is not disposed in this method.
+                // failure, and the command is disposed last.
                 if (conn != null)
                     conn.Close();
                 if (_rs != null)
                     _rs.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             logger.debug("Exiting FleetVehicleDaoSql.getAllActiveVehicleduplicateplate()");
             return list;
