@@ -55,7 +55,8 @@ namespace IRPDataLayer.Standard.Dao
 				// SQL Query String
 				String queryString = "with TempEntries as (Select row_number() over (order by C.UNIT_NBR) row, " +
 					" A.PLATE_RETURN_F, A.CAB_CARD_RETURN_F, A.DEL_REASON_IND, A.DELETE_DT, " +
-					" A.MCS_COMMENT, B.VIN_ID, C.UNIT_NBR, C.PLATE_NBR, A.VEH_ID, A.SEQ_NBR ,C.USDOT_NBR , A.REFUND_IND, A.NON_USE_F" +
+					" A.MCS_COMMENT, B.VIN_ID, C.UNIT_NBR, C.PLATE_NBR, A.VEH_ID, A.SEQ_NBR ,C.USDOT_NBR , A.REFUND_IND, A.NON_USE_F," +
+					" A.PLATE_RETURN_DT, A.BASE_JUR_CREDIT_WAIVE_F" +
 					" from "+SCHEMA_TRANS+".MCS_IR_VEH_SUP A, "+SCHEMA_TRANS+".MCS_IR_VEH B, "+SCHEMA_TRANS+".MCS_IR_REG C " +
 					" WHERE A.VEH_ID = B.VEH_ID " +
 					" AND A.SEQ_NBR = B.SEQ_NBR " +
