@@ -308,7 +308,7 @@ namespace IRPDataLayer.Standard.Dao
                               "            FROM                                            \r\n" +
                               "               " + SCHEMA_TRANS + ".MCS_IR_FL_VEH FL \r\n" +
                               "                    WHERE " +
-                              "                        FL.FL_EXP_CCYY = :FL_EXP_CCYY_IN" +
+                              "                        FL.FL_EXP_CCYY = @FL_EXP_CCYY_IN" +
                               "                        AND FL.VEH_STATUS_IND = 'A' " ;
 
 
