@@ -586,10 +586,9 @@ FROM
                         if (!dReader.IsClosed)
                             dReader.Close();
 
-                        // SQL_UPDATE_MILEAGE_RECORD only sets CAN, the quarterly totals and the
-                        // last-update fields. setStatement still binds all sixteen values, and the
-                        // extra ones have no placeholder in this statement.
-                        dCmd = _daoImpl.CreateIDbCommand(dbConnection, SQL_UPDATE_MILEAGE_RECORD);
+                        // SQL_UPDATE_IFTA_MLG writes every column, matching the sixteen values
+                        // bound by setStatement.
+                        dCmd = _daoImpl.CreateIDbCommand(dbConnection, SQL_UPDATE_IFTA_MLG);
 
                         setStatement(null, dCmd, ifMileageDtos[i]);
 
@@ -610,7 +609,7 @@ FROM
                             dReader.Close();
 
                         // New rows use the full insert, so they also carry taxable mileage, office
-                        // and workstation, which the update path leaves unchanged.
+                        // and workstation, as the update path does.
                         cStmt = _daoImpl.CreateIDbCommand(dbConnection, SQL_INSERT_IFTA_MLG);
 
                         setStatement(null, cStmt, ifMileageDtos[i]);
