@@ -131,7 +131,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (objReader != null) objReader.Close();
                 // Cancel asks the server to stop any work still pending on the command before the
                 // connection is closed.
-                if (objCmd != null) objCmd.Cancel();
+                if (objCmd != null) { objCmd.Cancel(); objCmd.Dispose(); }
                 if (objCnn != null) objCnn.Close();
                 logger.debug("Exiting InventoryLockDaoSql.searchLockStatus_Lock_IRP_Inventory()");
             }
@@ -190,7 +190,7 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 if (objReader != null) objReader.Close();
-                if (objCmd != null) objCmd.Cancel();
+                if (objCmd != null) { objCmd.Cancel(); objCmd.Dispose(); }
                 if (objCnn != null) objCnn.Close();
                 logger.debug("Exiting InventoryLockDaoSql.checkExist_Lock_IRP_Inventory()");
             }
@@ -239,7 +239,7 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 if (objReader != null) objReader.Close();
-                if (objCmd != null) objCmd.Cancel();
+                if (objCmd != null) { objCmd.Cancel(); objCmd.Dispose(); }
                 if (objCnn != null) objCnn.Close();
             }
             // Placed after the finally block, so this exit message is only logged when the update
