@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Threading;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
@@ -171,6 +172,8 @@ namespace IRPDataLayer.Standard.Dao
         /// </summary>
         private static string GET_MAX_ID = @"SELECT MAX(UID1) AS MAX_ID FROM " + SCHEMA_TRANS + @".MCS_CVIEW_DRIVER_20";
 
+        private static readonly object uidAssignLock = new object();
+
         /// <summary>
         /// Inserts one row. A Uid1 of 0 means "assign the next number": it becomes MAX(UID1)+1,
         /// read in a separate query on its own connection before the insert runs. A non-zero Uid1
@@ -181,12 +184,16 @@ namespace IRPDataLayer.Standard.Dao
             logger.debug("Entering McsCviewDriver20DaoSql.insertMcsCviewDriver20Dto()");
             IDbConnection dbConn = null;
             IDbCommand dbCmd = null;
+            bool uidLockTaken = false;
             try
             {
                 // Assigning into the DTO means the caller's object holds the new UID1 after the
                 // call.
                 if (mcsCviewDriver20Dto.Uid1 == 0)
+                {
+                    Monitor.Enter(uidAssignLock, ref uidLockTaken);
                     mcsCviewDriver20Dto.Uid1 = getMaxId();
+                }
                 dbConn = _daoImpl.getDatabaseConnection();
                 dbCmd = _daoImpl.CreateIDbCommand(dbConn, SQL_INSERT_MCS_CVIEW_DRIVER_20);
 
@@ -246,6 +253,10 @@ namespace IRPDataLayer.Standard.Dao
                 if (dbConn != null)
                 {
                     dbConn.Close();
+                }
+                if (uidLockTaken)
+                {
+                    Monitor.Exit(uidAssignLock);
                 }
             }
             logger.debug("Exiting McsCviewDriver20DaoSql.insertMcsCviewDriver20Dto()");
