@@ -596,9 +596,8 @@ namespace IRPDataLayer.Standard.Dao
             {
                 dbConnection = _daoImpl.getDatabaseConnection();
                 // The parameter count must match what is filled in below: 4 only when both dates
-                // are set, otherwise 2 for the row limits. Line 579 adds the @FROM_DATE/@TO_DATE
-                // filter when either date is set, so one date alone gives a query that names
-                // @FROM_DATE with no parameter behind it, and execution fails.
+                // are set, otherwise 2 for the row limits. The @FROM_DATE/@TO_DATE filter below
+                // is added under the same condition, so every named parameter is bound.
                 int iTotalParam = (fromDate != DateTime.MinValue && toDate != DateTime.MinValue) ? 4 : 2;
                 string sWhere = string.Empty;
                 string strTemp = string.Empty;
@@ -623,7 +622,7 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 int ipara1 = 0;
                 IDbDataParameter[] aidbdtparam3;
-                if (!(fromDate == DateTime.MinValue && toDate == DateTime.MinValue))
+                if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     // The date window is half-open: rows count from fromDate up to but not
                     // including toDate. For example, 1 Jan to 2 Jan covers exactly one day. The OR
