@@ -319,14 +319,16 @@ namespace IRPDataLayer.Standard.Dao
             try
             {
                 // A Uid1 of 0 means the key has not been assigned yet. The next key is taken as
-                // the current maximum plus one, read on a separate connection before the insert
-                // runs.
-                if (mcsCviewDriver22Dto.Uid1 == 0)
+                // the current maximum plus one, read under a lock in the same transaction as the
+                // insert.
+                bool assignKey = mcsCviewDriver22Dto.Uid1 == 0;
+                string insertQuery = SQL_INSERT_MCS_CVIEW_DRIVER_22;
+                if (assignKey)
                 {
-                    mcsCviewDriver22Dto.Uid1 = getMaxId();
+                    insertQuery = "SET XACT_ABORT ON; BEGIN TRAN; SELECT @UID1 = ISNULL(MAX(UID1), 0) + 1 FROM " + SCHEMA_TRANS + ".MCS_CVIEW_DRIVER_22 WITH (UPDLOCK, HOLDLOCK); " + SQL_INSERT_MCS_CVIEW_DRIVER_22 + "; COMMIT; SELECT @UID1;";
                 }
                 connection = _daoImpl.getDatabaseConnection();
-                command = _daoImpl.CreateIDbCommand(connection, SQL_INSERT_MCS_CVIEW_DRIVER_22);
+                command = _daoImpl.CreateIDbCommand(connection, insertQuery);
                 // The count of 45 must equal the number of placeholders in
                 // SQL_INSERT_MCS_CVIEW_DRIVER_22 and the number of Populate calls below. Change
                 // all three together.
@@ -366,7 +368,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(parameters[i++], "TITLE_NUMBER", mcsCviewDriver22Dto.TitleNumber);
                 _daoImpl.PopulateIDbDataParameter(parameters[i++], "TYPE", mcsCviewDriver22Dto.Type);
                 // UID1 is written explicitly. The key value comes either from the caller or from
-                // getMaxId.
+                // the locked maximum read in the same batch.
                 _daoImpl.PopulateIDbDataParameter(parameters[i++], "UID1", mcsCviewDriver22Dto.Uid1);
                 _daoImpl.PopulateIDbDataParameter(parameters[i++], "UNIT_NUMBER", mcsCviewDriver22Dto.UnitNumber);
                 _daoImpl.PopulateIDbDataParameter(parameters[i++], "UNLADEN_WEIGHT", mcsCviewDriver22Dto.UnladenWeight);
@@ -382,7 +384,14 @@ namespace IRPDataLayer.Standard.Dao
                 // Parameters are added only after all of them are filled. Each one is matched to
                 // its placeholder by name, so the order of the Populate calls does not matter.
                 _daoImpl.AddRange(command, parameters);
-                command.ExecuteNonQuery();
+                if (assignKey)
+                {
+                    mcsCviewDriver22Dto.Uid1 = Convert.ToInt32(command.ExecuteScalar());
+                }
+                else
+                {
+                    command.ExecuteNonQuery();
+                }
             }
             catch (DbException ex)
             {
