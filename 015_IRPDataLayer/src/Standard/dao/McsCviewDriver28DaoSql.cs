@@ -460,6 +460,7 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 if (cmd != null) cmd.Dispose();
+                if (dr != null) dr.Close();
                 if (con != null) con.Close();
             }
             logger.debug("Exiting McsCviewDriver28DaoSql.getLatestT0028RecordsByRegInfo()");
@@ -544,6 +545,7 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 if (cmd != null) cmd.Dispose();
+                if (dr != null) dr.Close();
                 if (con != null) con.Close();
             }
             logger.debug("Exiting McsCviewDriver28DaoSql.getT0028DriverDtosByDateRange()");
@@ -607,6 +609,7 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 if (cmd != null) cmd.Dispose();
+                if (dr != null) dr.Close();
                 if (con != null) con.Close();
             }
             logger.debug("Exiting McsCviewDriver28DaoSql.getT0028DriverDtos()");
