@@ -426,13 +426,17 @@ namespace IRPDataLayer.Standard.Dao
 			}
 			finally
 			{
-				if (conn != null)
-				{
-                    conn.Close();
-				}
 				if (dr != null)
 				{
 					dr.Close();
+				}
+				if (command != null)
+				{
+					command.Dispose();
+				}
+				if (conn != null)
+				{
+                    conn.Close();
 				}
 			}
 			arrayList.TrimToSize();
