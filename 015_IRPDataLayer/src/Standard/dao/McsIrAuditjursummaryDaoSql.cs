@@ -99,10 +99,10 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				conn = this._daoImpl.getDatabaseConnection();
 				cmd = _daoImpl.CreateIDbCommand(conn,GET_MCS_IR_AUDITS_JUR_SUMMARY_ID_SEQ);
-				// The sequence query runs with CommandType.StoredProcedure even though its text is
+				// The sequence query runs with CommandType.Text because its text is
 				// a SELECT, so any change to how the command is built must keep the reader
 				// returning the "seq" column this method reads.
-				cmd.CommandType = CommandType.StoredProcedure;
+				cmd.CommandType = CommandType.Text;
 				rs= cmd.ExecuteReader();
                 if (rs.Read())
                 {
