@@ -366,6 +366,8 @@ namespace IRPDataLayer.Standard.Dao
                 mcsIrClientAuditPercentDto.LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
                 mcsIrClientAuditPercentDto.PercentAssessed = _daoImpl.getIntValue(dr, "PERCENT_ASSESSED");
                 mcsIrClientAuditPercentDto.SupNbr = _daoImpl.getShortValue(dr, "SUP_NBR");
+                mcsIrClientAuditPercentDto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
+                mcsIrClientAuditPercentDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
             }
 
             logger.debug("Exiting McsIrClientAuditPercentDaoSql.rsToDto()");
