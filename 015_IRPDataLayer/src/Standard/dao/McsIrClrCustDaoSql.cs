@@ -178,6 +178,7 @@ namespace IRPDataLayer.Standard.Dao
                                                                     SCHEMA_TRANS +
                                                                     @".MCS_COMMENT_REL_IRP CR 
                                                                              ON C.CRS_ACCOUNT_NBR = CR.ACCOUNT_NBR 
+                                                                                AND CR.COMMENT_TYPE = 'CHUPLD' 
                                                                            LEFT JOIN " +
                                                                     SCHEMA_TRANS +
                                                                     @".MCS_COMMENT CO 
