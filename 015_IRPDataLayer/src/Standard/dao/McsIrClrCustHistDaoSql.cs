@@ -406,6 +406,7 @@ namespace IRPDataLayer.Standard.Dao
             int maxuid = 0;
             IDbConnection conn = null;
             IDbCommand cmd = null;
+            IDataReader rs = null;
 
             try
             {
@@ -414,7 +415,7 @@ namespace IRPDataLayer.Standard.Dao
                 IDbDataParameter[] paras = _daoImpl.CreateIDbDataParameter(cmd, 1);
                 _daoImpl.PopulateIDbDataParameter(paras[0], "CRS_ACCOUNT_NBR", can);
                 _daoImpl.AddRange(cmd, paras);
-                IDataReader rs = cmd.ExecuteReader();
+                rs = cmd.ExecuteReader();
 
                 // Checking for DBNull is needed because an account with no rows still gives one
                 // row, holding NULL. Without the check, Convert.ToInt32 would throw.
@@ -431,6 +432,10 @@ namespace IRPDataLayer.Standard.Dao
             }
             finally
             {
+                if (rs != null)
+                    rs.Close();
+                if (cmd != null)
+                    cmd.Dispose();
                 if (conn != null)
                     conn.Close();
             }
