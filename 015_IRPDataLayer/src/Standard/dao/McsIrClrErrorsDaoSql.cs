@@ -162,9 +162,10 @@ namespace IRPDataLayer.Standard.Dao
             }
             finally
             {
-                // The reader is closed before the connection. The command here is never disposed,
-                // unlike in the insert and update methods.
+                // The reader is closed before the connection. The command is disposed, as in the
+                // insert and update methods.
                 if (reader != null) reader.Close();
+                if (command != null) command.Dispose();
                 if (connection != null) connection.Close();
             }
 
