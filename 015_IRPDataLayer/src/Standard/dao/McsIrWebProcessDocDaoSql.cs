@@ -86,7 +86,7 @@ namespace IRPDataLayer.Standard.Dao
         /// document, vehicle and vehicle-supplement row for the same filing. Web-process rows
         /// without a document relation or vehicle link are left out.
         /// </summary>
-        private static string SQL_GET_MCS_IR_WEB_PROCESS_DOC_VO_FOR_VEH = "Select WP.*, DOC.DOC_REF_NBR, DOC.QUEUE_ID, DOC.DOC_NBR from " + SCHEMA_TRANS + @".MCS_IR_WEB_PROCESS_DOC WP,  " +
+        private static string SQL_GET_MCS_IR_WEB_PROCESS_DOC_VO_FOR_VEH = "Select WP.*, DOC.DOC_REF_NBR, DOC.QUEUE_ID, DOC.DOC_NBR, VEHSUP.VEH_ID, (SELECT R.UNIT_NBR FROM " + SCHEMA_TRANS + @".MCS_IR_REG R WHERE R.REG_ID = VEHSUP.REG_ID) AS UNIT_NBR from " + SCHEMA_TRANS + @".MCS_IR_WEB_PROCESS_DOC WP,  " +
 SCHEMA_TRANS + @".MCS_DOCUMENT DOC,
             " + SCHEMA_TRANS + @".MCS_DOCUMENT_REL_IRP DOCREL,  " + SCHEMA_TRANS + @".MCS_IR_VEH VEH,  " +
 SCHEMA_TRANS + @".MCS_IR_VEH_SUP VEHSUP
@@ -1027,6 +1027,7 @@ SCHEMA_TRANS + @".MCS_DOCUMENT DOC,
                                               and WP.FL_EXP_CCYY = DOCREL.FL_EXP_CCYY
                                               and WP.FL_EXP_MM = DOCREL.FL_EXP_MM
                                               and WP.SUP_NBR = DOCREL.SUP_NBR
+                                              and WP.DOC_TYPE = DOCREL.DOC_TYPE
                                               and WP.VIN_ID = '[ALL]'
                                               
                                               
