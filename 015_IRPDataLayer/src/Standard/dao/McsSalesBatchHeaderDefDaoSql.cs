@@ -356,6 +356,7 @@ namespace IRPDataLayer.Standard.Dao
                 // integer.
                 mcsSalesBatchHeaderDefDto.RecordId = _daoImpl.getShortValue(reader, "RECORD_ID");
                 mcsSalesBatchHeaderDefDto.SeqNbr = _daoImpl.getIntValue(reader, "SEQ_NBR");
+                mcsSalesBatchHeaderDefDto.RunNumber = _daoImpl.getIntValue(reader, "RUN_NUMBER");
                 mcsSalesBatchHeaderDefDto.StartDt = _daoImpl.getDateTimeValue(reader, "START_DT");
                 mcsSalesBatchHeaderDefDto.SystemDt = _daoImpl.getDateTimeValue(reader, "SYSTEM_DT");
                 mcsSalesBatchHeaderDefDto.SupportUserId = _daoImpl.getStringValue(reader, "SUPPORT_USERID");
