@@ -19,10 +19,10 @@ namespace IRPDataLayer.Standard.Dao
         /// The insert does not check for an existing row. Inserting twice leaves two trailer rows.
         /// </summary>
         private static String SQL_INSERT_MCS_SALES_BATCH_TRAILER_DEF = "Insert into " + SCHEMA_TRANS + ".MCS_SALES_BATCH_TRAILER_DEF\r\n" +
-           "           (LAST_UPD_TS,\r\n             LAST_UPD_USERID,\r\n             RECORD_COUNT,\r\n             RECORD_ID,\r\n             SEQ_NBR)\r\n" +
+           "           (LAST_UPD_TS,\r\n             LAST_UPD_USERID,\r\n             RECORD_COUNT,\r\n             RECORD_ID,\r\n             SEQ_NBR,\r\n             SUPPORT_USERID,\r\n             WORKSTATION_ID)\r\n" +
            "            values\r\n            ( @LAST_UPD_TS,\r\n" +
             "\t\t\t\t@LAST_UPD_USERID,\r\n\t\t\t\t@RECORD_COUNT,\r\n\t\t\t\t@RECORD_ID,\r\n" +
-            "\t\t\t\t@SEQ_NBR)";
+            "\t\t\t\t@SEQ_NBR,\r\n\t\t\t\t@SUPPORT_USERID,\r\n\t\t\t\t@WORKSTATION_ID)";
 
         /// <summary>
         /// There is no WHERE clause. Which row comes first is unspecified when the table holds more
@@ -70,9 +70,9 @@ namespace IRPDataLayer.Standard.Dao
             {
                 conn = _daoImpl.getDatabaseConnection();
                 comm = _daoImpl.CreateIDbCommand(conn, SQL_INSERT_MCS_SALES_BATCH_TRAILER_DEF);
-                // Five parameters, matching the five inserted columns. The count and the number of
+                // Seven parameters, matching the seven inserted columns. The count and the number of
                 // Populate calls must stay equal.
-                IDbDataParameter[] paras = _daoImpl.CreateIDbDataParameter(comm, 5);
+                IDbDataParameter[] paras = _daoImpl.CreateIDbDataParameter(comm, 7);
                 int index = 0;
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "LAST_UPD_TS", mcsSalesBatchTrailerDefDto.LastUpdTs);
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "LAST_UPD_USERID",
@@ -80,6 +80,8 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "RECORD_COUNT", mcsSalesBatchTrailerDefDto.RecordCount);
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "RECORD_ID", mcsSalesBatchTrailerDefDto.RecordId);
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "SEQ_NBR", mcsSalesBatchTrailerDefDto.SeqNbr);
+                _daoImpl.PopulateIDbDataParameter(paras[index++], "SUPPORT_USERID", mcsSalesBatchTrailerDefDto.SupportUserId);
+                _daoImpl.PopulateIDbDataParameter(paras[index++], "WORKSTATION_ID", mcsSalesBatchTrailerDefDto.WorkStationId);
 
                 _daoImpl.AddRange(comm, paras);
                 comm.ExecuteNonQuery();
