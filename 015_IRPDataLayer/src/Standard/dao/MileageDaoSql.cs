@@ -824,7 +824,8 @@ namespace IRPDataLayer.Standard.Dao
                        B.FL_NBR,                                              
                        B.FL_EXP_CCYY,                                         
                        B.FL_EXP_MM,                                           
-                       B.REGISTRANT_NAME                                      
+                       B.REGISTRANT_NAME,
+                       A.OFFICE_ID
                  FROM " + SCHEMA_TRANS + @".MCS_IR_MLG A, " + SCHEMA_TRANS + @".MCS_IR_FL B 
                  WHERE                                                        
                        B.ACCOUNT_NBR = A.ACCOUNT_NBR                          
