@@ -419,11 +419,11 @@ namespace IRPDataLayer.Standard.Dao
 						        "                                        AND B.FL_EXP_MM = @FL_EXP_MM_IN\r\n" +
 						        "                                        AND \r\n" +
 						        "                                            B.VEH_ID NOT IN (SELECT VEH_ID \r\n" +
-						        "                                                              FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP \r\n" +
-						        "                                                              WHERE A.ACCOUNT_NBR = @ACCOUNT_NBR2_IN \r\n" +
-						        "                                                              AND A.FL_NBR = @FL_NBR2_IN \r\n" +
-						        "                                                              AND A.FL_EXP_CCYY = @FL_EXP_CCYY2_IN \r\n" +
-						        "                                                              AND A.FL_EXP_MM = @FL_EXP_MM2_IN \r\n" +
+						        "                                                              FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP D \r\n" +
+						        "                                                              WHERE D.ACCOUNT_NBR = @ACCOUNT_NBR2_IN \r\n" +
+						        "                                                              AND D.FL_NBR = @FL_NBR2_IN \r\n" +
+						        "                                                              AND D.FL_EXP_CCYY = @FL_EXP_CCYY2_IN \r\n" +
+						        "                                                              AND D.FL_EXP_MM = @FL_EXP_MM2_IN \r\n" +
 						        "                                                              AND SUP_NBR= @SUP_NBR2_IN ) \r\n" +
 						        "                                        AND A.UNIT_NBR LIKE @UNIT_NBR_IN \r\n" +
 						        "                                        AND C.VIN_ID LIKE @VIN_ID_IN \r\n" +
@@ -559,11 +559,11 @@ namespace IRPDataLayer.Standard.Dao
 						        "                                AND A.FL_EXP_MM = @FL_EXP_MM_IN \r\n" +
 						        "                                AND \r\n" +
 						        "                                        B.VEH_ID NOT IN (SELECT VEH_ID \r\n" +
-						        "                                                          FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP \r\n" +
-						        "                                                          WHERE A.ACCOUNT_NBR = @ACCOUNT_NBR2_IN \r\n" +
-						        "                                                          AND A.FL_NBR = @FL_NBR2_IN \r\n" +
-						        "                                                          AND A.FL_EXP_CCYY = @FL_EXP_CCYY2_IN \r\n" +
-						        "                                                          AND A.FL_EXP_MM = @FL_EXP_MM2_IN \r\n" +
+						        "                                                          FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP D \r\n" +
+						        "                                                          WHERE D.ACCOUNT_NBR = @ACCOUNT_NBR2_IN \r\n" +
+						        "                                                          AND D.FL_NBR = @FL_NBR2_IN \r\n" +
+						        "                                                          AND D.FL_EXP_CCYY = @FL_EXP_CCYY2_IN \r\n" +
+						        "                                                          AND D.FL_EXP_MM = @FL_EXP_MM2_IN \r\n" +
 						        "                                                          AND SUP_NBR= @SUP_NBR2_IN ) \r\n" +
 						        "                                AND A.UNIT_NBR = @UNIT_NBR3_IN ";
 
@@ -615,11 +615,11 @@ namespace IRPDataLayer.Standard.Dao
 						        "                                AND A.FL_EXP_MM = @FL_EXP_MM_IN \r\n" +
 						        "                                AND \r\n" +
 						        "                                        B.VEH_ID NOT IN (SELECT VEH_ID \r\n" +
-						        "                                                          FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP \r\n" +
-						        "                                                          WHERE A.ACCOUNT_NBR = @ACCOUNT_NBR2_IN \r\n" +
-						        "                                                          AND A.FL_NBR = @FL_NBR2_IN \r\n" +
-						        "                                                          AND A.FL_EXP_CCYY = @FL_EXP_CCYY2_IN \r\n" +
-						        "                                                          AND A.FL_EXP_MM = @FL_EXP_MM2_IN \r\n" +
+						        "                                                          FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP D \r\n" +
+						        "                                                          WHERE D.ACCOUNT_NBR = @ACCOUNT_NBR2_IN \r\n" +
+						        "                                                          AND D.FL_NBR = @FL_NBR2_IN \r\n" +
+						        "                                                          AND D.FL_EXP_CCYY = @FL_EXP_CCYY2_IN \r\n" +
+						        "                                                          AND D.FL_EXP_MM = @FL_EXP_MM2_IN \r\n" +
 						        "                                                          AND SUP_NBR= @SUP_NBR2_IN ) \r\n" +
 						        "                                 AND A.PLATE_NBR = @UNIT_NBR3_IN";
 				}
