@@ -113,11 +113,11 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(dbDataParam[count++], "LEGACY_RGSTRNT_IND", registrantDto.GratisRgstrntInd);
                 _daoImpl.PopulateIDbDataParameter(dbDataParam[count++], "VEH_VERIFIED_DATE", registrantDto.VehicleVerificationDate);
                 _daoImpl.PopulateIDbDataParameter(dbDataParam[count++], "CVIEW_CHECK_DT", registrantDto.CviewCheckDt);
-                // A CviewError longer than 1000 characters is stored as its first 999 characters,
-                // while one of exactly 1000 passes whole. For example, 1500 characters become 999
+                // A CviewError longer than 1000 characters is stored as its first 1000 characters,
+                // while one of exactly 1000 passes whole. For example, 1500 characters become 1000
                 // and 1000 stay 1000.
                 _daoImpl.PopulateIDbDataParameter(dbDataParam[count++], "CVIEW_ERROR", registrantDto.CviewError == null ? null
-                    : registrantDto.CviewError.Length > 1000 ? registrantDto.CviewError.Substring(0, 999) : registrantDto.CviewError);
+                    : registrantDto.CviewError.Length > 1000 ? registrantDto.CviewError.Substring(0, 1000) : registrantDto.CviewError);
 
                 _daoImpl.PopulateIDbDataParameter(dbDataParam[count++], "SPL_PMT_F", registrantDto.SpecialPMTF);
 
