@@ -187,10 +187,10 @@ namespace IRPDataLayer.Standard.Dao
             try
             {
                 conn = _daoImpl.getDatabaseConnection();
-                cmd = _daoImpl.CreateIDbCommand(conn, SQL_PREVIOUS_REG);
+                cmd = _daoImpl.CreateIDbCommand(conn, SQL_PREVIOUS_REG_WITH_PLATE);
                 // Parameters are bound by fixed index, and the names must match those used in
-                // SQL_PREVIOUS_REG.
-                IDbDataParameter[] idbParams = _daoImpl.CreateIDbDataParameter(cmd, 6);
+                // SQL_PREVIOUS_REG_WITH_PLATE.
+                IDbDataParameter[] idbParams = _daoImpl.CreateIDbDataParameter(cmd, 5);
                 _daoImpl.PopulateIDbDataParameter(idbParams[0], "ACCOUNT_NBR", accountNbr);
                 _daoImpl.PopulateIDbDataParameter(idbParams[1], "FL_NBR", fleetNumber);
                 _daoImpl.PopulateIDbDataParameter(idbParams[2], "FL_EXP_CCYY", flExpCcYy);
