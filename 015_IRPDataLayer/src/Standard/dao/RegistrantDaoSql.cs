@@ -66,7 +66,7 @@ namespace IRPDataLayer.Standard.Dao
         /// recorded on the supplement is returned.
         /// </summary>
         String SQL_GET_MCS_IR_REG_DETAILS = @"SELECT " + SCHEMA_TRANS + @".MCS_IR_REG.OWNER_NAME," + SCHEMA_TRANS + @".MCS_IR_VEH.VEH_ID
-                            FROM " + SCHEMA_TRANS + @".MCS_IR_VEH INNER JOIN " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP ON " + SCHEMA_TRANS + @".MCS_IR_VEH.VEH_ID = " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP.VEH_ID AND " + SCHEMA_TRANS + @".MCS_IR_VEH.SEQ_NBR = " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP.SEQ_NBR INNER JOIN" + SCHEMA_TRANS + @".MCS_IR_REG ON " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP.REG_ID = " + SCHEMA_TRANS + @".MCS_IR_REG.REG_ID
+                            FROM " + SCHEMA_TRANS + @".MCS_IR_VEH INNER JOIN " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP ON " + SCHEMA_TRANS + @".MCS_IR_VEH.VEH_ID = " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP.VEH_ID AND " + SCHEMA_TRANS + @".MCS_IR_VEH.SEQ_NBR = " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP.SEQ_NBR INNER JOIN " + SCHEMA_TRANS + @".MCS_IR_REG ON " + SCHEMA_TRANS + @".MCS_IR_VEH_SUP.REG_ID = " + SCHEMA_TRANS + @".MCS_IR_REG.REG_ID
                               WHERE MCS_IR_VEH_SUP.ACCOUNT_NBR= @ACCOUNT_NBR 
                                 AND MCS_IR_VEH_SUP.FL_NBR= @FL_NBR 
                                 AND MCS_IR_VEH_SUP.FL_EXP_CCYY= @FL_EXP_CCYY 
