@@ -158,7 +158,8 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 // Direction comes from the enum. The expression has already been checked against
                 // SORT_EXPRESSION_PATTERN.
-                strSQL_From_1 = strSQL_From_1 + "  ORDER BY " + sortExpression + " " + sortDirection;
+                if (StringUtil.isNotBlank(sortExpression))
+                    strSQL_From_1 = strSQL_From_1 + "  ORDER BY " + sortExpression + " " + sortDirection;
 
                 //FINAL SQL QUERY
                 string sql = sqlQuery + strSQL_From_1;
@@ -399,9 +400,8 @@ namespace IRPDataLayer.Standard.Dao
             htStagRateBean.Add("feetype", feetype);
             htStagRateBean.Add("vehtype", vehtype);
             htStagRateBean.Add("axlesseats", axlesseats);
-            // Trim is called with no null check, so a null carrier type throws before the try
-            // block and bypasses the logging in the catch.
-            htStagRateBean.Add("carriertype", carriertype.Trim());
+            // Trim is called only when a carrier type is given; a null one is logged as null.
+            htStagRateBean.Add("carriertype", carriertype == null ? null : carriertype.Trim());
             htStagRateBean.Add("commodityclass", commodityclass);
             htStagRateBean.Add("yearsinsrvc", yearsinsrvc);
             htStagRateBean.Add("jur", jur);
@@ -456,9 +456,8 @@ namespace IRPDataLayer.Standard.Dao
 
                 if (StringUtil.isNotBlank(carriertype))
                 {
-                    // This comparison uses the raw column. The search method compares the trimmed
-                    // column instead.
-                    strSQL_From_2= ConcateSqlQueryUtil.concateSqlQuery(strWhereClause, " A.CARRIER_TYPE= @CARRIER_TYPE ");
+                    // This comparison uses the trimmed column, as the search method does.
+                    strSQL_From_2= ConcateSqlQueryUtil.concateSqlQuery(strWhereClause, " RTRIM(LTRIM(A.CARRIER_TYPE))= @CARRIER_TYPE ");
                     strSQL_From_1 = strSQL_From_1 + strSQL_From_2;
                     strWhereClause = " " + "";
                     paramcnt++;
