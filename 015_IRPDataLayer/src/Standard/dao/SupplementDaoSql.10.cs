@@ -76,9 +76,8 @@ namespace IRPDataLayer.Standard.Dao
                 {
                     // With no expiry year given, the search is limited to a window around the
                     // current year plus 2099. In 2024, for example, the list is 2023, 2024, 2025,
-                    // 2026, 2028 and 2099; AddYears(4) gives the fourth year ahead, so the third
-                    // is skipped.
-                    query = ConcateSqlQueryUtil.concateSqlQuery(query, "S.FL_EXP_CCYY IN ( " + (DateTime.Now.Year - 1) + ", " + (DateTime.Now.Year) + ", " + (DateTime.Now.Year + 1) + ", " + (DateTime.Now.Year + 2) + "," + (DateTime.Now.AddYears(4).Year) + "," + 2099 + " )");
+                    // 2026, 2027, 2028 and 2099; AddYears(4) gives the fourth year ahead.
+                    query = ConcateSqlQueryUtil.concateSqlQuery(query, "S.FL_EXP_CCYY IN ( " + (DateTime.Now.Year - 1) + ", " + (DateTime.Now.Year) + ", " + (DateTime.Now.Year + 1) + ", " + (DateTime.Now.Year + 2) + ", " + (DateTime.Now.Year + 3) + "," + (DateTime.Now.AddYears(4).Year) + "," + 2099 + " )");
                 }
                 if (flExpMm > 0)
                 {
@@ -535,8 +534,10 @@ namespace IRPDataLayer.Standard.Dao
                 + "AND @PageIndex * @PageSize ";
                 conn = _daoImpl.getDatabaseConnection();
                 // Only the connection and command built on query1 below are used and closed. This
-                // first pair is overwritten without being closed.
+                // first pair is closed before being overwritten.
                 command = _daoImpl.CreateIDbCommand(conn, query_end);
+                command.Dispose();
+                conn.Close();
                 conn = _daoImpl.getDatabaseConnection();
                 command = _daoImpl.CreateIDbCommand(conn, query1);
                 // The two extra slots hold PageIndex and PageSize, which are always bound last,
