@@ -136,7 +136,7 @@ namespace IRPDataLayer.Standard.Dao
                 // filters, and each starts with AND. The EXISTS keeps only supplements that have
                 // at least one vehicle row with an invoice or sticker assigned whose service type
                 // is outside the excluded list.
-                queryStr = queryStr + "  AND F.ACCOUNT_NBR     = A.ACCOUNT_NBR\r\n"
+                queryStr = queryStr + (whereCond == "" ? " WHERE 1=1" : "") + "  AND F.ACCOUNT_NBR     = A.ACCOUNT_NBR\r\n"
                 + "                                          AND F.FL_NBR          = A.FL_NBR\r\n"
                 + "                                          AND F.FL_EXP_CCYY     = A.FL_EXP_CCYY\r\n"
                 + "                                          AND F.FL_EXP_MM       = A.FL_EXP_MM\r\n"
@@ -335,7 +335,7 @@ namespace IRPDataLayer.Standard.Dao
 
                 // ORDER BY is appended without a direction. The direction reaches givePaged
                 // separately through SortDirectionParam.
-                if (!string.IsNullOrEmpty(sortExpression.Trim()))
+                if (!string.IsNullOrWhiteSpace(sortExpression))
                 {
                     FromClause = FromClause + "ORDER BY " + sortExpression;
                 }
@@ -511,6 +511,8 @@ namespace IRPDataLayer.Standard.Dao
                     _conn.Close();
                 if (rs != null)
                     rs.Close();
+                if (_iDbCommand != null)
+                    _iDbCommand.Dispose();
             }
 
             logger.debug("exiting SupplementDaoSql.fetchSuppForDeliquencyReport()");
@@ -641,9 +643,7 @@ namespace IRPDataLayer.Standard.Dao
             Dictionary<string, object> paraMap = new Dictionary<string, object>();
 
             paraMap.Add("runDate", runDate);
-            // String.Join runs before the try, so any exception it raises is not logged or wrapped
-            // by this method.
-            paraMap.Add("lastUpdUserID", String.Join(",", userID));
+            paraMap.Add("lastUpdUserID", userID == null ? null : String.Join(",", userID));
 
             try
             {
@@ -681,6 +681,8 @@ namespace IRPDataLayer.Standard.Dao
                     _conn.Close();
                 if (rs != null)
                     rs.Close();
+                if (_iDbCommand != null)
+                    _iDbCommand.Dispose();
             }
 
             logger.debug("exiting SupplementDaoSql.fetchSHPSuppForDeliquencyReport()");
@@ -760,6 +762,8 @@ namespace IRPDataLayer.Standard.Dao
                     _conn.Close();
                 if (rs != null)
                     rs.Close();
+                if (_iDbCommand != null)
+                    _iDbCommand.Dispose();
             }
 
             logger.debug("Exiting SupplementDaoSql.fetchSupplemenDtoForRefSupNo()");
