@@ -395,7 +395,7 @@
                     }
                     if (invoiceno != -1)
                     {
-                        _daoImpl.PopulateIDbDataParameter(a[psIndex], " INV_NBR_IND_IN", invoiceno);
+                        _daoImpl.PopulateIDbDataParameter(a[psIndex], "INV_NBR_IND_IN", invoiceno);
                         psIndex++;
                     }
                     if (tin != -1)
