@@ -93,10 +93,11 @@ namespace IRPDataLayer.Standard.Dao
                 }
 
                 string ordBySql = "";
+                if (!string.IsNullOrWhiteSpace(sortExpression))
                 {
                     // Only word characters, dots, commas and whitespace survive, so a list such as
                     // "FL_NBR, SUP_NBR" passes unchanged while "SUP_NBR)" becomes "SUP_NBR". A
-                    // null expression is treated as empty.
+                    // null or empty expression adds no ORDER BY.
                     ordBySql += " ORDER BY " + Regex.Replace(sortExpression ?? "", @"[^\w.,\s]", "") + " " + sortOrder;
                 }
 
@@ -652,7 +653,7 @@ namespace IRPDataLayer.Standard.Dao
                     paramCount += 1;
                 }
                 // Rows with type 'AFF' are always excluded, whatever types the caller asks for.
-                selSql += " AND SUP_TYPE_IND !='AFF'";
+                selSql += ConcateSqlQueryUtil.concateSqlQuery(wherecls, "SUP_TYPE_IND !='AFF'");
                 if (suppType.Length > 0)
                     selSql += " AND " + _daoImpl.addQueryArray("SUP_TYPE_IND", suppType, true);
                 if (suppStatus.Length > 0)
