@@ -177,7 +177,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.AddRange(dCmd, dbParams);
 
                 ds = dCmd.ExecuteReader();
-                if (ds.Read())
+                while (ds.Read())
                 {
                     result.Add(rsToDto(ds));
                 }
@@ -612,8 +612,11 @@ namespace IRPDataLayer.Standard.Dao
                 logger.debug("entering SupplementDaoSql.fetchAUDSuppForDeliquencyReport()");
                 if (userID != null && userID.Length > 0)
                 {
-                    query += " AND S.LAST_UPD_USERID NOT IN (@USER_ID) ";
-                    numOfParams++;
+                    string[] userParams = new string[userID.Length];
+                    for (int i = 0; i < userID.Length; i++)
+                        userParams[i] = "@USER_ID" + i;
+                    query += " AND S.LAST_UPD_USERID NOT IN (" + String.Join(",", userParams) + ") ";
+                    numOfParams += userID.Length;
                 }
                 query += orderby;
                 dbconn = _daoImpl.getDatabaseConnection();
@@ -623,7 +626,8 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(dbParams[1], "DAY_DIFFERENCE", daysdiff);
                 if (userID != null && userID.Length > 0)
                 {
-                    _daoImpl.PopulateIDbDataParameter(dbParams[2], "USER_ID", String.Join(",", userID));
+                    for (int i = 0; i < userID.Length; i++)
+                        _daoImpl.PopulateIDbDataParameter(dbParams[2 + i], "USER_ID" + i, userID[i]);
                 }
                 _daoImpl.AddRange(dbCmd, dbParams);
 
