@@ -133,7 +133,7 @@ namespace IRPDataLayer.Standard.Dao
 
                 if (invoiceno != -1)
                 {
-                    _daoImpl.PopulateIDbDataParameter(dbParameters[index], " INV_NBR_IND_IN", invoiceno);
+                    _daoImpl.PopulateIDbDataParameter(dbParameters[index], "INV_NBR_IND_IN", invoiceno);
 
                     index++;
                 }
