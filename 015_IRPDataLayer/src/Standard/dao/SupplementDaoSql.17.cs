@@ -162,6 +162,7 @@ namespace IRPDataLayer.Standard.Dao{
                 throw new Exception("Exception @ SuspensionLetterDaoSql.InsertIntoSuspensionLetter() @ " + ex.Message, ex);
             }
             finally{
+                if (dCmd != null) dCmd.Dispose();
                 if (conn != null) conn.Close();
             }
             logger.debug("Exiting SuspensionLetterDaoSql.InsertIntoSuspensionLetter()");
@@ -319,6 +320,8 @@ namespace IRPDataLayer.Standard.Dao{
                     conn.Close();
                 if (rdr != null)
                     rdr.Close();
+                if (dCmd != null)
+                    dCmd.Dispose();
             }
             logger.debug("exiting SupplementDaoSql.getAllsuppForLedgerWebSummary()");
             return ledgerSummaryDtoVOList;
@@ -547,6 +550,8 @@ namespace IRPDataLayer.Standard.Dao{
                     conn.Close();
                 if (rdr != null)
                     rdr.Close();
+                if (dCmd != null)
+                    dCmd.Dispose();
             }
             logger.debug("exiting SupplementDaoSql.getAllsuppForLedgerWebSummaryUnpaidRemaining()");
             return ledgerSummaryDtoVOList;
