@@ -326,11 +326,10 @@ namespace IRPDataLayer.Standard.Dao {
                 if (supNo != -1) {
                     _daoImpl.PopulateIDbDataParameter(parameters[sqlCount++], "SUP_IN", supNo);
                 }
-                // planNo.Trim() is called here directly, so a null planNo passes the isNotBlank
-                // check above without adding a clause and then throws at this point; any non-blank
+                // The same isNotBlank check as above decides the plan parameter; any non-blank
                 // value must take both branches or the parameter array would have an unfilled
                 // slot.
-                if (!string.Empty.Equals(planNo.Trim())) {
+                if (StringUtil.isNotBlank(planNo)) {
                     _daoImpl.PopulateIDbDataParameter(parameters[sqlCount++], "PLAN_IN", planNo);
                 }
                 _daoImpl.AddRange(statement, parameters);
@@ -589,6 +588,10 @@ namespace IRPDataLayer.Standard.Dao {
             {
                 // Closing only an open connection keeps an exception during open from being
                 // followed by a second one from Close.
+                if (rs != null)
+                    rs.Close();
+                if (statement != null)
+                    statement.Dispose();
                 if (conn != null)
                 {
                     if (conn.State == ConnectionState.Open)
@@ -642,6 +645,8 @@ namespace IRPDataLayer.Standard.Dao {
                     conn.Close();
                 if (rs != null)
                     rs.Close();
+                if (statement != null)
+                    statement.Dispose();
             }
             logger.debug("exiting SupplementDaoSql.GetUseridOfficeId()");
             return mvFinPayDto;
@@ -708,6 +713,8 @@ namespace IRPDataLayer.Standard.Dao {
                     conn.Close();
                 if (rs != null)
                     rs.Close();
+                if (statement != null)
+                    statement.Dispose();
             }
             logger.debug("exiting SupplementDaoSql.getAllsupplementforTransactionInquiry()");
             return ledgerSummary;
