@@ -151,6 +151,10 @@ namespace IRPDataLayer.Standard.Dao
           {
             sqlDR.Close();
           }
+          if (cmd != null)
+          {
+            cmd.Dispose();
+          }
         }
 
         logger.debug("exiting SupplementDaoSql.GetAccountPaidDtos()");
@@ -267,6 +271,8 @@ namespace IRPDataLayer.Standard.Dao
          }
          finally
          {
+           if (oSqlCmd != null)
+             oSqlCmd.Dispose();
            if (oConn != null)
              oConn.Close();
          }
@@ -379,6 +385,8 @@ namespace IRPDataLayer.Standard.Dao
         }
         finally
         {
+          if (oSqlCmd != null)
+            oSqlCmd.Dispose();
           if (oConn != null)
             oConn.Close();
         }
