@@ -258,6 +258,8 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 if (databaseCommand != null) { databaseCommand.Cancel(); }
+                if (databaseReader != null) { databaseReader.Close(); }
+                if (databaseCommand != null) { databaseCommand.Dispose(); }
                 if (connectionSQL != null) { connectionSQL.Close(); }
             }
             logger.debug("Exiting SupplementDaoSql.isOpenSupplementExist()");
