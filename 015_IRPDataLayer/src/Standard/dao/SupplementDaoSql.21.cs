@@ -430,6 +430,7 @@ namespace IRPDataLayer.Standard.Dao
                           WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN AND  
                           FL_NBR = @FL_NBR_IN AND                  
                           FL_EXP_CCYY = @FL_EXP_CCYY_IN and        
+                          FL_EXP_MM = @FL_EXP_MM_IN AND            
                           PAYMENT_DT IS NULL AND                   
                           SUP_NBR > @SUP_NBR_IN AND SUP_STAT_IND != 'D' ORDER BY SUP_NBR ASC";
 

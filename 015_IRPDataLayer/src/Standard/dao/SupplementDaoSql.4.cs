@@ -60,13 +60,14 @@ namespace IRPDataLayer.Standard.Dao
 				cmd = _daoImpl.CreateIDbCommand(conn, FETCH_FUTURE_SUPPLEMENTS);
 				// The array size must equal the number of parameters populated below. Each index
 				// is filled explicitly, so a longer array would leave unset slots.
-				IDbDataParameter[] prms = _daoImpl.CreateIDbDataParameter(cmd, 4);
+				IDbDataParameter[] prms = _daoImpl.CreateIDbDataParameter(cmd, 5);
 
 				// set parameters for statement
 				_daoImpl.PopulateIDbDataParameter(prms[0], "ACCOUNT_NBR_IN", accountNbr);
 				_daoImpl.PopulateIDbDataParameter(prms[1], "FL_NBR_IN", fltNo);
 				_daoImpl.PopulateIDbDataParameter(prms[2], "FL_EXP_CCYY_IN", fltExpCcyy);
-				_daoImpl.PopulateIDbDataParameter(prms[3], "SUP_NBR_IN", suppNo);
+				_daoImpl.PopulateIDbDataParameter(prms[3], "FL_EXP_MM_IN", fltExpMm);
+				_daoImpl.PopulateIDbDataParameter(prms[4], "SUP_NBR_IN", suppNo);
 
 				// Parameters are attached only after all are populated, so the command never runs
 				// with a partial set.
