@@ -121,6 +121,8 @@ namespace IRPDataLayer.Standard.Dao
                                 if (cnt > 0)
                                     backoutStatus = "N";
                             }
+                            reader.Close();
+                            command.Dispose();
                             connection.Close();
 
                         }
@@ -166,6 +168,8 @@ namespace IRPDataLayer.Standard.Dao
                                 if (cnt > 0)
                                     backoutStatus = "E";
                             }
+                            reader.Close();
+                            command.Dispose();
                             connection.Close();
                         }
 
@@ -255,6 +259,8 @@ namespace IRPDataLayer.Standard.Dao
                                     backoutStatus = "O";
                             }
 
+                            reader.Close();
+                            command.Dispose();
                             connection.Close();
 
                         }
@@ -398,6 +404,8 @@ namespace IRPDataLayer.Standard.Dao
                                     backoutStatus = "V";
                             }
 
+                            reader.Close();
+                            command.Dispose();
                             connection.Close();
 
                             // The weight-group check lives inside the vehicle block and reuses the
@@ -545,6 +553,8 @@ namespace IRPDataLayer.Standard.Dao
                                     backoutStatus = "V";
                             }
 
+                            reader.Close();
+                            command.Dispose();
                             connection.Close();
 
                         }
