@@ -521,9 +521,9 @@ namespace IRPDataLayer.Standard.Dao
                 }
 
                 // The sort column is quoted before the tie-breakers are appended. The fixed
-                // FL_EXP_CCYY DESC and FL_NBR keys stay unquoted, and the ASC/DESC keyword added
-                // next applies only to FL_NBR, the last key.
-                sortingText = quoteSortColumn(sortingText) + " ,FL_EXP_CCYY DESC,FL_NBR";
+                // FL_EXP_CCYY DESC and FL_NBR keys stay unquoted. The ASC/DESC keyword follows the
+                // sort column, and the one added next also applies to FL_NBR, the last key.
+                sortingText = quoteSortColumn(sortingText) + " " + orderByStr + " ,FL_EXP_CCYY DESC,FL_NBR";
                 SQLStr = SQLStr + " ORDER BY " + sortingText + " " + orderByStr + " ";
 
                 // The ORDER BY text goes into SQLStr and also separately as sortingText and
