@@ -276,8 +276,8 @@ namespace IRPDataLayer.Standard.Dao
             "  FROM  " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUSP_LETTERS AS SL," + BasicDao.SCHEMA_TRANS + ".MCS_IR_CLIENT AS C ," + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUP AS S                       \r\n" +
             "        WHERE  (SL.FL_EXP_CCYY= @RUNDATE_YEAR) AND   \r\n" +
             "  (SL.LETTER_TYPE = 'DELQ') AND                     \r\n" +
-            "  (CONVERT(VARCHAR(12), SL.LETTER_DT, 101)  < CONVERT(VARCHAR(12), @RUN_DATE, 101)) \r\n" +
-            "  AND (CONVERT(VARCHAR(12), SL.LETTER_DT, 101)  > CONVERT(VARCHAR(12), @LAST_RUN_DATE, 101))\r\n" +
+            "  (CAST(SL.LETTER_DT AS DATE)  < CAST(@RUN_DATE AS DATE)) \r\n" +
+            "  AND (CAST(SL.LETTER_DT AS DATE)  > CAST(@LAST_RUN_DATE AS DATE))\r\n" +
             "  AND (SL.ACCOUNT_NBR= C.ACCOUNT_NBR)               \r\n" +
             "  AND (SL.ACCOUNT_NBR = S.ACCOUNT_NBR)              \r\n" +
             "  AND (SL.FL_NBR = S.FL_NBR)                        \r\n" +
@@ -325,8 +325,8 @@ namespace IRPDataLayer.Standard.Dao
             "" + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUSP_LETTERS  AS SL," + BasicDao.SCHEMA_TRANS + ".MCS_IR_CLIENT AS C , " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUP AS S"
             +"\r\n             WHERE   (SL.FL_EXP_CCYY= @RUNDATE_YEAR) AND                                               \r\n" +
             "             SL.LETTER_TYPE = 'SUSP' AND                                                              \r\n" +
-            "             (CONVERT(VARCHAR(12), SL.LETTER_DT, 101)< CONVERT(VARCHAR(12), @RUN_DATE, 101)) AND       \r\n" +
-            "             (CONVERT(VARCHAR(12), SL.LETTER_DT, 101)> CONVERT(VARCHAR(12), @LAST_RUN_DATE, 101)) AND  \r\n" +
+            "             (CAST(SL.LETTER_DT AS DATE)< CAST(@RUN_DATE AS DATE)) AND       \r\n" +
+            "             (CAST(SL.LETTER_DT AS DATE)> CAST(@LAST_RUN_DATE AS DATE)) AND  \r\n" +
             "              SL.ACCOUNT_NBR =S.ACCOUNT_NBR  AND                                                      \r\n" +
             "              SL.FL_NBR=S.FL_NBR AND                                                                  \r\n" +
             "             SL.FL_EXP_CCYY=S.FL_EXP_CCYY AND                                                         \r\n" +
@@ -535,7 +535,7 @@ namespace IRPDataLayer.Standard.Dao
             "select susp.* from " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUSP_LETTERS susp\r\n" +
             "INNER JOIN " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUP sup on sup.ACCOUNT_NBR = susp.ACCOUNT_NBR and sup.FL_NBR  = susp.FL_NBR and sup.FL_EXP_CCYY = susp.FL_EXP_CCYY \r\n" +
             "\t\t\t\t\t\t\t and sup.SUP_NBR = susp.SUP_NBR and sup.SUP_STAT_IND != 'I'\r\n" +
-            "INNER JOIN " + BasicDao.SCHEMA_TRANS + ".MCS_IR_CLIENT cl on cl.CAN = susp.ACCOUNT_NBR and cl.AC_STAT_IND='A'\r\n" +
+            "INNER JOIN " + BasicDao.SCHEMA_TRANS + ".MCS_IR_CLIENT cl on cl.ACCOUNT_NBR = susp.ACCOUNT_NBR and cl.AC_STAT_IND='A'\r\n" +
             "INNER JOIN " + BasicDao.SCHEMA_TRANS + ".MCS_IR_CLIENT_HIST cHist on cHist.CAN = cl.CAN and cHist.UID1 = (Select MAX(UID1) from MCS_IR_CLIENT_HIST where CAN = cHist.CAN)\r\n" +
             "\t\t\t\t\t\t\t\t\t   and cHist.AC_STAT_IND <> cl.AC_STAT_IND \r\n" +
             "where cast( susp.LETTER_VARIABLE2 as date) <= cast( @LETTER_VARIABLE2 as date)";
@@ -626,7 +626,7 @@ namespace IRPDataLayer.Standard.Dao
         /// </summary>
         private void setStatement(IDbCommand cmd, SuspensionLetterDto suspensionLetterDto)
         {
-            IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cmd, 18);
+            IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cmd, 17);
             int i = 0;
             _daoImpl.PopulateIDbDataParameter(parameters[i], "ACCOUNT_NBR", suspensionLetterDto.AccountNbr);
             i++;
