@@ -92,8 +92,8 @@ namespace IRPDataLayer.Standard.Dao
 
         /// <summary>
         /// The statement deletes by ID1 and then inserts, which keeps one row per ID1. The two
-        /// statements are not wrapped in a transaction here. If the insert fails, the old row is
-        /// already gone and the exception is rethrown.
+        /// statements run in one transaction here. If the insert fails, the delete is rolled back
+        /// and the exception is rethrown.
         /// </summary>
         public void insertTempData(TempFormDataDto tempFormDataDto)
         {
@@ -101,13 +101,15 @@ namespace IRPDataLayer.Standard.Dao
             IDbConnection cnn = null;
             IDbCommand cmdDelRecords = null;
             IDbCommand cmdCreateRecord = null;
+            IDbTransaction tran = null;
             try
             {
-                // A connection is opened for the delete and then opened again for the insert. Only
-                // the second one is held in cnn when the finally block closes it.
+                // One connection and one transaction are used for both the delete and the insert.
                 cnn = _daoImpl.getDatabaseConnection();
+                tran = cnn.BeginTransaction();
 
                 cmdDelRecords = _daoImpl.CreateIDbCommand(cnn, SQL_DELETE_TEMPDATA_TBL);
+                cmdDelRecords.Transaction = tran;
 
                 // ID1 is the only value that decides which earlier copy is removed.
                 IDbDataParameter[] dbParamsDelete = _daoImpl.CreateIDbDataParameter(cmdDelRecords, 1);
@@ -119,16 +121,16 @@ namespace IRPDataLayer.Standard.Dao
                 cmdDelRecords.ExecuteNonQuery();
 
                 //now create the new one
-                cnn = _daoImpl.getDatabaseConnection();
 
                 // The SQL names each parameter, and each of the 20 slots below must be filled
                 // before AddRange. An unfilled slot would leave a parameter missing from the
                 // command.
                 cmdCreateRecord = _daoImpl.CreateIDbCommand(cnn, SQL_INS_TMPDATA_TBL);
+                cmdCreateRecord.Transaction = tran;
 
                 IDbDataParameter[] dbParamsCreate = _daoImpl.CreateIDbDataParameter(cmdCreateRecord, 20);
                 // The account number is converted to Int32 here. A value that is not numeric or is
-                // out of range throws, so nothing is inserted after the delete.
+                // out of range throws, so nothing is inserted and the delete is rolled back.
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[0], "ACCOUNT_NBR", Convert.ToInt32((tempFormDataDto.getAccountNo())));
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[1], "FL_NBR", tempFormDataDto.getFlNbr());
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[2], "FL_EXP_CCYY", tempFormDataDto.getFlExpYear());
@@ -143,7 +145,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[9], "IRP_FUNCTION", tempFormDataDto.getIrpFunction());
                 // The supplement description goes through StringUtil.trim, while the status and
                 // user ID below call string.Trim directly. A null status or user ID throws here,
-                // after the earlier row has already been deleted.
+                // and the delete of the earlier row is rolled back.
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[10], "SUP_DESC", StringUtil.trim(tempFormDataDto.getSupDesc()));
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[11], "TRANSACTION_ID", tempFormDataDto.getTransactionId());
                 _daoImpl.PopulateIDbDataParameter(dbParamsCreate[12], "SESSION_NBR", Convert.ToInt32(tempFormDataDto.getSessionNbr()));
@@ -159,9 +161,15 @@ namespace IRPDataLayer.Standard.Dao
 
                 // execute the statement
                 cmdCreateRecord.ExecuteNonQuery();
+                tran.Commit();
+                tran = null;
             }
             catch (Exception e)
             {
+                if (tran != null)
+                {
+                    try { tran.Rollback(); } catch (Exception) { }
+                }
                 // The log entry includes every getter value of the DTO, to make the failing input
                 // easy to diagnose. The original exception is kept as the inner exception.
                 logger.fatal("Exception in  TempFormDataDaoSql.insertTempData() -Data[" + SerializationUtil.InvokeMethods(tempFormDataDto) + "] Exception @ " + e);
@@ -172,6 +180,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (cnn != null) cnn.Close();
                 if (cmdCreateRecord != null) cmdCreateRecord.Dispose();
                 if (cmdDelRecords != null) cmdDelRecords.Dispose();
+                if (tran != null) tran.Dispose();
             }
 
             logger.debug("exiting TempFormDataDaoSql.insertTempData()");
