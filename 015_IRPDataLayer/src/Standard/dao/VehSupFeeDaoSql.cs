@@ -659,10 +659,10 @@ and B.SUP_NBR=a.SUP_NBR and B.ADM_FEE_TYPE=a.ADM_FEE_TYPE and B.WAIVE_F in ('Y',
             _daoImpl.PopulateIDbDataParameter(_params[i++], "LAST_UPD_TS", mcsIrVehSupFeeDto.LastUpdTs);
             _daoImpl.PopulateIDbDataParameter(_params[i++], "LAST_UPD_USERID", mcsIrVehSupFeeDto.LastUpdUserid);
             _daoImpl.PopulateIDbDataParameter(_params[i++], "OFFICE_ID", mcsIrVehSupFeeDto.OfficeId);
-            // The update reads OriFeesM and WaiveF, while insert reads OrigAdmFeeM and WaiveFlag.
-            // Any value set on one pair is not bound by the other statement.
-            _daoImpl.PopulateIDbDataParameter(_params[i++], "ORI_FEES_M", mcsIrVehSupFeeDto.OriFeesM);
-            _daoImpl.PopulateIDbDataParameter(_params[i++], "WAIVE_F", mcsIrVehSupFeeDto.WaiveF);
+            // A waiver set through WaiveF and OriFeesM (BillingCommandService) is written; otherwise
+            // the OrigAdmFeeM and WaiveFlag values the reader filled are kept.
+            _daoImpl.PopulateIDbDataParameter(_params[i++], "ORI_FEES_M", mcsIrVehSupFeeDto.WaiveF != null ? mcsIrVehSupFeeDto.OriFeesM : mcsIrVehSupFeeDto.OrigAdmFeeM);
+            _daoImpl.PopulateIDbDataParameter(_params[i++], "WAIVE_F", mcsIrVehSupFeeDto.WaiveF ?? mcsIrVehSupFeeDto.WaiveFlag);
             _daoImpl.PopulateIDbDataParameter(_params[i++], "ACCOUNT_NBR", mcsIrVehSupFeeDto.AccountNbr);
             _daoImpl.PopulateIDbDataParameter(_params[i++], "ADM_FEE_TYPE", mcsIrVehSupFeeDto.AdmFeeType);
             _daoImpl.PopulateIDbDataParameter(_params[i++], "FL_EXP_CCYY", mcsIrVehSupFeeDto.FltExpCcyy);
