@@ -295,7 +295,7 @@ namespace IRPDataLayer.Standard.Dao
                        "FROM " + SCHEMA_TRANS + ".MCS_IR_VEH                            \r\n" +
                                     "WHERE VEH_ID = @VEH_ID_IN                                  \r\n" +
                                     "AND SEQ_NBR = @SEQ_NBR_IN                                \r\n" +
-                                    "AND in ('TT','TR','TK', 'MT','BS','PS','WR')";
+                                    "AND BODY_STYLE_IND in ('TT','TR','TK', 'MT','BS','PS','WR')";
 
         /// <summary>
         /// This variable used to holds the select query to get the Vehicle Count.
