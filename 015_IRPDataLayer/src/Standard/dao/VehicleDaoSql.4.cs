@@ -169,6 +169,7 @@ namespace IRPDataLayer.Standard.Dao
                 // argument. The reader then comes from the paged command, not the one created
                 // above.
                 totalNbr = _daoImpl.givePagedCount(connection, dbParameters, selectquery);
+                command.Dispose();
                 command = _daoImpl.givePaged(connection, dbParameters, selectquery, pageNbr, pageSize, SortExpression, order, totalNbr);
                 rs = command.ExecuteReader();
                 while (rs.Read())
@@ -255,8 +256,15 @@ namespace IRPDataLayer.Standard.Dao
                 {
                     selectQuery += "@REG_STATUS_CD_" + s + ",";
                 }
-                selectQuery = selectQuery.Substring(0, selectQuery.Length - 1);
-                selectQuery += ") ";
+                if (regstatus.Length > 0)
+                {
+                    selectQuery = selectQuery.Substring(0, selectQuery.Length - 1);
+                    selectQuery += ") ";
+                }
+                else
+                {
+                    selectQuery = selectQuery.Substring(0, selectQuery.Length - " AND R.REG_STATUS_CD not in (".Length) + " ";
+                }
 
                 selectQuery += " ORDER BY " + SortExpression + " " + order + " ";
                 connection = _daoImpl.getDatabaseConnection();
@@ -279,6 +287,7 @@ namespace IRPDataLayer.Standard.Dao
                     _daoImpl.PopulateIDbDataParameter(dbParameters[parameterNbr++], "REG_STATUS_CD_" + s, regstatus[s]);
                 }
                 totalNbr = _daoImpl.givePagedCount(connection, dbParameters, selectQuery);
+                command.Dispose();
                 command = _daoImpl.givePaged(connection, dbParameters, selectQuery, pageNbr, pageSize, SortExpression, order, totalNbr);
                 rs = command.ExecuteReader();
                 while (rs.Read())
