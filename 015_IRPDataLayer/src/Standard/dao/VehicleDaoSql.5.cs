@@ -540,7 +540,7 @@ namespace IRPDataLayer.Standard.Dao
             String sqlQuery = " SELECT TOP " + count + " * FROM (SELECT * FROM " +
                                " (SELECT DISTINCT R.OWNER_NAME AS name FROM " +
                                SCHEMA_TRANS + ".MCS_IR_REG R                          INNER JOIN " + SCHEMA_TRANS +
-                               ".MCS_IR_REG_OWNER_ADDR O                                  ON O.REG_ID = R.REG_ID                   WHERE  R.ACCOUNT_NBR = @ACCOUNT_NBR                           AND FL_NBR= @FL_NBR                           AND FL_EXP_CCYY= @FL_EXP_CCYY                           AND R.OWNER_NAME LIKE @OWNER_NAME                   ) AS a             ORDER  BY a.name)";
+                               ".MCS_IR_REG_OWNER_ADDR O                                  ON O.REG_ID = R.REG_ID                   WHERE  R.ACCOUNT_NBR = @ACCOUNT_NBR                           AND FL_NBR= @FL_NBR                           AND FL_EXP_CCYY= @FL_EXP_CCYY                           AND R.OWNER_NAME LIKE @OWNER_NAME                   ) AS a             ) AS b ORDER  BY b.name";
 
             logger.debug("Entering VehicleDaoSql.getOwnerNames()");
             List<String> ownerList = new List<String>();
