@@ -200,9 +200,9 @@ namespace IRPDataLayer.Standard.Dao
                     List<KeyValuePair<string, decimal[]>> customizeBaseJurList = new List<KeyValuePair<string, decimal[]>>();
                     decimal credit = 0.0m;
 
-                    // This lookup and the removal below compare keys with ==, which is
-                    // case-sensitive and exact.
-                    var creditM = JursCreditMap.Where(x => x.Key == baseJuris).Select(y => y);
+                    // This lookup and the removal below compare keys ignoring case, as the
+                    // match against baseJuris above does.
+                    var creditM = JursCreditMap.Where(x => StringUtil.equalsIgnoreCase(x.Key, baseJuris)).Select(y => y);
 
 
                     credit = credit + creditM.FirstOrDefault().Value.LastOrDefault();
@@ -212,7 +212,7 @@ namespace IRPDataLayer.Standard.Dao
 
                     // Removes every entry whose key equals baseJuris before the rebuilt entry is
                     // inserted, so the base jurisdiction appears once.
-                    JursCreditMap = JursCreditMap.Where(x => x.Key != baseJuris).ToList();
+                    JursCreditMap = JursCreditMap.Where(x => !StringUtil.equalsIgnoreCase(x.Key, baseJuris)).ToList();
                     JursCreditMap.Insert(0, customizeJursCreditFee);
                 }
             }
@@ -541,6 +541,10 @@ namespace IRPDataLayer.Standard.Dao
                     // A second command runs on the same connection while the outer reader is still
                     // open. With System.Data.SqlClient this needs MultipleActiveResultSets enabled
                     // on the connection.
+                    if (dataReader1 != null)
+                        dataReader1.Close();
+                    if (cmd1 != null)
+                        cmd1.Dispose();
                     cmd1 = _daoImpl.CreateIDbCommand(conn, SQL);
 
                     // Parameter objects belong to a single command, so a fresh set is created and
