@@ -278,6 +278,8 @@ namespace IRPDataLayer.Standard.Dao
             finally
             {
                 /* Closing database connection */
+                if (queryCommand != null)
+                    queryCommand.Dispose();
                 if (connection != null)
                     connection.Close();
             }
@@ -307,7 +309,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 // The service-type condition is appended before the GROUP BY, because grouping
                 // must come after all filters.
-                sql = sql + " AND " + _daoImpl.addQueryArray("c.srvc_type_ind ", new string[] { "DEV" }, false);
+                sql = sql + " AND " + _daoImpl.addQueryArray("c.srvc_type_ind ", srvcTypes, false);
                 sql += " group by a.jur";
                 connection = _daoImpl.getDatabaseConnection();
                 queryCommand = _daoImpl.CreateIDbCommand(connection, sql);
