@@ -214,8 +214,9 @@ namespace IRPDataLayer.Standard.Dao {
 				logger.fatal("Exception in  VehicleFeeDaoSql.insert() -Data[" + SerializationUtil.InvokeMethods(vehicleFeeDto) + "] Exception @ " + e);
 				throw new Exception("Exception @ VehicleFeeDaoSql.insert() @ " + e.Message, e);
 			} finally {
-				// Only the connection is closed here, because an insert opens no reader.
+				// The connection is closed and the command disposed here; an insert opens no reader.
 				if (conn != null) conn.Close();
+				if (stmt != null) stmt.Dispose();
 
 			}
 			logger.debug("Exiting from VehicleFeeDaoSql.insert()");
