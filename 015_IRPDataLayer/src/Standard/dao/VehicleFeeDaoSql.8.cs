@@ -279,6 +279,8 @@ namespace IRPDataLayer.Standard.Dao
                 {
                     connection.Close();
                 }
+                if (command != null)
+                    command.Dispose();
             }
             logger.debug("Exiting McsIrCorVehSpecialFeesDaoSql.insertMcsIrVehSpecialFeesDto()");
         }
@@ -398,6 +400,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (lCommand != null)
                 {
                     lCommand.Cancel();
+                    lCommand.Dispose();
                 }
             }
 
