@@ -63,11 +63,12 @@ namespace IRPDataLayer.Standard.Dao
                 // The parameter names are bound by name to the placeholders in
                 // UPDATE_COUNTY_CREDIT. The array size must equal the number of parameters
                 // populated below.
-                IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cmd, 4);
+                IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cmd, 5);
                 _daoImpl.PopulateIDbDataParameter(parameters[0], "account_nbr", accountNbr);
                 _daoImpl.PopulateIDbDataParameter(parameters[1], "fl_nbr", fl_nbr);
                 _daoImpl.PopulateIDbDataParameter(parameters[2], "fl_exp_ccyy", fl_exp_ccyy);
                 _daoImpl.PopulateIDbDataParameter(parameters[3], "sup_nbr", sup_nbr);
+                _daoImpl.PopulateIDbDataParameter(parameters[4], "fl_exp_mm", fl_exp_mm);
                 // All populated parameters are attached before execution. Adding fewer would leave
                 // a placeholder unbound, and the database would reject the statement.
                 for (int i = 0; i < parameters.Length; i++)
@@ -569,6 +570,7 @@ namespace IRPDataLayer.Standard.Dao
                "                           AND\tVF.ACCOUNT_NBR  = VS.ACCOUNT_NBR   \r\n" +
                "                           AND\tVF.FL_NBR  = VS.FL_NBR             \r\n" +
                "                           AND\tVF.FL_EXP_CCYY  = VS.FL_EXP_CCYY   \r\n" +
+               "                           AND\tVF.FL_EXP_MM  = VS.FL_EXP_MM       \r\n" +
                "                           AND\tVF.SUP_NBR  = VS.SUP_NBR           \r\n" +
                "                           AND\tVF.VEH_ID  = VS.VEH_ID             \r\n" +
                "                           AND\tVS.SRVC_TYPE_IND  NOT IN ( 'DEV'  )\r\n" +
