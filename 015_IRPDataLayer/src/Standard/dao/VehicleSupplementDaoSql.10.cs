@@ -305,6 +305,8 @@ namespace IRPDataLayer.Standard.Dao
                     if (cmd != null)
                         cmd.Dispose();
 
+                    if (conn != null)
+                        conn.Close();
                     conn = _daoImpl.getDatabaseConnection();
                     cmd = _daoImpl.CreateIDbCommand(conn, SEARCH_VEHICLE_IN_RENEWAL);
 
