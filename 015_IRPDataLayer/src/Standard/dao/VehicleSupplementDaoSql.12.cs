@@ -355,10 +355,6 @@ namespace IRPDataLayer.Standard.Dao
                 + "               AND A.FL_NBR = D.FL_NBR \r\n"
                 + "               AND A.FL_EXP_CCYY = D.FL_EXP_CCYY \r\n"
                 + "               AND A.SUP_NBR = D.SUP_NBR \r\n"
-                + "               AND A.ACCOUNT_NBR = @ACCOUNT_NBR\r\n"
-                + "               AND A.FL_NBR = @FL_NBR \r\n"
-                + "               AND A.FL_EXP_CCYY = @FL_EXP_CCYY\r\n"
-                + "               AND A.SUP_NBR = @SUP_NBR\r\n"
                 + "               AND (A.TMP_AUTH_F = 'Y' OR D.TMP_AUTH_F = 'Y')\r\n"
                 + "               AND D.SUP_TYPE_IND IN('RWC','RNC','AVE','AXV')\r\n"
                 + "               AND A.SRVC_TYPE_IND NOT IN('DEV','AXF')\r\n"
@@ -374,9 +370,8 @@ namespace IRPDataLayer.Standard.Dao
 
                 if (accountNo != -1)
                 {
-                    // These conditions repeat the fixed key filters already in the base query with
-                    // the same parameter names. A parameter slot is added only when the argument
-                    // is not -1.
+                    // These key filters are added, each with a parameter slot, only when the
+                    // argument is not -1.
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " A.ACCOUNT_NBR = @ACCOUNT_NBR ");
                     whereParametersCount++;
                 }
@@ -396,18 +391,18 @@ namespace IRPDataLayer.Standard.Dao
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " A.SUP_NBR = @SUP_NBR ");
                     whereParametersCount++;
                 }
-                // For these string filters, a null or empty value adds no condition.
-                if (!(vinId == null) && !(vinId.Equals("")))
+                // For these string filters, a null, empty or blank value adds no condition.
+                if (StringUtil.isNotBlank(vinId))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " (B.VIN_ID) = ( @VIN_ID) ");
                     whereParametersCount++;
                 }
-                if (!(unitNbr == null) && !(unitNbr.Equals("")))
+                if (StringUtil.isNotBlank(unitNbr))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     whereParametersCount++;
                 }
-                if (!(plateNbr == null) && !(plateNbr.Equals("")))
+                if (StringUtil.isNotBlank(plateNbr))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
                     whereParametersCount++;
