@@ -90,17 +90,17 @@ namespace IRPDataLayer.Standard.Dao
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " A.FL_EXP_MM = @FL_EXP_MM ");
                     counter = counter + 1;
                 }
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " B.VIN_ID = @VIN_ID ");
                     counter = counter + 1;
                 }
-                if (unitNbr != null && !unitNbr.Equals(""))
+                if (StringUtil.isNotBlank(unitNbr))
                 {
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " C.UNIT_NBR = @UNIT_NBR ");
                     counter = counter + 1;
                 }
-                if (plateNbr != null && !plateNbr.Equals(""))
+                if (StringUtil.isNotBlank(plateNbr))
                 {
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " C.PLATE_NBR = @PLATE_NBR ");
                     counter = counter + 1;
@@ -265,7 +265,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 SortExpression = "B." + SortExpression;
             }
-            else if (StringUtil.equalsIgnoreCaseOr(SortExpression, new string[] { "TMP_AUTH_DAYS_NBR", "A.SRVC_TYPE_IND" }))
+            else if (StringUtil.equalsIgnoreCaseOr(SortExpression, new string[] { "TMP_AUTH_DAYS_NBR", "SRVC_TYPE_IND", "ACCOUNT_NBR", "FL_NBR", "FL_EXP_CCYY", "FL_EXP_MM", "SUP_NBR", "VEH_ID" }))
             {
                 SortExpression = "A." + SortExpression;
             }
@@ -309,17 +309,17 @@ namespace IRPDataLayer.Standard.Dao
                 // Starts at 4 because the supplement number is bound along with the account, fleet
                 // and expiry year. Each optional VIN, unit or plate filter adds one.
                 int counter = 4;
-                if (vinId != null && !vinId.Equals(string.Empty))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " (B.VIN_ID) = ( @VIN_ID) ");
                     counter = counter + 1;
                 }
-                if (unitNbr != null && !unitNbr.Equals(string.Empty))
+                if (StringUtil.isNotBlank(unitNbr))
                 {
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     counter = counter + 1;
                 }
-                if (plateNbr != null && !plateNbr.Equals(string.Empty))
+                if (StringUtil.isNotBlank(plateNbr))
                 {
                     strsql = ConcateSqlQueryUtil.concateSqlQuery(strsql, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
                     counter = counter + 1;
@@ -330,6 +330,8 @@ namespace IRPDataLayer.Standard.Dao
                 strsql = strsql + strsqlWhere;
                 #endregion
 
+                connection = _daoImpl.getDatabaseConnection();
+                command = _daoImpl.CreateIDbCommand(connection, strsql);
                 IDbDataParameter[] param = _daoImpl.CreateIDbDataParameter(command, counter);
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(param[i++], "ACCOUNT_NBR", accountNo);
