@@ -124,19 +124,19 @@ namespace IRPDataLayer.Standard.Dao
                     iFlag = iFlag + 1;
                 }
 
-                if ((vinId != null) && (!vinId.Equals("")))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " B.VIN_ID = @VIN_ID ");
                     iFlag = iFlag + 1;
                 }
 
-                if ((unitno != null) && (!unitno.Equals("")))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " C.UNIT_NBR = @UNIT_NBR ");
                     iFlag = iFlag + 1;
                 }
 
-                if ((plateno != null) && (!plateno.Equals("")))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " C.PLATE_NBR = @PLATE_NBR ");
                     iFlag = iFlag + 1;
@@ -361,19 +361,19 @@ namespace IRPDataLayer.Standard.Dao
                     iFlag = iFlag + 1;
                 }
 
-                if ((vinId != null) && (!vinId.Equals("")))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " B.VIN_ID = @VIN_ID ");
                     iFlag = iFlag + 1;
                 }
 
-                if ((unitno != null) && (!unitno.Equals("")))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, "  C.UNIT_NBR = @UNIT_NBR ");
                     iFlag = iFlag + 1;
                 }
 
-                if ((plateno != null) && (!plateno.Equals("")))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " C.PLATE_NBR = @PLATE_NBR ");
                     iFlag = iFlag + 1;
@@ -569,19 +569,19 @@ namespace IRPDataLayer.Standard.Dao
 
                 // Here both the column and the parameter are trimmed in SQL, so padded stored
                 // values still match.
-                if ((vinId != null) && (!vinId.Equals("")))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " rtrim(ltrim(B.VIN_ID)) = rtrim(ltrim(@VIN_ID)) ");
                     iFlag = iFlag + 1;
                 }
 
-                if ((unitno != null) && (!unitno.Equals("")))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, "  rtrim(ltrim(C.UNIT_NBR)) = rtrim(ltrim(@UNIT_NBR)) ");
                     iFlag = iFlag + 1;
                 }
 
-                if ((plateno != null) && (!plateno.Equals("")))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     sql = ConcateSqlQueryUtil.concateSqlQuery(sql, " rtrim(ltrim(C.PLATE_NBR)) = rtrim(ltrim(@PLATE_NBR)) ");
                     iFlag = iFlag + 1;
