@@ -79,22 +79,22 @@ namespace IRPDataLayer.Standard.Dao
                     iParamCount++;
                 }
 
-                // Null or empty strings add no condition. The value bound below is trimmed, but
-                // this check is on the untrimmed string.
-                if (vinId != null && !vinId.Equals(""))
+                // Null, empty or whitespace-only strings add no condition. The value bound below
+                // is trimmed.
+                if (StringUtil.isNotBlank(vinId))
                 {
                     strBaseSelect = ConcateSqlQueryUtil.concateSqlQuery(strBaseSelect, " B.VIN_ID = @VIN_ID ");
                     iParamCount++;
                 }
 
 
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     strBaseSelect = ConcateSqlQueryUtil.concateSqlQuery(strBaseSelect, " C.UNIT_NBR = @UNIT_NBR ");
                     iParamCount++;
                 }
 
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     strBaseSelect = ConcateSqlQueryUtil.concateSqlQuery(strBaseSelect, " C.PLATE_NBR = @PLATE_NBR ");
                     iParamCount++;
@@ -252,20 +252,20 @@ namespace IRPDataLayer.Standard.Dao
                     iParamCount++;
                 }
 
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     strBaseSelect = ConcateSqlQueryUtil.concateSqlQuery(strBaseSelect, " B.VIN_ID = @VIN_ID ");
                     iParamCount++;
                 }
 
 
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     strBaseSelect = ConcateSqlQueryUtil.concateSqlQuery(strBaseSelect, " C.UNIT_NBR = @UNIT_NBR ");
                     iParamCount++;
                 }
 
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     strBaseSelect = ConcateSqlQueryUtil.concateSqlQuery(strBaseSelect, " C.PLATE_NBR = @PLATE_NBR ");
                     iParamCount++;
@@ -416,9 +416,9 @@ namespace IRPDataLayer.Standard.Dao
                     iParamCount++;
                 }
 
-                // This check lets whitespace-only VINs through, but the binding below uses
-                // isNotBlank. Both tests must agree on a value for the slot counts to match.
-                if (vinId != null && !vinId.Equals(""))
+                // This check uses isNotBlank, as the binding below does. Both tests must agree on
+                // a value for the slot counts to match.
+                if (StringUtil.isNotBlank(vinId))
                 {
                     strBaseFrom = ConcateSqlQueryUtil.concateSqlQuery(strBaseFrom, "B.VIN_ID = @VIN_ID ");
                     iParamCount++;
