@@ -478,8 +478,8 @@ namespace IRPDataLayer.Standard.Dao
                                  AND A.ACCOUNT_NBR = @ACCOUNT_NBR 
                                  AND A.FL_NBR = @FL_NBR AND A.FL_EXP_CCYY = @FL_EXP_CCYY AND A.FL_EXP_MM = @FL_EXP_MM AND A.SUP_NBR <= @SUP_NBR 
                                  AND A.VEH_ID IN (SELECT VEH_ID FROM " + BasicDao.SCHEMA_TRANS + @".MCS_IR_VEH WHERE VIN_ID = @VIN_ID 
-                                 AND A.SRVC_TYPE_IND IN ('AAC','AFL','AVE','RWC','RNC','AXT','AFT') AND B.SUP_TYPE_IND != 'EOU')
-                                 AND VEH_ID IN (SELECT VEH_ID FROM " + BasicDao.SCHEMA_TRANS + @".MCS_IR_VEH WHERE VIN_ID = @VIN_ID))";
+                                 AND A.SRVC_TYPE_IND IN ('AAC','AFL','AVE','RWC','RNC','AXT','AFT') AND B.SUP_TYPE_IND != 'EOU'))
+                                 AND VEH_ID IN (SELECT VEH_ID FROM " + BasicDao.SCHEMA_TRANS + @".MCS_IR_VEH WHERE VIN_ID = @VIN_ID)";
 
                         VehicleSupplementDto dto = null;
 
