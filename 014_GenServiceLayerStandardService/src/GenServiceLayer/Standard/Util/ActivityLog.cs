@@ -186,13 +186,16 @@ namespace GenServiceLayer.Standard.Util
                 // logged close together still get increasing user timestamps. Example: last stamp
                 // 10:00:00.000 and now 10:00:00.002; 002 is not past 004, so it becomes 006, which
                 // is, and 006 is stored.
-                while (serverDateTime <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                lock (GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLogCommandService.TimeStampLock)
                 {
-                    serverDateTime = serverDateTime.AddMilliseconds(4);
+                    while (serverDateTime <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                    {
+                        serverDateTime = serverDateTime.AddMilliseconds(4);
+                    }
+                    // Stores the adjusted time as the new floor for the next entry. Leaving this out
+                    // would let the next call reuse a timestamp close to this one.
+                    UserActivityTimeStamp.DateTimeStamp = serverDateTime;
                 }
-                // Stores the adjusted time as the new floor for the next entry. Leaving this out
-                // would let the next call reuse a timestamp close to this one.
-                UserActivityTimeStamp.DateTimeStamp = serverDateTime;
 
                 activityLogDto.setUserId(userId);
                 activityLogDto.setIpAddress(remoteAddr);
@@ -412,11 +415,14 @@ namespace GenServiceLayer.Standard.Util
                 System.DateTime serverDateTime = System.DateTime.Now;
                 // Same 4 ms spacing rule as the fleet overload: the user timestamp must land more
                 // than 4 ms after the last stored stamp, and the result becomes the new floor.
-                while (serverDateTime <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                lock (GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLogCommandService.TimeStampLock)
                 {
-                    serverDateTime = serverDateTime.AddMilliseconds(4);
+                    while (serverDateTime <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                    {
+                        serverDateTime = serverDateTime.AddMilliseconds(4);
+                    }
+                    UserActivityTimeStamp.DateTimeStamp = serverDateTime;
                 }
-                UserActivityTimeStamp.DateTimeStamp = serverDateTime;
                 activityLogDto.setUserId(userId);
                 activityLogDto.setIpAddress(remoteAddr);
                 activityLogDto.setAppType(Convert.ToString(logMode));
@@ -473,11 +479,14 @@ namespace GenServiceLayer.Standard.Util
                 System.DateTime serverDateTime = System.DateTime.Now;
                 // Same 4 ms spacing rule as the other direct-to-dao overloads, sharing the one
                 // UserActivityTimeStamp floor with them.
-                while (serverDateTime <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                lock (GenServiceLayer.Standard.Service.Impl.CommandService.ActivityLogCommandService.TimeStampLock)
                 {
-                    serverDateTime = serverDateTime.AddMilliseconds(4);
+                    while (serverDateTime <= UserActivityTimeStamp.DateTimeStamp.AddMilliseconds(4))
+                    {
+                        serverDateTime = serverDateTime.AddMilliseconds(4);
+                    }
+                    UserActivityTimeStamp.DateTimeStamp = serverDateTime;
                 }
-                UserActivityTimeStamp.DateTimeStamp = serverDateTime;
                 activityLogDto.setUserId(userId);
                 // Office and workstation come from the context here, not from arguments, so a null
                 // context throws. The catch below then wraps that failure in a general exception.
