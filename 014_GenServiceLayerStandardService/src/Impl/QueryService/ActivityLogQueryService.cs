@@ -837,7 +837,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                         excelFileUtility.mergeCell(i, 0, i, 6);
                         excelFileUtility.getCell(i, 0);
                         excelFileUtility.setCellValue("");
-
+                        i=i + 1;
                     }
 
                     // The total row is placed below the last office's blank row and carries the
