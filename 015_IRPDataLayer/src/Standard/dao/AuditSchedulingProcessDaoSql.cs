@@ -1004,7 +1004,7 @@ namespace IRPDataLayer.Standard.Dao
                 else
                 {
                         // Every non-IRP application binds a single year, one before toYear.
-                        _daoImpl.PopulateIDbDataParameter(myDataParameter[count++], "FL_EXP_CCYY_TO", (toYear - 1));
+                        _daoImpl.PopulateIDbDataParameter(myDataParameter[count++], "REG_YEAR_CCYY", (toYear - 1));
                 }
 
                 _daoImpl.AddRange(myCommand, myDataParameter);
