@@ -1,0 +1,67 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using IRPDataLayer.Standard.Dao;
+using Microsoft.Extensions.Configuration;
+using Utility.Standard.DataLayer.Abstract;
+using Utility.Standard.Dto.IRP;
+using Utility.Standard.Interface;
+using Utility.Standard.Util;
+using Xunit;
+
+namespace Enterprise.Tests.DataLayer
+{
+    /// <summary>
+    /// Issue 152: 015's DAOs bind their placeholders with the right values. No database runs here:
+    /// the commands are recorded and fail on execution, and the test reads the recorded command.
+    /// </summary>
+    public class IrpStandardDaoSqlTests
+    {
+        private class RecordingDao : DaoImplSQL
+        {
+            public readonly InListSqlTests.RecordingConnection Connection = new InListSqlTests.RecordingConnection();
+
+            public RecordingDao(IUtilSettings settings) : base(new ConfigurationBuilder().Build(), settings) { }
+
+            public override IDbConnection getDatabaseConnection() => Connection;
+        }
+
+        private readonly RecordingDao dao;
+
+        public IrpStandardDaoSqlTests()
+        {
+            IUtilSettings settings = DispatchProxy.Create<IUtilSettings, InListSqlTests.DefaultSettings>();
+            if (Constants.UtilSettings == null)
+            {
+                Constants.UtilSettings = settings;
+            }
+            dao = new RecordingDao(settings);
+        }
+
+        [Fact]
+        public void TheVehiclesOfAnExpiredFleetAreLookedUpByItsYearAndMonth()
+        {
+            Assert.ThrowsAny<Exception>(() => new FleetDaoSql(dao).getAllExpiredFleetVehicles(1001, 2, 6, 2025));
+
+            SqlCommand command = dao.Connection.Commands.Single();
+            var values = command.Parameters.Cast<SqlParameter>().ToDictionary(p => p.ParameterName, p => p.Value);
+            Assert.Equal((short)2025, values["@FL_EXP_CCYY_IN"]);
+            Assert.Equal((short)6, values["@FL_EXP_MM_IN"]);
+        }
+
+        [Fact]
+        public void AVehicleSupplementDocumentUpdateBindsAllFortyThreePlaceholders()
+        {
+            DocuTempDto docuTemp = new DocuTempDto();
+            docuTemp.setSessionId("S1");
+
+            Assert.ThrowsAny<Exception>(() => new DocuTempDaoSql(dao).updateVehSuppTable(docuTemp));
+
+            SqlCommand command = dao.Connection.Commands.Single();
+            Assert.Equal(43, command.Parameters.Count);
+            Assert.Equal("S1", command.Parameters.Cast<SqlParameter>().Single(p => p.ParameterName == "@SESSION_ID_IN").Value);
+        }
+    }
+}
