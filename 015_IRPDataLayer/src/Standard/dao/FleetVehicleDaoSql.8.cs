@@ -285,8 +285,7 @@ namespace IRPDataLayer.Standard.Dao
                 sql += ") result)";
 
                 bool first = true;
-                // The text begins with the alias, so it must always be appended, even when no
-                // filter follows.
+                // The text begins with the alias; with no filter only the alias is appended.
                 String add = " result where ";
                 if (unitNbr != "")
                 {
@@ -311,7 +310,7 @@ namespace IRPDataLayer.Standard.Dao
                     first = false;
                 }
                 
-                sql = sql + add;
+                sql = sql + (first ? " result" : add);
                 conn = _daoImpl.getDatabaseConnection();
                 objCmd = _daoImpl.CreateIDbCommand(conn, sql);
                 IDbDataParameter[] objParams = _daoImpl.CreateIDbDataParameter(objCmd, paramCount);
