@@ -168,10 +168,9 @@ namespace IRPDataLayer.Standard.Dao
                 // and supplement. Each search field that is not blank adds one more.
                 int totalParams = 5;
 
-                // The WHERE here has no condition of its own. At least one of unit, VIN or plate
-                // must be non-blank, or the SQL ends in "WHERE" and fails. A null search field
-                // throws on Trim().
-                string finalSql = sql + partialSql;
+                // The WHERE here has no condition of its own, so it is left off when unit, VIN and
+                // plate are all blank. A null search field throws on Trim().
+                string finalSql = sql + ((unitNo.Trim() + vinId.Trim() + plateNo.Trim()) == "" ? "SELECT row1 FROM ALLVEHDATA" : partialSql);
 
                 // Unit is tested first and so never needs "AND". Each later field adds "AND" only
                 // after an earlier field was used.
