@@ -4,6 +4,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using System.Data;
 using System.Data.Common;
+using System.Threading;
 using static Utility.Standard.Util.Constants;
 using Model = Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
@@ -141,19 +142,25 @@ namespace IRPDataLayer.Standard.Dao
 
         private static string DELETE_FROM_MCS_CVIEW_DRIVER_21 = @"TRUNCATE TABLE " + SCHEMA_TRANS + @".MCS_CVIEW_DRIVER_21";
 
+        private static readonly object uidAssignLock = new object();
+
         public void insertMcsCviewDriver21Dto(Model.McsCviewDriver21Dto mcsCviewDriver21Dto)
         {
             logger.debug("Entering McsCviewDriver21DaoSql.insertMcsCviewDriver21Dto()");
 
             IDbConnection dbConnection = null;
             IDbCommand cmd = null;
+            bool uidLockTaken = false;
             try
             { 
                 // A Uid1 of 0 marks a new row, and it gets MAX(UID1)+1 read in a separate
-                // connection just before the insert. Two concurrent inserts can read the same
-                // maximum. A non-zero Uid1 is inserted unchanged.
+                // connection just before the insert; the lock is held until the insert is done.
+                // A non-zero Uid1 is inserted unchanged.
                 if(mcsCviewDriver21Dto.Uid1 == 0)
+                {
+                    Monitor.Enter(uidAssignLock, ref uidLockTaken);
                     mcsCviewDriver21Dto.Uid1 = getMaxId();
+                }
                  
                 dbConnection = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(dbConnection, SQL_INSERT_MCS_CVIEW_DRIVER_21);
@@ -210,6 +217,8 @@ namespace IRPDataLayer.Standard.Dao
                    cmd.Dispose();
                 if (dbConnection != null)
                     dbConnection.Close();
+                if (uidLockTaken)
+                    Monitor.Exit(uidAssignLock);
             }
 
             logger.debug("Exiting McsCviewDriver21DaoSql.insertMcsCviewDriver21Dto()");
