@@ -17,15 +17,14 @@ namespace IRPDataLayer.Standard.Dao
     {
         /// <summary>
         /// The header is keyed by SEQ_NBR, and the caller supplies both SEQ_NBR and RUN_NUMBER.
-        /// This statement writes nine columns. SUPPORT_USERID and WORKSTATION_ID are written only
-        /// by the update statement.
+        /// This statement writes eleven columns, SUPPORT_USERID and WORKSTATION_ID as well.
         /// </summary>
         private static String SQL_INSERT_MCS_SALES_BATCH_HEADER_DEF = "Insert into " + SCHEMA_TRANS + ".MCS_SALES_BATCH_HEADER_DEF\r\n" +
            "            (END_DT,\r\n             FILE_ID,\r\n             LAST_UPD_TS,\r\n             LAST_UPD_USERID,\r\n" +
            "             RECORD_ID,\r\n             SEQ_NBR,\r\n\t\t\t RUN_NUMBER,\r\n             START_DT,\r\n" +
-           "             SYSTEM_DT)\r\n            values\r\n            (@END_DT,\r\n             @FILE_ID,\r\n" +
+           "             SYSTEM_DT,\r\n             SUPPORT_USERID,\r\n             WORKSTATION_ID)\r\n            values\r\n            (@END_DT,\r\n             @FILE_ID,\r\n" +
            "             @LAST_UPD_TS,\r\n             @LAST_UPD_USERID,\r\n             @RECORD_ID,\r\n             @SEQ_NBR,\r\n" +
-           "\t\t\t @RUN_NUMBER,\r\n             @START_DT,\r\n             @SYSTEM_DT)";
+           "\t\t\t @RUN_NUMBER,\r\n             @START_DT,\r\n             @SYSTEM_DT,\r\n             @SUPPORT_USERID,\r\n             @WORKSTATION_ID)";
 
         /// <summary>
         /// Select * is read by column name in rsToDto, so column order does not matter. Every
@@ -96,8 +95,8 @@ namespace IRPDataLayer.Standard.Dao
                 conn = _daoImpl.getDatabaseConnection();
                 comm = _daoImpl.CreateIDbCommand(conn, SQL_INSERT_MCS_SALES_BATCH_HEADER_DEF);
                 // The count must equal the number of PopulateIDbDataParameter calls below. For
-                // example, nine columns need 9 entries; one more call would overrun the array.
-                IDbDataParameter[] paras = _daoImpl.CreateIDbDataParameter(comm, 9);
+                // example, eleven columns need 11 entries; one more call would overrun the array.
+                IDbDataParameter[] paras = _daoImpl.CreateIDbDataParameter(comm, 11);
                 int index = 0;
                 // Parameters are bound by name, so the order of these calls need not match the
                 // column order in the SQL text.
@@ -111,6 +110,8 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "RUN_NUMBER", mcsSalesBatchHeaderDefDto.RunNumber);
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "START_DT", mcsSalesBatchHeaderDefDto.StartDt);
                 _daoImpl.PopulateIDbDataParameter(paras[index++], "SYSTEM_DT", mcsSalesBatchHeaderDefDto.SystemDt);
+                _daoImpl.PopulateIDbDataParameter(paras[index++], "SUPPORT_USERID", mcsSalesBatchHeaderDefDto.SupportUserId);
+                _daoImpl.PopulateIDbDataParameter(paras[index++], "WORKSTATION_ID", mcsSalesBatchHeaderDefDto.WorkStationId);
                 _daoImpl.AddRange(comm, paras);
                 comm.ExecuteNonQuery();
             }
