@@ -1,14 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using IRPDataLayer.Standard.Dao;
 using Microsoft.Extensions.Configuration;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
+using Utility.Standard.Vo.Enterprise;
 using Xunit;
 
 namespace Enterprise.Tests.DataLayer
@@ -62,6 +66,18 @@ namespace Enterprise.Tests.DataLayer
             SqlCommand command = dao.Connection.Commands.Single();
             Assert.Equal(43, command.Parameters.Count);
             Assert.Equal("S1", command.Parameters.Cast<SqlParameter>().Single(p => p.ParameterName == "@SESSION_ID_IN").Value);
+        }
+
+        [Fact]
+        public void FeeScheduleSearchWithoutASortColumnIsValidSql()
+        {
+            int totalCount = 10;
+
+            Assert.ThrowsAny<Exception>(() => new StagRateDaoSql(dao).getstagrateinformation("", "", -1, "", "", -1, "CA", -1, "", "",
+                -1, "", SortDirection.Asc, 25, ref totalCount));
+
+            new TSql160Parser(true).Parse(new StringReader(dao.Connection.Commands.Last().CommandText), out IList<ParseError> errors);
+            Assert.Empty(errors.Select(e => e.Message));
         }
     }
 }
