@@ -185,9 +185,9 @@
                     else
                     {
                         // The years are inlined as literals, so no parameter is counted for this
-                        // clause. Worked example for current year Y: Y-1, Y, Y+1, Y+2, Y+4 and
-                        // 2099. Y+3 is not in the list.
-                        sqlQuery = ConcateSqlQueryUtil.concateSqlQuery(sqlQuery, "S.FL_EXP_CCYY IN ( " + (DateTime.Now.Year - 1) + ", " + DateTime.Now.Year + ", " + (DateTime.Now.Year + 1) + ", " + (DateTime.Now.Year + 2) + "," + DateTime.Now.AddYears(4).Year + "," + 2099 + " )");
+                        // clause. Worked example for current year Y: Y-1, Y, Y+1, Y+2, Y+3, Y+4
+                        // and 2099.
+                        sqlQuery = ConcateSqlQueryUtil.concateSqlQuery(sqlQuery, "S.FL_EXP_CCYY IN ( " + (DateTime.Now.Year - 1) + ", " + DateTime.Now.Year + ", " + (DateTime.Now.Year + 1) + ", " + (DateTime.Now.Year + 2) + ", " + (DateTime.Now.Year + 3) + "," + DateTime.Now.AddYears(4).Year + "," + 2099 + " )");
                     }
                     if (FleetExpMm > 0)
                     {
