@@ -337,11 +337,11 @@ namespace IRPDataLayer.Standard.Dao
         else
         {
           // With no expiry year given, the search is limited to a fixed set of years relative to
-          // the current clock year Y: Y-1, Y, Y+1, Y+2 and Y+4, plus 2099. Y+3 is not in the list.
+          // the current clock year Y: Y-1, Y, Y+1, Y+2, Y+3 and Y+4, plus 2099.
           // These values are written into the SQL text, not bound, so they need no parameter slot
           // and do not change parameterCount.
           sqlQuery = ConcateSqlQueryUtil.concateSqlQuery(sqlQuery, "FL_EXP_CCYY in ( " + (DateTime.Now.Year - 1) + ", " + DateTime.Now.Year + ", "
-			                                                                        + (DateTime.Now.Year + 1) + ", " + (DateTime.Now.Year + 2) + ","
+			                                                                        + (DateTime.Now.Year + 1) + ", " + (DateTime.Now.Year + 2) + ", " + (DateTime.Now.Year + 3) + ","
 			                                                                        + DateTime.Now.AddYears(4).Year + "," + 2099 + " )");
 		}
 		if (fleetExpMonth > 0)
