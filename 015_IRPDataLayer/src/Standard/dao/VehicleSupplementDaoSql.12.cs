@@ -422,6 +422,8 @@ namespace IRPDataLayer.Standard.Dao
 
 
 
+                connection = _daoImpl.getDatabaseConnection();
+                cmd = _daoImpl.CreateIDbCommand(connection, sql);
                 // The parameter array is sized from whereParametersCount, and the filling below
                 // must follow the same conditions in the same order as the SQL additions above.
                 // Otherwise slots are left empty or the index runs past the end of the array.
