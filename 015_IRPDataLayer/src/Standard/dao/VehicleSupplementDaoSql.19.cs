@@ -77,22 +77,20 @@ namespace IRPDataLayer.Standard.Dao
                                 " A.SUP_NBR = @SUP_NBR ");
                     noOfArguments++;
                 }
-                // A string of only spaces passes this test and adds the clause. The fill step
-                // below uses StringUtil.isNotBlank instead, so the two tests can disagree on such
-                // a value.
-                if (vinId != null && !vinId.Equals(""))
+                // A string of only spaces adds no clause, as in the fill step below.
+                if (StringUtil.isNotBlank(vinId))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (B.VIN_ID) = ( @VIN_ID) ");
                     noOfArguments++;
                 }
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     noOfArguments++;
                 }
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (C.PLATE_NBR) = ( @PLATE_NBR) ");
@@ -266,19 +264,19 @@ namespace IRPDataLayer.Standard.Dao
                                 " A.SUP_NBR = @SUP_NBR ");
                     noOfArguments++;
                 }
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (B.VIN_ID) = ( @VIN_ID) ");
                     noOfArguments++;
                 }
-                if (unitNbr != null && !unitNbr.Equals(""))
+                if (StringUtil.isNotBlank(unitNbr))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     noOfArguments++;
                 }
-                if (plateNbr != null && !plateNbr.Equals(""))
+                if (StringUtil.isNotBlank(plateNbr))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (C.PLATE_NBR) = ( @PLATE_NBR) ");
@@ -419,8 +417,6 @@ namespace IRPDataLayer.Standard.Dao
             {
                 String selectClause = " SELECT COUNT(*) AS RecordCount ";
 
-                // The base WHERE holds @ACCOUNT_NBR, @FL_NBR, @FL_EXP_CCYY and @SUP_NBR, so all
-                // four arguments must be given for every placeholder to be bound.
                 String fromClause = " FROM " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH_SUP A, " + BasicDao.SCHEMA_TRANS + ".MCS_IR_VEH B, " + BasicDao.SCHEMA_TRANS + ".MCS_IR_REG C, " + BasicDao.SCHEMA_TRANS + ".MCS_IR_SUP D " +
                 @"
                WHERE A.VEH_ID = B.VEH_ID 
@@ -430,10 +426,6 @@ namespace IRPDataLayer.Standard.Dao
                AND A.FL_NBR = D.FL_NBR 
                AND A.FL_EXP_CCYY = D.FL_EXP_CCYY 
                AND A.SUP_NBR = D.SUP_NBR 
-               AND A.ACCOUNT_NBR = @ACCOUNT_NBR
-               AND A.FL_NBR = @FL_NBR 
-               AND A.FL_EXP_CCYY = @FL_EXP_CCYY
-               AND A.SUP_NBR = @SUP_NBR
                AND (A.TMP_AUTH_F = 'Y' OR D.TMP_AUTH_F = 'Y')
                AND D.SUP_TYPE_IND IN('RWC','RNC','AVE','AXV')
                AND A.SRVC_TYPE_IND NOT IN('DEV','AXF')
@@ -466,19 +458,19 @@ namespace IRPDataLayer.Standard.Dao
                                 " A.SUP_NBR = @SUP_NBR ");
                     noOfArguments++;
                 }
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (B.VIN_ID) = ( @VIN_ID) ");
                     noOfArguments++;
                 }
-                if (unitNbr != null && !unitNbr.Equals(""))
+                if (StringUtil.isNotBlank(unitNbr))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     noOfArguments++;
                 }
-                if (plateNbr != null && !plateNbr.Equals(""))
+                if (StringUtil.isNotBlank(plateNbr))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause,
                                 " (C.PLATE_NBR) = ( @PLATE_NBR) ");
@@ -507,8 +499,8 @@ namespace IRPDataLayer.Standard.Dao
                 {
                     _daoImpl.PopulateIDbDataParameter(dataParams[j++], "SUP_NBR", suppNo);
                 }
-                // Blank-only strings are skipped here, but the clause-building block above still
-                // adds them. Keep the two tests aligned when changing either one.
+                // Blank-only strings are skipped here and in the clause-building block above.
+                // Keep the two tests aligned when changing either one.
                 if (StringUtil.isNotBlank(vinId))
                 {
                     _daoImpl.PopulateIDbDataParameter(dataParams[j++], "VIN_ID", vinId.Trim());
