@@ -85,20 +85,20 @@ namespace IRPDataLayer.Standard.Dao
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " A.SUP_NBR = @SUP_NBR ");
                     paramCount++;
                 }
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (B.VIN_ID) = ( @VIN_ID) ");
                     paramCount++;
 
                 }
 
-                if (unitNbr != null && !unitNbr.Equals(""))
+                if (StringUtil.isNotBlank(unitNbr))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     paramCount++;
 
                 }
-                if (plateNbr != null && !plateNbr.Equals(""))
+                if (StringUtil.isNotBlank(plateNbr))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
                     paramCount++;
@@ -312,19 +312,19 @@ namespace IRPDataLayer.Standard.Dao
                     paramCount++;
                 }
 
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (B.VIN_ID) = ( @VIN_ID) ");
                     paramCount++;
 
                 }
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     paramCount++;
 
                 }
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
                     paramCount++;
@@ -487,19 +487,19 @@ namespace IRPDataLayer.Standard.Dao
                     paramCount++;
                 }
 
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (B.VIN_ID) = ( @VIN_ID) ");
                     paramCount++;
 
                 }
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     paramCount++;
 
                 }
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     selectQuery = ConcateSqlQueryUtil.concateSqlQuery(selectQuery, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
                     paramCount++;
