@@ -620,10 +620,10 @@ namespace IRPDataLayer.Standard.Dao
                     index++;
                 }
 
-                // The test that adds the VIN condition and the test that binds its value are
-                // written differently. Any change to one must keep both selecting the same inputs,
-                // or the parameter count and positions go out of step.
-                if (vinId != null && !vinId.Equals(""))
+                // The test that adds the VIN condition and the test that binds its value must
+                // keep selecting the same inputs, or the parameter count and positions go out of
+                // step.
+                if (StringUtil.isNotBlank(vinId))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause, "B.VIN_ID = @VIN_ID ");
                     index++;
