@@ -299,18 +299,18 @@ namespace IRPDataLayer.Standard.Dao
                 }
 
 
-                // A null or empty string skips the VIN condition. Any other value adds it.
-                if (vinId != null && !vinId.Equals(""))
+                // A null, empty or blank string skips the VIN condition. Any other value adds it.
+                if (StringUtil.isNotBlank(vinId))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause, " (B.VIN_ID) = ( @VIN_ID) ");
                     queryParamCount++;
                 }
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     queryParamCount++;
                 }
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     fromClause = ConcateSqlQueryUtil.concateSqlQuery(fromClause, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
 
@@ -489,17 +489,17 @@ namespace IRPDataLayer.Standard.Dao
                 }
 
 
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     sqlQuery = ConcateSqlQueryUtil.concateSqlQuery(sqlQuery, " (B.VIN_ID) = ( @VIN_ID) ");
                     queryParamCount++;
                 }
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     sqlQuery = ConcateSqlQueryUtil.concateSqlQuery(sqlQuery, " (C.UNIT_NBR) = ( @UNIT_NBR) ");
                     queryParamCount++;
                 }
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     sqlQuery = ConcateSqlQueryUtil.concateSqlQuery(sqlQuery, " (C.PLATE_NBR) = ( @PLATE_NBR) ");
 
