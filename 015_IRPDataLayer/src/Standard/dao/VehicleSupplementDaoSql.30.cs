@@ -110,17 +110,17 @@ namespace IRPDataLayer.Standard.Dao
                 searchParamCount++;
             }
             // Only null and "" count as missing here. The value is trimmed only at bind time.
-            if (vinId != null && !vinId.Equals(""))
+            if (StringUtil.isNotBlank(vinId))
             {
                 SQL_fetchvehiclesupplementforreprintMV1MV2 = ConcateSqlQueryUtil.concateSqlQuery(SQL_fetchvehiclesupplementforreprintMV1MV2, "B.VIN_ID = @VIN_ID ");
                 searchParamCount++;
             }
-            if (unitno != null && !unitno.Equals(""))
+            if (StringUtil.isNotBlank(unitno))
             {
                 SQL_fetchvehiclesupplementforreprintMV1MV2 = ConcateSqlQueryUtil.concateSqlQuery(SQL_fetchvehiclesupplementforreprintMV1MV2, "C.UNIT_NBR = @UNIT_NBR ");
                 searchParamCount++;
             }
-            if (plateno != null && !plateno.Equals(""))
+            if (StringUtil.isNotBlank(plateno))
             {
                 SQL_fetchvehiclesupplementforreprintMV1MV2 = ConcateSqlQueryUtil.concateSqlQuery(SQL_fetchvehiclesupplementforreprintMV1MV2, "C.PLATE_NBR = @PLATE_NBR ");
                 searchParamCount++;
