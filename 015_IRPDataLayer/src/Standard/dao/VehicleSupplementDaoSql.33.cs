@@ -134,19 +134,19 @@ namespace IRPDataLayer.Standard.Dao
                     sql_to_get_vehicle = ConcateSqlQueryUtil.concateSqlQuery(sql_to_get_vehicle, @" A.SUP_NBR = @SUP_NBR ");
                     count++;
                 }
-                if (vinId != null && !vinId.Equals(""))
+                if (StringUtil.isNotBlank(vinId))
                 {
                     sql_to_get_vehicle = ConcateSqlQueryUtil.concateSqlQuery(sql_to_get_vehicle, @" B.VIN_ID = @VIN_ID ");
                     count++;
 
                 }
-                if (unitno != null && !unitno.Equals(""))
+                if (StringUtil.isNotBlank(unitno))
                 {
                     sql_to_get_vehicle = ConcateSqlQueryUtil.concateSqlQuery(sql_to_get_vehicle, @" C.UNIT_NBR = @UNIT_NBR ");
                     count++;
 
                 }
-                if (plateno != null && !plateno.Equals(""))
+                if (StringUtil.isNotBlank(plateno))
                 {
                     sql_to_get_vehicle = ConcateSqlQueryUtil.concateSqlQuery(sql_to_get_vehicle, @" C.PLATE_NBR = @PLATE_NBR ");
                     count++;
