@@ -490,10 +490,10 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "LEGACY_RGSTRNT_IND", mcsIrCorRegDto.GratisRgstrntInd);
                 _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "CVIEW_CHECK_DT", mcsIrCorRegDto.CviewCheckDt);
                 // CVIEW_ERROR is cut only when it is longer than 1000 characters, and then to its
-                // first 999. A 1500-character message is stored as 999 characters, a
+                // first 1000. A 1500-character message is stored as 1000 characters, a
                 // 1000-character one is stored whole at 1000, and a null stays null so the column
                 // receives no text.
-                _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "CVIEW_ERROR", mcsIrCorRegDto.CviewError == null ? null : mcsIrCorRegDto.CviewError.Length > 1000 ? mcsIrCorRegDto.CviewError.Substring(0, 999) : mcsIrCorRegDto.CviewError);
+                _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "CVIEW_ERROR", mcsIrCorRegDto.CviewError == null ? null : mcsIrCorRegDto.CviewError.Length > 1000 ? mcsIrCorRegDto.CviewError.Substring(0, 1000) : mcsIrCorRegDto.CviewError);
                 _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "SPL_PMT_F", mcsIrCorRegDto.SpecialPMTF);
                 _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "OWNER_PHONE", mcsIrCorRegDto.OwnerPhoneNbr);
                 _daoImpl.PopulateIDbDataParameter(paramValue[paramNo++], "PORT_LOCATION", mcsIrCorRegDto.PortLocation);
