@@ -182,8 +182,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         }
 
         /// <summary>
-        /// Returns only the USDOTs that failed, each mapped to true. Add throws when two pairs
-        /// share a USDOT with different TINs and both fail.
+        /// Returns only the USDOTs that failed, each mapped to true. Two pairs that share a USDOT
+        /// with different TINs and both fail yield a single entry for that USDOT.
         /// </summary>
         public Dictionary<int, bool> getUnsafeUsdotList(Dictionary<KeyValuePair<int, int>, int> distinctUSDOTwithCount, string appType, String officeId, SessionContext context)
         {
@@ -194,7 +194,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 AppErrors appErrors = _iCViewQueryService.validateCustomerInCViewOrPrism(usdotCount.Key.Key, usdotCount.Key.Value, "V", appType, officeId, context);
                 if (Constants.AppUtil.extractErrors(appErrors) != null || Constants.AppUtil.extractOverridableErrors(appErrors) != null)
                 {
-                    unsafeUSDOTList.Add(usdotCount.Key.Key, true);
+                    unsafeUSDOTList[usdotCount.Key.Key] = true;
                 }
             }
             return unsafeUSDOTList;
