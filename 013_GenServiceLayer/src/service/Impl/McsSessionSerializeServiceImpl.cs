@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 using GenDataLayer.Dao;
 using GenUtil.Dto;
 using GenUtil.Util;
@@ -96,7 +97,12 @@ namespace GenServiceLayer.service.Impl
 
             try
             {
-                userToken =  context.UserId + DateTime.Now.ToString("MMddyyHHmmssff");
+                byte[] tokenBytes = new byte[7];
+                using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+                {
+                    rng.GetBytes(tokenBytes);
+                }
+                userToken =  context.UserId + BitConverter.ToString(tokenBytes).Replace("-", string.Empty);
 
                 McsSessionSerializeDto mcsSessionSerializeDto = new McsSessionSerializeDto();
                 mcsSessionSerializeDto.Session = SerializationUtil.JsonSerializeObject<SessionContext>(context);
