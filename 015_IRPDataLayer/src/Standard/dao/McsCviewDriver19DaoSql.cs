@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Threading;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
@@ -167,6 +168,8 @@ namespace IRPDataLayer.Standard.Dao
 
         private static string GET_MAX_ID = @"SELECT MAX(UID1) AS MAX_ID FROM " + SCHEMA_TRANS + @".MCS_CVIEW_DRIVER_19";
 
+        private static readonly object uidAssignLock = new object();
+
         /// <summary>
         /// Inserts one row. A Uid1 of 0 means "assign the next number" (MAX(UID1)+1).
         /// </summary>
@@ -175,10 +178,14 @@ namespace IRPDataLayer.Standard.Dao
             logger.debug("Entering McsCviewDriver19DaoSql.insertMcsCviewDriver19Dto()");
             IDbConnection dbConn = null;
             IDbCommand dbCmd = null;
+            bool uidLockTaken = false;
             try
             {
                 if (mcsCviewDriver19Dto.Uid1 == 0)
+                {
+                    Monitor.Enter(uidAssignLock, ref uidLockTaken);
                     mcsCviewDriver19Dto.Uid1 = getMaxId();
+                }
                 dbConn = _daoImpl.getDatabaseConnection();
                 dbCmd = _daoImpl.CreateIDbCommand(dbConn, SQL_INSERT_MCS_CVIEW_DRIVER_19);
 
@@ -235,6 +242,10 @@ namespace IRPDataLayer.Standard.Dao
                 if (dbConn != null)
                 {
                     dbConn.Close();
+                }
+                if (uidLockTaken)
+                {
+                    Monitor.Exit(uidAssignLock);
                 }
             }
             logger.debug("Exiting McsCviewDriver19DaoSql.insertMcsCviewDriver19Dto()");
