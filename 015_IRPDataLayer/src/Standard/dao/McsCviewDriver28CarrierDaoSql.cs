@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Threading;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
@@ -26,12 +27,15 @@ namespace IRPDataLayer.Standard.Dao
             logger = new AppLogger(typeof(McsCviewDriver28CarrierDaoSql));
             _isInitialized = true;
         }
+        private static readonly object uidAssignLock = new object();
+
         public void insertMcsCviewDriver28CarrierDto(McsCviewDriver28CarrierDto mcsCviewDriver28CarrierDto)
         {
             logger.debug("Entering McsCviewDriver28CarrierDaoSql.insertMcsCviewDriver28CarrierDto()");
             
             IDbConnection connection = null;
             IDbCommand command = null;
+            bool uidLockTaken = false;
             try
             {
                 // Zero means "no ID assigned yet". Any other value is inserted unchanged, so a
@@ -39,7 +43,10 @@ namespace IRPDataLayer.Standard.Dao
                 // maximum UID1 plus one: with a highest existing UID1 of 41, the new record gets
                 // 42.
                 if (mcsCviewDriver28CarrierDto.Uid1 == 0)
+                {
+                    Monitor.Enter(uidAssignLock, ref uidLockTaken);
                     mcsCviewDriver28CarrierDto.Uid1 = getMaxId();
+                }
 
                 connection = _daoImpl.getDatabaseConnection();
 
@@ -109,6 +116,8 @@ namespace IRPDataLayer.Standard.Dao
                     command.Dispose();
                 if(connection != null)
                     connection.Close();
+                if(uidLockTaken)
+                    Monitor.Exit(uidAssignLock);
             }
 
             logger.debug("Exiting McsCviewDriver28CarrierDaoSql.insertMcsCviewDriver28CarrierDto()");
