@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using IRPDataLayer.Standard.Dao;
 using System.Data.Common;
+using System.Threading;
 using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
@@ -30,6 +31,8 @@ namespace IRPDataLayer.Standard.Dao
 			_isInitialized = true;
 		}
 	
+		private static readonly object uidAssignLock = new object();
+
 		/// <summary> 
 		/// This function is used to insert an object of McsCviewDriver28Dto into T0028_DRIVER table.
 		/// </summary>
@@ -40,12 +43,17 @@ namespace IRPDataLayer.Standard.Dao
 			logger.debug("Entering McsCviewDriver28DaoSql.insertMcsCviewDriver28Dto()");
 			IDbConnection con = null;
 			IDbCommand cmd = null;
+			bool uidLockTaken = false;
 			try
 			{
 				// A Uid1 of zero means "assign one". Any other value is inserted as given, so
 				// callers that reuse a Uid1 produce two rows with that key unless the table
 				// rejects it.
-				if(mcsCviewDriver28Dto.Uid1 == 0) mcsCviewDriver28Dto.Uid1 = getMaxId();
+				if(mcsCviewDriver28Dto.Uid1 == 0)
+				{
+					Monitor.Enter(uidAssignLock, ref uidLockTaken);
+					mcsCviewDriver28Dto.Uid1 = getMaxId();
+				}
 				
 				con = _daoImpl.getDatabaseConnection();
 				cmd = _daoImpl.CreateIDbCommand(con, SQL_INSERT_MCS_CVIEW_DRIVER_28);
@@ -113,6 +121,7 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				if (cmd != null) cmd.Dispose();
 				if (con != null) con.Close();
+				if (uidLockTaken) Monitor.Exit(uidAssignLock);
 			}
 			logger.debug("Exiting McsCviewDriver28DaoSql.insertMcsCviewDriver28Dto()");
 		}
