@@ -38,16 +38,16 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
              "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_WGT_GROUP " +
              "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN  " +
                 "AND FL_NBR = @FL_NBR_IN  " +
-                "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN  " +
-                "AND FL_EXP_MM <= @FL_EXP_MM_IN  " +
+                "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN  " +
+                "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN AND FL_EXP_MM <= @FL_EXP_MM_IN))  " +
                 "AND COR_UID = @COR_UID_IN  " +
                 "AND FL_EXP_CCYY =  " +
                    "( SELECT MAX(FL_EXP_CCYY)  " +
-                            "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_WGT_GROUP " +
+                            "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_WGT_GROUP YR " +
                             "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN2  " +
                                 "AND FL_NBR = @FL_NBR_IN2  " +
-                                "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN2  " +
-                                "AND FL_EXP_MM <= @FL_EXP_MM_IN2  " +
+                                "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN2  " +
+                                "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN2 AND FL_EXP_MM <= @FL_EXP_MM_IN2))  " +
                                 "AND COR_UID = @COR_UID_IN2 " +
                                 "AND FL_EXP_MM =  " +
 
@@ -55,8 +55,9 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                                               "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_WGT_GROUP " +
                                               "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN3  " +
                                                  "AND FL_NBR = @FL_NBR_IN3  " +
-                                                 "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN3  " +
-                                                 "AND FL_EXP_MM <= @FL_EXP_MM_IN3 " +
+                                                 "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN3  " +
+                                                 "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN3 AND FL_EXP_MM <= @FL_EXP_MM_IN3)) " +
+                                                 "AND FL_EXP_CCYY = YR.FL_EXP_CCYY " +
                                                  "AND COR_UID = @COR_UID_IN3 )  " +
                                 "AND SUP_NBR =  " +
 
@@ -64,8 +65,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                                            "FROM " + SCHEMA_TRANS + ".MCS_IR_COR_WGT_GROUP " +
                                            "WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN4  " +
                                                "AND FL_NBR = @FL_NBR_IN4  " +
-                                               "AND FL_EXP_CCYY <= @FL_EXP_CCYY_IN4  " +
-                                               "AND FL_EXP_MM <= @FL_EXP_MM_IN4 "  +
+                                               "AND (FL_EXP_CCYY < @FL_EXP_CCYY_IN4  " +
+                                               "OR (FL_EXP_CCYY = @FL_EXP_CCYY_IN4 AND FL_EXP_MM <= @FL_EXP_MM_IN4)) "  +
                                                "AND COR_UID = @COR_UID_IN4) " +
                           ")";
 
