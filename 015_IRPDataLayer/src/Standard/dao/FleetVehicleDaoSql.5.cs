@@ -132,7 +132,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 string sql = string.Empty;
                 sql = " WITH ALLVEHDATA AS " +
-                    " (SELECT  rank() over(order by " + SortExpression + " " + direction + ") as row1, " +
+                    " (SELECT  row_number() over(order by " + SortExpression + " " + direction + ") as row1, " +
                      "A.VEH_ID,B.SEQ_NBR,B.VIN_ID,C.UNIT_NBR,C.PLATE_NBR,C.REG_ID, D.PERSONALIZED_F ,C.STKR_TYPE" +
                                              " FROM " + BasicDao.SCHEMA_TRANS + " .MCS_IR_FL_VEH A, " +
                                                BasicDao.SCHEMA_TRANS + " .MCS_IR_VEH B, " + BasicDao.SCHEMA_TRANS + " .MCS_IR_REG C, " + BasicDao.SCHEMA_TRANS + " .MCS_IR_VEH_SUP D" +
@@ -168,10 +168,9 @@ namespace IRPDataLayer.Standard.Dao
                 // and supplement. Each search field that is not blank adds one more.
                 int totalParams = 5;
 
-                // The WHERE here has no condition of its own. At least one of unit, VIN or plate
-                // must be non-blank, or the SQL ends in "WHERE" and fails. A null search field
-                // throws on Trim().
-                string finalSql = sql + partialSql;
+                // The WHERE here has no condition of its own, so it is left off when unit, VIN and
+                // plate are all blank. A null search field throws on Trim().
+                string finalSql = sql + ((unitNo.Trim() + vinId.Trim() + plateNo.Trim()) == "" ? "SELECT row1 FROM ALLVEHDATA" : partialSql);
 
                 // Unit is tested first and so never needs "AND". Each later field adds "AND" only
                 // after an earlier field was used.

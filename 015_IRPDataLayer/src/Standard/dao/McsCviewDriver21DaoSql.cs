@@ -4,6 +4,7 @@ using Utility.Standard.DataLayer.Abstract;
 using Utility.Standard.Dto;
 using System.Data;
 using System.Data.Common;
+using System.Threading;
 using static Utility.Standard.Util.Constants;
 using Model = Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
@@ -141,19 +142,25 @@ namespace IRPDataLayer.Standard.Dao
 
         private static string DELETE_FROM_MCS_CVIEW_DRIVER_21 = @"TRUNCATE TABLE " + SCHEMA_TRANS + @".MCS_CVIEW_DRIVER_21";
 
+        private static readonly object uidAssignLock = new object();
+
         public void insertMcsCviewDriver21Dto(Model.McsCviewDriver21Dto mcsCviewDriver21Dto)
         {
             logger.debug("Entering McsCviewDriver21DaoSql.insertMcsCviewDriver21Dto()");
 
             IDbConnection dbConnection = null;
             IDbCommand cmd = null;
+            bool uidLockTaken = false;
             try
             { 
                 // A Uid1 of 0 marks a new row, and it gets MAX(UID1)+1 read in a separate
-                // connection just before the insert. Two concurrent inserts can read the same
-                // maximum. A non-zero Uid1 is inserted unchanged.
+                // connection just before the insert; the lock is held until the insert is done.
+                // A non-zero Uid1 is inserted unchanged.
                 if(mcsCviewDriver21Dto.Uid1 == 0)
+                {
+                    Monitor.Enter(uidAssignLock, ref uidLockTaken);
                     mcsCviewDriver21Dto.Uid1 = getMaxId();
+                }
                  
                 dbConnection = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(dbConnection, SQL_INSERT_MCS_CVIEW_DRIVER_21);
@@ -210,6 +217,8 @@ namespace IRPDataLayer.Standard.Dao
                    cmd.Dispose();
                 if (dbConnection != null)
                     dbConnection.Close();
+                if (uidLockTaken)
+                    Monitor.Exit(uidAssignLock);
             }
 
             logger.debug("Exiting McsCviewDriver21DaoSql.insertMcsCviewDriver21Dto()");
@@ -596,9 +605,8 @@ namespace IRPDataLayer.Standard.Dao
             {
                 dbConnection = _daoImpl.getDatabaseConnection();
                 // The parameter count must match what is filled in below: 4 only when both dates
-                // are set, otherwise 2 for the row limits. Line 579 adds the @FROM_DATE/@TO_DATE
-                // filter when either date is set, so one date alone gives a query that names
-                // @FROM_DATE with no parameter behind it, and execution fails.
+                // are set, otherwise 2 for the row limits. The @FROM_DATE/@TO_DATE filter below
+                // is added under the same condition, so every named parameter is bound.
                 int iTotalParam = (fromDate != DateTime.MinValue && toDate != DateTime.MinValue) ? 4 : 2;
                 string sWhere = string.Empty;
                 string strTemp = string.Empty;
@@ -623,7 +631,7 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 int ipara1 = 0;
                 IDbDataParameter[] aidbdtparam3;
-                if (!(fromDate == DateTime.MinValue && toDate == DateTime.MinValue))
+                if (fromDate != DateTime.MinValue && toDate != DateTime.MinValue)
                 {
                     // The date window is half-open: rows count from fromDate up to but not
                     // including toDate. For example, 1 Jan to 2 Jan covers exactly one day. The OR
