@@ -254,6 +254,8 @@ namespace IRPDataLayer.Standard.Dao
 					conn.Close();
 				if(resultSet != null)
 					resultSet.Close();	
+				if (cmd != null)
+					cmd.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchFirstVehSuppDto()");
 			return aVehicleSupplementDto;
@@ -299,6 +301,8 @@ namespace IRPDataLayer.Standard.Dao
 					conn.Close();
 				if(resultSet != null)
 					resultSet.Close();	
+				if (cmd != null)
+					cmd.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchFirstVehSuppDto()");
 			return aVehicleSupplementDto;
@@ -568,6 +572,8 @@ namespace IRPDataLayer.Standard.Dao
 					conn.Close();
 				if(resultSet != null)
 					resultSet.Close();	
+				if (cmd != null)
+					cmd.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchFirstVehSuppDto()");
 			return aVehicleSupplementDto;
@@ -612,6 +618,8 @@ namespace IRPDataLayer.Standard.Dao
 					conn.Close();
 				if(resultSet != null)
 					resultSet.Close();	
+				if (cmd != null)
+					cmd.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchFirstVehSuppDto()");
 			return aVehicleSupplementDto;
