@@ -300,7 +300,7 @@ namespace IRPDataLayer.Standard.Dao
 
         /// <summary>
         /// Returns the 1-based page on which a filtered vehicle appears, using the same sort and
-        /// pageSize as the list. This query excludes both AXF and RWC service types.
+        /// pageSize as the list. This query excludes AXF service types, as the list does.
         /// </summary>
         public int getPageNoFleetVehicleSelectionDtos(string SortExpression, SortDirection SortDirection, int accountNbr, short fleetNo, short fleetExpYear, short fleetExpMonth,
          short suppNo, int pageNbr, int pageSize, string unitNO, string vin, string plateNo, ref int totalCount)
@@ -339,7 +339,7 @@ namespace IRPDataLayer.Standard.Dao
                     ".MCS_IR_VEH_SUP VS ," + SCHEMA_TRANS + ". MCS_IR_REG R," + SCHEMA_TRANS + ".MCS_IR_VEH V" +
                     "\r\n                     WHERE VS.ACCOUNT_NBR = @ACCOUNT_NBR_IN  AND VS.FL_NBR = @FL_NBR_IN " +
                     "\r\n                     AND VS.FL_EXP_CCYY= @FL_EXP_CCYY_IN  AND VS.FL_EXP_MM= @FL_EXP_MM_IN  AND VS.SUP_NBR= @SUP_NBR_IN AND VS.REG_ID=R.REG_ID  AND " +
-                    "\r\n                     VS.VEH_ID=V.VEH_ID AND VS.SEQ_NBR=V.SEQ_NBR AND VS.SRVC_TYPE_IND NOT IN ('AXF','RWC'))";
+                    "\r\n                     VS.VEH_ID=V.VEH_ID AND VS.SEQ_NBR=V.SEQ_NBR AND VS.SRVC_TYPE_IND NOT IN ('AXF'))";
                 string pageSQL = "SELECT ROW1 FROM TempEntries  ";
                 string filterSql = string.Empty;
 
