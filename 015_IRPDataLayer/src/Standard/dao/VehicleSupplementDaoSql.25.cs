@@ -71,7 +71,8 @@ namespace IRPDataLayer.Standard.Dao
 
             try
             {
-                string strsql = " select * from \r\n                     (Select ROW_NUMBER() OVER(ORDER BY UNIT_NBR ASC) as ROWValue,result.* from \r\n                     ( select R.UNIT_NBR,R.PLATE_NBR,R.TITLE_NBR,VS.SRVC_TYPE_IND,VS.TMP_AUTH_F,VS.TEMP_AUTH_FEE_OVERRIDE_F,V.* \r\n                     FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP VS ," + SCHEMA_TRANS + ".MCS_IR_REG R," + SCHEMA_TRANS + ".MCS_IR_VEH V\r\n                     WHERE VS.ACCOUNT_NBR = @ACCOUNT_NBR_IN " +
+                string orderCol = String.IsNullOrEmpty(SortExpression) ? "UNIT_NBR" : sanitizeSortExpression(SortExpression.Substring(SortExpression.IndexOf('.') + 1));
+                string strsql = " select * from \r\n                     (Select ROW_NUMBER() OVER(ORDER BY result." + orderCol + " " + sortDirection + ") as ROWValue,result.* from \r\n                     ( select R.UNIT_NBR,R.PLATE_NBR,R.TITLE_NBR,VS.SRVC_TYPE_IND,VS.TMP_AUTH_F,VS.TEMP_AUTH_FEE_OVERRIDE_F,V.* \r\n                     FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP VS ," + SCHEMA_TRANS + ".MCS_IR_REG R," + SCHEMA_TRANS + ".MCS_IR_VEH V\r\n                     WHERE VS.ACCOUNT_NBR = @ACCOUNT_NBR_IN " +
           " AND VS.FL_NBR = @FL_NBR_IN \r\n                     AND VS.FL_EXP_CCYY= @FL_EXP_CCYY_IN " +
           " AND VS.FL_EXP_MM= @FL_EXP_MM_IN " +
           " AND VS.SUP_NBR= @SUP_NBR_IN AND VS.REG_ID=R.REG_ID " +
@@ -103,6 +104,8 @@ namespace IRPDataLayer.Standard.Dao
                     first = false;
                 }
 
+                if (first)
+                    condStr = " result ";
                 strsql = strsql + condStr;
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, strsql);
