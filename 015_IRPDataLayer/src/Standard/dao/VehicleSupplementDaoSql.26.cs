@@ -205,14 +205,14 @@ namespace IRPDataLayer.Standard.Dao
                {
                    // The clause built by addQueryArray from the service-type list is added
                    // straight after "and". It binds no parameter, so indexArray stays unchanged.
-                   sql = sql + "and" + _daoImpl.addQueryArray("VS.SRVC_TYPE_IND", notInSrvcTypeInd.ToArray(), false);
+                   sql = sql + " and" + _daoImpl.addQueryArray("VS.SRVC_TYPE_IND", notInSrvcTypeInd.ToArray(), false);
                }
 
                if (bodyType != null && bodyType.Length > 0)
                {
                    // Body-style values are added as a clause built from the array. Like the
                    // service-type filter, it binds no parameter.
-                   sql = sql + "and" + _daoImpl.addQueryArray("V.BODY_STYLE_IND", bodyType, true);
+                   sql = sql + " and" + _daoImpl.addQueryArray("V.BODY_STYLE_IND", bodyType, true);
                }
 
                con = _daoImpl.getDatabaseConnection();
