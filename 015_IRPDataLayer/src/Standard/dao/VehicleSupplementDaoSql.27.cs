@@ -218,11 +218,10 @@ namespace IRPDataLayer.Standard.Dao
 						"AND FV.VEH_STATUS_IND = 'A'";
 				}
 
-				// Minus one means no supplement filter. Any other value appends a SUP_NBR
-				// condition and one more parameter, so the array grows from 5 slots to 6. The
-				// appended condition names the VS alias, which only the zero-supplement query
-				// defines.
-				if(suppNbr != -1)
+				// Only the zero-supplement query appends a SUP_NBR condition and one more
+				// parameter, so the array grows from 5 slots to 6. MCS_IR_FL_VEH, which the other
+				// query reads, has no supplement number.
+				if(suppNbr == 0)
 				{
 					stmt += " AND VS.SUP_NBR = @SUP_NBR_IN ";
 					parasSize += 1;
@@ -233,7 +232,7 @@ namespace IRPDataLayer.Standard.Dao
 				cmd = _daoImpl.CreateIDbCommand(conn, stmt);
 
 				// The array size has to match the number of Populate calls below. With a
-				// supplement number, 5 + 1 = 6 slots are filled. With minus one, only 5 are
+				// supplement number of 0, 5 + 1 = 6 slots are filled. Otherwise only 5 are
 				// filled.
 				IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(cmd, parasSize);
 				int parameterIndex = 0;
@@ -242,7 +241,7 @@ namespace IRPDataLayer.Standard.Dao
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterIndex++], "FL_EXP_CCYY_IN", fleetExpYear);//fleetExpYear
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterIndex++], "FL_EXP_MM_IN", fleetExpMonth);//fleetExpMonth
 				_daoImpl.PopulateIDbDataParameter(parameters[parameterIndex++], "BODY_STYLE_IND_IN", bodyStyle);//bodyStyle
-				if(suppNbr != -1)
+				if(suppNbr == 0)
 				{
 					// The parameter is added only when the SUP_NBR condition was appended above.
 					// The check matches that one, so the placeholders and the parameters stay
@@ -667,11 +666,13 @@ namespace IRPDataLayer.Standard.Dao
             }
             finally
             {
-                // The connection is closed before the reader. The command is not disposed here.
+                // The connection is closed before the reader. The command is disposed last.
                 if (conn != null)
                     conn.Close();
                 if (rs != null)
                     rs.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             logger.debug("Exiting VehicleSupplementDaoSql.fetchVehicleForCensusFailByUsdot()");
             return vehSupplementDtoList;
