@@ -127,13 +127,13 @@ namespace IRPDataLayer.Standard.Dao
                     {
                         paraQuery.Append(string.Format(tempPara.ToString(),
                             "MAX",
-                            suppTypesPrefixed + suppStatusesPrefixed + suppTypesPrefixed));
+                            suppTypesPrefixed + suppStatusesPrefixed + serviceTypesPrefixed));
                     }
                     else if (vehSuppDaoSearch.Supplements == VehSuppDaoSearch.SupplementsEnum.Min)
                     {
                         paraQuery.Append(string.Format(tempPara.ToString(),
                             "MIN",
-                            suppTypesPrefixed + suppStatusesPrefixed + suppTypesPrefixed));
+                            suppTypesPrefixed + suppStatusesPrefixed + serviceTypesPrefixed));
                     }
                 }
 
@@ -383,6 +383,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 if (conn != null) conn.Close();
                 if (sqlRead != null) sqlRead.Close();
+                if (cmd != null) cmd.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchVehicleForCarrierTypeStatusIntraState()");
