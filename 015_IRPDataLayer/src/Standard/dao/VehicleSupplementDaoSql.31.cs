@@ -121,7 +121,7 @@ namespace IRPDataLayer.Standard.Dao
 
         private static string SQL_FETCH_DEL_DT_FOR_AUDIT_REPORT = "SELECT DELETE_DT FROM " + SCHEMA_TRANS + ".mcs_ir_sup SUP WHERE SUP.ACCOUNT_NBR = @ACCOUNT_NBR AND " +
                                                                   " SUP.FL_NBR =  @FL_NBR " +
-                                                                  " AND SUP.FL_EXP_MM </* = */ @FL_EXP_MM AND SUP.FL_EXP_CCYY >= @FL_EXP_CCYY1 AND SUP.FL_EXP_CCYY <= @FL_EXP_CCYY2 " +
+                                                                  " AND SUP.FL_EXP_MM = @FL_EXP_MM AND SUP.FL_EXP_CCYY >= @FL_EXP_CCYY1 AND SUP.FL_EXP_CCYY <= @FL_EXP_CCYY2 " +
                                                                     " AND SUP.SUP_NBR IN " +
                                                                     "(SELECT MAX (SUP_NBR) FROM " + SCHEMA_TRANS + ".mcs_ir_veh_sup V WHERE V.ACCOUNT_NBR = SUP.ACCOUNT_NBR " +
                                                                     " AND V.FL_NBR = SUP.FL_NBR " +
@@ -223,6 +223,8 @@ namespace IRPDataLayer.Standard.Dao
                     dbConnection.Close();
                 if (rsSet != null)
                     rsSet.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             logger.debug("Exiting VehicleSupplementDaoSql.fetchVehSuppDtosbyVehIdForPrePass()");
             return vehSuppDtoList;
