@@ -274,11 +274,13 @@ namespace IRPDataLayer.Standard.Dao
 			}
 			finally
 			{
-				// The connection is closed before the reader, and command is never disposed here.
+				// The connection is closed before the reader, and the command is disposed last.
 				if (connection != null)
 					connection.Close();
 				if (reader != null)
 					reader.Close();
+				if (command != null)
+					command.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchVehSuppDtosForCheckAddVehRenewal()");
 			return vehSuppDtos;
@@ -331,6 +333,8 @@ namespace IRPDataLayer.Standard.Dao
 					connection.Close();
 				if (reader != null)
 					reader.Close();
+				if (command != null)
+					command.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchVehSuppDtosForCheckAddVehRenewalStarted()");
 			return vehSuppDtos;
@@ -384,6 +388,8 @@ namespace IRPDataLayer.Standard.Dao
 					connection.Close();
 				if (reader != null)
 					reader.Close();
+				if (command != null)
+					command.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchVehSuppDtosForcheckVehiclesUsedInOtherFleetForRenewal()");
 			return vehSuppDtos;
@@ -444,6 +450,7 @@ namespace IRPDataLayer.Standard.Dao
 			{
 				if(connection != null)connection.Close();
 				if(reader!=null )reader.Close();
+				if(command != null)command.Dispose();
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.fetchPrevVehicleSuppDetails()") ;
 			return retValue;
