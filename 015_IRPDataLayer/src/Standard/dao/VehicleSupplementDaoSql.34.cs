@@ -127,6 +127,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (con != null) con.Close();
                 if (reader != null) reader.Close();
                 if (cmd != null) cmd.Dispose();
+                if (adapter != null && adapter.SelectCommand != null) adapter.SelectCommand.Dispose();
             }
 
 
@@ -487,6 +488,7 @@ namespace IRPDataLayer.Standard.Dao
 				// The paged command replaces cmd, so the rows are read from the paged query rather
 				// than from the command created above. Sorting here is always by VEH_ID with an
 				// empty direction string.
+				cmd.Dispose();
 				cmd = _daoImpl.givePaged(con,dataparams,SQL_FETCH_VEHICLE_DETAILS,pageNo,pageSize,"VEH_ID","",totalCount);
 				// Rows come back in VEH_ID order, limited to the page window given by pageNo and
 				// pageSize.
