@@ -26,14 +26,12 @@ namespace IRPDataLayer.Standard.Dao
             string sortDir = sortDirection == SortDirection.ASC ? "ASC" : "DESC";
             // Only a bare identifier may be spliced into ORDER BY, because it cannot be bound as a
             // parameter. Anything else, such as "X; DROP" or "A.COL", falls back to ACCOUNT_NBR. A
-            // null or empty value passes through unchanged.
-            if (!string.IsNullOrEmpty(sortExpression) && !Regex.IsMatch(sortExpression, "^[A-Za-z_][A-Za-z0-9_]*$"))
+            // null or empty value also falls back to ACCOUNT_NBR.
+            if (string.IsNullOrEmpty(sortExpression) || !Regex.IsMatch(sortExpression, "^[A-Za-z_][A-Za-z0-9_]*$"))
             {
                 sortExpression = "ACCOUNT_NBR";
             }
-            // The validated or blank sort column is always prefixed with the "A." alias. An empty
-            // or null sortExpression yields " A.", which would produce an incomplete ORDER BY
-            // clause.
+            // The validated sort column is always prefixed with the "A." alias.
             string orderByExp = " A." + sortExpression;
 			Dictionary<string, object> trackData = new Dictionary<string, object>();
 			trackData.Add("accountNo", accountNo);
