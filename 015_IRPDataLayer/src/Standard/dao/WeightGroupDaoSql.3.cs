@@ -349,6 +349,9 @@ namespace IRPDataLayer.Standard.Dao
                                         "       LAST_UPD_USERID,                         " +
                                         "       MAX_GROSS_WGT_LBS,                           " +
                                         "       OLD_MAX_GROSS_WGT_LBS,                       " +
+                                        "       MAX_GROSS_WGT_KGS,                           " +
+                                        "       OLD_MAX_GROSS_WGT_KGS,                       " +
+                                        "       OFFICE_ID,                                   " +
                                         "       SUP_NBR,                                 " +
                                         "       WGT_GROUP_NBR,                           " +
                                         "       WGT_GROUP_TYPE_IND ,WORKSTATION_ID                      " +
