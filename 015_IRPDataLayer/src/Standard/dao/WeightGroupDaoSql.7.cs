@@ -149,7 +149,7 @@ namespace  IRPDataLayer.Standard.Dao{
 		private static string SQL_FETCH_WEIGHT_GRP_AUDIT = $"SELECT *                        \r\n                FROM                                              \r\n                {SCHEMA_TRANS}.MCS_IR_WGT_GROUP                   \r\n                WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN \r\n                    AND FL_NBR = @FL_NBR_IN\r\n                    AND FL_EXP_CCYY <= @FL_EXP_CCYY\r\n                   ";
 
 		
-		private static string GET_WEIGHTGROUP_DTOS_FOR_CURRENT_SUPPLEMENT = " SELECT * FROM " + SCHEMA_TRANS + ".MCS_IR_WGT_GROUP WG\r\n            WHERE ACCOUNT_NBR= :ACCOUNT_NBR\r\n            AND FL_NBR= :FL_NBR\r\n            AND WGT_GROUP_NBR IN (SELECT WGT_GROUP_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_REG WHERE ACCOUNT_NBR= :ACCOUNT_NBR\r\n            AND FL_NBR= :FL_NBR\r\n            AND FL_EXP_CCYY= :FL_EXP_CCYY\r\n            AND FL_EXP_MM= :FL_EXP_MM\r\n            AND SUP_NBR= :SUP_NBR)";
+		private static string GET_WEIGHTGROUP_DTOS_FOR_CURRENT_SUPPLEMENT = " SELECT * FROM " + SCHEMA_TRANS + ".MCS_IR_WGT_GROUP WG\r\n            WHERE ACCOUNT_NBR= @ACCOUNT_NBR\r\n            AND FL_NBR= @FL_NBR\r\n            AND WGT_GROUP_NBR IN (SELECT WGT_GROUP_NBR FROM " + SCHEMA_TRANS + ".MCS_IR_REG WHERE ACCOUNT_NBR= @ACCOUNT_NBR\r\n            AND FL_NBR= @FL_NBR\r\n            AND FL_EXP_CCYY= @FL_EXP_CCYY\r\n            AND FL_EXP_MM= @FL_EXP_MM\r\n            AND SUP_NBR= @SUP_NBR)";
 		#endregion
 	}
 }
