@@ -30,7 +30,7 @@ namespace IRPDataLayer.Standard.Dao
                    and A.FL_NBR = @FL_NBR
                    and WGT_GROUP_NBR = @WGT_GROUP_NBR          
                    and JUR = @JUR                              
-                   and (SUP_NBR in (                            
+                   and ((FL_EXP_CCYY = @FL_EXP_CCYY and SUP_NBR in (                            
              Select max(SUP_NBR) from " + SCHEMA_TRANS + @".MCS_IR_WGT
                  where                                         
                        ACCOUNT_NBR = A.ACCOUNT_NBR             
@@ -38,7 +38,7 @@ namespace IRPDataLayer.Standard.Dao
                        and FL_EXP_CCYY = @FL_EXP_CCYY         
                        and FL_EXP_MM = @FL_EXP_MM             
                        and WGT_GROUP_NBR = A.WGT_GROUP_NBR     
-                       and JUR = A.JUR) OR FL_EXP_CCYY < @FL_EXP_CCYY) ORDER BY FL_EXP_CCYY DESC, SUP_NBR DESC";
+                       and JUR = A.JUR)) OR FL_EXP_CCYY < @FL_EXP_CCYY) ORDER BY FL_EXP_CCYY DESC, SUP_NBR DESC";
 
         /// <summary>
         /// For each jurisdiction in the account, fleet and weight group, this picks one supplement.
