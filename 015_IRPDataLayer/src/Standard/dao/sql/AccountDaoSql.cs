@@ -45,12 +45,12 @@ namespace IRPDataLayer.Standard.Dao.Sql
                                                   "    AND " +
                                                   "    B.UID1= " +
                                                   "      (" +
-                                                  "          SELECT MAX(UID) " +
+                                                  "          SELECT MAX(UID1) " +
                                                   "          FROM " + SCHEMA_TRANS + ".MCS_BUS_CLIENT " +
                                                   "          WHERE CAN = A.CAN" +
                                                   "      ) " +
                                                   "    AND " +
-                                                  "    A.UID = " +
+                                                  "    A.UID1 = " +
                                                   "     (" +
                                                   "          SELECT MAX(UID1) " +
                                                   "          FROM " + SCHEMA_TRANS + ".MCS_CLIENT " +
@@ -1486,11 +1486,11 @@ namespace IRPDataLayer.Standard.Dao.Sql
                     entClientDto.setGratisCustomerId(legacyCustId);
                     String bussName = _daoImpl.getStringValue(rs, "BUS_NAME");
                     entClientDto.getBussClient().BussName = bussName;
-                    String emailId = _daoImpl.getStringValue(rs, "EMAIL");
+                    String emailId = _daoImpl.getStringValue(rs, "EMAIL_ADDR");
                     entClientDto.getBussClient().emailId = emailId;
                     String regType = _daoImpl.getStringValue(rs, "REG_TYPE");
                     entClientDto.regType = AppUtil.getRegType(regType);
-                    String clientStatus = _daoImpl.getStringValue(rs, "ACCOUNT_STATUS");
+                    String clientStatus = _daoImpl.getStringValue(rs, "AC_STAT_IND");
                     entClientDto.clientStatus = clientStatus;
                     DateTime IR_Last_Date = _daoImpl.getDateTimeValue(rs, "AC_STAT_EFF_DT");
                     entClientDto.IR_Last_Date = IR_Last_Date;
