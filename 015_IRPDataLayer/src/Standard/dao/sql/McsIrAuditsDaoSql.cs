@@ -550,7 +550,7 @@ namespace IRPDataLayer.Standard.dao.sql
                     // The IN list is assembled from int values, so its text contains only numbers
                     // and commas. One statement carries every id, so a very long list makes a very
                     // long command.
-                    sql = "SELECT * FROM MCS_IR_AUDITS WHERE ID IN (" + StringUtil.getCommaSeparatedStringFromArray(auditIds.ToArray()) + ")";
+                    sql = "SELECT * FROM " + SCHEMA_TRANS + ".MCS_IR_AUDITS WHERE ID IN (" + StringUtil.getCommaSeparatedStringFromArray(auditIds.ToArray()) + ")";
                     con = _daoImpl.getDatabaseConnection();
                     cmd = _daoImpl.CreateIDbCommand(con, sql);
 
