@@ -122,7 +122,7 @@ namespace IRPDataLayer.dao.sql
         /// connection's default schema rather than the one the other statements name explicitly.
         /// </summary>
         private static string SQL_GET_MCS_IR_AUDITFEES_AND_AUDIT = @"SELECT *FROM MCS_IR_AUDITS A, MCS_IR_AUDITJURISDICTIONS B
-                                where A.ID=B.ID AND A.IRPACCOUNT=@IRPACCOUNT AND A.FLEETNUMBER=@FLEETNUMBER
+                                where A.ID=B.AUDITID AND A.IRPACCOUNT=@IRPACCOUNT AND A.FLEETNUMBER=@FLEETNUMBER
                                 AND A.FLEETEXPIRYMONTH=@FLEETEXPIRYMONTH AND A.FLEETEXPIRYYEAR=@FLEETEXPIRYYEAR 
                                 AND A.CASENUMBER=@CASENUMBER AND JURISDICTIONCODE=@JURISDICTIONCODE";
 
