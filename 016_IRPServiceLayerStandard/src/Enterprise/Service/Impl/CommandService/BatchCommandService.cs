@@ -226,7 +226,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 string plateTransferFeeOverride = inputParams[14];
                 // An empty field means no override. For example, "" gives 0 and "12.50" gives
                 // 12.50.
-                decimal penaltyOverride = Convert.ToDecimal(inputParams[15] == "" ? 0 : Convert.ToDecimal(inputParams[15]));
+                // Correction jobs (AUD, EOD, EOU) carry the temp-auth flag at position 15, so it is
+                // not read as an amount for them.
+                decimal penaltyOverride = (suppDto != null && StringUtil.equalsIgnoreCaseOr(suppDto.SuppTypeInd, new string[] { "AUD", "EOD", "EOU" })) || inputParams[15] == "" ? 0 : Convert.ToDecimal(inputParams[15]);
                 string batchFeeFlag = inputParams[16];
                 irpContext.OfficeId = inputParams[17];
                 string tempAuth = inputParams[18];
@@ -512,9 +514,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         else
                         {
                             OverrideSupfeeDto overrideSupfeeDto = new OverrideSupfeeDto();
-                            overrideSupfeeDto.ReplaceCabCardFeeOverride = adminFeeOverride;
-                            overrideSupfeeDto.AdminFeeOverride = emailList;
-                            overrideSupfeeDto.ReplacePlateFeeOverride = paymentGatewayFlag;
+                            overrideSupfeeDto.ReplaceCabCardFeeOverride = replaceCabCardFeeOverride;
+                            overrideSupfeeDto.AdminFeeOverride = adminFeeOverride;
+                            overrideSupfeeDto.ReplacePlateFeeOverride = replacePlatesFeeOverride;
                             // Regular supplements go through generateBilling and the invoice/TA
                             // report. AUD, EOD and EOU go through generateAuditBilling and their
                             // own invoice report.
@@ -678,8 +680,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             if (errorString.Length > 256)
                             {
                                 errorString = errorString.Substring(0, 256);
-                                batchResponse.Info.AppendLine(errorString);                                
                             }
+                            batchResponse.Info.AppendLine(errorString);
 
                         }
                     }
@@ -727,8 +729,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 if (errorString.Length > 256)
                 {
                     errorString = errorString.Substring(0, 256);
-                    batchResponse.Info.AppendLine(errorString);                    
                 }
+                batchResponse.Info.AppendLine(errorString);
                 irpErrors.addAppError(new AppError(eris.Message, true));
                 logger.fatal("Exception while fetching BatchQueryService.performBilling().", eris);
                 throw new Exception("Exception while BatchQueryService.performBilling() ." + eris.Message, eris);
