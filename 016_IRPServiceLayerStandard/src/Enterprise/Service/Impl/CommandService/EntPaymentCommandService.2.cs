@@ -322,8 +322,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 suppFeeList.Add(supFeedbaseFee);
 
                 // A fee line is added when its amount is positive, or when it is zero but marked
-                // as waived. Negative amounts are always dropped. The written waive flag is always
-                // N.
+                // as waived. Negative amounts are always dropped. The inspection line keeps its
+                // waive flag; the penalty lines are written with N.
                 if (inspnFee > 0.00m || (inspnFee == 0.00m && StringUtil.equalsIgnoreCase(inspWaveF, "Y")))
                 {
                     SuppFeeDto supFeedinspnFee = new SuppFeeDto();
@@ -341,7 +341,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         supFeedinspnFee.setAdmFeeType("AUDRINST");
                     }
                     supFeedinspnFee.setAdmFeeM(inspnFee);
-                    supFeedinspnFee.setWaiveFlag("N");
+                    supFeedinspnFee.setWaiveFlag(inspWaveF);
                     supFeedinspnFee.setlastUpdTs(DateTime.Now.Date);
                     supFeedinspnFee.setLastUpdUserid(suppDto.getLastUpdUserId());
                     supFeedinspnFee.OfficeId = suppDto.OfficeId;
@@ -398,9 +398,12 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 // Only the base fee is passed in. Every other amount is zero and there is no base
                 // vehicle list.
                 var mvSrvcTransFeeDtos = converToMvSrvcTransFeeDtoList(cdSrvcFeeTypesForSupplement, suppFeeList, baseFee, 0.00m, 0.00m, 0.00m, 0.00m, 0.00m, entinv, (List<BaseVehFeesDto>)null, suppDto, 0.00m, 0.00m, 0.00m, 0.00m, 0.00m, 0m, 0m, sessionContext, IsErrorCorr, IsAudit, 0.00m);
-                // The result is not checked, so errors from an installment payment are not added
-                // to AppErrors.
+                // Errors from an installment payment are added to AppErrors.
                 var auditpay = iscs.IrpInitpayment(suppDto, suppFeeList.ToArray(), sessionContext, ReceiptDate, false, null, TotalAmount, netOptF, mvSrvcTransFeeDtos);
+                if (auditpay != null && auditpay.getIrpErrors() != null)
+                {
+                    AppErrors.addAppErrors(auditpay.getIrpErrors());
+                }
             }
 
             logger.debug("Exiting EntPaymentCommandService.ConfirmInitPayment()");
