@@ -241,8 +241,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     }
                                     else
                                     {
-                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                         PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     }
                                 }
                                 else
@@ -262,8 +262,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             else if (StringUtil.equalsIgnoreCaseOr(srvcFeeDto.SrvcFeeType, "FF1"))
                             {
                                 // Non-PC vehicles only, the complement of the PC_REG_1 selection.
+                                // The adjustment is carried by PC_REG_1 when that line is configured.
                                 List<VehicleDto> tempVehicleDtos = _vehicleDao.fetchNoOfVehicles(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr).Where(x => x.BodyStyleInd != "PC").ToList();
-                                mvSrvcTransFeeDto.SrvcFeeAmt = baseVehFeesDtos.Where(x => tempVehicleDtos.Any(y => y.VehicleID == x.VehId)).Sum(a => a.BaseM - a.BaseCreditM) + baseVehAdjustmentFee - Consumedcountycredit;
+                                mvSrvcTransFeeDto.SrvcFeeAmt = baseVehFeesDtos.Where(x => tempVehicleDtos.Any(y => y.VehicleID == x.VehId)).Sum(a => a.BaseM - a.BaseCreditM) + (cdSrvcTransFeeDtoList.Any(f => StringUtil.equalsIgnoreCaseOr(f.SrvcFeeType, "PC_REG_1")) ? 0.0M : baseVehAdjustmentFee) - Consumedcountycredit;
                                 Consumedcountycredit = 0;
                                 if (mvSrvcTransFeeDto.SrvcFeeAmt > 0)
                                 {
@@ -274,8 +275,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     }
                                     else
                                     {
-                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                         PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     }
                                 }
                                 else
@@ -296,9 +297,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             {
 
                                 mvSrvcTransFeeDto.SrvcFeeAmt = baseVehFeesDtos.Sum(a => a.WeightFeeM - a.WeightCreditM) -
-                                              ConsumedGVWCredit - consumedCountyStateVehCredit;
-                                // Consumedcountycredit is not subtracted in this MO formula but is
-                                // still zeroed, so later lines in this loop do not deduct it.
+                                              ConsumedGVWCredit - consumedCountyStateVehCredit - Consumedcountycredit;
+                                // Consumedcountycredit is subtracted in this MO formula and then
+                                // zeroed, so later lines in this loop do not deduct it again.
                                 Consumedcountycredit = 0;
                                 if (mvSrvcTransFeeDto.SrvcFeeAmt > 0)
                                 {
@@ -309,8 +310,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     }
                                     else
                                     {
-                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                         PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     }
                                 }
                                 else
@@ -345,8 +346,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     }
                                     else
                                     {
-                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                         PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                        mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     }
                                 }
                                 else
@@ -377,8 +378,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                 }
                                 else
                                 {
-                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                 }
                             }
                             else
@@ -413,8 +414,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -454,8 +455,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                 }
                                 else
                                 {
-                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                 }
                             }
                             else
@@ -475,10 +476,11 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         else if (StringUtil.equalsIgnoreCaseOr(srvcFeeDto.SrvcFeeType, "FF2"))
                         {
                             List<VehicleDto> tempVehicleDtos = _vehicleDao.fetchNoOfVehicles(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr).Where(x => x.BodyStyleInd != "PC").ToList();
-                            // FF2 subtracts the permit credit directly and leaves PermitConsVehCrd
-                            // unchanged, so a later line can deduct it again.
+                            // FF2 subtracts the permit credit directly and then clears
+                            // PermitConsVehCrd, so no later line deducts it again.
                             mvSrvcTransFeeDto.SrvcFeeAmt = baseVehFeesDtos.Where(x => tempVehicleDtos.Any(y => y.VehicleID == x.VehId)).Sum(a => a.WeightFeeM - a.WeightCreditM) -
                                                         ConsumedGVWCredit - consumedCountyStateVehCredit - PermitConsVehCrd;
+                            PermitConsVehCrd = 0;
                         }
                         else if (StringUtil.equalsIgnoreCaseOr(srvcFeeDto.SrvcFeeType, "BF2") && StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
                         {
@@ -493,8 +495,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                 }
                                 else
                                 {
-                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                 }
                             }
                             else
@@ -524,8 +526,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                 }
                                 else
                                 {
-                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                 }
                             }
                             else
@@ -560,8 +562,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                 }
                                 else
                                 {
-                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                     PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                                    mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                                 }
                             }
                             else
@@ -639,8 +641,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -671,8 +673,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -702,8 +704,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -733,8 +735,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -769,8 +771,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -800,8 +802,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
@@ -831,8 +833,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         }
                         else
                         {
-                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                             PermitConsVehCrd = PermitConsVehCrd - mvSrvcTransFeeDto.SrvcFeeAmt;
+                            mvSrvcTransFeeDto.SrvcFeeAmt = 0;
                         }
                     }
                     else
