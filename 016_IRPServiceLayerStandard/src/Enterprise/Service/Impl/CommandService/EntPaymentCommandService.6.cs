@@ -91,7 +91,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     // for an "AUD" supplement. A Full_Fee_Fleet audit gets them
                                     // later, in the correction branch, where its passenger-vehicle
                                     // check can take them off again.
-                                    if (StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD") && !StringUtil.equalsIgnoreCaseOr(fltDto.FltType, Constants.CMVFleetTypes.Full_Fee_Fleet))
+                                    if (supplementDto != null && StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD") && !StringUtil.equalsIgnoreCaseOr(fltDto.FltType, Constants.CMVFleetTypes.Full_Fee_Fleet))
                                     {
                                         CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("FF1")).ToList());
                                         CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("FF2")).ToList());
@@ -99,7 +99,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     // Every supplement that is not "AUD" gets FF1/FF2 here, for
                                     // all three full-fee fleet types. The two conditions exclude
                                     // each other, so FF1/FF2 are added at most once in this block.
-                                    if (!(StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD")))
+                                    if (!(supplementDto != null && StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD")))
                                     {
                                         CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("FF1")).ToList());
                                         CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("FF2")).ToList());
@@ -221,11 +221,11 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             }
 
             // Any non-zero USD invoice adjustment, including a negative one, adds one manual
-            // adjustment code. IRP fleets get MADJ and every other fleet type gets MADJI. fltDto
-            // is read here without the null check used in the ID branch.
+            // adjustment code. IRP fleets get MADJ and every other fleet type, or a missing
+            // fleet record, gets MADJI.
             if (entinvoiceDto.InvoiceAdjAmtUsd != 0.00M)
             {
-                if (fltDto.CMVFleetType == Constants.CMV_FLEET_TYPES.IRP)
+                if (fltDto != null && fltDto.CMVFleetType == Constants.CMV_FLEET_TYPES.IRP)
                     CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("MADJ")).ToList());
                 else CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("MADJI")).ToList());
             }
@@ -245,7 +245,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     corrVehSuppDtos = _correctionVehicleSupplementDao.fetchCorrVehDetails(AccNo, FltNo, fleetExpYear, fleetExpMm, -1, corUid);
                 }
 
-                if (corrVehSuppDtos != null || corrVehSuppDtos.Length != 0)
+                if (corrVehSuppDtos != null)
                 {
                     if (supplementDto != null && StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD")
                         && StringUtil.equalsIgnoreCaseOr(fltDto.FltType, Constants.CMVFleetTypes.Full_Fee_Fleet))
@@ -282,7 +282,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 }
                 else
                 {
-                    vehSuppDtos = corrVehSuppDtos.Select(a => (VehicleSupplementDto)a).ToArray();
+                    vehSuppDtos = corrVehSuppDtos?.Select(a => (VehicleSupplementDto)a).ToArray();
                 }
             }
             else
@@ -319,8 +319,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 }
             }
             // County credit and CCRD are checked here and again further down from the credit
-            // records, so both checks can add CCRD and the list can hold it twice. The same holds
-            // for SCRD.
+            // records; the later check adds CCRD only when it is not already in the list. The
+            // same holds for SCRD.
             if (countyCreditConsumedAmt != 0.00M)
             {
                 CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("CCRD")).ToList());
@@ -366,7 +366,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             if (mcs_IRVehCountyCreditDtos.Count > 0)
             {
                 consumedCountyVehCred = mcs_IRVehCountyCreditDtos.Sum(m => m.ConCrdtM);
-                if (consumedCountyVehCred != 0.00M)
+                if (consumedCountyVehCred != 0.00M && !CdSrvcFeeTypeDtoListToInsert.Any(a => a.SrvcFeeType.Equals("CCRD")))
                 {
                     CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("CCRD")).ToList());
                 }
@@ -375,7 +375,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             if (mcs_IRVehCountyStCreditDtos.Count > 0)
             {
                 consumedCountyStateVehCred = mcs_IRVehCountyStCreditDtos.Sum(m => m.ConCrdtM);
-                if (consumedCountyStateVehCred != 0.00M)
+                if (consumedCountyStateVehCred != 0.00M && !CdSrvcFeeTypeDtoListToInsert.Any(a => a.SrvcFeeType.Equals("SCRD")))
                 {
                     CdSrvcFeeTypeDtoListToInsert.AddRange(cdSrvcFeeTypeDtos.Where(a => a.SrvcFeeType.Equals("SCRD")).ToList());
                 }
