@@ -557,14 +557,17 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                }
                catch (System.Exception e)
                {
-                   if (e.Message.Length > 190)
+                   if (batchProcess != null)
                    {
-                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                                                                         "Error :" + e.Message.Substring(0, 190));
-                   }
-                   else
-                   {
-                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Error :" + e.Message);
+                       if (e.Message.Length > 190)
+                       {
+                           _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                                                                             "Error :" + e.Message.Substring(0, 190));
+                       }
+                       else
+                       {
+                           _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Error :" + e.Message);
+                       }
                    }
 
                    batchResponse.SuccessFlag = false;
@@ -574,17 +577,20 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                }
                finally
                {
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                        "Record Count :" + batchResponse.TotalRecords.ToString());
+                   if (batchProcess != null)
+                   {
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                            "Record Count :" + batchResponse.TotalRecords.ToString());
 
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                        "Successful Records :" + batchResponse.SuccessRecords.ToString());
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                            "Successful Records :" + batchResponse.SuccessRecords.ToString());
 
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                        "Failure Record :" +
-                        (batchResponse.TotalRecords - batchResponse.SuccessRecords).ToString());
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                            "Failure Record :" +
+                            (batchResponse.TotalRecords - batchResponse.SuccessRecords).ToString());
 
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Exiting executeDestinyBatchProcess()");
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Exiting executeDestinyBatchProcess()");
+                   }
 
                    batchLogger.CommonProcess("Exiting executeDestinyBatchProcess().");
                    if (batchLogger != null)
@@ -593,7 +599,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                    }
                }
                // The run is closed on both outcomes because the catch does not rethrow.
-               batchProcessEndTask(context, batchResponse.SuccessFlag, "DST", batchProcess.BatchId);
+               if (batchProcess != null)
+                   batchProcessEndTask(context, batchResponse.SuccessFlag, "DST", batchProcess.BatchId);
                return batchResponse;
            }
        
@@ -634,14 +641,17 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                }
                catch (System.Exception e)
                {
-                   if (e.Message.Length > 190)
+                   if (batchProcess != null)
                    {
-                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                                                                         "Error :" + e.Message.Substring(0, 190));
-                   }
-                   else
-                   {
-                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Error :" + e.Message);
+                       if (e.Message.Length > 190)
+                       {
+                           _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                                                                             "Error :" + e.Message.Substring(0, 190));
+                       }
+                       else
+                       {
+                           _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Error :" + e.Message);
+                       }
                    }
 
                    batchResponse.SuccessFlag = false;
@@ -651,17 +661,20 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                }
                finally
                {
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                        "Record Count :" + batchResponse.TotalRecords.ToString());
+                   if (batchProcess != null)
+                   {
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                            "Record Count :" + batchResponse.TotalRecords.ToString());
 
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                        "Successful Records :" + batchResponse.SuccessRecords.ToString());
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                            "Successful Records :" + batchResponse.SuccessRecords.ToString());
 
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
-                        "Failure Record :" +
-                        (batchResponse.TotalRecords - batchResponse.SuccessRecords).ToString());
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess,
+                            "Failure Record :" +
+                            (batchResponse.TotalRecords - batchResponse.SuccessRecords).ToString());
 
-                   _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Exiting executeRemanufacturedplatesBatchProcess()");
+                       _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(batchProcess, "Exiting executeRemanufacturedplatesBatchProcess()");
+                   }
 
                    batchLogger.CommonProcess("Exiting executeRemanufacturedplatesBatchProcess().");
                    if (batchLogger != null)
@@ -670,7 +683,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                    }
                }
                // The run is closed on both outcomes because the catch does not rethrow.
-               batchProcessEndTask(context, batchResponse.SuccessFlag, "REP", batchProcess.BatchId);
+               if (batchProcess != null)
+                   batchProcessEndTask(context, batchResponse.SuccessFlag, "REP", batchProcess.BatchId);
                return batchResponse;
            }
 
