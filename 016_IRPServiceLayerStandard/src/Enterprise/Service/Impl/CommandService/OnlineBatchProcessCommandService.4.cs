@@ -117,14 +117,13 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 // second produces the same name, and File.Exists below then skips writing.
                 filename = "Installment_Plan_Payment_Notice_Details " + DateTime.Now.ToString("yyyy.MM.dd HH.mm.ss") + ".txt";
                 filename = filePath + filename;
-                DirectoryInfo directoryInfo = new DirectoryInfo(filename);
+                FileInfo directoryInfo = new FileInfo(filename);
                 if (!Directory.Exists(filePath))
                 {
                     Directory.CreateDirectory(filePath);
                 }
-                // This checks for a directory whose path is the full file name. When one exists,
-                // it is moved into Archive under a millisecond timestamp and the dated folder is
-                // created again.
+                // When the report file already exists, it is moved into Archive under a
+                // millisecond timestamp and the dated folder is created again.
                 if (directoryInfo.Exists)
                 {
                     DirectoryInfo Archivedir = new DirectoryInfo(filePath + @"\Archive");
@@ -133,8 +132,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         Archivedir.Create();
                     }
                     directoryInfo.MoveTo(Archivedir.FullName + "\\" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff"));
-                    directoryInfo = new DirectoryInfo(filePath);
-                    directoryInfo.Create();
+                    new DirectoryInfo(filePath).Create();
                 }
                 int recordCount = 0;
                 if (!File.Exists(filename))
@@ -237,7 +235,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
         /// </summary>
         public BatchResponse executeCheckMisMatchCarrier(SessionContext context, DateTime date)
         {
-            BatchResponse batchResponse = null;
+            BatchResponse batchResponse = new BatchResponse();
             BatchLogger logger = new BatchLogger("IRPCarrierStatusCheckReport");
             logger.CommonProcess("Entering in executeCheckMisMatchCarrier()");
             bool successFlag = false;
@@ -448,9 +446,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
                 AppErrors storedValues = _rmsAgentCommandService.insertDetailsintoRMS(runDate,ref totalrecords,ref successrecords);
 
-                // Errors are checked first and set the flag to false. The message branch below
-                // then sets it to true again in both cases, so the flag ends true whenever no
-                // exception is thrown.
+                // Errors are checked first and set the flag to false. When messages came back too,
+                // some steps went through, and the message branch sets the flag to true again.
                 if (AppUtil.extractErrors(storedValues) != null)
                 {
                     batchResponseValue.SuccessFlag = false;
@@ -464,47 +461,53 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 }
                 else
                 {
-                    batchResponseValue.SuccessFlag = true;
+                    batchResponseValue.SuccessFlag = AppUtil.extractErrors(storedValues) == null;
                 }
             }
             catch (Exception Ex)
             {
                 batchResponseValue.InsertException(Ex);
-                if (Ex.Message.Length > 190)
+                if (onlineBatchProcessDto != null)
                 {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Error :" + Ex.Message.Substring(0, 190));
+                    if (Ex.Message.Length > 190)
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Error :" + Ex.Message.Substring(0, 190));
 
-                }
-                else
-                {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Error :" + Ex.Message);
+                    }
+                    else
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Error :" + Ex.Message);
 
+                    }
                 }
                 logger.CommonProcess("Exception in OnlineBatchProcessSeviceImpl.insertDetailsintoRMS():" + Ex);
 
             }
             finally
             {
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Deposit :" + totalrecords[0].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Deposit :" + successrecords[0].ToString());
-                // Each failure count is total minus success for the same index, for example
-                // refunds 12 - 10 = 2.
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Deposit:" + (totalrecords[0] - successrecords[0]).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Cancel Payment :" + totalrecords[1].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Cancel Payment :" + successrecords[1].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Cancel Payment:" + (totalrecords[1] - successrecords[1]).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Refund :" + totalrecords[2].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Refund :" + successrecords[2].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Refund:" + (totalrecords[2] - successrecords[2]).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Audit :" + totalrecords[3].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Audit :" + successrecords[3].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Audit:" + (totalrecords[3] - successrecords[3]).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Payment :" + totalrecords[4].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Payment :" + successrecords[4].ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Payment:" + (totalrecords[4] - successrecords[4]).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Exiting insertDetailsintoRMS()");
-                //Deactivate batch process and SesionInfo
-                batchProcessEndTask(context, batchResponseValue.SuccessFlag, IRPBatchProcessCode.RMS_BATCH_PROCESS, onlineBatchProcessDto.BatchId);
+                if (onlineBatchProcessDto != null)
+                {
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Deposit :" + totalrecords[0].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Deposit :" + successrecords[0].ToString());
+                    // Each failure count is total minus success for the same index, for example
+                    // refunds 12 - 10 = 2.
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Deposit:" + (totalrecords[0] - successrecords[0]).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Cancel Payment :" + totalrecords[1].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Cancel Payment :" + successrecords[1].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Cancel Payment:" + (totalrecords[1] - successrecords[1]).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Refund :" + totalrecords[2].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Refund :" + successrecords[2].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Refund:" + (totalrecords[2] - successrecords[2]).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Audit :" + totalrecords[3].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Audit :" + successrecords[3].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Audit:" + (totalrecords[3] - successrecords[3]).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total No. of records for Payment :" + totalrecords[4].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Success Records for Payment :" + successrecords[4].ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure Records for Payment:" + (totalrecords[4] - successrecords[4]).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Exiting insertDetailsintoRMS()");
+                    //Deactivate batch process and SesionInfo
+                    batchProcessEndTask(context, batchResponseValue.SuccessFlag, IRPBatchProcessCode.RMS_BATCH_PROCESS, onlineBatchProcessDto.BatchId);
+                }
                 //Close Ping server for IIS pool
                 cancellationTokenSource.Cancel(); 
             }           
