@@ -55,9 +55,10 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 success = false;
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
                 _batchLogger.CommonProcess("Exception StackTrace: " + ex.StackTrace);
-                // Rethrowing skips the code after finally, so batchProcessEndTask is not called on
-                // failure and the batch row keeps the "P" status set at start. Only the error and
-                // exit detail lines are written.
+                // Rethrowing skips the code after finally, so batchProcessEndTask is called here on
+                // failure and closes the batch row as "E". The error and exit detail lines are
+                // also written.
+                batchProcessEndTask(false, Constants.IRPBatchProcessCode.SUSPENSION, processStart.BatchId, context);
                 throw new Exception("Exception in  OnlineBatchProcessSevice.generateSuspensionLetter() " + ex.Message, ex);
             }
             finally
@@ -124,6 +125,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 success = false;
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
                 _batchLogger.CommonProcess("Exception StackTrace: " + ex.StackTrace);
+                batchProcessEndTask(false, Constants.IRPBatchProcessCode.REFUND_REGISTER, processStart.BatchId, context);
                 throw new Exception("Exception in  OnlineBatchProcessSevice.executeIRPRefundRegisters() " + ex.Message, ex);
             }
             finally
@@ -132,8 +134,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 _batchLogger.CommonProcess("Exiting from executeIRPRefundRegisters().");
                 _batchLogger?.DisplayLog();
             }
-            // The end task comes after finally, so an exception rethrown above leaves the batch in
-            // "P".
+            // The end task comes after finally, so on an exception the catch above closes the
+            // batch as "E" before rethrowing.
             batchProcessEndTask(success, Constants.IRPBatchProcessCode.REFUND_REGISTER, processStart.BatchId, context);
             response.SuccessFlag = success;
             return response;
@@ -151,7 +153,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
         public bool generateIFTARefundRegister(String Operation, DateTime RunDate, String RefundType, BatchResponse batchResponse, SessionContext context)
         {
             // The variable starts as null because batchProcessStartTask runs inside the try block,
-            // and both the catch and the finally blocks dereference it.
+            // and both the catch and the finally blocks use it when it is set.
             OnlineBatchProcessDto processStart = null;
             BatchLogger _batchLogger = new BatchLogger("Refund");
             _batchLogger.CommonProcess("Entering in generateIFTARefundRegister().");
@@ -189,10 +191,13 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 _batchLogger.CommonProcess("Exception Message: " + ex.Message);
                 _batchLogger.CommonProcess("Exception StackTrace: " + ex.StackTrace);
                 batchResponse.InsertException(ex);
-                if (ex.Message.Length > 190)
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processStart, "Error :" + ex.Message.Substring(0, 190));
-                else
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processStart, "Error :" + ex.Message);
+                if (processStart != null)
+                {
+                    if (ex.Message.Length > 190)
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processStart, "Error :" + ex.Message.Substring(0, 190));
+                    else
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processStart, "Error :" + ex.Message);
+                }
 
                 throw new Exception("Exception in  OnlineBatchProcessSevice.generateIFTARefundRegister() " + ex.Message, ex);
             }
@@ -205,7 +210,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     _batchLogger.DisplayLog();
                 }
                 //Batch process to complete
-                batchProcessEndTask(Success, "109", processStart.BatchId, context);
+                if (processStart != null)
+                    batchProcessEndTask(Success, "109", processStart.BatchId, context);
             }
             return Success;
         }
