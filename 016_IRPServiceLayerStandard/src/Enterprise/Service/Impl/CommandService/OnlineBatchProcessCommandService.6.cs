@@ -370,10 +370,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         vinMilage = getLineFromtheTextFilePrePass(readFileList[f].ToString());
 
                         McsFileUploadDto mcsfileUploadDto = new McsFileUploadDto();
-                        // One upload-audit row is inserted per input file, with status "U", before
-                        // its lines are processed.
+                        // One upload-audit row is prepared per input file, with status "U", and
+                        // inserted after its lines are processed.
                         getMcsFileUploadDto(mcsfileUploadDto, readFileList[f].ToString(), context.UserId, context.WorkstationId);
-                        _iAuditCommandService.insertMcsFileUploadDto(mcsfileUploadDto, context);
 
                         for (int t = 0; t < vinMilage.Count; t++)
                         {
@@ -457,12 +456,14 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         {
                             mcsfileUploadDto.FileStatInd = "S";
                         }
+                        _iAuditCommandService.insertMcsFileUploadDto(mcsfileUploadDto, context);
 
                     }
 
                     sw.Close();
                 }
 
+                totalCount = foundVehicleCount + notFoundVehicleCount;
                 if (totalCount != 0 && notFoundVehicleCount == 0)
                 {
                     batchResponse.SuccessRecords = totalCount;
