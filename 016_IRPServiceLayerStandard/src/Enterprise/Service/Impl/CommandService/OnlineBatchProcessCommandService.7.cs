@@ -48,7 +48,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             int instId = (int)_list[1];
             // This value is prepended directly to the generated file name with no separator added,
             // so it must already end with a path separator.
-            string FilePath = (string)_list[3];
+            string FilePath = (string)_list[2];
             string Module = (string)_list[4];
             bool IsOnDemand = (bool)_list[5];
             string status = Module == "IRP" ? Constants.IRPBatchProcessCode.RENEWAL_NOTICE_BATCH_IRP : Constants.IRPBatchProcessCode.RENEWAL_NOTICE_BATCH_INTRASTATE;
@@ -617,6 +617,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlinebatchProcessDto, "Parameters - RunDate : " + RunDate.ToString());
                 _logger.CommonProcess(batchResponse.toString());
                 _logger.CommonProcess("End - Web Unpaid Tax Return process.");
+                _SuccessFlag = true;
 
 
             }
