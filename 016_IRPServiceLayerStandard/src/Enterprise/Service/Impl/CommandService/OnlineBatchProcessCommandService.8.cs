@@ -76,15 +76,18 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             {
                 // Error text is cut to its first 190 characters before it is stored as a batch
                 // detail row; shorter messages are stored whole.
-                if (ex.Message.Length > 190)
+                if (onlineBatchProcessDto != null)
                 {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
-                    "Error :" + ex.Message.Substring(0, 190));
-                }
-                else
-                {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
-                   "Error :" + ex.Message);
+                    if (ex.Message.Length > 190)
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
+                        "Error :" + ex.Message.Substring(0, 190));
+                    }
+                    else
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
+                       "Error :" + ex.Message);
+                    }
                 }
                 batchResponse.SuccessFlag = false;
                 batchLogger.CommonProcess("Exception in executeNotificationForPermenantTrialerBatch:");
@@ -96,14 +99,17 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 // Logging and detail rows in finally run whether or not the fleet call threw.
                 batchLogger.CommonProcess(batchResponse.toString());
                 batchLogger.CommonProcess("End - Notification to Permanent Trailers.");               
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
-                "Record Count :" + batchResponse.TotalRecords.ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
-                "Successful Records :" + batchResponse.SuccessRecords.ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
-                "Failure Record :" + (batchResponse.TotalRecords - batchResponse.SuccessRecords).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
-                   "Exiting executeNotificationForPermenantTrialerBatchProcess()");
+                if (onlineBatchProcessDto != null)
+                {
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
+                    "Record Count :" + batchResponse.TotalRecords.ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
+                    "Successful Records :" + batchResponse.SuccessRecords.ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
+                    "Failure Record :" + (batchResponse.TotalRecords - batchResponse.SuccessRecords).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto,
+                       "Exiting executeNotificationForPermenantTrialerBatchProcess()");
+                }
                 batchLogger.CommonProcess("Exiting executeNotificationForPermenantTrialerBatchProcess().");
                 if (batchLogger != null) batchLogger.DisplayLog();
            
@@ -111,8 +117,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             }
             // Runs after finally on both the success and the caught-exception path, because the
             // catch does not rethrow. The success flag passed here is the one set in try or catch.
-            batchProcessEndTask(context, batchResponse.SuccessFlag, "PTN",
-           onlineBatchProcessDto.BatchId);
+            if (onlineBatchProcessDto != null)
+                batchProcessEndTask(context, batchResponse.SuccessFlag, "PTN",
+               onlineBatchProcessDto.BatchId);
 
             return batchResponse;
         }
@@ -159,7 +166,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     sb.AppendLine();
                 }
                 //This logic will Archive Today's File
-                DirectoryInfo FScheck = new DirectoryInfo(completePath);
+                FileInfo FScheck = new FileInfo(completePath);
                 // The date folder must exist before the file is created, or File.Create would
                 // throw.
                 if (!Directory.Exists(directoryPath))
@@ -178,8 +185,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     FScheck.MoveTo(archiveDirectory.FullName + "\\" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff"));
                     // The date folder is recreated after the move so that the file can still be
                     // written there.
-                    FScheck = new DirectoryInfo(directoryPath);
-                    FScheck.Create();
+                    new DirectoryInfo(directoryPath).Create();
                 }
 
                 int recordCount = 0;
