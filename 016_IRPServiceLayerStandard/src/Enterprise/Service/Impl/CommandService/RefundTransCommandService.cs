@@ -168,7 +168,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             Directory.CreateDirectory(refundRegPath);
                         }
 
-                        if (RefundType == "Q")
+                        if (StringUtil.equalsIgnoreCase(RefundType, "Q"))
                         {
                             refundRegFileName = "TaxReturnRefundRegister_" + RunDate.ToString("MM.dd.yyyy") + Constants.CredentialFileSuffix.TEXT;
                             // The register name carries RunDate, so a rerun for the same date
@@ -631,7 +631,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             Directory.CreateDirectory(refundRegPath);
                         }
 
-                        if (RefundType == "E")
+                        if (StringUtil.equalsIgnoreCase(RefundType, "E"))
                         {
                             refundRegFileName = "EscrowRefundRegister" + RunDate.ToString("MM.dd.yyyy") + Constants.CredentialFileSuffix.TEXT;
                             swdet = new StreamWriter(refundRegPath + refundRegFileName, false);
@@ -843,8 +843,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
         /// <summary>
         /// Folders are dated by the current day, not by RunDate. Refunds for which no supplement is
-        /// found write no line, yet are still marked paid when operation is "U", because the update
-        /// below takes the whole fetched array.
+        /// found write no line and are left unpaid when operation is "U".
         /// </summary>
         public bool generateIRPRefundRegisters(string RefundType, string operation, DateTime RunDate, List<string> files, ref decimal IRPRefundAmt)
         {
@@ -869,7 +868,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 if (refundTransDtos.Length > 0)
                 {
                     string refundRegPath = configManager.getProperty("outPutFiles", "output.path");
-                    refundRegPath += "IRPRefundRegisters";
+                    refundRegPath += "IRPRefundRegisters\\";
                     if (!Directory.Exists(refundRegPath))
                     {
                         Directory.CreateDirectory(refundRegPath);
@@ -931,6 +930,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
                     string refundDetailRecord = "";
                     List<string> ResultSetTin = new List<string>();
+                    List<McsRefundTransDto> writtenDtos = new List<McsRefundTransDto>();
 
                     for (int index = 0; index < refundTransDtos.Length; index++)
                     {
@@ -965,6 +965,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
                         if (suppdto != null)
                         {
+                            writtenDtos.Add(refundTransDtos[index]);
                             // Address type "M" is tried first and "P" only when no "M" address
                             // exists. Both lookups use the same account, fleet and expiry year.
                             var address = _addressDao.getAddress(suppdto.getAccountNbr(), "M", "I", suppdto.getFltNbr(), suppdto.getFltExpCcYy());
@@ -1132,9 +1133,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     if (operation == "U")
                     {
                         swlog.WriteLine("**********REFUND RECORDS UPDATION STARTS***********");
-                        // Runs after the files are closed, and covers every fetched row, including
-                        // rows that produced no line.
-                        flag = updateRefundTransDtosPostRegisterGeneration(refundTransDtos);
+                        // Runs after the files are closed, and covers only the rows that produced
+                        // a line.
+                        flag = updateRefundTransDtosPostRegisterGeneration(writtenDtos.ToArray());
                         swlog.WriteLine("Refund Records updated Successfully :" + refundTransDtos.Length.ToString());
 
                     }
@@ -1144,7 +1145,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             catch (Exception e)
             {
                 logger.fatal("Exception in RefundRegisterService().generateIRPRefundRegisters()" + e.Message, e);
-                swlog.WriteLine("Exception in RefundRegisterService().generateIRPRefundRegisters()" + e.Message);
+                swlog?.WriteLine("Exception in RefundRegisterService().generateIRPRefundRegisters()" + e.Message);
                 throw new Exception("Exception in RefundRegisterService().generateIRPRefundRegisters()" + e.Message, e);
             }
             finally
@@ -1257,6 +1258,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
                     }
                     string refundDetailRecord = "";
+                    List<McsRefundTransDto> writtenDtos = new List<McsRefundTransDto>();
                     for (int index = 0; index < refundTransDtos.Length; index++)
                     {
 
@@ -1288,6 +1290,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
                         if (suppdto != null)
                         {
+                            writtenDtos.Add(refundTransDtos[index]);
                             var address = _addressDao.getAddress(suppdto.getAccountNbr(), "M", "I", suppdto.getFltNbr(), suppdto.getFltExpCcYy());
                             if (address == null)
                             {
@@ -1352,11 +1355,11 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             string fltAddrZip = "";
 
 
-                            if (address.Line1.Trim().Length > 0 && address.Line2.Trim().Length > 0)
+                            if (address != null && address.Line1.Trim().Length > 0 && address.Line2.Trim().Length > 0)
                             {
                                 fltAddr1 = address.Line1.Trim() + ", " + address.Line2.Trim();
                             }
-                            else if (address.Line2.Trim().Length == 0)
+                            else if (address != null && address.Line2.Trim().Length == 0)
                             {
                                 fltAddr1 = address.Line1.Trim();
                             }
@@ -1364,13 +1367,13 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             {
                                 fltAddr1 = fltAddr1.Substring(0, 40);
                             }
-                            fltCity = address.CityDesc.Trim();
+                            fltCity = address != null ? address.CityDesc.Trim() : "";
                             if (fltCity.Trim().Length > 25)
                             {
                                 fltCity = fltCity.Substring(0, 25);
                             }
-                            fltState = address.JUR;
-                            fltAddrZip = address.ZIP.Trim();
+                            fltState = address != null ? address.JUR : "";
+                            fltAddrZip = address != null ? address.ZIP.Trim() : "";
                             if (fltAddrZip.Length > 9)
                             {
                                 fltAddrZip = fltAddrZip.Substring(0, 9);
@@ -1414,7 +1417,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
 
                             refundDetailRecord += refundedAmount;
 
-                            string strSuppRefund = address.AccountNbr.ToString().Trim();
+                            string strSuppRefund = address != null ? address.AccountNbr.ToString().Trim() : "";
 
                             if (dtoRefVeh != null)
                             {
@@ -1475,9 +1478,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     if (operation == "U")
                     {
                         swlog.WriteLine("**********REFUND RECORDS UPDATION STARTS***********");
-                        // Marks every fetched row paid, including rows skipped for having no
-                        // supplement.
-                        flag = updateRefundTransDtosPostRegisterGeneration(refundTransDtos);
+                        // Marks paid only the rows that produced a register line.
+                        flag = updateRefundTransDtosPostRegisterGeneration(writtenDtos.ToArray());
                         swlog.WriteLine("Refund Records updated Successfully :" + refundTransDtos.Length.ToString());
 
                     }
@@ -1487,7 +1489,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             catch (Exception e)
             {
                 logger.fatal("Exception in RefundRegisterService().generateIRPRefundRegistersForVehicle()" + e.Message, e);
-                swlog.WriteLine("Exception in RefundRegisterService().generateIRPRefundRegistersForVehicle()" + e.Message);
+                swlog?.WriteLine("Exception in RefundRegisterService().generateIRPRefundRegistersForVehicle()" + e.Message);
                 throw new Exception("Exception in RefundRegisterService().generateIRPRefundRegistersForVehicle()" + e.Message, e);
             }
             finally
