@@ -107,7 +107,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
                 try
                 {
                     //Ping for IIS
-                    httpClient.GetAsync(urlForActivateIIS);
+                    httpClient.GetAsync(urlForActivateIIS).GetAwaiter().GetResult().Dispose();
 
                     mainLogger.info("IIS - Pinged successfully on url: " + urlForActivateIIS + ", Process Start DateTime: " + StartDateTime.ToString() + ", Process Code: " + ProcessCode);
 
