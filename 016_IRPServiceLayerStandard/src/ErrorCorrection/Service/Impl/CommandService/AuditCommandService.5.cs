@@ -558,7 +558,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                     StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].FlExpMm.ToString(), 2, '0') + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].FlNbr.ToString(), 3, '0')
                                     + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].NoOfVeh.ToString(), 4, '0') + StringUtil.leftPad((StringUtil.isNotBlank(mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr) ? mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr.Substring(2, 9) : "000000000"), 9, '0')
                                     + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].Tin.ToString(), 9, '0') + StringUtil.rightPad(mcsIrAuditSummaryDetailDtos[i].RegistrantName, 50, ' ').Substring(0, 50)
-                                       + StringUtil.rightPad(mcsIrAuditSummaryDetailDtos[i].RegistrantName, 50, ' ').Substring(0, 50) + StringUtil.rightPad("", 54, ' '));
+                                       + StringUtil.rightPad(mcsIrAuditSummaryDetailDtos[i].FlDbaName, 50, ' ').Substring(0, 50) + StringUtil.rightPad("", 54, ' '));
                         detailRecordCount++;
                     }
                     // The trailer carries RunNbr twice, each padded to 9 digits, then the line
