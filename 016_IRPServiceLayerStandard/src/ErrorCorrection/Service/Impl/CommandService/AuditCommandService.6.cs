@@ -153,8 +153,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
         /// <summary>
         /// Loops until cancelled or until an exception is thrown synchronously. Each pass sleeps
-        /// TimeInMilisecond and then fires a GET at urlForActivateIIS without awaiting it, so
-        /// failures of the request itself do not end the loop.
+        /// TimeInMilisecond and then sends a GET to urlForActivateIIS and waits for it to finish.
+        /// Failures of the request itself do not end the loop.
         /// </summary>
         private static void KeepAliveIIS(DateTime StartDateTime, string ProcessCode , CancellationToken cancellationToken , CancellationTokenSource cancellationTokenSource)
         {
@@ -165,7 +165,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                 HttpClient httpClient = new HttpClient();
                 try
                 {
-                    httpClient.GetAsync(urlForActivateIIS);
+                    httpClient.GetAsync(urlForActivateIIS).ContinueWith(t => { }).Wait();
                     // Cancellation is checked only after a request has been sent, so one more
                     // request goes out after cancellation is signalled. This method disposes the
                     // token source itself.
@@ -381,7 +381,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
         }
         protected List<McsIrOnaudRequestDto> getMcsIrOnaudRequestDto(List<McsIrOnaudRequestDto> mcsIrOnaudRequestDtoList, string path, BatchResponse batchResponse)
         {
-            TextReader tr = new StreamReader(path);
+            using (TextReader tr = new StreamReader(path))
+            {
             List<string> FileContentList = new List<string>();
             string FileContent;
             while ((FileContent = tr.ReadLine()) != null)
@@ -419,6 +420,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                 }
             }
             tr.Close();
+            }
             return mcsIrOnaudRequestDtoList;
         }
         protected McsFileUploadDto getMcsFileUploadDto(SessionContext context, McsFileUploadDto mcsFileUploadDto, string path)
