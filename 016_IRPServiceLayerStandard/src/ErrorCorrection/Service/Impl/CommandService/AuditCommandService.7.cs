@@ -584,6 +584,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                 
                                     VehicleSupplementDto vehicleSuppDtos = _vehicleSupplementDao.getVehicleSupplementDetails(vehicleFeeDtos[j].CarrierAcNbr, vehicleFeeDtos[j].FltNbr, vehicleFeeDtos[j].FltExpCcYy, vehicleFeeDtos[j].FltExpMm, vehicleFeeDtos[j].SupNbr, vehicleFeeDtos[j].VehId);
                                     string purLoc = string.Empty;
+                                    fltTransPrc = string.Empty;
                                     bool isCanadaFlag = false;
                                     double luxRstAmt = 0; 
                                     // The purchase location uses the part after the first hyphen
@@ -816,7 +817,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                     + StringUtil.rightPad("",15,' ')
                                     + StringUtil.rightPad(vehicleSupplementDto.LastUpdTs.ToString("yyyy/MM/dd"),10,' ')
                                     + StringUtil.rightPad((StringUtil.isNotBlank(vehicleSupplementDto.HstSalesTypeInd)? vehicleSupplementDto.HstSalesTypeInd.Substring(0,1):""),1,' ')
-                                    + StringUtil.rightPad((StringUtil.isNotBlank(regDtos[j].IftaAcctNbr)? regDtos[j].IftaAcctNbr.Substring(2,9):""),9,' ')
+                                    + StringUtil.rightPad((StringUtil.isNotBlank(regDtos[j].IftaAcctNbr) && regDtos[j].IftaAcctNbr.Length >= 11? regDtos[j].IftaAcctNbr.Substring(2,9):""),9,' ')
                                     + " "
                                     + StringUtil.rightPad(regDtos[j].SSCNbr == null? "" :StringUtil.rightPad(regDtos[j].SSCNbr,7, ' ').Substring(0,7),7,' ')
                                     + StringUtil.rightPad(regDtos[j].SSCDt==DateTime.MinValue? "" : regDtos[j].SSCDt.ToString("yyyy/MM/dd"),10,' ')
