@@ -84,7 +84,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
         /// jurisdiction records from each one. It locks or unlocks the matching carrier accounts,
         /// archives each file that passes, and then raises invoices and refund records for audit
         /// credits. The caller's errors collect folder and file-name problems, and appErrors
-        /// collects content problems found across all files.
+        /// collects the content problems of the file being read.
         /// </summary>
         public BatchResponse auditProcessing(SessionContext context, AppErrors errors)
         {
@@ -187,8 +187,11 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                 McsIrAuditjurisdictionsDto mcsIrAuditjurisdictionsDto = new McsIrAuditjurisdictionsDto();
                 List<Int32> auditIDs = new List<int>();
                 int fileCount = 0;
+                bool anyFileFailed = false;
                 while (fileCount < files.Length)
                 {
+                    TextReader tr = null;
+                    appErrors = new AppErrors();
                     try
                     {
                         McsFileUploadDto mcsFileUploadDto = new McsFileUploadDto();
@@ -196,10 +199,9 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                         _mcsFileUploadDao.insertMcsFileUploadDto(mcsFileUploadDto);
 
                         int sequenceI = 1;
-                        // The reader is closed only at the end of the normal path. If an exception
-                        // is thrown mid-file, it is left open until collected, and that can block
-                        // the File.Move of a later retry.
-                        TextReader tr = new StreamReader(files[fileCount]);
+                        // The reader is closed at the end of the normal path, and by the per-file
+                        // catch if an exception is thrown mid-file.
+                        tr = new StreamReader(files[fileCount]);
 
                         String str = "";
 
@@ -303,8 +305,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                 else if (StringUtil.equalsIgnoreCase(param.Trim(), "REOPEND"))
                                 {
                                     // REOPEND and RCLOSED are skipped once any content error has
-                                    // been collected, including errors from earlier files, because
-                                    // appErrors is shared across files.
+                                    // been collected for the current file.
                                     if (AppUtil.extractErrors(appErrors) == null)
                                     {
                                         {
@@ -391,9 +392,9 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
 
                                         AccountDto account = new AccountDto();
-                                        // This uses the audit looked up above. If that lookup
-                                        // returned null, Irpaccount throws here.
-                                        account = _iAccountQueryService.fetchAccount(mcsIrAuditsDto.Irpaccount);
+                                        // This uses the audit looked up above. If the fee parse or
+                                        // that lookup returned null, no account is fetched.
+                                        account = (mcsIrAuditfeesDto != null && mcsIrAuditsDto != null) ? _iAccountQueryService.fetchAccount(mcsIrAuditsDto.Irpaccount) : null;
                                         if (account != null)
                                         {
                                             // Unlike CLOSED, only an explicit "Y" is unlocked
@@ -445,9 +446,9 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
                                         if (StringUtil.equalsIgnoreCase((StringUtil.ConvertToInt(str.Substring(42, 3))).ToString(), (StringUtil.ConvertToInt("003")).ToString()))
                                         {
-                                            // Legal name is 180 characters starting at column 43,
-                                            // so it includes the "003" sub-record number itself.
-                                            mcsIrAuditsDto.Legalname = str.Substring(42, 180);
+                                            // Legal name is 180 characters starting at column 46,
+                                            // just after the "003" sub-record number.
+                                            mcsIrAuditsDto.Legalname = str.Substring(45, 180);
                                             mcsIrAuditsDto.Vehapportioned = StringUtil.ConvertToInt(str.Substring(225, 9));
                                             // Lines longer than 266 characters take a 34-character
                                             // audit period, and shorter ones take 18. A line
@@ -539,8 +540,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
                         sequenceI++;
 
-                        // Messages from any earlier file also trigger this branch, so after one
-                        // bad file every later file is reported as failed and is not archived.
+                        // Only messages from this file trigger this branch, since appErrors is
+                        // reset for each file.
                         // successfulRecord is reset to 0 for the run so far, not just for this
                         // file.
                         if (AppUtil.extractMessages(appErrors) != null)
@@ -563,6 +564,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     }
                     catch (Exception eu)
                     {
+                        if (tr != null)
+                            tr.Close();
                         // The detail text is cut to 190 characters, presumably to fit the detail
                         // column. Longer messages are truncated rather than rejected.
                         if (eu.Message.Length > 190)
@@ -585,6 +588,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                         Applogger.fatal("Exception in AuditCommandService.auditProcessing():" + eu);
 
                     }
+                    if (!batchResponse.SuccessFlag)
+                        anyFileFailed = true;
                     if (batchResponse.SuccessFlag)
                     {
                         // The archive path is built by plain string concatenation, so archiver
@@ -601,8 +606,10 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
                 // Refunds are raised only when every file in the run was free of errors. One
                 // failed file holds back the refunds for the whole batch.
-                if (AppUtil.extractMessages(errors) != null || AppUtil.extractErrors(appErrors) != null)
+                if (AppUtil.extractMessages(errors) != null || AppUtil.extractErrors(appErrors) != null || anyFileFailed)
                 {
+                    if (anyFileFailed)
+                        batchResponse.SuccessFlag = false;
                     errors.addAppErrors(mailError);
                     batchResponse.Info.AppendLine(AppUtil.extractString(errors));
                     return batchResponse;
@@ -729,8 +736,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     mBatchLogger.DisplayLog();
 
                 // This always runs, including after early returns and exceptions. The batch is
-                // therefore closed with the last SuccessFlag, which reflects only the final file
-                // processed.
+                // therefore closed with the last SuccessFlag, which is cleared when any file in
+                // the run failed.
                 batchProcessEndTask(batchResponse.SuccessFlag, Utility.Standard.Util.Constants.AuditBatchProcessCode.Audit_process, onlineBatchProcessDto.BatchId, context);
             }
             Applogger.debug("Exiting AuditCommandService.auditProcessing()");
