@@ -299,7 +299,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     }
                     if (mcsIrAuditfeesDto == null)
                     {
-                        if (StringUtil.equalsIgnoreCase(auditAction, "REOPEND"))
+                        if (StringUtil.equalsIgnoreCase(auditAction, "RCLOSED"))
                         {
                             batchResponse.Info.AppendLine(UtilSettings.ErrorMessages("IRPAUDIT06"));
                             batchResponse.Info.AppendLine(String.Format(UtilSettings.ErrorMessages("IRPAUDIT10"), linenbr.ToString(), line));
