@@ -254,6 +254,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                             // This saves the first detail index so the insert loop can re-read the
                             // same lines after validation has moved x to lastJur.
                             int tempLoop = x;
+                            listJurisdiction.Clear();
                             for (; x < lastJur; x++)
                             {
                                 text = readText[x];
@@ -275,9 +276,9 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                         listInvalidJuri.Add(messages[0] == null ? string.Empty : messages[0] + " - " + messages[1]);
                                         isInvalidCode = true;
                                     }
-                                    // listJurisdiction is shared across all headers in the file.
-                                    // The same jurisdiction under two different account/fleet
-                                    // headers is therefore reported as repeated.
+                                    // listJurisdiction holds only this header's jurisdictions, so
+                                    // only a jurisdiction listed twice under the same account/fleet
+                                    // header is reported as repeated.
                                     if (listJurisdiction.Contains(messages[0]))
                                     {
                                         isRepeated = true;
@@ -286,6 +287,10 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                     else listJurisdiction.Add(messages[0]);
                                 }
                             }
+
+                            // Step back one line so the outer loop's x++ lands on lastJur, even
+                            // when this header is not stored.
+                            x = x - 1;
 
                             // isInvalidCode and isRepeated are never cleared between headers. Once
                             // any header in the file has an invalid or repeated jurisdiction, no
