@@ -87,7 +87,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                             CdJurDto[] jurisServ = _iCdJurQueryService.getIRPJurisdiction();
                             foreach (CdJurDto jurisDto in jurisServ)
                             {
-                                if (!mileageDtos.Any(a => StringUtil.equalsIgnoreCase(a.Jur, jurisDto.Jur)))
+                                if (!mileageDtos.Any(a => a != null && StringUtil.equalsIgnoreCase(a.Jur, jurisDto.Jur)))
                                 {
                                     MileageDto mileageDto = new MileageDto();
                                     mileageDto.AccountNbr = accountNumber;
