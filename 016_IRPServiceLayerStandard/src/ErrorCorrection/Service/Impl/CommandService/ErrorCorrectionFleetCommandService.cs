@@ -276,7 +276,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
             catch (Exception ex)
             {
                 logger.fatal("Exception in ErrorCorrectionFleetQueryService.updateFleet() " + ex);
-                throw new Exception();
+                throw new Exception("Exception in ErrorCorrectionFleetQueryService.updateFleet() " + ex.Message, ex);
             }
             finally { }
 
