@@ -333,15 +333,19 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
             EntInvoiceDto entInvoiceDto = _entInvoiceDao.fetchInvDtls(supplementDto.getInvoiceNbrInd(), "");
 
-            // These checks only add errors to preErrors, which is not returned. Execution
-            // continues into the transaction either way.
+            // When a check fails, preErrors is returned in the response and the transaction is
+            // not entered.
             if (entInvoiceDto == null)
             {
                 preErrors.addAppError(new AppError("", Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY44), ""));
+                resultObj.setIrpErrors(preErrors);
+                return resultObj;
             }
             else if (StringUtil.equalsIgnoreCase(entInvoiceDto.getInvoiceStatus(), "P"))
             {
                 preErrors.addAppError(new AppError("", string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPPAY46), entInvoiceDto.getInvoiceNo()), ""));
+                resultObj.setIrpErrors(preErrors);
+                return resultObj;
             }
 
             try
@@ -1243,11 +1247,12 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                 // this order keeps the prior state.
                 flHistDto = convertToFleetHistDto(cFltDto, currentTime, irpSessionContext);
                 _fleetHistDao.setFleetHist(flHistDto);
-                // From here on cFltDto is the correction fleet row and not the live fleet. The
-                // live row is fetched again only so its before-image can go to the trans log.
+                // The live row is fetched again by the correction row's keys. Its before-image
+                // goes to the trans log and it then takes the corrected fields.
                 cFltDto = correctionFleetDto;
                 FleetDto fltDto = null;
                 fltDto = _fleetDao.fetchFleet(cFltDto.getAccountNbr(), cFltDto.getFleetNbr(), (short)cFltDto.getFltExpYear(), (short)cFltDto.getFltExpMonth());
+                cFltDto = fltDto;
                 irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_FL_HIST, "I", "A", TransLog.MICRO_PAYMENT_PROCESS, flHistDto.getString());
                 irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_FL, "U", "B", TransLog.MICRO_PAYMENT_PROCESS, fltDto.getString());
                 // A true flag copies only FlCvor. This is the call made from the mileage path when
@@ -1512,8 +1517,8 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                         short suppNoOld = supWeightDto.getSupNbr();
                         int weightGroupNoOld = supWeightDto.getWgtGroupNbr();
                         _weightGroupSelectionDao.deleteWeight(accountNoOld, fleetNoOld, weightGroupNoOld, fltExpYearOld, fltExpMonthOld, suppNoOld);
-                        // Each deleted weight row is logged with operation "I".
-                        irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_WGT, "I", "A", TransLog.MICRO_PAYMENT_PROCESS, supWeightDto.getString());
+                        // Each deleted weight row is logged with operation "D".
+                        irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_WGT, "D", "B", TransLog.MICRO_PAYMENT_PROCESS, supWeightDto.getString());
                     }
 
                     ArrayList corWeightArrayList = new ArrayList();
