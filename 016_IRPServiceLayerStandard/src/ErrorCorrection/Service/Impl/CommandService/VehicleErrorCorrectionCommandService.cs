@@ -526,28 +526,6 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     {
                         _iVehicleCommandService.deleteMcsIrUsdotAddrChangeDto(irpSessionContext.getAccountNumber(), irpSessionContext.getFleetExpCcYy(), irpSessionContext.getFleetExpMm(), irpSessionContext.getFleetNumber(), irpSessionContext.getSupplementNbr(), 0, irpSessionContext, TransLog.VEHICLE);
                     }
-                    if (overrideEventDto != null)
-                    {
-                        overrideEventDto.VehId = vehicleId;
-                        _iMcsEventLogCommandService.insertMcsEventLogDto(overrideEventDto, irpSessionContext);
-                    }
-                    if (changeAddrDto != null)
-                    {
-                        UsdotAddrChangeDto existingChangeAddrDto = _usdotAddrChangeDao.getMcsIrUsdotAddrChangeDto(changeAddrDto.AccountNbr, changeAddrDto.FlExpCcyy, changeAddrDto.FlExpMm, changeAddrDto.FlNbr, changeAddrDto.SupNbr, changeAddrDto.UsdotNbr);
-                        if (existingChangeAddrDto != null)
-                        {
-                            _iVehicleCommandService.updateUsdotAddrChangeDto(changeAddrDto, existingChangeAddrDto, irpSessionContext, TransLog.VEHICLE);
-                        }
-                        else
-                        {
-                            _iVehicleCommandService.insertUsdotAddrChangeDto(changeAddrDto, irpSessionContext, TransLog.VEHICLE);
-                        }
-
-                    }
-                    else
-                    {
-                        _iVehicleCommandService.deleteMcsIrUsdotAddrChangeDto(irpSessionContext.getAccountNumber(), irpSessionContext.getFleetExpCcYy(), irpSessionContext.getFleetExpMm(), irpSessionContext.getFleetNumber(), irpSessionContext.getSupplementNbr(), 0, irpSessionContext, TransLog.VEHICLE);
-                    }
 
 
                     // The registrant after-image ("A") is logged only after all other writes
