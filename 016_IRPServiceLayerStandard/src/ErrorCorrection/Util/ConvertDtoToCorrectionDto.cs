@@ -778,6 +778,20 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Util
             correctionVehicleSupplementDto.CalrarioSptruckF = corrVehicleSuppDto.CalrarioSptruckF;
             correctionVehicleSupplementDto.ChangePurchaseDateF = corrVehicleSuppDto.ChangePurchaseDateF;
             correctionVehicleSupplementDto.BaseJurCreditWaiveF = corrVehicleSuppDto.BaseJurCreditWaiveF;
+            correctionVehicleSupplementDto.LienHolder = corrVehicleSuppDto.LienHolder;
+            correctionVehicleSupplementDto.LesseeCustNo = corrVehicleSuppDto.LesseeCustNo;
+            correctionVehicleSupplementDto.PermitIssueDate = corrVehicleSuppDto.PermitIssueDate;
+            correctionVehicleSupplementDto.PermitNo = corrVehicleSuppDto.PermitNo;
+            correctionVehicleSupplementDto.CreditPermitAmount = corrVehicleSuppDto.CreditPermitAmount;
+            correctionVehicleSupplementDto.ActualCreditPermitAmount = corrVehicleSuppDto.ActualCreditPermitAmount;
+            correctionVehicleSupplementDto.setDealerName(corrVehicleSuppDto.getDealerName());
+            correctionVehicleSupplementDto.setDealerPlateState(corrVehicleSuppDto.getDealerPlateState());
+            correctionVehicleSupplementDto.setPrivateDealerF(corrVehicleSuppDto.getPrivateDealerF());
+            correctionVehicleSupplementDto.HstBuyerDealerNbr = corrVehicleSuppDto.HstBuyerDealerNbr;
+            correctionVehicleSupplementDto.HstBuyerDealerOvrNbr = corrVehicleSuppDto.HstBuyerDealerOvrNbr;
+            correctionVehicleSupplementDto.HstSellDealerNbr = corrVehicleSuppDto.HstSellDealerNbr;
+            correctionVehicleSupplementDto.HstSellDealerOvrNbr = corrVehicleSuppDto.HstSellDealerOvrNbr;
+            correctionVehicleSupplementDto.PurchLoc = corrVehicleSuppDto.PurchLoc;
             // The current, override and original inspection fees are carried together, so the copy
             // keeps both the edited amounts and the amounts they started from.
             correctionVehicleSupplementDto.InspectionFee = corrVehicleSuppDto.InspectionFee;
