@@ -26,8 +26,10 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Util
             // parse validate edit xml
             System.Xml.Serialization.XmlSerializer settingsSerializer = new System.Xml.Serialization.XmlSerializer(typeof(ValidateOperations));
               
-            XmlReader xmlReader = XmlReader.Create( Utility.Standard.Util.Constants.AppUtil.getPhysicalPath( Utility.Standard.Util.Constants.IrpSettings.ErrorCorrectionValidateXmlFile ) );
-            validateOperations = (ValidateOperations)settingsSerializer.Deserialize(xmlReader);
+            using (XmlReader xmlReader = XmlReader.Create( Utility.Standard.Util.Constants.AppUtil.getPhysicalPath( Utility.Standard.Util.Constants.IrpSettings.ErrorCorrectionValidateXmlFile ) ))
+            {
+                validateOperations = (ValidateOperations)settingsSerializer.Deserialize(xmlReader);
+            }
         }
 
         /// <summary>
@@ -138,6 +140,10 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Util
         {
             List<String> operations = new List<String>();
             String action = getAction(currentSupplement, operationLevel, irpFunction);
+            if (action == null)
+            {
+                return operations;
+            }
             String[] actions = action.Split(new char[] {','});
             foreach (String act in actions)
             {
