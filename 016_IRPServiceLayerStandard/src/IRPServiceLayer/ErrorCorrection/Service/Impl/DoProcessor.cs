@@ -250,6 +250,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
                 // known VIN reuses its vehicle id and only takes a new sequence number.
                 VehicleDto oldVehicleDetails = _vehicleDao.getVehicleDetails(vehicleDto.getVin());
                 int newRegId = 0;
+                int addrRegId = registrantDto.getRegId();
                 // For CVF the registrant id is cleared so that the next check always allocates a
                 // fresh one.
                 if (StringUtil.equalsIgnoreCase(irpSessionContext.getVehSupp(), "CVF"))
@@ -267,8 +268,12 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
                 // Both owner addresses are read here, before the registrant is replaced or
                 // rewritten below, and are re-inserted further down under the registrant id for
                 // AVE and CVF when the base jurisdiction is not ON.
-                McsIrRegOwnerAddrDto mcsIrRegOwnerPhysicalAddrDto = _mcsIrRegOwnerAddrDao.getMcsIrRegOwnerAddrDto("P", registrantDto.getRegId());
-                McsIrRegOwnerAddrDto mcsIrRegOwnerMailingAddrDto = _mcsIrRegOwnerAddrDao.getMcsIrRegOwnerAddrDto("M", registrantDto.getRegId());
+                if (!(addrRegId > 0))
+                {
+                    addrRegId = registrantDto.getRegId();
+                }
+                McsIrRegOwnerAddrDto mcsIrRegOwnerPhysicalAddrDto = _mcsIrRegOwnerAddrDao.getMcsIrRegOwnerAddrDto("P", addrRegId);
+                McsIrRegOwnerAddrDto mcsIrRegOwnerMailingAddrDto = _mcsIrRegOwnerAddrDao.getMcsIrRegOwnerAddrDto("M", addrRegId);
 
                 // For EOU with AXV the stored registrant replaces the caller's one when it exists,
                 // so the rest of the method works from the stored registrant.
@@ -442,7 +447,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
 
                 // Runs even when the list is null or empty; insertUpdateDocuments then deletes
                 // every stored document link for this vehicle that is not in the list.
-                insertUpdateDocuments(allDocumetVos, irpSessionContext, corrVehSupDto.VehID);
+                insertUpdateDocuments(allDocumetVos ?? new List<DocumentsVo>(), irpSessionContext, corrVehSupDto.VehID);
                 // For AXV (vehicle exchange) the vehicle being replaced is looked up through the
                 // old vehicle id in the session; that id must parse as an integer and must have an
                 // original supplement row, or this block throws.
@@ -1055,10 +1060,6 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
                         correctionVehicleSupplementDto.setNewStkrF("");
                         _correctionVehicleSupplementDao.insert(oldVehSuppDto);
                         irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_COR_VEH_SUP, "I", "A", "IVEH", oldVehSuppDto.getString());
-                        if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "DC"))
-                        {
-                            FillandinsertCorrVehSuppFee(correctionVehicleSupplementDto, irpSessionContext, irpSessionContext.getTransectionId());
-                        }
                     }
                 }
                 else
