@@ -1585,11 +1585,11 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                     Basevehfee =
                         corBaseVehicleFeesDtos.Where(a => a.SupNbr == tempVehSupp.SuppNo && a.VehId == tempVehSupp.VehID)
                             .FirstOrDefault();
-                    var regisDtos = _correctionRegistrantDao.get(corUid, corVehSupplementDtos[0].RegId);
+                    var regisDtos = _correctionRegistrantDao.get(corUid, tempVehSupp.getRegId());
 
 
-                    var vehDtos = _correctionVehicleDao.get(corUid, corVehSupplementDtos[0].VehID,
-                        corVehSupplementDtos[0].SeqNo);
+                    var vehDtos = _correctionVehicleDao.get(corUid, tempVehSupp.getVehId(),
+                        tempVehSupp.getSeqNo());
 
                     // All permit-credit rows for the vehicle are summed. When no row matches, the
                     // sum is zero.
@@ -1679,7 +1679,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                 var PCregAdjust = PCInstRegAmt - PCRegAmt;
                 var PCcreditAdjust = PCInstCrdtAmt - PCCrdAmt;
 
-                PCRegfees = Math.Round(Reg / 4, 2, MidpointRounding.AwayFromZero);
+                PCRegfees = Math.Round(PCReg / 4, 2, MidpointRounding.AwayFromZero);
                 PCRegfees = PCRegfees + PCregAdjust;
             }
 
