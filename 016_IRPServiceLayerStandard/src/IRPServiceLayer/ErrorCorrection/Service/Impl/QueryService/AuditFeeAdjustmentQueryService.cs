@@ -202,7 +202,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                     // parse.
                     if (StringUtil.isNotBlank(vo.Distance))
                     {
-                        if (!StringUtil.isNumeric(vo.Distance.Trim()))
+                        if (!StringUtil.isNumeric(vo.Distance.Trim()) || !int.TryParse(vo.Distance.Trim(), out int parsedDistance))
                         {
                             lstDisatance.Add((i + 1).ToString());
                         }
