@@ -249,7 +249,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                 // The period may span at most twelve months counted inclusively: adding a day to
                 // the end date means 2023-01-01 to 2023-12-31 passes (plus twelve months equals
                 // end plus one day), while 2023-01-01 to 2024-01-01 fails.
-                if (dt1.CompareTo(toDate.Date.AddDays(1)) > 0)
+                if (dt1.CompareTo(toDate.Date.AddDays(1)) < 0)
                 {
                     errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPERRCORR61));
                 }
