@@ -489,7 +489,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
 
             try
             {
-                fleetList = _fleetDao.searchFleetTinNoMonthYear(usDot, fleetExpMm, fleetExpCcYy);
+                fleetList = Array.FindAll(_fleetDao.searchFleetUsDotYear(usDot, fleetExpCcYy), f => f.FltExpMonth == fleetExpMm);
             }
             catch (Exception ex)
             {
