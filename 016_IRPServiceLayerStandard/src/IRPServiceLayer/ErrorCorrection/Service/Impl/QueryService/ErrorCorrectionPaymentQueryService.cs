@@ -247,13 +247,13 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService {
 						// after filtering, entries here are never null.
 						matrixActionForCurrSupp = editParser.getMatrixAction(currSuppType, tempSuppType);
 					}
-					// Any action other than "P" raises an error and ends the loop, so the later
-					// branches run only when the action equals "P".
-					if (!StringUtil.equalsIgnoreCase(matrixActionForCurrSupp, "P")) {
+					// Action "P" raises an error and ends the loop; "V" checks for open vehicles
+					// and "X" keeps the loop going.
+					if (StringUtil.equalsIgnoreCase(matrixActionForCurrSupp, "P")) {
 						AppError matrixError = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPERRCORR33), suppDto.getSuppNbr(), tempSuppType, tmpSuppSts));
 						appErrors.addAppError(matrixError);
 						finalMatrixCheck = false;
-					} else if (!StringUtil.equalsIgnoreCase(matrixActionForCurrSupp, "V")) {
+					} else if (StringUtil.equalsIgnoreCase(matrixActionForCurrSupp, "V")) {
 						// This check depends only on the account and supplement keys, not on the
 						// supplement in the loop, so it gives the same answer on every pass.
 						bool wariningFlag = _vehicleSupplementDao.isAnyVehicleFoundInPreviousOpenSupp(
@@ -264,9 +264,8 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService {
 							appErrors.addAppError(matrixError);
 							finalMatrixCheck = false;
 						}
-					} else if (!StringUtil.equalsIgnoreCase(matrixActionForCurrSupp, "X")) {
-						// Reached only when the action is "P" and no open vehicle was found; it
-						// keeps the loop going.
+					} else if (StringUtil.equalsIgnoreCase(matrixActionForCurrSupp, "X")) {
+						// Reached when the action is "X"; it keeps the loop going.
 						finalMatrixCheck = true;
 					}
 
@@ -459,6 +458,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService {
         /// never reuse the same second in one process.
         /// </summary>
         private static DateTime lastCurrentTime = DateTime.Now;
+		private static readonly object lastCurrentTimeLock = new object();
 		public int getNewPayRefId() {
 			logger.debug("Entering ErrorCorrectionPaymentQueryService.getNewPayRefId()");
 			int payRefId = 0;
@@ -533,11 +533,13 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService {
 							DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
 				// Keeps each generated number unique to the second within this process: if the
 				// clock has not passed the last stamp, the time is pushed forward one second at a
-				// time. The static field is shared by all instances but is not locked.
-				while (lastCurrentTime >= currDat) {
-					currDat = currDat.AddSeconds(1);
+				// time. The static field is shared by all instances and guarded by a lock.
+				lock (lastCurrentTimeLock) {
+					while (lastCurrentTime >= currDat) {
+						currDat = currDat.AddSeconds(1);
+					}
+					lastCurrentTime = currDat;
 				}
-				lastCurrentTime = currDat;
 
 
 				// Number layout: two-digit fleet year, one digit of the start day number, two and
