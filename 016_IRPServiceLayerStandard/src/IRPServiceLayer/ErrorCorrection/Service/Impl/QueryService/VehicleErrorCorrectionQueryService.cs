@@ -695,7 +695,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                 }
 
                 //added for #7913
-                else if (isHaveToCheck(updateFlag, irpSessionContext.getIrpFunction(), irpSessionContext.getVehSupp()))
+                if (isHaveToCheck(updateFlag, irpSessionContext.getIrpFunction(), irpSessionContext.getVehSupp()))
                 {
                     VehicleSupplementDto[] vehDto = _vehicleSupplementDao.fetchVehicleSuppDetailsByVinInd(correctionVehicleSupplementDto.getAccountNo(), correctionVehicleSupplementDto.getFleetNo(), correctionVehicleSupplementDto.getFltExpCcYy(), correctionVehicleSupplementDto.getFltExpMm(), vehicleDto.getVin());
                     if (vehDto.Length > 0)
@@ -1368,11 +1368,11 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                         // Constants.getVehicleType, so two body styles of the same type pass. The
                         // descriptions in IRPVEH147 come from the BDYSTYL code table in the user's
                         // language. This comparison runs on updates as well as new entries.
-                        string oldBodyStyle = Constants.getVehicleType(newRegVeh.getBodyStyleInd());
+                        string oldBodyStyle = newRegVeh == null ? null : Constants.getVehicleType(newRegVeh.getBodyStyleInd());
                         String newBodyStyle = Constants.getVehicleType(vehicleDto.getBodyStyleInd());
 
 
-                        if (oldBodyStyle != newBodyStyle)
+                        if (newRegVeh != null && oldBodyStyle != newBodyStyle)
                         {
                             string newBodyStyleDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("BDYSTYL", vehicleDto.getBodyStyleInd().Trim(), irpSessionContext.UserLanguagePref);
                             string oldBodyStyleDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("BDYSTYL", newRegVeh.getBodyStyleInd().Trim(), irpSessionContext.UserLanguagePref);
@@ -1381,7 +1381,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService
                         // Applies in demo mode or when the base jurisdiction is one of those
                         // listed, and only when neither a new nor an existing plate has been
                         // chosen. Foreign power fleets are exempt.
-                        if ((Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ID", "DC", "CT", "AB", "BC"))
+                        if (newRegVeh != null && (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ID", "DC", "CT", "AB", "BC"))
                                 && corrVehicleSupplementDto.NewPlateF == "N"
                                 && corrVehicleSupplementDto.ExistingPlateF == "N")
                         {
