@@ -247,6 +247,9 @@ namespace IRPServiceLayer.Util  {
                 // expiry, e.g. an expiry of the 1st gives the 7th. This needs at least one
                 // registration detail and one client address.
                 TearSuspensioow["TearSupDate"] = StringUtil.DateToString(regDto[0].getTmpAuthExpDt().AddDays(6));
+                AccountInfo.Rows.Add(AccountInforow);
+                FleetInfo.Rows.Add(FleetInforow);
+                TearSuspension.Rows.Add(TearSuspensioow);
                 // Letters are grouped in a folder per run day, named MM-dd-yyyy, with a
                 // Correspondence subfolder that is created on first use.
                 string path = Constants.ReportFolderPath.IRP.SuspensionNotSentFile + (DateTime.Now.ToString("MM-dd-yyyy")) + "//Correspondence//";
