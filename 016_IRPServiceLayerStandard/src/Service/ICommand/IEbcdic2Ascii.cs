@@ -68,6 +68,7 @@ namespace IRPServiceLayer.Standard.Service.ICommand
                 {
                     // It is not necessary to process the leading zeros, but doing it just to play safe.
                     string result = AdjustDecimalValues(Int64.Parse(tempNumStr), decimalPlaces);
+                    ParsedSuccessfully = true;
                     return result;
                 }
                 else if (Regex.IsMatch(tempNumStr, @"^\d+[A-R{}]$"))
@@ -144,6 +145,7 @@ namespace IRPServiceLayer.Standard.Service.ICommand
                     // Example with decimalPlaces 2: "1234E" gives 12345 and then "123.45", while
                     // "1234N" gives "-123.45".
                     string result = AdjustDecimalValues(Int64.Parse(tempNumStr), decimalPlaces);
+                    ParsedSuccessfully = true;
                     return result;
                 }
                 else
