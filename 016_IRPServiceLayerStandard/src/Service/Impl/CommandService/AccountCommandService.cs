@@ -163,11 +163,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     logger.debug("after AccountCommandService.setAccount()");
                     transLog.insertTransLog(irpContext, 0, DBTablesNames.MCS_IRP_CLIENT, TransLog.INSERT, TransLog.AFTER, TransLog.BLANK, accountDto.getString());
                     ActivityLog activityLog = _activityLog;
-                    // The application type follows IsIntrastateFleet, while the activity text
-                    // follows IsTrailerFleet.
+                    // The application type and the activity text both follow IsIntrastateFleet.
                     activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(irpContext.IsIntrastateFleet),
                         userId,irpContext.getOfficeId(),
-                        irpContext.getWorkstationId(),remoteAddr,irpContext.IsTrailerFleet ? "NEW INTRASTATE ACCOUNT" : "NEW ACCOUNT",
+                        irpContext.getWorkstationId(),remoteAddr,irpContext.IsIntrastateFleet ? "NEW INTRASTATE ACCOUNT" : "NEW ACCOUNT",
                         accountDto.AccountNbr, irpContext );
                     int recordId = 0;
                     int parentComentId = -1;
@@ -762,9 +761,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     TransLog transLog = _transLog;
                     AccountDto dbBasedAccount = null;
                     dbBasedAccount = _accountDao.fetchAccount(accountDto.AccountNbr);
-                    // The client is looked up by AccountNbr here, and its USDOT number drives the
+                    // The client is looked up by Can here, and its USDOT number drives the
                     // vehicle cascade.
-                    EntClientDto BO = _iEntCustomerQueryService.getEntClientDtoByCan(accountDto.AccountNbr);
+                    EntClientDto BO = _iEntCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
                     string vehicleMessage = "";
                     // Only the transition into suspended (stored not "S", incoming "S") suspends
                     // vehicles. Saving an account that is already suspended leaves its vehicles
@@ -801,6 +800,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                 vehicleMessage = vehicleMessage.Substring(0, vehicleMessage.LastIndexOf(","));
                                 Context.AppErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH401), "suspended", vehicleMessage), false));
                             }
+                            Context.AppErrors.addAppErrors(appErrors1);
                         }
                     }
                     // The reverse transition, stored "S" to incoming "A", reactivates the
@@ -833,8 +833,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                 vehicleMessage = vehicleMessage.Substring(0, vehicleMessage.LastIndexOf(","));
                                 appErrors1.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH401), "activated", vehicleMessage), false));
                             }
-                            // appErrors1 reaches Context.AppErrors only here, in the reactivation
-                            // path.
+                            // appErrors1 is merged into Context.AppErrors at the end of each
+                            // status path.
                             Context.AppErrors.addAppErrors(appErrors1);
                         }
                     }
@@ -932,7 +932,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         EntClientDto entClientDto = _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
                         if (StringUtil.equalsIgnoreCaseOr(scanDocumentsNowOrLater, new string[] { "Y", "L" }))
                         {
-                            appErrors1.addAppErrors(_DocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(Context, "ENT", "TIN", entClientDto.tin.ToString(), out bulkDataWebServiceResponse, ref allDocumetVos));
+                            (appErrors ?? Context.AppErrors).addAppErrors(_DocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(Context, "ENT", "TIN", entClientDto.tin.ToString(), out bulkDataWebServiceResponse, ref allDocumetVos));
 
                         }
                         insertUpdateDocuments(allDocumetVos, entClientDto.can, 0, Context);
