@@ -435,12 +435,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
         private void generateReportForBatchRenewalOption2(Dictionary<string, BatchRenewalReportDto> reportDict, List<string> errorList)
         {
             string outputPath = Constants.UtilSettings.OutPutPath;
-            // Reports go into one folder per day. The file name uses a 12-hour clock (hh) to the
-            // second, so two runs in the same second, or at the same clock time in the morning and
-            // evening of one day, produce the same name. WriteAllLines then overwrites the earlier
-            // file.
+            // Reports go into one folder per day. The file name uses a 24-hour clock (HH) to the
+            // second, so two runs in the same second produce the same name. WriteAllLines then
+            // overwrites the earlier file.
             string filePath = outputPath + "/BatchRenewal/" + DateTime.Now.ToString("MM-dd-yyyy");
-            string fileName = "BatchRenewalReport_" + DateTime.Now.ToString("MM.dd.yyyy.hh.mm.ss") + ".txt";
+            string fileName = "BatchRenewalReport_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".txt";
             if (!System.IO.Directory.Exists(filePath))
             {
                 System.IO.Directory.CreateDirectory(filePath);
@@ -532,9 +531,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 {
                     sb = new StringBuilder();
                     // Error entries are built with eight comma-separated fields, the last being
-                    // the reason. Split on commas means a reason that itself contains commas
-                    // prints only up to its first comma.
-                    var arr = line.Split(',');
+                    // the reason. The split stops at eight parts, so a reason that itself contains
+                    // commas is kept whole.
+                    var arr = line.Split(new[] { ',' }, 8);
 
                     sb.Append(arr[0].PadLeft(9));
                     sb.Append(" ".PadLeft(1));
@@ -590,8 +589,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             // early without being counted as success or failure.
             batchResponse.TotalRecords++;
             // The comparison ignores case here and for A, D and C below. IncrementFailedOrSuccess
-            // matches upper-case codes only, so a lower-case a, d or c is counted in
-            // SuccessRecords and in the error list but not in the per-type columns.
+            // also ignores case, so a lower-case a, d or c is counted in the per-type columns.
             if (batchRenewalVehicleDto.getTransactionCode().EqualsIgnoreCase("R"))
             {
                 value.Renewed++;
@@ -649,9 +647,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                             if(irpErrors.extractErrors() != null)
                             {
-                                // Leaves without adding to the error list or the per-type counts,
-                                // so this record appears only in TotalRecords.
-                                return;
+                                // The command's errors become the failed reason, so the record
+                                // is listed and counted as a failed delete.
+                                failedReason = irpErrors.extractErrors().extractStringWithComma();
                             }
                         }
                     }
@@ -772,6 +770,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             }
                         }
                     }
+                    else
+                    {
+                        failedReason = "Invalid transaction code";
+                    }
 
                 }
 
@@ -865,12 +867,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
         }
 
         /// <summary>
-        /// Only upper-case A, D and C are counted. Any other code, including R, changes no per-type
-        /// counter.
+        /// Only A, D and C, in either case, are counted. Any other code, including R, changes no
+        /// per-type counter.
         /// </summary>
         private static void IncrementFailedOrSuccess(BatchRenewalVehicleDto batchRenewalVehicleDto, BatchRenewalReportDto reportDto, bool isSuccess)
         {
-            switch (batchRenewalVehicleDto.getTransactionCode())
+            switch (batchRenewalVehicleDto.getTransactionCode().ToUpperInvariant())
             {
                 case "A":
                     if(!isSuccess)
