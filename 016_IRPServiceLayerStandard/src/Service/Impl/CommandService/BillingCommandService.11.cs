@@ -287,7 +287,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 // Intrastate fleets get no jurisdiction split from getVehiclesFees, so permit and
                 // fuel-user amounts are built from base plus weight fees and credits. WeightFeeM
                 // and WeightCreditM are added again after CalculateRegandCreditForQuaterPayment,
-                // so for intrastate fleets they count twice in the total.
+                // which resets PermitF and FuelUserF, so they count once in the total.
                 if (StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                 {
                     PermitF += vehFeesdaoList.Sum(a => a.BaseM + a.WeightFeeM);
@@ -426,7 +426,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     // Temporary authority is set to 30 days when chk30daysTear is true. The manual
                     // adjustment is reset to 0, and the same supplement object is changed in
                     // place.
-                    SupplementDto suppDtoToUpdate = convertToSupplementDto(supplementDto, context.UserId, false, true, 30, 0M, DateTime.Now, DateTime.Now, context.OfficeId);
+                    SupplementDto suppDtoToUpdate = convertToSupplementDto(supplementDto, context.UserId, false, chk30daysTear, 30, 0M, DateTime.Now, DateTime.Now, context.OfficeId);
                     // The invoice is built from the updated supplement, so its adjustment amount
                     // and batch flag reflect the values just set.
                     entInvDto = convertToEntInvoiceDto(suppDtoToUpdate, context.OfficeId);
@@ -534,11 +534,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 {
 
                     String errorMessages = "";
-                    // Each pass overwrites errorMessages, so only the last error response is
-                    // returned.
+                    // Each pass appends to errorMessages, so every error response is returned.
                     for (int errCount = 0; errCount < feeResp.getAllErrorResponses().Count; errCount++)
                     {
-                        errorMessages = feeResp.getAllErrorResponses().ElementAt(errCount).toString();
+                        errorMessages += (errCount > 0 ? " " : "") + feeResp.getAllErrorResponses().ElementAt(errCount).toString();
                     }
                     data = errorMessages;
                 }
