@@ -594,8 +594,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             {
                 // Values are compared as trimmed strings, so padding differences in fixed-width
                 // columns do not count as changes.
-                if (!Equals(StringUtil.trim(prop.GetValue(dto1, null).ToString()),
-                    StringUtil.trim(dto2.GetType().GetProperty(prop.Name).GetValue(dto2, null).ToString())))
+                if (!Equals(StringUtil.trim(Convert.ToString(prop.GetValue(dto1, null))),
+                    StringUtil.trim(Convert.ToString(dto2.GetType().GetProperty(prop.Name).GetValue(dto2, null)))))
                 {
                     //Skip first level properties that we don't want to compare
                     if (dto1 is VehicleDto)
@@ -644,7 +644,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
                 }
 
-                else if (prop.Name.Equals("PlateNbr") && prop.GetValue(dto1, null).ToString() == "" && dto2.GetType().GetProperty(prop.Name).GetValue(dto2, null).ToString() == "")
+                else if (prop.Name.Equals("PlateNbr") && prop.GetValue(dto1, null)?.ToString() == "" && dto2.GetType().GetProperty(prop.Name).GetValue(dto2, null)?.ToString() == "")
                 {
                     lstDiffProp.Add(prop);
                     continue;
