@@ -57,8 +57,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
             try
             {
-                // The deletes commit in their own transaction before the rebuild starts. If a
-                // later step fails, the old fees stay deleted.
+                using (TransactionScope txall = new TransactionScope(TransactionScopeOption.Required, trOptions))
+                {
+                // The deletes join the enclosing transaction with the rebuild. If a later step
+                // fails, the old fees are restored by the rollback.
                 using (txdelete = new TransactionScope(TransactionScopeOption.Required, trOptions))
                 {
                     var suppdtofess = _suppFeeDao.getSuppFeeFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr);
@@ -358,10 +360,13 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
 
 
-                    // Completing the scope commits every invoice, audit, activity and comment
-                    // change together. Setting it to null marks that the commit was reached.
+                    // Completing this scope and then the enclosing one commits every delete,
+                    // invoice, audit, activity and comment change together. Setting it to null
+                    // marks that the commit was reached.
                     txdelete.Complete();
                     txdelete = null;
+                }
+                txall.Complete();
                 }
             }
             catch (Exception exception)
