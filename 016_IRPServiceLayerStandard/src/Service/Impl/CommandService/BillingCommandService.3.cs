@@ -217,9 +217,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     var PCRegAdjStep = actPCRegStepOne - actPCRegStepTwo;
                     var PCCreditAdjStep = actPCCreditStepOne - actPCCreditStepTwo;
 
-                    // The per-quarter base is taken from regAmount, while the correction added
-                    // below comes from the PC-only weightingAmt.
-                    PCRegfees = Math.Round(regAmount / 4, 2, MidpointRounding.AwayFromZero);
+                    // The per-quarter base and the correction added below both come from the
+                    // PC-only weightingAmt.
+                    PCRegfees = Math.Round(weightingAmt / 4, 2, MidpointRounding.AwayFromZero);
                     PCRegfees += PCRegAdjStep;
                 }
 
@@ -254,10 +254,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
         private EntInvoiceDto SetAmountInInvoiceDtoForBilling(SessionContext context, SupplementDto suppDto, EntInvoiceDto entInvDto, decimal amt, decimal amtCad, decimal countyConsumedCreditAmt, decimal countyStateConsumedCreditAmt, decimal ConsumedGVWCreditAmt, decimal permitConsumedCreditAmt)
         {
             // Invoice adjustments are added before rounding, so the rounded USD amount includes
-            // them. That rounded value is taken before any credits are deducted below.
+            // them. That rounded value is taken after any credits are deducted below.
             amt += Convert.ToDecimal(entInvDto.InvoiceAdjAmtUsd);
             amtCad += Convert.ToDecimal(entInvDto.InvoiceAdjAmtCad);
-            entInvDto.InvoiceAmtDueRoundedUsd = Math.Round(amt, MidpointRounding.AwayFromZero);
 
             // For this base jurisdiction, no consumed credits are deducted, and the amounts are
             // stored with only the adjustments added.
@@ -316,6 +315,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
             // The due and original amounts start out equal. Only the USD amount has a rounded
             // copy.
+            entInvDto.InvoiceAmtDueRoundedUsd = Math.Round(amt, MidpointRounding.AwayFromZero);
             entInvDto.InvoiceAmtDueUsd = Convert.ToDecimal(amt);
             entInvDto.OriginalInvoiceAmtUsd = Convert.ToDecimal(amt);
             entInvDto.InvoiceAmtDueCad = Convert.ToDecimal(amtCad);
