@@ -407,10 +407,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                 }
                                 // On AVE vehicles the amount recorded is the sum of IrpFeeM −
                                 // CreditM across every fee row, keyed by the first row's VehId.
-                                // Dictionary.Add throws on a duplicate key, so reaching this line
-                                // a second time in the same loop raises an exception, which the
-                                // catch below rethrows.
-                                chargevalidconsumptionidtoamount.Add(((VehicleFeeDto)jfeeDtos.FirstOrDefault()).VehId, jfeeDtos.Sum(s => ((VehicleFeeDto)s).IrpFeeM - ((VehicleFeeDto)s).CreditM));
+                                // Reaching this line again in the same loop replaces the amount
+                                // stored for that key.
+                                chargevalidconsumptionidtoamount[((VehicleFeeDto)jfeeDtos.FirstOrDefault()).VehId] = jfeeDtos.Sum(s => ((VehicleFeeDto)s).IrpFeeM - ((VehicleFeeDto)s).CreditM);
                             }
                         }
                     }
