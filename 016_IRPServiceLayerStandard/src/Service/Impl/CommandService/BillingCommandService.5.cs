@@ -55,9 +55,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     // Ordering by Uid makes index 0 the earliest row, which the lines below use
                     // for the rate and the span.
                     mcsIrvehList = mcsIrvehList.OrderBy(a => a.Uid).ToList();
-                    // Only rows still available count toward the remaining pool; consumed rows for
-                    // the same vehicle are ignored.
-                    totalGvwCredit = mcsIrvehList.Where(a => a.CrdtStatusInd == Constants.paymentStatusInd.AVIALABLE).Sum(b => b.OrigCrdtM);
+                    // Only the current available row counts toward the remaining value; other rows
+                    // for the same vehicle are handled on their own.
+                    totalGvwCredit = mcsIrVehCreditDtosList[i].OrigCrdtM;
                     List<VehicleCreditVo> vehicleCreditVoList = new List<VehicleCreditVo>();
                     // The later of the supplement effective date and now. A future-dated
                     // supplement is therefore charged for the months up to its effective date.
@@ -71,7 +71,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     // The monthly rate comes from the lowest-Uid row, so it stays tied to the
                     // original credit amount and span even after remainder rows are split off.
                     // Example: 1200 over a 12-month span gives 100 a month.
-                    creditValue = mcsIrvehList[0].OrigCrdtM / allPeriod;
+                    creditValue = allPeriod > 0 ? mcsIrvehList[0].OrigCrdtM / allPeriod : 0.00M;
                     // A row starting after the effective date gives a negative count, which would
                     // raise the remaining value, so it is clamped to zero.
                     if (passedDays < 0)
@@ -83,12 +83,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         // Remaining value after proration. Example: an available pool of 1200 at
                         // 100 a month with 3 months used leaves 900.
                         totalWeightCreditValue = totalGvwCredit - (creditValue * passedDays);
-                        // This return leaves the whole method, so no later credit row and no later
-                        // vehicle fee in vehFeeDtos is processed.
+                        // This skips only the current credit row; later credit rows and later
+                        // vehicle fees in vehFeeDtos are still processed.
                         if (totalWeightCreditValue <= 0)
                         {
                             // Credit consumed for both weight and supplement.
-                            return;
+                            continue;
                         }
                     }
 
