@@ -132,7 +132,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 }
 
                 //saveing document
-                foreach (DocumentsVo documentVo in allDocuments)
+                foreach (DocumentsVo documentVo in allDocuments ?? new List<DocumentsVo>())
                 {
                     McsDocumentDto mcsDocumentDto = convertDocumentvoToMcsDocumentDto(documentVo);
                     mcsDocumentDto.AccountNbr = context.AccountNumber;
