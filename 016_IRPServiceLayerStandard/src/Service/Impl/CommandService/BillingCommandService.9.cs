@@ -133,9 +133,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     int VehId = 0;
                     if (mcsIrVehCreditDtos.Count > 0)
                     {
-                        // Lists credit vehicles in the order the DAO returns the credit rows.
+                        // Lists each credit vehicle once, in the order the DAO returns the credit rows.
                         // Credits are paired with supplement vehicles by position in this list.
-                        List<int> vehids = mcsIrVehCreditDtos.Select(credit => credit.VehId).ToList();
+                        List<int> vehids = mcsIrVehCreditDtos.Select(credit => credit.VehId).Distinct().ToList();
 
                         foreach (VehicleSupplementDto veh in vehicleSupplementDtos)
                         {
