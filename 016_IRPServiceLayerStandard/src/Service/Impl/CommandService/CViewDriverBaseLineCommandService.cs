@@ -240,7 +240,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
                     catch (Exception exp)
                     {
-                        logger.fatal("Error in  CViewDriverBaseLineCommandService.executeT0019DriverProcessForBaseLine() while Inserting record :" + mcsCviewDriver19Dto.ToString() + " Error:" + exp.Message, exp);
+                        logger.fatal("Error in  CViewDriverBaseLineCommandService.executeT0019DriverProcessForBaseLine() while Inserting record :" + (mcsCviewDriver19Dto != null ? mcsCviewDriver19Dto.ToString() : string.Empty) + " Error:" + exp.Message, exp);
                         logString.AppendLine("Error while Inserting record for account :" + cViewXMLBaseLineDto.CarrierAccountNo + " : " + exp.Message);
                         // Rethrowing here stops the loop at the first bad record. The history move
                         // has already happened, so the table is left with only the rows inserted
@@ -411,8 +411,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         {
                             this._mcsCviewDriver21Dao.insertMcsCviewDriver21Dto(mcsCviewDriver21Dto);
                             successCount++;
+                            this._iCviewDriverBaseLineQueryService.updateStatusCodeCount(mcsCviewDriver21Dto.FleetStatusCode ,iFLTStatusCount);
                         }
-                        this._iCviewDriverBaseLineQueryService.updateStatusCodeCount(mcsCviewDriver21Dto.FleetStatusCode ,iFLTStatusCount);
                     }
                     catch (Exception exp)
                     {
@@ -474,7 +474,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         FleetDto fleetDto = fleetDtoList[i];
                         AccountDto accountDto = this._accountDao.fetchAccount(fleetDtoList[i].AccountNbr);
-                        EntClientDto entClientDto = this._iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
+                        EntClientDto entClientDto = accountDto != null ? this._iCustomerQueryService.getEntClientDtoByCan(accountDto.Can) : null;
                        
                         cViewXMLBaseLineDto = new CViewXMLBaseLineDto();
                         cViewXMLBaseLineDto.CarrierAccountNo = fleetDto.AccountNbr.ToString();
@@ -537,7 +537,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 // service turned into null therefore count as failures too.
                 logString.AppendLine("Failure records for T0021 RWC-DEV : " + (totalRecords - successCount - skipCount).ToString());
                 _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Total Success records for T0021 RWC-DEV : " + successCount.ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure records for T0021 RWC-DEV :" + (totalRecords - successCount).ToString());
+                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Failure records for T0021 RWC-DEV :" + (totalRecords - successCount - skipCount).ToString());
             }
             catch(Exception exp)
             {
@@ -1047,7 +1047,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             fleetExpYear = StringUtil.ConvertToShort(strFleet.Split(':')[3].ToString());
                             FleetDto fleetDto = this._fleetDao.fetchFleet(accNo, fleetNo, fleetExpMonth, fleetExpYear);
                             AccountDto accountDto = this._accountDao.fetchAccount(accNo);
-                            EntClientDto entClientDto = this._iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
+                            EntClientDto entClientDto = accountDto != null ? this._iCustomerQueryService.getEntClientDtoByCan(accountDto.Can) : null;
                             cViewBaseLineDto = new CViewXMLDailyDto();
                     // A key whose fleet is not found produces no row and no log line.
                     if (fleetDto != null)
@@ -1108,7 +1108,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         try
                         {
                             AccountDto accountDto = this._accountDao.fetchAccount(StringUtil.ConvertToInt(strAcc));
-                            EntClientDto entClientDto = this._iCustomerQueryService.getEntClientDtoByCan(accountDto.AccountNbr);
+                            EntClientDto entClientDto = accountDto != null ? this._iCustomerQueryService.getEntClientDtoByCan(accountDto.AccountNbr) : null;
                             if (accountDto != null)
                             {
                                 cViewBaseLineDto = new CViewXMLDailyDto();
@@ -1591,7 +1591,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         if (isForIDR)
                                         {
                                             xtw.WriteElementString("STREET_LINE_1", dto.MailStreetLine1.Length > 34 ? dto.MailStreetLine1.Substring(0, 35) : dto.MailStreetLine1);
-                                            xtw.WriteElementString("STREET_LINE_2", dto.MailStreetLine2.Trim().Length > 34 ? dto.MailStreetLine2.Substring(0, 35) : dto.MailStreetLine2.Trim());
+                                            xtw.WriteElementString("STREET_LINE_2", dto.MailStreetLine2.Trim().Length > 34 ? dto.MailStreetLine2.Trim().Substring(0, 35) : dto.MailStreetLine2.Trim());
                                         }
                                         else{
                                                 xtw.WriteElementString("STREET_LINE_1", dto.MailStreetLine1);
@@ -1646,7 +1646,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     if (isForIDR)
                                     {
                                         xtw.WriteElementString("STREET_LINE_1", dto.MailStreetLine1.Length > 34 ? dto.MailStreetLine1.Substring(0, 35) : dto.MailStreetLine1);
-                                        xtw.WriteElementString("STREET_LINE_2", dto.MailStreetLine2.Trim().Length > 34 ? dto.MailStreetLine2.Substring(0, 35) : dto.MailStreetLine2.Trim());
+                                        xtw.WriteElementString("STREET_LINE_2", dto.MailStreetLine2.Trim().Length > 34 ? dto.MailStreetLine2.Trim().Substring(0, 35) : dto.MailStreetLine2.Trim());
                                     }
                                     else
                                     {
@@ -1845,6 +1845,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                             foreach (McsCviewDriver21Dto dto in dt21)
                             {
+                                accno = StringUtil.ConvertToInt(dto.IrpAccountNumber.ToString());
+                                irpexpyear = StringUtil.ConvertToDateTime(dto.FleetExpireDate).Year;
+                                irpexpmon = StringUtil.ConvertToDateTime(dto.FleetExpireDate).Month;
                                 xtw.WriteStartElement("FLEET_ACCOUNT");
                                 xtw.WriteElementString("IRP_ACCOUNT_NUMBER", dto.IrpAccountNumber.ToString());
                                 xtw.WriteElementString("IRP_BASE_COUNTRY", Constants.BaseConstants.BaseCountry);
@@ -2619,6 +2622,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         {
                                             logString.AppendLine("[" + DateTime.Now.ToString() + "]FAILED: Too Many Records for Weight for Account#" + dto.IrpAccountNumber.ToString()
                                                  + "Fleet# " + dto.FleetNumber.ToString() + "WeightGroup#" + dto.WgtGroupNbr.ToString() + "Jur#" + jur);
+                                            xtw.WriteEndElement();
                                             continue;
                                         }
                                         // A weight that converts to zero is replaced with the
