@@ -443,6 +443,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                                      T22Dto.IrpAccountNumber + "Fleet# " + T22Dto.FleetNumber.ToString() +
                                                      "WeightGroup#" + T22Dto.WgtGroupNbr + "Jur#" + jur);
 
+                                xw.WriteEndElement();
                                 continue;
                             }
 
