@@ -99,7 +99,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         {
                             // Only the first recorded record's text is checked, so repeated errors
                             // in that record add one entry. If a later record's key repeats,
-                            // Dictionary.Add throws, and the catch returns true.
+                            // the repeated key is skipped.
                             if (XMLtagNamelist.Count == 0 || CurrentXMLelement.Value.ToString() != XMLtagValuelist[0])
                             {
                                 string badXMLelement = string.Empty;
@@ -119,8 +119,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         + ((XElement)CurrentXMLelement.FirstNode).Name.LocalName + ":" + ((XElement)CurrentXMLelement.FirstNode).Value;
                                 }
                                 var reason = e.Message;
-                                XMLtagNamelist.Add(badXMLelement, reason);
-                                XMLtagValuelist.Add(CurrentXMLelement.Value.ToString());
+                                if (!XMLtagNamelist.ContainsKey(badXMLelement))
+                                {
+                                    XMLtagNamelist.Add(badXMLelement, reason);
+                                    XMLtagValuelist.Add(CurrentXMLelement.Value.ToString());
+                                }
                             }
                         }
                     }
