@@ -47,6 +47,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 {
                     try
                     {
+                        McsCviewDriver28Dto = null;
                         // Invoiced supplements are skipped when they are of type DEV, or when both
                         // the tear issue date and the cab card issue date are DateTime.MinValue
                         // (never issued). Skipped rows are not added to intCounter, so the
@@ -110,7 +111,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
                     catch (Exception ex)
                     {
-                        logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertRecordsForT0028() while Inserting record :" + McsCviewDriver28Dto.ToString() + " Error:" + ex.Message, ex);
+                        logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertRecordsForT0028() while Inserting record :" + McsCviewDriver28Dto?.ToString() + " Error:" + ex.Message, ex);
                         string str = "Error while Inserting record for account :" + t0028Data[i].IrpAccountNumber.ToString()
                         + " " + t0028Data[i].FleetNumber.ToString()
                         + " " + t0028Data[i].FleetExpireYear.ToString()
