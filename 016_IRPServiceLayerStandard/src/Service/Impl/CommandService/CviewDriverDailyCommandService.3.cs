@@ -75,7 +75,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         // record, and it holds the previous record's DTO if it threw on a later
                         // one. The logged DTO can therefore belong to a different record than the
                         // one that failed.
-                        logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertRecordsForT0021() while Inserting record :" + mcsCviewDriver21Dto.ToString() + " Error:" + e.Message, e);
+                        logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertRecordsForT0021() while Inserting record :" + mcsCviewDriver21Dto?.ToString() + " Error:" + e.Message, e);
                         String erroInInsert = "Error occured account :" + cViewXmlDaily.CarrierAccountNumber + " " + cViewXmlDaily.FleetNumber.ToString() +
                             " " + cViewXmlDaily.FleetExpireYear.ToString() + " : " + e.Message;
                         logString.AppendLine(erroInInsert);
