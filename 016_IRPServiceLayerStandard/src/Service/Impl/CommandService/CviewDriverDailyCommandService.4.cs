@@ -52,7 +52,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         try
                         {
                             AccountDto accountDto = _accountDao.fetchAccount(StringUtil.ConvertToInt(acc));
-                            EntClientDto entClientDto = _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
+                            EntClientDto entClientDto = accountDto != null ? _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can) : null;
                             // No row is built when the account is not found. That account then
                             // shows up in the failure total below.
                             if (accountDto != null)
@@ -130,7 +130,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             FleetDto fleetDto = _fleetDao.fetchFleet(fltNbr, fltExpCC, fltExpMM, fltExpYY);
                             // The account is looked up by the first part of the fleet key.
                             AccountDto accountDto = _accountDao.fetchAccount(fltNbr);
-                            EntClientDto entClientDto = _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
+                            EntClientDto entClientDto = accountDto != null ? _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can) : null;
 
                             driverCViewXmldto = new CViewXMLDailyDto();
                             // Fleets that are not found produce no row and count as failures in
@@ -162,8 +162,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     driverCViewXmldto.IrpAccountStatusDate = accountDto.AcStatEffDt;
 
                                     //Fill client data
-                                    driverCViewXmldto.ClientStatus = entClientDto.clientStatus;
-                                    driverCViewXmldto.ClientLastUpdts = entClientDto.lastUpdTs;
+                                    if (entClientDto != null)
+                                    {
+                                        driverCViewXmldto.ClientStatus = entClientDto.clientStatus;
+                                        driverCViewXmldto.ClientLastUpdts = entClientDto.lastUpdTs;
+                                    }
                                 }
 
                                 fleetDriverDto = _iCviewDriverDailyQueryService.getCViewDriverT0021Dto(driverCViewXmldto,
@@ -274,16 +277,16 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             _mcsCviewDriver21Dao.insertMcsCviewDriver21Dto(fltDriverDto);
                             totalPass++;
                             logString.AppendLine("Inserted record: " + _iCviewDriverDailyQueryService.getRecordDetailForLog(fltDriverDto, logString));
+                            // Every account number seen is gathered here. The helper removes
+                            // duplicates later, so one account with several non-renewed fleets still
+                            // gets a single T0020 row.
+                            accSet.Add(fltDriverDto.IrpAccountNumber.ToString());
                         }
-                        // Every account number seen is gathered here. The helper removes
-                        // duplicates later, so one account with several non-renewed fleets still
-                        // gets a single T0020 row.
-                        accSet.Add(fltDriverDto.IrpAccountNumber.ToString());
                     }
                     catch (Exception e)
                     {
                         logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertNonRenewdFleetsForT0021() while Inserting record :" +
-                            fltDriverDto.ToString() + " Error:" + e.Message, e);
+                            fltDriverDto?.ToString() + " Error:" + e.Message, e);
 
                         var errMsg = "Error while Inserting record for account :" + fleetDto.getAccountNbr().ToString() + " Fleet No.: " + fleetDto.getFleetNbr().ToString() + " Exp. month:" + fleetDto.getFltExpMonth().ToString() + " Exp. Yr:" + fleetDto.getFltExpYear().ToString() + " : " + e.Message;
                         logString.AppendLine(errMsg);
@@ -587,6 +590,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         _mcsCviewDriver22Dao.insertMcsCviewDriver22Dto(renInfDto);
                         totalPass++;
                         logString.AppendLine("Inserted record: " + _iCviewDriverDailyQueryService.getRecordDetailForLog(renInfDto, logString));
+                        accSet.Add(renInfDto.IrpAccountNumber.ToString());
+                        fleetSet.Add(renInfDto.IrpAccountNumber.ToString() + ":" + renInfDto.FleetNumber.ToString() + ":" + renInfDto.FleetExpCCYY.ToString() + ":" + renInfDto.FleetExpMM.ToString());
 
                     }
                     catch (Exception e)
