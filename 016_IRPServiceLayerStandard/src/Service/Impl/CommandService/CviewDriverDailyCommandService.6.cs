@@ -268,8 +268,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             {
                                 intrastateMaxNoOfRows = (fileLimit - recodsInSingleFile) > curCount ? recodsInSingleFile + curCount : intrastateMaxNoOfRows;
                             }
-                            curXmlfileName = string.Empty;
-                            xtw = null;
+                            if (createXmlFile)
+                            {
+                                curXmlfileName = string.Empty;
+                                xtw = null;
+                            }
                             logString.AppendLine("");
                             logString.AppendLine("Number of records fetched to write for T0019:" + curCount.ToString());
                             foreach (var mcsCviewDriver19Dto in mcsCviewDriver19DtoList)
@@ -335,6 +338,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         logFileString.AppendLine("");
                         logFileString.AppendLine("Error occured : File Name : " + outputFilePath + curXmlfileName);
+                        closeWriterAfterError(xtw);
                     }
 
                 }
@@ -593,6 +597,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         logFileString.AppendLine("");
                         logFileString.AppendLine("Error occured : File Name : " + outputFilePath + curXmlfileName);
+                        closeWriterAfterError(xtw);
                     }
                 }
 
@@ -900,6 +905,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         logFileString.AppendLine("");
                         logFileString.AppendLine("Error occured : File Name : " + outputFilePath + curXmlfileName);
+                        closeWriterAfterError(xtw);
                     }
                 }
 
@@ -1246,6 +1252,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         logFileString.AppendLine("");
                         logFileString.AppendLine("Error occured : File Name : " + outputFilePath + curXmlfileName);
+                        closeWriterAfterError(xtw);
                     }
                 }
 
@@ -1542,6 +1549,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         logFileString.AppendLine("");
                         logFileString.AppendLine("Error occured : File Name : " + outputFilePath + curXmlfileName);
+                        closeWriterAfterError(xtw);
+                        closeWriterAfterError(xtwForCviewIntrastate);
                     }
 
                 }
@@ -1555,6 +1564,18 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     e.Message, e);
             }
             return returnTypeBool;
+        }
+
+        private static void closeWriterAfterError(XmlWriter writer)
+        {
+            try
+            {
+                if (writer != null)
+                    writer.Close();
+            }
+            catch (Exception)
+            {
+            }
         }
 
     }
