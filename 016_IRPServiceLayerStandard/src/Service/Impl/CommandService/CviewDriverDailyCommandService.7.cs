@@ -218,10 +218,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         strBuilder.Append("</" + item.Trim() + ">");
                     }
 
-                    // The parsed document is neither saved nor kept, so the appended closing tags
-                    // reach only the in-memory text and the file on disk stays as saved above or
-                    // as generated.
+                    // The parsed document is saved over the file on disk, so the appended closing
+                    // tags reach the schema validation in the finally block.
                     XDocument xmlFile = XDocument.Parse(strBuilder.ToString());
+                    xmlFile.Save(FullFilePath);
                     logFileString.AppendLine("[" + DateTime.Now.ToString() + "] XML changes after Validating with XSD.");
                 }
             }
