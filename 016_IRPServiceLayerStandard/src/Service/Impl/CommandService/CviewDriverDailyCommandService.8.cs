@@ -130,6 +130,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 				// below still fails the run.
 				T19Dto.XmlGenTs = DateTime.Now;
 				_mcsCviewDriver19Dao.updateMcsCviewDriver19Dto(T19Dto);
+				recordCountWrittenForT19 = 1;
 			}
 			catch (Exception ex)
 			{
