@@ -455,7 +455,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService {
 							logString.AppendLine("Inserted record: " + _iCviewDriverDailyQueryService.getRecordDetailForLog(mcsCviewDriver22Dto, logString));
 						}
 					} catch (Exception e) {
-						logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertRecordsForT0022() while Inserting record :" + mcsCviewDriver22Dto.ToString() + " Error:" + e.Message, e);
+						logger.fatal("Error in  CViewDriverServiceImpl.fetchAndInsertRecordsForT0022() while Inserting record :" + mcsCviewDriver22Dto?.ToString() + " Error:" + e.Message, e);
 						// This identifies the record by account, fleet number and expiry year,
 						// taken from the source row rather than from the DTO.
 						string errText = "Error while Inserting record for account :" + cViewXMLDailyDtoArray[indexofCViewDailyRecordSet].IrpAccountNumber.ToString() + " " + cViewXMLDailyDtoArray[indexofCViewDailyRecordSet].FleetNumber.ToString() + " " + cViewXMLDailyDtoArray[indexofCViewDailyRecordSet].FleetExpireYear.ToString() + " Error: " + e.Message;
