@@ -186,7 +186,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         if (physAdd.Line1.Length > 35 && StringUtil.isBlank(physAdd.Line2))
                         {
                             phsLn1 = physAdd.Line1.Substring(0, 35);
-                            phsLn2 = physAdd.Line1.Substring(36);
+                            phsLn2 = physAdd.Line1.Substring(35);
                         }
                         else
                         {
@@ -210,7 +210,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             if (mailAdd.Line1.Length > 35 && StringUtil.isBlank(mailAdd.Line2))
                             {
                                 mailLn1 = mailAdd.Line1.Substring(0, 35);
-                                mailLn2 = mailAdd.Line1.Substring(36);
+                                mailLn2 = mailAdd.Line1.Substring(35);
                             }
                             else
                             {
