@@ -164,9 +164,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     // refers to. Both log entries are written first as
                                     // before-images, because no after-image exists once a row is
                                     // deleted.
-                                    irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT_REL_IRP, "D", "B", "", mcsDocumentRelIrpDto.getString());
+                                    irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT_REL_IRP, "D", "B", "", mcsDocumentRelIrpDto_b.getString());
                                     _mcsDocumentRelIrpDao.deleteMcsDocumentRelIrpDto(mcsDocumentRelIrpDto.DocNbr);
-                                    irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT, "D", "B", "", mcsDocumentDto.getString());
+                                    irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT, "D", "B", "", mcsDocumentDto_b.getString());
                                     _mcsDocumentDao.deleteMcsDocumentDto(mcsDocumentDto.DocNbr);
                                 }
                             }
