@@ -894,10 +894,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             {
                                 if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "RWC"))
                                 {
-                                    // RWC drops UCR and M150 relation entries before matching.
-                                    // After this the relation list can be shorter than
-                                    // mcsDocumentDtoList, yet both lists are still read by the
-                                    // same index below.
+                                    // RWC drops UCR and M150 relation entries before matching,
+                                    // together with the documents at the same positions, so
+                                    // both lists stay paired by index below.
+                                    var unfilteredRelList = mcsDocumentRelIrpDtoList;
+                                    mcsDocumentDtoList = mcsDocumentDtoList?
+                                        .Where((d, idx) => idx >= unfilteredRelList.Count
+                                            || (unfilteredRelList[idx].DocType != "UCR" && unfilteredRelList[idx].DocType != "M150"))
+                                        .ToList();
                                     mcsDocumentRelIrpDtoList = mcsDocumentRelIrpDtoList
                                         .Where(a => a.DocType != "UCR" && a.DocType != "M150").ToList();
                                 }
