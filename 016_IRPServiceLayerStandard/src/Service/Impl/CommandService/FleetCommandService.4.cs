@@ -65,8 +65,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
 
                     // The branch depends on whether any fleet-level ("FLT", SupNbr 0) relation
-                    // already exists for this fleet and expiry. If one does, every incoming entry
-                    // goes down the update path, even a new document type. If none does, all
+                    // already exists for this fleet and expiry. If one does, entries whose DocType
+                    // matches a stored relation are updated and the others inserted. If none does, all
                     // entries are inserted. The relation list is walked even when the document
                     // list is null or empty, so callers must pass a non-null list.
                     var mcsDocumentRelIrpDtos = _mcsDocumentRelIrpDao.getMcsDocumentRelIrpDtoList(context.AccountNumber, (int)context.getFleetNumber(), (int)context.getFleetExpCcYy(), (int)context.getFleetExpMm(), 0, "FLT");
@@ -106,6 +106,23 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             // list. Both lists must be at least as long as the document list. The
                             // relation entry's DocNbr, possibly just copied from a stored row by
                             // the loop above, picks the document row to update.
+                            if (!mcsDocumentRelIrpDtos.Any(x => StringUtil.equalsIgnoreCase(x.DocType, mcsDocumentRelIrpDtoList[i].DocType)))
+                            {
+                                _mcsDocumentDao.insertMcsDocumentDto(mcsDocumentDtoList[i]);
+                                irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT, "I", "A", TransLog.BLANK,
+                                   mcsDocumentDtoList[i].getString());
+                                mcsDocumentRelIrpDtoList[i].SupNbr = 0;
+                                mcsDocumentRelIrpDtoList[i].FlNbr = context.getFleetNumber();
+                                mcsDocumentRelIrpDtoList[i].FlExpCcyy = context.getFleetExpCcYy();
+                                mcsDocumentRelIrpDtoList[i].FlExpMm = context.getFleetExpMm();
+                                mcsDocumentRelIrpDtoList[i].DocNbr = mcsDocumentDtoList[i].DocNbr;
+                                _mcsDocumentRelIrpDao.insertMcsDocumentRelIrpDto(mcsDocumentRelIrpDtoList[i]);
+                                irpTransLog.insertTransLog(context, context.getTransectionId(),
+                                   DBTablesNames.MCS_DOCUMENT_REL_IRP,
+                                   "I", "A", TransLog.BLANK, mcsDocumentRelIrpDtoList[i].getString());
+                                Applogger.info("McsDocumentDto insert : " + mcsDocumentDtoList[i].getString());
+                                continue;
+                            }
                             McsDocumentDto mcsDocumentDtoFromBefore = _mcsDocumentDao.getMcsDocumentDto(mcsDocumentRelIrpDtoList[i].DocNbr);
 
                             if (mcsDocumentDtoFromBefore != null)
@@ -228,6 +245,22 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         {
                             // Entry i of the vehicle relation list must correspond to entry i of
                             // the vehicle document list.
+                            if (!mcsDocumentRelIrpDtos.Any(x => StringUtil.equalsIgnoreCase(x.DocType, mcsVehicleRelIrpDtoList[i].DocType)))
+                            {
+                                _mcsDocumentDao.insertMcsDocumentDto(mcsVehicleDtoList[i]);
+                                irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT,
+                                   "I", "A", TransLog.BLANK, mcsVehicleDtoList[i].getString());
+                                mcsVehicleRelIrpDtoList[i].SupNbr = 0;
+                                mcsVehicleRelIrpDtoList[i].FlNbr = context.getFleetNumber();
+                                mcsVehicleRelIrpDtoList[i].FlExpCcyy = context.getFleetExpCcYy();
+                                mcsVehicleRelIrpDtoList[i].FlExpMm = context.getFleetExpMm();
+                                mcsVehicleRelIrpDtoList[i].DocNbr = mcsVehicleDtoList[i].DocNbr;
+                                _mcsDocumentRelIrpDao.insertMcsDocumentRelIrpDto(mcsVehicleRelIrpDtoList[i]);
+                                irpTransLog.insertTransLog(context, context.getTransectionId(),
+                                   DBTablesNames.MCS_DOCUMENT_REL_IRP, "I", "A", TransLog.BLANK, mcsVehicleRelIrpDtoList[i].getString());
+                                Applogger.info("McsDocumentDto insert : " + mcsVehicleDtoList[i].getString());
+                                continue;
+                            }
                             McsDocumentDto mcsDocumentDtoFromBefore = _mcsDocumentDao.getMcsDocumentDto(mcsVehicleRelIrpDtoList[i].DocNbr);
 
                             if (mcsDocumentDtoFromBefore != null)
