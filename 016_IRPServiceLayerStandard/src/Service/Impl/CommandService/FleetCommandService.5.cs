@@ -238,7 +238,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             }
                             // Mail depends on the account's indicator, but it is sent only when
                             // the fleet has a non-blank address. Send results go into appErrs,
-                            // which is local, so they never reach appErrors or change SuccessFlag.
+                            // which is then added to appErrors, so a failed send affects SuccessFlag.
                             if (emailInd)
                             {
                                 AppErrors appErrs = new AppErrors();
@@ -261,6 +261,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                 {
                                     appErrs.addAppErrors(_iCorrespondenceQueryService.sendEmail(NotificationType.Renewal,
                                             "IRP", mergedFilePath, emailVo, fleetDtos[i].EMailID));
+                                    appErrors.addAppErrors(appErrs);
                                 }
 
                             }
