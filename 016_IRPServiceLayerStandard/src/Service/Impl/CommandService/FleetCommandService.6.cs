@@ -124,8 +124,8 @@ public partial class FleetCommandService : IFleetCommandService
                             var fleet = this._fleetDao.fetchFleet(mcsPaymentPlanDtoList[0].AccountNbr, mcsPaymentPlanDtoList[0].FlNbr, mcsPaymentPlanDtoList[0].FlExpCcyy, mcsPaymentPlanDtoList[0].FlExpMm);
                             plateProCode = "N";
                             // A plan counts as a success once its voucher is built, before the
-                            // e-mail or merge step runs. Later failures in this iteration leave
-                            // the count unchanged.
+                            // e-mail or merge step runs. An e-mail or merge exception below takes
+                            // the count back.
                             batchResp.SuccessRecords++;
                             AccountDto accountFromMaster = _accountDao.getCANAccount(mcsPaymentPlanDtoList[0].AccountNbr);
                             var client = this._iEntCustomerQueryService.getEntClientDtoByCan(accountFromMaster.AccountNbr);
@@ -175,12 +175,13 @@ public partial class FleetCommandService : IFleetCommandService
                                     else
                                     {
                                         // When sending fails, the error text replaces the address
-                                        // in the detail tuple. plateProCode stays "N", so the plan
-                                        // is counted among the generated paper notices.
+                                        // in the detail tuple. plateProCode stays "N" and the
+                                        // voucher goes to the PDF merge as a paper notice.
                                         renwalNoticeToMail = Constants.AppUtil.extractString(emailErr);
+                                        emailFlag = false;
                                     }
                                 }
-                                else
+                                if (!emailFlag)
                                 {
                                     // Only the first voucher of each merge file fixes the "from"
                                     // part of the file name.
@@ -255,9 +256,18 @@ public partial class FleetCommandService : IFleetCommandService
                             }
                             catch (System.Exception e)
                             {
-                                // An e-mail or merge error is stored only as the plan's message.
-                                // The plan remains counted as a success.
+                                // An e-mail or merge error is stored as the plan's message and the
+                                // plan is counted as failed. A queue left by a failed merge is dropped.
                                 renwalNoticeToMail = e.Message;
+                                if (plateProCode == "N")
+                                {
+                                    plateProCode = "E";
+                                    batchResp.SuccessRecords--;
+                                }
+                                if (totCnt == 0)
+                                {
+                                    vouchers.Clear();
+                                }
                             }
 
                             _log.info("Finished from " + i + "=======================================================================");
