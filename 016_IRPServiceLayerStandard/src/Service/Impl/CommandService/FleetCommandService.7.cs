@@ -55,6 +55,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             string errorData = "";
             string FileName = string.Empty;
             int SuccessCount = 0;
+            bool letterPhaseFailed = false;
             List<MCSNotificationDto> fleetNotVehicleList = new List<MCSNotificationDto>();
             MCSNotificationDto[] vehicleVerificationNotifications = null;
             List<MCSNotificationDto> vehicleVerificationNotificationsList = new List<MCSNotificationDto>();
@@ -146,9 +147,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         pastFleetNbr = fleetMCSNotification.FleetNbr;
                                         FileName = generateReport.generateReprotForVehicleOwnershipLetter(vehicleVerificationNotificationsList, Year, Month);
                                     }
-                                    // An empty FileName skips sending. emailStatus and
-                                    // failureReason then keep whatever the previous vehicle left
-                                    // in them.
+                                    // An empty FileName skips sending, and the vehicle is then
+                                    // reported as not sent.
+                                    emailStatus = "E";
+                                    failureReason = "Letter file was not generated.";
                                     if (FileName != "")
                                     {
                                         try
@@ -193,11 +195,6 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                                     var,
                                                     fleetMCSNotification.EmailID, notificationType, "Email", null
                                                     );
-                                                // SuccessRecords goes up on any send attempt,
-                                                // whether or not the send reported errors.
-                                                // SuccessCount, by contrast, counts only sends
-                                                // without errors.
-                                                batchResponse.SuccessRecords++;
 
                                             }
                                             // A blank EmailID, or errors from the send, mark the
@@ -205,12 +202,15 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                             if (fleetMCSNotification.EmailID != "" && appErrors.extractErrors() == null)
                                             {
                                                 emailStatus = "M";
+                                                // SuccessRecords and SuccessCount count only sends
+                                                // without errors.
+                                                batchResponse.SuccessRecords++;
                                                 SuccessCount++;
                                             }
                                             else
                                             {
                                                 emailStatus = "E";
-                                                failureReason = appErrors.extractString();
+                                                failureReason = fleetMCSNotification.EmailID == "" ? "Email address is missing." : appErrors.extractString();
                                             }
 
                                             applogger.info("Finished from =======================================================================");
@@ -286,13 +286,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     _fleetDao.insertMCSNotificationDetails(data);
                                 }
 
-                                batchResponse.SuccessFlag = true;
+                                batchResponse.SuccessFlag = !letterPhaseFailed;
                                 // appErrors is shared across the vehicles of the batch. Errors
                                 // from an earlier send can clear SuccessFlag on later iterations.
                                 if (appErrors.extractErrors() != null)
                                 {
                                     batchResponse.Info.AppendLine(appErrors.extractString());
                                     batchResponse.SuccessFlag = false;
+                                    letterPhaseFailed = true;
 
                                 }
                             }
@@ -366,8 +367,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 // The report adds its own output to batchResponse. It runs after the letter phase
                 // when ALL is requested.
                 generateReport.generateReprotForAllUnVerifiedVehicle(batchResponse, context);
-                batchResponse.SuccessFlag = true;
-                // This AppErrors is new and empty, so SuccessFlag stays true here.
+                batchResponse.SuccessFlag = !letterPhaseFailed;
+                // This AppErrors is new and empty, so SuccessFlag stays as set above.
                 AppErrors appErrors = new AppErrors();
                 if (appErrors.extractErrors() != null)
                 {
