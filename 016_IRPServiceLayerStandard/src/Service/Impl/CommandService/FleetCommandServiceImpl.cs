@@ -568,7 +568,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     // records it after.
                     transLog.insertTransLog(Context, Context.getTransectionId(), DBTablesNames.MCS_IRP_CLIENT, "U", "B", TransLog.BLANK, accounts.getString());
                     // A registration period of twelve or more months uses the expiry date itself;
-                    // a shorter period pushes the bad-check date twelve months past expiry.
+                    // a shorter period uses the end of the month eleven months after the effective date.
                     if (currentMonthDaysDifference >= 12)
                     {
                         accounts.NsfF = "Y";
@@ -577,7 +577,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     else
                     {
                         accounts.NsfF = "Y";
-                        accounts.BadCheckLastDt = nsfDt.AddMonths(12);
+                        accounts.BadCheckLastDt = notNsfDt;
                     }
                     _accountDao.updateAccount(accounts);
                     transLog.insertTransLog(Context, Context.TransectionId, DBTablesNames.MCS_IRP_CLIENT, "U", "A", TransLog.BLANK, accounts.getString());
