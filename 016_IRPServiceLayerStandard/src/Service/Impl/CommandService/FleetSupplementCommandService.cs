@@ -134,9 +134,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         irpSessionContext.IsFRPFleet = isFRPFleet;
                     }
                     
-                    // This reads fleetDto after the date update. For RNC/REI the year passed is
-                    // therefore one less than the new expiry year.
-                    commentVos = _mcsCommentRelIrpDao.getCommentDtosMaxSupForIRP(fleetDto.AccountNbr, (int)fleetDto.FleetNbr, fleetDto.FltExpYear - 1, (int)fleetDto.FltExpMonth, -1, "FLT");
+                    // This reads the prior registration's expiry year and month, as held before
+                    // the date update.
+                    commentVos = _mcsCommentRelIrpDao.getCommentDtosMaxSupForIRP(fleetDto.AccountNbr, (int)fleetDto.FleetNbr, (int)oldFleetExpCcYy, (int)oldFleetExpMm, -1, "FLT");
 
                     // Powers of attorney and addresses are read with oldFleetExpCcYy, the year
                     // taken from the session before any change, so they come from the prior
@@ -149,7 +149,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     Utility.Standard.Dto.IRP.AddressDto addressVoMailing = _addressDao.getAddress(acctNo, "M", AppType.IRP, fleetNbr, oldFleetExpCcYy);
                     Utility.Standard.Dto.IRP.AddressDto addressVoShipping = _addressDao.getAddress(acctNo, "S", AppType.IRP, fleetNbr, oldFleetExpCcYy);
                     List<Utility.Standard.Dto.IRP.McsDocumentRelIrpDto> mcsDocumentRelIrpVoList = _mcsDocumentRelIrpDao.getMcsDocumentRelIrpDtoListWithVehId(
-                        acctNo, (int)fleetNbr, (int)oldFleetExpCcYy, (int)fleetDto.getFltExpMonth(), 0, 0, "FLT");
+                        acctNo, (int)fleetNbr, (int)oldFleetExpCcYy, (int)oldFleetExpMm, 0, 0, "FLT");
                     foreach (Utility.Standard.Dto.IRP.McsDocumentRelIrpDto mcsDocumentRelIrpVo in mcsDocumentRelIrpVoList)
                     {
                         Utility.Standard.Dto.Enterprise.McsDocumentDto mcsDocumentVo = _mcsDocumentDao.getMcsDocumentDto(mcsDocumentRelIrpVo.DocNbr);
