@@ -138,10 +138,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         }
                         catch (System.IndexOutOfRangeException ex1)
                         {
+                            response.InsertException(ex1);
                             tuple = new Tuple<int, short, string, string, string, string, string>(tin, year_CY, jurCode, isSuccessInsert ? "Y" : "N", isSuccessUpdate ? "Y" : "N", validMileage ? "Y" : "N", count.ToString());
                         }
                         catch (Exception e)
                         {
+                            response.InsertException(e);
                             tuple = new Tuple<int, short, string, string, string, string, string>(tin, year_CY, jurCode, isSuccessInsert ? "Y" : "N", isSuccessUpdate ? "Y" : "N", validMileage ? "Y" : "N", count.ToString());
                         }
                     }
@@ -152,7 +154,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 response.SuccessRecords = SuccessInsert + SuccessUpdate;
                 // For example, 10 inputs with 1 null give TotalRecords 9. If 8 are then saved, 9 -
                 // 8 = 1 and SuccessFlag is false.
-                if (response.TotalRecords - response.SuccessRecords != 0)
+                if (response.TotalRecords - response.SuccessRecords != 0 || ifMileageDtos.Count == 0)
                     response.SuccessFlag = false;
                 else
                     response.SuccessFlag = true;
@@ -161,12 +163,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             catch (Exception e)
             {
                 // Only failures outside the per-record try reach this point, such as a null list
-                // at Count. The rethrown exception carries the message only.
+                // at Count. The rethrown exception wraps the original as its inner exception.
                 response.SuccessFlag = false;
                 response.Info.AppendLine("Data while error:" + dataInfo);
                 response.Info.Append("Exception in IFTAMileageCommandService.intialiseIFTAMileage() from database." + e.Message);
                 response.InsertException(e);
-                throw new Exception("Exception in IFTAMileageCommandService.intialiseIFTAMileage() from database." + e.Message);
+                throw new Exception("Exception in IFTAMileageCommandService.intialiseIFTAMileage() from database." + e.Message, e);
             }
             finally
             {
