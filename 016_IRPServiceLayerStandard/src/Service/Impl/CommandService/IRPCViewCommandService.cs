@@ -52,6 +52,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     int tin = 0;
 
                     registrantVo = _registrantDao.fetchRegistrantDetails(vehiclesToValidate[i].RegId);
+                    if (registrantVo == null)
+                        continue;
                     Utility.Standard.Dto.IRP.VehicleSupplementDto PreviousVehicleVo = _iVehicleQueryService.fetchVehicleSupplementDetails(registrantVo.AccountNo, registrantVo.FleetNo, registrantVo.FlExpCcYy, registrantVo.FltExpMm, registrantVo.SupNo, registrantVo.VehicleID);
                     // Applies only to RWC on trailer fleets, and only for vehicles whose service
                     // type is neither AVE nor DEV.
