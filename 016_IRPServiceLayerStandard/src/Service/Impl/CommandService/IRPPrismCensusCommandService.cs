@@ -176,16 +176,22 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                                             , Constants.PROXY))
                             {
                                 // The function is switched to "VOLP" only around the connector
-                                // call. It is restored only if execute returns normally.
+                                // call. It is restored even if execute throws.
                                 context.setIrpFunction("VOLP");
-                                UICOutput uicResponse = _iUICConnectorQueryService.execute(uicInput, context);
-                                if (uicResponse != null && uicResponse.ResponseDto != null)
+                                try
                                 {
-                                    // This cast throws if ResponseDto is of another type, and the
-                                    // whole batch then aborts.
-                                    cviewResponseDto = (CVIEWSingleUSDOTSearch)uicResponse.ResponseDto;
+                                    UICOutput uicResponse = _iUICConnectorQueryService.execute(uicInput, context);
+                                    if (uicResponse != null && uicResponse.ResponseDto != null)
+                                    {
+                                        // This cast throws if ResponseDto is of another type, and the
+                                        // whole batch then aborts.
+                                        cviewResponseDto = (CVIEWSingleUSDOTSearch)uicResponse.ResponseDto;
+                                    }
                                 }
-                                context.setIrpFunction("Batch Process");
+                                finally
+                                {
+                                    context.setIrpFunction("Batch Process");
+                                }
                             }
                         }
 
