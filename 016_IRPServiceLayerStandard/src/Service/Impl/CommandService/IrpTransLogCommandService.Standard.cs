@@ -264,6 +264,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     : Convert.ToString(addlParameters["WGT"]);
                         }
                         irpTransLog.transLogBackOut(irpSessionContext.getSessionNbr(), transId, programGrpId, irpSessionContext, null);
+                        cleanUpAfterVehicleCancel(irpSessionContext, vehId, transId);
 
                         AppError error = new AppError("global", Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1062), "");
                         errors.addAppError(error);
@@ -1278,7 +1279,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                                 }
                                             }
                                         }
-                                        else if (entInvoiceDto.InvoiceAmtDueUsd < 0)
+                                        else if (entInvoiceDto.InvoiceAmtDueUsd < 0 && (custCrEscrowDtosDebit.Count > 0 || mcsRefundTransDtos.Length == 0 || !supp.SuppTypeInd.Equals("AUD")))
                                         {
                                             MvFinPayDto fintrans = _iIRPUICPaymentQueryService.getMvFinPayDtoByFinancialTrans(finTransid);
                                             MvCashDrDto cashDr = _iIRPUICPaymentQueryService.getCasgDrDtoByCashDrId(fintrans.CashDrId);
@@ -1385,7 +1386,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                                     activityLog.addActivityToLog(Convert.ToChar(AppType.IRP), irpSessionContext.getUserId(), irpSessionContext.getOfficeId(), irpSessionContext.getWorkstationId(), irpSessionContext.IPAddress,
                                         "CANCEL PAYMENT", irpSessionContext.getAccountNumber(), (int)irpSessionContext.getFleetNumber(), (int)irpSessionContext.getFleetExpCcYy(), (int)irpSessionContext.getFleetExpMm()
-                                        , (int)irpSessionContext.getSupplementNbr(), "", supp.getFinancialTrans(), webpayAioId, irpSessionContext);
+                                        , (int)irpSessionContext.getSupplementNbr(), "", finTransid, webpayAioId, irpSessionContext);
 
 
                                     irpTransLog.transLogBackOut(irpSessionContext.getSessionNbr(), 0, programGrpId, irpSessionContext, errors);
@@ -1496,7 +1497,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 _correctionOriginalWeightDao.deleteInitialValues(acctNbr, flnbr, flExpcc, flExpmm, corUid);
                 _correctionOriginalWeightGroupDao.deleteInitialValues(acctNbr, flnbr, flExpcc, flExpmm, corUid);
                 _correctionVehicleFeeDao.deleteInitialValues(acctNbr, flnbr, flExpcc, flExpmm, corUid);
-                _mcsIrCorOriVehSpecialFeesDao.deleteInitialValues(acctNbr, flnbr, flExpcc, flExpmm, corUid);
+                _correctionVehicleFeeDao.deleteInitialSpecialValues(acctNbr, flnbr, flExpcc, flExpmm, corUid);
                 _correctionSupplementFeeDao.deleteInitialValues(acctNbr, flnbr, flExpcc, flExpmm, corUid);
 
                 if (!StringUtil.equalsIgnoreCase(supp.getOperationType(), Constants.ErrorCorrectionModule.Mileage))
@@ -1635,7 +1636,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 						{
 							var entInvoiceDto = _entInvoiceDao.fetchInvDtls(invoiceNbr, "");
 							
-							if (entInvoiceDto.getInvoiceStatus() != "E" && entInvoiceDto.getInvoiceStatus() != "I")
+							if (entInvoiceDto != null && entInvoiceDto.getInvoiceStatus() != "E" && entInvoiceDto.getInvoiceStatus() != "I")
 							{
 								entInvoiceDto.setInvoiceStatus("E");
 								_entInvoiceDao.updateEntInv(entInvoiceDto);
@@ -1714,7 +1715,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 								cancelPaymentContext.setSessionNbr(phxSessionNbr);
 								cancelPaymentContext.setTransectionId(phxSrvcTransId);
 	 
-								if (StringUtil.containsIgnoreCase(entInvoiceDto.getProgramTxn(), "PRE-PAID"))
+								if (entInvoiceDto != null && StringUtil.containsIgnoreCase(entInvoiceDto.getProgramTxn(), "PRE-PAID"))
 								{
 									cancelPaymentContext.CurrentAction   = "CANCEL PRE PAID";
 								} 
