@@ -264,8 +264,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                     if (jurisWeight != null && (jurWeight < (AppUtil.getCountryCode(sJurisdictions).Trim().ToUpper().Equals("US") ? jurisWeight.getWgtQ() : jurisWeight.WgtKgs)))
                                     {
                                         WeightDto weightDto = convertToWeightDto(irpSessionContext, weightGroupNo, sJurisdictions, jurWeight, finalWeightGroupNo);
-                                        setWeightGroupSelection(weightDto);
-                                        irpTransLog.insertTransLog(irpSessionContext, transactionNumber, DBTablesNames.MCS_IR_WGT, "I", "A", TransLog.MILEAGE, weightDto.getString());
+                                        irpTransLog.insertTransLog(irpSessionContext, transactionNumber, DBTablesNames.MCS_IR_WGT, "U", "B", TransLog.MILEAGE, jurisWeight.getString());
+                                        _weightGroupSelectionDao.updateWeightGroupSelection(weightDto);
+                                        irpTransLog.insertTransLog(irpSessionContext, transactionNumber, DBTablesNames.MCS_IR_WGT, "U", "A", TransLog.MILEAGE, weightDto.getString());
                                     }
                                     else if (jurisWeight == null && jurWeight != 0)
                                     {
