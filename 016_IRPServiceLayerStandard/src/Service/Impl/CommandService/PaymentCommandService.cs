@@ -1302,7 +1302,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         mcsIrWebProcessDto.StatusInd, irpSessionContext);
                                 logger.info("activity log done");
                             }
-                            else
+                            else if (supplementDto != null)
                             {
                                 logger.info("doPostPayment() - Insert mcsIrWebProcessDto");
                                 McsIrWebProcessDto mcsIrWebProcessDtoObj = new McsIrWebProcessDto();
@@ -1554,7 +1554,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                 SuppFeeDto[] suppFeeDtoArray = _iPaymentQueryService.getSuppFeeFor(accountNumber, fleetNumber, fleetExpCcYy, fleetExpMm, supplementNbr);
 
-                InitPayment_Proceed(context, appErrors, paymentReceiptDt, serviceLocation, mailingFlag, electronicDeliveryType,
+                prePaymentResponse = InitPayment_Proceed(context, appErrors, paymentReceiptDt, serviceLocation, mailingFlag, electronicDeliveryType,
                   faxNo, emailId, netAmountDue, cmvFee, elecDelDetails, batchCredF, prePaymentResponse: prePaymentResponse,paymentType : paymentType);
 
                 PayButton payButton = isProceed ? PayButton.Proceed : PayButton.AddToCart;
@@ -1832,7 +1832,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
                 }
 
-                if (Constants.AppUtil.extractErrors(appErrors) != null)
+                if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     appErrors.addAppErrors(_iEntPaymentQueryService.validate(context, AppType.IRP, ref depInvId, null, true));
                 }
