@@ -69,9 +69,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             logger.info("Exiting RemanufacturedPlateServiceImpl.generateFileForRemanufacturedPlate()");
         }
         /// <summary>
-        /// Returns the full path of the written file. Each plate is marked sent inside the loop,
-        /// before the file is written, so the status update and the report row for a plate happen
-        /// in the same pass.
+        /// Returns the full path of the written file. Each plate is marked sent only after the
+        /// file is written, so no plate is marked sent without appearing in a report.
         /// </summary>
         public  string generateRemanufacturedPlateCSV(SessionContext context, DateTime fromDate, DateTime toDate, BatchResponse batchResponse,   ref int recordCount)
         {
@@ -102,6 +101,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 recordCount = mcsIrRemanufacturedPlateDtoList.Count;
 
                 int index = 0;
+                List<McsIrRemanufacturedPlateDto> sentPlateDtoList = new List<McsIrRemanufacturedPlateDto>();
 
                 foreach (McsIrRemanufacturedPlateDto mcsIrRemanufacturedPlateDto in mcsIrRemanufacturedPlateDtoList)
                 {
@@ -121,7 +121,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     mcsIrRemanufacturedPlateDtoInput.OfficeId = context.getOfficeId();
                     mcsIrRemanufacturedPlateDtoInput.BatchDate = DateTime.Now;
                     mcsIrRemanufacturedPlateDtoInput.Uid = mcsIrRemanufacturedPlateDto.Uid;
-                    _mcsIrRemanufacturedPlateDao.updateMcsIrRemanufacturedPlatesenttobatchprocessDto(mcsIrRemanufacturedPlateDtoInput);
+                    sentPlateDtoList.Add(mcsIrRemanufacturedPlateDtoInput);
 
                     FleetDto fleetDto = _iFleetQueryService.getFleet(mcsIrRemanufacturedPlateDto.AccountNbr, (short)mcsIrRemanufacturedPlateDto.FlNbr, (short)mcsIrRemanufacturedPlateDto.FlExpCcyy, (short)mcsIrRemanufacturedPlateDto.FlExpMm);
                     string legalName = "";
@@ -188,6 +188,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 }
                 // Passing false means the header row is built from the DataTable column names.
                 generateCSVFile(tables, fileNameWithPath, emptyRow, csvFieldHdr, false, null);
+                foreach (McsIrRemanufacturedPlateDto sentPlateDto in sentPlateDtoList)
+                {
+                    _mcsIrRemanufacturedPlateDao.updateMcsIrRemanufacturedPlatesenttobatchprocessDto(sentPlateDto);
+                }
             }
             catch (Exception e)
             {
@@ -203,8 +207,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
         /// Writes a blank line, then pellavelHeader, then reportHeader if one is given, then a
         /// blank line. Each table follows with its title from tableHeaders, a header row, its data
         /// rows and two blank lines. tableHeaders, and explicitColumnHraders when used, need one
-        /// entry per table. Values are written unquoted, so they must not hold commas or line
-        /// breaks if they are to stay in their column.
+        /// entry per table. Values holding commas, double quotes or line breaks are enclosed in
+        /// double quotes so they stay in their column.
         /// </summary>
         public  void generateCSVFile(List<DataTable> listOfDataTables, string mergedFilePath, string pellavelHeader, string[] tableHeaders, bool useExplicitColumnheaders, string[] explicitColumnHraders, string reportHeader = "")
         {
@@ -252,7 +256,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         // so the columns stay aligned.
                         if (!Convert.IsDBNull(dr[j]))
                         {
-                            sWriter.Write(dr[j].ToString());
+                            string value = dr[j].ToString();
+                            if (value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                            {
+                                value = "\"" + value.Replace("\"", "\"\"") + "\"";
+                            }
+                            sWriter.Write(value);
                         }
                         if (j < colcount - 1)
                         {
