@@ -462,7 +462,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 }
 
                 //updating account and fleet tables if mode is update
-                if (modetype == "U")
+                if (modetype.ToUpper().Trim() == "U")
                 {
                     // Status and audit fields change only when the account is not already
                     // suspended. The fleet is handled the same way in the block below.
@@ -1114,7 +1114,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 {
                     totDays = totDays + (nextYDay - currentDay);
                 }
-                nextDate = nextDate.AddDays(totDays);
+                nextDate = InstallmentDuedate.AddDays(totDays);
             }
             if (Holiday)
             {
@@ -1136,13 +1136,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         else
                         {
                             nextDate = nextDate.AddDays(t);
+                            totDays = totDays + t;
                         }
                     }
                 } while (HolydayDto != null);
             }
-            // The result is the weekday offset plus the offset from the last holiday pass. t is 0
-            // when no holiday was hit.
-            return totDays + t;
+            // The result is the weekday offset plus the offsets from every holiday pass, which
+            // are already added to totDays.
+            return totDays;
         }
 
         /// <summary>
@@ -1592,15 +1593,15 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     batchResponse.Info.AppendLine(StringUtil.center(AppResources.hdrFleetDetails, 74));
                     batchResponse.Info.AppendLine(separator);
                     if (StringUtil.equalsIgnoreCase(processMode, SuspensionProcessMode.REPORT))
-                        batchResponse.Info.AppendLine(AppResources.lblLockingWarningNoticeShouldSend);
+                        batchResponse.Info.AppendLine(AppResources.lblAccountLockedNoticeShouldSend);
                     else
-                        batchResponse.Info.AppendLine(AppResources.lblLockingWarningNoticeSent);
+                        batchResponse.Info.AppendLine(AppResources.lblAccountLockedNoticeSend);
                     generateTableInTextFile(batchResponse, malformedSuppelements, "2290PRO2");
                     batchResponse.Info.AppendLine(string.Empty);
                     if (StringUtil.equalsIgnoreCase(processMode, SuspensionProcessMode.REPORT))
-                        batchResponse.Info.AppendLine(AppResources.lblTotalAccountsShouldWarned + " " + malformedSuppelements.Count.ToString());
+                        batchResponse.Info.AppendLine(AppResources.lblTotalAccountShouldLocked + " " + malformedSuppelements.Count.ToString());
                     else
-                        batchResponse.Info.AppendLine(AppResources.lblTotalWarnedAccounts + " " + malformedSuppelements.Count.ToString());
+                        batchResponse.Info.AppendLine(AppResources.lblTotalAccountLocked + " " + malformedSuppelements.Count.ToString());
                     batchResponse.Info.AppendLine(string.Empty);
                     batchResponse.Info.AppendLine(string.Empty);
                 }
@@ -1780,10 +1781,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         case "AUDPRO2":
                             if (!StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
                             {
-                                // An audit lock e-mail is also sent whenever the audit lock flag
-                                // is already "Y", in either mode and even with a blank address.
+                                // An audit lock e-mail is also sent in update mode to a non-blank
+                                // address whenever the audit lock flag is already "Y".
                                 if ((StringUtil.equalsIgnoreCase(processMode, SuspensionProcessMode.UPDATE) && StringUtil.equalsIgnoreCase(UtilSettings.SendLockingEmailNotification, "Y") && StringUtil.isNotBlank(client.bussClient.emailId) && StringUtil.equalsIgnoreCase(fullReportDto.Item7, "Y"))
-                                    || StringUtil.equalsIgnoreCaseOr(fullReportDto.Item6.Trim(), new string[] { "Y" })
+                                    || (StringUtil.equalsIgnoreCase(processMode, SuspensionProcessMode.UPDATE) && StringUtil.isNotBlank(client.bussClient.emailId) && StringUtil.equalsIgnoreCaseOr(fullReportDto.Item6.Trim(), new string[] { "Y" }))
                                     )
                                 {
                                     sendEmail = true;
