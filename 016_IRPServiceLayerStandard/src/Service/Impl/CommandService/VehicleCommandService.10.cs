@@ -80,6 +80,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                         McsIrRegOwnerAddrDto _Paddr = null;
                                         McsIrRegOwnerAddrDto _Maddr = null;
                                         registrantDto = _registrantDao.fetchRegistrantDetails(vehSuppwithMaxSupNbrSuppNotOpen.RegId);
+                                        if (registrantDto == null)
+                                        {
+                                            continue;
+                                        }
                                         if (registrantDto != null)
                                         {
                                             // Both the "P" and "M" addresses are read under the
@@ -461,11 +465,13 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                 }
 
-                // The old links are read using only the IRP function. An RWC or CMB call on a DEV
-                // vehicle supplement therefore writes links as DEV but compares and deletes
-                // against the VEH links.
+                // The old links are read with the same module name as the links written above, so
+                // an RWC or CMB call on a DEV vehicle supplement compares and deletes against the
+                // DEV links.
                 string planModuleType = "VEH";
-                if (context.IrpFunction.Equals("DEV"))
+                if (context.IrpFunction.Equals("DEV")
+                    || (context.VehSupp != null && context.VehSupp.Equals("DEV")
+                    && (StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "RWC") || context.IrpFunction.Equals("CMB"))))
                 {
                     planModuleType = "DEV";
                 }
