@@ -39,10 +39,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             {
                 context.TransectionId = vehSupDto.SrvcTransId;
 
-                // oldVehSupDto is the same object as vehSupDto, not a copy, so the before and
-                // after images passed to the log hold the same values once the edits below are
-                // made.
-                VehicleSupplementDto oldVehSupDto = vehSupDto;
+                // oldVehSupDto is a separate copy read back from the table, so the before image
+                // passed to the log keeps the stored values while the edits below are made.
+                VehicleSupplementDto oldVehSupDto = _vehicleSupplementDao.getVehicleSupplementDetails(context.AccountNumber, context.FleetNumber, context.FleetExpCcYy, context.FleetExpMm,
+                                                context.SupplementNbr, vehSupDto.VehID);
 
 
                 #region vehSave
