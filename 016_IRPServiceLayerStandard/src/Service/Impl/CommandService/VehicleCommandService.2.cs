@@ -394,7 +394,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     newActiveVehicleSupplement.setCreateTs(_doc);
                     // The "AXF" row keeps the outgoing vehicle's id and delete data. The incoming
                     // vehicle's row follows as "AXT".
-                    newActiveVehicleSupplement.setVehId(activeVehicleRegistrant.getVehId());
+                    if (activeVehicleRegistrant != null)
+                    {
+                        newActiveVehicleSupplement.setVehId(activeVehicleRegistrant.getVehId());
+                    }
                     newActiveVehicleSupplement.setVehicleSrvcTs(vehicleSrvcTs);
                     newActiveVehicleSupplement.setLastUpdUserId(lastUpdUserId);
                     newActiveVehicleSupplement.setLastUpdTs(_doc);
