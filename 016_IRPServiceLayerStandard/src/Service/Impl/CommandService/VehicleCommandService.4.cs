@@ -92,7 +92,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             regOwnerAddrDto.RegId = registrantDto.RegID;                           
                             _mcsIrRegOwnerAddrDao.updateMcsIrRegOwnerAddrDto(regOwnerAddrDto);
                             //log update to TranLog
-                            irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_REG_OWNER_ADDR, "U", TransLog.DT_BEOFRE, TransLog.VEHICLE, regOwnerAddrDto.getString());
+                            irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_REG_OWNER_ADDR, "U", TransLog.DT_AFTER, TransLog.VEHICLE, regOwnerAddrDto.getString());
                         }
                     }        
                     // A sequence number of -1 is passed to the comment service for vehicle-level
