@@ -411,6 +411,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     else
                     {
                         currentvehSuppDto.setSupNo(oldSupplementNumber);
+                        IrpSessionContext.setSupplementNbr(oldSupplementNumber);
                         irpSessionContext.setOldSupplementNbr(oldSupplementNumber);
                     }
                     // The registrant's current plate is carried to the new fleet only when all of
