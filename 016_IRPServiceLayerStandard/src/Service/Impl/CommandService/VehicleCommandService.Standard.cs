@@ -251,6 +251,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         registrantDto.PurchaseMUsd = registrantDto.PurchaseMCad;
                     var naicNbr = 0;
                     registrantDto.NaicNbr = naicNbr;
+                    bool copiedFromPrevReg = false;
                     // Amend functions (CVF, CVN, VRE, or CMB with CVF) carry plate, sticker and
                     // inspection details over from the vehicle's previous registration in this
                     // weight group. The previous supplement and registrant are expected to exist.
@@ -347,6 +348,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         registrantDto.MV2 = oldRegistrantDto.MV2;
                         registrantDto.SSCDt = oldRegistrantDto.SSCDt;
                         registrantDto.MVIssueDt = oldRegistrantDto.MVIssueDt;
+                        copiedFromPrevReg = true;
                     }
                     // Blanking the plate fields for a new plate means no old plate number or year
                     // goes into the new registrant.
@@ -434,14 +436,17 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                                 registrantDto.CcPermnentF = "N";
                             }
                         }
-                        // A newly inserted registrant always starts with blank inspection and
-                        // certificate fields, including any copied in the amend block above.
-                        registrantDto.VICNNbr = "";
-                        registrantDto.SSCNbr = "";
-                        registrantDto.MV1 = "";
-                        registrantDto.MV2 = "";
-                        registrantDto.SSCDt = DateTime.MinValue;
-                        registrantDto.MVIssueDt = DateTime.MinValue;
+                        // A newly inserted registrant starts with blank inspection and
+                        // certificate fields unless the amend block above copied them.
+                        if (!copiedFromPrevReg)
+                        {
+                            registrantDto.VICNNbr = "";
+                            registrantDto.SSCNbr = "";
+                            registrantDto.MV1 = "";
+                            registrantDto.MV2 = "";
+                            registrantDto.SSCDt = DateTime.MinValue;
+                            registrantDto.MVIssueDt = DateTime.MinValue;
+                        }
 
                         // Reusing an existing plate marks the change as an ownership change and
                         // dates the plate to the fleet's expiry year. A sticker is issued unless
@@ -575,13 +580,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         vehSuppFeeDto.FltExpMm = vehicleSupplementDto.FltExpM;
                         vehSuppFeeDto.SuppNbr = vehicleSupplementDto.SuppNo;
                         vehSuppFeeDto.WorkStationId = irpSessionContext.WorkstationId;
-                        // The fee row is inserted only when AdmFeeType is set. The log entry below
-                        // is written either way.
+                        // The fee row and its log entry are written only when AdmFeeType is set.
                         if (vehSuppFeeDto.AdmFeeType != null)
                         {
                             _vehSupFeeDao.insertVehicleSupplementFee(vehSuppFeeDto);
+                            irpTransLog.insertTransLog(irpSessionContext, supplementNumber, DBTablesNames.MCS_IR_VEH_SUP_FEE, "I", "A", TransLog.VEHICLE, vehSuppFeeDto.getString());
                         }
-                        irpTransLog.insertTransLog(irpSessionContext, supplementNumber, DBTablesNames.MCS_IR_VEH_SUP_FEE, "I", "A", TransLog.VEHICLE, vehSuppFeeDto.getString());
                     }
                     if (oldSupplementDto != null)
                     {
