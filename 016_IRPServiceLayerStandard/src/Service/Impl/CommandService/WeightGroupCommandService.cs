@@ -294,7 +294,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         {
                             // A jurisdiction with neither a CA nor a US country code never matches
                             // here, so it is always updated even when its weight is the same.
-                            if ((Constants.AppUtil.getCountryCode(wgtDto.Juris) == "CA" && wgtDto.WgtKgs == selWgtDto.WgtKgs) || (Constants.AppUtil.getCountryCode(wgtDto.Juris) == "US" && wgtDto.WgtQ == selWgtDto.WgtQ))
+                            if ((Constants.AppUtil.getCountryCode(wgtDto.Juris) == "CA" && (Constants.checkWgtInKgs ? wgtDto.WgtKgs == selWgtDto.WgtKgs : wgtDto.WgtQ == selWgtDto.WgtQ)) || (Constants.AppUtil.getCountryCode(wgtDto.Juris) == "US" && wgtDto.WgtQ == selWgtDto.WgtQ))
                             {
                                 // Finding any stored row for the supplement counts as already
                                 // transferred, and that blocks the transfer step further down.
@@ -781,6 +781,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     // kilogram mode, unlike IsAnyJurisWithWgtGtThan.
                     foreach (WeightDto weightDto in weightDtos)
                     {
+                        if (weightDto == null)
+                            continue;
                         int selectedWgt = 0;
                         WeightDto weightGrpSelDto;
                         weightGrpSelDto = _weightGroupSelectionDao.fetchWeightGroupSelection(StringUtil.ConvertToInt(context.AccountNumber), context.FleetNumber, wgtGrpNo, weightDto.Juris, context.FleetExpCcYy, context.FleetExpMm, context.SupplementNbr);
@@ -928,10 +930,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 using (var scope = new TransactionScope(TransactionScopeOption.Required, transactionOptions))
                 {
                     weightGroupDto = _weightGroupDao.fetchWeightGroup(can, fleetNo, wgtGrpNo, year, month, suppNO);
-                    // This weight lookup uses only account, fleet and group number. Each row is
-                    // then deleted by its own expiry and supplement, so weights of this group from
-                    // other supplements are removed as well.
-                    weights = _weightGroupSelectionDao.getWeightByWgtGrpNbr(can, fleetNo, wgtGrpNo);
+                    // This weight lookup uses only account, fleet and group number, so the result
+                    // is narrowed to the given expiry and supplement before each row is deleted.
+                    weights = _weightGroupSelectionDao.getWeightByWgtGrpNbr(can, fleetNo, wgtGrpNo).Where(w => w.FltExpCcYy == year && w.FltExpMm == month && w.SupNbr == suppNO).ToList();
                     if (weights.Count > 0)
                     {
                         foreach (var weightDto in weights)
@@ -1001,6 +1002,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             {
                 foreach (WeightDto weightDto in weightDtos)
                 {
+                    if (weightDto == null)
+                        continue;
                     int selectedWgt = 0;
                     WeightDto weightGrpSelDto;
                     // A stored row is looked up per jurisdiction. Without one, the group maximum
