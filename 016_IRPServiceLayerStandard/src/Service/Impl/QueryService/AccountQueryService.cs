@@ -1128,11 +1128,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             if (StringUtil.substring(mdlAccountDetail.CarrierType, 0, 1) != "O" && !StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
             {
                 // It applies once either USDOT or TIN is filled in, so a TIN with no USDOT adds
-                // GEN1077. A non-numeric USDOT makes Convert.ToInt32 throw FormatException instead
-                // of adding an error.
+                // GEN1077. A non-numeric USDOT also adds GEN1077.
                 if (StringUtil.isNotBlank(mdlAccountDetail.USDOTNo) || StringUtil.isNotBlank(mdlAccountDetail.TIN))
                 {
-                    if (mdlAccountDetail.USDOTNo == null || Convert.ToInt32(mdlAccountDetail.USDOTNo.ToString()) < 1 || Convert.ToInt32(mdlAccountDetail.USDOTNo.ToString()) > 999999999)
+                    if (mdlAccountDetail.USDOTNo == null || !int.TryParse(mdlAccountDetail.USDOTNo.ToString(), out int usdotNo) || usdotNo < 1 || usdotNo > 999999999)
                     {
                         err.addAppError(new AppError(
                             string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1077)), false));
@@ -1153,7 +1152,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
                 else
                 {
-                    if (mdlAccountDetail.TIN == null || Convert.ToInt32(mdlAccountDetail.TIN) < 1 || Convert.ToInt32(mdlAccountDetail.TIN) > 999999999)
+                    if (mdlAccountDetail.TIN == null || !int.TryParse(mdlAccountDetail.TIN.ToString(), out int tinNo) || tinNo < 1 || tinNo > 999999999)
                     {
                         err.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1076)), false));
                     }
@@ -1570,7 +1569,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     mceErrors.Add(custSearchValue, errors);
                 }
                 //Validating USDOT(MasterClient)
-                else if (queryCustomerRes != null && StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsMCEServiceCallAvailable, "N") && StringUtil.equalsIgnoreCase(custSearchType.ToString(), MCECustomerInquirySearchTypes.TIN.ToString()))
+                else if (queryCustomerRes != null && queryCustomerRes.customer != null && StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsMCEServiceCallAvailable, "N") && StringUtil.equalsIgnoreCase(custSearchType.ToString(), MCECustomerInquirySearchTypes.TIN.ToString()))
                 {
                     // A mismatch adds MCEGEN03, but the entry is still keyed by the returned
                     // CustomerID.
@@ -1581,7 +1580,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     mceErrors.Add(queryCustomerRes.customer.CustomerID.ToString(), errors);
                 }
                 //Validating FEIN
-                else if (queryCustomerRes != null && StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsMCEServiceCallAvailable, "N") && StringUtil.equalsIgnoreCase(custSearchType.ToString(), MCECustomerInquirySearchTypes.FEIN.ToString()))
+                else if (queryCustomerRes != null && queryCustomerRes.customer != null && StringUtil.equalsIgnoreCase(Constants.UtilSettings.IsMCEServiceCallAvailable, "N") && StringUtil.equalsIgnoreCase(custSearchType.ToString(), MCECustomerInquirySearchTypes.FEIN.ToString()))
                 {
                     if (!StringUtil.equalsIgnoreCase(custSearchValue, queryCustomerRes.customer.FEIN))
                     {
