@@ -425,7 +425,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                     else if (StringUtil.equals(cdAuditSelectionCriteriaDto.getName(), "mileage per veh ratio"))
                     {
-                        decimal MilPerVeh = ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit > 0 ? (decimal)(((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).MlgSum / ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit) : decimal.Zero;
+                        decimal MilPerVeh = ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit > 0 ? (decimal)((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).MlgSum / (decimal)((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit : decimal.Zero;
                         unWgtPoint = mcsAuditSamplingDto.MaxMilprVeh > decimal.Zero ? (double)(double)(Math.Abs(MilPerVeh - mcsAuditSamplingDto.TotalMilprVeh) / mcsAuditSamplingDto.MaxMilprVeh) : 0;
                     }
                     else if (StringUtil.equals(cdAuditSelectionCriteriaDto.getName(), "base jur % less"))
