@@ -326,7 +326,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // Tracks which missing-mileage messages this audit has already written, so
                     // each appears once per audit. It starts empty for every audit.
                     List<String> isErrorLogged = new List<String>();
-                    for (int w = 0; w < mcsIrAuditjurisdictionsDtoList.Count; w++)
+                    for (int w = 0; auditDto != null && w < mcsIrAuditjurisdictionsDtoList.Count; w++)
                     {
                         TransmittalHeaderDetailDto transHeaderDtlsDto = getTransmittalHeaderDto(mcsIrAuditjurisdictionsDtoList[w],
                             auditDto, suppNo);
