@@ -88,7 +88,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // single file. With an account number, the loop below writes per-account files.
                 if (isOption2)
                 {
-                    string fileName1 = "BatchRenewalData_Option2" + DateTime.Now.ToString("MM.dd.yyyy.hh.mm.ss");
+                    string fileName1 = "BatchRenewalData_Option2" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss");
                     string workingDirectory = dir;
                     if (!Directory.Exists(workingDirectory))
                     {
@@ -140,7 +140,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // to the second.
                     if (currClientId != fleetDtos[index].getAccountNbr())
                     {
-                        string fileName = "BatchRenewalData_Option2-" + fleetDtos[index].getAccountNbr()  + "-" + DateTime.Now.ToString("MM.dd.yyyy.hh.mm.ss");
+                        string fileName = "BatchRenewalData_Option2-" + fleetDtos[index].getAccountNbr()  + "-" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss");
                         string workingDirectory = dir;
                         if (!Directory.Exists(workingDirectory))
                         {
@@ -250,6 +250,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 string zip = physicalAddressDto.ZIP;
                 zip = CorrectString(zip, 10, true, "");
                 pr.Write(zip);
+            }
+            else
+            {
+                pr.Write(StringUtil.rightPad("", 106, ""));
             }
 
             if (mailingAddressDto != null)
