@@ -1063,15 +1063,15 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     cdHoliday = _cdHolidayDao.getCdHolidayDto(DateToCheck, "F");
                     if (cdHoliday != null)
                     {
-                        skippingDaysForHoliday = 0;
-                        skippingDaysForHoliday = daysToSkip(DateToCheck, false);
+                        int holidayShift = daysToSkip(DateToCheck, false);
+                        skippingDaysForHoliday += holidayShift;
                         if (skippingDays == 0)
                         {
-                            DateToCheck.AddDays(skippingDaysForHoliday);
+                            DateToCheck.AddDays(holidayShift);
                         }
                         else
                         {
-                            DateToCheck = DateToCheck.AddDays(skippingDaysForHoliday);
+                            DateToCheck = DateToCheck.AddDays(holidayShift);
                         }
                     }
                 } while (cdHoliday != null); //end of while
