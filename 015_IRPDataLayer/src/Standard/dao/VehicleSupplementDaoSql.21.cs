@@ -477,6 +477,7 @@ namespace IRPDataLayer.Standard.Dao
                 // helper.
                 String sortQuery = query + fromClause + "ORDER BY " + sortExpression;
 
+                cn.Close();
                 cn = _daoImpl.getDatabaseConnection();
                 IDbDataParameter[] paras = _daoImpl.CreateIDbDataParameter(cmd, index);
                 int i = 0;
