@@ -227,6 +227,7 @@ namespace IRPDataLayer.Standard.Dao
                 }
                 // givePaged builds a new command for the requested page, which replaces cmd. The
                 // parameters are not added to the first cmd here.
+                cmd.Dispose();
                 cmd = _daoImpl.givePaged(connection, parameters, sql_to_get_vehicle, PageNo, BlockSize, orderByCondition, "", totalCount);
                 reader = cmd.ExecuteReader();
 
@@ -262,6 +263,8 @@ namespace IRPDataLayer.Standard.Dao
                     connection.Close();
                 if (reader != null)
                     reader.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             logger.debug("Exiting VehicleSupplementDaoSql.fetchvehiclesupplementforReprintDeleteVehicleLetter()");
             return listOfDto.ToArray();
@@ -424,7 +427,10 @@ namespace IRPDataLayer.Standard.Dao
 				if (sqlDataReader != null)
 					sqlDataReader.Close();
 				if (cmd != null)
+				{
 					cmd.Cancel();
+					cmd.Dispose();
+				}
 			}
 			logger.debug("Exiting VehicleSupplementDaoSql.GetCabCardTAForAccount()");
 			return credentialDtoist;
