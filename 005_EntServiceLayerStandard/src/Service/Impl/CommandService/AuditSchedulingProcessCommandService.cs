@@ -736,7 +736,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         dUnWgtPoint = (auditSelectionIrpDtlsDto.getSelectionF().Equals("Y")) ? 1 : 0;
                     else if (StringUtil.equals(cdAuditSelectionCriteriaDto.getName(), "mileage per veh ratio"))
                     {
-                        decimal trxsum = ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit > 0 ? (decimal)(((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).MlgSum / ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit) : 0;
+                        decimal trxsum = ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit > 0 ? (decimal)((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).MlgSum / ((McsAuditSelectionIrpDtlsDto)auditSelectionIrpDtlsDto).TotalUnit : 0;
                         dUnWgtPoint = mcsAuditSamplingDto.MaxMilprVeh > 0 ? (double)((Math.Abs((trxsum - mcsAuditSamplingDto.TotalMilprVeh))) / mcsAuditSamplingDto.MaxMilprVeh) : (double)0;
                     }
                     else if (StringUtil.equals(cdAuditSelectionCriteriaDto.getName(), "base jur % less"))
