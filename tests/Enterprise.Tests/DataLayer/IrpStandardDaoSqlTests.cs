@@ -79,5 +79,14 @@ namespace Enterprise.Tests.DataLayer
             new TSql160Parser(true).Parse(new StringReader(dao.Connection.Commands.Last().CommandText), out IList<ParseError> errors);
             Assert.Empty(errors.Select(e => e.Message));
         }
+
+        [Fact]
+        public void TheCurrentSupplementsWeightGroupsAreFetchedWithValidSql()
+        {
+            Assert.ThrowsAny<Exception>(() => new WeightGroupDaoSql(dao, null).getWeightGroupDtosForCurrentSupplement(1001, 2, 2026, 6, 1));
+
+            new TSql160Parser(true).Parse(new StringReader(dao.Connection.Commands.Single().CommandText), out IList<ParseError> errors);
+            Assert.Empty(errors.Select(e => e.Message));
+        }
     }
 }
