@@ -398,10 +398,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 var httpClient = new HttpClient();
                 try
                 {
-                    // The request is started but not awaited. The success message below is logged
-                    // whether or not the server answered, and a failed request does not reach this
-                    // catch.
-                    httpClient.GetAsync(urlForActivateIIS);
+                    // The request is awaited, so a failed request reaches this catch.
+                    httpClient.GetAsync(urlForActivateIIS).GetAwaiter().GetResult().Dispose();
                     applogger.info("IIS - Pinged successfully on url: " + urlForActivateIIS + ", Process Start DateTime: " + StartDateTime.ToString() + ", Process Code: " + ProcessCode);
                     if (cancellationToken.IsCancellationRequested)
                     {
