@@ -248,7 +248,7 @@ namespace IRPMvc.Core.Controllers.API
                 HttpClient client = new HttpClient();
                 try
                 {
-                    client.GetAsync(urlForActivateIIS);
+                    client.GetAsync(urlForActivateIIS).GetAwaiter().GetResult().Dispose();
                     logger.info("IIS - Pinged successfully on url: " + urlForActivateIIS
                         + ", Process Start DateTime: " + StartDateTime.ToString()
                         + ", Process Code: " + ProcessCode);
