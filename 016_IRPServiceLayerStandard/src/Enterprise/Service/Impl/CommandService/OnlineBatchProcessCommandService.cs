@@ -449,8 +449,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             try
             {
                 // The start task sits inside the try. If it throws, processDto stays null, and the
-                // catch and finally both dereference it. The finally block's error would then
-                // replace the original one.
+                // catch and finally use it only when it is set.
                 processDto = batchProcessStartTask(context, "105", "", "");
                 _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processDto, "Parameters - RunDate : " + runDate.ToString() + " Process Mode : " + Operation);
                 // result is always empty at this point, so generateBillingMessage is always false.
@@ -471,13 +470,16 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 logger.CommonProcess("Exception Message:" + ex.Message);
                 logger.CommonProcess("Exception StackTrace:" + ex.StackTrace);
                 batchResponse.InsertException(ex);
-                if (ex.Message.Length > 190)
+                if (processDto != null)
                 {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processDto, "Error :" + ex.Message.Substring(0, 190));
-                }
-                else
-                {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processDto, "Error :" + ex.Message);
+                    if (ex.Message.Length > 190)
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processDto, "Error :" + ex.Message.Substring(0, 190));
+                    }
+                    else
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(processDto, "Error :" + ex.Message);
+                    }
                 }
                 // The exception is wrapped and rethrown after being logged and recorded. The
                 // finally block still closes the run, using whatever SuccessFlag the caller set.
@@ -494,7 +496,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 }
                 // This end-task overload takes the flag first and the context last. That is the
                 // reverse of the overload used in executeBatchBilling.
-                batchProcessEndTask(batchResponse.SuccessFlag, "105", processDto.BatchId, context);
+                if (processDto != null)
+                    batchProcessEndTask(batchResponse.SuccessFlag, "105", processDto.BatchId, context);
             }
             return generateBillingMessage;
         }
