@@ -550,13 +550,13 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     detailRecordCount++;
                     for (int i = 0; i < mcsIrAuditSummaryDetailDtos.Count; i++)
                     {
-                        // The IFTA number uses characters 2 to 10 (Substring(2, 9)), so a
-                        // non-blank value must be at least 11 characters long.
+                        // The IFTA number uses characters 2 to 10 (Substring(2, 9)). A value
+                        // shorter than 11 characters is written as zeros, like a blank one.
                         file.WriteLine("02" + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].RunNbr.ToString(), 4, '0') +
                                     StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].FlExpCcyy.ToString(), 4, '0') + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].AccountNbr.ToString(), 5, '0') +
                                     StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].FlExpCcyy.ToString(), 4, '0') +
                                     StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].FlExpMm.ToString(), 2, '0') + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].FlNbr.ToString(), 3, '0')
-                                    + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].NoOfVeh.ToString(), 4, '0') + StringUtil.leftPad((StringUtil.isNotBlank(mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr) ? mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr.Substring(2, 9) : "000000000"), 9, '0')
+                                    + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].NoOfVeh.ToString(), 4, '0') + StringUtil.leftPad((StringUtil.isNotBlank(mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr) && mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr.Length >= 11 ? mcsIrAuditSummaryDetailDtos[i].IftaAcctNbr.Substring(2, 9) : "000000000"), 9, '0')
                                     + StringUtil.leftPad(mcsIrAuditSummaryDetailDtos[i].Tin.ToString(), 9, '0') + StringUtil.rightPad(mcsIrAuditSummaryDetailDtos[i].RegistrantName, 50, ' ').Substring(0, 50)
                                        + StringUtil.rightPad(mcsIrAuditSummaryDetailDtos[i].FlDbaName, 50, ' ').Substring(0, 50) + StringUtil.rightPad("", 54, ' '));
                         detailRecordCount++;
