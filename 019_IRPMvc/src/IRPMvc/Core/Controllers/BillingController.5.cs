@@ -441,11 +441,10 @@ namespace IRPMvc.Core.Controllers
                 if (response.hasErrorResponse())
                 {
                     String errorMessage = "";
-                    // Each pass overwrites errorMessage, so only the last error response is
-                    // returned.
+                    // Each pass appends to errorMessage, so every error response is returned.
                     for (int i = 0; i < response.getAllErrorResponses().Count; i++)
                     {
-                        errorMessage = response.getAllErrorResponses()[i].toString();
+                        errorMessage += (i > 0 ? " " : "") + response.getAllErrorResponses()[i].toString();
                     }
 
                     result = errorMessage;
