@@ -130,14 +130,14 @@ namespace IRPMvc.Core.Controllers
                 List<VehicleFee> llVehicleFee = new List<VehicleFee>();
                 llVehicleFee.Add(vehFee);
                 FeeResponse infoResp = feeCal.calculateFeeForMTGVW(reqbuss, llVehicleFee, ref proratedAmount);
-                // Each pass overwrites errorMesg, so only the text of the last error response is
+                // Each pass appends to errorMesg, so the text of every error response is
                 // returned.
                 if (infoResp.hasErrorResponse())
                 {
                     string errorMesg = "";
                     for(int i = 0; i < infoResp.getAllErrorResponses().Count; i++)
                     {
-                        errorMesg = infoResp.getAllErrorResponses()[i].toString();
+                        errorMesg += (i > 0 ? " " : "") + infoResp.getAllErrorResponses()[i].toString();
                     }
                     errorMsg = errorMesg;
                 }
