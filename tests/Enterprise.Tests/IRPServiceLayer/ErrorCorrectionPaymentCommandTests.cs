@@ -48,5 +48,28 @@ namespace Enterprise.Tests.IRPServiceLayer
             Assert.Contains("IRPPAY46", result.getIrpErrors().getIrpError().Select(e => e.getMessage()));
             Assert.DoesNotContain(fakes.Of<SupplementDao>().Calls, c => c.Method == "updateSupplementFor");
         }
+
+        [Fact]
+        public void FleetTransferAfterPaymentCopiesOnlyTheCorrectedFieldsOntoTheLiveFleet()
+        {
+            CorrectionFleetDto correction = new CorrectionFleetDto();
+            correction.setDba("CORRECTION DBA");
+            correction.setCommodityClass("C2");
+            fakes.Of<CorrectionFleetDao>().Returns["getCorrFlDetails"] = a => correction;
+            fakes.Of<FleetDao>().Returns["fetchFleet"] = a =>
+            {
+                FleetDto live = new FleetDto();
+                live.setDba("LIVE DBA");
+                live.setCommodityClass("C1");
+                live.setRegistrationName("LIVE CARRIER");
+                return live;
+            };
+
+            fakes.Build<ErrorCorrectionPaymentCommandService>().transferFleetAfterPayment(new SessionContext(), false);
+
+            FleetDto updated = (FleetDto)fakes.Of<FleetDao>().Calls.Single(c => c.Method == "updateFleet").Args[0];
+            Assert.Equal("LIVE DBA", updated.getDba());
+            Assert.Equal("C2", updated.getCommodityClass());
+        }
     }
 }
