@@ -551,7 +551,7 @@ namespace IRPMvc.Core.Controllers.API
                 // the intialized object i.e prePaymentResponse back to the Presentation layer.
                 // This object will be filled with input data and will be used by CMS to
                 // process the payment. This is introduced for portal integration.
-                InitPayment_Proceed(appErrors, paymentReceiptDt, serviceLocation,
+                prePaymentResponse = InitPayment_Proceed(appErrors, paymentReceiptDt, serviceLocation,
                     mailingFlag, electronicDeliveryType, faxNo, emailId, netAmountDue, cmvFee, elecDelDetails,
                     batchCredF, prePaymentResponse, paymentType);
 
