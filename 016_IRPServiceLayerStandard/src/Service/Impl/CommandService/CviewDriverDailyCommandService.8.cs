@@ -208,7 +208,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 							xw.WriteElementString("STREET_LINE_1", (T20Dto.PhyStreetLine1.Length > 34 ? T20Dto.PhyStreetLine1.Substring(0, 35) : T20Dto.PhyStreetLine1));
 							// The length test uses the trimmed line, so trailing spaces alone do
 							// not trigger the cut.
-							xw.WriteElementString("STREET_LINE_2", (T20Dto.PhyStreetLine2.Trim().Length > 34 ? T20Dto.PhyStreetLine2.Substring(0, 35) : T20Dto.PhyStreetLine2.Trim()));
+							xw.WriteElementString("STREET_LINE_2", (T20Dto.PhyStreetLine2.Trim().Length > 34 ? T20Dto.PhyStreetLine2.Trim().Substring(0, 35) : T20Dto.PhyStreetLine2.Trim()));
 						}
 						else
 						{
@@ -232,7 +232,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 						if (isForIDR)
 						{
 							xw.WriteElementString("STREET_LINE_1", (T20Dto.MailStreetLine1.Length > 34 ? T20Dto.MailStreetLine1.Substring(0, 35) : T20Dto.MailStreetLine1));
-							xw.WriteElementString("STREET_LINE_2", (T20Dto.MailStreetLine2.Trim().Length > 34 ? T20Dto.MailStreetLine2.Substring(0, 35) : T20Dto.MailStreetLine2.Trim()));
+							xw.WriteElementString("STREET_LINE_2", (T20Dto.MailStreetLine2.Trim().Length > 34 ? T20Dto.MailStreetLine2.Trim().Substring(0, 35) : T20Dto.MailStreetLine2.Trim()));
 						}
 						else
 						{
@@ -260,7 +260,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 					if (isForIDR)
 					{
 						xw.WriteElementString("STREET_LINE_1", (T20Dto.PhyStreetLine1.Length > 34 ? T20Dto.PhyStreetLine1.Substring(0, 35) : T20Dto.PhyStreetLine1));
-						xw.WriteElementString("STREET_LINE_2", (T20Dto.PhyStreetLine2.Trim().Length > 34 ? T20Dto.PhyStreetLine2.Substring(0, 35) : T20Dto.PhyStreetLine2.Trim()));
+						xw.WriteElementString("STREET_LINE_2", (T20Dto.PhyStreetLine2.Trim().Length > 34 ? T20Dto.PhyStreetLine2.Trim().Substring(0, 35) : T20Dto.PhyStreetLine2.Trim()));
 					}
 					else
 					{
@@ -282,7 +282,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 					if (isForIDR)
 					{
 						xw.WriteElementString("STREET_LINE_1", (T20Dto.MailStreetLine1.Length > 34 ? T20Dto.MailStreetLine1.Substring(0, 35) : T20Dto.MailStreetLine1));
-						xw.WriteElementString("STREET_LINE_2", (T20Dto.MailStreetLine2.Trim().Length > 34 ? T20Dto.MailStreetLine2.Substring(0, 35) : T20Dto.MailStreetLine2.Trim()));
+						xw.WriteElementString("STREET_LINE_2", (T20Dto.MailStreetLine2.Trim().Length > 34 ? T20Dto.MailStreetLine2.Trim().Substring(0, 35) : T20Dto.MailStreetLine2.Trim()));
 					}
 					else
 					{
