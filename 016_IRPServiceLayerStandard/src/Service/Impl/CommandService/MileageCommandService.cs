@@ -1120,6 +1120,22 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         // Document i is paired with relation i. Documents whose DocNbr finds no
                         // stored row are left unwritten on this path.
+                        if (!listMcsDocumentRelIrp.Any(x => StringUtil.equalsIgnoreCase(x.DocType, mcsDocumentRelIrpDtoList[i].DocType)))
+                        {
+                            _mcsDocumentDao.insertMcsDocumentDto(mcsDocumentDtoList[i]);
+                            _irpTransLog.insertTransLog(context, context.getTransectionId(),
+                            DBTablesNames.MCS_DOCUMENT, "I", "A", TransLog.BLANK, mcsDocumentDtoList[i].getString());
+                            mcsDocumentRelIrpDtoList[i].SupNbr = (short)0;
+                            mcsDocumentRelIrpDtoList[i].FlNbr = context.getFleetNumber();
+                            mcsDocumentRelIrpDtoList[i].FlExpCcyy = context.getFleetExpCcYy();
+                            mcsDocumentRelIrpDtoList[i].FlExpMm = context.getFleetExpMm();
+                            mcsDocumentRelIrpDtoList[i].DocNbr = mcsDocumentDtoList[i].DocNbr;
+                            _mcsDocumentRelIrpDao.insertMcsDocumentRelIrpDto(mcsDocumentRelIrpDtoList[i]);
+                            _irpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_DOCUMENT_REL_IRP, "I",
+                            "A", TransLog.BLANK, mcsDocumentRelIrpDtoList[i].getString());
+                            logger.info("McsDocumentDto insert : " + mcsDocumentDtoList[i].getString());
+                            continue;
+                        }
                         DocumentDto mcsDocumentDtoBefore = _mcsDocumentDao.getMcsDocumentDto(mcsDocumentRelIrpDtoList[i].DocNbr);
                         if (mcsDocumentDtoBefore != null)
                         {
