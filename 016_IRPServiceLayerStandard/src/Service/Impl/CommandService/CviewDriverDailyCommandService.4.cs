@@ -520,6 +520,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         _mcsCviewDriver22Dao.insertMcsCviewDriver22Dto(renInfDto);
                         totalPass++;
                         logString.AppendLine("Inserted record: " + _iCviewDriverDailyQueryService.getRecordDetailForLog(renInfDto, logString));
+                        accSet.Add(renInfDto.IrpAccountNumber.ToString());
+                        fleetSet.Add(renInfDto.IrpAccountNumber.ToString() + ":" + renInfDto.FleetNumber.ToString() + ":" + renInfDto.FleetExpCCYY.ToString() + ":" + renInfDto.FleetExpMM.ToString());
                        
                     }
                     catch (Exception e)
