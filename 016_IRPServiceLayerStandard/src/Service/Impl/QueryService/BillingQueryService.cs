@@ -1048,7 +1048,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     skippingDays += (idxTemp - startIndex);
                 }
 
-                DateToCheck = DateToCheck.AddDays(skippingDays);
+                DateToCheck = InstallmentDuedate.AddDays(skippingDays);
             }
 
             //if it is holiday we have to get next valid Date not counting as holiday or Saturday or Sunday
