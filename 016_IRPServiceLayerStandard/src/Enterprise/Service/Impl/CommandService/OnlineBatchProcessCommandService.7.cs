@@ -480,13 +480,16 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             {
                 // Detail rows keep at most 190 characters of the message, so a stored row is at
                 // most 7 + 190 = 197 characters including the "Error :" prefix.
-                if (e.Message.Length > 190)
+                if (_onlinebatchProcessDto != null)
                 {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Error :" + e.Message.Substring(0, 190));
-                }
-                else
-                {
-                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Error :" + e.Message);
+                    if (e.Message.Length > 190)
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Error :" + e.Message.Substring(0, 190));
+                    }
+                    else
+                    {
+                        _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Error :" + e.Message);
+                    }
                 }
                 // The exception is handled here and not rethrown, so the finally block, the end
                 // task and the summary mail still run after a failure.
@@ -499,12 +502,15 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             {
                 // Counts are written even on failure and reflect whatever the mailing step added
                 // to the response before it stopped.
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Record Count :" + _batchResponse.TotalRecords.ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Successful Records :" + _batchResponse.SuccessRecords.ToString());
-                // Failures are derived rather than counted: with 120 total and 115 successful,
-                // this records 5.
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Failure Record :" + (_batchResponse.TotalRecords - _batchResponse.SuccessRecords).ToString());
-                _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Exiting executeBatchMailingBatchProcess()");
+                if (_onlinebatchProcessDto != null)
+                {
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Record Count :" + _batchResponse.TotalRecords.ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Successful Records :" + _batchResponse.SuccessRecords.ToString());
+                    // Failures are derived rather than counted: with 120 total and 115 successful,
+                    // this records 5.
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Failure Record :" + (_batchResponse.TotalRecords - _batchResponse.SuccessRecords).ToString());
+                    _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(_onlinebatchProcessDto, "Exiting executeBatchMailingBatchProcess()");
+                }
                 logger.CommonProcess("Exiting executeBatchMailingBatchProcess().");
                 if (logger != null)
                 {
@@ -513,7 +519,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             }
             // The end task runs after the finally block, so the detail rows above are written
             // before the batch is closed.
-            batchProcessEndTask(context, _batchResponse.SuccessFlag, "BMA", _onlinebatchProcessDto.BatchId);
+            if (_onlinebatchProcessDto != null)
+                batchProcessEndTask(context, _batchResponse.SuccessFlag, "BMA", _onlinebatchProcessDto.BatchId);
             string emailSubject = "Batch Mailing Batch Process";
             // The summary mail is built from the log after DisplayLog has run in the finally
             // block.
