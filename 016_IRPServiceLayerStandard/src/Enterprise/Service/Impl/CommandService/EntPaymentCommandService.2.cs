@@ -322,8 +322,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 suppFeeList.Add(supFeedbaseFee);
 
                 // A fee line is added when its amount is positive, or when it is zero but marked
-                // as waived. Negative amounts are always dropped. The inspection line keeps its
-                // waive flag; the penalty lines are written with N.
+                // as waived. Negative amounts are always dropped. The inspection and penalty
+                // lines keep their waive flags.
                 if (inspnFee > 0.00m || (inspnFee == 0.00m && StringUtil.equalsIgnoreCase(inspWaveF, "Y")))
                 {
                     SuppFeeDto supFeedinspnFee = new SuppFeeDto();
@@ -369,7 +369,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     // service fee type must both use the same code.
                     supFeeFineFot50.setAdmFeeType(sessionContext.IsIntrastateFleet ? "INSPNLTY1I" : "INSPNLTY1");
                     supFeeFineFot50.setAdmFeeM(inspfinefot50);
-                    supFeeFineFot50.setWaiveFlag("N");
+                    supFeeFineFot50.setWaiveFlag(finefot50wave);
                     supFeeFineFot50.setlastUpdTs(DateTime.Now.Date);
                     supFeeFineFot50.setLastUpdUserid(suppDto.getLastUpdUserId());
                     supFeeFineFot50.OfficeId = suppDto.OfficeId;
@@ -387,7 +387,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     supFeeGart50.setSuppNbr(suppDto.getSuppNbr());
                     supFeeGart50.setAdmFeeType(sessionContext.IsIntrastateFleet ? "INSPNLTY2I" : "INSPNLTY2");
                     supFeeGart50.setAdmFeeM(inspfinegreat50);
-                    supFeeGart50.setWaiveFlag("N");
+                    supFeeGart50.setWaiveFlag(finegart50wave);
                     supFeeGart50.setlastUpdTs(DateTime.Now.Date);
                     supFeeGart50.setLastUpdUserid(suppDto.getLastUpdUserId());
                     supFeeGart50.OfficeId = suppDto.OfficeId;
