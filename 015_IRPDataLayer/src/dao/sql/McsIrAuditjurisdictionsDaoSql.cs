@@ -118,10 +118,9 @@ namespace IRPDataLayer.dao.sql
             where AUDITID = @AUDITID AND AUDITFEEID = (SELECT ID FROM " + SCHEMA_TRANS + @".MCS_IR_AUDITFEES WHERE AUDITID=J.AUDITID AND AUDITACTION ='CLOSED')";
 
         /// <summary>
-        /// This query is not prefixed with SCHEMA_TRANS, so the tables resolve through the
-        /// connection's default schema rather than the one the other statements name explicitly.
+        /// Both tables are prefixed with SCHEMA_TRANS, like the other statements.
         /// </summary>
-        private static string SQL_GET_MCS_IR_AUDITFEES_AND_AUDIT = @"SELECT *FROM MCS_IR_AUDITS A, MCS_IR_AUDITJURISDICTIONS B
+        private static string SQL_GET_MCS_IR_AUDITFEES_AND_AUDIT = @"SELECT *FROM " + SCHEMA_TRANS + @".MCS_IR_AUDITS A, " + SCHEMA_TRANS + @".MCS_IR_AUDITJURISDICTIONS B
                                 where A.ID=B.AUDITID AND A.IRPACCOUNT=@IRPACCOUNT AND A.FLEETNUMBER=@FLEETNUMBER
                                 AND A.FLEETEXPIRYMONTH=@FLEETEXPIRYMONTH AND A.FLEETEXPIRYYEAR=@FLEETEXPIRYYEAR 
                                 AND A.CASENUMBER=@CASENUMBER AND JURISDICTIONCODE=@JURISDICTIONCODE";
