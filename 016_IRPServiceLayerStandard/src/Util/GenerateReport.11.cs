@@ -494,9 +494,9 @@ namespace IRPServiceLayer.Standard.Util
 
             if (!Directory.Exists(sftppath))
                 Directory.CreateDirectory(sftppath);
-            // The file name uses a 12-hour clock (hh) with no AM/PM marker. Runs twelve hours
-            // apart on the same day can therefore produce the same name and overwrite each other.
-            string path = physicalPath + "SalesTaxInfo_" + DateTime.Now.ToString("MM.dd.yyyy.hh.mm.ss") + ".txt";
+            // The file name uses the 24-hour clock (HH), so runs twelve hours apart on the same
+            // day get different names.
+            string path = physicalPath + "SalesTaxInfo_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".txt";
             string sftppath_ = sftppath + "SalesTaxInfo.txt";
             using (StreamWriter writer = new StreamWriter(path))
             {
