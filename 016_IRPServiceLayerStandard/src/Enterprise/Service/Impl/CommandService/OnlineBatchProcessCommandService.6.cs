@@ -148,9 +148,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 {
                     Directory.CreateDirectory(path);
                 }
-                // "hh" is the 12-hour clock with no AM/PM marker, so runs twelve hours apart on
-                // the same day get the same time part.
-                string fileName = path + "MOVRS_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + userId + "_" + DateTime.Now.ToString("hh.mm.ss") + ".txt";
+                // "HH" is the 24-hour clock, so runs twelve hours apart on the same day get
+                // different time parts.
+                string fileName = path + "MOVRS_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + userId + "_" + DateTime.Now.ToString("HH.mm.ss") + ".txt";
 
                 DataTable dt = _iVehicleQueryService.getVehiclesDetailForMOVRS(runDate, 'P');
                 if (dt != null)
@@ -340,8 +340,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     Directory.CreateDirectory(path);
                 }
 
-                // The timestamp uses "hh", the 12-hour clock, as in the MOVRS file name.
-                string fileName = path + "PrePassInfo_" + DateTime.Now.ToString("MM.dd.yyyy.hh.mm.ss") + ".txt";
+                // The timestamp uses "HH", the 24-hour clock, as in the MOVRS file name.
+                string fileName = path + "PrePassInfo_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".txt";
                 int totalCount = 0;
                 List<string> readFileList = new List<string>();
                 for (int f = 0; f < fileNames.Length; f++)
