@@ -138,6 +138,7 @@ namespace IRPDataLayer.Standard.Dao
                 // was created.
                 if (connection != null) connection.Close() ;               
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchWebProcessingSubmitVehicleSelectionDtos()");
@@ -254,6 +255,7 @@ namespace IRPDataLayer.Standard.Dao
                 // givePaged gets the connection, parameters, full query, sort and count, and
                 // returns the command that is executed. The command created earlier on this path
                 // is not run.
+                iDbCommand.Dispose();
                 iDbCommand = _daoImpl.givePaged(connection, iDbDataParameters, sql, pageNbr, pageSize, SortExpression, sortDirec, totalCount);                          
                 
                 reader = iDbCommand.ExecuteReader();
@@ -291,6 +293,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (connection != null) connection.Close();
                 if (connection != null) connection.Close() ;               
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchFleetVehicleSelectionDtos()");
@@ -418,6 +421,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (connection != null) connection.Close();
                 if (connection != null) connection.Close() ;               
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.getPageNoFleetVehicleSelectionDtos()");
@@ -523,6 +527,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 if (connection != null) connection.Close();
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchFleetVehicleSelectionDtosCount()");
@@ -611,6 +616,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 if (connection != null) connection.Close();
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchVehicleSelectionDtosCount()");
