@@ -138,6 +138,7 @@ namespace IRPDataLayer.Standard.Dao
                 // was created.
                 if (connection != null) connection.Close() ;               
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchWebProcessingSubmitVehicleSelectionDtos()");
@@ -254,6 +255,7 @@ namespace IRPDataLayer.Standard.Dao
                 // givePaged gets the connection, parameters, full query, sort and count, and
                 // returns the command that is executed. The command created earlier on this path
                 // is not run.
+                iDbCommand.Dispose();
                 iDbCommand = _daoImpl.givePaged(connection, iDbDataParameters, sql, pageNbr, pageSize, SortExpression, sortDirec, totalCount);                          
                 
                 reader = iDbCommand.ExecuteReader();
@@ -291,6 +293,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (connection != null) connection.Close();
                 if (connection != null) connection.Close() ;               
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchFleetVehicleSelectionDtos()");
@@ -300,7 +303,7 @@ namespace IRPDataLayer.Standard.Dao
 
         /// <summary>
         /// Returns the 1-based page on which a filtered vehicle appears, using the same sort and
-        /// pageSize as the list. This query excludes both AXF and RWC service types.
+        /// pageSize as the list. This query excludes AXF service types, as the list does.
         /// </summary>
         public int getPageNoFleetVehicleSelectionDtos(string SortExpression, SortDirection SortDirection, int accountNbr, short fleetNo, short fleetExpYear, short fleetExpMonth,
          short suppNo, int pageNbr, int pageSize, string unitNO, string vin, string plateNo, ref int totalCount)
@@ -339,7 +342,7 @@ namespace IRPDataLayer.Standard.Dao
                     ".MCS_IR_VEH_SUP VS ," + SCHEMA_TRANS + ". MCS_IR_REG R," + SCHEMA_TRANS + ".MCS_IR_VEH V" +
                     "\r\n                     WHERE VS.ACCOUNT_NBR = @ACCOUNT_NBR_IN  AND VS.FL_NBR = @FL_NBR_IN " +
                     "\r\n                     AND VS.FL_EXP_CCYY= @FL_EXP_CCYY_IN  AND VS.FL_EXP_MM= @FL_EXP_MM_IN  AND VS.SUP_NBR= @SUP_NBR_IN AND VS.REG_ID=R.REG_ID  AND " +
-                    "\r\n                     VS.VEH_ID=V.VEH_ID AND VS.SEQ_NBR=V.SEQ_NBR AND VS.SRVC_TYPE_IND NOT IN ('AXF','RWC'))";
+                    "\r\n                     VS.VEH_ID=V.VEH_ID AND VS.SEQ_NBR=V.SEQ_NBR AND VS.SRVC_TYPE_IND NOT IN ('AXF'))";
                 string pageSQL = "SELECT ROW1 FROM TempEntries  ";
                 string filterSql = string.Empty;
 
@@ -418,6 +421,7 @@ namespace IRPDataLayer.Standard.Dao
                 if (connection != null) connection.Close();
                 if (connection != null) connection.Close() ;               
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.getPageNoFleetVehicleSelectionDtos()");
@@ -523,6 +527,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 if (connection != null) connection.Close();
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchFleetVehicleSelectionDtosCount()");
@@ -611,6 +616,7 @@ namespace IRPDataLayer.Standard.Dao
             {
                 if (connection != null) connection.Close();
                 if (reader != null) reader.Close() ;
+                if (iDbCommand != null) iDbCommand.Dispose();
             }
 
             logger.debug("Exiting VehicleSupplementDaoSql.fetchVehicleSelectionDtosCount()");

@@ -148,9 +148,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 {
                     Directory.CreateDirectory(path);
                 }
-                // "hh" is the 12-hour clock with no AM/PM marker, so runs twelve hours apart on
-                // the same day get the same time part.
-                string fileName = path + "MOVRS_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + userId + "_" + DateTime.Now.ToString("hh.mm.ss") + ".txt";
+                // "HH" is the 24-hour clock, so runs twelve hours apart on the same day get
+                // different time parts.
+                string fileName = path + "MOVRS_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + userId + "_" + DateTime.Now.ToString("HH.mm.ss") + ".txt";
 
                 DataTable dt = _iVehicleQueryService.getVehiclesDetailForMOVRS(runDate, 'P');
                 if (dt != null)
@@ -340,8 +340,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                     Directory.CreateDirectory(path);
                 }
 
-                // The timestamp uses "hh", the 12-hour clock, as in the MOVRS file name.
-                string fileName = path + "PrePassInfo_" + DateTime.Now.ToString("MM.dd.yyyy.hh.mm.ss") + ".txt";
+                // The timestamp uses "HH", the 24-hour clock, as in the MOVRS file name.
+                string fileName = path + "PrePassInfo_" + DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + ".txt";
                 int totalCount = 0;
                 List<string> readFileList = new List<string>();
                 for (int f = 0; f < fileNames.Length; f++)
@@ -370,10 +370,9 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         vinMilage = getLineFromtheTextFilePrePass(readFileList[f].ToString());
 
                         McsFileUploadDto mcsfileUploadDto = new McsFileUploadDto();
-                        // One upload-audit row is inserted per input file, with status "U", before
-                        // its lines are processed.
+                        // One upload-audit row is prepared per input file, with status "U", and
+                        // inserted after its lines are processed.
                         getMcsFileUploadDto(mcsfileUploadDto, readFileList[f].ToString(), context.UserId, context.WorkstationId);
-                        _iAuditCommandService.insertMcsFileUploadDto(mcsfileUploadDto, context);
 
                         for (int t = 0; t < vinMilage.Count; t++)
                         {
@@ -457,12 +456,14 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         {
                             mcsfileUploadDto.FileStatInd = "S";
                         }
+                        _iAuditCommandService.insertMcsFileUploadDto(mcsfileUploadDto, context);
 
                     }
 
                     sw.Close();
                 }
 
+                totalCount = foundVehicleCount + notFoundVehicleCount;
                 if (totalCount != 0 && notFoundVehicleCount == 0)
                 {
                     batchResponse.SuccessRecords = totalCount;
