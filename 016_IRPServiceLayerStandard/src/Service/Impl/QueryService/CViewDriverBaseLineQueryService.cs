@@ -1789,7 +1789,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 mcsCviewDriver22Dto.WgtGroupNbr = (short) regDto.getWgtGrpNo();
                 mcsCviewDriver22Dto.Gvw = regDto.getGrossWgtQ();
                 mcsCviewDriver22Dto.GvwExpireDate = expDate;
-                mcsCviewDriver22Dto.VehSrvcType = vehSupDto.getSrvcTypeInd();
+                mcsCviewDriver22Dto.VehSrvcType = vehSupDto != null ? vehSupDto.getSrvcTypeInd() : null;
                 mcsCviewDriver22Dto.SupCreateTs = supDto.getCreateTS();
                 mcsCviewDriver22Dto.SupType = supDto.getSuppTypeInd();
                 mcsCviewDriver22Dto.InvoiceDate = supDto.getInvoiceD();
@@ -1986,7 +1986,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 mcsCviewDriver28Dto.WgtGroupNbr = (short) regDto.getWgtGrpNo();
                 mcsCviewDriver28Dto.Gvw = regDto.getGrossWgtQ();
                 mcsCviewDriver28Dto.GvwExpireDate = expDate;
-                mcsCviewDriver28Dto.VehSrvcType = vehSupDto.getSrvcTypeInd();
+                mcsCviewDriver28Dto.VehSrvcType = vehSupDto != null ? vehSupDto.getSrvcTypeInd() : null;
                 mcsCviewDriver28Dto.SupCreateTs = supDto.getCreateTS();
                 mcsCviewDriver28Dto.SupType = supDto.getSuppTypeInd();
                 mcsCviewDriver28Dto.InvoiceDate = supDto.getInvoiceD();
@@ -2112,7 +2112,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             {
                 return "MX" + titleJur.Trim();
             }
-            else if (StringUtil.equalsIgnoreCase(titleJur, "--") || StringUtil.equalsIgnoreCase(titleJur.Trim(), ""))
+            else if (StringUtil.equalsIgnoreCase(titleJur, "--") || StringUtil.equalsIgnoreCase((titleJur ?? "").Trim(), ""))
             {
                 return "USAL";
             }
@@ -2631,6 +2631,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             else if (accountStatus == AccountStatus.AccountClosed)
             {
                 strSatusCodewithDate[0] = "4";
+                strSatusCodewithDate[1] = account[1];
+            }
+            else if (accountStatus == AccountStatus.AccountInActive)
+            {
+                strSatusCodewithDate[0] = "9";
                 strSatusCodewithDate[1] = account[1];
             }
             else if (fleetStatus == FleetStatusCodes.CLOSED)
