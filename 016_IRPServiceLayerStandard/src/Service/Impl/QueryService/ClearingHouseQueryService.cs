@@ -807,7 +807,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             if (StringUtil.equalsIgnoreCase(WS_BASE_JURIS, "NS"))
                 dclIRP_CLR_FEE.LBS_KILO_IND = "P";
             else
-                dclIRP_CLR_FEE.LBS_KILO_IND = CLRGHSE_LBS_KILOGRAM_IND;
+                dclIRP_CLR_FEE.LBS_KILO_IND = CLRGHSE_LBS_KILOGRAMS_IND;
             //Check EFFECTIVE-DATE AND NBR-MO-AVAILABLE
             if (WS_REG_EFCTV_DATE == DateTime.MinValue && WS_REG_EXPIRE_DATE != DateTime.MinValue && WS_IRP_REG_NUMBER_OF_MTHS > 0)
             {
@@ -991,7 +991,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             BUILD_FEE_RECORD_30000();
                             sw_record_found = true;
                         }
-                        else if (StringUtil.equalsIgnoreCaseOr(WS_MTC_OPER_TYPE.Substring(0, 1), new string[] { "PC" }))
+                        else if (StringUtil.equalsIgnoreCaseOr(WS_MTC_OPER_TYPE, new string[] { "PC" }))
                         {
                             MTC_OPER_TYPE_FOR_PRIVATE = true;
                             BUILD_FEE_RECORD_30000();
@@ -1016,7 +1016,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             BUILD_FEE_RECORD_30000();
                             sw_record_found = true;
                         }
-                        else if (StringUtil.equalsIgnoreCaseOr(WS_MTC_OPER_TYPE.Substring(0, 1), new string[] { "PC" }))
+                        else if (StringUtil.equalsIgnoreCaseOr(WS_MTC_OPER_TYPE, new string[] { "PC" }))
                         {
                             MTC_OPER_TYPE_FOR_PRIVATE = true;
                             BUILD_FEE_RECORD_30000();
@@ -1041,7 +1041,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             BUILD_FEE_RECORD_30000();
                             sw_record_found = true;
                         }
-                        else if (StringUtil.equalsIgnoreCaseOr(WS_MTC_OPER_TYPE.Substring(0, 1), new string[] { "PC" }))
+                        else if (StringUtil.equalsIgnoreCaseOr(WS_MTC_OPER_TYPE, new string[] { "PC" }))
                         {
                             MTC_OPER_TYPE_FOR_PRIVATE = true;
                             BUILD_FEE_RECORD_30000();
@@ -1278,8 +1278,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     if (!sw_record_found)
                     {
                         dclIRP_CLR_FEE.ERROR_CD = "05";
-                        BUILD_FEE_RECORD_30000();
                         SW_ERRORS = "04";
+                        BUILD_FEE_RECORD_30000();
                         EXCEPTION_REPORT_40000("04");
                     }
                 }
@@ -1503,7 +1503,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 dclIRP_CLR_FEE.UNLADEN_WGT = WS_VEH_UNLADEN_WGT;
                 dclIRP_CLR_FEE.MAX_GRSS_WGT = REG_COMB_GROSS_WGT;
                 dclIRP_CLR_FEE.ORIG_SRC_FEE_AMT = REG_FEE_1_AMT;
-                dclIRP_CLR_FEE.SRC_REG_FEE_AMT = WS_REG_FEE_1_AMT;
+                dclIRP_CLR_FEE.SRC_REG_FEE_AMT = REG_FEE_1_AMT;
                 // When the header jurisdiction is ID, no fee is calculated, and the values left
                 // over from the last calculation are written.
                 if (!StringUtil.equalsIgnoreCase(BASE_JURIS, "ID"))
@@ -1729,8 +1729,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             }
             catch (Exception e)
             {
-                SW_ERRORS = "03";
-                EXCEPTION_REPORT_40000(SW_ERRORS);
+                logger.fatal("Exception in ClearingHouseServiceImpl.BUILD_FEE_RECORD_30000():" + e.Message);
+                throw new Exception("Exception in ClearingHouseServiceImpl.BUILD_FEE_RECORD_30000():" + e.Message, e);
             }
             //RETURN FRO 30000-BUILD-FEE-RECORD.
         }
@@ -1853,6 +1853,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // The table fee is multiplied by the apportionment percentage and rounded to
                     // cents. Example: 1500.00 * 0.3416 = 512.40.
                     WS_FINAL_FEE = decimal.Round(WS_FINAL_FEE_HOLD * WS_IRP_FLEET_APPORT_PCT, 2);
+                }
+                else
+                {
+                    WS_FINAL_FEE = 0.00M;
                 }
             }
             // Effective dates on or before 12/31/2013 carry no ad valorem fee; both amounts are
@@ -2705,6 +2709,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         aavtSummaryReportDto.WS_ACCT_FINAL_AAVT_AMT = acctFinalAavtAmt;
                         aavtSummaryReportDto.WS_ACCT_FINAL_REG_AMT = acctFinalRegAmt;
                         aavtSummaryReportDto.WS_ACCT_FINAL_TOT_AMT = acctFinalTotAmt;
+                        clearFeeDto = tempClearFeeDto;
+                        SET_BREAK_FIELDS_20075();
                     }
                     rowNo--;
                 }
@@ -2854,9 +2860,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                 }
             }
-            // The account, jurisdiction and grand final amounts are set, not added to, so each
-            // holds only the latest fee row's share. The adjusted and calculated totals below do
-            // accumulate.
+            // The account, jurisdiction and grand final amounts are set, not added to: each report
+            // row holds its own fee row's share, and generateAAVTDetailReport adds the rows up.
+            // The adjusted and calculated totals below do accumulate.
             aavtSummaryReportDto.WS_ACCT_FINAL_REG_AMT = aavtSummaryReportDto.WS_FINAL_REG_AMT;
             aavtSummaryReportDto.WS_JURIS_FINAL_REG_AMT = aavtSummaryReportDto.WS_FINAL_REG_AMT;
             aavtSummaryReportDto.WS_GRAND_FINAL_REG_AMT = aavtSummaryReportDto.WS_FINAL_REG_AMT;
