@@ -807,7 +807,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             catch (Exception e)
             {
                 logger.fatal("Exception in CViewDriverServiceImpl.getCViewDriverT0021Dto():" + e.Message, e);
-                string line = cViewXMLDto.CarrierAccountNumber + " " + cViewXMLDto.FleetNumber.ToString() + " " + cViewXMLDto.FleetExpireYear.ToString();
+                string line = fleetDto?.AccountNbr.ToString() + " " + fleetDto?.FleetNbr.ToString() + " " + fleetDto?.FltExpYear.ToString();
                 logString.AppendLine(line);
                 throw new Exception("Exception in CViewDriverServiceImpl.getCViewDriverT0021Dto():" + e.Message, e);
 
