@@ -95,11 +95,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService {
                             if (!StringUtil.equalsIgnoreCase(prevJur.Trim(), dto.Jur_cd.Trim())) {
                                 totalEstimatedDistance = 0;
                                 isEstDistCal = false;
+                                actualDistance = 0;
                                 lineToWrite = "";
                                 lineToWrite += "\t" + dto.Jur_cd + "         ";
                                 if (StringUtil.equalsIgnoreCase(dto.MileageType, "A")) {
                                     // Set only when the group's first row has type A. Otherwise
-                                    // actualDistance keeps the value from an earlier group.
+                                    // actualDistance stays zero for this group.
                                     actualDistance = dto.Mileage;
                                     lineToWrite += (StringUtil.numberToString(Convert.ToInt64(dto.Mileage)).ToString()).PadLeft(15, ' ') + "\t\t";
                                 }
