@@ -116,10 +116,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             appErrors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPFLT80), ""));
                         }
                     }
-                    if ((fleetDto.InsExpDt).ToString() == "")
-                    {
-                        appErrors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPFLT84), ""));
-                    }
+                }
+                if ((fleetDto.InsExpDt).ToString() == "")
+                {
+                    appErrors.addAppError(new AppError("", UtilSettings.ErrorMessages(ErrorMessages.IRPFLT84), ""));
                 }
 
                 if (StringUtil.equalsIgnoreCaseOr(irpSessionContext.getIrpFunction(), new string[] { "AFL", "AAC", "RWC" }))
@@ -262,7 +262,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                     if (accountInformationDto.FaxInd == "Y")
                     {
-                        if (fleetDto.getFaxNbr().Trim() == "")
+                        if (StringUtil.isBlank(fleetDto.getFaxNbr()))
                         {
                             appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT43));
                         }
@@ -354,14 +354,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 {
                     if (StringUtil.equalsIgnoreCaseOr(irpSessionContext.getIrpFunction(), new string[] { "AFL" }))
                     {
-                        DateTime renewalDate = new DateTime(fleetDto.getFltExpYear(), fleetDto.getFltExpMonth(), fleetDto.getFltExpDay());
+                        DateTime renewalDate = new DateTime(fleetDto.getFltExpYear(), fleetDto.getFltExpMonth(), Math.Min(fleetDto.getFltExpDay(), DateTime.DaysInMonth(fleetDto.getFltExpYear(), fleetDto.getFltExpMonth())));
                         FleetDto[] tempFleet = _fleetDao.getFleetDtoForMaxYear(Convert.ToInt32(irpSessionContext.getAccountNumber()), 1, 0, 0, "ACCOUNT_NBR", SortDirection.Ascending);
                     }
 
                 }
                 // The effective date must not fall after the expiry date built from the fleet's
                 // year, month and day.
-                if (fleetDto.getFltEffDate() > new DateTime(fleetDto.getFltExpYear(), fleetDto.getFltExpMonth(), fleetDto.getFltExpDay()))
+                if (fleetDto.getFltExpDay() <= DateTime.DaysInMonth(fleetDto.getFltExpYear(), fleetDto.getFltExpMonth()) && fleetDto.getFltEffDate() > new DateTime(fleetDto.getFltExpYear(), fleetDto.getFltExpMonth(), fleetDto.getFltExpDay()))
                 {
                     appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT66));
                 }
@@ -377,7 +377,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
 
                 //The expiry date of the fleet should be in the range of Fleet Effective Date + 2 months to Fleet Effective Date + 11 months.                
-                DateTime expiryDate = new DateTime(fleetDto.FltExpYear, fleetDto.FltExpMonth, fleetDto.FltExpDay);
+                DateTime expiryDate = new DateTime(fleetDto.FltExpYear, fleetDto.FltExpMonth, Math.Min(fleetDto.FltExpDay, DateTime.DaysInMonth(fleetDto.FltExpYear, fleetDto.FltExpMonth)));
                 DateTime renewalMinDate, renewalMaxDate;
                 // The expiry must fall between the first day of the month two months after the
                 // effective date and the last day of the month eleven months after it. For
