@@ -62,7 +62,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         }
 
         /// <summary>
-        /// This overload calls the same DAO method as the unpaged one.
+        /// This overload calls the same DAO method as the unpaged one, then returns page currentindex
+        /// (the first page is 1, as in the DAO's paged queries) of count rows; totalCount gets every row.
         /// </summary>
         public FleetDto[] searchFleetForMaxYear(int accountNo, short fleetNo, short fleetExpCcYy, short fleetExpMm, string sortExpression, SortDirection sortDirection, int currentindex, int count, ref int totalCount)
         {
@@ -71,6 +72,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             try
             {
                 fltDto = _fleetDao.getFleetDtoForMaxYear(accountNo, fleetNo, fleetExpCcYy, fleetExpMm, sortExpression, sortDirection);
+                if (fltDto != null)
+                {
+                    totalCount = fltDto.Length;
+                    fltDto = fltDto.Skip((currentindex - 1) * count).Take(count).ToArray();
+                }
             }
             catch (Exception ex)
             {
