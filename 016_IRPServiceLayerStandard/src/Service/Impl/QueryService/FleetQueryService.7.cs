@@ -399,8 +399,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1007));
                     }
-                    else if (Convert.ToInt16(updateFleetSearchVM.FleetNo.ToString()) < 1 ||
-                        Convert.ToInt16(updateFleetSearchVM.FleetNo.ToString()) > 999)
+                    else if (!long.TryParse(updateFleetSearchVM.FleetNo.ToString(), out long fleetNo) || fleetNo < 1 ||
+                        fleetNo > 999)
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1080));
                     }
@@ -496,7 +496,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 if (StringUtil.isNotBlank(FleetModelVo.UsdotNbr))
                 {
                     // A USDOT number that is not blank must convert to a value above 0.
-                    if (!(Convert.ToInt32(FleetModelVo.UsdotNbr)> 0))
+                    if (!int.TryParse(FleetModelVo.UsdotNbr, out int usdotNbr) || !(usdotNbr > 0))
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1225, AppResources.lblUSDotNo, "1", "999999999"));
                     }
