@@ -205,7 +205,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
 	                        
 	                        loggResoult.info("Started from " + modelRecord.ToString() + "=======================================================================");
-	                        var accountDto = _accountDao.getCANAccount(fleetRenewalDetailsFile[0].AccountNbr);
+	                        var accountDto = _accountDao.getCANAccount(fleetRenewalDetailsFile[modelRecord].AccountNbr);
 	                        var entClientDto = _iEntCustomerQueryService.getEntClientDtoByCan(accountDto.AccountNbr);
 	                        var entClientAddressDto = entClientDto.address.FirstOrDefault(a => a.addrType == "M");
 	                        // An "M" address with a blank first line counts as missing, and the
@@ -215,23 +215,23 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 	                        {
 	                            entClientAddressDto = entClientDto.address.FirstOrDefault(a => a.addrType == "P");
 	                        }
-	                        EmailAddress = fleetRenewalDetailsFile[0].EMailID;
+	                        EmailAddress = fleetRenewalDetailsFile[modelRecord].EMailID;
 	                        EmailVo elmail = new EmailVo();
 	                        String dateString = DateTime.Today.ToString("MMMM dd, yyyy");
 	                        elmail.rundate = dateString;
 	                        elmail.Subject = AppResources.hdrrenewal;
-	                        elmail.LegalName = fleetRenewalDetailsFile[0].AccountName;
-	                        elmail.AccountNbr = fleetRenewalDetailsFile[0].AccountNbr;
-	                        elmail.setAccountNbr(fleetRenewalDetailsFile[0].AccountNbr);
-	                        elmail.ExtIntUserName = fleetRenewalDetailsFile[0].FirstName;
-	                        elmail.FleetNo = fleetRenewalDetailsFile[0].FleetNbr.ToString();
-	                        elmail.FleetExpyr = fleetRenewalDetailsFile[0].FltExpYear;
-	                        elmail.FleetExpMonth = fleetRenewalDetailsFile[0].FltExpMonth.ToString();
+	                        elmail.LegalName = fleetRenewalDetailsFile[modelRecord].AccountName;
+	                        elmail.AccountNbr = fleetRenewalDetailsFile[modelRecord].AccountNbr;
+	                        elmail.setAccountNbr(fleetRenewalDetailsFile[modelRecord].AccountNbr);
+	                        elmail.ExtIntUserName = fleetRenewalDetailsFile[modelRecord].FirstName;
+	                        elmail.FleetNo = fleetRenewalDetailsFile[modelRecord].FleetNbr.ToString();
+	                        elmail.FleetExpyr = fleetRenewalDetailsFile[modelRecord].FltExpYear;
+	                        elmail.FleetExpMonth = fleetRenewalDetailsFile[modelRecord].FltExpMonth.ToString();
 	                        elmail.AddressLine = entClientAddressDto.addrlineOne.ToString();
 	                        elmail.Juris = entClientAddressDto.juris.ToString();
 	                        elmail.City = entClientAddressDto.city.ToString();
 	                        elmail.ZipCode = entClientAddressDto.zip.ToString();
-	                        _iCorrespondenceQueryService.sendEmail(Constants.NotificationType.Renewal, "IRP", "", elmail, fleetRenewalDetailsFile[0].EMailID);
+	                        _iCorrespondenceQueryService.sendEmail(Constants.NotificationType.Renewal, "IRP", "", elmail, fleetRenewalDetailsFile[modelRecord].EMailID);
 
 							// "M" marks a record whose email was sent. It stays set until a later
 							// record fails.
@@ -257,9 +257,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 	                    // records with "M" and failed ones with "E". Account, fleet and month are
 	                    // zero-padded to 9, 3 and 2 digits, e.g. account 1234 becomes "000001234".
 	                    var txtLine = new Tuple<String, String, String, String, String, String, String, Tuple<String>>(
-							(fleetRenewalDetailsFile[0].AccountNbr).ToString().leftPad(9, '0'), 
-							(fleetRenewalDetailsFile[0].FleetNbr).ToString().leftPad(3, '0'),
-							(fleetRenewalDetailsFile[0].FltExpMonth).ToString().leftPad(2, '0'),
+							(fleetRenewalDetailsFile[modelRecord].AccountNbr).ToString().leftPad(9, '0'),
+							(fleetRenewalDetailsFile[modelRecord].FleetNbr).ToString().leftPad(3, '0'),
+							(fleetRenewalDetailsFile[modelRecord].FltExpMonth).ToString().leftPad(2, '0'),
 							(fleetRenewalDetailsFile[modelRecord].FltExpYear).ToString() + "", 
 							(fleetRenewalDetailsFile[modelRecord].FltType),
 							(fleetRenewalDetailsFile[modelRecord].AccountName),
