@@ -156,8 +156,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             // Codes 65 to 90 are the ASCII letters 'A' to 'Z', so the name must
                             // start with an uppercase Latin letter. A lowercase or accented first
                             // letter, or a first digit, fails this check. The check sits inside
-                            // the loop, so it runs once for every character.
-                            if (tempChar[0] < 65 || tempChar[0] > 90)
+                            // the loop but runs only on the first pass, so it is reported once.
+                            if (index1 == 0 && (tempChar[0] < 65 || tempChar[0] > 90))
                             {
                                 operatingAsErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPFLT89), false));
                                 isError = true;
@@ -179,7 +179,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                 }
             }
-            // The collection may hold more than one IRPFLT89 entry. Callers should test whether it
+            // The collection holds at most one IRPFLT89 entry. Callers should test whether it
             // is empty rather than count its entries.
             return operatingAsErrors;
         }
