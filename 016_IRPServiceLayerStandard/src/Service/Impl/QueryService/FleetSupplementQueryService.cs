@@ -322,6 +322,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                                 expiryDate = new DateTime(fleetExpyear, fleetExpmonth, fleetExpdate);
                             }
                         }
+                        else
+                        {
+                            expiryDate = new DateTime(fleetExpyear, fleetExpmonth, fleetExpdate);
+                        }
 
                     }
                     else
