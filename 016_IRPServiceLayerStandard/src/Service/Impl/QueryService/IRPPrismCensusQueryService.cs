@@ -336,7 +336,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         }
                         if (StringUtil.equalsIgnoreCaseOr(Constants.VehicleSafetyOperations[operationcode], Constants.VehicleSafetyOperationCode.All, Constants.VehicleSafetyOperationCode.GENREPORT))
                         {
-                            vehSafetyUnsafe = oGenarateReportFile.VehSafetyVehicleBackAsSafe(objCviewInqDtoForSafeReport, context);
+                            urlPath = oGenarateReportFile.VehSafetyVehicleBackAsSafe(objCviewInqDtoForSafeReport, context);
                             safeTotalRecord = safeTotalRecord + objCviewInqDtoForSafeReport.Count;
                             response.Info.AppendLine("Generated Vehicle Safe Report.");
                             _iBatchProcessUtiltiyCommandService.insertBatchProcessDetail(onlineBatchProcessDto, "Generated Vehicle Safe Report.");
@@ -447,7 +447,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         if (PrismSuspensionSearchVo.addressInfo != null && PrismSuspensionSearchVo.addressInfo.Trim() != "")
                             reprintfiles.Add("addressInfo");
                         PrismSuspensionSearchVo.function = AppResources.hdrReprint;
-                        PrismSuspensionSearchVo.commentNbr = commentdto1.CommentNbr;
+                        if (commentdto1 != null)
+                            PrismSuspensionSearchVo.commentNbr = commentdto1.CommentNbr;
                     }
 
                     int customerAccountNbr = _iAccountQueryService.getCan(PrismSuspensionSearchVo.AccountNo.Value);
@@ -512,7 +513,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     else
                     {
                         CommentDto commentDto = _iCommentQueryService.getMcsCommentDto(PrismSuspensionSearchVo.commentNbr);
-                        if (StringUtil.isBlank(commentDto.CommentTxt) && StringUtil.isNotBlank(PrismSuspensionSearchVo.addressInfo))
+                        if (commentDto != null && StringUtil.isBlank(commentDto.CommentTxt) && StringUtil.isNotBlank(PrismSuspensionSearchVo.addressInfo))
                         {
                             commentDto.CommentTxt = PrismSuspensionSearchVo.addressInfo != null ? PrismSuspensionSearchVo.addressInfo.Trim() : PrismSuspensionSearchVo.addressInfo;
                             commentDto.LastUpdTs = DateTime.Now;
@@ -936,7 +937,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                                                 objCviewInqDto1.AccountNbr = fleetVehicleData.AccountNo;
                                                 objCviewInqDto1.FlNbr = fleetVehicleData.FltNbr;
                                                 objCviewInqDto1.FlExpCCYY = fleetVehicleData.FltExpCcYy;
-                                                objCviewInqDto1.FlExpMM = item.FlExpMM;
+                                                objCviewInqDto1.FlExpMM = fleetVehicleData.FltExpMm;
                                                 objCviewInqDto1.USDOT = item.USDOT;
                                                 objCviewInqDto1.VIN = vehicleDto.VIN;
                                                 // At the vehicle-level suspension level, only the
@@ -1068,9 +1069,13 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         foreach (CviewInqDto item in objCviewInqDto)
                         {
                             VehicleSupplementDto fetchVehicleSupplement = _iVehicleQueryService.fetchVehicleSupplementWithMaxSupNbr(item.AccountNbr, item.FlNbr, item.FlExpCCYY, item.FlExpMM, item.VIN);
-                            // This branch reads fetchVehicleSupplement.RegId without a null check.
-                            // A vehicle with no supplement record therefore fails the whole call
-                            // instead of being skipped.
+                            // A vehicle with no supplement record is noted and skipped, as in the
+                            // suspension branch.
+                            if (fetchVehicleSupplement == null)
+                            {
+                                response.Info.AppendLine("No vehicle Supplement record found for account" + item.AccountNbr.ToString() + " VIN-" + item.VIN);
+                                continue;
+                            }
                             RegistrantDto registrantForFetchVehicleSupplement = _registrantDao.fetchRegistrantDetails(fetchVehicleSupplement.RegId);
                             // Registrants that are already active are skipped.
                             if (!StringUtil.equalsIgnoreCase(registrantForFetchVehicleSupplement.RegStsCd, Constants.VehicleStatus.ACTIVE))
