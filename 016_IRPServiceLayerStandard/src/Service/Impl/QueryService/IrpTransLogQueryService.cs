@@ -537,7 +537,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 				supplementDto = this._supplementDao.getSupplement(Convert.ToInt32(irpSessionContext.getAccountNumber()), irpSessionContext.getFleetNumber(), irpSessionContext.getFleetExpCcYy(), irpSessionContext.getFleetExpMm(), irpSessionContext.getSupplementNbr());
 				// For RCC, CVF and CVN supplements, the vehicle already present in the next term
 				// (cycle year + 1) adds IRPVEH065.
-				if (StringUtil.equalsIgnoreCaseOr(supplementDto.getSuppTypeInd(), new string[] { "RCC", "CVF", "CVN" }))
+				if (vehicleSuppDto != null && StringUtil.equalsIgnoreCaseOr(supplementDto.getSuppTypeInd(), new string[] { "RCC", "CVF", "CVN" }))
 				{
 					VehicleSupplementDto[] newVehicleSupplementDtos = this._vehicleSupplementDao.fetchVehicleSuppDetailsByVinInd(vehicleSuppDto.getAccountNo(), vehicleSuppDto.getFleetNo(), System.Convert.ToInt16(vehicleSuppDto.getFltExpCcYy() + 1), vehicleSuppDto.getFltExpMm(), vehicleSuppDto.getVehId());
 					if (newVehicleSupplementDtos.Length != 0)
@@ -781,7 +781,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 						SessionContext.setFleetExpCcYy(fromFleet.getFltExpYear());
 						SessionContext.setFleetExpMm(fromFleet.getFltExpMonth());
 						SessionContext.UserLanguagePref = irpSessionContext.UserLanguagePref;
-						errors.addAppErrors(_MT_Status_Check.getStatusForIRP(irpSessionContext, "ISUP"));
+						errors.addAppErrors(_MT_Status_Check.getStatusForIRP(SessionContext, "ISUP"));
 					}
 				}
 				else if (StringUtil.equalsIgnoreCase(programGrpId, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS))
@@ -913,7 +913,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 											Constants.paymentStatusInd.Consumed, (int)mcsIrVehCreditDto.SupNbr);
 										if (mcsIrVehCreditDtosForbackout.Count > 0)
 										{
-											isNextSuppInvFound = mcsIrVehCreditDtosForbackout.Any(x => x.ConInvoiceNbr > supplementDto.InvoiceNbrInd);
+											isNextSuppInvFound |= mcsIrVehCreditDtosForbackout.Any(x => x.ConInvoiceNbr > supplementDto.InvoiceNbrInd);
 										}
 									}
 								}
