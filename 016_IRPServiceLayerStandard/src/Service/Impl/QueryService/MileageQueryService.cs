@@ -1185,9 +1185,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         int no_of_power_vehs = 0;
                         int no_of_power_vehs_model = 0;
-                        if (StringUtil.isNotBlank(model.NoOfPowerVehicle))
+                        if (StringUtil.isNotBlank(model.NoOfPowerVehicleForHidden))
                         {
-                            no_of_power_vehs = Convert.ToInt32(model.NoOfPowerVehicle);
+                            no_of_power_vehs = Convert.ToInt32(model.NoOfPowerVehicleForHidden);
                         }
                         if (StringUtil.isNotBlank(model.NoOfPowerVehicle))
                         {
@@ -1270,7 +1270,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                                 if (duplicateCount > 1)
                                 {
-                                    map.Add(model.MileageDataVMList[p].JurCode, model.MileageDataVMList[p]);
+                                    map.Add(model.MileageDataVMList[p].JurCode.ToUpper(), model.MileageDataVMList[p]);
 
                                     duplicateJurs1 = duplicateJurs1 + model.MileageDataVMList[p].JurCode + ", ";
 
@@ -1914,7 +1914,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             var fleetInfo = _iFleetQueryService.getFleet(Convert.ToInt32(context.getAccountNumber()), context.getFleetNumber(), context.getFleetExpCcYy(), context.getFleetExpMm());
 
 
-            if (!(context.getIrpFunction() == "EOD" && StringUtil.equalsIgnoreCase(context.IrpFunction, "AUD")))
+            if (!(context.getIrpFunction() == "EOD" || StringUtil.equalsIgnoreCase(context.IrpFunction, "AUD")))
             {
                 if (fleetInfo != null)
                 {
@@ -2550,6 +2550,8 @@ context.getFleetExpMm(), context.getSupplementNbr(), "AFL");
                 if (mileageTypePercentage != 100)
                     needToAdjustThePerToBaseJur = true;
             }
+
+            AdjustMileagePercentage(convertedMileageDtos, irpContext, totalPercentage, isBaseJuris100Percent, needToAdjustThePerToBaseJur, mileageTypePercentage);
 
             return convertedMileageDtos.ToArray();
         }
