@@ -123,7 +123,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // Filling from the file comes before the required test below, so a number on file
                 // satisfies it and must still pass the 10-digit length test. Underscores and
                 // dashes are stripped before every blank test, so "___-___-____" counts as blank.
-                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                 {
                     if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                     {
@@ -208,7 +208,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         // Here the address filled in from the file falls through to the required
                         // test and ValidateEmailId.
-                        if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                        if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                         {
                             model.EmailId = fleetDto.getEmailId().Trim();
                             appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress));
@@ -245,7 +245,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 if (model.SelectedElectronicDelieveryType == "P")
                 {
                     // A printer is required only for delivery type "P".
-                    if (Convert.ToString(model.Printer).Trim().Equals(string.Empty))
+                    if (model.Printer == null || Convert.ToString(model.Printer).Trim().Equals(string.Empty))
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                     }
@@ -306,7 +306,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                     if (model.EmailId == "" || model.EmailId == null)
                     {
-                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
+                        if (model.reprintcabcardVM == null)
+                        {
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
+                        }
                     }
                     else
                     {
@@ -332,7 +335,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                     if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                     {
-                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
+                        if (model.reprintcabcardVM == null)
+                        {
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
+                        }
                     }
                     else if (!model.FaxNo.Replace("_", "").Replace("-", "").Trim().Length.Equals(10))
                     {
