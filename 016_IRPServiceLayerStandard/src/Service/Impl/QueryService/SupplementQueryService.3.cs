@@ -132,9 +132,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                 if (StringUtil.equalsIgnoreCaseOr(irpSessionContext.getIrpFunction(), "RWC", "RNC", "AJU"))
                 {
-                    // Both operands test the same flag, so only CViewValidationCheckFlag controls
-                    // this block.
-                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.CViewValidationCheckFlag, "Y") || StringUtil.equalsIgnoreCase(Constants.UtilSettings.CViewValidationCheckFlag, "Y"))
+                    // Either CViewValidationCheckFlag or PrismValidationCheckFlag enables this
+                    // block.
+                    if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.CViewValidationCheckFlag, "Y") || StringUtil.equalsIgnoreCase(Constants.UtilSettings.PrismValidationCheckFlag, "Y"))
                     {
                         // Active vehicles are fetched for the year chosen above; a null array
                         // makes AddRange throw.
