@@ -116,7 +116,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 							{
 								if (!_statusCheck.Allow_IRP_Deletions_NoFeeAmends ( F_T_IRP_Status , F_T_Status , T_E_Status ))
 								{
-									appErrors.addAppError ( new AppError ( string.Format ( UtilSettings.ErrorMessages ( ErrorMessages.GEN1120 ) , MessageID , T_E_Status , F_T_IRP_Status , F_T_Status ) ) );
+									appErrors.addAppError ( new AppError ( string.Format ( UtilSettings.ErrorMessages ( ErrorMessages.GEN1120 ) , C_T_Status , F_T_Status_Desc , UCR_Pin_Status ) ) );
 								}
 							}
 						}
@@ -326,7 +326,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 					AppError error = new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP05));
 					appErrors.addAppError(error);
 				}
-				else if ((year == FleetYear) && (month >= FleetMonth) && (day >= fleetdto.getFltExpDay()))
+				else if ((year > FleetYear) || ((year == FleetYear) && ((month > FleetMonth) || ((month == FleetMonth) && (day >= fleetdto.getFltExpDay())))))
 				{
 					AppError error = new AppError("FleetNo", "global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP20), "IRP:00010");
 					appErrors.addAppError(error);
