@@ -204,7 +204,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 /*
                  * Check the Registrant name in LCS system to add suplplement..
                  */
-                EntClientDto entClientDto = _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
+                EntClientDto entClientDto = accountDto != null ? _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can) : null;
                 if (entClientDto != null)
                 {
                     if (StringUtil.equalsIgnoreCase(entClientDto.NSFFlag, "Y"))
@@ -263,7 +263,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             appErrors.addAppError(UtilSettings.ApplicationMessages("GEN08"));
                         }
                     }
-                    else
+                    else if (fleetDto != null)
                     {
                         // Without a supplement, the same GEN08 rule is applied to supplement 0 of
                         // the fleet and that fleet's own vehicles.
@@ -284,7 +284,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 * must come from prism.
                 */
 
-                EntClientDto clientDto = _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
+                EntClientDto clientDto = accountDto != null ? _iCustomerQueryService.getEntClientDtoByCan(accountDto.Can) : null;
                 // The LCS lookup runs only for clients with a positive parent RIN. It is keyed by
                 // that RIN with an empty DL.
                 if (clientDto != null && clientDto.ParentRin > 0)
