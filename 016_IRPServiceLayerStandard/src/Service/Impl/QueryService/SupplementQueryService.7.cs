@@ -430,7 +430,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             String description = string.Empty;
 
             //Correction
-            if (StringUtil.equalsIgnoreCase(IRPFunction, IRPConstants.IRPTransactionType.EOD))
+            if (StringUtil.equalsIgnoreCase(IRPFunction, IRPConstants.IRPTransactionType.EOD)
+                && !StringUtil.equalsIgnoreCaseOr(operationLevel, Constants.ErrorCorrectionModule.Fleet, Constants.ErrorCorrectionModule.Weight, Constants.ErrorCorrectionModule.Mileage))
             {
 
                 // operationLevel must not be null for EOD, because it is upper-cased before
@@ -449,15 +450,15 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 description = AppResources.lblerrCorrUnDoVeh;
             }
             //#100487 : Do the fleet, Do the weight, Do the Distance reports.
-            else if (operationLevel == Constants.ErrorCorrectionModule.Fleet && IRPFunction == IRPConstants.IRPTransactionType.EOD)
+            else if (StringUtil.equalsIgnoreCase(operationLevel, Constants.ErrorCorrectionModule.Fleet) && StringUtil.equalsIgnoreCase(IRPFunction, IRPConstants.IRPTransactionType.EOD))
             {
                 description = "Do-Fleet";
             }
-            else if (operationLevel == Constants.ErrorCorrectionModule.Weight && IRPFunction == IRPConstants.IRPTransactionType.EOD)
+            else if (StringUtil.equalsIgnoreCase(operationLevel, Constants.ErrorCorrectionModule.Weight) && StringUtil.equalsIgnoreCase(IRPFunction, IRPConstants.IRPTransactionType.EOD))
             {
                 description = "Do-Weight";
             }
-            else if (operationLevel == Constants.ErrorCorrectionModule.Mileage && IRPFunction == IRPConstants.IRPTransactionType.EOD)
+            else if (StringUtil.equalsIgnoreCase(operationLevel, Constants.ErrorCorrectionModule.Mileage) && StringUtil.equalsIgnoreCase(IRPFunction, IRPConstants.IRPTransactionType.EOD))
             {
                 description = "Do-Distance";
             }
