@@ -186,6 +186,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
 
                 var fleets = searchFleetDtoToGetFleetDtos(accountNbr, fleetNo, flExpYear, flExpMM, "FL_EXP_CCYY", context.IrpFunction, Utility.Standard.Vo.Enterprise.SortDirection.Descending);
+                if (fleets.Length == 0)
+                {
+                    appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPSUPP05)));
+                }
 
                 // && binds tighter than ||, so this is true when the only fleet is a trailer fleet
                 // or every returned fleet is; an empty array never matches.
@@ -212,8 +216,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
 
                 // The rest of the checks run only when none of the checks above added an error.
-                // They read fleets[0] and account.Can without guarding either, so they assume the
-                // search returned at least one fleet and the account was found.
+                // They read fleets[0], which the empty-search check above protects, and account.Can
+                // without a guard, so they assume the account was found.
                 if (Constants.AppUtil.extractErrors(appErrors) == null)
                 {
                     List<string> fieldName = new List<string>();
