@@ -40,10 +40,16 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // Get Fleet Dto based on context and parameter passed
                 FleetDto[] fleetDtos = searchFleetDtoToGetFleetDtos(context, accountNo, fleetNo, fltExpYear, fltExpMnth, "FL_EXP_CCYY", SortDirection.ASCENDING);
                 // For AJU and XFF, trailer fleets are removed before fleetDtos[0] is chosen. If
-                // every fleet found is a trailer, the array is empty and indexing it throws.
+                // every fleet found is a trailer, the trailer fleet type message is returned.
                 if (StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "AJU", "XFF"))
                 {
-                    fleetDtos = fleetDtos.Where(x => x.FltType != Constants.FleetTypes.Trailer).ToArray();
+                    FleetDto[] nonTrailerFleets = fleetDtos.Where(x => x.FltType != Constants.FleetTypes.Trailer).ToArray();
+                    if (nonTrailerFleets.Length == 0 && fleetDtos.Length > 0)
+                    {
+                        ErrorList.addAppError(new AppError(String.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPSUPP33), context.SupplementDescHeader)));
+                        return ErrorList;
+                    }
+                    fleetDtos = nonTrailerFleets;
                 }
                 // Checking client details
                 List<String> errors = new List<string>();
