@@ -611,11 +611,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     location = location + fileName;
 
                     // The StreamWriter uses its default encoding. Close flushes the content to
-                    // disk, but that only happens when WriteLine has not thrown first.
-                    StreamWriter objStreamWriter = new StreamWriter(location);
-
-                    objStreamWriter.WriteLine(strContent.ToString());
-                    objStreamWriter.Close();
+                    // disk, and the using block releases the file even when WriteLine throws.
+                    using (StreamWriter objStreamWriter = new StreamWriter(location))
+                    {
+                        objStreamWriter.WriteLine(strContent.ToString());
+                        objStreamWriter.Close();
+                    }
                 }
                 else
                 {
