@@ -409,6 +409,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                                             "AXT", "AFT"))
                                         {
                                             RegistrantDto regDto = _registrantDao.fetchRegistrantDetails(notOpenMaxSupNbr.RegId);
+                                            if (regDto == null)
+                                                continue;
                                             VehicleDto vehDto = _vehicleDao.fetchVehicleDetails(notOpenMaxSupNbr.getVehId(), notOpenMaxSupNbr.getSeqNo());
                                             // A vehicle is reported when no active registrant
                                             // exists in the current fleet year for its unit
