@@ -634,13 +634,13 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             try
             {
 
-                // Unlike the other fetches, a failure here is only logged. The method then returns
-                // null and totalCount keeps whatever value it had.
+                // As with the other fetches, a failure here is logged and rethrown wrapped.
                 vehicleSupplementDto = _vehicleSupplementDao.fetchVehicleSuppDetails(accountNbr, fleetNumber, fleetExpYear, fleetExpMonth, suppNo, pageNo, pageSize, ref totalCount);
             }
             catch (Exception e)
             {
                 logger.fatal("Exception at VehicleServiceImpl.fetchVehicleSuppDetails() while fetching VehicleSupplement : " + e.Message, e);
+                throw new Exception("Exception at VehicleServiceImpl.fetchVehicleSuppDetails() while fetching VehicleSupplement : " + e.Message, e);
             }
 
             logger.debug("Exiting VehicleServiceImpl.fetchVehicleSuppDetails");
