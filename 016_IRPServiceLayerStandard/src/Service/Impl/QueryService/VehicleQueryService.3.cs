@@ -64,7 +64,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     _vehicleSupplementDao.vehicleExistsInFutureSupplement(vehicleSupplementDto.getAccountNo(),
                                     vehicleSupplementDto.getFleetNo(),
                                     vehicleSupplementDto.getFltExpCcYy(),
-                                    vehicleSupplementDto.getFltExpMm(), vehicleSupplementDto.getSupNo(), vehicleDto.getVin());
+                                    vehicleSupplementDto.getFltExpMm(), vehicleSupplementDto.getSupNo(), StringUtil.trimToEmpty(vehicleDto.getVin()));
                     if (listVehicleSupplement.Count > 0)
                     {
                         appErrors.addAppError(new AppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH160), listVehicleSupplement[0].getSupNo())));
@@ -94,7 +94,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                                 // A conflict needs three things: a different VIN, the same trimmed
                                 // plate, and a row whose service type is not "DEV". Rows of type
                                 // "DEV" may share a plate.
-                                if (!vehicleDto.getVin().Trim().Equals(vehDto.getVin().Trim()) && registrantDto.getPlateNbr().Trim().Equals(registrantDaoDto.getPlateNbr().Trim())
+                                if (!StringUtil.trimToEmpty(vehicleDto.getVin()).Equals(vehDto.getVin().Trim()) && registrantDto.getPlateNbr().Trim().Equals(registrantDaoDto.getPlateNbr().Trim())
                                     && !StringUtil.equalsIgnoreCase(vehSupDto[i].getSrvcTypeInd(), "DEV"))
                                 {
                                     AppError appError = new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH155));
@@ -195,7 +195,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                 // The existing vehicle is looked up by the incoming VIN. A null result means the
                 // VIN is new, and most of the checks below behave differently depending on that.
-                VehicleDto oldVehicleDto = _vehicleDao.getVehicleDetails(vehicleDto.getVin());
+                VehicleDto oldVehicleDto = _vehicleDao.getVehicleDetails(StringUtil.trimToEmpty(vehicleDto.getVin()));
 
                 if (StringUtil.isBlank(vehicleDto.getVin()))
                 {
@@ -249,10 +249,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             irpSessionContext.getFleetExpCcYy(),
                             irpSessionContext.getFleetExpMm(),
                             oldVehicleDto.getVehId());
-                        // latestVehicleSupplementDto is used here before the null test further
-                        // down, so that test only guards the date comparison.
-                        RegistrantDto old_registrantDto = _registrantDao.fetchRegistrantDetails(latestVehicleSupplementDto.getRegId());
-                        WeightGroupDto old_WeightGroupDto = _weightGroupDao.fetchWeightGroup(latestVehicleSupplementDto.getAccountNo(), latestVehicleSupplementDto.getFleetNo(), old_registrantDto.getWgtGrpNo(), latestVehicleSupplementDto.getFltExpCcYy(), latestVehicleSupplementDto.getFltExpMm(), latestVehicleSupplementDto.getSupNo());
+                        // latestVehicleSupplementDto may be null when the vehicle has no supplement
+                        // in this fleet, so each use of it is guarded.
+                        RegistrantDto old_registrantDto = latestVehicleSupplementDto == null ? null : _registrantDao.fetchRegistrantDetails(latestVehicleSupplementDto.getRegId());
+                        WeightGroupDto old_WeightGroupDto = latestVehicleSupplementDto == null ? null : _weightGroupDao.fetchWeightGroup(latestVehicleSupplementDto.getAccountNo(), latestVehicleSupplementDto.getFleetNo(), old_registrantDto.getWgtGrpNo(), latestVehicleSupplementDto.getFltExpCcYy(), latestVehicleSupplementDto.getFltExpMm(), latestVehicleSupplementDto.getSupNo());
                         WeightGroupDto new_WeightGroupDto = _weightGroupDao.fetchWeightGroup(Convert.ToInt32(irpSessionContext.getAccountNumber()), irpSessionContext.getFleetNumber(), registrantDto.getWgtGrpNo(), irpSessionContext.getFleetExpCcYy(), irpSessionContext.getFleetExpMm(),
                             irpSessionContext.getSupplementNbr());
                         if (latestVehicleSupplementDto != null)
@@ -266,7 +266,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         }
                         // A vehicle whose last registration is suspended or transferred cannot be
                         // changed.
-                        if (StringUtil.equalsIgnoreCaseOr(old_registrantDto.getRegSttsCd(), new String[] { RegistrationStatus.SUSPENDED, RegistrationStatus.TRANSFERRED }))
+                        if (old_registrantDto != null && StringUtil.equalsIgnoreCaseOr(old_registrantDto.getRegSttsCd(), new String[] { RegistrationStatus.SUSPENDED, RegistrationStatus.TRANSFERRED }))
                         {
                             AppError appError = new AppError("vinOld", "vehicle.error.unitVinTag", UtilSettings.ErrorMessages(ErrorMessages.IRPVEH146), "IRPVH:00010");
                             appErrors.addAppError(appError);
@@ -527,7 +527,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             if (supDto != null && StringUtil.equalsIgnoreCase(supDto.getSuppStateInd(), "O"))
                             {
                                 VehicleSupplementDto tempVSD = _vehicleSupplementDao.getVehicleSupplementDetails(vehicleSupplementDto.getAccountNo(),
-                                                vehicleSupplementDto.getFleetNo(), Convert.ToInt16(vehicleSupplementDto.getFltExpCcYy() + 1), vehicleSupplementDto.getFltExpMm(), vehicleSupplementDto.getSupNo(), oldVehicleDto.getVehId());
+                                                vehicleSupplementDto.getFleetNo(), Convert.ToInt16(vehicleSupplementDto.getFltExpCcYy() + 1), vehicleSupplementDto.getFltExpMm(), 0, oldVehicleDto.getVehId());
 
                                 if (tempVSD != null)
                                 {
@@ -678,9 +678,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                 }
 
-                // The VIN must have at least 17 characters. Convert.ToString turns a null VIN into
-                // an empty string, so a missing VIN also fails here.
-                if (Convert.ToString(vehicleDto.getVin()).Length < 17)
+                // The VIN must have at least 17 characters. A null VIN is treated as an empty
+                // string, so a missing VIN also fails here.
+                if (Convert.ToString(vehicleDto.getVin() ?? "").Length < 17)
                 {
                     AppError appError = new AppError("vin", "global.error.msg", UtilSettings.ErrorMessages(ErrorMessages.IRPVEH073), "IRP:00010", false);
                     appErrors.addAppError(appError);
@@ -693,7 +693,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     if (updateFlag != "Y")
                     {
                         VehicleDto vehicleDaoDto = _vehicleDao.fetchVehicleDetails(vehicleDto.getVehId(), vehicleDto.getSeqNo());
-                        if (vehicleDaoDto.getVin().Trim() == vehicleDto.getVin().Trim())
+                        if (vehicleDaoDto.getVin().Trim() == StringUtil.trimToEmpty(vehicleDto.getVin()))
                         {
                             appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1129)));
                         }
