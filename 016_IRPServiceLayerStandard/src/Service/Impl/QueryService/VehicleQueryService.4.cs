@@ -78,13 +78,13 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService {
 				// FR is tested before RG, so a description holding both codes maps through the FR
 				// table.
 				if (IQ_STOP_TYPE_DESC.Contains("FR")) suspDesc = getSuspDescForFRstopType(VC_STOP_TYPE, isError);
-				else if (IQ_STOP_TYPE_DESC.Contains("RG")) suspDesc = getSuspDescForRGstopType(VC_STOP_TYPE, isError);
+				else if (IQ_STOP_TYPE_DESC.Contains("RG")) suspDesc = getSuspDescForRGstopType(VC_STOP_TYPE, ref isError);
 			}
 
 			return suspDesc;
 		}
 
-		private string getSuspDescForRGstopType(string VC_STOP_TYPE, bool isError) {
+		private string getSuspDescForRGstopType(string VC_STOP_TYPE, ref bool isError) {
 			string suspDesc = "";
 
 			// Unlisted stop types fall through and yield an empty string.
