@@ -248,7 +248,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                             if (flt.FltType != fleetPrevYear.FltType)
                                 validateWghtCategory = false;
                         }
-                        if (StringUtil.equalsIgnoreCaseOr(irpSessionContext.getIrpFunction(), new string[] { "DEV", "CMB", "RWC" }))
+                        if (StringUtil.equalsIgnoreCaseOr(irpSessionContext.getIrpFunction(), new string[] { "DEV", "CMB" }))
                         {
                             var vehicleSupplementDto1 = _vehicleSupplementDao.fetchVehicleSuppDtoInWhichVehIsAdded(Convert.ToInt32(irpSessionContext.getAccountNumber()), irpSessionContext.getFleetNumber(), irpSessionContext.getFleetExpCcYy(), irpSessionContext.getFleetExpMm(), irpSessionContext.getSupplementNbr(), deleteVehicleDto.Vin);
                             // This branch runs only when the vehicle was added in the current
