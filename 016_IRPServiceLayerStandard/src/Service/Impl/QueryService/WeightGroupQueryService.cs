@@ -382,9 +382,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                         if (Constants.checkWgtInKgs)
                         {
                             // US weights are held in WgtQ even in kilogram mode. The kilogram
-                            // limit is multiplied by the factor 0.00220462262 before the
+                            // limit is multiplied by the factor 2.20462262 before the
                             // comparison.
-                            if (item.getWgtQ() > (maxwgtlimit * 0.00220462262m))
+                            if (item.getWgtQ() > (maxwgtlimit * 2.20462262m))
                             {
                                 isOutOfCvor = true;
                                 // For US rows the base jurisdiction sets the flag but is left out
@@ -396,7 +396,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                                 }
                             }
 
-                            if (item.getWgtQ() < (minwgtlimit * 0.00220462262m))
+                            if (item.getWgtQ() < (minwgtlimit * 2.20462262m))
                             {
                                 isOutLowerCvor = true;
                                 if (item.getJuris() != Constants.UtilSettings.BaseJuris)
