@@ -1450,6 +1450,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                 }
 
+                if (suppDto == null)
+                {
+                    AppErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPSUPP78));
+                    return AppErrors;
+                }
+
                 if (StringUtil.equalsIgnoreCase(suppDto.SuppStateInd, "I"))
                 {
                     // Starting a new collection here drops everything added above, including the
