@@ -148,11 +148,11 @@ namespace IRPServiceLayer.Standard.Transmittal.Service.Impl.QueryService
 			DateTime RegExpDate = new DateTime(Convert.ToInt32(fleetDto.FltExpYear),
 															   Convert.ToInt32(fleetDto.FltExpMonth),
 															   Convert.ToInt32(fleetDto.FltExpDay));
-			// Months are counted inclusively by month number only, so expiry in month 9 with
-			// payment in month 4 gives 6. Payment on or after the expiry date gives "0".
+			// Months are counted inclusively across years, so expiry in month 9 with
+			// payment in month 4 of the same year gives 6. Payment on or after the expiry date gives "0".
 			if (DateTime.Compare(RegExpDate, auditHdrDto.PaymentDt) > 0)
 			{
-				transmittalHeaderDto.NoOfMonth = (RegExpDate.Month - (auditHdrDto.PaymentDt.Month) + 1).ToString();
+				transmittalHeaderDto.NoOfMonth = ((RegExpDate.Year - auditHdrDto.PaymentDt.Year) * 12 + RegExpDate.Month - (auditHdrDto.PaymentDt.Month) + 1).ToString();
 			}
 			else
 			{
