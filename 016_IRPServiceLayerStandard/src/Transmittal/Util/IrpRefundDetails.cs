@@ -141,7 +141,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                         SupplementDto supplement = _supplementDao.getSupplement(transmHeaderDetail.AccountNo, transmHeaderDetail.FleetNo, transmHeaderDetail.FleetExpYear, transmHeaderDetail.FleetExpMonth, transmHeaderDetail.SupNo);
 
                         //refund report has to print where credit amount are greater than zero.
-                        if (!vehicleDetailss.Any(a => a.ExcessCreditM != Decimal.Zero))
+                        if (!vehicleDetailss.Any(a => a.ExcessCreditM > Decimal.Zero))
                         {
                             continue;
                         }
@@ -211,7 +211,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                             SupplementDto currentSupp = _supplementDao.getSupplement(transmHeaderDetail.AccountNo, transmHeaderDetail.FleetNo, transmHeaderDetail.FleetExpYear, transmHeaderDetail.FleetExpMonth, transmHeaderDetail.SupNo);
                             if (currentSupp != null)
                             {
-                                SupplementDto prevSupp = _supplementDao.getSupplement(currentSupp.getAccountNbr(), currentSupp.getFltNbr(), currentSupp.getFltExpCcYy(), currentSupp.getFltExpMm(), currentSupp.getSuppNbr());
+                                SupplementDto prevSupp = _supplementDao.getSupplement(currentSupp.getAccountNbr(), currentSupp.getFltNbr(), currentSupp.getFltExpCcYy(), currentSupp.getFltExpMm(), (short)(currentSupp.getSuppNbr() - 1));
                                 if (prevSupp != null)
                                 {
                                     // Months run from the previous supplement's effective month to
