@@ -314,7 +314,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                                 eFU.setCellValue(StringUtil.amtToString(StringUtil.ConvertToDecimal(dr["BaseAdminFeeL"].ToString()), true));
                                 eFU.setCellStyle(cfNormalFont, ccfRightAlignment, true);
                                 eFU.getCell(startRow, 3);
-                                eFU.setCellValue(StringUtil.amtToString(StringUtil.ConvertToDecimal(dr["NSFUSD"].ToString()), true));
+                                eFU.setCellValue(StringUtil.amtToString(StringUtil.ConvertToDecimal(dr["NSFAdmin"].ToString()), true));
                                 eFU.setCellStyle(cfNormalFont, ccfRightAlignment, true);
                                 eFU.getCell(startRow, 4);
                                 eFU.setCellValue(StringUtil.amtToString(StringUtil.ConvertToDecimal(dr["RefundAmountCAL"].ToString()), true));
@@ -329,7 +329,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                                 {
                                     FTotalIrpAmount += StringUtil.ConvertToDecimal(dr["BaseIRPFeeL"].ToString());
                                     FTotalAdminAmount += StringUtil.ConvertToDecimal(dr["BaseAdminFeeL"].ToString());
-                                    FTotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFUSD"].ToString());
+                                    FTotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFAdmin"].ToString());
                                     FTotalErrCorrAmount += StringUtil.ConvertToDecimal(dr["RefundAmountCAL"].ToString());
                                 }
 
@@ -340,12 +340,12 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                                 // The filter codes in jurList are mapped to jurisdiction names,
                                 // because JUR0 in the ledger holds names, not codes. If jurList is
                                 // empty, nothing matches, so the plain totals stay zero.
-                                var jurisList = juris.Where(a => jurList.Contains(a.Jur)).Select(a => a.JurName).ToList();
+                                var jurisList = juris.Where(a => jurList != null && jurList.Contains(a.Jur)).Select(a => a.JurName).ToList();
                                 if (jurisList.Contains(dr["JUR0"].ToString()))
                                 {
                                     TotalIrpAmount += StringUtil.ConvertToDecimal(dr["BaseIRPFeeL"].ToString());
                                     TotalAdminAmount += StringUtil.ConvertToDecimal(dr["BaseAdminFeeL"].ToString());
-                                    TotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFUSD"].ToString());
+                                    TotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFAdmin"].ToString());
                                     TotalErrCorrAmount += StringUtil.ConvertToDecimal(dr["RefundAmountCAL"].ToString());
 
                                 }
@@ -354,7 +354,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                                 {
                                     MonTotalIrpAmount += StringUtil.ConvertToDecimal(dr["BaseIRPFeeL"].ToString());
                                     MonTotalAdminAmount += StringUtil.ConvertToDecimal(dr["BaseAdminFeeL"].ToString());
-                                    MonTotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFUSD"].ToString());
+                                    MonTotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFAdmin"].ToString());
                                     MonTotalErrCorrAmount += StringUtil.ConvertToDecimal(dr["RefundAmountCAL"].ToString());
                                 }
 
@@ -364,7 +364,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                                 {
                                     NonMonTotalIrpAmount += StringUtil.ConvertToDecimal(dr["BaseIRPFeeL"].ToString());
                                     NonMonTotalAdminAmount += StringUtil.ConvertToDecimal(dr["BaseAdminFeeL"].ToString());
-                                    NonMonTotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFUSD"].ToString());
+                                    NonMonTotalAuditAmount += StringUtil.ConvertToDecimal(dr["NSFAdmin"].ToString());
                                     NonMonTotalErrCorrAmount += StringUtil.ConvertToDecimal(dr["RefundAmountCAL"].ToString());
                                 }
 
@@ -559,11 +559,18 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                 var usJuris = _iCdJurQueryService.getJurisByCountryCode("U");
                 foreach (TransmittalHeaderDetailDto transmittalHeaderDetailDto in transmittalHeaderDetailDtos)
                 {
-                    // Codes found under "U" are collected in internationalJurisDtos. That list is
-                    // appended right after the Canadian group, so these rows come second.
+                    // Codes found under "U", other than the base, are collected in internationalJurisDtos.
+                    // That list is appended right after the Canadian group, so these rows come second.
                     if (usJuris.Contains(transmittalHeaderDetailDto.Juris))
                     {
-                        internationalJurisDtos.Add(transmittalHeaderDetailDto);
+                        if (Constants.UtilSettings.BaseJuris == transmittalHeaderDetailDto.Juris)
+                        {
+                            provinciallDtos.Insert(0, transmittalHeaderDetailDto);
+                        }
+                        else
+                        {
+                            internationalJurisDtos.Add(transmittalHeaderDetailDto);
+                        }
                     }
                     else if (canadaJuris.Contains(transmittalHeaderDetailDto.Juris))
                     {
@@ -586,7 +593,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                     }
                 }
 
-                // Append order sets the report order: Canadian (base first), then the "U" group,
+                // Append order sets the report order: base first, then Canadian, then the "U" group,
                 // then the rest.
                 provinciallDtos.AddRange(internationalJurisDtos);
                 provinciallDtos.AddRange(usJursDtos);
