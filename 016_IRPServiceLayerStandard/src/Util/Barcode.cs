@@ -213,7 +213,7 @@ namespace IRPServiceLayer.Standard.Util
 	        VBB = StringUtil.trimToEmpty(vehicleDto.getBodyStyleInd());
 	        // For body style "BS" this slot holds the seat count under element ID RAP. For other
 	        // body styles it holds the axle count under VBC.
-	        VBC = (vehicleDto.getBodyStyleInd() == "BS") ? _iCviewDriverBaseLineQueryService.getSeatsWithTwoDigits(vehicleDto.Seats) : vehicleDto.Axles.ToString();
+	        VBC = StringUtil.equalsIgnoreCase(vehicleDto.getBodyStyleInd(), "BS") ? _iCviewDriverBaseLineQueryService.getSeatsWithTwoDigits(vehicleDto.Seats) : vehicleDto.Axles.ToString();
 	        RBT = fleetDto.getFltExpYear().ToString();
 	        IFJ = registrantDto.CabCardIssueDate.ToString("yyyyMMdd");
 	        RAM = StringUtil.trimToEmpty(registrantDto.getPlateNbr());
@@ -357,15 +357,17 @@ namespace IRPServiceLayer.Standard.Util
 	    {
 	        // The list is fetched again whenever it does not hold exactly 59 codes, so a smaller
 	        // jurisdiction table causes a service call on every RW build.
-	        if (registeredWeightJurisdictionDetails == null || registeredWeightJurisdictionDetails.Count != 59)
+	        List<string> jurisdictions = registeredWeightJurisdictionDetails;
+	        if (jurisdictions == null || jurisdictions.Count != 59)
 	        {
-	            registeredWeightJurisdictionDetails = _iCdJurQueryService.getIRPJurisdiction().Select(a => a.Jur).ToList();
-	            registeredWeightJurisdictionDetails.Sort();
+	            jurisdictions = _iCdJurQueryService.getIRPJurisdiction().Select(a => a.Jur).ToList();
+	            jurisdictions.Sort();
+	            registeredWeightJurisdictionDetails = jurisdictions;
 	        }
 	
 	        StringBuilder rwSubFile = new StringBuilder();
 	        rwSubFile.Append("RW");
-	        foreach (string rwJur in registeredWeightJurisdictionDetails) {
+	        foreach (string rwJur in jurisdictions) {
 	            // A jurisdiction is written only when it has a mileage row whose type is not "N".
 	            // Matching ignores case and surrounding spaces.
 	            MileageDto baseStateMileageDto = mileageDtos.FirstOrDefault(a => StringUtil.equalsIgnoreCase(StringUtil.trimToEmpty(a.Jur), rwJur));
@@ -386,7 +388,7 @@ namespace IRPServiceLayer.Standard.Util
 	                // QC always reports the combined axle figure instead of a weight. Other
 	                // Canadian jurisdictions convert pounds to kilograms: 80000 × 0.45359237 =
 	                // 36287.39, written as "036287".
-	                if (baseStateMileageDto.Jur == "QC") {
+	                if (StringUtil.equalsIgnoreCase(StringUtil.trimToEmpty(baseStateMileageDto.Jur), "QC")) {
 	                    RWWGtQ = vehicleDto.getCombinedAxles().ToString("000000");
 	                } else if (countryCode.Equals("CA")) {
 	                    RWWGtQ = (Convert.ToInt32(RWWGtQ) * 0.45359237m).ToString("000000");
