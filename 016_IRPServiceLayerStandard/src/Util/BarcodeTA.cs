@@ -44,7 +44,7 @@ namespace IRPServiceLayer.Standard.Util
         private readonly ICviewDriverBaseLineQueryService _iCviewDriverBaseLineQueryService;
         private readonly ICdJurQueryService _iCdJurQueryService;
         /// <summary>
-        /// Static. It is built once and then reused by every instance for as long as it is not
+        /// Static. It is built once and then kept for as long as it is not
         /// blank.
         /// </summary>
         private static string CAB_CARD_HEADER = null;
@@ -88,6 +88,7 @@ namespace IRPServiceLayer.Standard.Util
             this.fltPhysicalAddr = fltPhysicalAddr;
             this.weightDtos = weightDtos;
             this.mileageDtos = mileageDtos;
+            showJurisdictions = false;
 
             // The RW sub-file is only produced when all five inputs are non-null, because
             // getRWSubFile reads the mileage, weight and fleet data.
@@ -417,7 +418,7 @@ namespace IRPServiceLayer.Standard.Util
             sb.Append(plateNbr);
             sb.Append(DATA_ELEMENT_SEPERATOR);
             sb.Append("RAD");
-            sb.Append(plateNbr);
+            sb.Append(decalNbr);
             sb.Append(DATA_ELEMENT_SEPERATOR);
             sb.Append("RAF");
             sb.Append(jurCode);
@@ -527,7 +528,7 @@ namespace IRPServiceLayer.Standard.Util
             String rwSubFile = showJurisdictions ? getRWSubFile() : "";
 
             StringBuilder sb = new StringBuilder();
-            sb.Append(CAB_CARD_HEADER);
+            sb.Append(getCabCardHeader());
             sb.Append("MC");
             sb.Append(StringUtil.leftPad(Convert.ToString(mcFileIdLength), 4, '0'));
             sb.Append(StringUtil.leftPad(Convert.ToString(mcSubFile.Length), 4, '0'));
