@@ -74,11 +74,11 @@ namespace IRPServiceLayer.Standard.Util
                     List<RegistrantDto> registrantsSuspended = vehIdInRegs.Where(a => StringUtil.equalsIgnoreCase(a.RegStsCd, VehicleStatus.SUSPENDED)).ToList();
                     if (registrantsSuspended != null && registrantsSuspended.Count > 0)
                     {
-                        // From here on vehicleSuppAllDtos holds only the vehicles whose registrant
-                        // is suspended. The renewal check further down matches against this
-                        // narrowed set.
-                        vehicleSuppAllDtos = vehicleSuppAllDtos.Where(a => registrantsSuspended.Any(b => b.RegID == a.RegId)).ToArray();
-                        var VinsWithRegStatusSuspended = _vehicleDao.fetchNoOfVehicles(accountNo, fltNo, fltExpCcYy, fltExpMm, supNotofetchvehiclesupp).Where(a => vehicleSuppAllDtos.Any(b => b.VehID == a.VehicleID && b.SeqNo == a.SequenceNo)).Select(a => a.VIN).ToArray();
+                        // vehicleSuppSuspendedDtos holds only the vehicles whose registrant is
+                        // suspended. The renewal check further down still matches against the
+                        // full set.
+                        var vehicleSuppSuspendedDtos = vehicleSuppAllDtos.Where(a => registrantsSuspended.Any(b => b.RegID == a.RegId)).ToArray();
+                        var VinsWithRegStatusSuspended = _vehicleDao.fetchNoOfVehicles(accountNo, fltNo, fltExpCcYy, fltExpMm, supNotofetchvehiclesupp).Where(a => vehicleSuppSuspendedDtos.Any(b => b.VehID == a.VehicleID && b.SeqNo == a.SequenceNo)).Select(a => a.VIN).ToArray();
                         errors.addAppError(UtilSettings.ApplicationMessages(ErrorMessages.IRPVEH441, new string[] { string.Join(",", VinsWithRegStatusSuspended) }));
                     }
                     // DEV, AXF, VCF and AFF service types are excluded from the requested count
@@ -384,6 +384,7 @@ namespace IRPServiceLayer.Standard.Util
                 }
 
                 bool batchSuccessFul = false;
+                bool chainedCall = false;
 
                 // For RWC, a DEV vehicle with missing credential documents clears isIRPFleet. This
                 // keeps the supplement from being closed.
@@ -515,6 +516,7 @@ namespace IRPServiceLayer.Standard.Util
                         // An all-empty tuple makes the next call run in interactive mode, and that
                         // call overwrites this tuple on return.
                         Tuple<string, string, string, string, string, string, string> objtuple = new Tuple<string, string, string, string, string, string, string>(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+                        chainedCall = true;
                         errors.addAppErrors(objCredencialAssignment.DoDocNPlate(ref totalReport, ref objtuple, ref supplementDetails, context));
                     }
                 }
@@ -523,9 +525,9 @@ namespace IRPServiceLayer.Standard.Util
                     supplementDetails += "[Account No.:" + context.AccountNumber.ToString() + ", Fleet No.:" + context.getFleetNumber().ToString("000") + ", Fleet Exp. Year:" + context.getFleetExpCcYy().ToString() + ", Fleet Exp. Month:" + context.getFleetExpMm().ToString("00") + ", Supp. No.:" + context.getSupplementNbr().ToString("000") + "]";
                 }
 
-                // Reports are printed only when the queue is empty, which happens in the last call
-                // of the chain. Every earlier call only adds its files to totalReport.
-                if (totalReport.Count > 0 && context.InvoiceNbrs.Count == 0)
+                // Reports are printed only in the last call of the chain, the one that makes no
+                // further call. Every earlier call only adds its files to totalReport.
+                if (totalReport.Count > 0 && !chainedCall)
                 {
                     // Common mrnmr report
                     string commonReport = string.Empty;
@@ -554,7 +556,7 @@ namespace IRPServiceLayer.Standard.Util
                 batchCredDetail = new Tuple<string, string, string, string, string, string, string>(batchSuccessFul ? "Y" : "N", context.VehRequestedForCredAssign.ToString(),
                         context.VehWithCredAssignSuccessfull.ToString(), (context.VehRequestedForCredAssign - context.VehWithCredAssignSuccessfull).ToString(), string.Empty, totalMvs.ToString(), totalRvs.ToString());
 
-                if (!IsFromBatchCredentialing)
+                if (!IsFromBatchCredentialing && !chainedCall)
                 {
                     // When some credentials were only printed, IRPCRED37 replaces the plain
                     // GEN1306 summary.
