@@ -75,7 +75,7 @@ namespace IRPServiceLayer.Standard.Util
                             string by = "{##}";
                             uicOut = _iUICConnectorQueryService.execute(inputObj, irpSessionContext);
                             string mot = string.Empty;
-                            retVal.addAppErrors(_iCViewQueryService.validateIntrastateUsdotTinForCView(uicOut, irpSessionContext, false, true, ref mot));
+                            errors.addAppErrors(_iCViewQueryService.validateIntrastateUsdotTinForCView(uicOut, irpSessionContext, false, true, ref mot));
 
                             // This cast assumes the connector returns a CVIEWSingleUSDOTSearch or
                             // null. A different response type would throw here.
@@ -202,9 +202,8 @@ namespace IRPServiceLayer.Standard.Util
                     }
                 }
 
-                // errors is created empty in this method and nothing shown adds to it. So the
-                // intrastate override branch only runs if extractString reports content on an
-                // empty collection.
+                // errors collects the intrastate USDOT/TIN validation results from the loop above.
+                // The intrastate override branch only runs if extractString reports content in it.
                 if (errors != null && errors.IrpError != null && Constants.AppUtil.extractString(errors) != null)
                 {
                     retVal.addAppErrors(errors);
