@@ -41,6 +41,7 @@ namespace IRPServiceLayer.Standard.Util
                     // returned errors.
                     phxFailDtls.RgErrorDesc = Constants.AppUtil.extractString(errors);                    
                     isDocumentCollected = false;
+                    _iPaymentCommandService.updatePhxRegFailDto(phxFailDtls, this.irpSessionContext);
                 }
 
                 if (documentsCollected)
@@ -510,7 +511,7 @@ namespace IRPServiceLayer.Standard.Util
                                     logger.fatal("Exception in assign  assignPlateAndSticker()" + exp.Message);
                                     // Throwing here skips saving the failure record further down.
                                     // The finally block still releases the lock.
-                                    throw new Exception("Exception in assign assignPlateAndSticker()" + exp.Message);
+                                    throw new Exception("Exception in assign assignPlateAndSticker()" + exp.Message, exp);
                                 }
                                 // Registration details are updated after the inventory transaction
                                 // has committed, not as part of it.
