@@ -163,7 +163,7 @@ namespace IRPServiceLayer.Standard.Util
                         xfrFromVehicleSupplementDto = vehicleSupplementDto;
                     }
 
-                    if (StringUtil.equalsIgnoreCase(vehicleSupplementDto.NewPlateF, "Y"))
+                    if (xfrFromVehicleSupplementDto != null && StringUtil.equalsIgnoreCase(vehicleSupplementDto.NewPlateF, "Y"))
                     {
                         RegistrantDto xfrFromRegistrantDto = _registrantDao.fetchRegistrantDetails(xfrFromVehicleSupplementDto.RegId);
                         mnFrmRegUpdateDto.PlateNbr = xfrFromRegistrantDto.PlateNbr;
@@ -176,7 +176,7 @@ namespace IRPServiceLayer.Standard.Util
                     {
                         mnFrmRegUpdateDto.XFRFromVehicleId = vehicleDto.getPhoenixVehId();
                     }
-                    else
+                    else if (xfrFromVehicleSupplementDto != null)
                     {
                         xfrFromVehicleDto = _vehicleDao.fetchVehicleDetails(xfrFromVehicleSupplementDto.VehID,
                             xfrFromVehicleSupplementDto.SeqNo);
