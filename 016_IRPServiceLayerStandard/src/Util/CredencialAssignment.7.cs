@@ -57,11 +57,10 @@ namespace IRPServiceLayer.Standard.Util
                     if (!(supplementDto.SuppTypeInd == "AUD"))
                     {
                         MT_Status_Check MT_Status_Check = _MT_Status_Check;
-                        // This replaces the whole errors collection, including any errors carried
-                        // in from context. Only the errors from this status check survive a failed
-                        // check.
-                        errors = MT_Status_Check.getStatusForIRP(context, "ICRD");
-                        if (errors.getIrpError() != null)
+                        // The errors from this status check are added to the errors gathered so
+                        // far, including any errors carried in from context.
+                        AppErrors statusErrors = MT_Status_Check.getStatusForIRP(context, "ICRD");
+                        if (statusErrors.getIrpError() != null)
                         {
                             if (supplementDto.SuppTypeInd == "EOD" && correctionDto != null && correctionDto.OperationType == UtilConstants.ErrorCorrectionModule.Mileage)
                             {
@@ -74,14 +73,16 @@ namespace IRPServiceLayer.Standard.Util
                                 supplementDto.WorkStationId = context.WorkstationId;
                                 _supplementDao.updateSupplementForCredential(supplementDto);
                                 IrpTransLog.insertTransLog(context, context.getTransectionId(), DBTablesNames.MCS_IR_SUP, "U", "A", GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, supplementDto.getString());
-                                errors.clear();
+                                statusErrors.clear();
 
                             }
                             // An invoice that fails the system status check is skipped here and
                             // goes into no processing list. An EOD mileage correction is first
                             // marked "C" and its errors cleared, but it is still skipped.
+                            errors.addAppErrors(statusErrors);
                             continue;
                         }
+                        errors.addAppErrors(statusErrors);
                     }
 
                     if (StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD"))
@@ -114,6 +115,8 @@ namespace IRPServiceLayer.Standard.Util
             }
             /* Looking for Installment Payment */
             bool instalpaymentarray = false;
+            if (electronicInvoices.Count > 0)
+                supplementDto = _iSupplementQueryService.getSupplement(electronicInvoices[electronicInvoices.Count - 1]);
             if (supplementDto != null)
             {
                 if (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, "DEV", "EOU"))
@@ -381,7 +384,7 @@ namespace IRPServiceLayer.Standard.Util
             // Creates one pending mobile alert telling the account that credentials for this
             // supplement are ready to download.
             logger.info("Entering into fillAlertDtoForCredentialGeneration()");
-            DateTime actualExpirationDate=new DateTime(suppDto.FltExpCcYy,suppDto.FltExpMm,suppDto.FltExpMm);
+            DateTime actualExpirationDate=new DateTime(suppDto.FltExpCcYy,suppDto.FltExpMm,DateTime.DaysInMonth(suppDto.FltExpCcYy,suppDto.FltExpMm));
             AlertDto alertDto = new AlertDto
             {
                 AlertType = "CRED_DWNLD",
@@ -532,7 +535,7 @@ namespace IRPServiceLayer.Standard.Util
                         // order.
                         List<McsDocumentTrackingVO> mcsDocumentVOListParent = _iDocumentQueryService.getMcsDocumentTrackingVos(suppDao.AccountNbr, StringUtil.ConvertToInt(suppDao.FltNbr), StringUtil.ConvertToInt(suppDao.FltExpCcYy), StringUtil.ConvertToInt(suppDao.FltExpMm), suppDao.SuppNbr, futureDto.VehID, null, string.Empty, SortDirection.NONE, p, UtilSettings.BlockSize, ref totalCount);
                         List<McsDocumentTrackingVO> mcsDocumentVOListCurrent = _iDocumentQueryService.getMcsDocumentTrackingVos(vehSupp.AccountNo, StringUtil.ConvertToInt(vehSupp.FleetNo), StringUtil.ConvertToInt(vehSupp.FltExpYr), StringUtil.ConvertToInt(vehSupp.FltExpM), vehSupp.SuppNo, vehSupp.VehID, null, string.Empty, SortDirection.NONE, p, UtilSettings.BlockSize, ref totalCount);
-                        for (int i = 0; i < mcsDocumentVOListParent.Count; i++)
+                        for (int i = 0; i < mcsDocumentVOListParent.Count && i < mcsDocumentVOListCurrent.Count; i++)
                         {
                             if (StringUtil.equalsIgnoreCase(mcsDocumentVOListParent[i].DocType, mcsDocumentVOListCurrent[i].DocType))
                             {
