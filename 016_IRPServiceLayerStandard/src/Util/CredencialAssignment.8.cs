@@ -425,9 +425,9 @@ namespace IRPServiceLayer.Standard.Util
                     }
                 }
             }
-            // Merging happens only when no single file was picked and there is something to merge;
-            // otherwise the report path stays empty.
-            if (StringUtil.isBlank(finalReportPdfFile) && finalReportPdfFileList.Count > 0)
+            // Merging happens when more than one file was collected, or when no single file was
+            // picked and there is something to merge; otherwise the picked file, if any, is kept.
+            if (finalReportPdfFileList.Count > 1 || (StringUtil.isBlank(finalReportPdfFile) && finalReportPdfFileList.Count > 0))
                 finalReportPdfFile = Constants.AppUtil.mergePdfFiles(finalReportPdfFileList, reportPath, pdfFileName, false);
             context.ReportPath = finalReportPdfFile;
             context.DisplayPageInCredential = "D";
