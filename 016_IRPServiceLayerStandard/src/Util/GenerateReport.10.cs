@@ -247,18 +247,18 @@ namespace IRPServiceLayer.Standard.Util
                 }
             }
 
-            // Only the regular list feeds these sums. For "AUD" supplements baseVehFees stays
-            // empty, so every component here remains 0 even when correction fees exist.
+            // Both the regular list and the correction list feed these sums. For "AUD"
+            // supplements baseVehFees stays empty, so the correction list supplies the amounts.
             if (baseVehFees.Count > 0 || correctBaseVehFees.Count > 0)
             {
-                baseCntyRegFee += baseVehFees.Sum(a => a.BaseCntyRegM);
-                baseCntyRegCredit += baseVehFees.Sum(a => a.BaseCntyRegCreditM);
-                electricFee += baseVehFees.Sum(a => a.ElectricFeeM);
-                electricCredit += baseVehFees.Sum(a => a.ElectricCreditM);
-                hybridFee += baseVehFees.Sum(a => a.HybridFeeM);
-                hybridCredit += baseVehFees.Sum(a => a.HybridCreditM);
-                equalHwyFee += baseVehFees.Sum(a => a.EqualHWYFeeM);
-                equalHwyCredit += baseVehFees.Sum(a => a.EqualHWYFeeCreditM);
+                baseCntyRegFee += baseVehFees.Sum(a => a.BaseCntyRegM) + correctBaseVehFees.Sum(a => a.BaseCntyRegM);
+                baseCntyRegCredit += baseVehFees.Sum(a => a.BaseCntyRegCreditM) + correctBaseVehFees.Sum(a => a.BaseCntyRegCreditM);
+                electricFee += baseVehFees.Sum(a => a.ElectricFeeM) + correctBaseVehFees.Sum(a => a.ElectricFeeM);
+                electricCredit += baseVehFees.Sum(a => a.ElectricCreditM) + correctBaseVehFees.Sum(a => a.ElectricCreditM);
+                hybridFee += baseVehFees.Sum(a => a.HybridFeeM) + correctBaseVehFees.Sum(a => a.HybridFeeM);
+                hybridCredit += baseVehFees.Sum(a => a.HybridCreditM) + correctBaseVehFees.Sum(a => a.HybridCreditM);
+                equalHwyFee += baseVehFees.Sum(a => a.EqualHWYFeeM) + correctBaseVehFees.Sum(a => a.EqualHWYFeeM);
+                equalHwyCredit += baseVehFees.Sum(a => a.EqualHWYFeeCreditM) + correctBaseVehFees.Sum(a => a.EqualHWYFeeCreditM);
                 
                 // Intrastate fleets skip getVehiclesFees, so their registration fee and credit
                 // come from the base and weight amounts instead.
