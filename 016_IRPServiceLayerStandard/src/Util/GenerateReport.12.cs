@@ -148,6 +148,10 @@ namespace IRPServiceLayer.Standard.Util
                 {
                     _supplementDto = _iSupplementQueryService.getSupplement(accountNo, fleetNo, fltExpYear, _fleetDto.getFltExpMonth(), supplementNo);
                 }
+                else
+                {
+                    _supplementDto = _iSupplementQueryService.getSupplement(accountNo, fleetNo, fltExpYear, context.getFleetExpMm(), supplementNo);
+                }
                 _entInvoiceDto = _entInvoiceDao.fetchInvDtls(_supplementDto.getInvoiceNbrInd(), "");
                 VehAdd = _vehicleSupplementDao.fetchVehicleSuppDetails(_supplementDto.getAccountNbr(), _supplementDto.getFltNbr(), _supplementDto.getFltExpCcYy(), _supplementDto.getFltExpMm(), _supplementDto.getSuppNbr());
                 string filePath = Constants.ReportFolderPath.IRP.CabcardBarcodePath;
@@ -216,7 +220,7 @@ namespace IRPServiceLayer.Standard.Util
                 string now = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
                 string PDFfileName = "Coversheet_" + accountNo.ToString() + "." + fleetNo.ToString() + "."
                                      + fltExpYear.ToString() + "." +
-                                     _fleetDto.getFltExpMonth().ToString() + "." + supplementNo.ToString() + "." + now;
+                                     (_fleetDto != null ? _fleetDto.getFltExpMonth() : context.getFleetExpMm()).ToString() + "." + supplementNo.ToString() + "." + now;
                 PDFfileName = appUtil.getReportFileName(PDFfileName, Constants.CredentialFileSuffix.PDF, (context == null ? "" : ((BaseSessionContext)context).getUserId()));
                 string outputPath1 = Constants.ReportFolderPath.IRP.InvoicepdfReportFilePath + PDFfileName;
                 // English-preference fleets get the English template. Every other preference, and
@@ -312,7 +316,7 @@ namespace IRPServiceLayer.Standard.Util
                 }
                 basejuris = result[k].Key;
                 basecharges = result[k].Value[0];
-                baseccredit = result[k].Value[1];
+                baseccredit = vehicleSupplementDtos[i].getSrvcTypeInd() == "DEV" ? 0.00M : result[k].Value[1];
                 // Example: a fee of 500.00 and a credit of 120.00 give 380.00 due, and 380.00 is
                 // added to totalDue.
                 netdue = basecharges - baseccredit;
@@ -547,7 +551,10 @@ namespace IRPServiceLayer.Standard.Util
                             drVehicle["PlateNo"] = registrant.PlateNbr.ToString();
                             DateTime OrgFillDate = DateTime.MinValue;
 
-                            OrgFillDate = _supplementDao.getSuppEffDate(accountNbr, objFD.getFleetNbr(), objFD.getFltExpYear(), objFD.getFltExpMonth(), vehicleSuppDto.SuppNo);
+                            if (vehicleSuppDto != null)
+                            {
+                                OrgFillDate = _supplementDao.getSuppEffDate(accountNbr, objFD.getFleetNbr(), objFD.getFltExpYear(), objFD.getFltExpMonth(), vehicleSuppDto.SuppNo);
+                            }
 
                             string vehicleStatus = "";
                             if (fleetVehicleDto != null && StringUtil.isNotBlank(fleetVehicleDto.VehStsInd))
