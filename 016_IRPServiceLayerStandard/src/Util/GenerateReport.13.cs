@@ -257,7 +257,7 @@ namespace IRPServiceLayer.Standard.Util
                                 // that extra row.
                                 excelFile.getCell(rowIdx+1, 1);
                                 excelFile.setCellValue(accountInfo.Field<string>("PhAddr2")==null ? String.Empty : accountInfo.Field<string>("PhAddr2"));
-                                mergedCellRange = excelFile.mergeCell(rowIdx, 1, rowIdx, 2);
+                                mergedCellRange = excelFile.mergeCell(rowIdx+1, 1, rowIdx+1, 2);
                                 excelFile.setCellStyleToMergedCell(mergedCellRange, regularFont, cellFormatLeft);
                                 excelFile.getCell(rowIdx, 4);
                                 excelFile.setCellValue(AppResources.lblMailingAddress);
@@ -268,7 +268,7 @@ namespace IRPServiceLayer.Standard.Util
                                 excelFile.setCellStyleToMergedCell(mergedCellRange, regularFont, cellFormatLeft);
                                 excelFile.getCell(rowIdx+1, 5);
                                 excelFile.setCellValue(accountInfo.Field<string>("MailingAddr2")==null ? String.Empty : accountInfo.Field<string>("MailingAddr2"));
-                                mergedCellRange = excelFile.mergeCell(rowIdx, 5, rowIdx, 6);
+                                mergedCellRange = excelFile.mergeCell(rowIdx+1, 5, rowIdx+1, 6);
                                 excelFile.setCellStyleToMergedCell(mergedCellRange, regularFont, cellFormatLeft);
 
                                 rowIdx=rowIdx+2;
