@@ -296,17 +296,16 @@ namespace IRPServiceLayer.Standard.Util
                     VehicleSupplementDto[] vehSuppDtoList = null;
                     if (spDto != null)
                     {
-                        if (fltDao != null)
+                        if (fltDto != null)
                         {
-                            // These calls read fleet number, year and month from fltDto. fltDto
-                            // can be null when getShippingDocData finds nothing, because only
-                            // fltDao is checked here.
+                            // These calls read fleet number, year and month from fltDto, so they
+                            // run only when getShippingDocData finds a fleet.
                             vehSuppDtoList = _vehicleSupplementDao.fetchVehicleSuppDetails(can, fltDto.getFleetNbr(), fltDto.getFltExpYear(), fltDto.getFltExpMonth(), spDto.getSuppNbr());
                             regDtoList = _registrantDao.getRegDetails(can, fltDto.getFleetNbr(), fltDto.getFltExpYear(), fltDto.getFltExpMonth(), spDto.getSuppNbr());
                         }
                         // Vehicles with service type VCF, AFF or AXF are dropped before any plate
                         // is considered. Only the rest can appear on the document.
-                        vehSuppDtoList = vehSuppDtoList.Where(a => !StringUtil.equalsIgnoreCaseOr(a.SrvcTypeInd, "VCF", "AFF", "AXF")).ToArray();
+                        vehSuppDtoList = vehSuppDtoList?.Where(a => !StringUtil.equalsIgnoreCaseOr(a.SrvcTypeInd, "VCF", "AFF", "AXF")).ToArray();
                         DataSet dataSet = new DataSet();
                         if (vehSuppDtoList!=null && vehSuppDtoList.ToList().Count != 0)
                         {
@@ -316,26 +315,29 @@ namespace IRPServiceLayer.Standard.Util
                             // the second, and the user id is passed as "" when it is null.
                             filepath =appUtil.getReportFileName(itemFilePath.Trim() + sFilenameWithPath, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
 
-                            line1 = addr.Line1;
-                            city = addr.CityDesc;
-                            juris = addr.JUR;
-                            zipcode = appUtil.convertZipCode(addr.ZIP, juris);
-                            CdJurDto jurisdDto = _iCdJurQueryService.getJurisDtoByJurisCode(juris.Trim());
-                            string Juri = (jurisdDto != null ? jurisdDto.JurName.Trim() + "  " : string.Empty);
-
-                            // The third line is built as city, jurisdiction code and formatted
-                            // zip. When Line2 is blank, that line moves up into the second address
-                            // slot and the third slot is left empty.
-                            city = city + " " + juris + "  " + zipcode;
-
-                            if (addr.Line2.Trim().Length != 0)
+                            if (addr != null)
                             {
-                                addrLine1 = addr.Line2;
-                            }
-                            else
-                            {
-                                addrLine1 = city;
-                                city = "";
+                                line1 = addr.Line1;
+                                city = addr.CityDesc;
+                                juris = addr.JUR;
+                                zipcode = appUtil.convertZipCode(addr.ZIP, juris);
+                                CdJurDto jurisdDto = _iCdJurQueryService.getJurisDtoByJurisCode(juris.Trim());
+                                string Juri = (jurisdDto != null ? jurisdDto.JurName.Trim() + "  " : string.Empty);
+
+                                // The third line is built as city, jurisdiction code and formatted
+                                // zip. When Line2 is blank, that line moves up into the second address
+                                // slot and the third slot is left empty.
+                                city = city + " " + juris + "  " + zipcode;
+
+                                if (addr.Line2.Trim().Length != 0)
+                                {
+                                    addrLine1 = addr.Line2;
+                                }
+                                else
+                                {
+                                    addrLine1 = city;
+                                    city = "";
+                                }
                             }
                             int ElnenorPhTBulkCstShippGetRSItem1 = 0;
 
@@ -414,7 +416,7 @@ namespace IRPServiceLayer.Standard.Util
                                     // the earlier registrant's plate differs from the current one.
                                     // If an earlier entry exists but its registrant cannot be
                                     // found, the vehicle is skipped.
-                                    if (regDto1.getPlateNbr().ToString() != string.Empty)
+                                    if (regDto1 != null && regDto1.getPlateNbr().ToString() != string.Empty)
                                     {
                                         if (suppDto1 != null)
                                         {
