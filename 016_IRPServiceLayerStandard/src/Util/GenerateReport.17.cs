@@ -105,11 +105,11 @@ namespace IRPServiceLayer.Standard.Util
                     if (entClientDto.address != null)
                     {
                         // The mailing address ("M") is preferred when its first line is not blank;
-                        // otherwise the "P" address is used. First() throws when the address list
+                        // otherwise the "P" address is used, which is null when the address list
                         // has no "P" entry. When the address list is null, ca stays null and line
                         // 113 throws.
                         ca1 = entClientDto.address.Find(a => a.addrType.Equals("M"));
-                        ca2 = entClientDto.address.Where(a => a.addrType.Equals("P")).First();
+                        ca2 = entClientDto.address.Where(a => a.addrType.Equals("P")).FirstOrDefault();
                     }
                     if (ca1 != null && !StringUtil.isEmptyTrim(ca1.addrlineOne))
                     {
@@ -701,6 +701,10 @@ namespace IRPServiceLayer.Standard.Util
                         var mori_fee = mcsIrAuditFeeAdjustmentDtos[mailCounter].FeeDueM;
                         var feesDue_base = mori_fee;
                         isCAJuris = StringUtil.equalsIgnoreCase(appUtil.getCountryCode(mcsIrAuditFeeAdjustmentDtos[mailCounter].Jur), "CA");
+                        if (isCAJuris)
+                        {
+                            T_PaidFees_Audit += feesDue_base;
+                        }
                         T_ManAdj += mori_fee;
                         T_FeeDue += feesDue_base;
                         JurInfoRow = tableJurInfo.NewRow();
