@@ -71,10 +71,9 @@ namespace IRPServiceLayer.Standard.Util
                 if (clientDto.address != null)
                 {
                     mailingAddressDto = clientDto.address.Find(a => a.addrType.Equals("M"));
-                    // First() throws when a client address list has no "P" entry, even if a
-                    // mailing address exists. Find on the line above returns null when there is no
-                    // "M" entry instead of throwing.
-                    physicalAddressDto = clientDto.address.Where(a => a.addrType.Equals("P")).First();
+                    // Find returns null when a client address list has no "P" entry, as it does
+                    // on the line above when there is no "M" entry, instead of throwing.
+                    physicalAddressDto = clientDto.address.Find(a => a.addrType.Equals("P"));
                 }
                 // The mailing address is used only when it has a non-blank first line, and the
                 // attention line is set only in that case. Otherwise the physical address is shown
