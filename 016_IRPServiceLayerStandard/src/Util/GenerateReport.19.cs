@@ -113,7 +113,7 @@ namespace IRPServiceLayer.Standard.Util
 					}
 					if (null != mailingAddressDto)
 					{
-						mailingAddress = mailingAddressDto.Line1 + (StringUtil.isNotBlank(mailingAddressDto.Line2) ? mailingAddressDto.Line2 : "");
+						mailingAddress = mailingAddressDto.Line1 + (StringUtil.isNotBlank(mailingAddressDto.Line2) ? ", " + mailingAddressDto.Line2 : "");
 					}
 					#region Fleet Service
 					string wtrMrk = "";
