@@ -555,7 +555,9 @@ using Utility.Standard.Dto.IRP;
 
                     originalsNotPaidT.Rows.Add(originalsNotPaidRow);
                 }
-                // Sets the period and count on the row that will be added after the loop.
+                // Sets the period, count, header and watermark on the row that will be added after the loop.
+                reportInfoRow1["Header1"] = utilSettings.CMVReportHeader;
+                reportInfoRow1["watermark"] = waterMark;
                 reportInfoRow1["FromDate"] = fleetExpYr.ToString();
                 reportInfoRow1["ToDate"] = fleetExpMM.ToString("00");
                 reportInfoRow1["count"] = records.Count;
