@@ -241,14 +241,14 @@ namespace IRPServiceLayer.Standard.Util
                             excelUtil.setCellValue(Utility.Standard.Resources.AppResources.lblDistanceStartDate + Utility.Standard.Resources.AppResources.lblcolon);
                             excelUtil.setCellStyle(boldFont, cellFormatRightVCenter);
                             excelUtil.getCell(rowIndex, 1);
-                            excelUtil.setCellValue((jurInfo.Field<string>("MileageStartDate") == null ? string.Empty : jurInfo.Field<string>("MileageStartDate")));
+                            excelUtil.setCellValue((jurInfo?.Field<string>("MileageStartDate") == null ? string.Empty : jurInfo.Field<string>("MileageStartDate")));
                             region = excelUtil.mergeCell(rowIndex, 1, rowIndex, 2);
                             excelUtil.setCellStyleToMergedCell(region, normFont, cellFormatLeftVCenter);
                             excelUtil.getCell(rowIndex, 4);
                             excelUtil.setCellValue(Utility.Standard.Resources.AppResources.lblDistanceEndDate + Utility.Standard.Resources.AppResources.lblcolon);
                             excelUtil.setCellStyle(boldFont, cellFormatRightVCenter);
                             excelUtil.getCell(rowIndex, 5);
-                            excelUtil.setCellValue((jurInfo.Field<string>("MileageEndDate") == null ? string.Empty : jurInfo.Field<string>("MileageEndDate")));
+                            excelUtil.setCellValue((jurInfo?.Field<string>("MileageEndDate") == null ? string.Empty : jurInfo.Field<string>("MileageEndDate")));
                             region = excelUtil.mergeCell(rowIndex, 5, rowIndex, 6);
                             excelUtil.setCellStyleToMergedCell(region, normFont, cellFormatLeftVCenter);
 
@@ -318,12 +318,13 @@ namespace IRPServiceLayer.Standard.Util
                             excelUtil.setCellValue(Utility.Standard.Resources.AppResources.lblSupplementNumber);
                             excelUtil.setCellStyle(null, null, false);
 
-                            // CopyToDataTable throws on an empty sequence, so every fleet key must
-                            // have at least one JurInfo row or the report fails here. The Select
+                            // A fleet key with no JurInfo rows gets an empty copy of the table
+                            // schema, so the distance table is left empty. The Select
                             // filter is built by pasting the raw Key1 text after "Key1 = ", so the
                             // key must be a value the DataTable expression parser accepts
                             // unquoted, for example 42.
-                            DataTable jurInfo1 = mileageInfo.Select("Key1 = " + fleetInfo["Key1"]?.ToString()).CopyToDataTable();
+                            DataRow[] jurRows = mileageInfo.Select("Key1 = " + fleetInfo["Key1"]?.ToString());
+                            DataTable jurInfo1 = jurRows.Length > 0 ? jurRows.CopyToDataTable() : mileageInfo.Clone();
                             // The table is written in the row order returned by Select on JurInfo.
                             // No sort is applied here.
                             if (jurInfo1 != null && jurInfo1.Rows.Count > 0)
