@@ -104,6 +104,7 @@ namespace IRPServiceLayer.Standard.Util
                 // Only "PEN" and "ADM" rows count here. "PEN" is compared case-sensitively and
                 // "ADM" is not. Other fee types are picked up later from the supplement fee
                 // detail.
+                bool admCounted = false;
                 for (int i_count = 0; SupFee != null && i_count < SupFee.Length; i_count++)
                 {
                     if (SupFee[i_count].getAdmFeeType() == "PEN")
@@ -114,6 +115,7 @@ namespace IRPServiceLayer.Standard.Util
                     if (StringUtil.equalsIgnoreCase(SupFee[i_count].getAdmFeeType(), "ADM"))
                     {
                         A += SupFee[i_count].getAdmFeeM();
+                        admCounted = true;
                     }
                 }
 
@@ -298,8 +300,8 @@ namespace IRPServiceLayer.Standard.Util
                         for (int i_count = 0; i_count < supplementfeedetails.Length; i_count++)
                         {
                             // Unlike the first pass, this loop trims the fee type and compares
-                            // "ADM" case-sensitively. Rows matching in both passes add to A twice.
-                            if (supplementfeedetails[i_count].getAdmFeeType().Trim() == "ADM")
+                            // "ADM" case-sensitively. ADM rows already counted in the first pass are not added again.
+                            if (supplementfeedetails[i_count].getAdmFeeType().Trim() == "ADM" && !admCounted)
                             {
                                 A += supplementfeedetails[i_count].getAdmFeeM();
                             }
