@@ -334,9 +334,9 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateDocumentTrackingReport()");
             String filePath = Constants.ReportFolderPath.Enterprise.DocumentTrackingPdfPath;
-            // The timestamp makes the file name unique per second for a given user. The "hh"
-            // format is a 12-hour clock.
-            string fileName = filePath + "Document_Tracking_IRP" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            // The timestamp makes the file name unique per second for a given user. The "HH"
+            // format is a 24-hour clock.
+            string fileName = filePath + "Document_Tracking_IRP" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             fileName = this.appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);      
             IList<SelectListItemVo> docType = new List<SelectListItemVo>();
 
