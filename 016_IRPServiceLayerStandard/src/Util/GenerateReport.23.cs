@@ -184,7 +184,7 @@ namespace IRPServiceLayer.Standard.Util {
 
                     // Only the first seven characters of a non-blank sticker number go on the
                     // validation tag.
-                    rowVeh["ValTagNo"] = registrantDto.StkrNbr.isNotBlank() ? registrantDto.StkrNbr.Substring(0, 7) : "";
+                    rowVeh["ValTagNo"] = registrantDto.StkrNbr.isNotBlank() ? registrantDto.StkrNbr.Substring(0, Math.Min(7, registrantDto.StkrNbr.Length)) : "";
                     // A brand that is blank or a single dash after trimming prints as NONE.
                     rowVeh["VehicleBrand"] = "BRAND - " + (vehicleDto.LcsVehicleBrand.Trim().Equals("") || vehicleDto.LcsVehicleBrand.Trim().Equals("-") ? "NONE" : vehicleDto.LcsVehicleBrand);
                     rowVeh["StickerIssueDate"] = (registrantDto.PermitIssueDt == SystemDateTime.MinValue ? "" : registrantDto.PermitIssueDt.ToString("yy/MM/dd").Replace("/", " "));
@@ -491,17 +491,17 @@ namespace IRPServiceLayer.Standard.Util {
                 DataTable dtAct = dataSet.Tables["AccountInfo"];
                 DataRow rowAct = dtAct.NewRow();
                 if (mcsIrSalesTaxDto != null)  rowAct["OwnerName"] = mcsIrSalesTaxDto.SellerName;
-                if (pMcsIrRegOwnerAddrDto != null) {
+                if (mcsIrSalesTaxDto != null) {
                     rowAct["PhAddr1"] = mcsIrSalesTaxDto.BuyerAddr;
                     rowAct["PhAddr2"] = mcsIrSalesTaxDto.BuyerCity + (mcsIrSalesTaxDto.BuyerJur.Trim().Equals(string.Empty) ? string.Empty : ", ") + mcsIrSalesTaxDto.BuyerJur;
                 }
                 if (mcsIrSalesTaxDto != null) rowAct["ZipCode1"] = appUtil.convertZipCode(mcsIrSalesTaxDto.SellerPostcode, mcsIrSalesTaxDto.SellerJur);
-                rowAct["ZipCode2"] = appUtil.convertZipCode(mcsIrSalesTaxDto.BuyerPostcode, mcsIrSalesTaxDto.BuyerJur.Trim());
+                if (mcsIrSalesTaxDto != null) rowAct["ZipCode2"] = appUtil.convertZipCode(mcsIrSalesTaxDto.BuyerPostcode, mcsIrSalesTaxDto.BuyerJur.Trim());
                 dtAct.Rows.Add(rowAct);
 
                 DataTable dt = dataSet.Tables["FleetInfo"];
                 DataRow row = dt.NewRow();
-                row["RegName"] = mcsIrSalesTaxDto.BuyerName;
+                if (mcsIrSalesTaxDto != null) row["RegName"] = mcsIrSalesTaxDto.BuyerName;
 
                 // OFFICE Id combine
 
