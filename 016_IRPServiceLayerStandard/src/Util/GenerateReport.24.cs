@@ -347,9 +347,9 @@ namespace IRPServiceLayer.Standard.Util
                             else if (formate == "C")
                             {
                                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.AdministrationFeeRevenueReport, crDataSet, "", "", finalFileName, false, ExportFormatType.CharacterSeparatedValues);
-                                // In CSV mode no merge is done. Only the last location's file name
-                                // is kept and returned, while the earlier locations' files are
-                                // still written to disk.
+                                // In CSV mode each location's file name is kept in turn. When more
+                                // than one location was written, the files are joined into one CSV
+                                // after the loop and that file's name is returned.
                                 finalFileName1 = finalFileName;
                             }
 
@@ -371,6 +371,11 @@ namespace IRPServiceLayer.Standard.Util
                         // name becomes the return value.
                         finalFileName1 = Constants.AppUtil.mergePdfFiles(filesNameList, folderPath1, mergePdfFileName, false);
 
+                    }
+                    else if (filesNameList.Count > 1)
+                    {
+                        File.WriteAllLines(fileNameMege, filesNameList.SelectMany(f => File.ReadAllLines(f)));
+                        finalFileName1 = fileNameMege;
                     }
                 }
             }
