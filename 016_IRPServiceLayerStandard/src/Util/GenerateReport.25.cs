@@ -32,8 +32,8 @@ namespace IRPServiceLayer.Standard.Util
             string pdfFileWithPath = Constants.IrpSettings.MergeFilePath;
             // The merged and total file names are stamped once at entry, so every file from one
             // run shares that date and time.
-            string MergePdfFile = "Office_Status_Performance_Merged_By_SuppType_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
-            string TotalOfficeRecordCountReport = sourceFile + "Total_Office_Record_By_SuppType_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+            string MergePdfFile = "Office_Status_Performance_Merged_By_SuppType_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
+            string TotalOfficeRecordCountReport = sourceFile + "Total_Office_Record_By_SuppType_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
             // A null context gives an empty user id rather than an exception. This contrasts with
             // generateChequeNotification, which casts context without a null check.
             TotalOfficeRecordCountReport = appUtil.getReportFileName(TotalOfficeRecordCountReport, IFTAConstants.CredentialFileSuffix.PDF, context == null ? string.Empty : ((BaseSessionContext)context).getUserId());
@@ -124,10 +124,10 @@ namespace IRPServiceLayer.Standard.Util
                             dtReportInfo.Rows.Add(drUser);
 
                             // The counter keeps per-office file names distinct when several are
-                            // written within the same second. The time stamp uses "hh", a 12-hour
-                            // clock with no AM/PM, so a morning run and an evening run can produce
-                            // the same time part.
-                            var office_performance = sourceFile + "Office_Status_Performance_By_SuppType_User" + counter.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                            // written within the same second. The time stamp uses "HH", a 24-hour
+                            // clock, so a morning run and an evening run produce different time
+                            // parts.
+                            var office_performance = sourceFile + "Office_Status_Performance_By_SuppType_User" + counter.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
                             office_performance = appUtil.getReportFileName(office_performance, IFTAConstants.CredentialFileSuffix.PDF, context == null ? string.Empty : ((BaseSessionContext)context).getUserId());
 
                             appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.OffcStatByUserNOffcSuppType, dsReports, string.Empty, string.Empty, office_performance, false, ExportFormatType.PortableDocFormat);
