@@ -643,12 +643,12 @@ namespace IRPServiceLayer.Standard.Util
                                         l_decTotalfees += (l_foreignFees + l_decCanadaFees);
                                         // For these bases (and demo setups other than the listed
                                         // ones), the base fee total is replaced by the base
-                                        // jurisdiction fee. County and WCC totals are also
-                                        // cleared, which drops any per-vehicle figures added
-                                        // above.
+                                        // jurisdiction fee plus the audit base fee. County and WCC
+                                        // totals are also cleared, which drops any per-vehicle
+                                        // figures added above.
                                         if ((Constants.IsDemo && !StringUtil.equalsIgnoreCaseOr(utilSettings.BaseJuris, "ID", "DC", "CT", "AB", "BC")) || StringUtil.equalsIgnoreCaseOr(utilSettings.BaseJuris, "CT", "DC", "AB"))
                                         {
-                                            l_decBaseFeeTotal = l_foreignFees;
+                                            l_decBaseFeeTotal = l_foreignFees + l_decAuditBaseFee;
                                             l_decCountyFeeTotal = 0;
                                             l_decWccFeeTotal = 0;
                                         }
@@ -734,7 +734,7 @@ namespace IRPServiceLayer.Standard.Util
                                     }
                                     else
                                     {
-                                        l_drSummaries["GrndRefBaseIRPFeeCA"] = l_decBaseFeeTotal + l_decCountyStateCredit * decimal.MinusOne + l_decAuditBaseFee;
+                                        l_drSummaries["GrndRefBaseIRPFeeCA"] = l_decBaseFeeTotal + l_decCountyStateCredit * decimal.MinusOne;
                                     }
                                     l_drSummaries["GrndRefBaseAdminFeeCA"] = l_decCountyFeeTotal + l_decCountyCredit * decimal.MinusOne;
                                     l_drSummaries["NSFUSL"] = l_decWccFeeTotal + l_decGvwCredit * decimal.MinusOne;
