@@ -22,7 +22,7 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateSummaryDailyRecieptReport()");
             var paths = new string[2];
             string filepath = Utility.Standard.Util.Constants.ReportFolderPath.IRP.LegderSummaryReport;
-            string filename = filepath + "IRP_SUMMARY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            string filename = filepath + "IRP_SUMMARY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             filename = appUtil.getReportFileName(filename, Utility.Standard.Util.Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
             try
             {
@@ -315,14 +315,16 @@ namespace IRPServiceLayer.Standard.Util
                                 var entInvoices = _entInvoiceDao.getEntInvoiceForCANandInvoiceNbr(ledgerSummaryDtoVO.InvoiceNbr, ledgerSummaryDtoVO.AccountNbr);
                                 if (entInvoices != null)
                                 {
-                                    // invoiceUSD is overwritten on each pass, so after the loop it
-                                    // holds only the last record's USD adjustment. That value
-                                    // drives USRoundingAdjD at line 299. ForeignUSFees, by
-                                    // contrast, adds up every non-zero adjustment.
-                                    invoiceUSD = entInvoices.InvoiceAdjAmtUsd;
-                                    if (invoiceUSD != 0)
+                                    // invoiceUSD adds up every negative USD adjustment and drives
+                                    // USRoundingAdjD. ForeignUSFees adds up every positive one.
+                                    decimal adjUsd = entInvoices.InvoiceAdjAmtUsd;
+                                    if (adjUsd < 0)
                                     {
-                                        ForeignUSFees = ForeignUSFees + invoiceUSD;
+                                        invoiceUSD = invoiceUSD + adjUsd;
+                                    }
+                                    else if (adjUsd != 0)
+                                    {
+                                        ForeignUSFees = ForeignUSFees + adjUsd;
                                     }
                                 }
 
@@ -353,8 +355,8 @@ namespace IRPServiceLayer.Standard.Util
 
                             dr["OFFICEIDL"] = office_ID.Key;
                             dr["ForeignUSFeeL"] = ForeignUSFeesMP < 0 ? decimal.Zero : ForeignUSFeesMP;
-                            // This is a raw sum with no sign filter, so negative adjustments can
-                            // appear on the ledger side as well.
+                            // This sum holds only positive adjustments; negative ones go to the
+                            // refund side.
                             dr["USRoundingAdjL"] = ForeignUSFees;
                             dr["RefundAmtUSL"] = 0;
                             dr["UserIdL"] = user.Key;
