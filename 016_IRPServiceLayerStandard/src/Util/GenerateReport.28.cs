@@ -30,7 +30,7 @@ namespace IRPServiceLayer.Standard.Util
             string path = ReportFolderPath.IRP.LegderDailyReport;
             // The file name is built from the current date and time; appUtil.getReportFileName
             // decides the final name from it, the PDF suffix and the user id.
-            string outputFilePath = path + "IRP_DAILY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            string outputFilePath = path + "IRP_DAILY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             outputFilePath = appUtil.getReportFileName(outputFilePath, CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
             try
             {
