@@ -27,10 +27,10 @@ namespace IRPServiceLayer.Standard.Util
             string[] reportdata;
             reportdata = new string[2];
             String reportPath = Constants.ReportFolderPath.IRP.LedgerDailyPermit;
-            // The time part uses "hhmmss", a 12-hour clock, so a report made at 01:05 and one made
-            // at 13:05 on the same day get the same stamp before getReportFileName adds its
+            // The time part uses "HHmmss", a 24-hour clock, so a report made at 01:05 and one made
+            // at 13:05 on the same day get different stamps before getReportFileName adds its
             // suffix.
-            string tdReport = reportPath + "IRP_DAILY_PERMIT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            string tdReport = reportPath + "IRP_DAILY_PERMIT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             tdReport = appUtil.getReportFileName(tdReport, Constants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
             try
             {
@@ -235,21 +235,20 @@ namespace IRPServiceLayer.Standard.Util
                 if (ledgerPaidWebSummaryDetails.Count > 0)
                 {
 
-                    // Office ids are trimmed for the group key but compared untrimmed on the next
-                    // line, so an id stored with padding does not match its own group and its rows
-                    // are left out.
+                    // Office ids are trimmed both for the group key and for the match on the next
+                    // line, so an id stored with padding still matches its own group.
                     List<IGrouping<string, LedgerSummaryDtoVO>> officeIdGroup = ledgerPaidWebSummaryDetails.GroupBy(y => y.OfficeId.Trim()).ToList();
 
                     foreach(var office_IDS in officeIdGroup)
                     {
-                      List<LedgerSummaryDtoVO> officeIdS = ledgerPaidWebSummaryDetails.Where(y => y.OfficeId.Equals(office_IDS.Key.Trim())).ToList();
+                      List<LedgerSummaryDtoVO> officeIdS = ledgerPaidWebSummaryDetails.Where(y => y.OfficeId.Trim().Equals(office_IDS.Key.Trim())).ToList();
                       // The same trimmed-key grouping is applied to the last-update user, with the
-                      // same untrimmed match in the Where below.
+                      // same trimmed match in the Where below.
                       List<IGrouping<string, LedgerSummaryDtoVO>> lastUpdUserIdGroupPerTrans = officeIdS.GroupBy(y => y.LastUpdUserid.Trim()).ToList();
 
                       foreach(var user in lastUpdUserIdGroupPerTrans)
                         {
-                            List<LedgerSummaryDtoVO> suppDetailS = officeIdS.Where(y => y.LastUpdUserid.Equals(user.Key.Trim())).ToList();
+                            List<LedgerSummaryDtoVO> suppDetailS = officeIdS.Where(y => y.LastUpdUserid.Trim().Equals(user.Key.Trim())).ToList();
                             foreach (LedgerSummaryDtoVO dailyledgerdto in suppDetailS)
                             {
                                 // One customer lookup per row to fill in the legal business name.
@@ -304,7 +303,7 @@ namespace IRPServiceLayer.Standard.Util
 
                   foreach (var office_IDS in officeIdGroup)
                   {
-                    List<LedgerSummaryDtoVO> officeIdS = ledgerUnPaidWebSummaryDetails.Where(y => y.OfficeId.Equals(office_IDS.Key.Trim())).ToList();
+                    List<LedgerSummaryDtoVO> officeIdS = ledgerUnPaidWebSummaryDetails.Where(y => y.OfficeId.Trim().Equals(office_IDS.Key.Trim())).ToList();
                     List<IGrouping<string, LedgerSummaryDtoVO>> lastUpdUserIdGroupPerTrans = officeIdS.GroupBy(y => y.LastUpdUserid.Trim()).ToList();
 
                     foreach (var user in lastUpdUserIdGroupPerTrans)
@@ -356,7 +355,7 @@ namespace IRPServiceLayer.Standard.Util
 
                   foreach (var office_IDS in officeIdGroup)
                   {
-                    List<LedgerSummaryDtoVO> officeIdS = ledgerRUnPaidWebSummaryDetails.Where(y => y.OfficeId.Equals(office_IDS.Key.Trim())).ToList();
+                    List<LedgerSummaryDtoVO> officeIdS = ledgerRUnPaidWebSummaryDetails.Where(y => y.OfficeId.Trim().Equals(office_IDS.Key.Trim())).ToList();
                     List<IGrouping<string, LedgerSummaryDtoVO>> lastUpdUserIdGroupPerTrans = officeIdS.GroupBy(y => y.LastUpdUserid.Trim()).ToList();
 
                     foreach (var user in lastUpdUserIdGroupPerTrans)
