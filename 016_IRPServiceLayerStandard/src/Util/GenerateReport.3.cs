@@ -69,7 +69,7 @@ namespace IRPServiceLayer.Standard.Util
                     newRow["Jur"] = item.Jur;
                     // The first five characters form the ZIP, and any remaining characters go on a
                     // new line after " - ". For example, "123456789" becomes "12345\n - 6789".
-                    newRow["ZipCode"] = item.Zip.Substring(0, 5) + (item.Zip.Length > 5 ? "\n - " + item.Zip.Substring(5) : string.Empty);
+                    newRow["ZipCode"] = item.Zip.Substring(0, Math.Min(5, item.Zip.Length)) + (item.Zip.Length > 5 ? "\n - " + item.Zip.Substring(5) : string.Empty);
                 }
                 // The mailing row must match on account, fleet, expiration year and expiration
                 // month, and only the first match is used. If there is no match or the match is
@@ -80,7 +80,7 @@ namespace IRPServiceLayer.Standard.Util
                     newRow["MailingStreet"] = mailingAdd.AddressLine1;
                     newRow["MailingCity"] = mailingAdd.City;
                     newRow["MailingJur"] = mailingAdd.Jur;
-                    newRow["MailingZipCode"] = mailingAdd.Zip.Substring(0, 5) + (mailingAdd.Zip.Length > 5 ? "\n - " + mailingAdd.Zip.Substring(5) : string.Empty);
+                    newRow["MailingZipCode"] = mailingAdd.Zip.Substring(0, Math.Min(5, mailingAdd.Zip.Length)) + (mailingAdd.Zip.Length > 5 ? "\n - " + mailingAdd.Zip.Substring(5) : string.Empty);
                 }
                 newRow["Month"] = item.DBA;
                 newRow["FleetType"] = item.CMVFleetType;
