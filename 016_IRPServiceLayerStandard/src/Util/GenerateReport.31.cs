@@ -176,8 +176,8 @@ namespace IRPServiceLayer.Standard.Util {
                                     // legal name column.
                                     legName = fleetDto.RegistrantName.Length <= 30 ? fleetDto.RegistrantName : fleetDto.RegistrantName.Substring(0, 30);
                                     // In audit supplements, adjustment rows for the base
-                                    // jurisdiction add a late fee that is charged again on every
-                                    // base vehicle fee below. Rows for other jurisdictions are
+                                    // jurisdiction add a late fee that is added once to the row's
+                                    // IRP amount below. Rows for other jurisdictions are
                                     // shown with the foreign fees instead.
                                     if (_supplementDto.SuppTypeInd == "AUD")
                                     {
@@ -255,10 +255,10 @@ namespace IRPServiceLayer.Standard.Util {
                                     {
                                         decimal IRPFee = 0;
                                         decimal CntyIRPFee = 0;
-                                        // Per vehicle: base fee minus base credit plus the audit
-                                        // late fee, minus any consumed county/state credits.
-                                        // Example: 300 - 50 + 0 - 20 = 230.
-                                        IRPFee += itemFee.BaseM - itemFee.BaseCreditM + IrpFeeCounLateFee;
+                                        // Per vehicle: base fee minus base credit, minus any
+                                        // consumed county/state credits.
+                                        // Example: 300 - 50 - 20 = 230.
+                                        IRPFee += itemFee.BaseM - itemFee.BaseCreditM;
                                         if (_counltStateCreditlistdto.Any(a => a.ConVehId == itemFee.VehId))
                                             {
                                             IRPFee -= _counltStateCreditlistdto.Where(m => m.ConVehId == itemFee.VehId).Sum(m => m.ConCrdtM);
@@ -280,6 +280,7 @@ namespace IRPServiceLayer.Standard.Util {
                                         refAmt += IRPFee;
                                         countyAmtLED += CntyIRPFee;
                                     }
+                                    refAmt += IrpFeeCounLateFee;
 
                                     // The supplement type decides the summary bucket: EOD/EOU,
                                     // AUD, or everything else. The amounts are taken before the
