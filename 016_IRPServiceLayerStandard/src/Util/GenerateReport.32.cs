@@ -57,15 +57,15 @@ namespace IRPServiceLayer.Standard.Util
                 List<LedgerSummaryDtoVO> permitsList = _supplementDao.getAllHuntersupplementforLedgerReport(fromdate, toDate, DateTime.MinValue, userId, string.Empty, true, true, ledgerReportOption);
                 // Permit supplements are totalled separately from the county tables. Each permit
                 // adds the invoice amount due found by its invoice number and CAN. A permit with
-                // no PermitSuppDto is skipped, but a missing invoice for a found permit would
-                // throw a null reference.
+                // no PermitSuppDto is skipped, and a found permit with no matching invoice adds
+                // nothing.
                 foreach (LedgerSummaryDtoVO ledgerSummaryDtoVO in permitsList)
                 {
                     PermitSuppDto permitSuppDto = _iPermitSuppQueryService.getPermitDto(StringUtil.ConvertToInt(ledgerSummaryDtoVO.InvoiceNbr));
                     if (permitSuppDto != null)
                     {
                         EntInvoiceDto entInvoiceDto = _entInvoiceDao.getEntInvoiceForCANandInvoiceNbr(permitSuppDto.InvoiceNbr, permitSuppDto.Can);
-                        grandTotalUnaldenhunter += entInvoiceDto.InvoiceAmtDueUsd;
+                        grandTotalUnaldenhunter += entInvoiceDto != null ? entInvoiceDto.InvoiceAmtDueUsd : 0;
                     }
                 }
                 LedgerReportAdditionalData ledgerReportDatas = new LedgerReportAdditionalData();
@@ -232,11 +232,9 @@ namespace IRPServiceLayer.Standard.Util
                                     foreach (BaseVehFeesDto itemFee in baseVehFeesDtos)
                                     {
                                         decimal getStateFees = 0, getInterFees = 0;
-                                        // auditFeeAdjustmentFees is added once for every base
-                                        // vehicle fee row, not once per supplement. An audit
-                                        // adjustment of 5 on a fleet with 3 vehicles adds 15 to
-                                        // state fees.
-                                        getStateFees += (itemFee.BaseM - itemFee.BaseCreditM) + auditFeeAdjustmentFees;
+                                        // auditFeeAdjustmentFees is added to state fees once per
+                                        // supplement, after this loop.
+                                        getStateFees += (itemFee.BaseM - itemFee.BaseCreditM);
                                         getInterFees += itemFee.BaseCntyRegM - itemFee.BaseCntyRegCreditM;
                                         // Consumed county-state credits are matched to the vehicle
                                         // by ConVehId and subtracted from its state fee. Consumed
@@ -263,6 +261,7 @@ namespace IRPServiceLayer.Standard.Util
                                         stateFee += getStateFees;
                                         countyFee += getInterFees;
                                     }
+                                    stateFee += auditFeeAdjustmentFees;
                                     // The base fee summary is split by supplement type: EOD or EOU
                                     // count as error correction, AUD as audit, and anything else
                                     // as other. The split uses stateFee + countyFee taken before
