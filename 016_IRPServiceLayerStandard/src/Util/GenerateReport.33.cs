@@ -494,8 +494,8 @@ namespace IRPServiceLayer.Standard.Util
 
                 //GrossAdFee
                 rowGASumm = tblGASumm.NewRow();
-                // totalCreditAmt is never changed after it is declared, so this column is always
-                // 0. The invoice total is kept in totalGAAmt and is not written here.
+                // The credit amount column holds the invoice total accumulated in totalGAAmt.
+                totalCreditAmt = totalGAAmt;
                 rowGASumm["GACreditAmt"] = totalCreditAmt;
                 rowGASumm["TotAdminFee"] = totalAdFee;
                 tblGASumm.Rows.Add(rowGASumm);
