@@ -320,7 +320,7 @@ namespace IRPServiceLayer.Standard.Util
                 }
                 // Exactly one totals row is always added, even when no entries were found.
                 drFeesInfo = dtFeesInfoProd.NewRow();
-                drFeesInfo["GACreditAmt"] = gaCreditAmt;
+                drFeesInfo["GACreditAmt"] = mmGACreditAmt;
                 drFeesInfo["TotAdminFee"] = feesTotalpayment;
                 dtFeesInfoProd.Rows.Add(drFeesInfo);
 
