@@ -159,9 +159,10 @@ namespace IRPServiceLayer.Standard.Util
 
                 xNo = xNo + 2;
 
-                // Only a table with two or more rows is grouped. With one row or none, the else
-                // branch writes the headings and a record-count label with no rows and no number.
-                if (ds.Tables["FleetInfo"].Rows.Count > 1)
+                // Only a table with one or more data rows is grouped. With none, or only the
+                // blank row the caller adds when nothing is found, the else branch writes the
+                // headings and a record-count label with no rows and no number.
+                if (ds.Tables["FleetInfo"].AsEnumerable().Any(b => !b.IsNull("RegName")))
                 {
                     // Rows are grouped by RegName, and the groups are sorted by that key with the
                     // default string comparer. Rows whose RegName is null form a single group,
@@ -389,7 +390,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 xNo = xNo + 2;
 
-                if (ds.Tables["FleetInfo"].Rows.Count > 1)
+                if (ds.Tables["FleetInfo"].AsEnumerable().Any(b => !b.IsNull("RegName")))
                 {
                     // The grouping and ordering work the same as in the permit branch. Any change
                     // to how groups are formed should be made in both places.
