@@ -137,12 +137,12 @@ namespace IRPServiceLayer.Standard.Util
                 {
                     carrier = dto.CarrierName;
                 }
-                // clientDto is used without a null check. First() throws when there is no "P"
-                // address, even if a usable "M" address exists.
-                if (clientDto.address != null)
+                // The mailing ("M") and physical ("P") addresses are looked up when the client has
+                // an address list; either may be missing.
+                if (clientDto != null && clientDto.address != null)
                 {
                     pfAddr = clientDto.address.Find(a => (a.addrType.Equals("M")));
-                    addr = clientDto.address.Where(a => (a.addrType.Equals("P"))).First();
+                    addr = clientDto.address.Where(a => (a.addrType.Equals("P"))).FirstOrDefault();
                 }
                 // The mailing address is used only when its first line is not blank. Otherwise the
                 // physical address is used, and CVOR stays empty.
@@ -154,16 +154,19 @@ namespace IRPServiceLayer.Standard.Util
                 }
                 else
                 {
-                    eaDto = addr;
+                    eaDto = addr ?? pfAddr;
                 }
 
-                phAddr1 = eaDto.addrlineOne;
-                phAddr2 = eaDto.addrlineTwo;
-                // The city, jurisdiction and formatted zip go on one line, with two spaces before
-                // the zip.
-                phAddr3 = eaDto.city + " " + eaDto.juris + "  " + appUtil.convertZipCode(eaDto.zip, eaDto.juris);
+                if (eaDto != null)
+                {
+                    phAddr1 = eaDto.addrlineOne;
+                    phAddr2 = eaDto.addrlineTwo;
+                    // The city, jurisdiction and formatted zip go on one line, with two spaces before
+                    // the zip.
+                    phAddr3 = eaDto.city + " " + eaDto.juris + "  " + appUtil.convertZipCode(eaDto.zip, eaDto.juris);
+                }
 
-                var v4 = eaDto.zip;
+                var v4 = eaDto?.zip;
                 // The PDF name includes a timestamp down to the second, so repeated runs write
                 // separate files rather than overwriting each other.
                 savePath = path + pdfName;
@@ -172,7 +175,8 @@ namespace IRPServiceLayer.Standard.Util
                 // This uses accountNbr from the fleet, which stays 0 if no fleet was found.
                 // _supplementDto must be non-null from this point on.
                 var barcodeReportName = "AuditSummuryP1__AddressBarcode" + accountNbr + "." + _supplementDto.FltNbr + "." + _supplementDto.SuppNbr + "." + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
-                drrep["AddressBarcodeImage"] =  appUtil.generateAddressBarcode(eaDto.juris, v4, barcodeFilepath, barcodeReportName);
+                if (eaDto != null)
+                    drrep["AddressBarcodeImage"] =  appUtil.generateAddressBarcode(eaDto.juris, v4, barcodeFilepath, barcodeReportName);
 
 
                 ///////////////// to get jurisdiction fee and supplemental fee amounts and Tax/fee data /////////////////////////
@@ -230,7 +234,7 @@ namespace IRPServiceLayer.Standard.Util
                 }
 
                 //sum up IRP Amount and Amount due from invoice for Fee amount
-                totalFees += credit + _entInvoiceDto.InvoiceAmtDueUsd - csIrpAmount;
+                totalFees += credit + (_entInvoiceDto != null ? _entInvoiceDto.InvoiceAmtDueUsd : 0.00M) - csIrpAmount;
                 stateRegFee += credit - irpAmount;
 
                 //get fee amount for supplemnt.
@@ -286,9 +290,9 @@ namespace IRPServiceLayer.Standard.Util
                 drrep2["SuppNo"] = suppNbr.ToString("000");
                 // The due date printed is always the invoice date plus 30 days.
                 drrep2["RegYear"] = StringUtil.DateToString(_supplementDto.getInvoiceD().AddDays(30));
-                // corDtolatest is dereferenced here, before the null check further down.
-                drrep2["FleetEffDt"] = StringUtil.DateToString(corDtolatest.MlgFromDt.Date);
-                drrep2["FleetExpDt"] = StringUtil.DateToString(corDtolatest.MlgToDt.Date);
+                // The fleet dates are left empty when no correction record exists.
+                drrep2["FleetEffDt"] = corDtolatest != null ? StringUtil.DateToString(corDtolatest.MlgFromDt.Date) : String.Empty;
+                drrep2["FleetExpDt"] = corDtolatest != null ? StringUtil.DateToString(corDtolatest.MlgToDt.Date) : String.Empty;
                 // When the supplement exchange rate is exactly zero, the base trailer fee is used
                 // instead.
                 exchangeRate += !(_supplementDto.ExchangeRate == 0.000000M) ? _supplementDto.ExchangeRate :
