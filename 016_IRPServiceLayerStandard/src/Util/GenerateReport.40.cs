@@ -26,13 +26,13 @@ namespace IRPServiceLayer.Standard.Util
             string mergeFileName = string.Empty;
             string mergeFileNameFullPath = string.Empty;
             // Two timestamps are taken, with DateTime.Now read separately for the date and the
-            // time. The "hh" format is 12-hour, so a morning run and an evening run at the same
-            // clock time produce the same name. The result is then passed through
+            // time. The "HH" format is 24-hour, so a morning run and an evening run at the same
+            // clock time produce different names. The result is then passed through
             // getReportFileName with the user id.
             if (StringUtil.equalsIgnoreCase(deliveryTyp, "C"))
             {
-                mergeFileName = "Office_Status_Performance_Merged_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".csv";
-                mergeFileNameFullPath = httpCSVFolderPath + "Total_Office_Record_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".csv";
+                mergeFileName = "Office_Status_Performance_Merged_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".csv";
+                mergeFileNameFullPath = httpCSVFolderPath + "Total_Office_Record_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".csv";
                 // The file name is only built when deliveryTyp is "C". For any other value,
                 // mergeFileNameFullPath stays empty and is still handed to generateCSVFile.
                 mergeFileNameFullPath = appUtil.getReportFileName(mergeFileNameFullPath, IFTAConstants.CredentialFileSuffix.CSV, context == null ? "" : context.getUserId());
@@ -397,7 +397,7 @@ namespace IRPServiceLayer.Standard.Util
             string mergeFileNameFullPath = "";
             // Unlike the supplement report, the path here is always built, whatever deliveryTyp
             // is. That parameter is not read in this method.
-            mergeFileNameFullPath = httpCSVFolderPath + "Office_Status_Performance__" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            mergeFileNameFullPath = httpCSVFolderPath + "Office_Status_Performance__" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             mergeFileNameFullPath = appUtil.getReportFileName(mergeFileNameFullPath, IFTAConstants.CredentialFileSuffix.CSV, context == null ? "" : context.getUserId());
             try
             {
@@ -663,6 +663,10 @@ namespace IRPServiceLayer.Standard.Util
                         generateCSVFile(listTotalCount, mergeFileNameFullPath, true);
                     }
 
+                }
+                else
+                {
+                    mergeFileNameFullPath = "";
                 }
 
             }
