@@ -74,6 +74,10 @@ namespace IRPServiceLayer.Standard.Util
                     }
                 }
 
+                if (locDtoList.Count == 0)
+                {
+                    zipFileName = "";
+                }
                 if (locDtoList.Count > 0)
                 {
                     var tissueAdded = false;
