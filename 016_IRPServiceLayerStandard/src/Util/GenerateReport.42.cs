@@ -157,6 +157,7 @@ namespace IRPServiceLayer.Standard.Util
                         _registrantDto = _registrantDao.fetchRegistrantDetails(vehDto.getRegId());
                         unitNo = _registrantDto.getUnitNo();
                         //vin no
+                        vinNo = "";
                         _vehicleDto = _vehicleDao.fetchVehicleDetails(vehDto.getVehId(), vehDto.getSeqNo());
 
                         if (_vehicleDto != null)
@@ -323,8 +324,9 @@ namespace IRPServiceLayer.Standard.Util
                     }
                 }
 
-                // Every remaining table is filled, and the report is exported, only when the last
-                // vehicle was not a skipped DEV vehicle.
+                // A skipped DEV vehicle only loses its own row; the report is still produced.
+                needToGenerate = true;
+                // Every remaining table is filled, and the report is exported.
                 if (needToGenerate)
                 {
 
@@ -495,7 +497,7 @@ namespace IRPServiceLayer.Standard.Util
                     // The barcode image name includes the last vehicle id processed, when one was
                     // fetched, and a timestamp to the second.
                     string _AddressReportFileName = "InvoicevehchkList_AddressBarcode" + accountNo.ToString() + "." + _supplementDto.FltNbr.ToString() + "." + _supplementDto.SuppNbr.ToString() + "." + (_vehicleDto != null ? _vehicleDto.getVehId().ToString() : "") + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
-                    _drReportInfo["AddressBarcodeImage"] = appUtil.generateAddressBarcode(_addressDtoObj.JUR, temp, _AddressReportFilePath, _AddressReportFileName);
+                    if (_addressDtoObj != null) _drReportInfo["AddressBarcodeImage"] = appUtil.generateAddressBarcode(_addressDtoObj.JUR, temp, _AddressReportFilePath, _AddressReportFileName);
                     _dtReportInfo.Rows.Add(_drReportInfo);
                     // The layout choice must match the legend choice above: intrastate fleets use
                     // the intrastate invoice layout.
