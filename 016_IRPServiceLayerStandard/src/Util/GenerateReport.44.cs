@@ -171,10 +171,10 @@ namespace IRPServiceLayer.Standard.Util
                 // from the first user block.
                 currentRow += 2;
 
-                // With more than one row, rows are grouped by RegName and each group gets its own
-                // labelled block. With zero or one row, the else branch writes only the headers
-                // and the count label, so a single matching row never shows in this section.
-                if (ds.Tables["FleetInfo"].Rows.Count > 1)
+                // With at least one data row, rows are grouped by RegName and each group gets its
+                // own labelled block. With none, or only the blank row the caller adds when nothing
+                // is found, the else branch writes only the headers and the count label.
+                if (ds.Tables["FleetInfo"].AsEnumerable().Any(b => !b.IsNull("RegName")))
                 {
                     // Groups are ordered by RegName with the default string ordering, so user
                     // blocks appear alphabetically. Rows inside a group keep the order they had in
@@ -348,38 +348,38 @@ namespace IRPServiceLayer.Standard.Util
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblFleetExpYearMonth);
                     excel.setCellStyle(null, null);
 
-                    // In this branch the fleet type label is written to column 2, the same cell as
-                    // the label before it, so the expiry label is replaced. Every later header
-                    // here sits one column left of its position in the grouped layout.
-                    excel.getCell(currentRow, 2);
+                    // In this branch the fleet type label is written to column 3, after the
+                    // expiry label. Every later header here sits in the same column as
+                    // in the grouped layout.
+                    excel.getCell(currentRow, 3);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblFleetType);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 3);
+                    excel.getCell(currentRow, 4);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblCustomerName);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 4);
+                    excel.getCell(currentRow, 5);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppNo);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 5);
+                    excel.getCell(currentRow, 6);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppType);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 6);
+                    excel.getCell(currentRow, 7);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblNoOfVehicles);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 7);
+                    excel.getCell(currentRow, 8);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppCreateDateTime);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 8);
+                    excel.getCell(currentRow, 9);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppPaymentDateTime);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 9);
+                    excel.getCell(currentRow, 10);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppPaymentUserId);
                     excel.setCellStyle(null, null);
 
@@ -405,7 +405,7 @@ namespace IRPServiceLayer.Standard.Util
                 // This is the same layout as the IRP section, applied to dsCmv. Its FleetInfo
                 // table must exist and carry the same columns, because Field<string> reads them by
                 // name.
-                if (dsCmv.Tables["FleetInfo"].Rows.Count > 1)
+                if (dsCmv.Tables["FleetInfo"].AsEnumerable().Any(b => !b.IsNull("RegName")))
                 {
                     // Grouping and ordering are the same as in the IRP section: alphabetical by
                     // RegName, with row order kept inside each group.
@@ -560,37 +560,37 @@ namespace IRPServiceLayer.Standard.Util
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblFleetExpYearMonth);
                     excel.setCellStyle(null, null);
 
-                    // As in the IRP fallback, this label goes into column 2 and overwrites the one
-                    // just written there.
-                    excel.getCell(currentRow, 2);
+                    // As in the IRP fallback, this label goes into column 3, after the one
+                    // just written in column 2.
+                    excel.getCell(currentRow, 3);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblFleetType);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 3);
+                    excel.getCell(currentRow, 4);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblCustomerName);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 4);
+                    excel.getCell(currentRow, 5);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppNo);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 5);
+                    excel.getCell(currentRow, 6);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppType);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 6);
+                    excel.getCell(currentRow, 7);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblNoOfVehicles);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 7);
+                    excel.getCell(currentRow, 8);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppCreateDateTime);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 8);
+                    excel.getCell(currentRow, 9);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppPaymentDateTime);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 9);
+                    excel.getCell(currentRow, 10);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblSuppPaymentUserId);
                     excel.setCellStyle(null, null);
 
@@ -615,7 +615,7 @@ namespace IRPServiceLayer.Standard.Util
                 // The permit section reads dsPmt. Its headers use permit labels, but the data
                 // cells still read fleet column names such as FleetExpDt, CarrierType and
                 // FleetType.
-                if (dsPmt.Tables["FleetInfo"].Rows.Count > 1)
+                if (dsPmt.Tables["FleetInfo"].AsEnumerable().Any(b => !b.IsNull("RegName")))
                 {
                     var sorted1 = from b in dsPmt.Tables["FleetInfo"].AsEnumerable()
                                   group b by b.Field<string>("RegName") into grp
@@ -767,33 +767,33 @@ namespace IRPServiceLayer.Standard.Util
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblPermitNo);
                     excel.setCellStyle(null, null);
 
-                    // In this fallback the permit type label overwrites the permit number label in
-                    // column 2, shifting the later labels one column to the left.
-                    excel.getCell(currentRow, 2);
+                    // In this fallback the permit type label goes in column 3, after the permit
+                    // number label in column 2.
+                    excel.getCell(currentRow, 3);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblPermitType);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 3);
+                    excel.getCell(currentRow, 4);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblCustomerName);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 4);
+                    excel.getCell(currentRow, 5);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblDbaName);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 5);
+                    excel.getCell(currentRow, 6);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblTransactionType);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 6);
+                    excel.getCell(currentRow, 7);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblPmtCreateDateTime);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 7);
+                    excel.getCell(currentRow, 8);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblPmtPaymentDateTime);
                     excel.setCellStyle(null, null);
 
-                    excel.getCell(currentRow, 8);
+                    excel.getCell(currentRow, 9);
                     excel.setCellValue(Utility.Standard.Resources.AppResources.lblPmtPaymentUserId);
                     excel.setCellStyle(null, null);
 
