@@ -96,8 +96,8 @@ namespace IRPServiceLayer.Standard.Util
                 AddressDto mAddressDto = _addressDao.getAddress(supDtos.AccountNbr, "M", "I", _fleetDto.FleetNbr, _fleetDto.FltExpYear);
 
                 // The mailing address ("M") wins over the physical one ("P") when both exist. If
-                // neither exists, the address fields stay empty, but the barcode call further down
-                // still reads AddressDto.JUR.
+                // neither exists, the address fields stay empty and the barcode call further down
+                // gets an empty jurisdiction.
                 if (mAddressDto != null)
                     AddressDto = mAddressDto;
 
@@ -146,7 +146,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 // The barcode image name carries a per-second timestamp. Two letters for the same
                 // account, fleet and supplement within one second reuse the same file name.
-                rowreport["AddressBarcodeImage"] = appUtil.generateAddressBarcode(AddressDto.JUR, zipcode, addressBarcodepath, addressBarcodeImagename);
+                rowreport["AddressBarcodeImage"] = appUtil.generateAddressBarcode(AddressDto != null ? AddressDto.JUR : string.Empty, zipcode, addressBarcodepath, addressBarcodeImagename);
 
 
                 row1["Can"] = _fleetDto.AccountNbr;
@@ -362,7 +362,7 @@ namespace IRPServiceLayer.Standard.Util
                                      + suspensionLetterDto.SupNbr.ToString() + "."
                                      + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
 
-                rowreport["AddressBarcodeImage"] = appUtil.generateAddressBarcode(AddressDto.JUR, zipcode, addressBarcodepath, addressBarcodeImagename);
+                rowreport["AddressBarcodeImage"] = appUtil.generateAddressBarcode(AddressDto != null ? AddressDto.JUR : string.Empty, zipcode, addressBarcodepath, addressBarcodeImagename);
 
 
                 row1["Can"] = _fleetDto.AccountNbr;
