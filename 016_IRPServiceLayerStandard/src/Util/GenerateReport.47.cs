@@ -122,7 +122,8 @@ namespace IRPServiceLayer.Standard.Util
                         + suspensionLetterDto.SupNbr + "."
                         + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
 
-                drReportInfo["AddressBarcodeImage"] = appUtil.generateAddressBarcode(address.JUR, jurForBarCode,
+                if (address != null)
+                    drReportInfo["AddressBarcodeImage"] = appUtil.generateAddressBarcode(address.JUR, jurForBarCode,
                              urlBarCode, fileNameBarCode);
 
 
@@ -371,7 +372,8 @@ namespace IRPServiceLayer.Standard.Util
                 string fileNameBarCode = "Suspension_Locking__AddressBarcode" + _fleetDto.AccountNbr + "." + suspensionLetterDto.FlNbr + "."
                         + suspensionLetterDto.SupNbr + "."
                         + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
-                drReportInfo["AddressBarcodeImage"] = appUtil.generateAddressBarcode(address.JUR, jurForBarCode,
+                if (address != null)
+                    drReportInfo["AddressBarcodeImage"] = appUtil.generateAddressBarcode(address.JUR, jurForBarCode,
                              urlBarCode, fileNameBarCode);
 
                 drFltInfo["Can"] = _fleetDto.AccountNbr;
