@@ -124,7 +124,10 @@ namespace IRPServiceLayer.Standard.Util
                 // The barcode image name is stamped only to the second. Two letters for the same
                 // account, fleet and supplement within one second would share a name.
                 string name = "Suspension_Warning__AddressBarcode" + _fleetDto.AccountNbr.ToString() + "." + supDto.FltNbr.ToString() + "." + supDto.SuppNbr.ToString() + "." + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".jpg";
-                dr["AddressBarcodeImage"] = appUtil.generateAddressBarcode(address.JUR, ZipCode, folderPath, name);
+                if (address != null)
+                {
+                    dr["AddressBarcodeImage"] = appUtil.generateAddressBarcode(address.JUR, ZipCode, folderPath, name);
+                }
 
                 drSuspAcctInfo["PhAddr1"] = line1;
                 drSuspAcctInfo["PhAddr2"] = line2;
