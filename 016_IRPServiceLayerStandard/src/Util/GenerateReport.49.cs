@@ -200,6 +200,7 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             dRowReport1["Header1"] = "Y";
                         }
+                        dRowReport1["watermark"] = irpSettings.WaterMarkTxt;
                         dtReport.Rows.Add(dRowReport1);
                         string countyOffice = AppResources.lblCountyOfficeAddr;
                         // The treasurer DTO is created here and not loaded, so the non-null branch
@@ -331,8 +332,8 @@ namespace IRPServiceLayer.Standard.Util
                 DataRow DRowVehicleInfo = dtVehicleInfo.NewRow();
                 DataTable dtReport = ds.Tables["ReportInfo"];
                 DataRow dRowReport = dtReport.NewRow();
-                // The same restricted-fleet header rule as the lien notice. The ReportInfo row is
-                // added once and is dropped by ds.Clear() before the second copy.
+                // The same restricted-fleet header rule as the lien notice. The ReportInfo row's
+                // values are added again after ds.Clear() for the second copy.
                 if (StringUtil.equalsIgnoreCase(_fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.RESTRICTED))
                 {
                     dRowReport["Header1"] = string.Empty;
@@ -453,7 +454,9 @@ namespace IRPServiceLayer.Standard.Util
                     }
                     else if (i > 0 && !oneCopy)
                     {
+                        object[] reportValues = dRowReport.ItemArray;
                         ds.Clear();
+                        dtReport.Rows.Add(reportValues);
                         // Only the text before the first '#' in the resource string is used as the
                         // office line.
                         string countyOffice = AppResources.lblCountyOfficelAlvonexAddr;
