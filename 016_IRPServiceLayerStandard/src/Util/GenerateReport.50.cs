@@ -591,7 +591,8 @@ namespace IRPServiceLayer.Standard.Util
                 accountInfoRow["PhAddr3"] = string.Empty;
                 accountInfoTable.Rows.Add(accountInfoRow);
 
-                feeInfoRow["TotDue"] = StringUtil.amtToString(mcsPaymentPlanDtos.FirstOrDefault().AmountDue, true);
+                var invoicePriceDto = _entInvoiceDao.fetchInvDtls(supDtos.getInvoiceNbrInd(), "");
+                feeInfoRow["TotDue"] = StringUtil.amtToString(invoicePriceDto.InvoiceAmtDueUsd, true);
                 feeInfoTable.Rows.Add(feeInfoRow);
 
                 fleetInfoRow["Can"] = _fleetDto.AccountNbr;
