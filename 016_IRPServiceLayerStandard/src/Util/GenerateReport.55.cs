@@ -243,7 +243,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 excelFileUtility.getCell(cellRun, 11);
                 excelFileUtility.setCellValue("USDOT");
-                excelFileUtility.setCellStyle(regliteFont, headerCellFormat, false);
+                excelFileUtility.setCellStyle(boldFont, headerCellFormat, false);
 
                 excelFileUtility.getCell(cellRun, 12);
                 excelFileUtility.setCellValue("Miles 1");
