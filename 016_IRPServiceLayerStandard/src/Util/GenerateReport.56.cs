@@ -156,9 +156,9 @@ namespace IRPServiceLayer.Standard.Util
                         // The records are first ordered by body style.
                         currentCountyRecords = lCountyAppraiserList.Where(x => x.Item1 == county).OrderBy(x => x.Rest.Item4).Select(y => y).ToList();
                         // OrderBy is a stable sort, so this re-sort by weight keeps body style as
-                        // the tie-break. Weight is a string, so the order is lexicographic: "9000"
-                        // sorts after "26000".
-                        currentCountyRecords = currentCountyRecords.OrderBy(x => x.Rest.Item1).ToList();
+                        // the tie-break. Weight is a string, so it is ordered by length first and
+                        // then by text, which puts "9000" before "26000".
+                        currentCountyRecords = currentCountyRecords.OrderBy(x => x.Rest.Item1.Length).ThenBy(x => x.Rest.Item1).ToList();
 
                         foreach (var item in currentCountyRecords)
                         {
@@ -176,6 +176,7 @@ namespace IRPServiceLayer.Standard.Util
                             dtvehileCol["VehMake"] = item.Rest.Item2;
                             dtvehileCol["PlateClass"] = item.Rest.Item3;
                             lDtVehicleInfo.Rows.Add(dtvehileCol);
+                            lPowerUnitCount = lPowerUnitCount + 1;
                             buscount = buscount + 1;
                         }
                         DataRow drFleetInfo = lDtFleetInfo.NewRow();
