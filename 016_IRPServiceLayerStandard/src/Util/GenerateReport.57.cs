@@ -90,10 +90,8 @@ namespace IRPServiceLayer.Standard.Util
                 if (entDto.address != null)
                 {
                     AdreModel = entDto.address.Find(a => a.addrType.Equals("M"));
-                    // Only the first "P" address is read, and First() throws when the list holds
-                    // none; it is reached whenever an address list exists, even when a usable "M"
-                    // address is found.
-                    AdreModel2 = entDto.address.Where(a => a.addrType.Equals("P")).First();
+                    // Only the first "P" address is read; it stays null when the list holds none.
+                    AdreModel2 = entDto.address.Where(a => a.addrType.Equals("P")).FirstOrDefault();
                 }
 
                 // A mailing address whose first line is blank is passed over in favour of the
