@@ -207,7 +207,7 @@ namespace IRPServiceLayer.Standard.Util
                 if (StringUtil.equalsIgnoreCase(eleDelType, "P"))
                 {
                     AppErrors errors = new AppErrors();
-                    errors.addAppErrors(_serviceUtil.ShowOrPrintReport("", "", eleDelType, "", out printStatus, context));
+                    errors.addAppErrors(_serviceUtil.ShowOrPrintReport(filenameIssuance, "", eleDelType, "", printername, out printStatus, context));
                 }
 
 
