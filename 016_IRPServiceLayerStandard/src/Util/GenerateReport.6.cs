@@ -86,6 +86,7 @@ namespace IRPServiceLayer.Standard.Util
                     n = _fleetDto.getFltExpMonth();
                     flexDate = _fleetDto.getDba().ToUpper();
                 }
+                _entInvoiceDto = null;
                 if (_supplementDto != null)
                 {
                     // The invoice is fetched only for supplement states I, P, C or R.
@@ -211,13 +212,16 @@ namespace IRPServiceLayer.Standard.Util
                 drFleet["ExchangeRate"] = _supplementDto.ExchangeRate == 0.000000m && StringUtil.isNotBlank(_supplementDto.BaseTrlFeeM.ToString()) ? _supplementDto.BaseTrlFeeM : _supplementDto.ExchangeRate;//QC948-US Rate#
                 drFleet["NoBuses"] = NrOfCabCards;
                 drFleet["RegYear"] = context.getFleetExpCcYy();
-                drFleet["OfficeId"] = _entInvoiceDto.OfficeId ?? string.Empty;
+                drFleet["OfficeId"] = _entInvoiceDto?.OfficeId ?? string.Empty;
                 dtFleet.Rows.Add(drFleet);
 
-                drInvoiceInfo["InvoiceNo"] = _entInvoiceDto.getInvoiceNo();
-                drInvoiceInfo["InvoiceDt"] = StringUtil.DateToString(_entInvoiceDto.getInvoiceDt()) ?? string.Empty;
+                if (_entInvoiceDto != null)
+                {
+                    drInvoiceInfo["InvoiceNo"] = _entInvoiceDto.getInvoiceNo();
+                    drInvoiceInfo["InvoiceDt"] = StringUtil.DateToString(_entInvoiceDto.getInvoiceDt()) ?? string.Empty;
+                }
                 drInvoiceInfo["Processor"] = _supplementDto.getCreateUserId();
-                drInvoiceInfo["Payer"] = _entInvoiceDto.getLastUpdUserId() ?? string.Empty;
+                drInvoiceInfo["Payer"] = _entInvoiceDto?.getLastUpdUserId() ?? string.Empty;
                 
                 dtInvoiceInfo.Rows.Add(drInvoiceInfo);
 
