@@ -30,9 +30,10 @@ namespace IRPServiceLayer.Standard.Util
             string filePath = Constants.ReportFolderPath.Enterprise.TransactionInquiryVehicleByGLCodePath
                                 + DateTime.Now.ToString(@"MM-dd-yyyy") + @"/" + DateTime.Now.ToString(@"MMM")
                                 + @"/" + irpSettings.CMVFeeDistExcelFiles + @"/";
-            // Timestamp has one-second resolution, so two reports started in the same second get
-            // the same name in the same folder.
+            // Timestamp has one-second resolution, so a unique suffix keeps two reports started in
+            // the same second apart in the same folder.
             var fileName = @"Vehicle_By_GLCode_EXCEL_" + DateTime.Now.ToString(@"MM.dd.yyyy.HH.mm.ss")
+                            + @"_" + Guid.NewGuid().ToString("N")
                             + Constants.CredentialFileSuffix.XLS;
             // Sets the Path to save the report
             if (!Directory.Exists(filePath))
@@ -188,6 +189,7 @@ namespace IRPServiceLayer.Standard.Util
             // Distinct prefix keeps this file apart from the single-drawer report written to the
             // same folder.
             var fileName = @"Vehicle_By_GLCode_For_ALL_USER_EXCEL_" + DateTime.Now.ToString(@"MM.dd.yyyy.HH.mm.ss")
+                            + @"_" + Guid.NewGuid().ToString("N")
                             + Constants.CredentialFileSuffix.XLS;
 
             if (!Directory.Exists(filePath))
