@@ -33,9 +33,9 @@ namespace IRPServiceLayer.Standard.Util
             // The folder path has two date parts, the full date and then the month abbreviation,
             // for example "03-14-2024/Mar/". It is created on demand below.
             ReportFilepath = Constants.ReportFolderPath.Enterprise.TransactionInquiryVehicleByGLCodePath + System.DateTime.Now.ToString("MM-dd-yyyy") + "/" + System.DateTime.Now.ToString("MMM") + "/" + irpSettings.CMVFeeDistExcelFiles + "/";
-            // The timestamp is accurate to the second, so two reports made in the same second get
-            // the same name.
-            string ReportFileName = "Vehicle_Detail_EXCEL_" + System.DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss") + Constants.CredentialFileSuffix.XLS;
+            // The timestamp includes milliseconds, so two reports made in the same second get
+            // different names.
+            string ReportFileName = "Vehicle_Detail_EXCEL_" + System.DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff") + Constants.CredentialFileSuffix.XLS;
 
             if (!Directory.Exists(ReportFilepath))
             {
@@ -211,7 +211,7 @@ namespace IRPServiceLayer.Standard.Util
                         // In all-user mode column 0 belongs to the cash-drawer user, so the blank
                         // cells start one column to the right. In that mode the payer branch below
                         // writes from column 0 when the row has no cash-drawer user.
-                        if (isAllUser)
+                        if (isAllUser && cashDrawUser == string.Empty)
                             columnCounter++;
                         excelUtility.getCell(reportRow, columnCounter++);
                         excelUtility.setCellValue(string.Empty);
@@ -450,7 +450,7 @@ namespace IRPServiceLayer.Standard.Util
                 
                 Utility.Standard.Dto.IRP.FleetDto fleetDto = _fleetDao.fetchFleet(context.getAccountNumber(), context.getFleetNumber(), context.getFleetExpCcYy(), context.getFleetExpMm());
                 // The "M" address is tried first, and the "P" address is used when none is found.
-                // If neither exists, addressDto is null when its lines are read further down.
+                // If neither exists, the address lines are left empty further down.
                 Utility.Standard.Dto.IRP.AddressDto addressDto = _addressDao.getAddress(context.getAccountNumber(), "M", Utility.Standard.Dto.Enterprise.EntClientDto.APP_IRP, context.getFleetNumber(), context.getFleetExpCcYy());
 				if (addressDto == null)
 					addressDto = _addressDao.getAddress(context.getAccountNumber(), "P", Utility.Standard.Dto.Enterprise.EntClientDto.APP_IRP, context.getFleetNumber(), context.getFleetExpCcYy());
@@ -515,9 +515,9 @@ namespace IRPServiceLayer.Standard.Util
                 // though, context has already been used directly.
                 ReportFilepath = appUtil.getReportFileName(ReportFilepath, Constants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
 
-                string address1 = addressDto.Line1;
-                string address2 = addressDto.Line2;
-                string address3 = addressDto.CityDesc + " " + addressDto.JUR + " " + appUtil.convertZipCode(addressDto.ZIP, addressDto.JUR);
+                string address1 = addressDto == null ? string.Empty : addressDto.Line1;
+                string address2 = addressDto == null ? string.Empty : addressDto.Line2;
+                string address3 = addressDto == null ? string.Empty : addressDto.CityDesc + " " + addressDto.JUR + " " + appUtil.convertZipCode(addressDto.ZIP, addressDto.JUR);
                 string nongoodcataylatdbaname = fleetDto.RegistrantName;
 
                 DataSet dsskedmas = new DataSet();
@@ -556,9 +556,9 @@ namespace IRPServiceLayer.Standard.Util
                 fleet_row["FleetExpDt"] = FltExpDate;
                 fleetInfo.Rows.Add(fleet_row);
 
-                // Unlike the checks above, this loop reads correctionDtosMultipleYears without a
-                // null check.
-                for(int i = 0; i < correctionDtosMultipleYears.Count; i++)
+                // Like the checks above, this loop treats a null correctionDtosMultipleYears as
+                // empty.
+                for(int i = 0; correctionDtosMultipleYears != null && i < correctionDtosMultipleYears.Count; i++)
                 {
                     Utility.Standard.Dto.IRP.SupplementDto supplementDto = _supplementDao.getSupplement(correctionDtosMultipleYears[i].AccountNo, correctionDtosMultipleYears[i].FleetNo, correctionDtosMultipleYears[i].FltExpYear, correctionDtosMultipleYears[i].FltExpMonth, correctionDtosMultipleYears[i].getCorSuppNbr());
                     Utility.Standard.Dto.Enterprise.EntInvoiceDto entInvoiceDto = _entInvoiceDao.fetchInvDtls(supplementDto.InvoiceNbrInd,string.Empty);
