@@ -131,10 +131,9 @@ namespace IRPServiceLayer.Standard.Util
 
                     entMailClientAddressDto = entClientDto.address.Find(delegate (Utility.Standard.Dto.Enterprise.EntClientAddressDto a) { return a.addrType.Equals(Constants.AddressTypeParty.MAIL); });
 
-                    // First throws when the address list exists but holds no physical address. So
-                    // a client with addresses needs a physical one even when a mailing address is
-                    // present.
-                    entPhClientAddressDto = entClientDto.address.Where(a => a.addrType.Equals(Constants.AddressTypeParty.PHYSICAL)).First();
+                    // The physical address stays null when the address list holds none, so a
+                    // mailing address alone is enough.
+                    entPhClientAddressDto = entClientDto.address.Where(a => a.addrType.Equals(Constants.AddressTypeParty.PHYSICAL)).FirstOrDefault();
                 }
                 // A mailing address takes precedence for the printed address and the barcode. The
                 // attention line is filled only from a non-blank mailing AttnTo.
@@ -486,13 +485,13 @@ namespace IRPServiceLayer.Standard.Util
                     tempIrpSessionContext.SupplementNbr = correctionDtosMultipleYears[i].getCorSuppNbr();
                     tempIrpSessionContext.OldSupplementNbr = correctionDtosMultipleYears[i].SuppNo;
                     tempIrpSessionContext.CorUid = correctionDtosMultipleYears[i].CorUid;
-                    var supplementDto = _iSupplementQueryService.getSupplement(context.AccountNumber, context.FleetNumber, context.FleetExpCcYy, context.FleetExpMm, context.SupplementNbr);
+                    var supplementDto = _iSupplementQueryService.getSupplement(tempIrpSessionContext.AccountNumber, tempIrpSessionContext.FleetNumber, tempIrpSessionContext.FleetExpCcYy, tempIrpSessionContext.FleetExpMm, tempIrpSessionContext.SupplementNbr);
                     // The voucher and installment agreement are added once per year in the loop,
                     // each time the supplement shows an installment plan.
                     if (supplementDto != null && supplementDto.QuatPaymF == Constants.FlagY) // Installement Plan
                     {
-                        filesList.Add(generateVoucherReport(context, ref totalNoOfpages, false));
-                        filesList.Add(generateInstallmentAgrementReport(context, ref totalNoOfpages, false));
+                        filesList.Add(generateVoucherReport(tempIrpSessionContext, ref totalNoOfpages, false));
+                        filesList.Add(generateInstallmentAgrementReport(tempIrpSessionContext, ref totalNoOfpages, false));
                     }
                     if (Constants.GenerateAuditInvoiceCoverLetter) // defect id-2913 generating Audit Cover Letter invoice based on the flag value
                     {
@@ -581,7 +580,7 @@ namespace IRPServiceLayer.Standard.Util
             var folderPath = Constants.ReportFolderPath.IRP.ClearingHouseReportPath;
             // The name is stamped down to milliseconds, which keeps reports written in the same
             // second apart.
-            var temp = folderPath + "AAVT_ERROR_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            var temp = folderPath + "AAVT_ERROR_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             temp = appUtil.getReportFileName(temp, Constants.CredentialFileSuffix.PDF, context.UserId);
             try
             {
