@@ -79,9 +79,9 @@ namespace IRPServiceLayer.Standard.Util
                 // period.
                 auditLetterIntentRow["DistanceFrmDt"] = model.DistanceFromDate == null ? "" : model.DistanceFromDate + " - " + model.DistanceToDate;
                 auditLetterIntentRow["DistanceToDt"] = model.DistanceFromDate == null ? "" : "IRP";
-                // This line checks only the from-date and then casts the to-date, so it expects
-                // both to be set together.
-                auditLetterIntentRow["AuditFrmDate"] = !model.IftaAuditPrdFrmdt.HasValue ? "" : StringUtil.DateToString((DateTime)model.IftaAuditPrdFrmdt) + " - " + StringUtil.DateToString((DateTime)model.IftaAuditPrdTodt);
+                // This line shows the period only when both the from-date and the to-date are
+                // set.
+                auditLetterIntentRow["AuditFrmDate"] = !model.IftaAuditPrdFrmdt.HasValue || !model.IftaAuditPrdTodt.HasValue ? "" : StringUtil.DateToString((DateTime)model.IftaAuditPrdFrmdt) + " - " + StringUtil.DateToString((DateTime)model.IftaAuditPrdTodt);
                 auditLetterIntentRow["AuditToDate"] = !model.IftaAuditPrdTodt.HasValue ? "" : "IFTA";
 
                 // For a DC base jurisdiction, the audit period is replaced. It starts at the
@@ -124,12 +124,12 @@ namespace IRPServiceLayer.Standard.Util
                 accountInfoRow["DBAName"] = entClientDto.bussClient.dbaName;
                 accountInfoRow["Name1"] = entClientDto.bussClient.BussName;
 
-                if (entClientDto.address != null)
+                if (entClientDto.address != null && entClientDto.address.Count > 0)
                 {
                     // A single address is used whatever its type. With several, the first mailing
                     // ("M") address whose first line is not blank wins. Otherwise the first
-                    // physical ("P") address is used. First() throws when no address of that type
-                    // exists, and the catch below then wraps the exception.
+                    // physical ("P") address is used. When neither exists, the address stays null
+                    // and the access below throws; the catch below then wraps the exception.
                     if (entClientDto.address.Count == 1)
                     {
                         entClientAddress = entClientDto.address[0];
@@ -140,12 +140,12 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             if (entClientDto.address[count].addrType == "M" && entClientDto.address[count].addrlineOne.Trim() != "")
                             {
-                                entClientAddress = entClientDto.address.Where(a => a.addrType == "M").First();
+                                entClientAddress = entClientDto.address[count];
                                 break;
                             }
                             else
                             {
-                                entClientAddress = entClientDto.address.Where(a => a.addrType == "P").First();
+                                entClientAddress = entClientDto.address.Where(a => a.addrType == "P").FirstOrDefault();
                             }
                         }
                     }
@@ -158,7 +158,7 @@ namespace IRPServiceLayer.Standard.Util
                     accountInfoRow["PhAddr1"] = entClientAddress.addrlineOne;
                     accountInfoRow["PhAddr2"] = entClientAddress.addrlineTwo;
                     // Name1 is overwritten with the attention line, or with an empty string when
-                    // there is none. Only a client without an address list keeps the business name
+                    // there is none. Only a client without any address keeps the business name
                     // here.
                     accountInfoRow["Name1"] = auditLetterStatus;
                     // City and jurisdiction are separated by two spaces. The zip is formatted for
@@ -276,12 +276,13 @@ namespace IRPServiceLayer.Standard.Util
                 // The GroupBy does not change the final order; the OrderBy decides it.
                 aavtSummaryReportDtos = aavtSummaryReportDtos.GroupBy(x => x.WS_PREV_SRC_JUR_CD).SelectMany(x => x).OrderBy(x => x.WS_PREV_SRC_JUR_CD).ThenBy(x => x.AccountNbr).ThenBy(x => x.FleetNbr).ThenBy(x => x.SuppNbr).ToList();
 
-                foreach (AAVTSummaryReportDto summaryDto in aavtSummaryReportDtos)
+                // A trailing null entry closes the last jurisdiction group.
+                foreach (AAVTSummaryReportDto summaryDto in aavtSummaryReportDtos.Concat(new AAVTSummaryReportDto[] { null }))
                 {
                     // A change of jurisdiction code (compared ignoring case) closes the previous
                     // group. Its accumulated totals become one AAVTInfo row before the new group
                     // starts.
-                    if (!StringUtil.equalsIgnoreCase(prevJur, summaryDto.WS_PREV_SRC_JUR_CD))
+                    if (summaryDto == null || !StringUtil.equalsIgnoreCase(prevJur, summaryDto.WS_PREV_SRC_JUR_CD))
                     {
                         // On the first record no group has been accumulated yet, and total is
                         // still zero, so no row is written.
@@ -321,6 +322,11 @@ namespace IRPServiceLayer.Standard.Util
 
                             aavtInfoDt.Rows.Add(summaryInfoRow);
                         }
+                    }
+
+                    if (summaryDto == null)
+                    {
+                        break;
                     }
 
                     // Records of the current jurisdiction add to the running totals. The first
