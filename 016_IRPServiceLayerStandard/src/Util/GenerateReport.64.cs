@@ -378,7 +378,7 @@ namespace IRPServiceLayer.Standard.Util
                 for (int i = 0; i < irpMiles.Count; i++)
                 {
                     AuditReportVO audit = new AuditReportVO();
-                    audit.setAccountName(irpFleet.RegistrantName);
+                    audit.setAccountName(irpFleet != null ? irpFleet.RegistrantName : null);
                     audit.setAccountNo(irpMiles[i].getAccountNumber());
                     audit.setFleetNo(irpMiles[i].getFleetNumber());
                     audit.setFleetExpYr(irpMiles[i].getFltExpYear());
@@ -509,10 +509,10 @@ namespace IRPServiceLayer.Standard.Util
                     // An IFTA jurisdiction with no IRP row gets a row of its own, with "-" in
                     // every IRP column.
                     audit = new AuditReportVO();
-                    audit.setAccountNo(ifJurMileageMap[item].getAccountNumber());
-                    audit.setFleetNo(ifJurMileageMap[item].FleetNumber);
-                    audit.setFleetExpYr(ifJurMileageMap[item].getFltExpYear());
-                    audit.setFleetExpMm(ifJurMileageMap[item].getFltExpMonth());
+                    audit.setAccountNo(accountNO);
+                    audit.setFleetNo(fleetNO);
+                    audit.setFleetExpYr(fleetExpYear);
+                    audit.setFleetExpMm(fleetExpMonth);
                     audit.setJuris(ifJurMileageMap[item].getJur());
                     audit.setIrpMiles("-");
                     audit.setIrpProrated("-");
