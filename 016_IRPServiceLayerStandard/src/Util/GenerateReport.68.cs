@@ -169,6 +169,7 @@ namespace IRPServiceLayer.Standard.Util
 
                         }
                     }
+                    rowIndex++;
                 }
                 // Legal name and total power units share one row: the label sits in columns 7-8
                 // and the value in column 9, while the power unit label spans columns 0-1 with its
