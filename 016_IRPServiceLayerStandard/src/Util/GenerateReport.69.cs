@@ -177,7 +177,7 @@ namespace IRPServiceLayer.Standard.Util
         excelFileUtility.setCellStyle(headerFont, headerCellFormat);
 
         var mergedMonth = excelFileUtility.mergeCell(rowNo, 12, rowNo, 13);
-        excelFileUtility.setCellStyleToMergedCell(hdrMergedYear, headerTotaRecordFont, headerrightCellFormat);
+        excelFileUtility.setCellStyleToMergedCell(mergedMonth, headerTotaRecordFont, headerCellFormat);
         excelFileUtility.setCellStyle(headerFont, centerCellFormat);
 
         excelFileUtility.getCell(rowNo, 14);
@@ -311,11 +311,10 @@ namespace IRPServiceLayer.Standard.Util
                 }
                 excelFileUtility.setCellValue(drlarg["TotalAccounts"]);
                 excelFileUtility.setCellStyle(plainFont, headerCellFormat);
-                // rowNo advances once per LargeAccountRpt row, not once per FleetInfo row. When
-                // LargeAccountRpt is empty, every fleet row is written to the same sheet row.
-                rowNo++;
               }
             }
+            // rowNo advances once per FleetInfo row.
+            rowNo++;
           }
         }
 
