@@ -103,12 +103,11 @@ namespace IRPServiceLayer.Standard.Util
                     stgSortCategory = _supplementDto.getSuppEffDate().ToString("dd/MM/yyyy");
 
                     string[] classification = { "TK", "TR", "TT", "WR" };
-                    // _entInvoiceDto is fetched only for supplement states P, C and R, yet its
-                    // OfficeId, invoice number, date and last-update user are read below for every
-                    // supplement.
+                    // _entInvoiceDto is fetched for every supplement, since its OfficeId, invoice
+                    // number, date and last-update user are read below for every supplement.
+                    _entInvoiceDto = _entInvoiceDao.fetchInvDtls(_supplementDto.getInvoiceNbrInd(), string.Empty);
                     if (StringUtil.equalsIgnoreCaseOr(_supplementDto.SuppStateInd, new string[] { "P", "C", "R" }))
                     {
-                        _entInvoiceDto = _entInvoiceDao.fetchInvDtls(_supplementDto.getInvoiceNbrInd(), string.Empty);
                         stgPayer = _entInvoiceDto.getLastUpdUserId();
                     }
 
@@ -379,9 +378,11 @@ namespace IRPServiceLayer.Standard.Util
                         stgUnitNo = registrantDto.getUnitNo();
 
                         WeightGroupDto transWeightGrpDto = _weightGroupDao.fetchMaxWeightGroup(vehicleSuppDto.getAccountNo(), vehicleSuppDto.getFleetNo(), registrantDto.getWgtGrpNo(), vehicleSuppDto.getFltExpCcYy(), vehicleSuppDto.getFltExpMm(), vehicleSuppDto.getSupNo());
-                        // When no weight group is found, the weights keep the previous unit's
-                        // values (0 for the first unit), so that unit's row repeats them. The VIN
-                        // behaves the same way when vehicle details are missing.
+                        // When no weight group is found, the weights print as 0. The VIN prints
+                        // blank when vehicle details are missing.
+                        intGrossWtInLbs = 0;
+                        intGrossWtInKgs = 0;
+                        stgvinNo = "";
                         if (transWeightGrpDto != null)
                         {
                             intGrossWtInLbs = transWeightGrpDto.getMaxGrossWgtQ();
