@@ -238,9 +238,10 @@ namespace IRPServiceLayer.Standard.Util
                 decimal total91Over = 0.00m;
 
                 bool isFirst = true;
+                bool pendingSubTotal = false;
 
-                // This counter is decremented once per kept invoice. Skipped invoices leave the
-                // loop before the decrement.
+                // This counter is decremented once per kept invoice, and once per skipped invoice
+                // met while an account's subtotal is still pending.
                 int iLastAcctNbrIndex = agingReportVOs.Count;
                 List<AgingReportVO> lst = new List<AgingReportVO>();
                 for (int i = 0; i < agingReportVOs.Count; i++)
@@ -257,6 +258,10 @@ namespace IRPServiceLayer.Standard.Util
                     // record at all is always kept.
                     if (audit != null && (audit.AuditAdminApprovalDt == DateTime.MinValue || audit.AuditApprovalF == "N"))
                     {
+                        if (pendingSubTotal)
+                        {
+                            goto subTotalCheck;
+                        }
                         continue;
                         //No Need to Print if Audit isn't Admin Approved
                     }
@@ -291,10 +296,9 @@ namespace IRPServiceLayer.Standard.Util
                     if (StringUtil.equalsIgnoreCase(supType, "AUD"))
                     {
                         // For "AUD" reports, age is counted from the audit admin approval date
-                        // rather than the invoice date. This reads audit without a null check.
-                        // Approved audits reach this line, but an invoice with no audit record
-                        // also does.
-                        NoOfDays = StringUtil.ConvertToInt((DateTime.Now.Date - audit.AuditAdminApprovalDt).TotalDays.ToString());
+                        // rather than the invoice date. An invoice with no audit record is aged
+                        // from its invoice date.
+                        NoOfDays = StringUtil.ConvertToInt((DateTime.Now.Date - (audit != null ? audit.AuditAdminApprovalDt : data.InvoiceDate)).TotalDays.ToString());
                     }
                     else
                     {
@@ -392,15 +396,16 @@ namespace IRPServiceLayer.Standard.Util
 
                     rowIdx++;
                     isFirst = false;
+                    pendingSubTotal = true;
 
                     // The subtotal row is written when the next input row belongs to a different
                     // account, or at the last input row. This relies on agingReportVOs being
                     // sorted by AccountNo. If an account's rows are not adjacent, that account
                     // gets more than one subtotal row. The check looks at the next raw input row,
-                    // not the next printed one. So if the last rows are skipped by the audit
-                    // filter, the last printed account gets no subtotal row, and its amounts carry
-                    // into the next account's subtotal.
-                    if (i == agingReportVOs.Count - 1 || data.AccountNo != agingReportVOs[i + 1].AccountNo)
+                    // not the next printed one. So a skipped row that ends an account with a
+                    // pending subtotal also comes here, and the subtotal row is still written.
+                    subTotalCheck:
+                    if (i == agingReportVOs.Count - 1 || agingReportVOs[i].AccountNo != agingReportVOs[i + 1].AccountNo)
                     {
                         excelHDAgingReport.getCell(rowIdx, 4);
                         excelHDAgingReport.setCellValue("Sub Total:");
@@ -431,6 +436,7 @@ namespace IRPServiceLayer.Standard.Util
                         subTotal31_60 = 0.00m;
                         subTotal61_90 = 0.00m;
                         subTotal91Over = 0.00m;
+                        pendingSubTotal = false;
                     }
 
                     iLastAcctNbrIndex--;
