@@ -32,7 +32,7 @@ namespace IRPServiceLayer.Standard.Util
             // The name gets a date stamp and a time stamp down to milliseconds, so reports run at
             // different moments get different names. For example, 09:05:07.123 on 2024-03-01 gives
             // "..._20240301_090507123".
-            string reportFileName = reportFilePath + "Vehicle_Identified_Unsafe_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string reportFileName = reportFilePath + "Vehicle_Identified_Unsafe_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             reportFileName = appUtil.getReportFileName(reportFileName, Constants.CredentialFileSuffix.PDF, context.UserId);
             AppErrors appErr = new AppErrors();
             try
@@ -259,7 +259,7 @@ namespace IRPServiceLayer.Standard.Util
             AppErrors clientAppError = new AppErrors();
             String NonRenwalAccReportPath = Constants.ReportFolderPath.IRP.NonRenewReportPath;
             string reportFullPath = String.Empty;
-            string reportFileName = NonRenwalAccReportPath + "Non_Renewed_Account_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string reportFileName = NonRenwalAccReportPath + "Non_Renewed_Account_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             reportFullPath = appUtil.getReportFileName(reportFileName, Constants.CredentialFileSuffix.XLS, (userId == string.Empty) ? "" : userId);
             try
             {
