@@ -52,7 +52,7 @@ namespace IRPServiceLayer.Standard.Util
                 string userId = string.Empty;
                 // Only the CSR Ledger Report function limits supplements to the current user;
                 // every other function passes an empty user id.
-                if (StringUtil.equalsIgnoreCase(context.IrpFunction, "CSR Ledger Report"))
+                if (context != null && StringUtil.equalsIgnoreCase(context.IrpFunction, "CSR Ledger Report"))
                 {
                     userId = context.UserId;
                 }
@@ -115,7 +115,7 @@ namespace IRPServiceLayer.Standard.Util
                                     _supplementDto.InvoiceNbrInd, -1, -1, 0, 0);
                                     VehicleSupplementDto[] vSuppVehicleList = _vehicleSupplementDao.fetchVehicleSuppDetails(slDto.AccountNbr, slDto.FltNbr, slDto.FltExpCcYy, slDto.FltExpMm, slDto.SuppNbr);
 
-                                    unit = _iCodeTableQueryService.getCodeTableDesc("FLTTYPE", fltDto.FltType, context.UserLanguagePref);
+                                    unit = _iCodeTableQueryService.getCodeTableDesc("FLTTYPE", fltDto.FltType, context?.UserLanguagePref);
                                     totalVehicles = _iVehicleQueryService.getVehiclesCount(_supplementDto.AccountNbr, _supplementDto.FltNbr, _supplementDto.FltExpCcYy, _supplementDto.FltExpMm, _supplementDto.SuppNbr);
                                     MileageDto[] mDto = _iMileageQueryService.getMileageFor(_supplementDto.AccountNbr, _supplementDto.FltNbr, _supplementDto.FltExpCcYy, _supplementDto.FltExpMm, _supplementDto.SuppNbr);
                                     // Only mileage for the base jurisdiction is kept here; the
@@ -153,8 +153,8 @@ namespace IRPServiceLayer.Standard.Util
                                         }
                                     }
                                     totalMileage = mDto.Sum(a => a.MileageNumber);
-                                    mileage = mDto1[0].MileageNumber;
-                                    mileagePercentage = mDto1[0].MileagePercentage;
+                                    mileage = mDto1.Length > 0 ? mDto1[0].MileageNumber : 0;
+                                    mileagePercentage = mDto1.Length > 0 ? mDto1[0].MileagePercentage : 0;
                                     // County fee is the sum of base county registration minus its
                                     // credit per row, less the consumed county credits; e.g. rows
                                     // (300 - 50) and (200 - 0) give 450, and credits 40 plus
@@ -406,7 +406,7 @@ namespace IRPServiceLayer.Standard.Util
             }
             batchResponse.Info.AppendLine("Exiting GenerateReport.generateReprotForAllUnVerifiedVehicle():");
             logger.debug("Exiting GenerateReport.generateReprotForAllUnVerifiedVehicle()");
-            return pdfFilePath;
+            return returnFilePath;
         }
         #endregion
     }
