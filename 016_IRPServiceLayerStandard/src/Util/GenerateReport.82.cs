@@ -50,9 +50,9 @@ namespace IRPServiceLayer.Standard.Util
 
                 if (entMAilingAddress == null || StringUtil.isBlank(entMAilingAddress.addrlineOne))
                 {
-                    // If neither "M" nor "P" exists, entMAilingAddress stays null and the AttnTo
-                    // read below throws.
-                    entMAilingAddress = entClientDto.address.FirstOrDefault(a => a.addrType == "P");
+                    // If "P" does not exist, the "M" address (if any) is kept; with neither, the
+                    // address fields below stay empty.
+                    entMAilingAddress = entClientDto.address.FirstOrDefault(a => a.addrType == "P") ?? entMAilingAddress;
                 }
 
                 DataTable dataTable = dataset.Tables["VehicleInfo"];
@@ -75,7 +75,7 @@ namespace IRPServiceLayer.Standard.Util
                 string attn = string.Empty;
                 // The attention line is added only when AttnTo holds non-blank text; otherwise
                 // Key1 is empty.
-                if (entMAilingAddress.AttnTo != null && StringUtil.isNotBlank(entMAilingAddress.AttnTo))
+                if (entMAilingAddress?.AttnTo != null && StringUtil.isNotBlank(entMAilingAddress.AttnTo))
                 {
                     attn = AppResources.lblAttn + entMAilingAddress.AttnTo;
                 }
@@ -84,10 +84,10 @@ namespace IRPServiceLayer.Standard.Util
                 newRow1["AccountInfoCan"] = objMCSNotification[0].AccountNbr;
                 newRow1["OwnerName"] = fleetDto.RegistrantName;
                 newRow1["DBAName"] = fleetDto.DBA;
-                newRow1["MailingAddr1"] = entMAilingAddress.addrlineOne;
+                newRow1["MailingAddr1"] = entMAilingAddress?.addrlineOne;
                 // City, jurisdiction and zip go into one space-separated line, e.g. "Springfield
                 // XX 12345".
-                newRow1["CountyCd"] = entMAilingAddress.city + " " + entMAilingAddress.juris + " " + entMAilingAddress.zip;
+                newRow1["CountyCd"] = entMAilingAddress == null ? string.Empty : entMAilingAddress.city + " " + entMAilingAddress.juris + " " + entMAilingAddress.zip;
 
                 newRow1["SSCNo"] = fleetDto.FleetNbr;
                 newRow1["Name1"] = utilSettings.NotificationForPermanentVehicleVerification.ToString();
