@@ -24,12 +24,12 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.generateExcelSupplementKeyedByUser()");
             AppErrors appErrors = new AppErrors();
             // The folder name uses day-month-year, while the file name uses year-month-day plus a
-            // time made of 12-hour hours, minutes, seconds and milliseconds. For example,
-            // 14:05:09.123 on 2 March gives "020509123". A run at the same clock time in the
-            // morning or afternoon yields the same suffix.
+            // time made of 24-hour hours, minutes, seconds and milliseconds. For example,
+            // 14:05:09.123 on 2 March gives "140509123". Runs at the same clock time in the
+            // morning and afternoon yield different suffixes.
             string path = Constants.ReportFolderPath.Enterprise.SupplementKeyedInByUserReport + DateTime.Now.ToString("dd-MM-yyyy") + "/";
             string fileName = string.Empty, filePath = string.Empty;
-            filePath = path + "Supplement_Keyed_In_By_User_Permit" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            filePath = path + "Supplement_Keyed_In_By_User_Permit" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // A null userId is passed on as an empty string.
             fileName = appUtil.getReportFileName(filePath, Constants.CredentialFileSuffix.XLS, userId == null ? string.Empty : userId);
             string errorResponse = string.Empty;
@@ -121,10 +121,10 @@ namespace IRPServiceLayer.Standard.Util
             #endregion
 
             // The table named "FleetInfo" must exist in the DataSet, or the indexer returns null
-            // and the row count throws. Only a table with two or more rows takes this branch. A
-            // table with zero or one row goes to the else branch, which writes headers and the
-            // count label but no data rows.
-            if (ds.Tables["FleetInfo"].Rows.Count > 1) //multiple users
+            // and the row count throws. Any table with at least one data row takes this branch.
+            // A table with none, or only the blank row the caller adds when nothing is found, goes
+            // to the else branch, which writes headers and the count label but no data rows.
+            if (ds.Tables["FleetInfo"].AsEnumerable().Any(b => !b.IsNull("RegName"))) //multiple users
             {
                 // The rows are grouped by the "RegName" column and the groups are sorted by that
                 // key in ascending order. Each group becomes one block with a user line, a column
@@ -258,25 +258,25 @@ namespace IRPServiceLayer.Standard.Util
                 excelFile.getCell(indx, 2);
                 excelFile.setCellValue(AppResources.lblPermitNo); //permit no
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 2);
+                excelFile.getCell(indx, 3);
                 excelFile.setCellValue(AppResources.lblPermitType); //permit type
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 3);
+                excelFile.getCell(indx, 4);
                 excelFile.setCellValue(AppResources.lblCustomerName); //customer Name
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 4);
+                excelFile.getCell(indx, 5);
                 excelFile.setCellValue(AppResources.lblDbaName); //DBA Name
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 5);
+                excelFile.getCell(indx, 6);
                 excelFile.setCellValue(AppResources.lblSuppType); //supp Type
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 6);
+                excelFile.getCell(indx, 7);
                 excelFile.setCellValue(AppResources.lblSuppCreateDateTime); //supp Create Date
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 7);
+                excelFile.getCell(indx, 8);
                 excelFile.setCellValue(AppResources.lblSuppPaymentDateTime); //supp Payment Date
                 excelFile.setCellStyle(null, null, false);
-                excelFile.getCell(indx, 8);
+                excelFile.getCell(indx, 9);
                 excelFile.setCellValue(AppResources.lblSuppPaymentUserId); //Supp Payment User ID
                 excelFile.setCellStyle(null, null, false);
 
