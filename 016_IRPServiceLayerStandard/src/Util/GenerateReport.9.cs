@@ -262,9 +262,9 @@ namespace IRPServiceLayer.Standard.Util
 
                 if (vehicleSuppList.Count == 0)
                 {
-                    // With no vehicles, the JurInfo table is added as its own row value. The
+                    // With no vehicles, a blank JurInfo row is added. The
                     // row-count check near the end still guarantees at least one row.
-                    tblJurInfo.Rows.Add(tblJurInfo);
+                    tblJurInfo.Rows.Add(tblJurInfo.NewRow());
                 }
 
                 for (int i = 0; i < vehicleSuppList.Count; i++)
