@@ -627,9 +627,10 @@ namespace IRPServiceLayer.Standard.Util
 
                 // The target folder is created if it is missing so that saving does not fail on a
                 // new path.
-                if (!Directory.Exists(Path.GetDirectoryName(excelFileName)))
+                string reportDir = Path.GetDirectoryName(excelFileName);
+                if (!string.IsNullOrEmpty(reportDir) && !Directory.Exists(reportDir))
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(excelFileName));
+                    Directory.CreateDirectory(reportDir);
                 }
                 ef.saveFile(excelFileName);
             }
