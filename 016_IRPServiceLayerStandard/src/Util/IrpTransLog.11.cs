@@ -103,15 +103,15 @@ namespace IRPServiceLayer.Standard.Util
 
                             if (!isChanged)
                             {
-                                // This delete is keyed by the fleet, expiry and supplement number
-                                // of the stored row.
-                                _mileageDao.deleteMileageFor(dbMileageDto.getAccountNumber(),
-                                        dbMileageDto.getFleetNumber(),
-                                        dbMileageDto.getFltExpYear(),
-                                        dbMileageDto.getFltExpMonth(),
-                                        dbMileageDto.getSuppNumber());
+                                // The stored row for this jurisdiction is replaced with the
+                                // merged values.
+                                _mileageDao.deleteMileageForJur(irpContext.getAccountNumber(), irpContext.getFleetNumber(),
+                                            irpContext.getFleetExpCcYy(), irpContext.getFleetExpMm(), dbMileageDto.getJur().Trim());
+                                _mileageDao.setMileage(newMileageDto);
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
                                         transLogDto.getTransLogUid(), irpContext.getUserId());
+                                _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
+                                        transIIaLog.getTransLogUid(), irpContext.getUserId());
                                 rowDeleted = true;
                             }
                             else if (!rowDeleted)
