@@ -413,7 +413,7 @@ namespace IRPServiceLayer.Standard.Util
         /// <summary>
         /// Backs out correction header rows. An insert deletes the row; an update restores the
         /// before-image values. Both are done only when the stored row's key columns still match
-        /// the logged after image. It returns 1 when an insert could not be backed out and 0
+        /// the logged after image. It returns 1 when an insert or update could not be backed out and 0
         /// otherwise; failures are rethrown.
         /// </summary>
         private int backOutCorrection(
@@ -503,8 +503,8 @@ namespace IRPServiceLayer.Standard.Util
 
                             // Only when the stored row still matches the logged after image are
                             // the earlier values written back and both log entries, after and
-                            // before, marked as handled. When it does not match, corrStatus stays
-                            // 0 in this branch, unlike the insert branch, which returns 1.
+                            // before, marked as handled. When it does not match, corrStatus is
+                            // set to 1, as in the insert branch.
                             if (!isBackOut)
                             {
                                 _correctionDao.update(mergeData);
@@ -512,6 +512,10 @@ namespace IRPServiceLayer.Standard.Util
                                 // The before-image entry is marked as well because the counter
                                 // already skipped past it and it will not be visited separately.
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(), beforeDataTransLogDto.getTransLogUid(), irpContext.getUserId());
+                            }
+                            else
+                            {
+                                corrStatus = 1;
                             }
 
                         }
