@@ -267,13 +267,17 @@ namespace IRPServiceLayer.Standard.Util
 
                             // The inserted row is removed only if its RefundTrans and VinInd still
                             // match the logged image. Otherwise nothing is written, the entry
-                            // stays open, and 0 is still returned.
+                            // stays open, and 2 is returned.
                             if (!changedFlag)
                             {
                                 _mcsRefundTransDao.DeleteVehicleRefundFeeDto(transAfterVehicleRefundFeeDto.getRefundTrans(),
                                     transAfterVehicleRefundFeeDto.getVinInd());
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
                                     transLogDto.getTransLogUid(), irpContext.getUserId());
+                            }
+                            else
+                            {
+                                returnInd = 2;
                             }
                         }
                         break;
