@@ -107,6 +107,8 @@ namespace IRPServiceLayer.Standard.Util
                             mcsIrRegOwnerAddrDto3.LastUpdTs = System.DateTime.Now;
                             mcsIrRegOwnerAddrDto3.LastUpdUserid = irpContext.getUserId();
                             mcsIrRegOwnerAddrDto3.OfficeId = irpContext.OfficeId;
+                            mcsIrRegOwnerAddrDto3.RegId = beforeMcsIrRegOwnerAddrDto.RegId;
+                            mcsIrRegOwnerAddrDto3.AddressType = beforeMcsIrRegOwnerAddrDto.AddressType;
 
                             // The row is written and both log entries are marked only when no
                             // conflict was found. On a conflict, both entries stay unmarked and 1
@@ -183,11 +185,19 @@ namespace IRPServiceLayer.Standard.Util
                 newDto.AddrLine1 = margeData(dbOwnerRegAddrDto.AddrLine1, transAfterOwnerRegAddrDto.AddrLine1, transBeforeOwnerRegAddrDto.AddrLine1);
                 newDto.AddrLine2 = margeData(dbOwnerRegAddrDto.AddrLine2, transAfterOwnerRegAddrDto.AddrLine2, transBeforeOwnerRegAddrDto.AddrLine2);
                 newDto.City = margeData(dbOwnerRegAddrDto.City, transAfterOwnerRegAddrDto.City, transBeforeOwnerRegAddrDto.City);
+                newDto.CityCd = margeData(dbOwnerRegAddrDto.CityCd, transAfterOwnerRegAddrDto.CityCd, transBeforeOwnerRegAddrDto.CityCd);
+                newDto.Cnty = margeData(dbOwnerRegAddrDto.Cnty, transAfterOwnerRegAddrDto.Cnty, transBeforeOwnerRegAddrDto.Cnty);
+                newDto.CntyCd = margeData(dbOwnerRegAddrDto.CntyCd, transAfterOwnerRegAddrDto.CntyCd, transBeforeOwnerRegAddrDto.CntyCd);
                 newDto.Jur = margeData(dbOwnerRegAddrDto.Jur, transAfterOwnerRegAddrDto.Jur, transBeforeOwnerRegAddrDto.Jur);
                 newDto.Zip = margeData(dbOwnerRegAddrDto.Zip, transAfterOwnerRegAddrDto.Zip, transBeforeOwnerRegAddrDto.Zip);
+                newDto.ZipDpbc = margeData(dbOwnerRegAddrDto.ZipDpbc, transAfterOwnerRegAddrDto.ZipDpbc, transBeforeOwnerRegAddrDto.ZipDpbc);
                 newDto.Country = margeData(dbOwnerRegAddrDto.Country, transAfterOwnerRegAddrDto.Country, transBeforeOwnerRegAddrDto.Country);
                 newDto.CityLimitF = margeData(dbOwnerRegAddrDto.CityLimitF, transAfterOwnerRegAddrDto.CityLimitF, transBeforeOwnerRegAddrDto.CityLimitF);
                 newDto.WorkStationId = margeData(dbOwnerRegAddrDto.WorkStationId, transAfterOwnerRegAddrDto.WorkStationId, transBeforeOwnerRegAddrDto.WorkStationId);
+                // The logged images do not carry these, so the stored values are kept.
+                newDto.TownShipId = dbOwnerRegAddrDto.TownShipId;
+                newDto.Township = dbOwnerRegAddrDto.Township;
+                newDto.ValidAddressInd = dbOwnerRegAddrDto.ValidAddressInd;
             }
 
             return samefound;
