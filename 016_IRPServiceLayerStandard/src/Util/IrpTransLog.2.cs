@@ -484,15 +484,16 @@ namespace IRPServiceLayer.Standard.Util
             uicOutput = _iUICConnectorQueryService.execute(uicInput, irpContext);            
 
             // A null reply adds no errors. Whether the entry is then marked depends only on what
-            // error already held, which may include results from earlier entries, because the same
-            // object is shared across the loop.
+            // this call returned, not on results from earlier entries in the shared object.
+            AppErrors callErrors = new AppErrors();
             if (uicOutput != null)
             {
+                callErrors.addAppErrors(uicOutput.AppErrors);
                 error.addAppErrors(uicOutput.AppErrors);
             }
-            if (appUtil.extractErrors(error) != null || appUtil.extractMessages(error) != null)
+            if (appUtil.extractErrors(callErrors) != null || appUtil.extractMessages(callErrors) != null)
             {
-                irpContext.AppErrors.addAppErrors(error);
+                irpContext.AppErrors.addAppErrors(callErrors);
             }
             else 
             {
