@@ -219,6 +219,8 @@ namespace IRPServiceLayer.Standard.Util
             newDto.VehicleId = margeData(CorrectionVehSuppFee.VehicleId, transAfterCorrectionVehSuppFee.VehicleId, transBeforeCorrectionVehSuppFee.VehicleId);
             newDto.AdmFeeType = margeData(CorrectionVehSuppFee.AdmFeeType, transAfterCorrectionVehSuppFee.AdmFeeType, transBeforeCorrectionVehSuppFee.AdmFeeType);
             newDto.AdmFeeM = margeData(CorrectionVehSuppFee.AdmFeeM, transAfterCorrectionVehSuppFee.AdmFeeM, transBeforeCorrectionVehSuppFee.AdmFeeM);
+            newDto.OrigAdmFeeM = margeData(CorrectionVehSuppFee.OrigAdmFeeM, transAfterCorrectionVehSuppFee.OrigAdmFeeM, transBeforeCorrectionVehSuppFee.OrigAdmFeeM);
+            newDto.WaiveFlag = margeData(CorrectionVehSuppFee.WaiveFlag, transAfterCorrectionVehSuppFee.WaiveFlag, transBeforeCorrectionVehSuppFee.WaiveFlag);
             newDto.LastUpdTs = margeData(CorrectionVehSuppFee.LastUpdTs, transAfterCorrectionVehSuppFee.LastUpdTs, transBeforeCorrectionVehSuppFee.LastUpdTs);
             newDto.LastUpdUserid = margeData(CorrectionVehSuppFee.LastUpdUserid, transAfterCorrectionVehSuppFee.LastUpdUserid, transBeforeCorrectionVehSuppFee.LastUpdUserid);
             newDto.OfficeId = margeData(CorrectionVehSuppFee.OfficeId, transAfterCorrectionVehSuppFee.OfficeId, transBeforeCorrectionVehSuppFee.OfficeId);
@@ -254,9 +256,9 @@ namespace IRPServiceLayer.Standard.Util
                     correctionVehicleSuppFeeDto.FltNbr, correctionVehicleSuppFeeDto.FltExpCcyy, correctionVehicleSuppFeeDto.FltExpMm,
                     correctionVehicleSuppFeeDto.SuppNbr, Convert.ToInt32(correctionVehicleSuppFeeDto.VehicleId), correctionVehicleSuppFeeDto.AdmFeeType, correctionVehicleSuppFeeDto.getCorUid());
 
-                // When there is no current row there is nothing to compare against or reverse, so
-                // the entry is left unmarked and treated as success.
-                if (transAfterCorrectionVehicleSuppFeeDto == null)
+                // When there is no current row, an insert or update has nothing to compare against
+                // or reverse, so the entry is left unmarked and treated as success.
+                if (transAfterCorrectionVehicleSuppFeeDto == null && transLogDto.getTableActionInd()[0] != 'D')
                     return 0;
 
                 tblActionInd = transLogDto.getTableActionInd()[0];
@@ -314,8 +316,12 @@ namespace IRPServiceLayer.Standard.Util
 
                             if (!isModified)
                             {
-                                // Both entries of the pair are marked when the row is unchanged
-                                // since the update.
+                                // When the row is unchanged since the update, the merged row is
+                                // written back (the DAO has no update, so by delete and insert) and
+                                // both entries of the pair are marked.
+                                _correctionVehicleSuppFeeDao.deleteCorrVehSuppFeeDto(correctionVehicleSuppFeeDto.AccountNbr, correctionVehicleSuppFeeDto.FltNbr, correctionVehicleSuppFeeDto.FltExpCcyy, correctionVehicleSuppFeeDto.FltExpMm,
+                                    correctionVehicleSuppFeeDto.SuppNbr, correctionVehicleSuppFeeDto.VehicleId, correctionVehicleSuppFeeDto.AdmFeeType, correctionVehicleSuppFeeDto.getCorUid());
+                                _correctionVehicleSuppFeeDao.insertCorrVehicleSupplementFee(newDto);
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
                                   transLogDto.getTransLogUid(), irpContext.getUserId());
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
@@ -331,12 +337,14 @@ namespace IRPServiceLayer.Standard.Util
                         break;
 
                     case 'D':
-                        // Only the before image of a delete is acted on. The entry is marked as
-                        // handled.
+                        // Only the before image of a delete is acted on. The removed row is
+                        // inserted back if it is missing, and the entry is marked as handled.
                         if (transLogDto.getRowImageTyeInd()[0] == 'B')
                         {
                             correctionVehicleSuppFeeDto.LastUpdTs = DateTime.Now;
                             correctionVehicleSuppFeeDto.LastUpdUserid = irpContext.getUserId();
+                            if (transAfterCorrectionVehicleSuppFeeDto == null)
+                                _correctionVehicleSuppFeeDao.insertCorrVehicleSupplementFee(correctionVehicleSuppFeeDto);
                             _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
                               transLogDto.getTransLogUid(), irpContext.getUserId());
                         }
