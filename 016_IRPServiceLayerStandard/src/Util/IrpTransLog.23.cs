@@ -372,9 +372,9 @@ namespace IRPServiceLayer.Standard.Util
             {
                 transBatchDto.setObject(transLogDto.getRowImageText());
                 // The fetch is keyed by the account, fleet, expiry and supplement fields from the
-                // logged after image.
-                _batchDao.fetchBatchRecord(transBatchDto.ACCOUNT_NBR,
-                    transBatchDto.FL_NBR, transBatchDto.FL_EXP_CCYY, transBatchDto.FL_EXP_MM, transBatchDto.SUP_NBR);
+                // logged after image. When no row is found, the empty BatchDto above is kept.
+                dbBatchDto = _batchDao.fetchBatchRecord(transBatchDto.ACCOUNT_NBR,
+                    transBatchDto.FL_NBR, transBatchDto.FL_EXP_CCYY, transBatchDto.FL_EXP_MM, transBatchDto.SUP_NBR) ?? dbBatchDto;
 
        
                 ind = transLogDto.getTableActionInd()[0];
