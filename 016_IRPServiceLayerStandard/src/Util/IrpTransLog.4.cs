@@ -149,10 +149,10 @@ namespace IRPServiceLayer.Standard.Util
             newDto.setLastUpdTs(margeData(dbRefundTransDto.getLastUpdTs(), transAfterRefundTransDto.getLastUpdTs(), transBeforeRefundTransDto.getLastUpdTs()));
             newDto.setLastUpdUserid(margeData(dbRefundTransDto.getLastUpdUserid(), transAfterRefundTransDto.getLastUpdUserid(), transBeforeRefundTransDto.getLastUpdUserid()));
             newDto.OfficeId = margeData(dbRefundTransDto.OfficeId, transAfterRefundTransDto.OfficeId, transBeforeRefundTransDto.OfficeId);
-            // Unlike the other fields, RefundMUsd and WorkStationId use the second image for both
-            // the second and third margeData arguments.
-            newDto.RefundMUsd = margeData(dbRefundTransDto.RefundMUsd, transAfterRefundTransDto.RefundMUsd, transAfterRefundTransDto.RefundMUsd);
-            newDto.WorkStationId = margeData(dbRefundTransDto.WorkStationId, transAfterRefundTransDto.WorkStationId, transAfterRefundTransDto.WorkStationId);
+            // Like the other fields, RefundMUsd and WorkStationId take the third image as the
+            // third margeData argument.
+            newDto.RefundMUsd = margeData(dbRefundTransDto.RefundMUsd, transAfterRefundTransDto.RefundMUsd, transBeforeRefundTransDto.RefundMUsd);
+            newDto.WorkStationId = margeData(dbRefundTransDto.WorkStationId, transAfterRefundTransDto.WorkStationId, transBeforeRefundTransDto.WorkStationId);
 
             return isChanged;
         }
