@@ -262,7 +262,7 @@ namespace IRPServiceLayer.Standard.Util
         /// Undoes a logged supplement insert or update. An insert is undone by deleting the row or
         /// marking it "D". An update is undone by writing back the merge of the current row, the
         /// after image and the before image, which is read from the next log entry. Returns 0
-        /// unless an exception is thrown.
+        /// when handled or not applicable and 1 on a collision, unless an exception is thrown.
         /// </summary>
         private int backOutSupplement(SessionContext irpContext, TransLogDto transLogDto, ref int locTransLogCounter)
         {
@@ -326,9 +326,13 @@ namespace IRPServiceLayer.Standard.Util
                                 }
 
                                 // The log entry is marked only when the insert was undone. On a
-                                // collision nothing is written and result stays 0, so the entry
+                                // collision nothing is written and result is 1, so the entry
                                 // remains unhandled.
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(), transLogDto.getTransLogUid(), irpContext.getUserId());
+                            }
+                            else
+                            {
+                                result = 1;  //data collision happened
                             }
                         }
                         break;
@@ -367,6 +371,10 @@ namespace IRPServiceLayer.Standard.Util
                                 // after-image entry, then the before-image entry that was consumed
                                 // above.
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(), beforeTransLogDto.getTransLogUid(), irpContext.getUserId());
+                            }
+                            else
+                            {
+                                result = 1;  //data collision happened
                             }
                         }
 
