@@ -297,8 +297,8 @@ namespace IRPServiceLayer.Standard.Util
                 dbWeightDto.setObject(transLogDto.getRowImageText());
 
                 string juris = dbWeightDto.getJuris();
-                // This can be null when the row no longer exists. The insert branch checks for
-                // that, but the update branch passes the value into the merge without a check.
+                // This can be null when the row no longer exists. The insert and update branches
+                // both check for that before the merge.
                 transBeforeWeightDto = _weightGroupSelectionDao.getWeight(dbWeightDto.getAccountNbr(),
                 dbWeightDto.getFltNbr(), dbWeightDto.getFltExpCcYy(), dbWeightDto.getFltExpMm(),
                 dbWeightDto.getSupNbr(), juris, dbWeightDto.getWgtGroupNbr());
@@ -353,6 +353,16 @@ namespace IRPServiceLayer.Standard.Util
                             WeightDto transAfterWeightDto = new WeightDto();
                             transAfterWeightDto.setObject(transLogDtoforRollBack1.getRowImageText());
                             WeightDto tempWeightDto = new WeightDto();
+                            // The stored row is missing, so both paired entries are only marked
+                            // processed without writing a row.
+                            if (transBeforeWeightDto == null)
+                            {
+                                _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
+                                    transLogDto.getTransLogUid(), irpContext.getUserId());
+                                _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
+                                    transLogDtoforRollBack1.getTransLogUid(), irpContext.getUserId());
+                                break;
+                            }
                             bool flag =
                                 margeWeightDto(transBeforeWeightDto, dbWeightDto, transAfterWeightDto, tempWeightDto);
                             // The audit fields and office are taken from the current session
