@@ -72,7 +72,7 @@ namespace IRPServiceLayer.Standard.Util
                 foreach (KeyValuePair<string, string> st in mtchs)
                 {
 
-                    if (st.Key == "CUST")
+                    if (st.Key == "CUST" && accountDto != null)
                     {
                         entClientDto = _iEntCustomerQueryService.getEntClientDtoByCan(accountDto.Can);
                         if (entClientDto != null)
