@@ -1824,6 +1824,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 {
                     TALNOFEN_BUS_31050();
                 }
+                else
+                {
+                    WS_FINAL_FEE = 0.00M;
+                }
             }
             else
             {
@@ -1919,7 +1923,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             dclIRP_CLR_FEE.UNLADEN_WGT = WS_VEH_UNLADEN_WGT;
             dclIRP_CLR_FEE.MAX_GRSS_WGT = REG_COMB_GROSS_WGT;
             dclIRP_CLR_FEE.ORIG_SRC_FEE_AMT = REG_FEE_1_AMT;
-            dclIRP_CLR_FEE.SRC_REG_FEE_AMT = WS_REG_FEE_1_AMT;
+            dclIRP_CLR_FEE.SRC_REG_FEE_AMT = REG_FEE_1_AMT;
             dclIRP_CLR_FEE.SRC_AAVT_FEE_AM = 0.00M;
             dclIRP_CLR_FEE.ERROR_CD = string.Empty;
             if (MTC_OPER_TYPE_FOR_HIRE || MTC_OPER_TYPE_FOR_PRIVATE)
@@ -2187,7 +2191,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         /// <summary>
         /// Looks up the ad valorem rate using the gross weight as parsed, without the kilogram
         /// conversion, and apportions it by the fleet percentage. Without a rate row WS_AAVT_FEE
-        /// keeps its earlier value.
+        /// is zero.
         /// </summary>
         private void ALT_AD_VALOREM_FEE_31060()
         {
@@ -2209,6 +2213,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             {
                 WS_AAVT_FEE_HOLD = WS_TABLE_FEE * WS_IRP_FLEET_APPORT_PCT;
                 WS_AAVT_FEE = decimal.Round(WS_AAVT_FEE_HOLD * 1, 2);
+            }
+            else
+            {
+                WS_AAVT_FEE = 0.00M;
             }
             //EXIT.
             //return back to 31000-CALCULATE-FEE
