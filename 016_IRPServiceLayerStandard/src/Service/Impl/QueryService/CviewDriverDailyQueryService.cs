@@ -248,10 +248,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         /// <summary>
         /// IFTA counterpart of getStatusCodeNDate with its own codes. The first match wins in this
         /// order: client, account or fleet suspension ("6"); fleet "R" ("C"); client closed ("4");
-        /// client inactive ("9"); account closed ("4"); fleet closed ("4"); fleet "I" ("9"); expiry
-        /// ("9"); otherwise "1". The null checks only guard index 0. Any branch that is taken reads
-        /// index 1 of its own array, and the final branch reads index 1 of all three, so all three
-        /// arrays must be non-null there.
+        /// client inactive ("9"); account closed ("4"); account inactive ("9"); fleet closed ("4");
+        /// fleet "I" ("9"); expiry ("9"); otherwise "1". The null checks only guard index 0. Any
+        /// branch that is taken reads index 1 of its own array, and the final branch reads index 1
+        /// of all three, so all three arrays must be non-null there.
         /// </summary>
         private string[] getStatusCodeNDateIFTA(string[] client, string[] account, string[] fleet, string transaction, DateTime expireDate)
         {
@@ -321,6 +321,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             else if (accountSt == AccountStatus.AccountClosed)
             {
                 statusNdate[0] = "4";
+                statusNdate[1] = account[1];
+            }
+            else if (accountSt == AccountStatus.AccountInActive)
+            {
+                statusNdate[0] = "9";
                 statusNdate[1] = account[1];
             }
 
@@ -993,8 +998,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         /// Prefixes the title jurisdiction with its country. "NL" gives "CANF". Codes in the first
         /// list get "CA", e.g. "ON" gives "CAON". Codes in the second list get "MX". "--" or blank
         /// gives "USAL". Anything else gets "US". Matching ignores case, but the appended code
-        /// keeps its original case, so "on" gives "CAon". A null code reaches Trim and throws
-        /// unless an earlier comparison matches it.
+        /// keeps its original case, so "on" gives "CAon". A null code gives "USAL", as a blank one.
         /// </summary>
         private String getTitleJurisdictionforT0022(String titleJur)
         {
@@ -1008,7 +1012,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             else if (StringUtil.equalsIgnoreCaseOr(titleJur, new string[] { "AG", "BN", "BS", "CH", "CI", "CL", "CP", "CS", "DF", "DG", "GE", "GJ", "HD", "JA", "MC", "MR", "MX", "NA", "OA", "PU", "QE", "QI", "SI", "SL", "SO", "TA", "TB", "TL", "VC", "YU", "ZA" }))
                 return "MX" + titleJur.Trim();
 
-            else if (StringUtil.equalsIgnoreCase(titleJur, "--") || StringUtil.equalsIgnoreCase(titleJur.Trim(), ""))
+            else if (StringUtil.equalsIgnoreCase(titleJur, "--") || StringUtil.equalsIgnoreCase((titleJur ?? "").Trim(), ""))
                 return "USAL";
 
             else
