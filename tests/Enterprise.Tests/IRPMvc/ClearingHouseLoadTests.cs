@@ -124,6 +124,45 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(300.00m, program.Scalar("SELECT CALC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'"));   // 1,200.00 for 12 months at 25%
         }
 
+        /// <summary>Issue 156: each fee row keeps the fee its jurisdiction collected, and a second tractor heavier than the rate table
+        /// reaches gets no calculated fee, not the first one's.</summary>
+        [Fact]
+        public void A_second_tractor_past_the_rate_table_gets_no_fee_of_the_first_and_each_keeps_its_collected_fee()
+        {
+            program.Execute("INSERT INTO dbo.MCS_IR_STAG_RATE (JUR, IRP_FEE_TYPE, VEH_TYPE, AXLES_SEATS, CARRIER_TYPE, COMMODITY_CLASS, YEARS_IN_SRVC, VEH_WGT, FEE_EFF_CCYYMM, "
+                + "FEE_RATE_1_M, FEE_RATE_2_M, FEE_RATE_3_M, FEE_RATE_4_M, FEE_RATE_5_M, FEE_RATE_6_M, FEE_RATE_7_M, FEE_RATE_8_M, FEE_RATE_9_M, FEE_RATE_10_M, FEE_RATE_11_M, FEE_RATE_12_M) "
+                + "VALUES ('GA', 'CF', 'TT', 0, 'H', 'A', 0, 80000, '200001', 1200.00, 1100.00, 1000.00, 900.00, 800.00, 700.00, 600.00, 500.00, 400.00, 300.00, 200.00, 100.00)");
+            string year = DateTime.Today.Year.ToString(), paid = DateTime.Today.ToString("yyyyMMdd");
+            DateTime effective = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            string key = year + "IN0054322" + "0001" + "0001" + paid;
+            // The supplement of the test above with a second tractor (15) of 90,000 lb (20), past the table's 80,000.
+            string header = Record(110, (0, year), (4, "OH"), (73, "01"), (91, "000000006"));
+            string carrier = Record(556, (0, key), (73, "05"), (75, "WABASH HAULERS INC"), (161, "FH"), (163, "2054322"), (249, "7 MILL ST"), (319, "TERRE HAUTE"), (339, "IN"),
+                (341, "47801"), (401, "PO BOX 9"), (471, "TERRE HAUTE"), (491, "IN"), (493, "47808"), (505, "US"), (508, "001000000"), (535, "OR"), (545, "00000060000"));
+            string distance = Record(115, (0, key), (73, "10"), (75, "000025000"), (84, "A"), (86, "0250000"));
+            string[] vehicles = new[] { ("1XKAD49X0CJ223456", "000080000"), ("1XKAD49X0CJ323456", "000090000") }.SelectMany(v => new[]
+            {
+                Record(303, (0, key), (29, v.Item1), (73, "15"), (75, effective.AddYears(1).AddDays(-1).ToString("yyyyMMdd")), (83, effective.ToString("yyyyMMdd")), (91, "12"),
+                    (93, "2022"), (97, "KW"), (108, "000017000"), (139, "TT"), (141, "03"), (299, "P")),
+                Record(102, (0, key), (29, v.Item1), (73, "20"), (75, v.Item2), (84, v.Item2), (93, "00030000"), (101, "P"))
+            }).ToArray();
+            string name = "CH_" + Guid.NewGuid().ToString("N") + ".txt";
+            Directory.CreateDirectory("/IRP/ClearingHouseReportPath");
+            File.WriteAllText(Path.Combine("/IRP/ClearingHouseReportPath", name), string.Join("\r\n", new[] { header, carrier, distance }.Concat(vehicles)) + "\r\n");
+            int runs = Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'"));
+
+            IrpSite.User user = program.SignIn();
+            JsonElement file = FileRow(user, name);
+            user.Press("Proceed", ("RunDate", IrpSite.Today), ("BatchFileList[" + file[4] + "].isSelect", "true"), ("BatchFileList[" + file[4] + "].FullName", file[2].GetString()));
+            for (int i = 0; i < 300 && Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR' AND STATUS <> 'P'")) == runs; i++) System.Threading.Thread.Sleep(200);
+            File.Delete(Path.Combine("/IRP/ClearingHouseReportPath", name));
+
+            Assert.Equal(300.00m, program.Scalar("SELECT CALC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ223456'"));
+            Assert.Equal(300.00m, program.Scalar("SELECT SRC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ223456'"));   // was 0.00
+            Assert.Equal(0.00m, program.Scalar("SELECT CALC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ323456'"));   // was the first tractor's 300.00
+            Assert.Equal(300.00m, program.Scalar("SELECT SRC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ323456'"));
+        }
+
         [Fact]
         public void The_clearing_house_API_load_runs_the_batch_without_a_file_as_its_caller_hands_none()
         {
