@@ -255,7 +255,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     // non-blank email id or fax number.
                     if (accountInformationDto.EmailInd == "Y")
                     {
-                        if (fleetDto.getEmailId().Trim() == "")
+                        if (StringUtil.isBlank(fleetDto.getEmailId()))
                         {
                             appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT41)));
                         }
@@ -433,14 +433,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     AccountDto accountInformationDto = _iAccountQueryService.getAccount(fleetDto.getAccountNbr());
                     if (accountInformationDto.EmailInd == "Y")
                     {
-                        if (fleetDto.getEmailId().Trim() == "")
+                        if (StringUtil.isBlank(fleetDto.getEmailId()))
                         {
                             appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT41)));
                         }
                     }
                     if (accountInformationDto.FaxInd == "Y")
                     {
-                        if (fleetDto.getFaxNbr().Trim() == "")
+                        if (StringUtil.isBlank(fleetDto.getFaxNbr()))
                         {
                             appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT43));
                         }
@@ -453,14 +453,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     AccountDto accountInformationDto = _iAccountQueryService.getAccount(fleetDto.getAccountNbr());
                     if (accountInformationDto.EmailInd == "Y")
                     {
-                        if (fleetDto.getEmailId().Trim() == "")
+                        if (StringUtil.isBlank(fleetDto.getEmailId()))
                         {
                             appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT41)));
                         }
                     }
                     if (accountInformationDto.FaxInd == "Y")
                     {
-                        if (fleetDto.getFaxNbr().Trim() == "")
+                        if (StringUtil.isBlank(fleetDto.getFaxNbr()))
                         {
                             appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPFLT43));
                         }
