@@ -225,7 +225,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (model.SelectedElectronicDelieveryType == "F")
                 {
-                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -299,7 +299,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -325,7 +325,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -409,7 +409,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -430,7 +430,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));//This field is required
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -575,7 +575,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             {
                 if (fleetDto != null)
                 {
-                    if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress));
@@ -593,7 +593,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
             if (model.SelectedElectronicDelieveryType == "F")
             {
-                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                 {
                     if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                     {
@@ -705,7 +705,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 {
                     // The branches are exclusive, so an address taken from the file is not run
                     // through ValidateEmailId here.
-                    if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress));
@@ -721,7 +721,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (model.SelectedElectronicDelieveryType == "F")
                 {
-                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -863,7 +863,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -884,7 +884,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -959,7 +959,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -980,7 +980,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
