@@ -620,16 +620,15 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 int usdotNo = registrantDto.getUsdotNo();
                 int tin = registrantDto.getTin();
 
-                // The carrier safety check runs only when the CView flag is "Y". Both parts of
-                // this condition test the same flag, so the else branch inside can never run.
-                if (StringUtil.equalsIgnoreCase(UtilSettings.CViewValidationCheckFlag, "Y") || StringUtil.equalsIgnoreCase(UtilSettings.CViewValidationCheckFlag, "Y"))
+                // The carrier safety check runs when the CView or the Prism flag is "Y".
+                if (StringUtil.equalsIgnoreCase(UtilSettings.CViewValidationCheckFlag, "Y") || StringUtil.equalsIgnoreCase(UtilSettings.PrismValidationCheckFlag, "Y"))
                 {
                     if (StringUtil.equalsIgnoreCase(UtilSettings.CViewValidationCheckFlag, "Y"))
                     {
                         AppErrors cViewAppErrors = _iCViewQueryService.validateCustomerInCViewOrPrism(usdotNo, tin, "V", "IRP", irpSessionContext.OfficeId, irpSessionContext);
                         appErrors.addAppErrors(cViewAppErrors);
                     }
-                    else if (StringUtil.equalsIgnoreCase(UtilSettings.CViewValidationCheckFlag, "Y"))
+                    else if (StringUtil.equalsIgnoreCase(UtilSettings.PrismValidationCheckFlag, "Y"))
                     {
                         AppErrors cViewAppErrors = _iCViewQueryService.validateCustomerInCViewOrPrism(usdotNo, tin, "V", "IRP", irpSessionContext.OfficeId, irpSessionContext);
                         appErrors.addAppErrors(cViewAppErrors);
