@@ -51,6 +51,11 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                     fleetDtos = nonTrailerFleets;
                 }
+                if (fleetDtos.Length == 0)
+                {
+                    ErrorList.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPSUPP05)));
+                    return ErrorList;
+                }
                 // Checking client details
                 List<String> errors = new List<string>();
                 // The client is found through the CAN for the account and is used without a null
