@@ -256,7 +256,7 @@ namespace IRPServiceLayer.Standard.Util
             bodyStyle = StringUtil.trimToEmpty(vehicleDto.getBodyStyleInd());
             // Buses ("BS") carry a seat count in place of the axle count. The tag is also switched
             // to RAP further down.
-            bodyAxles = vehicleDto.getBodyStyleInd() == "BS" ? _iCviewDriverBaseLineQueryService.getSeatsWithTwoDigits(vehicleDto.Seats) : vehicleDto.Axles.ToString();
+            bodyAxles = StringUtil.equalsIgnoreCase(vehicleDto.getBodyStyleInd(), "BS") ? _iCviewDriverBaseLineQueryService.getSeatsWithTwoDigits(vehicleDto.Seats) : vehicleDto.Axles.ToString();
             fleetExpDate = Convert.ToString(fleetDto.getFltExpYear());
             issueDate = registrantDto.getTmpAuthIssDt().ToString("yyyyMMdd");
             // A blank plate number falls back to the temporary authorization number, cut to 9
@@ -444,16 +444,18 @@ namespace IRPServiceLayer.Standard.Util
             {
                 // The jurisdiction list is reloaded whenever the cached list does not hold exactly
                 // 59 entries.
-                if (registeredWeightJurisdictionDetails == null || registeredWeightJurisdictionDetails.Count != 59)
+                List<string> jurisdictions = registeredWeightJurisdictionDetails;
+                if (jurisdictions == null || jurisdictions.Count != 59)
                 {
-                    registeredWeightJurisdictionDetails = _iCdJurQueryService.getIRPJurisdiction().Select(a => a.Jur).ToList();
-                    registeredWeightJurisdictionDetails.Sort();
+                    jurisdictions = _iCdJurQueryService.getIRPJurisdiction().Select(a => a.Jur).ToList();
+                    jurisdictions.Sort();
+                    registeredWeightJurisdictionDetails = jurisdictions;
                 }
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("RW");
 
-                foreach (string rwJur in registeredWeightJurisdictionDetails)
+                foreach (string rwJur in jurisdictions)
                 {
                     MileageDto mileageDto = mileageDtos.FirstOrDefault(a => StringUtil.equalsIgnoreCase(StringUtil.trimToEmpty(a.Jur), rwJur));
                     // Jurisdictions with no mileage row, or with mileage type "N", get no weight
@@ -482,7 +484,7 @@ namespace IRPServiceLayer.Standard.Util
 
                         // QC writes the vehicle's combined axles value in place of a weight and
                         // skips the kilogram conversion.
-                        if (mileageDto.Jur == "QC")
+                        if (StringUtil.equalsIgnoreCase(StringUtil.trimToEmpty(mileageDto.Jur), "QC"))
                         {
                             min_Jurisdiction_WGT_Q = vehicleDto.getCombinedAxles().ToString("000000");
                         }
