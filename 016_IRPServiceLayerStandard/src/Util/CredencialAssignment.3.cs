@@ -529,9 +529,9 @@ namespace IRPServiceLayer.Standard.Util
             }
 
             mFileName = Constants.AppUtil.getReportFileName(mFileName, PDF, context != null ? context.UserId : string.Empty);
-            // A single file chosen earlier skips merging. When no paths were collected, ReportPath
-            // is set to an empty string.
-            if (String.IsNullOrWhiteSpace(mergedReportFile) && paths.Count > 0)
+            // A single file chosen earlier skips merging unless later supplements added more
+            // paths. When no paths were collected, ReportPath is set to an empty string.
+            if (paths.Count > 1 || (String.IsNullOrWhiteSpace(mergedReportFile) && paths.Count > 0))
                 mergedReportFile = Constants.AppUtil.mergePdfFiles(paths, mFilePath, mFileName, false);
             context.ReportPath = mergedReportFile;
             context.DisplayPageInCredential = "D";
