@@ -183,8 +183,8 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                         acctInfo.Rows.Add(acctRow);
 
                         // The default term is the record's month count. For SHP supplements it is
-                        // recomputed as the months from the effective date of the supplement found
-                        // by the second lookup up to fleet expiry. For example, expiry 2025/03
+                        // recomputed as the months from the effective date of the previous
+                        // supplement up to fleet expiry. For example, expiry 2025/03
                         // with effective date 2024/07 gives 12 + (3 − 7) = 8.
                         int suppTerm = Convert.ToInt32(row.NoOfMonth);
                         if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(row.SupType, "SHP"))
@@ -192,7 +192,7 @@ namespace IRPServiceLayer.Standard.Transmittal.Util
                             SupplementDto shdSupDto = _supplementDao.getSupplement(row.AccountNo, row.FleetNo, row.FleetExpYear, row.FleetExpMonth, row.SupNo);
                             if (shdSupDto != null)
                             {
-                                SupplementDto psSupDto = _supplementDao.getSupplement(shdSupDto.getAccountNbr(), shdSupDto.getFltNbr(), shdSupDto.getFltExpCcYy(), shdSupDto.getFltExpMm(), shdSupDto.getSuppNbr());
+                                SupplementDto psSupDto = _supplementDao.getSupplement(shdSupDto.getAccountNbr(), shdSupDto.getFltNbr(), shdSupDto.getFltExpCcYy(), shdSupDto.getFltExpMm(), (short)(shdSupDto.getSuppNbr() - 1));
                                 if (psSupDto != null)
                                 {
                                     suppTerm = (row.FleetExpYear - psSupDto.getSuppEffDate().Year) * 12 + (row.FleetExpMonth - psSupDto.getSuppEffDate().Month);
