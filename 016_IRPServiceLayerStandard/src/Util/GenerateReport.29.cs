@@ -308,7 +308,7 @@ namespace IRPServiceLayer.Standard.Util
 
                     foreach (var user in lastUpdUserIdGroupPerTrans)
                         {
-                            List<LedgerSummaryDtoVO> suppDetailS = officeIdS.Where(y => y.LastUpdUserid.Equals(user.Key.Trim())).ToList();
+                            List<LedgerSummaryDtoVO> suppDetailS = officeIdS.Where(y => y.LastUpdUserid.Trim().Equals(user.Key.Trim())).ToList();
                             foreach (LedgerSummaryDtoVO dailyledgerdto in suppDetailS)
                             {
                                 EntClientDto entClientDtos = _iCustomerQueryService.getEntClientDtoByCan(dailyledgerdto.AccountNbr);
@@ -360,7 +360,7 @@ namespace IRPServiceLayer.Standard.Util
 
                     foreach (var user in lastUpdUserIdGroupPerTrans)
                         {
-                            List<LedgerSummaryDtoVO> suppDetailS = officeIdS.Where(y => y.LastUpdUserid.Equals(user.Key.Trim())).ToList();
+                            List<LedgerSummaryDtoVO> suppDetailS = officeIdS.Where(y => y.LastUpdUserid.Trim().Equals(user.Key.Trim())).ToList();
                             foreach (LedgerSummaryDtoVO dailyledgerdto in suppDetailS)
                             {
                                 EntClientDto entClientDtos = _iCustomerQueryService.getEntClientDtoByCan(dailyledgerdto.AccountNbr);
