@@ -37,11 +37,10 @@ namespace IRPServiceLayer.Standard.Util
 
             string folderPath = Constants.ReportFolderPath.IRP.MV2PdfPath;
 
-            // The file name is stamped with the date and the 12-hour time including milliseconds,
-            // so repeated runs within one second still get different names. Because there is no
-            // AM/PM marker, the same clock time in the morning and the evening produce the same
-            // stamp.
-            string fileName = folderPath + "MV2" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The file name is stamped with the date and the 24-hour time including milliseconds,
+            // so repeated runs within one second still get different names, and the same clock
+            // time in the morning and the evening produce different stamps.
+            string fileName = folderPath + "MV2" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
 
 			// This RST revenue total is accumulated from the supplement fees but is not written to
@@ -191,14 +190,14 @@ namespace IRPServiceLayer.Standard.Util
             if (formate != "C")
             {
                 folderPath = Constants.ReportFolderPath.IRP.AdministrationFeeRevenuePdfPath;
-                fileNameMege = folderPath + "Administration_Fee_Revenue" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                fileNameMege = folderPath + "Administration_Fee_Revenue" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
                 fileNameMege = appUtil.getReportFileName(fileNameMege, IFTAConstants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
                 finalFileName1 = "";
             }
             else if (formate == "C")
             {
                 folderPath = Constants.ReportFolderPath.IRP.AdministrationFeeRevenuePdfPath;
-                fileNameMege = folderPath + "Administration_Fee_Revenue" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".csv";
+                fileNameMege = folderPath + "Administration_Fee_Revenue" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".csv";
                 fileNameMege = appUtil.getReportFileName(fileNameMege, IFTAConstants.CredentialFileSuffix.CSV, context == null ? "" : context.getUserId());
             }
 
@@ -405,8 +404,8 @@ namespace IRPServiceLayer.Standard.Util
             String folderPathMerge = Constants.IrpSettings.MergeFilePath;
             // The merged file name is fixed once at the start, so all sections from this run end
             // up in a single output.
-            String pdfFileNameMerge = "Office_Status_Performance_Merged" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmss") + ".pdf";
-            String pdfFileNameTotalOfficeCount = folderPath + "Total_Office_Record_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmss") + ".pdf";
+            String pdfFileNameMerge = "Office_Status_Performance_Merged" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmss") + ".pdf";
+            String pdfFileNameTotalOfficeCount = folderPath + "Total_Office_Record_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmss") + ".pdf";
             pdfFileNameTotalOfficeCount = appUtil.getReportFileName(pdfFileNameTotalOfficeCount, IFTAConstants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
             string pdfFileName = "";
 
@@ -540,7 +539,7 @@ namespace IRPServiceLayer.Standard.Util
                                 dataTablelocation.Rows.Add(drLocation);
                                 // The counter plus the time to the second keeps the file names of
                                 // offices in one run separate from each other.
-                                pdfFileName = folderPath + "Office_Status_Performance_" + lineCount.ToString() + "_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmss") + ".pdf";
+                                pdfFileName = folderPath + "Office_Status_Performance_" + lineCount.ToString() + "_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmss") + ".pdf";
                                 pdfFileName = appUtil.getReportFileName(pdfFileName, IFTAConstants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
                                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.OfficeStatusPerformanceReport, reportDs, string.Empty, string.Empty, pdfFileName, false, ExportFormatType.PortableDocFormat);
                                 filesNameList.Add(pdfFileName);
