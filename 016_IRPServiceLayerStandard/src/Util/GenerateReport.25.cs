@@ -160,8 +160,8 @@ namespace IRPServiceLayer.Standard.Util
             string pdfFileWithPath = Constants.IrpSettings.MergeFilePath;
             // The time stamp is taken at entry. The total page path (line 145) is built from it as
             // well, even though that page is written only in "O" mode.
-            string MergePdfFile = "Office_Status_Performance_Merged_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
-            string TotalOfficeRecordCountReport = sourceFile + "Total_Office_Record_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+            string MergePdfFile = "Office_Status_Performance_Merged_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
+            string TotalOfficeRecordCountReport = sourceFile + "Total_Office_Record_By_SuppType" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
             TotalOfficeRecordCountReport = appUtil.getReportFileName(TotalOfficeRecordCountReport, IFTAConstants.CredentialFileSuffix.PDF, context == null ? string.Empty : ((BaseSessionContext)context).getUserId());
 
             #region Create folder at phisical Path
@@ -296,7 +296,7 @@ namespace IRPServiceLayer.Standard.Util
                             drUser["UserName"] = office.LocName;
                             dtUserInfo.Rows.Add(drUser);
 
-                            var office_performance = sourceFile + "Office_Status_Performance_By_SuppType" + counter.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                            var office_performance = sourceFile + "Office_Status_Performance_By_SuppType" + counter.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
                             office_performance = appUtil.getReportFileName(office_performance, IFTAConstants.CredentialFileSuffix.PDF, context == null ? string.Empty : ((BaseSessionContext)context).getUserId());
 
                             appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.OfficeStatusPerformanceReport, dsReports, string.Empty, string.Empty, office_performance, false, ExportFormatType.PortableDocFormat);
