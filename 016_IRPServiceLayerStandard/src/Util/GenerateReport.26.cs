@@ -39,13 +39,13 @@ namespace IRPServiceLayer.Standard.Util
             // and an intrastate run over the same dates report disjoint sets.
             if (StringUtil.equalsIgnoreCase(appType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.INTRASTATE))
             {
-                // The timestamp uses "hh", a 12-hour clock with no AM/PM marker, so a morning run
-                // and an evening run at the same clock time differ only in the milliseconds part.
-                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER_INTRASTATE" + DateTime.Now.ToString("yyyyMMdd") + "_" +  DateTime.Now.ToString("hhmmssfff");
+                // The timestamp uses "HH", a 24-hour clock, so a morning run and an evening run
+                // at the same clock time get different stamps.
+                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER_INTRASTATE" + DateTime.Now.ToString("yyyyMMdd") + "_" +  DateTime.Now.ToString("HHmmssfff");
             }
             else
             {
-                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             }
             try
             {
