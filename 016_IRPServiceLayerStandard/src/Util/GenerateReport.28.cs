@@ -375,12 +375,12 @@ namespace IRPServiceLayer.Standard.Util
                                                             .getEntInvoiceForCANandInvoiceNbr(usersUs.InvoiceNbr, usersUs.AccountNbr);
 
                                 // With no invoice, both US adjustments stay zero. The ledger
-                                // column shows the adjustment with either sign; the refund column
+                                // column shows only a positive adjustment; the refund column
                                 // shows only a negative one.
                                 if (_entInvoiceDto != null)
                                 {
                                     _roundingAdjustment = _entInvoiceDto.InvoiceAdjAmtUsd;
-                                    if (_roundingAdjustment != decimal.Zero)
+                                    if (_roundingAdjustment > decimal.Zero)
                                     {
                                         _usRoundingAdjustment = _roundingAdjustment;
                                     }
