@@ -317,8 +317,8 @@ namespace IRPServiceLayer.Standard.Util
                     }
 
                     // This is reached with the flag assigned, because it is set to false before
-                    // the loop. If no office matched at all, the whole block is skipped and the
-                    // computed path is returned even though nothing was written.
+                    // the loop. If no office matched at all, the whole block is skipped and an
+                    // empty path is returned.
                     if (!isReportDataAvailable)
                     {
                         mergeFileNameFullPath = "";
@@ -370,6 +370,10 @@ namespace IRPServiceLayer.Standard.Util
                         listTotalCount.Add(datatableB);
                         generateCSVFile(listTotalCount, mergeFileNameFullPath, true);
                     }
+                }
+                else
+                {
+                    mergeFileNameFullPath = "";
                 }
             }
             catch (Exception e)
