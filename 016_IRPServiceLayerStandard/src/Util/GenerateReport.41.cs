@@ -30,8 +30,8 @@ namespace IRPServiceLayer.Standard.Util
             String zipFileName = string.Empty;
             if (StringUtil.equalsIgnoreCase(deliveryTyp,"C"))
             {
-                fileName = "Office_Status_Performance_Merged_By_SuppType_User" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmss") + ".csv";
-                zipFileName = physicalPathReports + "Total_Office_Record_By_SuppType_User" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmss") + ".csv";
+                fileName = "Office_Status_Performance_Merged_By_SuppType_User" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmss") + ".csv";
+                zipFileName = physicalPathReports + "Total_Office_Record_By_SuppType_User" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmss") + ".csv";
                 zipFileName = appUtil.getReportFileName(zipFileName,IFTAConstants.CredentialFileSuffix.CSV, context == null ? "" : context.getUserId());
             }
 
