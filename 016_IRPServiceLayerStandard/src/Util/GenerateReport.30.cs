@@ -729,8 +729,8 @@ namespace IRPServiceLayer.Standard.Util
                                         row["MTAFees"] = 0;
                                         row["BaseAdminFeeL"] = 0;
                                         row["PemitFee"] = 0;
-                                        row["CertiAmt"] = entInvoiceDto.OriginalInvoiceAmtUsd;
-                                        row["CredtiCardAmt"] = entInvoiceDto.OriginalInvoiceAmtCad;
+                                        row["CertiAmt"] = entInvoiceDto != null ? entInvoiceDto.OriginalInvoiceAmtUsd : 0;
+                                        row["CredtiCardAmt"] = entInvoiceDto != null ? entInvoiceDto.OriginalInvoiceAmtCad : 0;
                                         row["PermitCreditAmt"] = 0;
                                         row["RefundAmtUSL"] = 0;
                                         row["ManualAdjFees"] = 0;
@@ -743,7 +743,7 @@ namespace IRPServiceLayer.Standard.Util
                                         row["GrndRefHST8CA"] = 0;
                                         // The hunter permit column repeats the original USD
                                         // invoice amount shown in CertiAmt.
-                                        row["HunterPermitFee"] = entInvoiceDto.OriginalInvoiceAmtUsd;
+                                        row["HunterPermitFee"] = entInvoiceDto != null ? entInvoiceDto.OriginalInvoiceAmtUsd : 0;
                                         row["ExtConvCredit"] = countyCreditConsumedAmt;
                                         row["KSCMVFee"] = KsCmvFee;
                                         row["TmpAuthFees"] = TmpAuthFees;
