@@ -691,11 +691,14 @@ namespace IRPServiceLayer.Standard.Util
                                         l_invoiceDto = _entInvoiceDao.getEntInvoiceForCANandInvoiceNbr(l_hdDto.InvoiceNbr, l_hdDto.Can);
                                         l_summaryDto.AccountNbr = l_hdDto.Can;
                                         l_dtAddDate = l_summaryDto.PaymentD;
-                                        // The invoice is dereferenced without a null check.
-                                        l_decHunterPermitFee += l_invoiceDto.OriginalInvoiceAmtUsd;
-                                        l_decNetChargeTotal += l_invoiceDto.OriginalInvoiceAmtUsd;
-                                        l_decCertiAmt += l_invoiceDto.OriginalInvoiceAmtUsd;
-                                        l_decCreditCardAmt += l_invoiceDto.OriginalInvoiceAmtCad;
+                                        // A permit with no matching invoice adds nothing.
+                                        if (l_invoiceDto != null)
+                                        {
+                                            l_decHunterPermitFee += l_invoiceDto.OriginalInvoiceAmtUsd;
+                                            l_decNetChargeTotal += l_invoiceDto.OriginalInvoiceAmtUsd;
+                                            l_decCertiAmt += l_invoiceDto.OriginalInvoiceAmtUsd;
+                                            l_decCreditCardAmt += l_invoiceDto.OriginalInvoiceAmtCad;
+                                        }
                                     }
 
                                     if (mcsPaymentPlanDtoList.Count > 0)
