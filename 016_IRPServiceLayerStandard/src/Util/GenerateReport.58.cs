@@ -270,7 +270,7 @@ namespace IRPServiceLayer.Standard.Util
             if (StringUtil.equalsIgnoreCase(eleDelType, "P"))
             {
                 AppErrors appError = new AppErrors();
-                    appError.addAppErrors(_serviceUtil.ShowOrPrintReport(string.Empty, string.Empty, eleDelType, string.Empty, out msg, context, null));
+                    appError.addAppErrors(_serviceUtil.ShowOrPrintReport(fileName, string.Empty, eleDelType, string.Empty, printername, out msg, context, null));
             }
 
         }
