@@ -71,7 +71,7 @@ namespace IRPServiceLayer.Standard.Util
                         // Audit billings are only aged once they are approved. An unset admin
                         // approval date (MinValue) or an approval flag of "N" drops the record
                         // from the report.
-                        if (audrecord.AuditAdminApprovalDt == System.DateTime.MinValue || audrecord.AuditApprovalF == "N")
+                        if (audrecord != null && (audrecord.AuditAdminApprovalDt == System.DateTime.MinValue || audrecord.AuditApprovalF == "N"))
                             continue;
 
                         // Available escrow credits for the supplement's session are taken off the
@@ -89,7 +89,7 @@ namespace IRPServiceLayer.Standard.Util
                         // For example, a run day of the 10th of a month with approval on the 1st
                         // of the previous 31-day month gives 40 days, which lands in the 31-60
                         // column.
-                        var diff = System.DateTime.Now.Date - audrecord.AuditAdminApprovalDt; //  days counted from the audit admin approval date.
+                        var diff = System.DateTime.Now.Date - (audrecord != null ? audrecord.AuditAdminApprovalDt : info.InvoiceDate); //  days counted from the audit admin approval date, or the invoice date without an audit record.
                         NumberOfDays = StringUtil.ConvertToInt(diff.TotalDays.ToString());
                         DataRow dr1 = dt1.NewRow();
                         dr1["Can"] = info.AccountNo;
