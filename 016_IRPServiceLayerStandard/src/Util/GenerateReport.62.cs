@@ -534,7 +534,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateInactiveAccountReport()");
             string folderPath = Constants.ReportFolderPath.IRP.AccountListReportPath;
-            string reportFile = appUtil.getReportFileName(folderPath + "Inactive_Account_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.PDF, string.Empty);
+            string reportFile = appUtil.getReportFileName(folderPath + "Inactive_Account_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff"), Constants.CredentialFileSuffix.PDF, string.Empty);
             try
             {
                 if (!Directory.Exists(folderPath))
