@@ -25,9 +25,9 @@ namespace IRPServiceLayer.Standard.Util
         {
             string dir = string.Empty;
             string path = Constants.ReportFolderPath.IRP.AuditLetterIntent;
-            // The name is folder + prefix + yyyyMMdd + "_" + 12-hour time with milliseconds.
+            // The name is folder + prefix + yyyyMMdd + "_" + 24-hour time with milliseconds.
             // getReportFileName then extends it with the PDF suffix and the user id.
-            string[] directory = { path, "Audit_Letter_Intent_", DateTime.Now.ToString("yyyyMMdd"), "_", DateTime.Now.ToString("hhmmssfff") };
+            string[] directory = { path, "Audit_Letter_Intent_", DateTime.Now.ToString("yyyyMMdd"), "_", DateTime.Now.ToString("HHmmssfff") };
             dir = string.Concat(directory);
             dir = this.appUtil.getReportFileName(dir, Constants.CredentialFileSuffix.PDF, context.UserId);
             EntClientAddressDto entClientAddress = null;
@@ -213,9 +213,8 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateAAVTSummaryReport()");
             string path = Constants.ReportFolderPath.IRP.ClearingHouseReportPath;
-            // "hh" is a 12-hour clock and "fff" adds milliseconds. Two runs twelve hours apart can
-            // share a time part, but the date part keeps them apart.
-            string csvfilename = path + "IRP_Clearinghouse_Summary_Report" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // "HH" is a 24-hour clock and "fff" adds milliseconds.
+            string csvfilename = path + "IRP_Clearinghouse_Summary_Report" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             csvfilename = appUtil.getReportFileName(csvfilename, Constants.CredentialFileSuffix.PDF, userId);
 
             try
