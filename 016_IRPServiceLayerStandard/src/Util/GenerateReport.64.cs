@@ -22,7 +22,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateAAVTDetailReport()");
             String path = Constants.ReportFolderPath.IRP.ClearingHouseReportPath;
-            String pdfFileName = path + "IRP_Clearinghouse_Detailed_Report_" + jur + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            String pdfFileName = path + "IRP_Clearinghouse_Detailed_Report_" + jur + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             pdfFileName = appUtil.getReportFileName(pdfFileName, Constants.CredentialFileSuffix.PDF, userId);
 
             try
