@@ -27,10 +27,9 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateEquipmentByUSDOTInExcel()");
 
             string strFilePath = Constants.ReportFolderPath.IRP.AccountListReportPath;
-            // The name carries the date and a 12-hour time down to milliseconds, e.g.
-            // "EQUIPMENT_BY_USDOT_REPORT_20240105_031522123". Without an AM/PM marker, two runs
-            // twelve hours apart on the same day can produce the same base name.
-            string strFileName = strFilePath + "EQUIPMENT_BY_USDOT_REPORT_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The name carries the date and a 24-hour time down to milliseconds, e.g.
+            // "EQUIPMENT_BY_USDOT_REPORT_20240105_151522123".
+            string strFileName = strFilePath + "EQUIPMENT_BY_USDOT_REPORT_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
             // An empty user id is passed as "" so the file name helper gets no user part.
             strFileName = appUtil.getReportFileName(strFileName, Constants.CredentialFileSuffix.XLS, context.UserId == string.Empty ? "" : context.UserId);
