@@ -23,10 +23,9 @@ namespace IRPServiceLayer.Standard.Util
       logger.debug("Entering GenerateReport.SupplementPaidNotCompletedReportInExcel()");
       AppErrors appErrors = new AppErrors();
       string dirPath = Constants.ReportFolderPath.IRP.SupplementPaidButNotCompletedPath;
-      // The time part uses a 12-hour clock down to milliseconds, so names differ between runs in
-      // the same day. Two runs an hour apart on opposite halves of the day can still produce the
-      // same hour digits.
-      string fileName = dirPath + "Supplement_Paid_But_Not_COMPLETED_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+      // The time part uses a 24-hour clock down to milliseconds, so names differ between runs in
+      // the same day.
+      string fileName = dirPath + "Supplement_Paid_But_Not_COMPLETED_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
       // A blank user id passes "" rather than the original reference. The helper then gets the
       // extension and user part to append.
       fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.XLS, userId == string.Empty ? "" : userId);
