@@ -30,10 +30,10 @@ namespace IRPServiceLayer.Standard.Util
             // stamp.
             if (StringUtil.equalsIgnoreCase(irpFunction, "NON BILLED TA"))
                 filename = reportPath + "IRP_INCOMPLETE_TEMPORARY_EVIDENCE_OF_APPORTIONED_REGISTRATION_REPORT_"
-                                       + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                                       + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             else if (StringUtil.equalsIgnoreCase(irpFunction, "TA REPORT"))
                 filename = reportPath + "IRP_TA_REPORT_"
-                                       + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                                       + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
             int iDataLength = 0;
             // A null user id is passed on as an empty string, so the helper always gets a non-null
