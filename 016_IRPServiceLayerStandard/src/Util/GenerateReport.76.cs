@@ -153,7 +153,7 @@ namespace IRPServiceLayer.Standard.Util
             string reportFilePath = Constants.ReportFolderPath.IRP.VehicleSafetyReportPath;
 
             // Date and millisecond time stamp keep the file names distinct between runs.
-            string reportFileName = reportFilePath + "Vehicle_Back_To_Safe_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string reportFileName = reportFilePath + "Vehicle_Back_To_Safe_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             reportFileName = appUtil.getReportFileName(reportFileName, Constants.CredentialFileSuffix.PDF, context.UserId);
             AppErrors appErr = new AppErrors();
             try
