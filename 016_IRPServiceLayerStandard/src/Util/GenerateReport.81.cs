@@ -23,7 +23,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateTransmittalRecapReportByCustomer()");
             string tempFilePath = Constants.ReportFolderPath.IRP.CountyDistributionReportPath;
-            string strFullFilePath = tempFilePath + "TRANSMITTAL_RECAP_BY_CUSTOMER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string strFullFilePath = tempFilePath + "TRANSMITTAL_RECAP_BY_CUSTOMER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             try
             {
                 int year_ = StringUtil.ConvertToInt(year);
