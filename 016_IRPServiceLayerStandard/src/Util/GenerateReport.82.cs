@@ -156,9 +156,8 @@ namespace IRPServiceLayer.Standard.Util
 
             DataSet dataset = _clearFeeDao.getClearFeeDtosForVerifyReport(rundate);
             string generatedFolder = Constants.ReportFolderPath.IRP.ClearingHouseReportPath;
-            // "hh" is a 12-hour clock, so the morning and afternoon runs at the same clock time
-            // differ only in milliseconds.
-            string path = generatedFolder + "Verify_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // "HH" is a 24-hour clock, so morning and afternoon runs at the same clock time differ.
+            string path = generatedFolder + "Verify_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             path = appUtil.getReportFileName(path, Constants.CredentialFileSuffix.PDF, context.UserId);
 
             try
