@@ -82,5 +82,16 @@ namespace Enterprise.Tests.IRPServiceLayer
 
             Assert.Equal(new[] { StringUtil.amtToString(100m, true), StringUtil.amtToString(50m, true) }, subtotals);
         }
+
+        [Fact]
+        public void AnAuditInvoiceWithoutAnAuditRecordIsAgedFromItsInvoiceDate()
+        {
+            invoice(100, 11, 100m, true);
+            invoices.Add(new AgingReportVO { AccountNo = 300, FleetNo = 1, FleetExpYear = 2027, FleetExpMonth = 6, SupNo = 1, InvoiceNo = 31, InvoiceDate = DateTime.Today.AddDays(-45), InvoiceDueAmt = 80m });
+
+            string[] row = auditRows().Single(r => r.Length > 7 && r[0] == "300");
+
+            Assert.Equal(StringUtil.amtToString(80m, true), row[7]);   // the 31-60 days column
+        }
     }
 }
