@@ -1,0 +1,103 @@
+using System.Linq;
+using System.Reflection;
+using GenDataLayer.Standard.Dao;
+using IRPDataLayer.Standard.Dao;
+using IRPServiceLayer.Standard.Util;
+using Utility.Standard.Dto.Enterprise;
+using Utility.Standard.Dto.IRP;
+using Utility.Standard.Interface;
+using Utility.Standard.Util;
+using Xunit;
+
+namespace Enterprise.Tests.IRPServiceLayer
+{
+    /// <summary>
+    /// Issue 156: backing out a session's logged updates (IrpTransLog.transLogBackOut) on supplied
+    /// log entries, an after image followed by its before image, with the stored row unchanged
+    /// since the update.
+    /// </summary>
+    public class IrpTransLogBackOutTests
+    {
+        private readonly IrpFakes fakes = new IrpFakes();
+        private readonly SessionContext context = new SessionContext();
+
+        public IrpTransLogBackOutTests()
+        {
+            IrpTestSettings.Install();
+            if (Constants.IrpSettings == null)
+            {
+                Constants.IrpSettings = DispatchProxy.Create<IIrpSettings, IrpTestSettings>();
+            }
+            context.setAccountNumber(100);
+            context.setFleetNumber(1);
+            context.setFleetExpCcYy(2026);
+            context.setFleetExpMm(6);
+        }
+
+        private void backOut(string table, string afterImage, string beforeImage)
+        {
+            fakes.Of<TransLogDao>().Returns["fetchTransLog"] = a => new[]
+            {
+                new TransLogDto { TransLogUid = 1, Db2_Table_Name = table, Table_Action_Ind = "U", Row_Image_Type_Ind = "A", Row_Image_Text = afterImage },
+                new TransLogDto { TransLogUid = 2, Db2_Table_Name = table, Table_Action_Ind = "U", Row_Image_Type_Ind = "B", Row_Image_Text = beforeImage },
+            };
+            fakes.Build<IrpTransLog>().transLogBackOut(9, 0, "", context);
+        }
+
+        private static MileageDto mileage(long miles)
+        {
+            MileageDto row = new MileageDto();
+            row.setAccountNumber(100);
+            row.setFleetNumber(1);
+            row.setFltExpYear(2026);
+            row.setFltExpMonth(6);
+            row.setJur("OH");
+            row.setSuppNumber(2);
+            row.setMileageNumber(miles);
+            return row;
+        }
+
+        [Fact]
+        public void AMileageUpdateIsUndoneForItsJurisdictionWithoutDeletingTheSupplementsMileage()
+        {
+            fakes.Of<MileageDao>().Returns["fetchMileage"] = a => mileage(5000);
+
+            backOut(DBTablesNames.MCS_IR_MI, mileage(5000).getString(), mileage(3000).getString());
+
+            var calls = fakes.Of<MileageDao>().Calls;
+            Assert.DoesNotContain(calls, c => c.Method == "deleteMileageFor");
+            MileageDto restored = (MileageDto)calls.Single(c => c.Method == "setMileage").Args[0];
+            Assert.Equal(3000, restored.getMileageNumber());
+            Assert.Equal("OH", restored.getJur());
+            Assert.Equal(2, fakes.Of<TransLogDao>().Calls.Count(c => c.Method == "updateTransLog"));
+        }
+
+        private static McsIrRegOwnerAddrDto ownerAddress(string line1) => new McsIrRegOwnerAddrDto
+        {
+            RegId = 77,
+            AddressType = "P",
+            AddrLine1 = line1,
+            City = "TOLEDO",
+            CityCd = "C9",
+            Cnty = "LUCAS",
+        };
+
+        [Fact]
+        public void AnOwnerAddressUpdateIsWrittenBackToItsOwnRowKeepingTheColumnsTheLogDoesNotCarry()
+        {
+            McsIrRegOwnerAddrDto stored = ownerAddress("2 NEW ST");
+            stored.ValidAddressInd = "Y";
+            fakes.Of<McsIrRegOwnerAddrDao>().Returns["getMcsIrRegOwnerAddrDto"] = a => stored;
+
+            backOut(DBTablesNames.MCS_IR_REG_OWNER_ADDR, ownerAddress("2 NEW ST").getString(), ownerAddress("1 OLD ST").getString());
+
+            McsIrRegOwnerAddrDto written = (McsIrRegOwnerAddrDto)fakes.Of<McsIrRegOwnerAddrDao>().Calls.Single(c => c.Method == "updateMcsIrRegOwnerAddrDto").Args[0];
+            Assert.Equal(77, written.RegId);
+            Assert.Equal("P", written.AddressType);
+            Assert.Equal("1 OLD ST", written.AddrLine1);
+            Assert.Equal("C9", written.CityCd);
+            Assert.Equal("LUCAS", written.Cnty);
+            Assert.Equal("Y", written.ValidAddressInd);
+        }
+    }
+}
