@@ -390,7 +390,7 @@ namespace IRPServiceLayer.Standard.Util
         /// <summary>
         /// Backs out one translog entry for a carrier address change. It uses the same return codes
         /// and the same after-then-before pairing for updates, and returns 0 without marking
-        /// anything when the current row is gone.
+        /// anything when the current row of an insert or update is gone.
         /// </summary>
         private int backOutUsdotAddrChangeDto(SessionContext irpContext, TransLogDto transLogDto, ref int locTransLogCounter)
         {
@@ -409,7 +409,7 @@ namespace IRPServiceLayer.Standard.Util
                     _UsdotAddrChangeDto.FlExpCcyy, _UsdotAddrChangeDto.FlExpMm, _UsdotAddrChangeDto.FlNbr,
                     _UsdotAddrChangeDto.SupNbr, _UsdotAddrChangeDto.UsdotNbr);
 
-                if (_TransAfterUsdotAddrDto == null)
+                if (_TransAfterUsdotAddrDto == null && transLogDto.Table_Action_Ind != "D")
                 {
                     return 0;
                 }
@@ -481,10 +481,12 @@ namespace IRPServiceLayer.Standard.Util
                         break;
 
                     case "D":
-                        // Only the before image of a delete is acted on, and the entry is marked
-                        // as handled.
+                        // Only the before image of a delete is acted on. The removed row is
+                        // inserted back if it is missing, and the entry is marked as handled.
                         if (transLogDto.getRowImageTyeInd()[0] == 'B')
                         {
+                            if (_TransAfterUsdotAddrDto == null)
+                                _usdotAddrChangeDao.insertMcsIrUsdotAddrChangeDto(_UsdotAddrChangeDto);
                             _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
                               transLogDto.getTransLogUid(), irpContext.getUserId());
                         }
