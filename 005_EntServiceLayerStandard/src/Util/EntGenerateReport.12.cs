@@ -19,10 +19,9 @@ namespace EntServiceLayer.Standard.Util
             AppErrors ae = new AppErrors();
 
             // The file name is the report folder, a fixed prefix, the current date and then the
-            // time down to milliseconds. The "hh" format gives a 12-hour clock with no AM/PM
-            // marker.
+            // time down to milliseconds. The "HH" format gives a 24-hour clock.
             String reportFileName = $"{Constants.ReportFolderPath.Enterprise.SummaryIntExtUserpdf}AdministrativeOverriden_{DateTime.Now.ToString("yyyyMMdd")}"
-                                   + "_" + $"{DateTime.Now.ToString("hhmmssfff")}";
+                                   + "_" + $"{DateTime.Now.ToString("HHmmssfff")}";
 
             // The final path is built with the session user's id from the context, not the userId
             // parameter.
