@@ -40,9 +40,9 @@ namespace EntServiceLayer.Standard.Util
 
             string path = ReportFolderPath.Enterprise.UnladenWeightReportpdfFilePath;
             // The file name joins the permit number, account, date and time down to milliseconds,
-            // so repeated runs for the same permit give distinct files. "hh" is a 12-hour clock,
-            // so a morning run and an evening run at the same clock time share the time part.
-            string reportName = string.Format("{0}{1}_{2}_{3}_{4}", path, permitNbr, can, System.DateTime.Now.ToString("yyyyMMdd"), System.DateTime.Now.ToString("hhmmssfff"));
+            // so repeated runs for the same permit give distinct files. "HH" is a 24-hour clock,
+            // so a morning run and an evening run at the same clock time get different time parts.
+            string reportName = string.Format("{0}{1}_{2}_{3}_{4}", path, permitNbr, can, System.DateTime.Now.ToString("yyyyMMdd"), System.DateTime.Now.ToString("HHmmssfff"));
             reportName = Constants.AppUtil.getReportFileName(reportName, CredentialFileSuffix.PDF, context.getUserId());
             bool isBussinessClient = false;
             AppErrors appErrors = new AppErrors();
@@ -348,7 +348,7 @@ namespace EntServiceLayer.Standard.Util
             logger.debug("Entering EntGenerateReport.GenerateUnladenWeightPmtReport()");
 
             string path = ReportFolderPath.Enterprise.UnladenWeightReportpdfFilePath;
-            string reportName = string.Format("{0}{1}_{2}_{3}_{4}", path, permitNbr, can, System.DateTime.Now.ToString("yyyyMMdd"), System.DateTime.Now.ToString("hhmmssfff"));
+            string reportName = string.Format("{0}{1}_{2}_{3}_{4}", path, permitNbr, can, System.DateTime.Now.ToString("yyyyMMdd"), System.DateTime.Now.ToString("HHmmssfff"));
             // The user id falls back to an empty string when there is no session context, so the
             // report can be named without one.
             reportName = appUtil.getReportFileName(reportName, CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
