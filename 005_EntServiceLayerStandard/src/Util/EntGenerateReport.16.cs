@@ -27,10 +27,10 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering EntGenerateReport.generateTemporaryBreakDownReport()");
             string directory = Constants.ReportFolderPath.Enterprise.TemporaryBreakDownReportpdfFilePath;
-            // The file name joins permit number, account and a date and 12-hour time stamp with
+            // The file name joins permit number, account and a date and 24-hour time stamp with
             // milliseconds. For example, permit P1 for account 5 becomes "P1_5_20240101_031502123"
             // before the suffix and user id are added.
-            string tempFileName = string.Format("{0}{1}_{2}_{3}_{4}", directory, permitNbr, can, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("hhmmssfff"));
+            string tempFileName = string.Format("{0}{1}_{2}_{3}_{4}", directory, permitNbr, can, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("HHmmssfff"));
             tempFileName = appUtil.getReportFileName(tempFileName, Constants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
 
             bool success = false;
