@@ -32,7 +32,7 @@ namespace EntServiceLayer.Standard.Util
 
             // The file name carries the date and a time down to milliseconds. For example,
             // 2:05:07.123 gives "020507123".
-            string filename = repDepFinPath + "ENT_DEPOSIT_FINANCE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string filename = repDepFinPath + "ENT_DEPOSIT_FINANCE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             filename = Constants.AppUtil.getReportFileName(filename, Constants.CredentialFileSuffix.PDF, context.getUserId());
 
             // The report folder must exist before the export writes the file into it.
