@@ -298,9 +298,9 @@ namespace EntServiceLayer.Standard.Util
             String mergedFileNamePDF = "";
 
             string pdfPath = Constants.ReportFolderPath.Enterprise.PaymentCancelpdfFilePath;
-            // The name uses the 12-hour "hh" with milliseconds and no AM/PM. The same clock time
-            // in the morning and the evening gives the same name.
-            generatePdfFile = pdfPath + "ENT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The name uses the 24-hour "HH" with milliseconds. The same clock time
+            // in the morning and the evening gives different names.
+            generatePdfFile = pdfPath + "ENT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             mergedFileNamePDF = Constants.AppUtil.getReportFileName(generatePdfFile, Constants.CredentialFileSuffix.PDF, context.getUserId());
             try
             {
