@@ -43,9 +43,9 @@ namespace EntServiceLayer.Standard.Util
             String printFileName = "";
             String pdfDestination = Constants.ReportFolderPath.Enterprise.PaymentCancelpdfFilePath;
             // The file name gets a date stamp and a time stamp down to milliseconds, so
-            // near-simultaneous runs get different names. The "hh" format is a 12-hour clock, so a
-            // run at 01:00 and one at 13:00 on the same day give the same time part.
-            fileName = pdfDestination + "Payment_Cancellation_Report" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // near-simultaneous runs get different names. The "HH" format is a 24-hour clock, so a
+            // run at 01:00 and one at 13:00 on the same day give different time parts.
+            fileName = pdfDestination + "Payment_Cancellation_Report" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             try
             {
                 if (!Directory.Exists(pdfDestination))
