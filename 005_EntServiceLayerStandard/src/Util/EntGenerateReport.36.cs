@@ -41,7 +41,7 @@ namespace EntServiceLayer.Standard.Util
 
                 fileName = folderPath + "AUDIT_SEL_STRATIFICATION_" +
                      DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" +
-                     DateTime.Now.ToString("hhmmssfff");
+                     DateTime.Now.ToString("HHmmssfff");
                 fileName = Constants.AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, userid);
                 var auditselectionsmall = new List<AuditSchedulingFinalDataVO>();
                 var auditselectionmedium = new List<AuditSchedulingFinalDataVO>();
