@@ -32,10 +32,9 @@ namespace EntServiceLayer.Standard.Util
         {
             string fileName = string.Empty;
             // The name takes three timestamp pieces from separate DateTime.Now calls. For example,
-            // "AUDIT_SEL_STRATIFICATION_03-14-2024-15-30-05" + "20240314" + "_033005123". The last
-            // piece uses the 12-hour "hh" format, so it repeats every twelve hours, but the first
-            // piece uses "HH" and keeps runs apart.
-            fileName = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath + "AUDIT_SEL_STRATIFICATION_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // "AUDIT_SEL_STRATIFICATION_03-14-2024-15-30-05" + "20240314" + "_153005123". The last
+            // piece uses the 24-hour "HH" format, like the first piece.
+            fileName = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath + "AUDIT_SEL_STRATIFICATION_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // The extension and the user-specific part of the name are added here, so the name
             // built above has no suffix.
             fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.XLS, userid);
@@ -387,7 +386,7 @@ namespace EntServiceLayer.Standard.Util
                 // The file goes to MergeFilePath, not the stratification report folder. The last
                 // timestamp piece has no milliseconds, so two runs in the same second by any user
                 // get the same name.
-                fileName = path + "AUDIT_SEL_DETAIL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                fileName = path + "AUDIT_SEL_DETAIL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
                 // The folder is created on demand, so the export below does not fail on a fresh
                 // path. CreateDirectory also builds any missing parent folders.
                 if (!Directory.Exists(path))
