@@ -40,10 +40,10 @@ public partial class EntGenerateReport
 
 				filepath = ReportFolderPath.IRP.AuditSelectionReportFilepath;
 				// The name holds three timestamps: a formatted date-time, the date again as
-				// yyyyMMdd, and a 12-hour time to the millisecond. That keeps names distinct for
+				// yyyyMMdd, and a 24-hour time to the millisecond. That keeps names distinct for
 				// reports made in the same second. getReportFileName then adds the PDF suffix and
 				// the user id.
-				fileName = filepath + "AUDIT_SEL_DETAIL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+				fileName = filepath + "AUDIT_SEL_DETAIL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 				fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, userid);
 
 				if (!Directory.Exists(filepath))
@@ -202,7 +202,7 @@ public partial class EntGenerateReport
 			try
 			{
 				filepath = ReportFolderPath.IRP.AuditSelectionReportFilepath;
-				fileName = filepath + "AUDIT_SEL_SUMMARY_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+				fileName = filepath + "AUDIT_SEL_SUMMARY_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 				fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, userid);
 
 				if (!Directory.Exists(filepath))
@@ -346,7 +346,7 @@ public partial class EntGenerateReport
 			try
 			{
 				filepath = ReportFolderPath.IRP.AuditSelectionReportFilepath;
-				fileName = filepath + "AUDIT_SEL_SAMPLE_VEH_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+				fileName = filepath + "AUDIT_SEL_SAMPLE_VEH_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 				fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, userid);
 
 				if (!Directory.Exists(filepath))
@@ -477,7 +477,7 @@ public partial class EntGenerateReport
 
 
 				filepath = ReportFolderPath.IRP.AuditSelectionReportFilepath;
-				fileName = filepath + "AUDIT_SEL_ACC_BY_WEIGHT_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+				fileName = filepath + "AUDIT_SEL_ACC_BY_WEIGHT_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 				fileName = AppUtil.getReportFileName(fileName, CredentialFileSuffix.PDF, userid);
 
 				if (!Directory.Exists(filepath))
