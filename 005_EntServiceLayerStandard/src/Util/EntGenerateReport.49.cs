@@ -40,9 +40,9 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering ENTGenerateReport.GenerateBondREport()");
             String userFolder = Constants.ReportFolderPath.Enterprise.BalanceBondReport;
-            // The name is built from the date as yyyyMMdd and the time as hhmmssfff with a 12-hour
+            // The name is built from the date as yyyyMMdd and the time as HHmmssfff with a 24-hour
             // hour. getReportFileName then adds the PDF suffix and the user id.
-            String outputPath = userFolder + "Balance_Bond_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            String outputPath = userFolder + "Balance_Bond_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             outputPath = AppUtil.getReportFileName(outputPath, CredentialFileSuffix.PDF, context.getUserId());
             logger.debug("Exiting ENTGenerateReport.GenerateBondREport()");
 
@@ -464,9 +464,9 @@ namespace EntServiceLayer.Standard.Util
                 {
                     String userFolder = Constants.ReportFolderPath.Enterprise.ClosedPaymentBatch;
                     // The file name holds the deposit id, the date as yyyyMMdd and the time as
-                    // hhmmssfff. hh is the 12-hour clock, so runs twelve hours apart differ only
-                    // by the date part.
-                    outputPath = userFolder + "ENT_Deposit Summary by Cash Drawer_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                    // HHmmssfff. HH is the 24-hour clock, so runs twelve hours apart get different
+                    // time parts.
+                    outputPath = userFolder + "ENT_Deposit Summary by Cash Drawer_" + DepositID.ToString() + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                     outputPath = AppUtil.getReportFileName(outputPath, CredentialFileSuffix.PDF, context.getUserId());
                     // The folder must exist before the report is written to disk.
                     if (!Directory.Exists(userFolder))
