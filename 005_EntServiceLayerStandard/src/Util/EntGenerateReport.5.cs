@@ -73,7 +73,7 @@ namespace EntServiceLayer.Standard.Util
                 // This name is only the default. For delivery types D, E and P it is replaced by
                 // the CVISNActivity_ name built above, and for X by the path returned from the
                 // Excel export.
-                strFilePathPdf = reportFolder + "ENT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                strFilePathPdf = reportFolder + "ENT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                 strFilePathPdf = AppUtil.getReportFileName(strFilePathPdf, CredentialFileSuffix.PDF, context.getUserId());
 
 
