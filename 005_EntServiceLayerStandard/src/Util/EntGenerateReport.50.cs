@@ -31,9 +31,8 @@ namespace EntServiceLayer.Standard.Util
             string enterpriseReportPath = Constants.ReportFolderPath.Enterprise.ClosedPaymentBatch;
             string filePath = string.Empty;
             string reportFileName = string.Empty;
-            // "hh" is the 12-hour clock, so the name relies on the milliseconds to tell apart runs
-            // made 12 hours apart.
-            reportFileName = enterpriseReportPath + "ENT_Deposit Summary by Cash Drawer_" + DateTime.Now.ToString("yyyyMMdd") + "_"+ DateTime.Now.ToString("hhmmssfff");
+            // "HH" is the 24-hour clock, so runs made 12 hours apart get different time parts.
+            reportFileName = enterpriseReportPath + "ENT_Deposit Summary by Cash Drawer_" + DateTime.Now.ToString("yyyyMMdd") + "_"+ DateTime.Now.ToString("HHmmssfff");
             filePath = Constants.AppUtil.getReportFileName(reportFileName, CredentialFileSuffix.XLS, context.UserId);
 
             try
