@@ -37,7 +37,7 @@ namespace EntServiceLayer.Standard.Util
             try
             {
                 reportFilePath = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath;
-                genPath = reportFilePath + "AUDIT_SEL_SUMMARY_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                genPath = reportFilePath + "AUDIT_SEL_SUMMARY_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                 genPath = AppUtil.getReportFileName(genPath, Constants.CredentialFileSuffix.PDF, userid);
                 // The first entry's weight is the divisor for every row's relative weight, so
                 // accountwiseDtos must hold at least one entry and is expected to be ordered with
@@ -250,7 +250,7 @@ namespace EntServiceLayer.Standard.Util
         {
             logger.debug("Entering PermitSummaryReport.generateHandWrittenPermitReport()");
             string path1 = Constants.ReportFolderPath.Enterprise.HandwrittenPermitReport;
-            string genPath = path1 + "PERMIT_HANDWRITTEN_REPORT" + DateTime.Now.ToString("dd.MM.yyyy.hh.mm.ss.ffff");
+            string genPath = path1 + "PERMIT_HANDWRITTEN_REPORT" + DateTime.Now.ToString("dd.MM.yyyy.HH.mm.ss.ffff");
 
             genPath = AppUtil.getReportFileName(genPath, Constants.CredentialFileSuffix.PDF, context.UserId);
 
