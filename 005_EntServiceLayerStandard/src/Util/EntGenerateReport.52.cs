@@ -171,10 +171,10 @@ namespace EntServiceLayer.Standard.Util{
 
 				string reportDirectoryPath = ReportFolderPath.Enterprise.MiscellaneousFeeReport;
 				isDataFound = false;
-				string reportFilename = reportDirectoryPath + "MISCELLANEOUS_FEE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+				string reportFilename = reportDirectoryPath + "MISCELLANEOUS_FEE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
-				// The timestamp uses "hh", a 12-hour clock, so runs twelve hours apart in the same
-				// day can share the name's time part. getReportFileName is given the user id and
+				// The timestamp uses "HH", a 24-hour clock, so runs twelve hours apart in the same
+				// day get different time parts. getReportFileName is given the user id and
 				// the PDF suffix.
 				reportFilename = AppUtil.getReportFileName(reportFilename, CredentialFileSuffix.PDF, context.getUserId());
 				try
@@ -212,7 +212,7 @@ namespace EntServiceLayer.Standard.Util{
 				string reportDirectoryPath = ReportFolderPath.Enterprise.MiscellaneousFeeReport;
 				isDataFound = false;
 
-				string reportFilename = reportDirectoryPath + "MISCELLANEOUS_FEE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+				string reportFilename = reportDirectoryPath + "MISCELLANEOUS_FEE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 				reportFilename = AppUtil.getReportFileName(reportFilename, CredentialFileSuffix.XLS, context.getUserId());
 				DataSet ds = new DataSet();
 
