@@ -279,9 +279,9 @@ namespace EntServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateMiscellaneousFeeInvoice()");
             AppErrors errorList = new AppErrors();
             string path = Constants.ReportFolderPath.Enterprise.MiscellaneousFeeInvoice;
-            // "hh" is the 12-hour clock, with milliseconds appended. The final name also passes
+            // "HH" is the 24-hour clock, with milliseconds appended. The final name also passes
             // through getReportFileName together with the user id.
-            string filePath = path + "MISCELLANEOUS_FEE_INVOICE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string filePath = path + "MISCELLANEOUS_FEE_INVOICE_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             filePath = Constants.AppUtil.getReportFileName(filePath, Constants.CredentialFileSuffix.PDF, context.getUserId());
             string Header1 = "";
             string Header2 = "";
@@ -446,7 +446,7 @@ namespace EntServiceLayer.Standard.Util
             // Reset here, so the flag reflects only this run.
             isDataFound = false;
 
-            string filePath = path + "SERVICE_PROVIDER_ACCOUNT_LIST_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string filePath = path + "SERVICE_PROVIDER_ACCOUNT_LIST_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
             filePath = Constants.AppUtil.getReportFileName(filePath, Constants.CredentialFileSuffix.PDF, context.getUserId());
 
