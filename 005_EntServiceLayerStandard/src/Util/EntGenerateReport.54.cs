@@ -36,7 +36,7 @@ namespace EntServiceLayer.Standard.Util
             isDataFound = false;
             // The name gets the date plus a time down to milliseconds, and getReportFileName then
             // adds the .xls suffix and the user id, so two requests from one user rarely collide.
-            string ReportFilePath = installationBasePath + "SERVICE_PROVIDER_ACCOUNT_LIST_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string ReportFilePath = installationBasePath + "SERVICE_PROVIDER_ACCOUNT_LIST_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             ReportFilePath = Constants.AppUtil.getReportFileName(ReportFilePath, Constants.CredentialFileSuffix.XLS, context.getUserId());
             DataSet dsSrvProviderDtls = new DataSet();
             try
@@ -393,7 +393,7 @@ namespace EntServiceLayer.Standard.Util
                 string reportPath = Constants.IrpSettings.MergeFilePath;
                 // The merged file name has only second-level time, and the user id is appended
                 // when a context exists.
-                string fileName = "Payment_Receipt_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmss");
+                string fileName = "Payment_Receipt_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmss");
                 fileName = Constants.AppUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context != null ? context.UserId : string.Empty);
                 path = Constants.AppUtil.mergePdfFiles(pdfURLList, reportPath, fileName, false);
             }
