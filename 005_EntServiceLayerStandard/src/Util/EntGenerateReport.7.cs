@@ -22,11 +22,11 @@ namespace EntServiceLayer.Standard.Util
             // chosen below. A flag that matches none of the three values leaves FinalFileName
             // empty. A lower-case flag builds no file name but still gets a sheet.
             if (flag == "SIU")
-                FinalFileName = reportPath + "SummaryInternalReport" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                FinalFileName = reportPath + "SummaryInternalReport" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             else if (flag == "SEU")
-                FinalFileName = reportPath + "SummaryExternalReport" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                FinalFileName = reportPath + "SummaryExternalReport" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             else if (flag == "SIN")
-                FinalFileName = reportPath + "SummaryIndividualUserReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                FinalFileName = reportPath + "SummaryIndividualUserReport_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
             // The path is built before the try, so a failure here is not wrapped by the catch
             // below.
