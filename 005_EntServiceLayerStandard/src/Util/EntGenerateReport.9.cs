@@ -29,7 +29,7 @@ namespace EntServiceLayer.Standard.Util {
             set.ReadXmlSchema(Constants.AppUtil.getPhysicalPath("~/Reports/EntCrystal.xsd"));
             string path = ReportFolderPath.Enterprise.SummaryIntExtUserpdf;
             string pdfPath = string.Empty;
-            string reportpath = path + "ENT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string reportpath = path + "ENT" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             reportpath = Constants.AppUtil.getReportFileName(reportpath,
                 Constants.CredentialFileSuffix.PDF, context.getUserId());
             try {
