@@ -32,9 +32,9 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateAnualPlanActivityReport()");
             string filePath = Constants.ReportFolderPath.IRP.YearlyVehicleReportPath;
-            // "hh" is the 12-hour clock, so morning and afternoon runs at the same clock time give
-            // the same time part. Date and time come from two separate DateTime.Now reads.
-            string path = filePath + "Year_End_Vehicle_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            // "HH" is the 24-hour clock, so morning and afternoon runs at the same clock time give
+            // different time parts. Date and time come from two separate DateTime.Now reads.
+            string path = filePath + "Year_End_Vehicle_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // A null user id is passed as an empty string. The per-user file name is then built
             // from the timestamped base and the PDF suffix.
             path = appUtil.getReportFileName(path, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
@@ -130,7 +130,7 @@ namespace IRPServiceLayer.Standard.Util
             try
             {
                 string location = Constants.ReportFolderPath.IRP.YearlyVehicleReportPath;
-                filePath = location + "SupplimentNotPaid_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff") + ".pdf";
+                filePath = location + "SupplimentNotPaid_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff") + ".pdf";
                 // Only the user id is null-checked before it goes into the report file name.
                 filePath = appUtil.getReportFileName(filePath, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
                 if (!System.IO.Directory.Exists(location))
@@ -217,7 +217,7 @@ namespace IRPServiceLayer.Standard.Util
             try
             {
                 string location = Constants.ReportFolderPath.IRP.YearlyVehicleReportPath;
-                filePath = location + "SupplementsPaidNotCompleted_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff") + ".pdf";
+                filePath = location + "SupplementsPaidNotCompleted_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff") + ".pdf";
                 // Only the user id is null-checked before it goes into the report file name.
                 filePath = appUtil.getReportFileName(filePath, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
                 if (!System.IO.Directory.Exists(location))
@@ -411,7 +411,7 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateEquipmentByUSDOT()");
 
             string filePath = Constants.ReportFolderPath.IRP.EquipmentByUSDOTReportPath;
-            string path = filePath + "EQUIPMENT_BY_USDOT_REPORT_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string path = filePath + "EQUIPMENT_BY_USDOT_REPORT_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             path = appUtil.getReportFileName(path, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
             DataSet crystalDataSet = new DataSet();
             try
@@ -450,7 +450,7 @@ namespace IRPServiceLayer.Standard.Util
 
             AppErrors appErrors = new AppErrors();
             String filePath = Constants.ReportFolderPath.IRP.AccountListReportPath;
-            String path = appUtil.getReportFileName(filePath + "Large_Accounts_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.PDF, String.Empty);
+            String path = appUtil.getReportFileName(filePath + "Large_Accounts_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff"), Constants.CredentialFileSuffix.PDF, String.Empty);
             try
             {
                 if (!System.IO.Directory.Exists(filePath))
@@ -478,7 +478,7 @@ namespace IRPServiceLayer.Standard.Util
 
             AppErrors appErrors = new AppErrors();
             String filePath = Constants.ReportFolderPath.IRP.AccountListReportPath;
-            String fileName = appUtil.getReportFileName(filePath + "Large_Accounts_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.XLS, String.Empty);
+            String fileName = appUtil.getReportFileName(filePath + "Large_Accounts_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff"), Constants.CredentialFileSuffix.XLS, String.Empty);
             DataSet ds = new DataSet();
             getLargeAccountsDataSet(ds, FleetExpYear, NumberofVehicles, ref isDataFound);
             try
@@ -578,7 +578,7 @@ namespace IRPServiceLayer.Standard.Util
             AppErrors appErrors = new AppErrors();
 
             string filePath = Constants.ReportFolderPath.IRP.GVWGraterThane54999ReportPath;
-            string path = filePath + "GVW_Greater_Than54999_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string path = filePath + "GVW_Greater_Than54999_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // A null userId becomes String.Empty before it is placed in the file name.
             path = appUtil.getReportFileName(path, Constants.CredentialFileSuffix.PDF, userId == null ? String.Empty : userId);
             string filePath1 = String.Empty;
@@ -623,7 +623,7 @@ namespace IRPServiceLayer.Standard.Util
             AppErrors appErrors = new AppErrors();
 
             string filePath = Constants.ReportFolderPath.IRP.SupplementNotPaidReportPath;
-            string path = filePath + "Supplement_Not_Paid_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string path = filePath + "Supplement_Not_Paid_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // A null userId becomes an empty string before it is placed in the file name.
             path = appUtil.getReportFileName(path, Constants.CredentialFileSuffix.PDF, userId == null ? string.Empty : userId);
             string filePath1 = string.Empty;
@@ -669,7 +669,7 @@ namespace IRPServiceLayer.Standard.Util
             AppErrors appErrors = new AppErrors();
 
             string filePath = Constants.ReportFolderPath.IRP.SupplementPaidButNotCompletedPath;
-            string path = filePath + "Supplement_Paid_But_Not_COMPLETED_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string path = filePath + "Supplement_Paid_But_Not_COMPLETED_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             path = appUtil.getReportFileName(path, Constants.CredentialFileSuffix.PDF, userId == null ? string.Empty : userId);
             string filePath1 = string.Empty;
             try
