@@ -22,16 +22,15 @@ namespace IRPServiceLayer.Standard.Util
             AppErrors appErrors = new AppErrors();
             string reportPhysicalPhath = Constants.ReportFolderPath.IRP.GVWGraterThane54999ReportPath;
             string returnReportFilePath = string.Empty;
-            // The timestamp uses the 12-hour "hh" format with no AM/PM marker. A run at 01:00 and
-            // one at 13:00 on the same day give the same time part; only the milliseconds keep the
-            // names apart.
+            // The timestamp uses the 24-hour "HH" format. A run at 01:00 and
+            // one at 13:00 on the same day give different time parts.
             string retPhyPath = reportPhysicalPhath
 
        + "GVW_Greater_Than54999_Report_"
 
        + DateTime.Now.ToString("yyyyMMdd") + "_"
 
-       + DateTime.Now.ToString("hhmmssfff");
+       + DateTime.Now.ToString("HHmmssfff");
             returnReportFilePath = appUtil.getReportFileName(retPhyPath, Constants.CredentialFileSuffix.XLS, (userId == null ? string.Empty : userId));
 
             DataSet ds = new DataSet();
