@@ -32,9 +32,9 @@ namespace IRPServiceLayer.Standard.Util
             AppErrors appErrors = new AppErrors();
             string path = Constants.ReportFolderPath.IRP.GVWFeeReportPath;
             string filepath = string.Empty;
-            // The date part and the 12-hour time with milliseconds make the name;
+            // The date part and the 24-hour time with milliseconds make the name;
             // appUtil.getReportFileName then adds the suffix and the user id.
-            string sFilenameWithPath = path + "GVW_Fee_Report" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string sFilenameWithPath = path + "GVW_Fee_Report" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             filepath = appUtil.getReportFileName(sFilenameWithPath, Constants.CredentialFileSuffix.XLS, userId == string.Empty ? "" : userId);
 
             //create excel file with sheet and header
