@@ -70,7 +70,7 @@ namespace IRPServiceLayer.Standard.Util {
             string filepath = Constants.ReportFolderPath.IRP.VehiclePermitPdfPath;
             // The file name carries the date and a time stamp down to milliseconds, and the user
             // id is worked in by getReportFileName.
-            string fileName = filepath.Trim() + "VEHICLE_PERMIT" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("hhmmssfff");
+            string fileName = filepath.Trim() + "VEHICLE_PERMIT" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("HHmmssfff");
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, (context.UserId == null ? "" : context.UserId));
             try {
                 IrpTransLog irpTransLog = _irpTransLog;
@@ -409,7 +409,7 @@ namespace IRPServiceLayer.Standard.Util {
 
             logger.debug("Entering GenerateReport.generateMV1Report(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm, short supNo, int vehId)()");
             string filepath = Constants.ReportFolderPath.IRP.MV1PdfPath;
-            string fileName = filepath + "MV1" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("hhmmssfff");
+            string fileName = filepath + "MV1" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("HHmmssfff");
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, (context.UserId == null ? "" : context.UserId));
             if (!Directory.Exists(filepath)) {
                 Directory.CreateDirectory(filepath);
