@@ -125,7 +125,7 @@ namespace IRPServiceLayer.Standard.Util
             String reportPath = Constants.ReportFolderPath.IRP.DailyAllLedger;
             // This name has no folder prefix, unlike the other reports, because mergePdfFiles is
             // given reportPath separately.
-            string tdReport = "IRP_ALL" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            string tdReport = "IRP_ALL" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             tdReport = appUtil.getReportFileName(tdReport, Constants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
             try
             {
@@ -198,7 +198,7 @@ namespace IRPServiceLayer.Standard.Util
             string[] reportdata;
             reportdata = new string[2];
             String reportPath = Constants.ReportFolderPath.IRP.LedgerWebSummary;
-            string tdReport = reportPath + "IRP_WEB_SUMMARY_LEDGER_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            string tdReport = reportPath + "IRP_WEB_SUMMARY_LEDGER_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             tdReport = appUtil.getReportFileName(tdReport, Constants.CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
             try
             {
