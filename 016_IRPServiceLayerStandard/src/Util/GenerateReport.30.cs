@@ -22,18 +22,18 @@ namespace IRPServiceLayer.Standard.Util
             if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(appType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.INTRASTATE))
 
             {
-                reportFilePath = reportFolderPath + "IRP_DAILY_DETAIL_LEDGER_INTRASTATE" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                reportFilePath = reportFolderPath + "IRP_DAILY_DETAIL_LEDGER_INTRASTATE" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             }
             else
             {
-                reportFilePath = reportFolderPath + "IRP_DAILY_DETAIL_LEDGER" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                reportFilePath = reportFolderPath + "IRP_DAILY_DETAIL_LEDGER" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             }
 
             try
             {
                 // The final name adds the PDF suffix and the user id, with an empty string when
-                // the user id is null. The timestamp uses a 12-hour clock ("hh"), so runs twelve
-                // hours apart within a day share the time portion.
+                // the user id is null. The timestamp uses a 24-hour clock ("HH"), so runs twelve
+                // hours apart within a day get different time portions.
                 reportFilePath = appUtil.getReportFileName(reportFilePath, Utility.Standard.Util.Constants.CredentialFileSuffix.PDF, context.UserId == null? "" : context.UserId);
 
                 // The folder is created before the export writes the file into it.
