@@ -33,9 +33,9 @@ namespace IRPServiceLayer.Standard.Util {
             logger.debug("Entering GenerateReport.generateCountyDetailReport()");
 
             string fileDirectory = Utility.Standard.Util.Constants.ReportFolderPath.IRP.LegderDailyReport;
-            // The hhmmssfff stamp uses a 12-hour clock, so two runs exactly twelve hours apart on
-            // the same day would produce the same base name.
-            string cctReport = fileDirectory + "IRP_DAILY_COUNTY_DETAIL_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The HHmmssfff stamp uses a 24-hour clock, so two runs exactly twelve hours apart on
+            // the same day produce different base names.
+            string cctReport = fileDirectory + "IRP_DAILY_COUNTY_DETAIL_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             try {
              
                 // officeID is cleared here, so every supplement query below runs with an empty
