@@ -510,10 +510,10 @@ namespace IRPServiceLayer.Standard.Util
                 string strHeader1 = ",,IRP - DAILY COUNTY DETAIL\n,," + getLedgerReportName(ledgerReportOption, fromdate, toDate);
                 string dirpath = Constants.ReportFolderPath.IRP.LegderDailyReport;
                 
-                // The file name carries the date and a 12-hour time with milliseconds
-                // ("hhmmssfff"). Two runs at the same clock time in the morning and the afternoon
-                // get the same stamp.
-                string filenameInput = dirpath + "IRP_DAILY_COUNTY_DETAIL_LEDGER" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                // The file name carries the date and a 24-hour time with milliseconds
+                // ("HHmmssfff"). Two runs at the same clock time in the morning and the afternoon
+                // get different stamps.
+                string filenameInput = dirpath + "IRP_DAILY_COUNTY_DETAIL_LEDGER" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
                 // A null session user id is passed as an empty string.
                 fileName = appUtil.getReportFileName(filenameInput, Constants.CredentialFileSuffix.CSV, ((BaseSessionContext)context).UserId == null ? "" : ((BaseSessionContext)context).UserId);
                 //Create a directory if it does not exist
