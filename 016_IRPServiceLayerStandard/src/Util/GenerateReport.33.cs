@@ -32,9 +32,8 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateMiscellaneousDailyDetailLedgerReport()");
             string destinationFolderPath = Constants.ReportFolderPath.IRP.LegderDailyReport;
             // The file name carries the date and the time down to milliseconds, so two runs
-            // seconds apart get different names. The "hh" pattern is a 12-hour clock with no AM/PM
-            // marker.
-            string reportPath = destinationFolderPath + "IRP_DAILY_DETAIL_LEDGER_MISCELLANEOUS" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // seconds apart get different names. The "HH" pattern is a 24-hour clock.
+            string reportPath = destinationFolderPath + "IRP_DAILY_DETAIL_LEDGER_MISCELLANEOUS" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             try
             {
 
@@ -287,7 +286,7 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateMiscellaneousSummaryDailyRecieptReport()");
             string userId = string.Empty;
             string destinationFolderPath = Constants.ReportFolderPath.IRP.LegderSummaryReport;
-            string reportPath = destinationFolderPath + "IRP_SUMMARY_LEDGER_MISCELLANEOUS" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string reportPath = destinationFolderPath + "IRP_SUMMARY_LEDGER_MISCELLANEOUS" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             try
             {
                 reportPath = appUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF, (context.UserId == null ? "" : context.UserId));
