@@ -30,12 +30,12 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GeneratePermitDailyDetailLedgerReport()");
             string newPath = Constants.ReportFolderPath.IRP.LegderDailyReport;
             String reportname = newPath + "PERMIT_DAILY_DETAIL_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" +
-                                DateTime.Now.ToString("hhmmssfff");
+                                DateTime.Now.ToString("HHmmssfff");
             try
             {
                 // The file name includes the user ID, or an empty string when there is no user,
                 // plus a date and a millisecond time stamp to keep each run's file separate. The
-                // "hh" format is a 12-hour clock, so AM and PM runs share the same hour digits.
+                // "HH" format is a 24-hour clock, so AM and PM runs get different hour digits.
                 reportname = appUtil.getReportFileName(reportname, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
                 // The export writes into newPath, so the folder must exist before that point.
                 if (!Directory.Exists(newPath))
