@@ -26,10 +26,10 @@ namespace IRPServiceLayer.Standard.Util
 
             string filePath = Constants.ReportFolderPath.IRP.LegderDailyReport;
             string filename = filePath;
-            // "hh" is a 12-hour clock, so the same minute in the morning and the afternoon yields
-            // the same time part. Together with the date and the milliseconds, that mostly keeps
+            // "HH" is a 24-hour clock, so the same minute in the morning and the afternoon yields
+            // different time parts. Together with the date and the milliseconds, that mostly keeps
             // the names distinct.
-            filename = filename + "PERMIT_SUMMARY_LEDGER" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            filename = filename + "PERMIT_SUMMARY_LEDGER" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             try
             {
                 // The returned name, with the PDF suffix and the user id or an empty string, is
