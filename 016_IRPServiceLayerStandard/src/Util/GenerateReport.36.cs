@@ -32,9 +32,9 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateAccountPaid()");
             String reportFolderLocation = Constants.ReportFolderPath.IRP.AccountPaidReport;
 
-            // The "hh" format is a 12-hour clock, so runs at the same minute in the morning and
-            // the afternoon produce the same name before the user-specific suffix is added.
-            String reportFullPath = reportFolderLocation + "ACCOUNT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The "HH" format is a 24-hour clock, so runs at the same minute in the morning and
+            // the afternoon produce different names before the user-specific suffix is added.
+            String reportFullPath = reportFolderLocation + "ACCOUNT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             DataSet reportApplicationGeneration;
             try
             {
