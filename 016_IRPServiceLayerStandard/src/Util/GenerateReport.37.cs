@@ -12,7 +12,7 @@ public partial class GenerateReport {
 			AppErrors appErrs = new AppErrors();
 			string reportDir = Constants.ReportFolderPath.IRP.AccountPaidReport;
 			string excelFilePath = string.Empty;
-			string fileName = reportDir + "ACCOUNT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+			string fileName = reportDir + "ACCOUNT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 			excelFilePath = this.appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.XLS, userId == string.Empty ? "" : userId);
 			string checkFlag = string.Empty;
 			bool isAccountPaidFortyNottrue = false;
