@@ -35,7 +35,7 @@ namespace IRPServiceLayer.Standard.Util
 
             // The name adds the date as year-month-day and the time as hours, minutes, seconds and
             // milliseconds. Two reports started in the same millisecond would get the same name.
-            string strFileName = strFilePath + "Supplement_Keyed_In_By_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string strFileName = strFilePath + "Supplement_Keyed_In_By_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // The user id is passed only when it is not the empty string. Otherwise an empty
             // string is passed in its place.
             strXLSFile = appUtil.getReportFileName(strFileName, Constants.CredentialFileSuffix.XLS, userId == string.Empty ? "" : userId);
