@@ -31,7 +31,7 @@ namespace IRPServiceLayer.Standard.Util
             string StaleDatedsupplementsFilePath = Constants.ReportFolderPath.IRP.StaleDatedsupplementsLogFilePath;
             // The name carries a date stamp plus time to the millisecond. getReportFileName then
             // adds the PDF suffix and the user id, or an empty string when there is no user.
-            string pdfFilePath = StaleDatedsupplementsFilePath + "STALE_DATED_SUPPLEMENTS" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string pdfFilePath = StaleDatedsupplementsFilePath + "STALE_DATED_SUPPLEMENTS" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             pdfFilePath = appUtil.getReportFileName(pdfFilePath, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
             try
             {
@@ -116,7 +116,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateCombimedLedgerReports()");
             string filePath = Constants.ReportFolderPath.IRP.DailyAllLedger;
-            string pdfFilePath = "IRP_ALL" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string pdfFilePath = "IRP_ALL" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
             // Only the file name is built here. The folder in filePath is passed separately to
             // mergePdfFiles, and the merged path it returns replaces this value.
@@ -254,8 +254,8 @@ namespace IRPServiceLayer.Standard.Util
             // type they stay empty.
             if (StringUtil.equalsIgnoreCase(deliveryTyp, "C"))
             {
-                fileNameMerged = "Office_Status_Performance_Merged" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".csv";
-                countFileName = filePath + "Total_Office_Record_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".csv";
+                fileNameMerged = "Office_Status_Performance_Merged" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".csv";
+                countFileName = filePath + "Total_Office_Record_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".csv";
                 countFileName = appUtil.getReportFileName(countFileName, IFTAConstants.CredentialFileSuffix.CSV, context == null ? "" : context.getUserId());
             }
             string fileName = "";
@@ -270,7 +270,7 @@ namespace IRPServiceLayer.Standard.Util
                 System.IO.Directory.CreateDirectory(mergedFilePath);
             }
 
-            fileName = filePath + "Office_Status_Performance__" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            fileName = filePath + "Office_Status_Performance__" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             fileName = appUtil.getReportFileName(fileName, IFTAConstants.CredentialFileSuffix.CSV, context == null ? "" : context.getUserId());
             List<string> reportFiles = new List<string>();
             int count = 0;
