@@ -24,10 +24,10 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.generateCountyUseTaxReport()");
 
             string countyUseTaxReport = irpSettings.CountyUseTaxReport;
-            // The "hh" format is the 12-hour clock, so a run in the morning and one in the
-            // afternoon at the same clock time give the same base name. The date and time come
+            // The "HH" format is the 24-hour clock, so a run in the morning and one in the
+            // afternoon at the same clock time give different base names. The date and time come
             // from two separate reads of the clock.
-            string outputFile = countyUseTaxReport + "IRP_County_Use_Tax_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string outputFile = countyUseTaxReport + "IRP_County_Use_Tax_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // A null user id is passed as an empty string, so a session with no user still gets a
             // file name.
             outputFile = appUtil.getReportFileName(outputFile, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
@@ -164,7 +164,7 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.generateJurFeeSummaryReport()");
             string time = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
             string strFilePath = Constants.ReportFolderPath.IRP.JurisdictionFeeSummaryReportPath + DateTime.Now.ToString("dd-MM-yyyy") + "/";
-            string outputFileJur = "JURISDICTION_FEE_SUMMARY_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string outputFileJur = "JURISDICTION_FEE_SUMMARY_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             outputFileJur = appUtil.getReportFileName(outputFileJur, Constants.CredentialFileSuffix.PDF, context.UserId);
             string newFilePath = "";
             DataSet jurRPT_DS = new DataSet();
@@ -309,8 +309,8 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.generateSupplementKeyedByUSer()");
             string time = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
             string strFilePath = Constants.ReportFolderPath.Enterprise.SupplementKeyedInByUserReport + DateTime.Now.ToString("dd-MM-yyyy") + "/";
-            string outputFile = "Supplement_Keyed_In_By_User" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
-            string outputFile1 = "Supplement_Keyed_In_By_User_Pmt" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string outputFile = "Supplement_Keyed_In_By_User" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
+            string outputFile1 = "Supplement_Keyed_In_By_User_Pmt" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             outputFile = appUtil.getReportFileName(outputFile, Constants.CredentialFileSuffix.PDF, context.UserId);
             outputFile1 = appUtil.getReportFileName(outputFile1, Constants.CredentialFileSuffix.PDF, context.UserId);
 
@@ -331,7 +331,7 @@ namespace IRPServiceLayer.Standard.Util
                 {
 
                     DataSet Supplement_Keyed_ByUser_itesdataset = new DataSet();
-                    string outputFile2 = "Supplement_Keyed_In_By_User_Ist" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                    string outputFile2 = "Supplement_Keyed_In_By_User_Ist" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
                     outputFile2 = appUtil.getReportFileName(outputFile2, Constants.CredentialFileSuffix.PDF, context.UserId);
 
 
