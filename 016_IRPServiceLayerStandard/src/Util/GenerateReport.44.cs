@@ -33,9 +33,9 @@ namespace IRPServiceLayer.Standard.Util
             // same day shares one folder.
             string reportPath = Constants.ReportFolderPath.Enterprise.SupplementKeyedInByUserReport + DateTime.Now.ToString("dd-MM-yyyy") + "/";
             string fullFilePath = string.Empty;
-            // The time part uses "hh", which is a 12-hour clock. A run at 09:15 and one at 21:15
-            // give the same hhmmss digits, and only the milliseconds in "fff" tell them apart.
-            string filename = reportPath + "Supplement_Keyed_In_By_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The time part uses "HH", which is a 24-hour clock. A run at 09:15 and one at 21:15
+            // give different HHmmss digits.
+            string filename = reportPath + "Supplement_Keyed_In_By_User" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // An empty userId is passed as "", and any other value is passed unchanged. A null
             // userId is not equal to string.Empty, so it is passed through as null.
             fullFilePath = appUtil.getReportFileName(filename, Constants.CredentialFileSuffix.XLS,
