@@ -293,11 +293,11 @@ namespace IRPServiceLayer.Standard.Util
             string fileName = string.Empty;
             if (StringUtil.equalsIgnoreCase(context.IrpFunction, "NON BILLED TA"))
             {
-                fileName = folderPath + "IRP_INCOMPLETE_TEAR_REPORT_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                fileName = folderPath + "IRP_INCOMPLETE_TEAR_REPORT_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             }
             else if (StringUtil.equalsIgnoreCase(context.IrpFunction, "TA REPORT"))
             {
-                fileName = folderPath + "IRP_TEAR_REPORT_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                fileName = folderPath + "IRP_TEAR_REPORT_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             }
             // A null user id is passed on as an empty string.
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
@@ -375,7 +375,7 @@ namespace IRPServiceLayer.Standard.Util
             string folderPath = Utility.Standard.Util.Constants.ReportFolderPath.IRP.AccountListReportPath;
             // The name is the prefix followed directly by yyyyMMdd, then "_" and a time down to
             // the millisecond, so repeated runs stay distinct.
-            string fileName = folderPath + "ACCOUNT_LIST_REPORT" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string fileName = folderPath + "ACCOUNT_LIST_REPORT" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, userId == null ? "" : userId);
 
             try
