@@ -25,9 +25,9 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.GenerateAccountListReportInExcel()");
             string path = Constants.ReportFolderPath.IRP.AccountListReportPath;
             // The name is made unique by run date plus time to the millisecond, e.g.
-            // ACCOUNT_LIST_REPORT20240105_031502123. The time part uses the 12-hour "hh" format,
+            // ACCOUNT_LIST_REPORT20240105_031502123. The time part uses the 24-hour "HH" format,
             // and getReportFileName then adds the user and the XLS suffix.
-            string sTempFileName = path + "ACCOUNT_LIST_REPORT" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string sTempFileName = path + "ACCOUNT_LIST_REPORT" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             sTempFileName = appUtil.getReportFileName(sTempFileName, Constants.CredentialFileSuffix.XLS, userId == string.Empty ? "" : userId);
             System.Data.DataSet dsAcctLstRpt = new System.Data.DataSet();
             // The data is fetched before the try block, so a failure while loading it reaches the
