@@ -27,7 +27,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.GenerateSupplementTrackingReport()");
             string supplementRptPath = Constants.ReportFolderPath.IRP.SupplementTrackingReportPath;
-            string supplementRptFileName = supplementRptPath + "SUPPLEMENT_TRACKING_REPORT_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string supplementRptFileName = supplementRptPath + "SUPPLEMENT_TRACKING_REPORT_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // A null user id is replaced by an empty string so the file name can still be built.
             supplementRptFileName = appUtil.getReportFileName(supplementRptFileName, Constants.CredentialFileSuffix.PDF, context.UserId == null ? "" : context.UserId);
             try
@@ -224,7 +224,7 @@ namespace IRPServiceLayer.Standard.Util
             try
             {
                 folderPath = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath;
-                fileName = folderPath + "AUDIT_SEL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                fileName = folderPath + "AUDIT_SEL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                 // With no session context, the user part of the file name is empty even when
                 // userid is supplied.
                 fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context == null ? "" : userid);
@@ -309,7 +309,7 @@ namespace IRPServiceLayer.Standard.Util
             try
             {
                 folderPath = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath;
-                fileName = folderPath + "AUDIT_SEL_ACC_BY_WEIGHT_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                fileName = folderPath + "AUDIT_SEL_ACC_BY_WEIGHT_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                 fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context == null ? "" : userid);
                 if (!Directory.Exists(folderPath))
                 {
@@ -375,7 +375,7 @@ namespace IRPServiceLayer.Standard.Util
             try
             {
                 folderPath = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath;
-                fileName = folderPath + "AUDIT_SEL_SAMPLE_VEH_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                fileName = folderPath + "AUDIT_SEL_SAMPLE_VEH_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                 fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, context == null ? "" : userid);
                 if (!Directory.Exists(folderPath))
                 {
