@@ -22,9 +22,9 @@ namespace IRPServiceLayer.Standard.Util
             {
                    String rptPath = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath;
                    // The timestamp appears three times: a dashed date-time, a compact date, and a
-                   // 12-hour time with milliseconds. Reports produced in the same second still get
+                   // 24-hour time with milliseconds. Reports produced in the same second still get
                    // distinct names. The extension and user ID are added by getReportFileName.
-                   SummaryReportFile = rptPath + "AUDIT_SEL_SUMMARY_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                   SummaryReportFile = rptPath + "AUDIT_SEL_SUMMARY_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                     // When there is no session context, the user ID is left out of the file name.
                     SummaryReportFile = appUtil.getReportFileName(SummaryReportFile, Constants.CredentialFileSuffix.PDF, context == null ? "" : userid);
@@ -116,13 +116,13 @@ namespace IRPServiceLayer.Standard.Util
             try
             {
                     string rptPath = Constants.ReportFolderPath.IRP.AuditSelectionReportFilepath;
-                    SummaryReportFile = rptPath + "AUDIT_SEL_STRATIFICATION_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                    SummaryReportFile = rptPath + "AUDIT_SEL_STRATIFICATION_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                     SummaryReportFile = appUtil.getReportFileName(SummaryReportFile, Constants.CredentialFileSuffix.PDF, context == null ? "" : userid);
 
                     // The Excel name is built from a second read of the clock. It can differ from
                     // the PDF name by a few milliseconds.
-                    excelreportpath = rptPath + "AUDIT_SEL_STRATIFICATION_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                    excelreportpath = rptPath + "AUDIT_SEL_STRATIFICATION_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                     excelreportpath = appUtil.getReportFileName(excelreportpath, Constants.CredentialFileSuffix.XLS, context == null ? "" : userid);
 
                     List<AuditSelectionIrpDtlsVO> SList = new List<AuditSelectionIrpDtlsVO>();
@@ -269,7 +269,7 @@ namespace IRPServiceLayer.Standard.Util
                     string rptPath = irpSettings.MergeFilePath;
                     // The time portion has no milliseconds. Two detail reports created within the
                     // same second get the same name.
-                    SummaryReportFile = rptPath + "AUDIT_SEL_DETAIL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                    SummaryReportFile = rptPath + "AUDIT_SEL_DETAIL_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss") + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
                     if (!System.IO.Directory.Exists(rptPath))
                     {
                         System.IO.Directory.CreateDirectory(rptPath);
@@ -330,7 +330,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateOriginalsNOtPaidReport()");
             String rptPath = Constants.ReportFolderPath.IRP.OriginalsNotPaidReportPath;
-            String rptFile = rptPath + "ORIGINALS_NOT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            String rptFile = rptPath + "ORIGINALS_NOT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // Unlike the audit reports, this method casts the context to BaseSessionContext
             // without a null check. A null context therefore fails before the try block, and that
             // exception is not wrapped.
@@ -368,7 +368,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateCMVVehiceleRegistrationReport()");
             String folderPath = Constants.ReportFolderPath.IRP.AccountListReportPath;
-            String returnFile = appUtil.getReportFileName(folderPath + "CMV_Vehicle_Registration_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff"), Constants.CredentialFileSuffix.PDF, String.Empty);
+            String returnFile = appUtil.getReportFileName(folderPath + "CMV_Vehicle_Registration_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff"), Constants.CredentialFileSuffix.PDF, String.Empty);
             try
             {
                 if (!System.IO.Directory.Exists(folderPath))
