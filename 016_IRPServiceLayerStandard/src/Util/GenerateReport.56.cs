@@ -148,9 +148,9 @@ namespace IRPServiceLayer.Standard.Util
 
                         string lVehicleBrandName = county;
                         // The name is the path, the county, "_County_", the date as MM.dd.yyyy and
-                        // the time as hh.mm.ss.fff, which uses a 12-hour clock. For example,
+                        // the time as HH.mm.ss.fff, which uses a 24-hour clock. For example,
                         // "ADAMS" becomes "ADAMS_County_" followed by the date and time.
-                        string outputFileName = lFilePath + lVehicleBrandName + "_County_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + DateTime.Now.ToString("hh.mm.ss.fff");
+                        string outputFileName = lFilePath + lVehicleBrandName + "_County_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + DateTime.Now.ToString("HH.mm.ss.fff");
                         outputFileName = appUtil.getReportFileName(outputFileName, Constants.CredentialFileSuffix.PDF, context.getUserId());
                         List<Tuple<string, string, string, string, string, string, string, Tuple<string, string, string, string>>> currentCountyRecords = new List<Tuple<string, string, string, string, string, string, string, Tuple<string, string, string, string>>>();
                         // The records are first ordered by body style.
