@@ -46,7 +46,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 filePath = Constants.ReportFolderPath.IRP.DenialReportPath;
                 fileName = filePath + "DenialReport_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss")
-                    + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                    + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
 
                 if (!System.IO.Directory.Exists(filePath))
                 {
