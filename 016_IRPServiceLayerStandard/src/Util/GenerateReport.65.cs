@@ -26,11 +26,11 @@ namespace IRPServiceLayer.Standard.Util
             var appErrors = new AppErrors();
             var filePath = string.Empty;
             var tempFolderPath = Constants.ReportFolderPath.IRP.IRPvsIFTADistanceReport;
-            // The date plus a time with milliseconds keeps names distinct between runs. The "hh"
-            // format is 12-hour, so morning and evening runs share the same clock digits.
+            // The date plus a time with milliseconds keeps names distinct between runs. The "HH"
+            // format is 24-hour, so morning and evening runs get different clock digits.
             // appUtil.getReportFileName adds the suffix and user part.
             var reportName = tempFolderPath + "DISTANCE_ANALYSIS_IRP_VS_IFTA" +
-                         DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                         DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // A null userId is passed as is. Only an empty userId is replaced, and it is replaced
             // with another empty string.
             filePath = appUtil.getReportFileName(reportName, Constants.CredentialFileSuffix.XLS,
