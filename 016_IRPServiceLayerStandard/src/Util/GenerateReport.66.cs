@@ -29,10 +29,10 @@ namespace IRPServiceLayer.Standard.Util
             {
                 logger.debug("Entering in GenerateReport.generateDeleteVehicleLetter1()");
                 string folderPath = Constants.ReportFolderPath.IRP.DelVehReportPath;
-                // The "hh" format is the 12-hour clock, so the same wall time in the morning and
-                // in the evening gives the same time part; the yyyyMMdd prefix keeps the days
-                // apart. Example: 2:05:09.123 PM gives "020509123".
-                string reportPath = folderPath + "IRP_Delete_Vehicle_Letter1" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                // The "HH" format is the 24-hour clock, so the same wall time in the morning and
+                // in the evening gives different time parts; the yyyyMMdd prefix keeps the days
+                // apart. Example: 2:05:09.123 PM gives "140509123".
+                string reportPath = folderPath + "IRP_Delete_Vehicle_Letter1" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                 // The user id is passed in alongside the path, so two users building a letter in
                 // the same millisecond get separate file names.
@@ -185,7 +185,7 @@ namespace IRPServiceLayer.Standard.Util
             {
                 logger.debug("Entering in GenerateReport.generateDeleteVehicleLetter2()");
                 string folderPath = Constants.ReportFolderPath.IRP.DelVehReportPath;
-                string reportPath = folderPath + "IRP_Delete_Vehicle_Letter2" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                string reportPath = folderPath + "IRP_Delete_Vehicle_Letter2" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                 reportPath = appUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF, context.UserId);
                 try
@@ -416,7 +416,7 @@ namespace IRPServiceLayer.Standard.Util
             {
                 logger.debug("Entering in GenerateReport.generateDeleteVehicleLetter3()");
                 string folderPath = Constants.ReportFolderPath.IRP.DelVehReportPath;
-                string reportPath = folderPath + "IRP_Delete_Vehicle_Letter3" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                string reportPath = folderPath + "IRP_Delete_Vehicle_Letter3" + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
 
                 reportPath = appUtil.getReportFileName(reportPath, Constants.CredentialFileSuffix.PDF, context.UserId);
                 try
