@@ -29,10 +29,10 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering in GenerateReport.generateDeleteVehicleLetterJur()");
             var physicalPath = Constants.ReportFolderPath.IRP.DelVehReportPath;
-            // The time part uses the 12-hour "hh" with no AM/PM marker, so a morning and an
-            // evening run on the same day can differ only by the suffix appUtil adds.
+            // The time part uses the 24-hour "HH", so a morning and an
+            // evening run on the same day get different time parts.
             var outputFile = physicalPath + "IRP_Delete_Vehicle_LetterJur_" +
-                             DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                             DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
                 
             // The base name is passed through appUtil with the PDF suffix and the user id before
             // use, and the result is the path that is both written and returned.
