@@ -23,7 +23,7 @@ namespace IRPServiceLayer.Standard.Util
             // The file name is the report folder, a fixed prefix, the run date as yyyyMMdd and the
             // time down to milliseconds. Two runs in the same millisecond would get the same base
             // name.
-            string path = folderPath + "Supplement_Not_Paid_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            string path = folderPath + "Supplement_Not_Paid_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // An empty userId is passed on as an empty string. getReportFileName adds the XLS
             // suffix and the user part to form the final path.
             path = appUtil.getReportFileName(path, CredentialFileSuffix.XLS, (userId == string.Empty) ? "" : userId);
