@@ -29,10 +29,10 @@ namespace IRPServiceLayer.Standard.Util
 
             string path = Utility.Standard.Util.Constants.ReportFolderPath.IRP.OriginalsNotPaidReportPath;
 
-            // The name carries the date plus a 12-hour time with milliseconds (hhmmssfff) and no
-            // AM/PM marker, so runs twelve hours apart with the same clock reading produce the
-            // same base name. The user id suffix added next tells different users apart.
-            string fileLocation = path + "ORIGINALS_NOT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The name carries the date plus a 24-hour time with milliseconds (HHmmssfff), so
+            // runs twelve hours apart with the same clock reading produce different base names.
+            // The user id suffix added next tells different users apart.
+            string fileLocation = path + "ORIGINALS_NOT_PAID_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             // A null UserId is passed as an empty string so the helper always gets a value.
             fileLocation = appUtil.getReportFileName(fileLocation, CredentialFileSuffix.XLS, context.UserId == null ? "" : context.UserId);
             try
