@@ -27,9 +27,9 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering in GenerateReport.generateAgingReport()");
             var path = Constants.ReportFolderPath.IRP.AgingReportPath;
-            var destPathWithAud = path + "IRP_Aging_Report_WithAud_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            var destPathWithAud = path + "IRP_Aging_Report_WithAud_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             destPathWithAud = appUtil.getReportFileName(destPathWithAud, Constants.CredentialFileSuffix.PDF, context.UserId);
-            var destPathWithOutAud = path + "IRP_Aging_Report_WithOutAud_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            var destPathWithOutAud = path + "IRP_Aging_Report_WithOutAud_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             destPathWithOutAud = appUtil.getReportFileName(destPathWithOutAud, Constants.CredentialFileSuffix.PDF, context.UserId);
             List<string> fileName = new List<string>();
             try
