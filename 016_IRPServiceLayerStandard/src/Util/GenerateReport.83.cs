@@ -30,10 +30,9 @@ namespace IRPServiceLayer.Standard.Util
             logger.debug("Entering GenerateReport.generateCHDataUploadVerifyExceptionReport()");
 
             string reportFolderPath = IRP.ClearingHouseReportPath;
-            // The "hh" format is a 12-hour clock with no AM/PM marker, so a morning and an evening
-            // run on the same day can yield the same time part; the milliseconds keep collisions
-            // unlikely but not impossible.
-            string rptFullName = reportFolderPath + "Verify_Exception_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+            // The "HH" format is a 24-hour clock, so a morning and an evening
+            // run on the same day yield different time parts.
+            string rptFullName = reportFolderPath + "Verify_Exception_Report_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             rptFullName = appUtil.getReportFileName(rptFullName, PDF, context.UserId);
 
             try
