@@ -36,9 +36,9 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateCHDataUploadExceptionReport()");
             string sReportFilePath = ReportFolderPath.IRP.ClearingHouseReportPath;
-            // The name carries the date plus hhmmssfff. hh is a 12-hour clock, so the milliseconds
-            // do most of the work of keeping two runs on the same day apart.
-            string sFile = sReportFilePath + "Exception_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            // The name carries the date plus HHmmssfff. HH is a 24-hour clock, so runs twelve hours
+            // apart on the same day get different names.
+            string sFile = sReportFilePath + "Exception_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             // The final name also depends on the PDF suffix and the user id passed here.
             sFile = appUtil.getReportFileName(sFile, Constants.CredentialFileSuffix.PDF, context.UserId);
             try
@@ -191,7 +191,7 @@ namespace IRPServiceLayer.Standard.Util
                 List<System.Data.DataTable> dataTables = new List<System.Data.DataTable>();
                 string strfilepath = ReportFolderPath.IRP.ClearingHouseReportPath;
                 String spath = strfilepath;
-                sFile = spath + "CSV_File__" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                sFile = spath + "CSV_File__" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
                 sFile = appUtil.getReportFileName(sFile, Constants.CredentialFileSuffix.CSV, context.getUserId());
                 DataSet ds = _clearFeeDao.getDatasetForCSVReport(rundate);
                 DataTable dt1 = ds.Tables[0];
@@ -226,7 +226,7 @@ namespace IRPServiceLayer.Standard.Util
                 List<System.Data.DataTable> dataTables = new List<System.Data.DataTable>();
                 string strfilepath = ReportFolderPath.IRP.ClearingHouseReportPath;
                 String spath = strfilepath;
-                sFile = spath + "Details_File__" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+                sFile = spath + "Details_File__" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
                 sFile = appUtil.getReportFileName(sFile, Constants.CredentialFileSuffix.CSV, context.getUserId());
                 DataSet ds = _clearFeeDao.getDatasetForDetailsCSVReport(month,year);
                 DataTable dt1 = ds.Tables[0];
@@ -268,7 +268,7 @@ namespace IRPServiceLayer.Standard.Util
         {
             logger.debug("Entering GenerateReport.generateCHDataUploadCustomerReport()");
             string sReportFilePath = ReportFolderPath.IRP.ClearingHouseReportPath;
-            string sFile = sReportFilePath + "Customer_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string sFile = sReportFilePath + "Customer_Report_" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             sFile = appUtil.getReportFileName(sFile, Constants.CredentialFileSuffix.PDF, context.UserId);
             try
             {
@@ -338,7 +338,7 @@ namespace IRPServiceLayer.Standard.Util
             string filenameex = ModifyDate.ToString("MM.dd.yyyy.HH.mm.ss.fff");
             // Output goes into a subfolder named after today's date, in dd-MM-yyyy form.
             string fileloc = ReportFolderPath.Enterprise.SupplementKeyedInByUserReport + DateTime.Now.ToString("dd-MM-yyyy") + "/";
-            string sFile = "Supplement_Keyed_In_By_User_Permit" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("hhmmssfff");
+            string sFile = "Supplement_Keyed_In_By_User_Permit" + System.DateTime.Now.ToString("yyyyMMdd") + "_" + System.DateTime.Now.ToString("HHmmssfff");
             sFile = appUtil.getReportFileName(sFile, Constants.CredentialFileSuffix.PDF, ((BaseSessionContext)context).UserId);
             String path = "";
             DataSet ds = new DataSet();
