@@ -70,7 +70,7 @@ namespace IRPServiceLayer.Standard.Util {
             string filepath = Constants.ReportFolderPath.IRP.VehiclePermitPdfPath;
             // The file name carries the date and a time stamp down to milliseconds, and the user
             // id is worked in by getReportFileName.
-            string fileName = filepath.Trim() + "VEHICLE_PERMIT" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("hhmmssfff");
+            string fileName = filepath.Trim() + "VEHICLE_PERMIT" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("HHmmssfff");
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, (context.UserId == null ? "" : context.UserId));
             try {
                 IrpTransLog irpTransLog = _irpTransLog;
@@ -184,7 +184,7 @@ namespace IRPServiceLayer.Standard.Util {
 
                     // Only the first seven characters of a non-blank sticker number go on the
                     // validation tag.
-                    rowVeh["ValTagNo"] = registrantDto.StkrNbr.isNotBlank() ? registrantDto.StkrNbr.Substring(0, 7) : "";
+                    rowVeh["ValTagNo"] = registrantDto.StkrNbr.isNotBlank() ? registrantDto.StkrNbr.Substring(0, Math.Min(7, registrantDto.StkrNbr.Length)) : "";
                     // A brand that is blank or a single dash after trimming prints as NONE.
                     rowVeh["VehicleBrand"] = "BRAND - " + (vehicleDto.LcsVehicleBrand.Trim().Equals("") || vehicleDto.LcsVehicleBrand.Trim().Equals("-") ? "NONE" : vehicleDto.LcsVehicleBrand);
                     rowVeh["StickerIssueDate"] = (registrantDto.PermitIssueDt == SystemDateTime.MinValue ? "" : registrantDto.PermitIssueDt.ToString("yy/MM/dd").Replace("/", " "));
@@ -409,7 +409,7 @@ namespace IRPServiceLayer.Standard.Util {
 
             logger.debug("Entering GenerateReport.generateMV1Report(int accountNo, short fleetNo, short fltExpCcYy, short fltExpMm, short supNo, int vehId)()");
             string filepath = Constants.ReportFolderPath.IRP.MV1PdfPath;
-            string fileName = filepath + "MV1" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("hhmmssfff");
+            string fileName = filepath + "MV1" + SystemDateTime.Now.ToString("yyyyMMdd") + "_" + SystemDateTime.Now.ToString("HHmmssfff");
             fileName = appUtil.getReportFileName(fileName, Constants.CredentialFileSuffix.PDF, (context.UserId == null ? "" : context.UserId));
             if (!Directory.Exists(filepath)) {
                 Directory.CreateDirectory(filepath);
@@ -491,17 +491,17 @@ namespace IRPServiceLayer.Standard.Util {
                 DataTable dtAct = dataSet.Tables["AccountInfo"];
                 DataRow rowAct = dtAct.NewRow();
                 if (mcsIrSalesTaxDto != null)  rowAct["OwnerName"] = mcsIrSalesTaxDto.SellerName;
-                if (pMcsIrRegOwnerAddrDto != null) {
+                if (mcsIrSalesTaxDto != null) {
                     rowAct["PhAddr1"] = mcsIrSalesTaxDto.BuyerAddr;
                     rowAct["PhAddr2"] = mcsIrSalesTaxDto.BuyerCity + (mcsIrSalesTaxDto.BuyerJur.Trim().Equals(string.Empty) ? string.Empty : ", ") + mcsIrSalesTaxDto.BuyerJur;
                 }
                 if (mcsIrSalesTaxDto != null) rowAct["ZipCode1"] = appUtil.convertZipCode(mcsIrSalesTaxDto.SellerPostcode, mcsIrSalesTaxDto.SellerJur);
-                rowAct["ZipCode2"] = appUtil.convertZipCode(mcsIrSalesTaxDto.BuyerPostcode, mcsIrSalesTaxDto.BuyerJur.Trim());
+                if (mcsIrSalesTaxDto != null) rowAct["ZipCode2"] = appUtil.convertZipCode(mcsIrSalesTaxDto.BuyerPostcode, mcsIrSalesTaxDto.BuyerJur.Trim());
                 dtAct.Rows.Add(rowAct);
 
                 DataTable dt = dataSet.Tables["FleetInfo"];
                 DataRow row = dt.NewRow();
-                row["RegName"] = mcsIrSalesTaxDto.BuyerName;
+                if (mcsIrSalesTaxDto != null) row["RegName"] = mcsIrSalesTaxDto.BuyerName;
 
                 // OFFICE Id combine
 

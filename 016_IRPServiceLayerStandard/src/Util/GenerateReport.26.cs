@@ -39,13 +39,13 @@ namespace IRPServiceLayer.Standard.Util
             // and an intrastate run over the same dates report disjoint sets.
             if (StringUtil.equalsIgnoreCase(appType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.INTRASTATE))
             {
-                // The timestamp uses "hh", a 12-hour clock with no AM/PM marker, so a morning run
-                // and an evening run at the same clock time differ only in the milliseconds part.
-                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER_INTRASTATE" + DateTime.Now.ToString("yyyyMMdd") + "_" +  DateTime.Now.ToString("hhmmssfff");
+                // The timestamp uses "HH", a 24-hour clock, so a morning run and an evening run
+                // at the same clock time get different stamps.
+                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER_INTRASTATE" + DateTime.Now.ToString("yyyyMMdd") + "_" +  DateTime.Now.ToString("HHmmssfff");
             }
             else
             {
-                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                l_fileName = l_reportPath + "IRP_SUMMARY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmssfff");
             }
             try
             {
@@ -643,12 +643,12 @@ namespace IRPServiceLayer.Standard.Util
                                         l_decTotalfees += (l_foreignFees + l_decCanadaFees);
                                         // For these bases (and demo setups other than the listed
                                         // ones), the base fee total is replaced by the base
-                                        // jurisdiction fee. County and WCC totals are also
-                                        // cleared, which drops any per-vehicle figures added
-                                        // above.
+                                        // jurisdiction fee plus the audit base fee. County and WCC
+                                        // totals are also cleared, which drops any per-vehicle
+                                        // figures added above.
                                         if ((Constants.IsDemo && !StringUtil.equalsIgnoreCaseOr(utilSettings.BaseJuris, "ID", "DC", "CT", "AB", "BC")) || StringUtil.equalsIgnoreCaseOr(utilSettings.BaseJuris, "CT", "DC", "AB"))
                                         {
-                                            l_decBaseFeeTotal = l_foreignFees;
+                                            l_decBaseFeeTotal = l_foreignFees + l_decAuditBaseFee;
                                             l_decCountyFeeTotal = 0;
                                             l_decWccFeeTotal = 0;
                                         }
@@ -691,11 +691,14 @@ namespace IRPServiceLayer.Standard.Util
                                         l_invoiceDto = _entInvoiceDao.getEntInvoiceForCANandInvoiceNbr(l_hdDto.InvoiceNbr, l_hdDto.Can);
                                         l_summaryDto.AccountNbr = l_hdDto.Can;
                                         l_dtAddDate = l_summaryDto.PaymentD;
-                                        // The invoice is dereferenced without a null check.
-                                        l_decHunterPermitFee += l_invoiceDto.OriginalInvoiceAmtUsd;
-                                        l_decNetChargeTotal += l_invoiceDto.OriginalInvoiceAmtUsd;
-                                        l_decCertiAmt += l_invoiceDto.OriginalInvoiceAmtUsd;
-                                        l_decCreditCardAmt += l_invoiceDto.OriginalInvoiceAmtCad;
+                                        // A permit with no matching invoice adds nothing.
+                                        if (l_invoiceDto != null)
+                                        {
+                                            l_decHunterPermitFee += l_invoiceDto.OriginalInvoiceAmtUsd;
+                                            l_decNetChargeTotal += l_invoiceDto.OriginalInvoiceAmtUsd;
+                                            l_decCertiAmt += l_invoiceDto.OriginalInvoiceAmtUsd;
+                                            l_decCreditCardAmt += l_invoiceDto.OriginalInvoiceAmtCad;
+                                        }
                                     }
 
                                     if (mcsPaymentPlanDtoList.Count > 0)
@@ -734,7 +737,7 @@ namespace IRPServiceLayer.Standard.Util
                                     }
                                     else
                                     {
-                                        l_drSummaries["GrndRefBaseIRPFeeCA"] = l_decBaseFeeTotal + l_decCountyStateCredit * decimal.MinusOne + l_decAuditBaseFee;
+                                        l_drSummaries["GrndRefBaseIRPFeeCA"] = l_decBaseFeeTotal + l_decCountyStateCredit * decimal.MinusOne;
                                     }
                                     l_drSummaries["GrndRefBaseAdminFeeCA"] = l_decCountyFeeTotal + l_decCountyCredit * decimal.MinusOne;
                                     l_drSummaries["NSFUSL"] = l_decWccFeeTotal + l_decGvwCredit * decimal.MinusOne;

@@ -30,7 +30,7 @@ namespace IRPServiceLayer.Standard.Util
             string path = ReportFolderPath.IRP.LegderDailyReport;
             // The file name is built from the current date and time; appUtil.getReportFileName
             // decides the final name from it, the PDF suffix and the user id.
-            string outputFilePath = path + "IRP_DAILY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss");
+            string outputFilePath = path + "IRP_DAILY_LEDGER" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss");
             outputFilePath = appUtil.getReportFileName(outputFilePath, CredentialFileSuffix.PDF, context == null ? "" : context.getUserId());
             try
             {
@@ -375,12 +375,12 @@ namespace IRPServiceLayer.Standard.Util
                                                             .getEntInvoiceForCANandInvoiceNbr(usersUs.InvoiceNbr, usersUs.AccountNbr);
 
                                 // With no invoice, both US adjustments stay zero. The ledger
-                                // column shows the adjustment with either sign; the refund column
+                                // column shows only a positive adjustment; the refund column
                                 // shows only a negative one.
                                 if (_entInvoiceDto != null)
                                 {
                                     _roundingAdjustment = _entInvoiceDto.InvoiceAdjAmtUsd;
-                                    if (_roundingAdjustment != decimal.Zero)
+                                    if (_roundingAdjustment > decimal.Zero)
                                     {
                                         _usRoundingAdjustment = _roundingAdjustment;
                                     }

@@ -148,17 +148,17 @@ namespace IRPServiceLayer.Standard.Util
 
                         string lVehicleBrandName = county;
                         // The name is the path, the county, "_County_", the date as MM.dd.yyyy and
-                        // the time as hh.mm.ss.fff, which uses a 12-hour clock. For example,
+                        // the time as HH.mm.ss.fff, which uses a 24-hour clock. For example,
                         // "ADAMS" becomes "ADAMS_County_" followed by the date and time.
-                        string outputFileName = lFilePath + lVehicleBrandName + "_County_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + DateTime.Now.ToString("hh.mm.ss.fff");
+                        string outputFileName = lFilePath + lVehicleBrandName + "_County_" + DateTime.Now.ToString("MM.dd.yyyy") + "_" + DateTime.Now.ToString("HH.mm.ss.fff");
                         outputFileName = appUtil.getReportFileName(outputFileName, Constants.CredentialFileSuffix.PDF, context.getUserId());
                         List<Tuple<string, string, string, string, string, string, string, Tuple<string, string, string, string>>> currentCountyRecords = new List<Tuple<string, string, string, string, string, string, string, Tuple<string, string, string, string>>>();
                         // The records are first ordered by body style.
                         currentCountyRecords = lCountyAppraiserList.Where(x => x.Item1 == county).OrderBy(x => x.Rest.Item4).Select(y => y).ToList();
                         // OrderBy is a stable sort, so this re-sort by weight keeps body style as
-                        // the tie-break. Weight is a string, so the order is lexicographic: "9000"
-                        // sorts after "26000".
-                        currentCountyRecords = currentCountyRecords.OrderBy(x => x.Rest.Item1).ToList();
+                        // the tie-break. Weight is a string, so it is ordered by length first and
+                        // then by text, which puts "9000" before "26000".
+                        currentCountyRecords = currentCountyRecords.OrderBy(x => x.Rest.Item1.Length).ThenBy(x => x.Rest.Item1).ToList();
 
                         foreach (var item in currentCountyRecords)
                         {
@@ -176,6 +176,7 @@ namespace IRPServiceLayer.Standard.Util
                             dtvehileCol["VehMake"] = item.Rest.Item2;
                             dtvehileCol["PlateClass"] = item.Rest.Item3;
                             lDtVehicleInfo.Rows.Add(dtvehileCol);
+                            lPowerUnitCount = lPowerUnitCount + 1;
                             buscount = buscount + 1;
                         }
                         DataRow drFleetInfo = lDtFleetInfo.NewRow();

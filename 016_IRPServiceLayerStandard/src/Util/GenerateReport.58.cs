@@ -46,7 +46,7 @@ namespace IRPServiceLayer.Standard.Util
 
                 filePath = Constants.ReportFolderPath.IRP.DenialReportPath;
                 fileName = filePath + "DenialReport_" + DateTime.Now.ToString("MM-dd-yyyy-HH-mm-ss")
-                    + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmss") + ".pdf";
+                    + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".pdf";
 
                 if (!System.IO.Directory.Exists(filePath))
                 {
@@ -270,7 +270,7 @@ namespace IRPServiceLayer.Standard.Util
             if (StringUtil.equalsIgnoreCase(eleDelType, "P"))
             {
                 AppErrors appError = new AppErrors();
-                    appError.addAppErrors(_serviceUtil.ShowOrPrintReport(string.Empty, string.Empty, eleDelType, string.Empty, out msg, context, null));
+                    appError.addAppErrors(_serviceUtil.ShowOrPrintReport(fileName, string.Empty, eleDelType, string.Empty, printername, out msg, context, null));
             }
 
         }

@@ -123,7 +123,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // Filling from the file comes before the required test below, so a number on file
                 // satisfies it and must still pass the 10-digit length test. Underscores and
                 // dashes are stripped before every blank test, so "___-___-____" counts as blank.
-                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                 {
                     if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                     {
@@ -208,7 +208,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         // Here the address filled in from the file falls through to the required
                         // test and ValidateEmailId.
-                        if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                        if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                         {
                             model.EmailId = fleetDto.getEmailId().Trim();
                             appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress));
@@ -225,7 +225,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (model.SelectedElectronicDelieveryType == "F")
                 {
-                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -245,7 +245,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 if (model.SelectedElectronicDelieveryType == "P")
                 {
                     // A printer is required only for delivery type "P".
-                    if (Convert.ToString(model.Printer).Trim().Equals(string.Empty))
+                    if (model.Printer == null || Convert.ToString(model.Printer).Trim().Equals(string.Empty))
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY67));
                     }
@@ -299,14 +299,17 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
                     }
                     if (model.EmailId == "" || model.EmailId == null)
                     {
-                        appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
+                        if (model.reprintcabcardVM == null)
+                        {
+                            appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
+                        }
                     }
                     else
                     {
@@ -322,7 +325,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -332,7 +335,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     }
                     if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                     {
-                        appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
+                        if (model.reprintcabcardVM == null)
+                        {
+                            appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
+                        }
                     }
                     else if (!model.FaxNo.Replace("_", "").Replace("-", "").Trim().Length.Equals(10))
                     {
@@ -403,7 +409,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -424,7 +430,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));//This field is required
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -569,7 +575,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             {
                 if (fleetDto != null)
                 {
-                    if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    if ((model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress));
@@ -587,7 +593,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
             if (model.SelectedElectronicDelieveryType == "F")
             {
-                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                 {
                     if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                     {
@@ -699,7 +705,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 {
                     // The branches are exclusive, so an address taken from the file is not run
                     // through ValidateEmailId here.
-                    if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress));
@@ -715,7 +721,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 }
                 if (model.SelectedElectronicDelieveryType == "F")
                 {
-                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -857,7 +863,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -878,7 +884,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
@@ -953,7 +959,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY01));  //Enter Email addresss Field
                     }
-                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId().Trim() != null && fleetDto.getEmailId().Trim() != "")
+                    else if (fleetDto != null && (model.EmailId == "" || model.EmailId == null) && fleetDto.getEmailId() != null && fleetDto.getEmailId().Trim() != "")
                     {
                         model.EmailId = fleetDto.getEmailId().Trim();
                         appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPPAY75, AppResources.lblEmailAddress).getMessage(), false));
@@ -974,7 +980,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN01", AppResources.lblFaxNo));
                     }
-                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr().Trim() != null && fleetDto.getFaxNbr().Trim() != "")
+                    else if (fleetDto != null && (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "") && fleetDto.getFaxNbr() != null && fleetDto.getFaxNbr().Trim() != "")
                     {
                         if (model.FaxNo == null || model.FaxNo.Replace("_", "").Replace("-", "").Trim() == "")
                         {
