@@ -272,10 +272,8 @@ namespace IRPServiceLayer.Standard.Util
 
             this._vehicleId = vehicleId;
 
-            // singleVehicle is only ever set to true. After one Init with a vehicle id, later Init
-            // calls on the same instance stay in single-vehicle mode.
-            if (vehicleId != 0)
-                this.singleVehicle = true;
+            // singleVehicle follows the vehicle id passed to each Init call.
+            this.singleVehicle = vehicleId != 0;
 
             _providedListVehicles = providedListVehicles;
             // A null or empty list means no vehicle filter.
@@ -309,9 +307,10 @@ namespace IRPServiceLayer.Standard.Util
 
                 this.init();
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                logger.fatal("Exception in Init() " + e.Message, e);
+                throw;
             }
             finally
             {
@@ -435,7 +434,8 @@ namespace IRPServiceLayer.Standard.Util
                                         // ReadCommitted transaction with a timeout of
                                         // IrpSettings.TransactionTimeout minutes. If anything
                                         // throws before Complete, the scope is disposed
-                                        // uncommitted and the vehicle is added to totFailed.
+                                        // uncommitted, the vehicle is added to totFailed and its
+                                        // error keeps it from being queued.
                                         TransactionOptions options = new TransactionOptions();
                                         options.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
                                         options.Timeout = new TimeSpan(0, IrpSettings.TransactionTimeout, 0);
@@ -500,6 +500,7 @@ namespace IRPServiceLayer.Standard.Util
                                         {
                                             logger.fatal("Exception in TaCabCardPrint.print4Supplement(). Exception : " + ex);
                                             totFailed++;
+                                            tAppErrors.addAppError(new AppError(ex.Message, true));
                                         }
                                         finally
                                         {
@@ -593,12 +594,11 @@ namespace IRPServiceLayer.Standard.Util
                 }
 
                 Dictionary<int, CVIEWSingleUSDOTSearch> usdotNCViewDto = new Dictionary<int, CVIEWSingleUSDOTSearch>();
-                // The CVIEW lookup covers every fetched vehicle, not only the queued ones.
-                // typeOfService holds the service type of the last vehicle the first loop read, so
-                // the lookup is skipped when that one vehicle is DEV.
+                // The CVIEW lookup covers every fetched vehicle, not only the queued ones. It is
+                // skipped only when every fetched vehicle is DEV.
                 if (CAB_CARD == taOrCab || TA == taOrCab)
                 {
-                    if (!StringUtil.equalsIgnoreCaseOr(typeOfService, "DEV"))
+                    if (vehicleSupplementDtosList.Any(v => !StringUtil.equalsIgnoreCaseOr(v.SrvcTypeInd, "DEV")))
                         callCviewToFetchData(irpSessionContext, vehicleSupplementDtosList, ref usdotAndCViewDtoValidated, ref usdotNCViewDto);
                 }
                 DataSet ds = new DataSet();
@@ -679,6 +679,13 @@ namespace IRPServiceLayer.Standard.Util
 
                                     if (usdotNCViewDto.Count > 0 && usdotNCViewDto.ContainsKey(registrantDto.UsdotNo))
                                         printTAVehicle(vehicleDto, vehicleSupplement, registrantDto, usdotNCViewDto[registrantDto.UsdotNo], elecDelType, printerName, ref message, ds, count1, processableVehicleForPrintingST.Count, irpSessionContext, isForMobile);
+                                    else
+                                    {
+                                        CVIEWSingleUSDOTSearch temp = new CVIEWSingleUSDOTSearch();
+                                        temp.CVIEWSingleUSDOTSearchData = new CVIEWSingleUSDOTSearch.CviewSingleUSDOTSearchData();
+                                        temp.CVIEWSingleUSDOTSearchData.USDOT = registrantDto.UsdotNo.ToString();
+                                        printTAVehicle(vehicleDto, vehicleSupplement, registrantDto, temp, elecDelType, printerName, ref message, ds, count1, processableVehicleForPrintingST.Count, irpSessionContext, isForMobile);
+                                    }
                                 }
                                 else
                                     cViewErrors.addAppError(new AppError(UtilSettings.ErrorMessages(ErrorMessages.IRPBILL68), false));
@@ -739,7 +746,7 @@ namespace IRPServiceLayer.Standard.Util
                     // the index so the file name reads as the last part.
                     if (ds.HasChanges())
                     {
-                        printTA(elecDelType, PrinterName, ref message, ds, TotalCount - 1, TotalCount, UtilSettings.BucketSizeForTearNCarbcardPrint, irpSessionContext);
+                        printTA(elecDelType, printerName, ref message, ds, TotalCount - 1, TotalCount, UtilSettings.BucketSizeForTearNCarbcardPrint, irpSessionContext);
                     }
                 }
 
@@ -1240,11 +1247,11 @@ namespace IRPServiceLayer.Standard.Util
                     drFleetInfo["MCarrierUsDot"] = mCarrierUsDot.PadLeft(8, '0');
                 }
 
-                if (pCarrierName == "")
+                if (pCarrierName == "" && vehicleSupplementDto.getSafeF() != "Y")
                 {
                     drFleetInfo["MCarrierName"] = "";
                 }
-                else
+                else if (pCarrierName != "")
                 {
                     drFleetInfo["MCarrierName"] = pCarrierName;
                 }
@@ -1477,7 +1484,7 @@ namespace IRPServiceLayer.Standard.Util
                                 grossVehWeightForIndividulaJur = "QUAL";
                             }
 
-                            if (mileageDtos[index].getJur() == "AL" && Convert.ToInt32(grossVehWeightForIndividulaJur.Replace(",", "")) > 80000)
+                            if (mileageDtos[index].getJur() == "AL" && grossVehWeightForIndividulaJur != "QUAL" && Convert.ToInt32(grossVehWeightForIndividulaJur.Replace(",", "")) > 80000)
                             {
                                 grossVehWeightForIndividulaJur = "QUAL";
                             }
@@ -1705,11 +1712,11 @@ namespace IRPServiceLayer.Standard.Util
                 //Increment for valid
                 if ((cabcardPresentCount + 1) % bucketSizeForTearNCarbcardPrint == 0)
                 {
-                    cabcardsSuccessfullyGenerated += bucketSizeForTearNCarbcardPrint;
+                    cabcardsSuccessfullyGenerated += 1;
                 }
                 else
                 {
-                    cabcardsSuccessfullyGenerated += (cabcardPresentCount + 1) % bucketSizeForTearNCarbcardPrint;
+                    cabcardsSuccessfullyGenerated += 1;
                 }
 
                 totReportGenerated = totReportGenerated + 1;
@@ -2190,7 +2197,7 @@ namespace IRPServiceLayer.Standard.Util
                                             }
                                             else
                                             {
-                                                drJurInfo2["WeightGrp"] = Convert.ToInt32(Convert.ToInt32(maxVehWt.Replace(",", ""))).ToString("000000");
+                                                drJurInfo2["WeightGrp"] = maxVehWt == "QUAL" ? maxVehWt : Convert.ToInt32(Convert.ToInt32(maxVehWt.Replace(",", ""))).ToString("000000");
                                             }
                                         }
                                         else
