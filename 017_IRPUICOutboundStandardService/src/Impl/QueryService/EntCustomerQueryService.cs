@@ -166,9 +166,10 @@ namespace IRPUICOutbound.Standard.Service.Impl.QueryService
                 // The paging values are passed through unchanged, e.g. currentindex 20 with count
                 // 10 asks for the page starting at index 20.
                 restManager.addParameter("currentindex", currentindex);
-                // The value sent under "sortExpression" is sortDirection; the sortExpression
-                // argument itself is not sent.
-                restManager.addParameter("sortExpression", sortDirection);
+                // The sort column goes under "sortExpression" and the direction under
+                // "sortDirection".
+                restManager.addParameter("sortExpression", sortExpression);
+                restManager.addParameter("sortDirection", sortDirection);
                 restManager.addParameter("count", count);
                 // The server replies with a pair: Item1 is the page of rows and Item2 the total
                 // count.
