@@ -753,7 +753,7 @@ namespace GenUtil.Dto
                 AcCvor = Convert.ToInt32(accHist[18]);
                 AcParentRinInd = accHist[19];
                 AcOtherLockF = accHist[20];
-                BadCheckLastDt = StringUtil.ConvertToDateTime(accHist[21]);
+                BadCheckLastDt = accHist[21].Equals("") ? DateTime.MinValue : StringUtil.ConvertToDateTime(accHist[21]);
                 CredLangPref = accHist[22];
                 NsfF = accHist[23];
                 AcRin = Convert.ToInt32(accHist[24]);
