@@ -23,11 +23,12 @@ namespace GenUtil.Dto
 		}
 
 		/// <summary>
-		/// LastPageUrl is not copied, so the copy keeps it null.
+		/// Copies every field, including LastPageUrl.
 		/// </summary>
 		public ExceptionLogsDto(ExceptionLogsDto mcsExceptionLogs)
 		{
 			this.appType = mcsExceptionLogs.AppType;
+			this.lastPageUrl = mcsExceptionLogs.LastPageUrl;
 			this.lastUpdTs = mcsExceptionLogs.LastUpdTs;
 			this.lastUpdUserid = mcsExceptionLogs.LastUpdUserid;
 			this.logDetail = mcsExceptionLogs.LogDetail;
@@ -182,7 +183,7 @@ namespace GenUtil.Dto
         {
             // setObject reads all nine fields getString writes, including WorkStationId at index
             // 8.
-            int length = 8;
+            int length = 9;
             string[] tempStringArr = new string[length];
             DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try
