@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GenUtil.Dto.Enterprise
 {
@@ -128,15 +129,14 @@ namespace GenUtil.Dto.Enterprise
 				// into null, so null survives the round trip.
 				entClientBalString = entClientBalString + entDENC.stringEncryption(getApplicationType() == null ? "" : getApplicationType()) + "##";
 				entClientBalString = entClientBalString + entDENC.stringEncryption(getUid().ToString()) + "##";
-				// double.ToString uses the current thread culture, so a balance such as 1234.5 can
-				// come out as "1234,5". Double.Parse in setObject reads it back only under a
-				// culture with the same decimal separator.
-				entClientBalString = entClientBalString + entDENC.stringEncryption(getCurrentBal().ToString()) + "##";
-				entClientBalString = entClientBalString + entDENC.stringEncryption(getPreviousBal().ToString()) + "##";
-				// The timestamp is written with the culture's default format, even when it is
-				// DateTime.MinValue. setObject parses it with DateTime.Parse, so both ends need
-				// the same culture.
-				entClientBalString = entClientBalString + entDENC.stringEncryption(getLastUpdTs().ToString()) + "##";
+				// Balances are written with the invariant culture, so the decimal separator is
+				// always "." and Double.Parse in setObject reads them back under any culture.
+				entClientBalString = entClientBalString + entDENC.stringEncryption(getCurrentBal().ToString(CultureInfo.InvariantCulture)) + "##";
+				entClientBalString = entClientBalString + entDENC.stringEncryption(getPreviousBal().ToString(CultureInfo.InvariantCulture)) + "##";
+				// The timestamp is written in the round-trip format, even when it is
+				// DateTime.MinValue. setObject parses it with the invariant culture, so it does
+				// not depend on the culture of either end.
+				entClientBalString = entClientBalString + entDENC.stringEncryption(getLastUpdTs().ToString("o", CultureInfo.InvariantCulture)) + "##";
 				entClientBalString = entClientBalString + entDENC.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId()) + "##";
 				entClientBalString = entClientBalString + entDENC.stringEncryption(currencyType == null ? "" : currencyType) + "##";
 				entClientBalString = entClientBalString + entDENC.stringEncryption(fundType == null ? "" : fundType) + "##";
@@ -164,10 +164,10 @@ namespace GenUtil.Dto.Enterprise
 				setClientAccountNbr(Int32.Parse(accStrArr[0]));
 				setApplicationType(accStrArr[1].Equals("") ? null : accStrArr[1]);
 				setUid(Int32.Parse(accStrArr[2]));
-				setCurrentBal(Double.Parse(accStrArr[3]));
-				setPreviousBal(Double.Parse(accStrArr[4]));
+				setCurrentBal(Double.Parse(accStrArr[3], CultureInfo.InvariantCulture));
+				setPreviousBal(Double.Parse(accStrArr[4], CultureInfo.InvariantCulture));
 				// An empty timestamp part becomes DateTime.MinValue instead of failing the parse.
-				setLastUpdTs(accStrArr[5].Equals("") ? DateTime.MinValue : DateTime.Parse(accStrArr[5]));
+				setLastUpdTs(accStrArr[5].Equals("") ? DateTime.MinValue : DateTime.Parse(accStrArr[5], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind));
 				setLastUpdUserId(accStrArr[6].Equals("") ? null : accStrArr[6]);
 				// The last four fields are written straight to the backing fields, with the same
 				// rule of empty becoming null as the properties above.
