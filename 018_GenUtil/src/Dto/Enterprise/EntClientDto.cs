@@ -567,6 +567,18 @@ namespace GenUtil.Dto.Enterprise
 				entClientString = entClientString + entDENC.stringEncryption((prePaidF == null ? "" : prePaidF.ToString())) + "##";
 				entClientString = entClientString + entDENC.stringEncryption(getCash_Only_F() == null ? "" : getCash_Only_F().ToString()) + "##";
 				entClientString = entClientString + entDENC.stringEncryption(getESCROW_ALLOWED_F() == null ? "" : getESCROW_ALLOWED_F().ToString()) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(_carrierType == null ? "" : _carrierType) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(_custType == null ? "" : _custType) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(_regType == null ? "" : _regType) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(_NameChgCnd == null ? "" : _NameChgCnd) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(nyId.ToString()) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(_INFO_FRM_GRATIS_F == null ? "" : _INFO_FRM_GRATIS_F) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(bond_M.ToString()) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(contactTitle == null ? "" : contactTitle) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(bond_Nbr == null ? "" : bond_Nbr) + "##";
+				entClientString = entClientString + entDENC.stringEncryption((bondExpDt == DateTime.MinValue ? DateTime.MinValue.ToString() : GenUtil.Util.StringUtil.DateTimeToString(bondExpDt))) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(WorkstationId == null ? "" : WorkstationId) + "##";
+				entClientString = entClientString + entDENC.stringEncryption(bond_M.ToString()) + "##";
 			} catch (Exception er)
 			{
 				throw er;
