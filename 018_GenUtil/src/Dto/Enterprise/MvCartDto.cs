@@ -229,9 +229,10 @@ namespace GenUtil.Dto.Enterprise
                 CartTs = GenUtil.Util.StringUtil.ConvertToDateTime(strElement[i++]);
                 CreateTs = GenUtil.Util.StringUtil.ConvertToDateTime(strElement[i++]);
                 CreateUserid = strElement[i++];
-                // Always assigns a plain int, so a cart rebuilt from text never has a null
-                // EscrowLckNbr.
-                EscrowLckNbr = Convert.ToInt32(strElement[i++]);
+                // Empty text, which getString writes for a null EscrowLckNbr, is read back as
+                // null.
+                string escrowText = strElement[i++];
+                EscrowLckNbr = escrowText == "" ? (int?)null : Convert.ToInt32(escrowText);
                 LastUpdTs = GenUtil.Util.StringUtil.ConvertToDateTime(strElement[i++]);
                 LastUpdUserid = strElement[i++];
                 LocId = strElement[i++];
