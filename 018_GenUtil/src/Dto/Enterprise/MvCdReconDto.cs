@@ -276,9 +276,10 @@ namespace GenUtil.Dto.Enterprise
 				CdStatInd = inputs[i++];
 				CreateTs = StringUtil.ConvertToDateTime(inputs[i++]);
 				CreateUserid = inputs[i++];
-				// An empty DepId field converts to 0 here, not null, so a DepId with no value
-				// comes back as 0 after a round trip.
-				DepId = Convert.ToInt32(inputs[i++]);
+				// An empty DepId field is read back as null, so a DepId with no value
+				// stays without a value after a round trip.
+				string depIdText = inputs[i++];
+				DepId = string.IsNullOrEmpty(depIdText) ? (int?)null : Convert.ToInt32(depIdText);
 				LastUpdTs = StringUtil.ConvertToDateTime(inputs[i++]);
 				LastUpdUserid = inputs[i++];
 				ReconId = Convert.ToInt32(inputs[i++]);
