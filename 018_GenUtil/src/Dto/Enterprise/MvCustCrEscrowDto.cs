@@ -88,6 +88,12 @@ namespace GenUtil.Dto.Enterprise
             this.srvcTransId = mvCustCrEscrow.SrvcTransId;
             this.crAmtCurUs = mvCustCrEscrow.CrAmtCurUs;
             this.invId = mvCustCrEscrow.InvId;
+            this.escrowReason = mvCustCrEscrow.EscrowReason;
+            this.invoiceId = mvCustCrEscrow.InvoiceId;
+            this.cartId = mvCustCrEscrow.CartId;
+            this.transactionType = mvCustCrEscrow.TransactionType;
+            this.decritption = mvCustCrEscrow.Decritption;
+            this.busName = mvCustCrEscrow.BusName;
         }
         #endregion DTO Constructor Declarations
 
@@ -403,10 +409,9 @@ namespace GenUtil.Dto.Enterprise
                 this.EscrowNbr = StringUtil.ConvertToInt(fieldValue[i++]);
                 this.EscrowPayType = fieldValue[i++];
                 this.EscrowStatInd = fieldValue[i++];
-                // FinTransId, SessionNbr, SrvcTransId and InvoiceId are nullable, but they are
-                // assigned from ConvertToInt. They therefore receive whatever that helper returns
-                // for an empty field, not necessarily null.
-                this.FinTransId = StringUtil.ConvertToInt(fieldValue[i++]);
+                // FinTransId, SessionNbr, SrvcTransId and InvoiceId are nullable, so an empty
+                // field is read back as null.
+                this.FinTransId = ConvertToNullableInt(fieldValue[i++]);
                 this.LastUpdTs = StringUtil.ConvertToDateTime(fieldValue[i++]);
                 this.LastUpdUserid = fieldValue[i++];
                 this.PayRefId = StringUtil.ConvertToInt(fieldValue[i++]);
@@ -416,11 +421,11 @@ namespace GenUtil.Dto.Enterprise
                 this.TransDt = StringUtil.ConvertToDateTime(fieldValue[i++]);
                 this.WorkstationId = fieldValue[i++];
                 this.OfficeId = fieldValue[i++];
-                this.SessionNbr = StringUtil.ConvertToInt(fieldValue[i++]);
-                this.SrvcTransId = StringUtil.ConvertToInt(fieldValue[i++]);
+                this.SessionNbr = ConvertToNullableInt(fieldValue[i++]);
+                this.SrvcTransId = ConvertToNullableInt(fieldValue[i++]);
                 this.EscrowReason = fieldValue[i++];
                 // The 24th and last field, index 23.
-                this.InvoiceId = StringUtil.ConvertToInt(fieldValue[i++]);
+                this.InvoiceId = ConvertToNullableInt(fieldValue[i++]);
             }
             catch (Exception e)
             {
@@ -429,6 +434,11 @@ namespace GenUtil.Dto.Enterprise
                 // overwritten.
                 throw e;
             }
+        }
+
+        private static int? ConvertToNullableInt(string value)
+        {
+            return string.IsNullOrEmpty(value) ? (int?)null : StringUtil.ConvertToInt(value);
         }
     }
 }
