@@ -220,7 +220,7 @@ namespace GenUtil.Dto.Enterprise {
         /// dates.
         /// </summary>
         public void setObject(String tempString) {
-            int totalFields = 13;
+            int totalFields = 14;
             String[] stringArray = new String[totalFields];
             DtoEncryptDecrypt dtoObj = new DtoEncryptDecrypt();
 
