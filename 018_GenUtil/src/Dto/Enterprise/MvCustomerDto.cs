@@ -311,7 +311,7 @@ namespace GenUtil.Dto.Enterprise {
         /// position to one property, so inserting or removing a field shifts every later one.
         /// </summary>
         public void setObject(String tempString) {
-            int totalFields = 16;
+            int totalFields = 20;
             String[] stringArray = new String[totalFields];
             DtoEncryptDecrypt dtoObj = new DtoEncryptDecrypt();
 
