@@ -191,9 +191,9 @@ namespace GenUtil.Dto.Enterprise {
                 CashDrId = System.Convert.ToInt32((string)stringArray[i++]);
                 CreateTs = StringUtil.ConvertToDateTime(stringArray[i++]);
                 CreateUserid = (string)stringArray[i++];
-                // The result is always a non-null int, so EscrowNbr never comes back null from
-                // this method.
-                EscrowNbr = System.Convert.ToInt32((string)stringArray[i++]);
+                // An empty value is read back as null, so a missing escrow number stays null.
+                string escrowStr = (string)stringArray[i++];
+                EscrowNbr = String.IsNullOrEmpty(escrowStr) ? (int?)null : System.Convert.ToInt32(escrowStr);
                 // Parsing uses the current culture, matching how getString formatted the amount.
                 FinPayAmtCad = System.Convert.ToDecimal((string)stringArray[i++]);
                 FinPayAmtUsd = System.Convert.ToDecimal((string)stringArray[i++]);
