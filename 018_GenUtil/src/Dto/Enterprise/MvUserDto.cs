@@ -564,7 +564,7 @@ namespace GenUtil.Dto.Enterprise
         /// <param name="tempString"></param>
         public void setObject(string tempString)
         {
-            int returnedSize = 31;
+            int returnedSize = 32;
             string[] returnedString = new string[returnedSize];
             GenUtil.Util.DtoEncryptDecrypt setObjectUtil = new GenUtil.Util.DtoEncryptDecrypt();
             try
