@@ -175,13 +175,11 @@ namespace GenUtil.Dto.Enterprise
 			GenUtil.Util.DtoEncryptDecrypt getStringUtil = new GenUtil.Util.DtoEncryptDecrypt();
             try
             {
-                // The dates in this record mix two encodings. CdEffDt and CreateTs go through
-                // StringUtil.DateTimeToString, while LastUpdTs uses the culture-dependent
-                // DateTime.ToString().
+                // The dates in this record all go through StringUtil.DateTimeToString.
                 tempString = tempString + getStringUtil.stringEncryption(CdEffDt == DateTime.MinValue ? "" : GenUtil.Util.StringUtil.DateTimeToString(CdEffDt)) + "##";
                 tempString = tempString + getStringUtil.stringEncryption(CreateTs == DateTime.MinValue ? "" : GenUtil.Util.StringUtil.DateTimeToString(CreateTs)) + "##";
                 tempString = tempString + getStringUtil.stringEncryption(CreateUserid==null?"" :CreateUserid.Trim()) + "##";
-                tempString = tempString + getStringUtil.stringEncryption(LastUpdTs ==DateTime.MinValue?"" :LastUpdTs.ToString()) + "##";
+                tempString = tempString + getStringUtil.stringEncryption(LastUpdTs ==DateTime.MinValue?"" :GenUtil.Util.StringUtil.DateTimeToString(LastUpdTs)) + "##";
                 tempString = tempString + getStringUtil.stringEncryption(LastUpdUserid==null?"" :LastUpdUserid.Trim()) + "##";
                 tempString = tempString + getStringUtil.stringEncryption(Convert.ToString(LocId)) + "##";
                 // RoleId 0 is written as "0", not as an empty slot.
