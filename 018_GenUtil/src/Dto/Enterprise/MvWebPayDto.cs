@@ -70,6 +70,8 @@ namespace GenUtil.Dto.Enterprise
 			webPayUid = mvWebPay.WebPayUid;
 			workstationId = mvWebPay.WorkstationId;
 			officeId = mvWebPay.OfficeId;
+			ccMaskNbr = mvWebPay.CcMaskNbr;
+			transactionId = mvWebPay.TransactionId;
 			tracenumber = mvWebPay.TraceNumber;
 			backoutType = mvWebPay.BackoutType;
 		}
