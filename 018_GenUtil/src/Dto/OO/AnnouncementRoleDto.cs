@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GenUtil.Dto.OO
 {
@@ -89,8 +90,8 @@ namespace GenUtil.Dto.OO
                 tempString += dtoEnDc.stringEncryption(Convert.ToString(getAnnounceId())) + "##";
                 tempString += dtoEnDc.stringEncryption(Convert.ToString(getAnnounceUid())) + "##";
                 // DateTime.MinValue marks an unset timestamp and becomes an empty field. Other
-                // values use the current culture's default format.
-                tempString += dtoEnDc.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : getLastUpdTs().ToString()) + "##";
+                // values use the round-trip ("o") format, which keeps fractional seconds.
+                tempString += dtoEnDc.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : getLastUpdTs().ToString("o", CultureInfo.InvariantCulture)) + "##";
                 // Null strings become empty and others are trimmed before encryption.
                 tempString += dtoEnDc.stringEncryption(getLastUpdUserid() == null ? "" : getLastUpdUserid().Trim()) + "##";
                 tempString += dtoEnDc.stringEncryption(getRoleId() == null ? "" : getRoleId().Trim()) + "##";
@@ -118,7 +119,7 @@ namespace GenUtil.Dto.OO
                 setAnnounceUid(Convert.ToInt32(stringArray[i++]));
                 // After i++ the segment just tested is at i - 1. An empty segment maps back to
                 // DateTime.MinValue.
-                setLastUpdTs(stringArray[i++] == "" ? DateTime.MinValue : Convert.ToDateTime(stringArray[i - 1]));
+                setLastUpdTs(stringArray[i++] == "" ? DateTime.MinValue : DateTime.Parse(stringArray[i - 1], CultureInfo.CurrentCulture, DateTimeStyles.RoundtripKind));
                 // Empty strings stay empty here; they are not turned back into null.
                 setLastUpdUserid(stringArray[i++]);
                 setRoleId(stringArray[i++]);
