@@ -400,9 +400,9 @@ namespace GenUtil.Dto.OO
 				this.setCompName(array[1]);
 				this.setContactName(array[2]);
 				this.setInternetAddr(array[3]);
-				this.setRspPhone(array[4]);
-				this.setRspPhoneExt(array[5]);
-				this.setRspFax(array[6]);
+				this.setRspFax(array[4]);
+				this.setRspPhone(array[5]);
+				this.setRspPhoneExt(array[6]);
 				this.setRspAddrLine1(array[7]);
 				this.setRspAddrLine2(array[8]);
 				this.setRspCity(array[9]);
