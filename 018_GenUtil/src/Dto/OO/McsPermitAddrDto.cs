@@ -413,21 +413,25 @@ namespace GenUtil.Dto.OO
                     (McsPermitAddrDto)o;
                     // Each field is trimmed on both sides and then compared with string.Equals,
                     // which is case-sensitive. For example, "Main St " matches "Main St", but
-                    // "main st" does not. Every one of these six fields must be non-null on both
-                    // objects, because Trim is called on each.
-                    if (AddrLine1.Trim().Equals(mcsPermitAddrDto.AddrLine1.Trim())
+                    // "main st" does not. A null field counts as empty, as in getString.
+                    if (trimOrEmpty(AddrLine1).Equals(trimOrEmpty(mcsPermitAddrDto.AddrLine1))
                     &&
-                    AddrLine2.Trim().Equals(mcsPermitAddrDto.AddrLine2.Trim())
-                    && City.Trim().Equals(mcsPermitAddrDto.City.Trim()) &&
-                    Country.Trim().Equals(mcsPermitAddrDto.Country.Trim()) &&
-                    Jur.Trim().Equals(mcsPermitAddrDto.Jur.Trim()) &&
-                    Zip.Trim().Equals(mcsPermitAddrDto.Zip.Trim()))
+                    trimOrEmpty(AddrLine2).Equals(trimOrEmpty(mcsPermitAddrDto.AddrLine2))
+                    && trimOrEmpty(City).Equals(trimOrEmpty(mcsPermitAddrDto.City)) &&
+                    trimOrEmpty(Country).Equals(trimOrEmpty(mcsPermitAddrDto.Country)) &&
+                    trimOrEmpty(Jur).Equals(trimOrEmpty(mcsPermitAddrDto.Jur)) &&
+                    trimOrEmpty(Zip).Equals(trimOrEmpty(mcsPermitAddrDto.Zip)))
                     {
                         result = true;
                     }
                 }
             }
             return result;
+        }
+
+        private static string trimOrEmpty(string s)
+        {
+            return (s == null) ? "" : s.Trim();
         }
     }
 }
