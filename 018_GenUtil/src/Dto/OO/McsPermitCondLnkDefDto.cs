@@ -215,16 +215,15 @@ namespace GenUtil.Dto.OO {
                 LastUpdUserid = setValue[i++];
                 PermitCd = setValue[i++];
                 PermitSeqNbr = Convert.ToInt32(setValue[i++]);
-                // A null ruleset id was written as an empty token, and Convert.ToInt32 throws a
-                // FormatException on an empty string, so a record with no ruleset does not read
-                // back.
-                RulesetId = Convert.ToInt32(setValue[i++]);
-                RulesetVersion = Convert.ToInt32(setValue[i++]);
+                // A null ruleset id was written as an empty token, so an empty token reads back
+                // as null.
+                RulesetId = string.IsNullOrEmpty(setValue[i]) ? (Nullable<int>)null : Convert.ToInt32(setValue[i]); i++;
+                RulesetVersion = string.IsNullOrEmpty(setValue[i]) ? (Nullable<int>)null : Convert.ToInt32(setValue[i]); i++;
                 Status = setValue[i++];
                 OfficeId = setValue[i++];
-                // Convert.ToInt16 limits the order number to -32768..32767 on the way back; larger
-                // values written by getString throw an OverflowException.
-                OrderNo = Convert.ToInt16(setValue[i++]);
+                // Convert.ToInt32 reads back the full int range of order numbers written by
+                // getString.
+                OrderNo = Convert.ToInt32(setValue[i++]);
             }
             catch (Exception ex) {
                 throw ex;
