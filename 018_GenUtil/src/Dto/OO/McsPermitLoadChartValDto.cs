@@ -101,6 +101,7 @@ namespace GenUtil.Dto.OO
             this.AuthorizingLoadDescF = mcsPermitLoadChartVal.authorizingLoadDescF;
             this.NbrOfAxlePwrUnit = mcsPermitLoadChartVal.NbrOfAxlePwrUnit;
             this.NbrOfAxleBoomDly = mcsPermitLoadChartVal.NbrOfAxleBoomDly;
+            this.IsCommercialVehicle = mcsPermitLoadChartVal.IsCommercialVehicle;
 
         }
 
