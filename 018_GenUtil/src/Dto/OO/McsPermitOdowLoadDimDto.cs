@@ -981,15 +981,15 @@ namespace GenUtil.Dto.OO
 					// Object.Equals on numbers compares boxed values of the same type. Doubles
 					// therefore have to match exactly; for example 2.5 and 2.50000001 differ.
 					if (Object.Equals(this.getLoadUID(), ODLoadDimensionDto.getLoadUID()) &&
-						String.Equals(this.getLoadCode().Trim(), ODLoadDimensionDto.getLoadCode().Trim()) &&
+						String.Equals(trimOrNull(this.getLoadCode()), trimOrNull(ODLoadDimensionDto.getLoadCode())) &&
 						Object.Equals(this.getLoadWidth(), ODLoadDimensionDto.getLoadWidth()) &&
 						Object.Equals(this.getLoadHeight(), ODLoadDimensionDto.getLoadHeight()) &&
 						Object.Equals(this.getLoadLength(), ODLoadDimensionDto.getLoadLength()) &&
-						String.Equals(this.getLoadMfg().Trim(), ODLoadDimensionDto.getLoadMfg().Trim()) &&
-						String.Equals(this.getOtherLoadType().Trim(), ODLoadDimensionDto.getOtherLoadType().Trim()) &&
+						String.Equals(trimOrNull(this.getLoadMfg()), trimOrNull(ODLoadDimensionDto.getLoadMfg())) &&
+						String.Equals(trimOrNull(this.getOtherLoadType()), trimOrNull(ODLoadDimensionDto.getOtherLoadType())) &&
 						String.Equals(this.getSerialNo(), ODLoadDimensionDto.getSerialNo()) &&
-						String.Equals(this.getAxleSpacing().Trim(), ODLoadDimensionDto.getAxleSpacing().Trim()) &&
-						String.Equals(this.getAxleWeight().Trim(), ODLoadDimensionDto.getAxleWeight().Trim()) &&
+						String.Equals(trimOrNull(this.getAxleSpacing()), trimOrNull(ODLoadDimensionDto.getAxleSpacing())) &&
+						String.Equals(trimOrNull(this.getAxleWeight()), trimOrNull(ODLoadDimensionDto.getAxleWeight())) &&
 						Object.Equals(this.getGroupWeight(), ODLoadDimensionDto.getGroupWeight()) &&
 						Object.Equals(this.getAxles(), ODLoadDimensionDto.getAxles()) &&
 						Object.Equals(this.getTotalAxleSpacing(), ODLoadDimensionDto.getTotalAxleSpacing()) &&
@@ -999,9 +999,9 @@ namespace GenUtil.Dto.OO
 						Object.Equals(this.getRARDeckNotUsed(), ODLoadDimensionDto.getRARDeckNotUsed()) &&
 						Object.Equals(this.getFNTOverhang(), ODLoadDimensionDto.getFNTOverhang()) &&
 						Object.Equals(this.getRAROverhang(), ODLoadDimensionDto.getRAROverhang()) &&
-						String.Equals(this.getHouseMoveLicNbr().Trim(), ODLoadDimensionDto.getHouseMoveLicNbr().Trim()) &&
-						String.Equals(this.getHouseMoverLicNbr().Trim(), ODLoadDimensionDto.getHouseMoverLicNbr().Trim()) &&
-						String.Equals(this.getComment().Trim(), ODLoadDimensionDto.getComment().Trim()) &&
+						String.Equals(trimOrNull(this.getHouseMoveLicNbr()), trimOrNull(ODLoadDimensionDto.getHouseMoveLicNbr())) &&
+						String.Equals(trimOrNull(this.getHouseMoverLicNbr()), trimOrNull(ODLoadDimensionDto.getHouseMoverLicNbr())) &&
+						String.Equals(trimOrNull(this.getComment()), trimOrNull(ODLoadDimensionDto.getComment())) &&
 						Object.Equals(this.LoadChartUid, ODLoadDimensionDto.LoadChartUid) &&
 						Object.Equals(this.AxleUid, ODLoadDimensionDto.AxleUid) &&
 						String.Equals(this.SpecialWgtF, ODLoadDimensionDto.SpecialWgtF) &&
@@ -1036,6 +1036,11 @@ namespace GenUtil.Dto.OO
 			}
 			// False for null, for another type, or when any compared field differs.
 			return isEqual;
+		}
+
+		private static string trimOrNull(string value)
+		{
+			return value == null ? null : value.Trim();
 		}
 	}
 }
