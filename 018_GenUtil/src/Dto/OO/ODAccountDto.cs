@@ -580,8 +580,8 @@ namespace GenUtil.Dto.OO
                 this.InsPolicyNbr=accObject[count++];
                 // An empty field becomes MinValue for InsExpDt, matching the "no date" rule used
                 // for the other dates.
-                this.InsExpDt = accObject[count].Equals(String.Empty) ? DateTime.MinValue : Convert.ToDateTime(accObject[count]); count++;
-                this.CombLiability = Convert.ToDecimal(accObject[count++]);
+                this.InsExpDt = String.IsNullOrEmpty(accObject[count]) ? DateTime.MinValue : Convert.ToDateTime(accObject[count]); count++;
+                this.CombLiability = String.IsNullOrEmpty(accObject[count]) ? 0m : Convert.ToDecimal(accObject[count]); count++;
                 this.WorkStationId= accObject[count++];
                 this.AlertF = accObject[count++];
                 this.PurgeInd = accObject[count++];
