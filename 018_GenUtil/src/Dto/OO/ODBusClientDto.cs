@@ -1,5 +1,6 @@
 using log4net;
 using System;
+using System.Globalization;
 
 namespace GenUtil.Dto.OO
 {
@@ -287,10 +288,10 @@ namespace GenUtil.Dto.OO
                 combinedString = combinedString + encryptUtil.stringEncryption(this.getBusPhone() == null ? "" : this.getBusPhone()) + "##";
                 combinedString = combinedString + encryptUtil.stringEncryption(Convert.ToString(this.getBusPhoneExt())) + "##";
                 combinedString = combinedString + encryptUtil.stringEncryption(Convert.ToString(this.getBusFax())) + "##";
-                // The timestamp is formatted with the current culture, and setObject parses it
-                // with the current culture. Both sides must run under the same culture for the
-                // value to round-trip.
-                combinedString = combinedString + encryptUtil.stringEncryption(Convert.ToString(this.getLastUpdTs())) + "##";
+                // The timestamp is written in a fixed sortable form with fractional seconds, and
+                // setObject parses it with Convert.ToDateTime, which reads that form under any
+                // culture.
+                combinedString = combinedString + encryptUtil.stringEncryption(this.getLastUpdTs().ToString("yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.InvariantCulture)) + "##";
                 combinedString = combinedString + encryptUtil.stringEncryption(this.getLastUpdUserId() == null ? "" : this.getLastUpdUserId()) + "##";
             }
             catch (Exception e)
