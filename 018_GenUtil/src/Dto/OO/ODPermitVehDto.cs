@@ -12,7 +12,7 @@ namespace GenUtil.Dto.OO
         /// <summary>
         /// The logger is created for each instance and tags its messages with the type given here.
         /// </summary>
-        private AppLogger logger = new AppLogger(typeof(ODPermitDto));
+        private AppLogger logger = new AppLogger(typeof(ODPermitVehDto));
 
         private int accountNbr;
         private String permitCD;
