@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using GenUtil.Util;
 
 namespace GenUtil.Dto.OO
@@ -143,8 +144,8 @@ namespace GenUtil.Dto.OO
                 retVal += EncDec.stringEncryption(Convert.ToString(getPermitClientAddrUID())) + "##";
                 // Unlike the notification class, a MinValue timestamp is written as a formatted
                 // date rather than as an empty field. setObject then parses it back through
-                // Convert.ToDateTime.
-                retVal += EncDec.stringEncryption(Convert.ToString(getLastUpdTs())) + "##";
+                // DateTime.Parse.
+                retVal += EncDec.stringEncryption(getLastUpdTs().ToString("o", CultureInfo.InvariantCulture)) + "##";
                 retVal += EncDec.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId().Trim()) + "##";
 
             }
@@ -178,7 +179,7 @@ namespace GenUtil.Dto.OO
                 setPermitClientAddrUID(Convert.ToInt32(parameters[3]));
                 // An empty field maps to DateTime.MinValue, which matches the notification class's
                 // convention.
-                setLastUpdTs(parameters[4].Equals("") ? DateTime.MinValue : Convert.ToDateTime(parameters[4]));
+                setLastUpdTs(parameters[4].Equals("") ? DateTime.MinValue : DateTime.Parse(parameters[4], null, DateTimeStyles.RoundtripKind));
                 setLastUpdUserId(parameters[5]);
             }
 
