@@ -342,13 +342,13 @@ namespace GenUtil.Dto.OO
         public bool equals(ODReportDto reportDto)
         {
             bool retValue = false;
-            // Trim is called on both objects' strings, so a null in any of the five compared
-            // fields on either side throws NullReferenceException. Objects filled by setObject
-            // hold empty strings instead of nulls, so they avoid this.
-            if (accountNbr == reportDto.getAccountNbr() && StringUtil.equals(preparerName.Trim(), reportDto.getPreparerName().Trim()) &&
-                StringUtil.equals(preparerPhone.Trim(), reportDto.getPreparerPhone().Trim()) &&
-                StringUtil.equals(preparerPhoneExt.Trim(), reportDto.getPreparerPhoneExt().Trim()) &&
-                StringUtil.equals(preparerFax.Trim(), reportDto.getPreparerFax().Trim()) && StringUtil.equals(internetAddr.Trim(), reportDto.getInternetAddr().Trim()))
+            // Trim is called on both objects' strings. A null in any of the five compared
+            // fields on either side is compared as an empty string, as getString writes it.
+            // Objects filled by setObject hold empty strings instead of nulls.
+            if (accountNbr == reportDto.getAccountNbr() && StringUtil.equals((preparerName ?? "").Trim(), (reportDto.getPreparerName() ?? "").Trim()) &&
+                StringUtil.equals((preparerPhone ?? "").Trim(), (reportDto.getPreparerPhone() ?? "").Trim()) &&
+                StringUtil.equals((preparerPhoneExt ?? "").Trim(), (reportDto.getPreparerPhoneExt() ?? "").Trim()) &&
+                StringUtil.equals((preparerFax ?? "").Trim(), (reportDto.getPreparerFax() ?? "").Trim()) && StringUtil.equals((internetAddr ?? "").Trim(), (reportDto.getInternetAddr() ?? "").Trim()))
                 retValue = true;
             return retValue;
         }
