@@ -451,16 +451,16 @@ namespace GenUtil.Dto.OO
                 // removing or reordering a line here shifts every later index there.
                 serializedDtoObject = dtoEncryptDecrypt.stringEncryption(getQueueId().ToString()) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getAccountNbr().ToString()) + "##";
-                // QueueType, Status, AlternativeIndex, QueueAgent and ServiceLocationId call
-                // ToString() on the string itself. If any of them is null, NullReferenceException
-                // is thrown, logged as fatal and rethrown.
-                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getQueueType().ToString()) + "##";
-                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getStatus().ToString()) + "##";
+                // QueueType, Status, AlternativeIndex, QueueAgent and ServiceLocationId go through
+                // Convert.ToString, like the neighbouring string fields, so a null value does not
+                // throw.
+                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getQueueType())) + "##";
+                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getStatus())) + "##";
                 // A null AltIndexType is written as "". Surrounding spaces are trimmed, so they do
                 // not survive a round trip.
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getAltIndexType() == null ? "" : getAltIndexType().Trim()) + "##";
-                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getAlternativeIndex().ToString()) + "##";
-                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getQueueAgent().ToString()) + "##";
+                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getAlternativeIndex())) + "##";
+                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getQueueAgent())) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getQueuePriority().ToString()) + "##";
                 // DateTime.MinValue, which is also the default of an unset DateTime, is written as
                 // "", and setObject turns "" back into MinValue. Convert.ToString and
@@ -484,11 +484,11 @@ namespace GenUtil.Dto.OO
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getApplicationNo().ToString()) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getPermitNo())) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getVceFileNo())) + "##";
-                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getServiceLocationId().ToString()) + "##";
+                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getServiceLocationId())) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getFinalDispositionTime() == DateTime.MinValue ? "" : Convert.ToString(getFinalDispositionTime())) + "##";
-                // FrInternalUserF must be non-null or Trim throws. It is sent trimmed, and
+                // A null FrInternalUserF is written as "". It is sent trimmed, and
                 // setObject stores it as read.
-                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(getFrInternalUserF().Trim())) + "##";
+                serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(getFrInternalUserF() == null ? "" : getFrInternalUserF().Trim()) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(QueueHoldDays)) + "##";
                 serializedDtoObject = serializedDtoObject + dtoEncryptDecrypt.stringEncryption(Convert.ToString(JSonDataUid)) + "##";
                 // The final field also ends in "##", so a complete string holds 27 separators.
