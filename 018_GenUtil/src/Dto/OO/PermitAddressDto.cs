@@ -625,21 +625,25 @@ namespace GenUtil.Dto.OO
 			if (o != null && o.GetType() == typeof(PermitAddressDto))
 			{
 				PermitAddressDto address = (PermitAddressDto)o;
-				// Every compared field is trimmed without a null check, so a null field on either
-				// side throws NullReferenceException instead of returning false.
-				if ((this.getLineOne().Trim().Equals(address.getLineOne().Trim())) &&
-					(this.getLineTwo().Trim().Equals(address.getLineTwo().Trim())) &&
-					(this.getCityCd().Trim().Equals(address.getCityCd().Trim())) &&
-					(this.getCityDesc().Trim().Equals(address.getCityDesc().Trim())) &&
-					(this.getCountyCode().Trim().Equals(address.getCountyCode().Trim())) &&
-					(this.getJuris().Trim().Equals(address.getJuris().Trim())) &&
-					(this.getZip().Trim().Equals(address.getZip().Trim()))
+				// Every compared field is trimmed, and a null field is compared as an empty string.
+				if (sameText(this.getLineOne(), address.getLineOne()) &&
+					sameText(this.getLineTwo(), address.getLineTwo()) &&
+					sameText(this.getCityCd(), address.getCityCd()) &&
+					sameText(this.getCityDesc(), address.getCityDesc()) &&
+					sameText(this.getCountyCode(), address.getCountyCode()) &&
+					sameText(this.getJuris(), address.getJuris()) &&
+					sameText(this.getZip(), address.getZip())
 				   )
 				{
 					value = true;
 				}
 			}
 			return value;
+		}
+
+		private static bool sameText(string a, string b)
+		{
+			return (a == null ? "" : a.Trim()).Equals(b == null ? "" : b.Trim());
 		}
 	}
 
