@@ -28,6 +28,7 @@ namespace GenUtil.Dto.OO.Vo
         {
             otherEquipmentType_F = permitAxleWgtDtoVo.otherEquipmentType_F;
             DeleteChk = permitAxleWgtDtoVo.deleteChk;
+            axleSpacings = permitAxleWgtDtoVo.axleSpacings;
         }
         [DataMember]
         public bool OtherEquipmentType_F
