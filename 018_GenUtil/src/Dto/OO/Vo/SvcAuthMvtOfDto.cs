@@ -31,17 +31,17 @@ namespace GenUtil.Dto.OO.Vo
                 // Takes the first row with each id; the E text and the name and sequence come from
                 // one id, and the F text from the other.
                 AuthMvtOfE =
-                    cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault().
+                    cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault()?.
                         PropertyValue;
 
                 AuthMvtOfF =
-                    cdPermitDefinitionDtoList.Where(a => a.PropertyId == 143).FirstOrDefault().
+                    cdPermitDefinitionDtoList.Where(a => a.PropertyId == 143).FirstOrDefault()?.
                         PropertyValue;
 
                 GenSvcPermitName =
-                    cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault().
+                    cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault()?.
                         GenSvcPermitName;
-                SeqNbr = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault().DefinitionSeqNbr;
+                SeqNbr = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault()?.DefinitionSeqNbr ?? 0;
             }
         }
 
