@@ -316,7 +316,7 @@ namespace GenUtil.Dto.Routing
                 tempString += dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
                 tempString += dtoEncryptDecrypt.stringEncryption(Origin == null ? "" : Origin.Trim()) + "##";
                 tempString += dtoEncryptDecrypt.stringEncryption(RouteDetails == null ? "" : RouteDetails.Trim()) + "##";
-                tempString += dtoEncryptDecrypt.stringEncryption(" ") + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(RouteDirection == null ? "" : RouteDirection.Trim()) + "##";
                 tempString += dtoEncryptDecrypt.stringEncryption(RouteReason == null ? "" : RouteReason.Trim()) + "##";
                 tempString += dtoEncryptDecrypt.stringEncryption(RouteStatus == null ? "" : RouteStatus.Trim()) + "##";
                 // Integers are always written as digits, because an int cannot be null. A zero is
