@@ -5,8 +5,8 @@ using System.Runtime.Serialization;
 namespace GenUtil.Dto.Routing
 {
     /// <summary>
-    /// Intersection record, turned into text and back as nine delimited fields. Unlike the route
-    /// record, its properties carry no DataMember attributes.
+    /// Intersection record, turned into text and back as nine delimited fields. Like the route
+    /// record, its properties carry DataMember attributes.
     /// </summary>
     [Serializable]
     [DataContract]
@@ -46,46 +46,55 @@ namespace GenUtil.Dto.Routing
             streetName = onintersections.StreetName;
         }
 
+        [DataMember]
         public string AltStreetName
         {
             get { return altStreetName; }
             set { altStreetName = value; }
         }
+        [DataMember]
         public string DirectionTxt
         {
             get { return directionTxt; }
             set { directionTxt = value; }
         }
+        [DataMember]
         public double JunctionId
         {
             get { return junctionId; }
             set { junctionId = value; }
         }
+        [DataMember]
         public string JunctionType
         {
             get { return junctionType; }
             set { junctionType = value; }
         }
+        [DataMember]
         public int Objectid
         {
             get { return objectid; }
             set { objectid = value; }
         }
+        [DataMember]
         public int Objectid1
         {
             get { return objectid1; }
             set { objectid1 = value; }
         }
+        [DataMember]
         public double RoadClassNbr
         {
             get { return roadClassNbr; }
             set { roadClassNbr = value; }
         }
+        [DataMember]
         public int Shape
         {
             get { return shape; }
             set { shape = value; }
         }
+        [DataMember]
         public string StreetName
         {
             get { return streetName; }
