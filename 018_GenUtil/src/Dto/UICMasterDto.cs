@@ -117,6 +117,7 @@ namespace GenUtil.Dto
 			this.ReturnStatus = uicMasterDto.ReturnStatus;  			
 			this.UID = uicMasterDto.UID;  			
 			this.WorkStation = uicMasterDto.WorkStation;  	
+			this.SupportUserId = uicMasterDto.SupportUserId;
 		}
 		#endregion Constructor
 	}
