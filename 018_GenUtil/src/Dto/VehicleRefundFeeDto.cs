@@ -315,11 +315,13 @@ namespace GenUtil.Dto
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getUnitNbr() == null ? "" : getUnitNbr()) + "##";
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getPlateNbr() == null ? "" : getPlateNbr()) + "##";
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getDocTypeInd() == null ? "" : getDocTypeInd()) + "##";
-                // DateTime.ToString uses the current culture, so decoding under a different
-                // culture can fail or shift day and month in Convert.ToDateTime.
+                // DateTime.ToString uses the current culture, so decoding the plate-return and
+                // claim dates under a different culture can fail or shift day and month in
+                // Convert.ToDateTime. LastUpdTs is written in ISO form with all its fractional
+                // seconds, which Convert.ToDateTime reads under any culture.
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getPlateReturnDate().ToString()) + "##";
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getClaimReceiptDate().ToString()) + "##";
-                concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getLastUpdTs().ToString()) + "##";
+                concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getLastUpdTs().ToString("yyyy-MM-dd'T'HH:mm:ss.fffffff", System.Globalization.CultureInfo.InvariantCulture)) + "##";
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId()) + "##";
                 concatDataString = concatDataString + dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId) + "##";
             }
