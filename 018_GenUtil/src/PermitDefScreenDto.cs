@@ -265,7 +265,7 @@ public class PermitDefScreenDto
     {
         // This value is passed to stringDecryption as the number of tokens to return. Tokens are
         // then read in getString's order.
-        const int tokenSize = 8;
+        const int tokenSize = 9;
         string[] tokens = new string[tokenSize];
         DtoEncryptDecrypt objBoEncrypt = new DtoEncryptDecrypt();
         try
@@ -286,6 +286,7 @@ public class PermitDefScreenDto
             // unset timestamp.
             setLastUpdTs(lastUpdTsToken == "" ? DateTime.MinValue : StringUtil.ConvertToDateTime(lastUpdTsToken));
             setLastUpdUserid(tokens[index++]);
+            setOffice_id(tokens[index++]);
         }
         catch (Exception ex)
         {
