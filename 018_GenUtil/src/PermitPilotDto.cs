@@ -353,7 +353,7 @@ public  String getString(){
 /// number makes Convert.ToInt32 throw, and the exception reaches the caller.
 /// </summary>
 public  void setObject(String tempString){
-        int        count          =   16;
+        int        count          =   17;
         String[]    tempArray       =   new String[count];
         DtoEncryptDecrypt       swissArmyKnife   =   new DtoEncryptDecrypt();
         try{
