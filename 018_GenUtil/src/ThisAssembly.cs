@@ -21,15 +21,15 @@ class ThisAssembly {
     public const string BaseTag = "v3.4.51.0";
 
     public class BaseVersion {
-      public const string Major = "51";
-      public const string Minor = "0";
-      public const string Patch = "0";
+      public const string Major = "3";
+      public const string Minor = "4";
+      public const string Patch = "51";
     }
 
     public class SemVer {
-      public const string Major = "51";
-      public const string Minor = "0";
-      public const string Patch = "0";
+      public const string Major = "3";
+      public const string Minor = "4";
+      public const string Patch = "51";
       public const string Label = "";
       public const string DashLabel = "";
       public const string Source = "Tag";
