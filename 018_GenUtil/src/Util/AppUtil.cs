@@ -1093,6 +1093,7 @@ namespace GenUtil.Util
                             }
 
                         }
+                        pdfreader.Close();
                     }
                 }
                 // Closing the Document also closes its writer and the FileStream under it. Without
@@ -1168,6 +1169,7 @@ namespace GenUtil.Util
                         }
                         pdfCopy.AddPage(importedPage);
                     }
+                    pdfreader.Close();
                     // previousfilekey starts at 0, so an entry with Key 0 at the head of the list
                     // counts as continuing the previous group.
                     previousfilekey = files[fileCount].Key;
@@ -1245,6 +1247,7 @@ namespace GenUtil.Util
                                 document.Open();
                             }
                         }
+                        pdfreader.Close();
                     }
                 }
             }
@@ -1595,7 +1598,7 @@ namespace GenUtil.Util
             }
 
             //if value is blank/empty sets textbox to blank value
-            if (value.Trim().Length <= textBox.MaxLength)
+            if (textBox.MaxLength == 0 || value.Trim().Length <= textBox.MaxLength)
             {
                 textBox.Text = value.Trim();
                 return;
@@ -2362,10 +2365,10 @@ namespace GenUtil.Util
             foreach (var propertyInfo in destProperties)
             {
                 // Only destination properties whose name also exists on the source are set. The
-                // value is read through the destination's PropertyInfo.
+                // value is read through the source's PropertyInfo.
                 if (mainProperties.Any(a => a.Name == propertyInfo.Name))
                 {
-                    propertyInfo.SetValue(target, propertyInfo.GetValue(mainObject, null), null);
+                    propertyInfo.SetValue(target, mainProperties.First(a => a.Name == propertyInfo.Name).GetValue(mainObject, null), null);
                 }
             }
             return target;
@@ -2913,9 +2916,10 @@ namespace GenUtil.Util
             {
                 errors.addAppErrors(AppUtil.ValidateForRequredField("Fax", delVal));
                 var faxSplit = new[] { "", "", "" };
-                // A fax value must hold two hyphens, as in "416-555-1234". Fewer parts make the
-                // indexing below throw IndexOutOfRangeException.
-                faxSplit = delVal.Split(new[] { '-' });
+                // A fax value should hold two hyphens, as in "416-555-1234". Missing parts stay
+                // blank and are reported by the validation below.
+                var faxParts = delVal.Split(new[] { '-' });
+                Array.Copy(faxParts, faxSplit, Math.Min(faxParts.Length, faxSplit.Length));
                 errors.addAppErrors(AppUtil.ValidateFaxNbr("Fax", faxSplit[0], faxSplit[1], faxSplit[2]));
             }
             else if (StringUtil.equalsIgnoreCase(delType, "E"))
@@ -2934,10 +2938,7 @@ namespace GenUtil.Util
             var textWriter = new StringWriter(sb);
             var stream1 = new MemoryStream();
             serializer.Serialize(stream1, obj);
-            foreach (var data in stream1.ToArray())
-            {
-                sb.Append((char)data);
-            }
+            sb.Append(System.Text.Encoding.UTF8.GetString(stream1.ToArray()));
             stream1.Close();
 
             return sb.ToString();
@@ -3218,6 +3219,7 @@ namespace GenUtil.Util
                 // FileStream.
                 document.Close();
             }
+            reader.Close();
         }
 
         /// <summary>
@@ -3713,7 +3715,9 @@ namespace GenUtil.Util
                     // password, so anyone can open the file, and only printing is permitted
                     // without the owner password. The file is read and rewritten through the same
                     // stream.
-                    PdfEncryptor.Encrypt(new PdfReader(fileStream), fileStream, true, null, ODOWSettings.PdfOwnerPassword, PdfWriter.ALLOW_PRINTING);
+                    PdfReader pdfReader = new PdfReader(fileStream);
+                    fileStream.SetLength(0);
+                    PdfEncryptor.Encrypt(pdfReader, fileStream, true, null, ODOWSettings.PdfOwnerPassword, PdfWriter.ALLOW_PRINTING);
 
                 }
             }
@@ -3855,6 +3859,7 @@ namespace GenUtil.Util
                         repDoc.ExportToDisk(ExportFormatType.PortableDocFormat, fileNameWithPath);
 
                     loop = true;
+                    result = true;
                 }
                 catch (Exception ex)
                 {
