@@ -84,7 +84,7 @@ namespace GenUtil.Util
         //Return the path of the Enterprise Config file
         public string CONFIG_FULL_ENT_FILE_PATH
         {
-            get { return CONFIG_ENT_FILE_PATH; }
+            get { return CONFIG_ENT_FILE_NAME; }
         }
 
         //Return the path of the Permits Config file
