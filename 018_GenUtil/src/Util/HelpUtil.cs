@@ -23,11 +23,11 @@ namespace GenUtil.Util
 			string text = string.Empty;
 			if (context != null)
 			{
-				if (context.ApplicationType.Equals("IRP"))
+				if ("IRP".Equals(context.ApplicationType))
 				{
 					text = Constants.GiveRootAppPath() + "/OpenFiles/Help/IRP Help.htm";
 				}
-				else if (context.ApplicationType.Equals("ENT") || context.ApplicationType == string.Empty || context.ApplicationType == null)
+				else if ("ENT".Equals(context.ApplicationType) || context.ApplicationType == string.Empty || context.ApplicationType == null)
 				{
 					text = Constants.GiveRootAppPath() + "/OpenFiles/Help/Enterprise Help.htm";
 				}
@@ -67,7 +67,7 @@ namespace GenUtil.Util
 		/// </summary>
 		private static string getHelpContentByHelpModule(SessionContext context, string moduleName)
 		{
-			string xml = new StreamReader(HttpContext.Current.Server.MapPath("~/Xml/HelpVo.xml")).ReadToEnd();
+			string xml = File.ReadAllText(HttpContext.Current.Server.MapPath("~/Xml/HelpVo.xml"));
 			HelpVo helpVo = AppUtil.DeSerializeObject<HelpVo>(xml, new HelpVo());
 			string text3;
 			if (context.ApplicationType.Trim().Equals("O/O") || context.ApplicationType.Trim().Equals("ROUTING"))
