@@ -341,11 +341,10 @@ namespace GenUtil.Util
                         return (Dictionary<string, string>)HttpRuntime.Cache["Message_fr"];
                     }
                     ConfigManager cmEn = new ConfigManager(ConfigManager.AppLevel.IRP, UtilSettings.ErrorMessagesFrenchFilePath);
-                    // The French entry depends on the English file, not the French one. So an edit
-                    // to the French file alone does not evict it.
+                    // The French entry depends on the French file, so an edit to it evicts the entry.
                     HttpRuntime.Cache.Add("Message_fr",
                                                 getdictionaryforCache("errormessages", UtilSettings.ErrorMessagesFrenchFilePath),
-                                                new CacheDependency(UtilSettings.ErrorMessagesFilePath),
+                                                new CacheDependency(UtilSettings.ErrorMessagesFrenchFilePath),
                                                 Cache.NoAbsoluteExpiration,
                                                 Cache.NoSlidingExpiration,
                                                 CacheItemPriority.Normal,
@@ -473,7 +472,8 @@ namespace GenUtil.Util
 
         /// <summary>
         /// Builds a language-keyed list of messages from the given files. A file is read only if it
-        /// has no "_" in its name, or its "_" part is the base jurisdiction or "fr", or in demo
+        /// has no "_" in its name, or its "_" part is the base jurisdiction (optionally followed
+        /// by "_fr") or "fr", or in demo
         /// mode it is the Demo or DemoCAN file chosen by isIncludeCanFile. Every name is expected
         /// to hold a "."; the jur substring assumes that dot comes after the first "_".
         /// </summary>
@@ -492,6 +492,7 @@ namespace GenUtil.Util
                     // the start of the name up to the dot.
                     string jur = fileName.Substring(fileName.IndexOf("_") + 1, (fileName.IndexOf(".") - fileName.IndexOf("_")) - 1);
                     if (StringUtil.equalsIgnoreCase(jur, UtilSettings.BaseJuris) ||
+                        StringUtil.equalsIgnoreCase(jur, UtilSettings.BaseJuris + "_fr") ||
                         !fileName.Contains("_") ||
                         StringUtil.equalsIgnoreCase(jur, "fr") ||
                         (Constants.IsDemo && (!isIncludeCanFile && StringUtil.equalsIgnoreCaseOr(jur, new[] { "Demo", "Demo_fr" }) || isIncludeCanFile && StringUtil.equalsIgnoreCaseOr(jur, new[] { "DemoCAN", "DemoCAN_fr" })))
