@@ -377,11 +377,12 @@ namespace GenUtil.Util
             Boolean isMessageSend = true;
             for (int i = 0; i < files.Count && isMessageSend; i++)
             {
+                MailMessage tmpMail = null;
                 try
                 {
                     // Each file gets a fresh copy so attachments never build up on the shared
                     // message.
-                    MailMessage tmpMail = copyMailMessage(mailMessage);
+                    tmpMail = copyMailMessage(mailMessage);
                     // For example the second of three files gets the subject "Report [2 of 3]"
                     // when the base subject is "Report".
                     tmpMail.Subject = mailMessage.Subject + " [" + (i + 1) + " of " + files.Count + "]";
@@ -409,6 +410,11 @@ namespace GenUtil.Util
                 catch (Exception)
                 {
                     isMessageSend = false;
+                }
+                finally
+                {
+                    if (tmpMail != null)
+                        tmpMail.Dispose();
                 }
             }
             return isMessageSend;
