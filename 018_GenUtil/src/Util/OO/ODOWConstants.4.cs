@@ -626,7 +626,7 @@ namespace GenUtil.Util.OO
 				// text.
 				try
 				{
-					Parse(original);
+					Parse(Convert.ToString(number, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				catch (Exception) 
 				{
@@ -713,7 +713,7 @@ namespace GenUtil.Util.OO
 							// length goes negative and setting it throws.
 							numberLength = mostPlace - leastPlace + 1;
 							_digits.Length = numberLength;
-							mantissa = leastPlace;
+							mantissa = mostPlace;
 							for(int i = 0; i < numberLength; ++i)
 								_digits[i] = '0';
 							isZero = true;
@@ -1005,6 +1005,7 @@ namespace GenUtil.Util.OO
 						{
 							case INITIAL:
 							case LEADZEROS:
+							case MIDZEROS:
 							case DIGITS:
 							case LEADZEROSDOT:
 							case DIGITSDOT:
