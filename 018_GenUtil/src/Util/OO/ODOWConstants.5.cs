@@ -190,7 +190,7 @@ namespace GenUtil.Util.OO
             public const string WorkflowInternalAttachment = "WorkflowInternalUser.xslt";
             public const string WorkflowInternalExternalAttachment = "WorkflowInternalExternalUser.xslt";
             public const string WorkflowExtUsrApproved = "ExtUsrApproved.xslt";
-            public const string WorkflowExtUsrDenied = " WorkflowExtUsrDenied.xslt";
+            public const string WorkflowExtUsrDenied = "WorkflowExtUsrDenied.xslt";
             public const string WorkflowExtUsrFeedback = "WorkflowExtUsrFeedback.xslt";
             public const string WorkflowIntUsrAssgndU = "WorkflowIntUsrAssgndU.xslt";
             public const string WorkflowIntUsrNewInQ = "WorkflowIntUsrNewInQ.xslt";
