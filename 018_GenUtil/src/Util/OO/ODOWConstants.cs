@@ -228,9 +228,9 @@ namespace GenUtil.Util.OO
             }
         }
         /// <summary>
-        /// This reverse map must stay in step with CommentTypeDic, but the permit-maintenance entry
-        /// differs: here its text is "PERMIT MAINT" while CommentTypeDic gives "PERMIT_MAINT", so a
-        /// round trip through both fails for that code.
+        /// This reverse map must stay in step with CommentTypeDic; for the permit-maintenance entry
+        /// both "PERMIT MAINT" and the "PERMIT_MAINT" text given by CommentTypeDic map back to the
+        /// code.
         /// </summary>
         public static Dictionary<string, string> CommentTypeCode
         {
@@ -238,6 +238,7 @@ namespace GenUtil.Util.OO
             {
                 return new Dictionary<string, string> { { "CLIENT ONLY", "CUST" }, { "PERMIT ACC.", "PERACC" }, { "PERMIT DET.", "PERMIT" }, { "BILLING", "BILLING" }, { "WORKFLOW", "WRKFL" }, { "LOAD DIM.", "LOADDIM" }, { "REPLACE PER.", "RPT" }, { "HOLD PER.", "HPT" }, { "CANCEL PER.", "CPT" },
                     { "PERMIT MAINT", "PERMITMAINTENANCE"},
+                    { "PERMIT_MAINT", "PERMITMAINTENANCE"},
                 { "WEB_PROCESS", "WEB_PROCESS"},
             { "QUEUE_SEARCH", "QUEUE_SEARCH"}
                 };
@@ -270,14 +271,17 @@ namespace GenUtil.Util.OO
 
         #region " USER GROUPS "
 
+        private static readonly object userGroupsLock = new object();
+
         public static Dictionary<string, string> UserGroups
         {
             get
             {
                 // The group names are filled into a shared static dictionary on the first read and
-                // then reused by every caller. The Count check and the Adds are not locked, so two
-                // first reads at once can both pass the check and the second Add of the same key
-                // throws.
+                // then reused by every caller. The Count check and the Adds run under one lock, so
+                // only one first read fills it.
+                lock (userGroupsLock)
+                {
                 if (userGroups.Count == 0)
                 {
                     userGroups.Add(UserGroup.Clerk, "CLERK");
@@ -299,6 +303,7 @@ namespace GenUtil.Util.OO
                     userGroups.Add(UserGroup.NorthWestern, "NORTH-WESTERN REGION");
                     userGroups.Add(UserGroup.East, "EASTERN REGION");
                     userGroups.Add(UserGroup.West, "WEST REGION");
+                }
                 }
                 return userGroups;
             }
@@ -342,12 +347,16 @@ namespace GenUtil.Util.OO
 
 
 
+        private static readonly object qtypesLock = new object();
+
         public static Dictionary<string, string> QueueTypes
         {
             get
             {
                 // Same first-read fill as UserGroups: the shared dictionary is built once, and
                 // callers get that one instance, so any change a caller makes is seen everywhere.
+                lock (qtypesLock)
+                {
                 if (qtypes.Count == 0)
                 {
                     qtypes.Add("ANNUAL", "ANNUAL");
@@ -363,6 +372,7 @@ namespace GenUtil.Util.OO
                     qtypes.Add("PROJECT","PROJECT");
                     qtypes.Add("CERTIFICATE","CERTIFICATE");
                     qtypes.Add("SINGLE TRIP SUPERLOAD","SINGLE TRIP SUPERLOAD");
+                }
                 }
                 return qtypes;
             }
