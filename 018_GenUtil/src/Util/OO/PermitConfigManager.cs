@@ -122,12 +122,18 @@ namespace GenUtil.Util.OO
 
         public Dictionary<string, Dictionary<string, string>> CacheConfigMessage(string filename)
         {
-            // Inside a request the cached value is the base file merged with the per-environment
-            // file; outside a request only the named file is read, with no overrides.
+            // Inside a request the cached value for the global config file is the base file merged
+            // with the per-environment file; any other file, or any file outside a request, is
+            // read alone with no overrides.
             if (HttpContext.Current != null)
             {
                 string configFile = UtilSettings.ConfigFile;
                 string configFileForEnv = UtilSettings.ConfigFileForEnv;
+                if (!StringUtil.equalsIgnoreCase(filename, configFile))
+                {
+                    configFile = filename;
+                    configFileForEnv = string.Empty;
+                }
 
                 object cached = HttpContext.Current.Cache[(filename)];
                 if (cached != null)
