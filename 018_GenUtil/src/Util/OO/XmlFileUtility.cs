@@ -132,7 +132,7 @@ namespace GenUtil.Util.OO
 			if(!Directory.Exists(folderName)) 
 				Directory.CreateDirectory(folderName);
 
-			XmlWriter writer = XmlWriter.Create(folderName + fileName, settings);
+			XmlWriter writer = XmlWriter.Create(Path.Combine(folderName, fileName), settings);
 			// Writes a declaration with standalone="yes" before returning, so callers start
 			// directly at the root element.
 			writer.WriteStartDocument(true);
