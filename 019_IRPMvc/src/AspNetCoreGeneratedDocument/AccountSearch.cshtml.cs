@@ -149,7 +149,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral("    var pageno = (oSettings._iDisplayStart / \"");
                                                                                Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
-            // These three criteria are written in as fixed values when the page renders. Every
+            // These criteria are written in as fixed values when the page renders. Every
             // grid request sends the posted model values, not whatever is in the text boxes now.
             WriteLiteral("\");\r\n                                    $(\'#CustomerSearchGrid\').DataTable().page(pageno).draw();\r\n                                }\r\n                            },\r\n                            \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                            }\r\n                        });\r\n                    },\r\n                    \"fnServerParams\": function (aoData) {\r\n                        aoData.push(\r\n                            { \"name\": \"");
                                  Write(WelvidexGenericHtmlHelper.cNameFor(Html, m => m.AccountNo));
@@ -168,6 +168,12 @@ namespace AspNetCoreGeneratedDocument
 
             WriteLiteral("\", \"value\": ");
                                                                         Write(WelvidexGenericHtmlHelper.cJavascriptStringFor(Html, m => m.NSCNu));
+
+            WriteLiteral(" },\r\n                            { \"name\": \"");
+                                 Write(WelvidexGenericHtmlHelper.cNameFor(Html, m => m.MCECustomerID));
+
+            WriteLiteral("\", \"value\": ");
+                                                                        Write(WelvidexGenericHtmlHelper.cJavascriptStringFor(Html, m => m.MCECustomerID));
 
             // The button column reuses ACCOUNT_NBR as its sName, and it is the only column marked
             // not sortable.
