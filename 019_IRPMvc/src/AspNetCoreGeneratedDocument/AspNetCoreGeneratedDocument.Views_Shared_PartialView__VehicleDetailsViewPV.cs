@@ -206,7 +206,7 @@ WriteLiteral("</div>\r\n                    </div>\r\n");
                     // Deletion date is hidden when the configured base jurisdiction is ON,
                     // compared ignoring case. This test reads the application setting, not
                     // Model.BaseJuris.
-                    if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
+                    if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON") && webContext.IrpFunction == "EOU")
                     {
 WriteLiteral("                        <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                            <div class=\"input-label\">");
                                                Write(Html.cLabelForView(m => m.OldVehDeletionDate, AppResources.lblDeletionDate));
@@ -219,11 +219,14 @@ WriteLiteral("</div>\r\n                        </div>\r\n");
                     // that test.
                     if (webContext.IrpFunction != "EOU")
                     {
+                        if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
+                        {
 WriteLiteral("                        <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                            <div class=\"input-label\">");
                                                Write(Html.cLabelForView(m => m.OldVehDeletionDate, AppResources.lblDeletionDate));
 WriteLiteral("</div><div class=\"input-box\">");
                                                                                                                  Write(Html.cDisplayForView(m => m.OldVehDeletionDate));
 WriteLiteral("</div>\r\n                        </div>\r\n");
+                        }
                         if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ON"))
                         {
 WriteLiteral("                            <div class=\"col-xl-3 col-lg-4 col-md-6 col-sm-6 marginBottom_12p\">\r\n                                <div class=\"input-label\">");
@@ -976,7 +979,7 @@ WriteLiteral("\r\n                                            </td>\r\n         
 WriteLiteral("                                                        <a");
 BeginWriteAttribute("href", " href=\"", 70393, "\"", 70451, 3);
 WriteAttributeValue("", 70400, "javascript:getQueryStringForDMS(\'view#", 70400, 38, true);
-WriteAttributeValue("", 70438, docNumber, 70438, 10, false);
+WriteAttributeValue("", 70438, Uri.EscapeDataString(System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(docNumber)), 70438, 10, false);
 WriteAttributeValue("", 70448, "\');", 70448, 3, true);
 EndWriteAttribute();
 WriteLiteral(">");
