@@ -624,7 +624,7 @@ Write(Html.Raw(WelvidexGenericHtmlHelper.cAttributesStringForClientSideElements(
             $(this).children(""td"").each(function() {
                 $(this).children().each(function() {
                     var name = $(this)[0].name;
-                    $($(this)[0]).attr(""name"", name.replace(/\[[0-9]\]/, ""["" + index + ""]""));
+                    if (name) $($(this)[0]).attr(""name"", name.replace(/\[[0-9]+\]/, ""["" + index + ""]""));
                 });
             });
         });
