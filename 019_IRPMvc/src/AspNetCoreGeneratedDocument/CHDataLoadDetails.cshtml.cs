@@ -1123,11 +1123,11 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
             WriteLiteral("    <script type=\"text/javascript\">\r\n    var rowNo = Number(");
 #nullable restore
 #line 321 "D:\LwProdServer\998\IRPMvc\Views\CHDataLoad\CHDataLoadDetails.cshtml"
-                 // The client counter starts at the server row count, or -1 when there are no
+                 // The client counter starts at the last server row index, or -1 when there are no
                  // rows. addRow increments it before naming a row, so an empty table's first new
-                 // row is index 0, and with 3 rows (0 to 2) the first new row is named index 4.
+                 // row is index 0, and with 3 rows (0 to 2) the first new row is named index 3.
                  // Names are brought back into row order only when adjustIndex runs on Submit.
-                 Write(Model.WeightGroupDetailRows != null && Model.WeightGroupDetailRows.Count>0 ? Model.WeightGroupDetailRows.Count : -1);
+                 Write(Model.WeightGroupDetailRows != null && Model.WeightGroupDetailRows.Count>0 ? Model.WeightGroupDetailRows.Count - 1 : -1);
 
 #line default
 #line hidden
@@ -1249,7 +1249,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
                 $(this).children().each(function () {
                     var name = $(this)[0].name;
                     if (name !== undefined) {
-                        $($(this)[0]).attr(""name"", name.replace(/\[[0-9]\]/, ""["" + index + ""]""));
+                        $($(this)[0]).attr(""name"", name.replace(/\[[0-9]+\]/, ""["" + index + ""]""));
                     }
                 });
             });
