@@ -895,7 +895,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\"  name=\"DeletedVehicleVMList1[\' + meta.row + \'].SelectFlag\" id=\"DeletedVehicleVMList1_\' + meta.row + \'__SelectFlag\" value=\"true\" href=\"../DeleteVehicle_Select?VehID=\' + encodeURIComponent(full[4]) + \'&SeqNbr\' + encodeURIComponent(full[5]) +\'\"><i class=\"fa fa-check-square-o\"></i><a/>\';\r\n                            },\r\n                            \"sWidth\": \"5%\",\r\n                            \"sClass\":\"leftAlign\"\r\n                        },\r\n                        { \"sName\": \"");
+            WriteLiteral("\"  name=\"DeletedVehicleVMList1[\' + meta.row + \'].SelectFlag\" id=\"DeletedVehicleVMList1_\' + meta.row + \'__SelectFlag\" value=\"true\" href=\"../DeleteVehicle_Select?VehID=\' + encodeURIComponent(full[4]) + \'&SeqNbr=\' + encodeURIComponent(full[5]) +\'\"><i class=\"fa fa-check-square-o\"></i><a/>\';\r\n                            },\r\n                            \"sWidth\": \"5%\",\r\n                            \"sClass\":\"leftAlign\"\r\n                        },\r\n                        { \"sName\": \"");
 #nullable restore
 #line 252 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
                               // Each sName sets the field the server sorts on for that column. The
@@ -958,7 +958,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\' && \'!");
+            WriteLiteral("\' && \'False\' == \'");
 #nullable restore
 #line 274 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
                                                                Write(webContext.IsInternal);
@@ -1374,7 +1374,7 @@ WriteAttributeValue("", 21789, Resources.AppResources.lblComment, 21789, 24, fal
             WriteLiteral(@"ofOfTotaled']"").val(ProofOfTotaled);
                     $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].TerminatedLease']"").val(TerminatedLease);
                     $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].Comment']"").val(Comment);
-                    $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].PellavelFlag']"").val(PellavelFlag);
+                    if (PellavelFlag !== undefined) $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].PellavelFlag']"").val(PellavelFlag);
                 }
             });
         }
