@@ -875,7 +875,7 @@ Write(Utility.Core.Util.CelticGenericHtmlHelper.cHiddenFor(Html, m => m.DisplayG
                         }
                     },
                     ""error"": function (error) {
-                        alert(error.Status)
+                        alert(error.status)
                     }
                 });
             },
