@@ -365,7 +365,7 @@ WriteLiteral(@""");
                         }
                     },
                     ""error"": function (error1, error2) {
-                        alert(""Error Type:"" + error2.toString() + ""\n"" + ""Error Details:"" + error2.toString());
+                        alert(""Error Type:"" + error2.toString() + ""\n"" + ""Error Details:"" + error1.responseText);
                     }
                 });
             },
