@@ -335,9 +335,9 @@ namespace AspNetCoreGeneratedDocument
             Write("FL_EXP_CCYY");
             WriteLiteral("\",\r\n                    \"bSortable\": true,\r\n                    \"sClass\": \"leftAlign\"\r\n                },\r\n                {\r\n                    \"aTargets\": [4],\r\n                    \"sName\": \"");
             Write("VIN_ID");
-            WriteLiteral("\",\r\n                    \"sClass\": \"leftAlign\"\r\n                },\r\n                {\r\n                    \"aTargets\": [6],\r\n                    \"sName\": \"");
+            WriteLiteral("\",\r\n                    \"sClass\": \"leftAlign\"\r\n                },\r\n                {\r\n                    \"aTargets\": [5],\r\n                    \"sName\": \"");
             Write("UNIT_NBR");
-            WriteLiteral("\",\r\n                    \"sClass\": \"leftAlign\"\r\n                },\r\n                 {\r\n                     \"aTargets\": [5],\r\n                     \"sName\": \"");
+            WriteLiteral("\",\r\n                    \"sClass\": \"leftAlign\"\r\n                },\r\n                 {\r\n                     \"aTargets\": [6],\r\n                     \"sName\": \"");
             Write("PLATE_NBR");
             WriteLiteral("\",\r\n                     \"sClass\": \"leftAlign\"\r\n                 },\r\n                {\r\n                    \"aTargets\": [7],\r\n                    \"sName\": \"");
             Write("PHX_VEH_ID");
