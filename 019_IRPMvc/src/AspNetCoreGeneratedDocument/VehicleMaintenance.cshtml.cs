@@ -1085,7 +1085,7 @@ WriteAttributeValue("", 8001, Utility.Standard.Resources.AppResources.lblUnpin, 
             this.WriteLiteral("\").val();\r\n        var regStatus = $(\"#RegStatus option:selected\").val();\r\n        var LcsPlateStatus = $(\"#LcsPlateStatus option:selected\").val();\r\n        var PlateNo = $(\"#PlatNo\").val();\r\n        debugger;\r\n        //var vehVerificationDate = $(\"#VehicleVerificationDate\").val();\r\n\r\n        var vehVerificationDate = \"\";\r\n        resetValidationSummary();\r\n        $.ajax({\r\n            \"type\": \"POST\",\r\n            \"url\": \"../SaveVehicleMaintenance\",\r\n            \"data\": { args: vehInfo + String.fromCharCode(128) + regStatus + String.fromCharCode(128) + LcsPlateStatus + String.fromCharCode(128) + PlateNo  },\r\n            \"success\": function (resultdata, d) {\r\n                if (resultdata.isError == false) {\r\n                    $(\'#divInquiryModal\').find(\'#contentMsg\').remove();\r\n                    $(\"#divInquiryModal\").dialog(\'destroy\');\r\n                    $(\'.master\').css(\'overflow\', \'\');\r\n                    $(\'[tempFocus=\"tempFocus\"]\').focus();\r\n                    $(\'[tempFocus=\"tempFocus\"]\').remov");
 
             // The grid is rebound and any errors are shown whatever `isError` says. The page then
-            // reloads, so the reloaded page is what the user ends up seeing. `resultdata.errors`
+            // reloads only when `isError` is false, so a failed save keeps the modal open. `resultdata.errors`
             // must always be an array, even when empty, because `.length` is read from it.
             this.WriteLiteral(@"eAttr('tempFocus');
                 }
@@ -1094,7 +1094,9 @@ WriteAttributeValue("", 8001, Utility.Standard.Resources.AppResources.lblUnpin, 
                 if (resultdata.errors.length > 0) {
                     displayAjaxErrorMessages(resultdata.errors);
                 }
-                location.reload();
+                if (resultdata.isError == false) {
+                    location.reload();
+                }
 
             },
             ""error"": function (error1, error2) {
