@@ -494,7 +494,7 @@ namespace AspNetCoreGeneratedDocument
                 """);
                 Write(Html.IdFor(m => m.AccountNo));
                 WriteLiteral("\").val(\"\");\r\n            $(\"#SelectedCarrierPnl #");
-                Write(Html.IdFor(m => m.FltExpYear));
+                Write(Html.IdFor(m => m.FltExpYearFleetPnl));
                 WriteLiteral("\").val(\"\");\r\n            $(\"#");
                 Write(Html.IdFor(m => m.FleetNbr));
                 WriteLiteral("\").val(\"\");\r\n            $(\"#");
