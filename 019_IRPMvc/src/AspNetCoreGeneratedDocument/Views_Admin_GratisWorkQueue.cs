@@ -201,7 +201,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
             // The rows are handed to the grid first. Only when the server says it sent the full
             // set does the grid re-show the page it was on, now paging locally.
             WriteLiteral(@""");
-                                $('#gvWorkQueue').DataTable().page(pageno).draw();
+                                $('#gvWorkQueue').DataTable().page(pageno).draw(false);
                             }
                         },
                         ""error"": function (error1, error2) {
