@@ -505,7 +505,7 @@ namespace AspNetCoreGeneratedDocument
 #line hidden
             // A failed request only raises an alert. The grid keeps whatever rows it already
             // showed.
-            WriteLiteral("\");\r\n                            $(\'#gvVehicleStatus\').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
+            WriteLiteral("\");\r\n                            $(\'#gvVehicleStatus\').DataTable().page(pageno).draw(false);\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
             
             #line 134 "..\..\Views\Admin\VehicleStatus.cshtml"
                           // Html.IdFor builds the selectors from model property names, so they
