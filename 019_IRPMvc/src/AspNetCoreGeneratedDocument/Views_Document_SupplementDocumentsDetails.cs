@@ -301,7 +301,7 @@ WriteLiteral("</h4>\r\n");
                             
             #line default
             #line hidden
-// "scan#support" makes getQuerystringForDMS append the type and status of every status select in
+// "scan#support" makes getQueryStringForDMS append the type and status of every status select in
 // the supporting table, e.g. "scan#support#T1:O;".
 WriteLiteral("                            <a id=\"scanDocumentLink\" href=\'javascript:getQuerySt" +
 "ringForDMS(\"scan#support\");\'>");
@@ -526,7 +526,7 @@ WriteLiteral("\r\n                                            </td>\r\n         
             
             #line 185 "..\..\Views\Document\SupplementDocumentsDetails.cshtml"
                                            // data-doc-type carries the row's DocType, which
-                                           // getQuerystringForDMS pairs with the selected status.
+                                           // getQueryStringForDMS pairs with the selected status.
                                            // The class documentStatusDdSupport is what the change
                                            // handler binds to.
                                            Write(CelticGenericHtmlHelper.cDropDownListFor(Html, m => m.SupportingDocumentList[i].DocStatInd, new SelectList(Model.CdTblDocumentStatus, "Value", "Text", Model.SupportingDocumentList[i].DocStatInd), new Dictionary<string, object> { { "title",Utility.Standard.Resources.AppResources.lblStatus},{"data-doc-type", Model.SupportingDocumentList[i].DocType}, { "class", "documentStatusDdSupport" }, { "aria-label", "Search" } }));
@@ -812,7 +812,7 @@ WriteLiteral("\r\n                                    </div>\r\n                
             #line 261 "..\..\Views\Document\SupplementDocumentsDetails.cshtml"
                                    // Passed through the standard MVC attribute conversion,
                                    // data_doc_type becomes data-doc-type, which
-                                   // getQuerystringForDMS reads. The class documentStatusDdFleet
+                                   // getQueryStringForDMS reads. The class documentStatusDdFleet
                                    // is what the fleet change handler binds to.
                                    Write(CelticGenericHtmlHelper.cDropDownListFor(Html, m => m.IRPRequirementsForm.DocStatInd, Model.CdTblDocumentStatus, new { data_doc_type = "IRF", @class = "documentStatusDdFleet" }));
 
@@ -3250,13 +3250,13 @@ WriteLiteral("        Statuslist += \"</select>\";\r\n\r\n        $.ajax({\r\n  
 // The new row's ids and names follow SupportingDocumentList_{n}__Field and
 // SupportingDocumentList[n].Field. These are the only forms changeidName rewrites, so other shapes
 // would keep stale indices after a delete. data-doc-type comes from the reply's docType, which
-// getQuerystringForDMS reads for this row.
+// getQueryStringForDMS reads for this row.
 WriteLiteral("\' data-doc-type=\'\" + data.docType + \"\' class=\'documentStatusDdSupport\'\")+\"<" +
 "/td>\";\r\n                    roleGridText += \"<td>\"+docLink+\"<input type=\'hidden\'" +
 " id=\'SupportingDocumentList_\" + OrderSeq + \"__DocRefNbr\' name=\'SupportingDocument" +
 "List[\" + OrderSeq + \"].DocRefNbr\' Value=\'\" + data.docRefNo + \"\'>\" + \"<input type" +
 "=\'hidden\' id=\'SupportingDocumentList_\" + OrderSeq + \"__DocType\' name=\'Supporting" +
-"DocumentList[\" + OrderSeq + \"].DocType\' Value=\'\" + data.docRefNo + \"\'>\" + \"</td>" +
+"DocumentList[\" + OrderSeq + \"].DocType\' Value=\'\" + data.docType + \"\'>\" + \"</td>" +
 "\";\r\n                    roleGridText += \"<td><a title=\'Delete\' class=\'btn btn-sm b" +
 "tn-outline btn-success grid-icon\' href=\'javascript:deleteGridRow(\" + OrderSeq + " +
 "\");\'><i class=\'fa fa-trash\'></i></a></td>\";\r\n                    roleGridText +=\" </" +
@@ -3264,7 +3264,7 @@ WriteLiteral("\' data-doc-type=\'\" + data.docType + \"\' class=\'documentStatus
 "t);\r\n                    GetSupportingDocumentList();\r\n\r\n                    $('" +
 ".documentStatusDdSupport').change(function () {\r\n                        var docSt" +
 "atus = $(this).val();\r\n                        if (docStatus == \'O\' || docStatus =" +
-"= \'C\') {\r\n                            $(\'[id=\"scanDocumentNowOrLaterForSupportin" +
+"= \'C\') {\r\n                            $(\'[name=\"scanDocumentNowOrLaterForSupportin" +
 "gDocs\"][value=\"Y\"]\').prop(\'checked\', true);\r\n                        }\r\n       " +
 "             });\r\n\r\n                    //$(\"#");
             
@@ -3336,22 +3336,22 @@ WriteLiteral("\").html(SupportingDocumentOption);\r\n\r\n    }\r\n\r\n    functi
 "(\"input,select\", row).each(function () {\r\n                changeidName(this, in" +
 "dex);\r\n            });\r\n            $(\"a\", row).each(function () {\r\n             " +
 "   if ($($(this)[0]).attr(\"href\") != undefined) {\r\n                    $($(this)" +
-"[0]).attr(\"href\", $($(this)[0]).attr(\"href\").replace(/\\([0-9]\\)/, \"(\" + index + \"" +
+"[0]).attr(\"href\", $($(this)[0]).attr(\"href\").replace(/\\([0-9]+\\)/, \"(\" + index + \"" +
 ")\"));\r\n                }\r\n            });\r\n        });\r\n    }\r\n    function ch" +
 "angeidName(control, index) {\r\n        var name = control.name;\r\n        var i" +
 "d = control.id;\r\n\r\n        if (name != undefined) {\r\n            $(control).att" +
-"r(\"name\", name.replace(/\\[[0-9]\\]/, \"[\" + index + \"]\"));\r\n            if ($(c" +
+"r(\"name\", name.replace(/\\[[0-9]+\\]/, \"[\" + index + \"]\"));\r\n            if ($(c" +
 "ontrol).attr(\"name\").indexOf(\"OrderSeq\") > 0) {\r\n                $(control).val(" +
 "index);\r\n            }\r\n        }\r\n        if (id != undefined) {\r\n            " +
-"$(control).attr(\"id\", id.replace(/_[0-9]_/, \"_\" + index + \"_\"));\r\n        }\r\n " +
+"$(control).attr(\"id\", id.replace(/_[0-9]+_/, \"_\" + index + \"_\"));\r\n        }\r\n " +
 "   }\r\n    $(document).ready(function () {\r\n        GetSupportingDocumentList(" +
 ");\r\n\r\n        $(\'.documentStatusDdSupport\').change(function () {\r\n            var" +
 " docStatus = $(this).val();\r\n            if (docStatus == \'O\' || docStatus == \'C" +
-"\') {\r\n                $(\'[id=\"scanDocumentNowOrLaterForSupportingDocs\"][value=" +
+"\') {\r\n                $(\'[name=\"scanDocumentNowOrLaterForSupportingDocs\"][value=" +
 "\"Y\"]\').prop(\'checked\', true);\r\n            }\r\n        });\r\n\r\n        $(\'.docu" +
 "mentStatusDdFleet\').change(function () {\r\n            var docStatus = $(this)." +
 "val();\r\n            if (docStatus == \'O\' || docStatus == \'C\') {\r\n               " +
-" $(\'[id=\"scanDocumentNowOrLaterForFleetDocs\"][value=\"Y\"]\').prop(\'checked\', true" +
+" $(\'[name=\"scanDocumentNowOrLaterForFleetDocs\"][value=\"Y\"]\').prop(\'checked\', true" +
 ");\r\n            }\r\n        });\r\n\r\n        OnChange_Flttype();\r\n    });\r\n\r\n    f" +
 "unction OnChange_Flttype() {\r\n        var flttype = $(\'#FleetType\').val().spli" +
 "t(\"-\");\r\n        disableControlByElement(document.getElementById(\'permanentexp" +
@@ -3381,7 +3381,7 @@ WriteLiteral("\') {\r\n            $(\"#divpermanentexp\").show();\r\n          
 "            $(\"#divother\").show();\r\n            $(\"#divregblank\").hide();\r\n" +
 "            $(\"#divregmonth\").show();\r\n        }\r\n    }\r\n\r\n    $.when($.ready).then(function() {\r\n");
 // setLinkOnAdd shows the first element with id scanDocumentLink only when isAnyDoc holds exactly
-// "true", and hides it otherwise. getQuerystringForDMS splits its argument on '#'. When the second
+// "true", and hides it otherwise. getQueryStringForDMS splits its argument on '#'. When the second
 // part is "support" or "fleet", it appends one "type:status;" pair per select in that table,
 // taking the type from data-doc-type. With fleet selects IRF at O and SOU at C, "scan#fleet"
 // becomes "scan#fleet#IRF:O;SOU:C;". Any other second part, such as a reference number, appends
@@ -3391,7 +3391,7 @@ WriteLiteral("        setLinkOnAdd();\r\n    });\r\n\r\n    function setLinkOnAd
 "ar scanLink = $(\'#scanDocumentLink\');\r\n        //scanLink.show();\r\n        //s" +
 "canLink.visibility = true;\r\n        var isAntDoc = $(\'#isAnyDoc\').val();\r\n      " +
 "  if (isAntDoc == \"true\") {\r\n            scanLink.show();\r\n        }\r\n        e" +
-"lse {\r\n            scanLink.hide();\r\n        }\r\n    }\r\n\r\n    function getQuerys" +
+"lse {\r\n            scanLink.hide();\r\n        }\r\n    }\r\n\r\n    function getQueryS" +
 "tringForDMS(requestData) {\r\n        var data = requestData.split(\'#\');\r\n       " +
 " let $selectElements;\r\n        var documentDetails = \"\";\r\n\r\n        if (data[" +
 "1] === \"support\")\r\n        {\r\n            $selectElements = $(\'#divSupporting" +
