@@ -128,11 +128,11 @@ WriteLiteral(">\r\n\r\n    <div class=\"col-12\">\r\n        <h3>");
 WriteLiteral(" - ");
             Write(Model.EntFun);
 WriteLiteral("</h3>\r\n    </div>\r\n    <div class=\"col-12 fleet-details-small\">\r\n");
-// These handlers are bound inside a document mouseup, so they exist only after the first mouseup.
-// Because click fires after mouseup, the first click on the bell already reaches the toggle. On
-// that click the outside-mouseup check hides the list first, since the bell is not inside it, and
+// These handlers are bound once, when the document is ready.
+// Because click fires after mouseup, on a click on the bell the outside-mouseup check hides the
+// list first, since the bell is not inside it, and
 // the toggle then shows it again and reloads its contents.
-WriteLiteral("\r\n        <div class=\"popoverWrapper\">\r\n            <script>\r\n                $(document).mouseup(function () {\r\n                    $(\"#notification\").click(function () {\r\n                        $(\".popoverWrapperList.notificationList\").toggle();\r\n                        PopulateNotificationList();\r\n                    });\r\n\r\n                    $(document).mouseup(function (e) {\r\n                        if ($(e.target).closest(\".popoverWrapperList.notificationList\").length\r\n                            === 0) {\r\n                            $(\".popoverWrapperList.notificationList\").hide();\r\n                        }\r\n                    });\r\n                });\r\n            </script>\r\n");
+WriteLiteral("\r\n        <div class=\"popoverWrapper\">\r\n            <script>\r\n                $(function () {\r\n                    $(\"#notification\").click(function () {\r\n                        $(\".popoverWrapperList.notificationList\").toggle();\r\n                        PopulateNotificationList();\r\n                    });\r\n\r\n                    $(document).mouseup(function (e) {\r\n                        if ($(e.target).closest(\".popoverWrapperList.notificationList\").length\r\n                            === 0) {\r\n                            $(\".popoverWrapperList.notificationList\").hide();\r\n                        }\r\n                    });\r\n                });\r\n            </script>\r\n");
             // The bell and its list container are rendered only for internal users on a renewal,
             // and both flags must be true.
             if(IsInternal & IsRenewal)
@@ -142,7 +142,7 @@ WriteLiteral("                <div>\r\n                    <ul class=\"cust-info
 // This uses the same pattern as the bell. A click in the summary hides the details on mouseup and
 // then toggles them back on. A click inside the open details list is not hidden by mouseup, but it
 // bubbles to #myPopover and toggles the list closed.
-WriteLiteral("            <script>\r\n                $(document).mouseup(function () {\r\n                    $(\"#myPopover\").click(function () {\r\n                        $(\".popoverWrapperList.sup\").toggle();\r\n                    });\r\n\r\n                    $(document).mouseup(function (e) {\r\n                        if ($(e.target).closest(\".popoverWrapperList.sup\").length\r\n                            === 0) {\r\n                            $(\".popoverWrapperList.sup\").hide();\r\n                        }\r\n                    });\r\n                });\r\n            </script>\r\n            <div id=\"myPopover\">\r\n                <ul class=\"cust-info text-success text-end\">\r\n                    <li><h5 class=\"text-success text-end\">");
+WriteLiteral("            <script>\r\n                $(function () {\r\n                    $(\"#myPopover\").click(function () {\r\n                        $(\".popoverWrapperList.sup\").toggle();\r\n                    });\r\n\r\n                    $(document).mouseup(function (e) {\r\n                        if ($(e.target).closest(\".popoverWrapperList.sup\").length\r\n                            === 0) {\r\n                            $(\".popoverWrapperList.sup\").hide();\r\n                        }\r\n                    });\r\n                });\r\n            </script>\r\n            <div id=\"myPopover\">\r\n                <ul class=\"cust-info text-success text-end\">\r\n                    <li><h5 class=\"text-success text-end\">");
             Write(
 #line 110 "D:\.corp\IRP\IRPMvc.Core\Views\Shared\Components\IRPPVPageHeader\_PageHeaderSupplement.cshtml"
                                                  WelvidexHtmlHelper.cDisplayForView(Html, m => m.supplementVM.RegistrantName)
@@ -570,7 +570,7 @@ WriteLiteral(@"'></i>"" +
 // this.dataset.uid. The browser decodes the entities, so the handler gets the raw uid without the
 // value ever being spliced into the onclick script text. Only unread rows get this clickable
 // bullet; clicking it posts the uid as "args" and then rebuilds the list.
-WriteLiteral(@"' data-uid='"" + encodeNotificationText(notificaton[0]) + ""' onclick='NotificationBulletClick(this.dataset.uid)'></i></a> "" + encodeNotificationText(notificaton[1]) + """"
+WriteLiteral(@"' data-uid='"" + encodeNotificationText(notificaton[0]) + ""' onclick='NotificationBulletClick(this.dataset.uid)'></i></a> "" + encodeNotificationText(notificaton[1]) + """" +
                                 ""</div>"";
 
                             unreadCount++;
@@ -594,7 +594,7 @@ WriteLiteral(@"' data-uid='"" + encodeNotificationText(notificaton[0]) + ""' onc
                             ReadNotificationList =
                                 ""<div class='marginBottom_12p'>"" +
                                 ""        <i class='fa fa-circle grayColor' title=''></i> "" + encodeNotificationText(notificaton[1]) + ""<br>"" +
-                                ""        <span class='subtext small margin-left-10p'><span class='margin-left-5p'>"" + encodeNotificationText(notificaton[3]) + "" "" + encodeNotificationText(notificaton[4]) + ""</span></span>""
+                                ""        <span class='subtext small margin-left-10p'><span class='margin-left-5p'>"" + encodeNotificationText(notificaton[3]) + "" "" + encodeNotificationText(notificaton[4]) + ""</span></span>"" +
                                 ""</div>"";
                             totalCount++;
                         }
