@@ -1746,7 +1746,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("() == false) {\r\n            return;\r\n        }\r\n        //set server timestamp\r\n        $.ajax({\r\n            url: \'../PVComments/GetTimeStamp\',\r\n            type: \'POST\',\r\n            dataType: \'json\',\r\n            success: function (data) {\r\n                document.getElementById(\'");
+            WriteLiteral("() == false) {\r\n            return;\r\n        }\r\n        //set server timestamp\r\n        $.ajax({\r\n            url: \'../../PVComments/GetTimeStamp\',\r\n            type: \'POST\',\r\n            dataType: \'json\',\r\n            success: function (data) {\r\n                document.getElementById(\'");
 #nullable restore
 #line 328 "/Views/Shared/PartialView/_CommentPV.cshtml"
                                      Write(Html.IdFor(m => m.editComment.LastUpdTs));
@@ -1844,7 +1844,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\').textContent = document.getElementById(\'");
+            WriteLiteral("\').textContent = (document.getElementById(\'");
 #nullable restore
 #line 338 "/Views/Shared/PartialView/_CommentPV.cshtml"
                                                                                                            Write(Html.IdFor(m => m.editComment.LastUpdUserid));
@@ -1860,7 +1860,7 @@ WriteAttributeValue("", 10220, AppResources.btnClearComment, 10220, 29, false);
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\').value;\r\n\r\n        //set hidden field value\r\n        document.getElementById(\"");
+            WriteLiteral("\').value = document.getElementById(\"UserId\").value);\r\n\r\n        //set hidden field value\r\n        document.getElementById(\"");
 #nullable restore
 #line 341 "/Views/Shared/PartialView/_CommentPV.cshtml"
                           Write(Html.IdFor(m => m.editComment.CommentTxt));
