@@ -53,9 +53,8 @@ WriteLiteral(" - ");
               Write(Model.EntFun);
 WriteLiteral("</h3>\r\n    </div>\r\n    <div class=\"col-12 fleet-details-small\">\r\n");
 // Any mouseup whose target is outside .popoverWrapperList hides the detail list. Clicks on
-// #myPopover toggle it, and those handlers are bound from inside a document mouseup handler rather
-// than on load.
-WriteLiteral("        <div class=\"popoverWrapper\">\r\n            <script>\r\n                $(document).mouseup(function () {\r\n                    $(\"#myPopover\").click(function () {\r\n                        $(\".popoverWrapperList\").toggle();\r\n                    });\r\n\r\n                    $(document).mouseup(function (e) {\r\n                        if ($(e.target).closest(\".popoverWrapperList\").length\r\n                                                                        === 0) {\r\n                            $(\".popoverWrapperList\").hide();\r\n                        }\r\n                    });\r\n                });\r\n            </script>\r\n\r\n\r\n            <div id=\"myPopover\">                \r\n                <ul class=\"cust-info text-success text-right\">\r\n                    <li><h5 class=\"text-success text-right\">");
+// #myPopover toggle it, and those handlers are bound once on document ready.
+WriteLiteral("        <div class=\"popoverWrapper\">\r\n            <script>\r\n                $(function () {\r\n                    $(\"#myPopover\").click(function () {\r\n                        $(\".popoverWrapperList\").toggle();\r\n                    });\r\n\r\n                    $(document).mouseup(function (e) {\r\n                        if ($(e.target).closest(\".popoverWrapperList\").length\r\n                                                                        === 0) {\r\n                            $(\".popoverWrapperList\").hide();\r\n                        }\r\n                    });\r\n                });\r\n            </script>\r\n\r\n\r\n            <div id=\"myPopover\">                \r\n                <ul class=\"cust-info text-success text-right\">\r\n                    <li><h5 class=\"text-success text-right\">");
                                                        Write(Html.cDisplayForView<Utility.Core.Models.PageHeaderModel, string>(m => m.supplementVM.RegistrantName));
 WriteLiteral(" partial</h5></li>\r\n                    <li>");
                    // The short line uses the lblAccount text plus "#", and the detail list uses
@@ -130,9 +129,9 @@ WriteLiteral(": <span class=\"font-medium\">");
 // #suppHeader, but only if #validationSummary holds list items at that moment. Both ids are looked
 // up in the whole page.
 WriteLiteral("</span></li>\r\n                    </ul>\r\n                </div>\r\n            </div>\r\n\r\n        </div>\r\n    </div>\r\n</div>\r\n\r\n<script>\r\n    function checkJavaIEMozilla() {\r\n        var browser_info = {\r\n            name: null,\r\n            controlAdobe: null,\r\n            controlAdobe_ver: null,\r\n            silverLight: null,\r\n            silverLight_ver: null\r\n        };\r\n        if (navigator && (navigator.userAgent.toLowerCase()).indexOf(\"firefox\") > -1) {\r\n            browser_info.name = \"firefox\";\r\n        }\r\n        if (browser_info.name == \"firefox\") {\r\n            var childelement = $(\"#validationSummary li\");\r\n            if (childelement.length > 0) {\r\n                $(\'#suppHeader\').before(\"<br />\");\r\n            }\r\n        }\r\n    }\r\n    $(document).ready(function () {\r\n        checkJavaIEMozilla();\r\n    });\r\n    function saveScreenshot() {\r\n        saveScreenshotPath(\"");
-// Write HTML-encodes this joined setting, so characters such as & or a double quote reach the
-// script string as entities rather than as literal text.
-Write(StringUtil.join(new string[] { Utility.Standard.Util.Constants.UtilSettings.StartUrl, Utility.Standard.Util.Constants.UtilSettings._IRPPath }));
+// The joined setting is JavaScript-encoded, so characters such as & or a double quote reach the
+// script string as escapes that decode to the literal text.
+WriteLiteral(System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(StringUtil.join(new string[] { Utility.Standard.Util.Constants.UtilSettings.StartUrl, Utility.Standard.Util.Constants.UtilSettings._IRPPath })));
 WriteLiteral("\");\r\n    }\r\n\r\n</script>\r\n");
     }
     #pragma warning restore 1998
