@@ -51,7 +51,7 @@ namespace IRPMvc.Core.Controllers.API
             {
                 ex = _iIrpTransLogCommandService.cancelPaymentFromWebService(request.SessionId, request.SrvcTransId, request.UserId, request.WorkStationId, request.InvoiceNbr, request.UserLanguagePref, request.Ipaddress, request.MainFrameUserId, request.OfficeId, request.IsNotCartCleanUp);
 
-                cancelPaymentResponseDto.Error = ex;
+                cancelPaymentResponseDto.Error = new AppErrors();
                 if (Constants.AppUtil.extractErrors(ex) != null)
                 {
                     cancelPaymentResponseDto.ErrorCode = 1;
