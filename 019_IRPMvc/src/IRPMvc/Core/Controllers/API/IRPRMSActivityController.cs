@@ -458,7 +458,7 @@ namespace IRPMvc.Core.Controllers.API
             List<VehicleSuppFeeDto> result = new List<VehicleSuppFeeDto>();
             try
             {
-                _vehSupFeeDao.getVehSuppFeeListbyFeeType(accountNo, fleetNo, fltExpYear, fltExpMonth, supNbr, adminFeeType);
+                result = _vehSupFeeDao.getVehSuppFeeListbyFeeType(accountNo, fleetNo, fltExpYear, fltExpMonth, supNbr, adminFeeType).ToList();
             }
             catch (Exception e)
             {
