@@ -435,12 +435,12 @@ namespace IRPMvc.Core.Controllers.API
 
     [HttpPost]
     [Route("getSupplementBySupTypeSupStatus")]
-    public List<SupplementDto> getSupplementBySupTypeSupStatus(int accountNo, short fltNo, short fltExpYear, short fltExpMonth, [FromBody] string[] suppType, [FromBody] string[] suppStatus)
+    public List<SupplementDto> getSupplementBySupTypeSupStatus(int accountNo, short fltNo, short fltExpYear, short fltExpMonth, [FromBody] Tuple<List<string>, List<string>> tuple)
     {
       List<SupplementDto> supplementDtos = new List<SupplementDto>();
       try
       {
-          supplementDtos = _iSupplementQueryService.fetchSupplementBySuppByStatus(accountNo, fltNo, fltExpYear, fltExpMonth, suppType, suppStatus);
+          supplementDtos = _iSupplementQueryService.fetchSupplementBySuppByStatus(accountNo, fltNo, fltExpYear, fltExpMonth, tuple.Item1.ToArray(), tuple.Item2.ToArray());
       }
       catch (Exception e)
       {
