@@ -153,6 +153,12 @@ namespace IRPMvc.Core.Controllers.API
 
             try
             {
+                TransactionOptions txnOptions = new()
+                {
+                    IsolationLevel = IsolationLevel.ReadCommitted,
+                    Timeout = new TimeSpan(0, Constants.IrpSettings.TransactionTimeout, 0)
+                };
+                using TransactionScope txScope = new(TransactionScopeOption.Required, txnOptions);
                 string cFn = "CFN";
                 string suppInd;
 
@@ -307,6 +313,7 @@ namespace IRPMvc.Core.Controllers.API
                                 sessionContext);
                     }
                 }
+                txScope.Complete();
             }
             catch (Exception e)
             {
