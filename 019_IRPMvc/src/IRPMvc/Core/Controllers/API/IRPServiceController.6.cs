@@ -122,9 +122,9 @@ namespace IRPMvc.Core.Controllers.API
                         supplementDtoResult.setLastUpdUserId(webContext.UserId);
                         supplementDtoResult.setLastUpdTs(transDt);
                         supplementDtoResult.OfficeId = webContext.OfficeId;
-                        // Only an exact empty string is skipped. Any other value, null included,
-                        // overwrites the stored location.
-                        if (supplementDto.SrvcLocation != String.Empty)
+                        // A null or empty value is skipped. Any other value overwrites the
+                        // stored location.
+                        if (!String.IsNullOrEmpty(supplementDto.SrvcLocation))
                         {
                             supplementDtoResult.SrvcLocation = supplementDto.SrvcLocation;
                         }
