@@ -555,7 +555,7 @@ namespace IRPMvc.Core.Controllers.API
                                     // and resume on FLEET, except for REI, which reaches MILEAGE
                                     // whatever the fleet type.
                                     if (mileageList != null && mileageList.Count > 0 && 
-                                        (!StringUtil.equalsIgnoreCase(fleet.CMVFleetType, 
+                                        (!StringUtil.equalsIgnoreCase(fleet?.CMVFleetType, 
                                                                       Constants.CMV_FLEET_TYPES.INTRASTATE) ||
                                         StringUtil.equalsIgnoreCase(suppTypeInd, "REI")))                                        
                                     {
