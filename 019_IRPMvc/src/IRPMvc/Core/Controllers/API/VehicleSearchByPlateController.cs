@@ -61,7 +61,7 @@ namespace IRPMvc.Core.Controllers.API
             try
             {
 
-                pResponseDto.PLATE_NBR = requestDto.PLATE_NBR;
+                pResponseDto.PLATE_NBR = requestDto?.PLATE_NBR;
                 pResponseDto.STATUS = "0";
                 pResponseDto.MAILING_ADDRESS = new MailingAddressDto();
                 pResponseDto.ERRORS = new ErrorMessageDto();
@@ -115,17 +115,20 @@ namespace IRPMvc.Core.Controllers.API
                                 fleetVehicleDto.FltExpMm
                             );
 
-                            mcsEventLog.AccountNbr = fleetDto.AccountNbr;
-                            mcsEventLog.ApplicationType = "IRP";
-                            mcsEventLog.FlExpCcyy = Convert.ToInt16(fleetDto.FltExpYear);
-                            mcsEventLog.FlExpMm = Convert.ToInt16(fleetDto.FltExpMonth);
-                            mcsEventLog.FlNbr = Convert.ToInt16(fleetDto.FleetNbr);
-                            mcsEventLog.SupType = null;
-                            mcsEventLog.PlateNbr = requestDto.PLATE_NBR;
-                            mcsEventLog.EventTs = DateTime.Now;
-                            mcsEventLog.EventType = Constants.EventLog.VEH_SEARCH_BY_PLATE;
-                            mcsEventLog.WorkStationId = webContext.WorkstationId;
-                            _iMcsEventLogCommandService.insertMcsEventLogDto(mcsEventLog, ((WebSessionContext)webContext).ToSessionContext());
+                            if (fleetDto != null)
+                            {
+                                mcsEventLog.AccountNbr = fleetDto.AccountNbr;
+                                mcsEventLog.ApplicationType = "IRP";
+                                mcsEventLog.FlExpCcyy = Convert.ToInt16(fleetDto.FltExpYear);
+                                mcsEventLog.FlExpMm = Convert.ToInt16(fleetDto.FltExpMonth);
+                                mcsEventLog.FlNbr = Convert.ToInt16(fleetDto.FleetNbr);
+                                mcsEventLog.SupType = null;
+                                mcsEventLog.PlateNbr = requestDto.PLATE_NBR;
+                                mcsEventLog.EventTs = DateTime.Now;
+                                mcsEventLog.EventType = Constants.EventLog.VEH_SEARCH_BY_PLATE;
+                                mcsEventLog.WorkStationId = webContext.WorkstationId;
+                                _iMcsEventLogCommandService.insertMcsEventLogDto(mcsEventLog, ((WebSessionContext)webContext).ToSessionContext());
+                            }
 
                             addressDto = _iAddressQueryService.getAddress(fleetVehicleDto.AccountNo, "M", AppType.IRP, fleetVehicleDto.FltNbr, fleetVehicleDto.FltExpCcYy);
 
@@ -176,6 +179,7 @@ namespace IRPMvc.Core.Controllers.API
             }
             catch (Exception ex)
             {
+                pResponseDto.STATUS = "1";
                 appErrors.addAppError(new AppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.EXTSRVC003, new string[] { ex.Message }).getMessage(), true));
             }
             finally
@@ -186,6 +190,13 @@ namespace IRPMvc.Core.Controllers.API
                     pResponseDto.ERRORS.ERR_MESSAGE = Constants.AppUtil.extractErrors(appErrors).IrpError[0].getMessage();
                 }
                 responseXml = GratisUtil.getSerializedXml(typeof(VehicleSearchByPlateResponseDto), pResponseDto);
+                uicMaster ??= new UICMasterDto()
+                {
+                    InterfaceType = "VehSearchByPlate",
+                    Operation = "VehSearchByPlate",
+                    RequestXml = requestXml,
+                    LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now)
+                };
                 uicMaster.ReturnStatus = pResponseDto.STATUS;
                 uicMaster.ResponseXml = responseXml;
                 if (pResponseDto.STATUS != "0")
