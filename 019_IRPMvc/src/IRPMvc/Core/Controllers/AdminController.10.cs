@@ -652,7 +652,7 @@ namespace IRPMvc.Core.Controllers
                     t.Field<object>("FUEL_TYPE_IND"),                    
                     t.Field<object>("BODY_STYLE_IND"),
                     t.Field<object>("OWNER_NAME"),
-                    workQueueStatusDictionary[t.Field<object>("STATUS").ToString().Trim()],
+                    workQueueStatusDictionary.TryGetValue(Convert.ToString(t.Field<object>("STATUS")).Trim(), out string statusDesc) ? statusDesc : Convert.ToString(t.Field<object>("STATUS")).Trim(),
                     t.Field<object>("REASONS")
                 });
             }
