@@ -348,7 +348,8 @@ namespace IRPMvc.Core.Controllers
             List<McsIrPrismSuspVehDto> mcsIrPrismSuspVehDto = _iMcsIrPrismSuspVehQueryService.CheckDataForPeismSuspensionMT(accountNo, usdotNo, tinNo);
             // Only the first row returned by the query is kept, so the grid lists the carrier once
             // rather than once per suspended vehicle.
-            mcsIrPrismSuspVehDto.RemoveRange(1, mcsIrPrismSuspVehDto.Count - 1);
+            if (mcsIrPrismSuspVehDto.Count > 1)
+                mcsIrPrismSuspVehDto.RemoveRange(1, mcsIrPrismSuspVehDto.Count - 1);
             // Each row is blank, account, TIN padded to 9 digits, USDOT padded to 9 digits or
             // blank when 0, then the encrypted key. For example, Tin 56 shows as "000000056" while
             // the key still holds the unpadded "56".
@@ -405,6 +406,10 @@ namespace IRPMvc.Core.Controllers
                     _CoreUtil.setModelErrors(appErrors, ModelState);
                 }
                 action = View(DisplayPage.PrismSuspInfoEnclosureView.ToString(), model);
+            }
+            else
+            {
+                action = View(DisplayPage.PrismSuspInfoEnclosure.ToString(), model);
             }
             return action;
         }
@@ -498,7 +503,7 @@ namespace IRPMvc.Core.Controllers
                     var comment = _iCommentQueryService.getMcsCommentDto(model.commentNbr);
                     // The stored enclosure changes only when it is blank and the screen holds a
                     // non-blank address. A non-blank stored text is never overwritten here.
-                    if (StringUtil.isBlank(comment.CommentTxt) && StringUtil.isNotBlank(model.addressInfo))
+                    if (comment != null && StringUtil.isBlank(comment.CommentTxt) && StringUtil.isNotBlank(model.addressInfo))
                     {
                         comment.CommentTxt = model.addressInfo != null ? model.addressInfo.Trim() : model.addressInfo;
                         comment.LastUpdTs = DateTime.Now;
@@ -550,6 +555,7 @@ namespace IRPMvc.Core.Controllers
                         action = CountyDistributionReportCustom(model);
                         break;
                     case Buttons.btn_Back:
+                        action = CountyDistributionReportPageLoad(incommingFormCollection, model);
                         break;
                 }
             }
