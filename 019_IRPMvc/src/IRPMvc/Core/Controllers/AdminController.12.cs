@@ -42,10 +42,9 @@ namespace IRPMvc.Core.Controllers
             // A missing year is passed on as 0, not rejected.
             short year = model.ReportYear.HasValue ? model.ReportYear.Value : (short)0;
             // Parses a three-letter English abbreviation and returns the full upper-case name,
-            // e.g. "Jan" gives "JANUARY". This runs before any validation, so a null or
-            // non-matching ReportMonth throws here, even for the yearly EYDS report that never
-            // uses the month.
-            string reportMonth = DateTime.ParseExact(model.ReportMonth,
+            // e.g. "Jan" gives "JANUARY". This runs before any validation. An empty ReportMonth
+            // gives null, and a non-matching ReportMonth throws here.
+            string reportMonth = StringUtil.isEmpty(model.ReportMonth) ? null : DateTime.ParseExact(model.ReportMonth,
                 "MMM", CultureInfo.InvariantCulture).ToString("MMMM").ToUpper();
             string delType = model.ElecDelType;
 
