@@ -158,6 +158,7 @@ namespace IRPMvc.Core.Controllers
                             _CoreUtil.ShowOrPrintReport(sOutFile,
                                     "Cheque Notification Report", "D", UT.Constants.UtilSettings.AppUrl,
                                     out outputFile, webContext);
+                            webContext.FromSessionContextVO(sessionContext);
                             replaceHTML = Util.Constants.UtilSettings.ErrorMessages(Util.Constants.ErrorMessages.IRPREP44);
                             ViewBag.JavaScript = outputFile;
                         }
@@ -572,8 +573,8 @@ namespace IRPMvc.Core.Controllers
                             // Validating the year
                             if (fltExpYear > 0)
                             {
-                                if (fltExpYear < 1900
-                                                || fltExpYear > 2100)
+                                if (fltExpYear < UT.StringUtil.ConvertToShort(Util.Constants.UtilSettings.MinYear)
+                                                || fltExpYear > UT.StringUtil.ConvertToShort(Util.Constants.UtilSettings.MaxYear))
                                 {
                                     appErrors.addAppError (Util.Constants.UtilSettings.ApplicationMessages("GEN05",
                                                     AppResources.lblFleetExpirationYear, Util .Constants .UtilSettings .MinYear , Util .Constants .UtilSettings .MaxYear ));
@@ -888,7 +889,7 @@ namespace IRPMvc.Core.Controllers
                                 )
                             {
                                 appErrors = new Util.AppErrors();
-                                _CoreUtil.ShowOrPrintReport(outFile, replaceHTMLeSustide, "X", UT.Constants.UtilSettings.AppUrl, out outputFile, webContext);
+                                _CoreUtil.ShowOrPrintReport(outFile, replaceHTMLeSustide, "D", UT.Constants.UtilSettings.AppUrl, out outputFile, webContext);
                                 webContext.FromSessionContextVO(sessionContext);
                                 appErrors.addAppError(Util.Constants.UtilSettings.ApplicationMessages(Util.Constants.ErrorMessages.GEN1355));
                             }
@@ -1093,7 +1094,7 @@ namespace IRPMvc.Core.Controllers
                         }
                         if (UT.StringUtil.isNotBlank(outFile))
                         {
-                            if (retVal)
+                            if (isfound)
                             {
                                 appErrors.addAppError(Util.Constants.UtilSettings.ApplicationMessages(Util.Constants.ErrorMessages.GEN1239,
                                                                                                                     AppResources.lblOriginalsNotPaid));
