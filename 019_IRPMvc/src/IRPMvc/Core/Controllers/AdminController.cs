@@ -227,7 +227,12 @@ namespace IRPMvc.Core.Controllers
         [NonAction]
         private ActionResult AuditDownloadFile(Microsoft.AspNetCore.Http.IFormCollection incommingFormCollection, AuditDownloadVM model)
         {
-            FileInfo info = new FileInfo(model.filePath);
+            string storedFilePath = TempData.Peek("AuditDownloadFilePath") as string;
+            if (string.IsNullOrEmpty(storedFilePath))
+            {
+                return AuditDownloadPageLoad(incommingFormCollection, model);
+            }
+            FileInfo info = new FileInfo(storedFilePath);
             SessionContext SessionContext = webContext.ToSessionContext();
             _CoreUtil.ShowOrPrintReport(info.FullName, AppResources.hdrAuditDownload, "D", Constants.UtilSettings.AppUrl,
                 out string redirectUrlString, webContext);
@@ -284,6 +289,7 @@ namespace IRPMvc.Core.Controllers
                         tupleResult = _iAuditQueryService.createDownloadXmlAuditDoc();
                         appErrors = tupleResult.Item1;
                         model.filePath = tupleResult.Item2;
+                        TempData["AuditDownloadFilePath"] = tupleResult.Item2;
                     }
 
                     if (appErrors.size() == 0)
