@@ -107,7 +107,7 @@ namespace IRPMvc.Core.Controllers
                 // Each entry is StartUrl + _IRPPath + (cdnBucket when non-empty, otherwise the
                 // folder) + "/" + the file, with every "~" removed and a trailing newline. Files
                 // are still enumerated from the local folder even when a CDN bucket is given.
-                lstCacheFile.Add(Utility.Standard.Util.Constants.UtilSettings.StartUrl + Utility.Standard.Util.Constants.UtilSettings._IRPPath + ((! string.IsNullOrEmpty(cdnBucket) ? cdnBucket : relativeFolderToAssets) + "/" + item).Replace("~", string.Empty) + "\n");
+                lstCacheFile.Add(Utility.Standard.Util.Constants.UtilSettings.StartUrl + Utility.Standard.Util.Constants.UtilSettings._IRPPath + ((! string.IsNullOrEmpty(cdnBucket) ? cdnBucket : relativeFolderToAssets) + "/" + item.Name).Replace("~", string.Empty) + "\n");
             }
 
             return lstCacheFile;
