@@ -51,7 +51,7 @@ namespace IRPMvc.Core.Controllers
                 string FileName = _ServiceUtil.getCelticDecrypted((string)this.Request.Query["FileName"]);
 
                 string ext = StringUtil.substringAfterLast(FileName, ".").ToLower();
-                FileStreamResult fileContent = new FileStreamResult(new FileStream(FileName, FileMode.Open), "image/" + ext);
+                FileStreamResult fileContent = new FileStreamResult(new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read), "image/" + ext);
                 fileContent.FileDownloadName = "image." + ext;
                 actionResult = fileContent;
             }
