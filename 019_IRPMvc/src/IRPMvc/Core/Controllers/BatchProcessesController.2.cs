@@ -738,7 +738,7 @@ namespace IRPMvc.Core.Controllers
                                 parameters.Add(model.OperationCode);
                                 // The queued run takes ReportMonth, Year and the decoded file name
                                 // from the form. The inline call below uses model.Jur with today's
-                                // month and year and an empty string, so the two paths do not
+                                // month and year, so the two paths do not
                                 // receive the same inputs.
                                 parameters.Add(String.Empty);
                                 parameters.Add(StringUtil.ConvertToInt(model.ReportMonth));
@@ -751,7 +751,7 @@ namespace IRPMvc.Core.Controllers
 
                             else
                             {
-                                var appResponse = iOnlineBatchProcessCommandService.executeClearingHouseBatch(sessionContext, model.ProcessMmode, model.OperationCode, model.Jur, DateTime.Today.Month, DateTime.Today.Year, String.Empty);
+                                var appResponse = iOnlineBatchProcessCommandService.executeClearingHouseBatch(sessionContext, model.ProcessMmode, model.OperationCode, model.Jur, DateTime.Today.Month, DateTime.Today.Year, transWorkSheetFileName);
 
                                 if (appResponse.SuccessFlag)
                                     appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBATCH18)));
@@ -801,8 +801,8 @@ namespace IRPMvc.Core.Controllers
 
                     else if (StringUtil.equalsIgnoreCase(model.BatchProcess, Constants.IRPBatchProcessCode.REMITTAL_BATCH_PROCESS))
                     {
-                        // A blank remitted date adds GEN01 but does not stop the branch. The file
-                        // scan and the run below still happen.
+                        // A blank remitted date adds GEN01. The file scan still happens, but the
+                        // run below is skipped.
                         if (StringUtil.isBlank(model.RemittedDate.ToString()))
                         {
                             appErrors.addAppError(string.Format(UtilSettings.ErrorMessages("GEN01"), AppResources.lblRemittedDate));
@@ -838,8 +838,8 @@ namespace IRPMvc.Core.Controllers
                         }
                         DateTime remittedDate = StringUtil.ConvertToDateTime(model.RemittedDate);
                         // Remittance always runs inline and only when a selected file name was
-                        // decoded. Otherwise it reports GEN1333.
-                        if (transWorkSheetFileName.Trim().Length > 0)
+                        // decoded and a remitted date was given. Without a file it reports GEN1333.
+                        if (transWorkSheetFileName.Trim().Length > 0 && StringUtil.isNotBlank(model.RemittedDate.ToString()))
                         {
                             var appResponse = iOnlineBatchProcessCommandService.executeRemittedBatchProcess(sessionContext, transWorkSheetFileName, remittedDate);
                             if (appResponse.SuccessFlag)
@@ -847,7 +847,7 @@ namespace IRPMvc.Core.Controllers
                             else
                                 appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPBATCH19)));
                         }
-                        else
+                        else if (transWorkSheetFileName.Trim().Length == 0)
                         {
                             appErrors.addAppError(new AppError(UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1333)));
                         }
