@@ -200,8 +200,8 @@ namespace IRPMvc.Core.Controllers
             }
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, Constants.IRPBatchProcessCode.TRANSMITTAL) && !model.runCommandLine)
             {
-                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate, StringUtil.DateToString(model.FrmDate.Value)));
-                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, StringUtil.DateToString(model.ToDate.Value)));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblFromDate, model.FrmDate.HasValue ? StringUtil.DateToString(model.FrmDate.Value) : String.Empty));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate.HasValue ? StringUtil.DateToString(model.ToDate.Value) : String.Empty));
 
                 if (Constants.AppUtil.extractErrors(errors) == null)
                 {
@@ -264,7 +264,7 @@ namespace IRPMvc.Core.Controllers
             }
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, Constants.IRPBatchProcessCode.SUSPENSION))
             {
-                errors.addAppErrors(Constants.AppUtil.ValidateDate("Run Date", StringUtil.DateToString(model.RunDate.Value)));
+                errors.addAppErrors(Constants.AppUtil.ValidateDate("Run Date", model.RunDate.HasValue ? StringUtil.DateToString(model.RunDate.Value) : String.Empty));
             }
             else if (StringUtil.equalsIgnoreCase(model.BatchProcess, "IFD"))
             {
