@@ -65,7 +65,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(inqModel.BatchCode, IRPBatchProcessCode.MAINFRAME_UPDATE))
             {
                 logFolderName = strOutPutPath + "MainframeUpdate\\";
-                reportFolderPath = ReportFolderPath.Enterprise.MainframeUpdateReportPath;
+                folderName = ReportFolderPath.Enterprise.MainframeUpdateReportPath;
             }
             else if (StringUtil.equalsIgnoreCase(inqModel.BatchCode, IRPBatchProcessCode.RENEWAL_NOTICE_BATCH))
             {
@@ -423,7 +423,7 @@ namespace IRPMvc.Core.Controllers
             BatchProcessInquiryVM inqModel = new BatchProcessInquiryVM();
             ActionResult ar = null;
 
-            this.TryUpdateModelAsync<BatchProcessInquiryVM>(inqModel);
+            this.TryUpdateModelAsync<BatchProcessInquiryVM>(inqModel).Wait();
             if (IsPostBack)
             {
                 switch (inqModel.form_button_Name)
