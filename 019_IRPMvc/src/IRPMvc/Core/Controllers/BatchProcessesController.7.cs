@@ -55,7 +55,7 @@ namespace IRPMvc.Core.Controllers
                 int totalCount = -1;
                 string sortExpression = string.Empty;
                 SortDirection sortDirection = SortDirection.Ascending;
-                String[] colName = { "BATCH_ID", "BATCH_CD", "STATUS", "START_TS", "END_TS", "IP_ADDRCREATE_USERID", "CREATE_USERID" };
+                String[] colName = { "BATCH_ID", "BATCH_CD", "STATUS", "START_TS", "END_TS", "IP_ADDR", "CREATE_USERID", "CREATE_USERID" };
                 // The entries are database column names for the grid's sort request. BATCH_ID is
                 // used when no sort column is resolved.
                 _CoreUtil.getSortExpressionsForDataTable(this.Request, param, colName, out sortExpression, out sortDirection);
@@ -299,7 +299,7 @@ namespace IRPMvc.Core.Controllers
             dropDown.AddRange(from a in Constants.fltMMDescription
                               select new SelectListItem
                               {
-                                  Selected = a.Equals(DateTime.Now.Month),
+                                  Selected = StringUtil.ConvertToInt(a.Key.ToString()) == DateTime.Now.Month,
                                   Text = a.Value.ToString(),
                                   Value = a.Key.ToString()
                               });
@@ -316,7 +316,7 @@ namespace IRPMvc.Core.Controllers
             for (int i = year; i >= l_fltYYendDate; i--)
             {
                 SelectListItem l_SelectListItem = new SelectListItem();
-                l_SelectListItem.Selected = true;
+                l_SelectListItem.Selected = (i == year);
                 l_SelectListItem.Text = i.ToString();
                 l_SelectListItem.Value = i.ToString();
 
