@@ -287,7 +287,7 @@ namespace IRPMvc.Core.Controllers
                 System.Diagnostics.ProcessStartInfo process = new System.Diagnostics.ProcessStartInfo(paramString);
                 process.FileName = Path.GetFileName(paramString);
                 process.WorkingDirectory = Path.GetDirectoryName(paramString);
-                System.Diagnostics.Process proc = System.Diagnostics.Process.Start(process);
+                using System.Diagnostics.Process proc = System.Diagnostics.Process.Start(process);
                 proc.WaitForExit();
                 logger.debug("Ending callTransmittalBatFile()");
             }
