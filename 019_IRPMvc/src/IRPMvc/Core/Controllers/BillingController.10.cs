@@ -44,13 +44,13 @@ public partial class BillingController : BaseController
 
         if (model.AdjustMailingFee != null && model.AdjustMailingFee != 0)
         {
-            AppErrors.addAppErrors(Utility.Standard.Util.Constants.AppUtil.ValidateDecimal(model.AdjustMailingFee.ToString(), AppResources.lblAdjustMailingFee, 9, 2, webContext.UserLanguagePref, (decimal)-9999999.99));
+            Utility.Standard.Util.AppErrors mailingFeeAppErrors = Utility.Standard.Util.Constants.AppUtil.ValidateDecimal(model.AdjustMailingFee.ToString(), AppResources.lblAdjustMailingFee, 9, 2, webContext.UserLanguagePref, (decimal)-9999999.99);
 
             // If the amount fails the format check, the rule checks below are skipped, so a
             // malformed value only produces format messages.
-            if (Utility.Standard.Util.Constants.AppUtil.extractErrors(AppErrors) != null)
+            if (Utility.Standard.Util.Constants.AppUtil.extractErrors(mailingFeeAppErrors) != null)
             {
-                AppErrors.addAppError(Utility.Standard.Util.Constants.AppUtil.extractString(AppErrors));
+                AppErrors.addAppError(Utility.Standard.Util.Constants.AppUtil.extractString(mailingFeeAppErrors));
             }
             else
             {
