@@ -269,7 +269,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     model.FeeDetailRows.Add(addToFeeList("JRB", AppResources.lblRegistrationFee, 0.00M, false, true, false, false));
                     model.FeeDetailRows.Add(addToFeeList("JRBC", AppResources.lblCreditApplied, 0.00M, false, true, false, false));
-                    if (!StringUtil.equalsIgnoreCase(fleetDto1.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                    if (!StringUtil.equalsIgnoreCase(fleetDto1?.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                     {
 
                         // Non-intrastate fleets keep fee types whose application type contains
@@ -301,7 +301,7 @@ namespace IRPMvc.Core.Controllers
 
                     }
 
-                    if (StringUtil.equalsIgnoreCase(fleetDto1.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                    if (StringUtil.equalsIgnoreCase(fleetDto1?.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                     {
                         // FirstOrDefault().CdDesc throws if the filtered code table has no
                         // ELECTRIC row. The same holds for HYBRID and ACHD, so all three must
@@ -357,7 +357,7 @@ namespace IRPMvc.Core.Controllers
                                 // placed right after the first code-table row.
                                 if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "ID"))
                                 {
-                                    if (i1 == 0 && !StringUtil.equalsIgnoreCase(fleetDto1.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                                    if (i1 == 0 && !StringUtil.equalsIgnoreCase(fleetDto1?.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                                     {
                                         model.FeeDetailRows.Add(addToFeeList("JRFC", AppResources.lblForeignJurCrdApplied, 0.00M, false, true, false, false));
                                         if (i1 == 0 && !StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "DC", "AB", "CT"))
