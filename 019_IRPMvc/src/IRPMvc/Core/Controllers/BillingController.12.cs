@@ -152,7 +152,7 @@ namespace IRPMvc.Core.Controllers
                 }
 
                 //------ MULTIPLE INVOICE Selection ROWS STARTS HERE ------
-                if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AUD") && (supplementDto.getSuppStateInd() != "I" || webContext.IsAync))
+                if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AUD") && (supplementDto == null || supplementDto.getSuppStateInd() != "I" || webContext.IsAync))
                 {
                     // Rows are built only for the audit function ("AUD", any case) when the
                     // supplement is not invoiced or IsAync is set. Each returned correction
