@@ -238,7 +238,7 @@ namespace IRPMvc.Core.Controllers
                         OverrideAuthenticatorVM tempVM = (OverrideAuthenticatorVM)RouteData.Values["overrideAuthenticatorVM"];
                         if (tempVM.IsAuthenticated)
                         {
-                            tempVM.Errors = appErrors.extractOverridableErrors();
+                            tempVM.Errors = auditErrors.extractOverridableErrors();
                             flag = true;
                             model.ShowOverrideAuthenticator = false;
                             model.overrideAuthenticatorVM = tempVM;
