@@ -169,7 +169,7 @@ namespace IRPMvc.Core.Controllers
 
             var supplementDto = _iBillingQueryService.searchSupplementsFor(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);
             // Only supplements of type "AUD" add an invoice file to the list.
-            if (StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD"))
+            if (supplementDto != null && StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "AUD"))
             {
                 downloadFiles.Add(generateReport.generateAuditInvoiceReports(sessionContext, (List<CorrectionDto>)null));
             }
