@@ -678,8 +678,11 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (i == 0 && !webContext.IsIntrastateFleet)
                             {
-                                model.FeeDetailRows.Add(addToFeeList("JRFC", AppResources.lblForeignJurCrdApplied, 0.00M, false, true, false, false));
-                                if (i == 0 && !StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new String[] { "DC", "AB", "CT" }))
+                                if (!model.FeeDetailRows.Any(a => StringUtil.equalsIgnoreCase(a.FeeCode, "JRFC")))
+                                {
+                                    model.FeeDetailRows.Add(addToFeeList("JRFC", AppResources.lblForeignJurCrdApplied, 0.00M, false, true, false, false));
+                                }
+                                if (i == 0 && !StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new String[] { "DC", "AB", "CT" }) && !model.FeeDetailRows.Any(a => StringUtil.equalsIgnoreCase(a.FeeCode, "CountyCredit")))
                                 {
                                     model.FeeDetailRows.Add(addToFeeList("CountyCredit", AppResources.lblCntyPlateCredit, 0.00M, false, true, false, false));
                                 }
