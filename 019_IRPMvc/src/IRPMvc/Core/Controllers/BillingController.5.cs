@@ -119,10 +119,10 @@ namespace IRPMvc.Core.Controllers
             supplementDto.OfficeId = webContext.OfficeId;
             supplementDto.SrvcLocation = fleetDto.SrvcLocation;
             supplementDto.MailF = model.MailIn ? Constants.MailingMethods.Mail_In : Constants.MailingMethods.Walk_In;
-            if (Constants.IsAllowChangeRenewalFeeEffectiveDate && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RWC"))
+            if (Constants.IsAllowChangeRenewalFeeEffectiveDate && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RWC") && model.RenewalFeeEffectiveDate.HasValue)
             {
-                // Unlike callFeeCalculator, this does not check HasValue. An RWC call with the
-                // setting on needs RenewalFeeEffectiveDate filled in.
+                // Like callFeeCalculator, the date is copied only when RenewalFeeEffectiveDate
+                // has a value.
                 supplementDto.AAVTSmartDt = model.RenewalFeeEffectiveDate.Value;
             }
             if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
