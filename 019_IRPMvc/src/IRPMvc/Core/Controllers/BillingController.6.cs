@@ -87,7 +87,7 @@ namespace IRPMvc.Core.Controllers
 					}
 					else
 					{
-						logger.info("Cancel Bill not Perform because Supplement Created Date is :" + supplementDto.CreateTS.ToString() + " , Invoice Date is :" + supplementDto.InvoiceD.ToString() + ", and ProductionLiveDate is:" + Utility.Standard.Util.Constants.UtilSettings.ProductionLiveDate);
+						logger.info("Cancel Bill not Perform because Supplement Created Date is :" + supplementDto?.CreateTS.ToString() + " , Invoice Date is :" + supplementDto?.InvoiceD.ToString() + ", and ProductionLiveDate is:" + Utility.Standard.Util.Constants.UtilSettings.ProductionLiveDate);
 						appErrors.addAppError(new Utility.Standard.Util.AppError(string.Format(Utility.Standard.Util.Constants.UtilSettings.ErrorMessages(Utility.Standard.Util.Constants.ErrorMessages.GEN6040))));
 					}
 				}
