@@ -101,10 +101,7 @@ namespace IRPMvc.Core.Controllers {
             foreach (DocumentsVo row in model.documents) {
                 if (documentFound(webContext.DocumentNameArray, row.DocumentCode) != "0") {
                     row.Status = "C";
-                    row.DocumentRefNo = webContext.DocumentNameArray
-                                                .Where(x => x.Key == row.DocumentCode)
-                                                .Select(x => x.Value)
-                                                .LastOrDefault();
+                    row.DocumentRefNo = documentFound(webContext.DocumentNameArray, row.DocumentCode);
                 }
                 row.ShowStatus = _iCodeTableQueryService.getCodeTableDescWithHyphen("DOCSTAT", row.Status, webContext.UserLanguagePref);
                 documentsVos.Add(row);
