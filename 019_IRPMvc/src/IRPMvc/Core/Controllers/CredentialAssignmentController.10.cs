@@ -608,16 +608,18 @@ namespace IRPMvc.Core.Controllers
         {
             logger.info("Entering CredentialAssignment.getNextNbr");
             var newSticker = "";
+            var match = System.Text.RegularExpressions.Regex.Match(oldNbr,
+                        @"(?<=(\D|^))\d+(?=\D*$)");
             var numbers =
-                StringUtil.ConvertToInt(
-                    System.Text.RegularExpressions.Regex.Match(oldNbr,
-                        @"(?<=(\D|^))\d+(?=\D*$)").Value);
+                StringUtil.ConvertToInt(match.Value);
             // The number taken is the last run of digits that starts the string or follows a
             // non-digit and is followed only by non-digits to the end. For example "AB12CD34X"
-            // yields 34, so the result is "AB12CD35X". The new value is then put back by text
-            // replacement of the parsed number.
+            // yields 34, so the result is "AB12CD35X". The new value is then put back in place
+            // of that digit run, keeping its width.
             var newstr = numbers + 1;
-            newSticker = oldNbr.Replace(numbers.ToString(), newstr.ToString());
+            newSticker = match.Success
+                ? oldNbr.Substring(0, match.Index) + newstr.ToString().PadLeft(match.Length, '0') + oldNbr.Substring(match.Index + match.Length)
+                : oldNbr.Replace(numbers.ToString(), newstr.ToString());
             logger.info("Exiting CredentialAssignment.getNextNbr");
             return newSticker;
         }
