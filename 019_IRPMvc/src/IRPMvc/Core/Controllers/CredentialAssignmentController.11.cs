@@ -139,7 +139,7 @@ namespace IRPMvc.Core.Controllers
                 _mcsIrRegOwnerAddrDao.updateMcsIrRegOwnerAddrDto(ownerRegMailAddr);
                 _irpTransLog.insertTransLog(webContext.ToSessionContext(), webContext.TransectionId, DBTablesNames.MCS_IR_REG_OWNER_ADDR, "U", "A", TransLog.MICRO_PAYMENT_PROCESS + vehSuppDto.VehID.ToString(), ownerRegMailAddr.getString());
             }
-            else if (ownerRegMailAddr == null && !(lcsVehDto.RegInfo.MailAddrLine1 == null && !StringUtil.isNotBlank(lcsMCity) && !StringUtil.isNotBlank(lcsVehDto.RegInfo.MailPostalCode) && !StringUtil.isNotBlank(lcsMJur) && !StringUtil.isNotBlank(lcsPCountry)))
+            else if (ownerRegMailAddr == null && !(lcsVehDto.RegInfo.MailAddrLine1 == null && !StringUtil.isNotBlank(lcsMCity) && !StringUtil.isNotBlank(lcsVehDto.RegInfo.MailPostalCode) && !StringUtil.isNotBlank(lcsMJur) && !StringUtil.isNotBlank(lcsMCountry)))
             {
                 // These fields are not touched by setMailingAddress, so they are set here to give
                 // the inserted row empty or zero values instead of unset ones.
@@ -280,7 +280,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                 }
-                else if (item.Name.Equals("PlateNbr") && item.GetValue(dto1, null).ToString() == "" && dto2.GetType().GetProperty(item.Name).GetValue(dto2, null).ToString() == "")
+                else if (item.Name.Equals("PlateNbr") && item.GetValue(dto1, null)?.ToString() == "" && dto2.GetType().GetProperty(item.Name).GetValue(dto2, null)?.ToString() == "")
                 {
                     updatedList.Add(item);
                 }
