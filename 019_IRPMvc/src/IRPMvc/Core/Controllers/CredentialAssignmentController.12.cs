@@ -99,6 +99,7 @@ namespace IRPMvc.Core.Controllers {
 
                 //sending fax for renewal with cabcard
                 if (StringUtil.equalsIgnoreCaseOr(suppDto.SuppTypeInd, "RCC", "AJU")&&StringUtil.equalsIgnoreCaseOr(suppDto.ElecDeliveryType,"E","F")) {
+                    bool isFaxFailed = false;
                     // The count test always holds here, because the block is entered only when
                     // mcsDto.Count > 0.
                     if (suppDto.ElecDeliveryType.Equals("E")&&mcsDto.Count>0){ }
@@ -114,9 +115,11 @@ namespace IRPMvc.Core.Controllers {
                         }
                         else {
                             webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPGEN262, AppResources.tbCredentials));
+                            isFaxFailed = true;
                         }
                     }
                     //changing status to inactive for cabcards
+                    if (!isFaxFailed)
                     foreach (McsIrCredAssignDto dto in mcsDto) {
                         dto.Status = "I";
                         dto.LastUpdTs = DateTime.Now;
@@ -279,7 +282,8 @@ namespace IRPMvc.Core.Controllers {
             }
 
             TransLogDto transLogDto = _TransLogDao.getTanslogDtobyUID(polarUid, webContext.TransectionId);
-            // Success is decided by messages alone. When no response DTO came back, the timestamp
+            // Success is decided by messages alone, which are non-null whenever anything came back,
+            // errors included. When no response DTO came back, the timestamp
             // written to the log comes from the lcsResponse the caller supplied.
             if (AppUtil.extractMessages(appErrors) != null) {
                 _TransLogDao.updateTransLogForError(webContext.TransectionId, polarUid, webContext.UserId, "");
@@ -328,8 +332,8 @@ namespace IRPMvc.Core.Controllers {
         }
         /// <summary>
         /// Emails the supplement's cab cards for E delivery. A cab card counts only if its
-        /// phxRegFail row carries McsComment "E". That marker is cleared and saved as the row is
-        /// picked, so a later call will not pick the same cab card again. Documents other than CAB
+        /// phxRegFail row carries McsComment "E". That marker is cleared and saved once the email
+        /// is sent, so a later call will not pick the same cab card again. Documents other than CAB
         /// are always kept.
         /// </summary>
         public void senEmailForRCC(DTOs.IRP.SupplementDto suppDto, CredentialAssignmentVM model,bool isAsynch=false) {
@@ -341,18 +345,16 @@ namespace IRPMvc.Core.Controllers {
              ** for that we will get the cabcards that are sent through fax for cabcard printing
              ** If there are any cabcards in fax, we will send E-cabcard printing mail***/
             List<McsIrCredAssignDto> filteredMcsDto = new List<McsIrCredAssignDto>();
+            List<PhxRegFailDto> pickedRegFails = new List<PhxRegFailDto>();
             List<DTOs.IRP.McsIrCredAssignDto> mcsDto = _iMcsIrCredAssignQueryService.getMcsIrCredAssignDtoList(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, 0);
             for (int i = 0; i < mcsDto.Count; i++) {
                 // This lookup runs for every row, including ones that are not cab cards.
                 var phxRegfail = _phxRegFailDao.getPhxRegFailDto(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, mcsDto[i].VehId);
                 if (mcsDto[i].DocType== "CAB") {
-                    // The marker is cleared whatever the delivery type is, and before any email is
-                    // attempted.
+                    // The marker is cleared only after the email is sent successfully.
                     if (phxRegfail != null && phxRegfail.McsComment == "E") {
                         filteredMcsDto.Add(mcsDto[i]);
-                        //changing the MCScomment 
-                        phxRegfail.McsComment = "";
-                        _iPaymentCommandService.updatePhxRegFailDto(phxRegfail,webContext.ToSessionContext());
+                        pickedRegFails.Add(phxRegfail);
                     }
                 }
                 else {
@@ -381,6 +383,15 @@ namespace IRPMvc.Core.Controllers {
                     if (AppUtil.extractMessages(errors) != null || AppUtil.extractString(errors) != null) {
                         webContext.AppErrors.AddAppErrors(errors);
                         _CoreUtil.setModelErrors(errors, ModelState);
+                    }
+                    // The send answers GEN1329, an information message, once the email is sent; a
+                    // failed send answers an error, and a blank address nothing.
+                    if (AppUtil.extractErrors(errors) == null && AppUtil.extractMessages(errors) != null) {
+                        //changing the MCScomment 
+                        foreach (var regFail in pickedRegFails) {
+                            regFail.McsComment = "";
+                            _iPaymentCommandService.updatePhxRegFailDto(regFail,webContext.ToSessionContext());
+                        }
                     }
 
                     // IRPCRED41 is added only when every kept document is a cab card with a file,
