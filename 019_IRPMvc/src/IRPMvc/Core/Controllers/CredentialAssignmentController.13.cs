@@ -184,17 +184,17 @@ namespace IRPMvc.Core.Controllers
                     {
                         // TK plates need the digits followed by P and one letter, or P and one
                         // letter followed by the digits.
-                        if (!Regex.IsMatch(model.PlateNo, @"([0-9]{" + charCount.ToString() + "}[P,p][A-Za-z]{1})|([P,p][A-Za-z]{1}[0-9]{" + charCount.ToString() + "})"))
+                        if (!Regex.IsMatch(model.PlateNo.Trim(), @"^(([0-9]{" + charCount.ToString() + "}[P,p][A-Za-z]{1})|([P,p][A-Za-z]{1}[0-9]{" + charCount.ToString() + "}))$"))
                         {
                             errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
                                             new string[] { AppResources.lblPlateNo, bodyStyleCodeDesc }));
                         }
                     }
                     //Vanity Bus
-                    if (vehDto.BodyStyleInd.Equals("BS"))
+                    else if (vehDto.BodyStyleInd.Equals("BS"))
                     {
                         // BS plates use B in place of P with the same layout.
-                        if (!Regex.IsMatch(model.PlateNo, @"([0-9]{" + charCount.ToString() + "}[B,b][A-Za-z]{1})|([B,b][A-Za-z]{1}[0-9]{" + charCount.ToString() + "})"))
+                        if (!Regex.IsMatch(model.PlateNo.Trim(), @"^(([0-9]{" + charCount.ToString() + "}[B,b][A-Za-z]{1})|([B,b][A-Za-z]{1}[0-9]{" + charCount.ToString() + "}))$"))
                         {
                             errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
                                             new string[] { AppResources.lblPlateNo, bodyStyleCodeDesc }));
@@ -204,7 +204,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         // Other body styles need the digits followed by two letters, or two
                         // letters followed by the digits.
-                        if (!Regex.IsMatch(model.PlateNo, @"([0-9]{" + charCount.ToString() + "}[A-Za-z]{2})|([A-Za-z]{2}[0-9]{" + charCount.ToString() + "})"))
+                        if (!Regex.IsMatch(model.PlateNo.Trim(), @"^(([0-9]{" + charCount.ToString() + "}[A-Za-z]{2})|([A-Za-z]{2}[0-9]{" + charCount.ToString() + "}))$"))
                         {
                             errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPGEN334,
                                             new string[] { AppResources.lblPlateNo, bodyStyleCodeDesc }));
