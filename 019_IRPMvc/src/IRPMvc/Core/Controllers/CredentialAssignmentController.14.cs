@@ -153,6 +153,7 @@ namespace IRPMvc.Core.Controllers
                     errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPCRED12));
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                     logger.info("Exiting CredentialAssignment.CredentialAssignmentProceed - registrantDto.RegIssueDate != DateTime.MinValue");
+                    fillDropdown(model);
                     return View(ControllerConstants.DisplayPage.CREDENTIALSASSIGNMENT.ToString(), model);
 
                 }
