@@ -75,7 +75,7 @@ namespace IRPMvc.Core.Controllers
                     // When the stored sticker's first seven characters equal the entered sticker,
                     // the stored full number is kept, so entering "1234567" against a stored
                     // "1234567A" keeps "1234567A".
-                    if ((regpList[0].StkrNbr).Substring(0, 7).Equals(model.StickerNo))
+                    if ((regpList[0].StkrNbr).Length >= 7 && (regpList[0].StkrNbr).Substring(0, 7).Equals(model.StickerNo))
                     {
                         model.StickerNo = regpList[0].StkrNbr;
                     }
