@@ -85,7 +85,7 @@ namespace IRPMvc.Core.Controllers
             supplementVM.FleetExpiryMonth = StringUtil.ConvertToShort(model.FlExpMn);
             supplementVM.FleetExpiryYear = StringUtil.ConvertToShort(model.FlExpYr);
             supplementVM.SupplementNo = StringUtil.ConvertToShort(model.SuppNo);
-            supplementVM.Tin = Convert.ToInt32(model.RINE10);
+            supplementVM.Tin = StringUtil.ConvertToInt(model.RINE10);
             supplementVM.USDOTNo = StringUtil.ConvertToInt(model.USDOT);
 
             supplementVM.DBA = model.DbaName;
