@@ -201,7 +201,8 @@ namespace IRPMvc.Core.Controllers
                             vehSuppDto.VehID,
                             vehSuppDto.SrvcTransId);
 
-                        existingPhxRegFailDto = _phxRegFailDao.getPhxRegFailDto(prevVehSuppDto.AccountNo, prevVehSuppDto.FleetNo, 
+                        if (prevVehSuppDto != null)
+                            existingPhxRegFailDto = _phxRegFailDao.getPhxRegFailDto(prevVehSuppDto.AccountNo, prevVehSuppDto.FleetNo, 
                             prevVehSuppDto.FltExpYr, prevVehSuppDto.FltExpM, prevVehSuppDto.SuppNo,
                             prevVehSuppDto.VehID);
                     }
@@ -342,7 +343,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     phxRegFailDto.RegStatus = "P";
                                     phxRegFailDto.McsComment = "E";
-                                    transLogDto.Row_Image_Text = lcsResponse.ServiceProviderTimestamp;
+                                    transLogDto.Row_Image_Text = (lcsResponse != null) ? lcsResponse.ServiceProviderTimestamp : "";
 
                                     _TransLogDao.updateTransLogDto(transLogDto);
                                 }
@@ -494,7 +495,7 @@ namespace IRPMvc.Core.Controllers
                                         {
                                             existingPhxRegFailDto.RegStatus = "P";
                                             existingPhxRegFailDto.McsComment = "E";
-                                            transLogDto.Row_Image_Text = lcsResponse.ServiceProviderTimestamp;
+                                            transLogDto.Row_Image_Text = (lcsResponse != null) ? lcsResponse.ServiceProviderTimestamp : "";
 
                                             _TransLogDao.updateTransLogDto(transLogDto);
                                         }
@@ -590,7 +591,7 @@ namespace IRPMvc.Core.Controllers
                             // A record that earlier stored the E12 code, for example because the
                             // registry had no vehicle, goes through plate attach even when no new
                             // plate is flagged.
-                            if ( (  newPlateFlag.Equals(UIConstants.GenericYes) || phxRegFailDto.PhxRegCode.Equals(UIConstants.E12Code) ) && ! e13CallNotRequired)
+                            if ( (  newPlateFlag.Equals(UIConstants.GenericYes) || string.Equals(phxRegFailDto.PhxRegCode, UIConstants.E12Code) ) && ! e13CallNotRequired)
                             {
 
                                 LcsVehicleDto lcsVehPlateInfo = new LcsVehicleDto();
@@ -669,9 +670,9 @@ namespace IRPMvc.Core.Controllers
                                                             vehSuppDto.SuppNo,
                                                             vehSuppDto.VehID,
                                                             vehSuppDto.SrvcTransId);
-                                            RegistrantDto firstRegistrantDto =
-                                                _registrantDao.fetchRegistrantDetails(firstVehSuppDto.RegId);
-                                            if (StringUtil.equalsIgnoreCase(model.PlateNo, firstRegistrantDto.PlateNbr))
+                                            RegistrantDto firstRegistrantDto = firstVehSuppDto != null ?
+                                                _registrantDao.fetchRegistrantDetails(firstVehSuppDto.RegId) : null;
+                                            if (firstRegistrantDto != null && StringUtil.equalsIgnoreCase(model.PlateNo, firstRegistrantDto.PlateNbr))
                                             {
                                                 lcsVehicleDto.LcsPlateInfo.NewPlateInd = UIConstants.GenericNo;
                                             }
@@ -698,7 +699,7 @@ namespace IRPMvc.Core.Controllers
                                 // the hidden field. In that case the tag and its dates are sent
                                 // empty, so the existing sticker stays as it is.
                                 if ( StringUtil.isNotBlank(model.hfValTagEndDate) && lcsVehPlateInfo != null && lcsVehPlateInfo.LcsPlateInfo != null &&
-                                    (StringUtil.isNotBlank(lcsVehPlateInfo.LcsPlateInfo.ValTag) && strOldValTag.Equals(lcsVehPlateInfo.LcsPlateInfo.ValTag)))
+                                    (StringUtil.isNotBlank(lcsVehPlateInfo.LcsPlateInfo.ValTag) && string.Equals(strOldValTag, lcsVehPlateInfo.LcsPlateInfo.ValTag)))
                                 {
 
                                     lcsVehicleDto.LcsPlateInfo.ValStartDate = "";
@@ -856,7 +857,7 @@ namespace IRPMvc.Core.Controllers
                                 // The local vehicle and registrant are refreshed from the registry
                                 // only when a response came back and the attach produced no
                                 // messages.
-                                if (uicOutput2.ResponseDto != null &&
+                                if (uicOutput2 != null && uicOutput2.ResponseDto != null &&
                                     Constants.AppUtil.extractMessages(E13CallErrors) == null)
                                 {
                                     updateVehicleInfoFromLCS(vehicleDto, registrantDto, vehSuppDto, lcsVehicleDto);
@@ -901,13 +902,13 @@ namespace IRPMvc.Core.Controllers
                         if (StringUtil.equalsIgnoreCaseOr(vehSuppDto.SrvcTypeInd, IRPCodes.CREDASTYPEADDIT) && !isPlateInquiryExecuted)
                         {
                             AppErrors transferErrors = new AppErrors();
-                            int srcFleetRin = srcVehicleFleetDetailsDto.FlFleetRin;
+                            int srcFleetRin = srcVehicleFleetDetailsDto != null ? srcVehicleFleetDetailsDto.FlFleetRin : 0;
                             // The source fleet's RIN is compared with the RIN the registry holds
                             // for the vehicle. If they are equal, the registry still lists the
                             // vehicle under the source fleet, and the whole vehicle is
                             // transferred. Otherwise only the plate is moved to the destination
                             // fleet.
-                            if (StringUtil.equalsIgnoreCase(srcFleetRin.ToString(), lcsVehicleDto.Rin))
+                            if (srcVehicleFleetDetailsDto != null && StringUtil.equalsIgnoreCase(srcFleetRin.ToString(), lcsVehicleDto.Rin))
                             {
                                 long irpTransLogId = irpTransLog.insertTransLog(webContext.ToSessionContext(),
                                     webContext.TransectionId,
@@ -1174,6 +1175,8 @@ namespace IRPMvc.Core.Controllers
                                         }
                                     }
 
+                                    if (stickerVehicle.LcsPlateInfo == null)
+                                        stickerVehicle.LcsPlateInfo = new LcsPlateDto { Plate = model.PlateNo, VersionNum = "0" };
                                     stickerVehicle.LcsPlateInfo.ValTag = model.StickerNo;
                                     stickerVehicle.LcsPlateInfo.ValStartDate = fleetDto.FltEffDate.ToString("yyyyMMdd");
                                     // The end date is built from zero-padded parts. For example,
