@@ -101,8 +101,8 @@ namespace IRPMvc.Core.Controllers
                         && batchDto.STATUS != BatchCredentialStatus.PROCESSING)
                     {
                         // PROCESSING is saved before the work item is queued. A repeated request
-                        // then finds this status and takes the else branch instead of starting a
-                        // second run.
+                        // then finds this status and leaves the running batch untouched instead of
+                        // starting a second run.
                         batchDto.STATUS = BatchCredentialStatus.PROCESSING;
                         batchDto.LastUpdUserid = webContext.UserId;
                         batchDto.LastUpdTs = DateTime.Now;
@@ -120,7 +120,7 @@ namespace IRPMvc.Core.Controllers
                         arrayList.Add(model);
                         ThreadPool.QueueUserWorkItem(new WaitCallback(generateReportAsync), new object[] { arrayList });
                     }
-                    else
+                    else if (batchDto.STATUS != BatchCredentialStatus.PROCESSING)
                     {
                         // If any document was already generated and is Active or
                         // NotEligibleToPrint, the batch is closed as complete and the submitter is
@@ -199,11 +199,13 @@ namespace IRPMvc.Core.Controllers
             expMonth = webContext.getFleetExpMm();
             suppNo = webContext.getSupplementNbr();
             BatchResponse BR = new BatchResponse();
-            BatchDto batchDto = _iBatchQueryService.fetchBatchRecord(accountNo, fleetNo, expYear, expMonth, (short)suppNo);
-            SupplementDto suppDto = _iSupplementQueryService.getSupplement(accountNo, fleetNo,
-                expYear, expMonth, (short)suppNo);
+            BatchDto batchDto = null;
+            SupplementDto suppDto = null;
             try
             {
+                batchDto = _iBatchQueryService.fetchBatchRecord(accountNo, fleetNo, expYear, expMonth, (short)suppNo);
+                suppDto = _iSupplementQueryService.getSupplement(accountNo, fleetNo,
+                    expYear, expMonth, (short)suppNo);
                 // Any exception from here on marks the batch FAILED in the catch block, and the
                 // finally block still sends the notification.
                 BR.AddPara(AppResources.lblUserId, batchDto.SubmittedBy);
