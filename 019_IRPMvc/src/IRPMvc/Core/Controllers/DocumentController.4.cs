@@ -54,15 +54,15 @@ namespace IRPMvc.Core.Controllers
 
             // The fleet document section is switched on only for these supplement types. It is
             // never switched off here, so a value already true on the model stays true.
-            if (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, Constants.SuppTypes.AAC,
+            if (supplementDto != null && StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, Constants.SuppTypes.AAC,
                 Constants.SuppTypes.AFL, Constants.SuppTypes.RWC, Constants.SuppTypes.CFF,
                 Constants.SuppTypes.CFN))
             {
                 mdlSupplementDocumentsDetails.IsFleetDocVisible = true;
             }
-            int tranNumber = _service.getOldServiceTransId(supplementDto);
+            int tranNumber = supplementDto != null ? _service.getOldServiceTransId(supplementDto) : 0;
             webContext.TransectionId = tranNumber;
-            if (StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+            if (fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
             {
                 webContext.IsIntrastateFleet = true;
             }
@@ -116,7 +116,8 @@ namespace IRPMvc.Core.Controllers
 
 
                     // For EOD the label comes from the correction's operation type. Any type other
-                    // than VEHICLE or MILEAGE leaves SuppType unset.
+                    // than VEHICLE or MILEAGE, or no supplement, leaves SuppType unset.
+                    if (supplementDto != null)
                     if (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, new String[] { Constants.SuppTypes.EOD }))
                     {
                         CorrectionDto correctionDto = _iErrorCorrectionQueryService.getCorDetails(supplementDto.UId);
