@@ -473,9 +473,9 @@ namespace IRPMvc.Core.Controllers
                         .getCodeTableDesc("BLDOCTYP", documentsVoOfLetter.DocumentCode.Trim(), webContext.UserLanguagePref);
                 if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
                 {
-                    mdlSupplementDocumentsDetails.LetterofAuthDoc.DocumentDesc =
+                    documentsVoOfLetter.DocumentDesc =
                         _iCodeTableQueryService
-                            .getCodeTableDesc("DOCSTAT", documentsVoOfLetter.DocumentCode.Trim(), webContext.UserLanguagePref);
+                            .getCodeTableDesc("BLDOCTYP", documentsVoOfLetter.DocumentCode.Trim(), webContext.UserLanguagePref);
                 }
                 else
                 {
@@ -513,9 +513,9 @@ namespace IRPMvc.Core.Controllers
                         .getCodeTableDesc("BLDOCTYP", documentsVoOfBusReg.DocumentCode.Trim(),  webContext.UserLanguagePref);
                 if (StringUtil.equalsIgnoreCase( webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
                 {
-                    mdlSupplementDocumentsDetails.BusRegDoc.DocumentDesc =
+                    documentsVoOfBusReg.DocumentDesc =
                         _iCodeTableQueryService
-                            .getCodeTableDesc("DOCSTAT", documentsVoOfBusReg.DocumentCode.Trim(),  webContext.UserLanguagePref);
+                            .getCodeTableDesc("BLDOCTYP", documentsVoOfBusReg.DocumentCode.Trim(),  webContext.UserLanguagePref);
                 }
                 else
                 {
@@ -549,9 +549,9 @@ namespace IRPMvc.Core.Controllers
                         .getCodeTableDesc("BLDOCTYP", documentsVoOfPlaceofBusQuesDoc.DocumentCode.Trim(), webContext.UserLanguagePref);
                 if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
                 {
-                    mdlSupplementDocumentsDetails.PlaceofBusQuesDoc.DocumentDesc =
+                    documentsVoOfPlaceofBusQuesDoc.DocumentDesc =
                         _iCodeTableQueryService
-                            .getCodeTableDesc("DOCSTAT", documentsVoOfPlaceofBusQuesDoc.DocumentCode.Trim(),  webContext.UserLanguagePref);
+                            .getCodeTableDesc("BLDOCTYP", documentsVoOfPlaceofBusQuesDoc.DocumentCode.Trim(),  webContext.UserLanguagePref);
                 }
                 else
                 {
