@@ -192,7 +192,7 @@ namespace IRPMvc.Core.Controllers
                     VehicleSupplementDto vehicleSupplementDto = _iVehicleQueryService.fetchVehicleSupplementDetails(accountNumber, fleetNumber, fleetExpCcYy, fleetExpMm, supplementNumber, vehicleDto.VehicleID);
                     for (int count1 = 0; count1 < dataRow.Documents.Count; count1++)
                     {
-						if (supplementDto.SuppTypeInd.Equals("RTG"))
+						if (supplementDto != null && supplementDto.SuppTypeInd.Equals("RTG"))
 						{
 							if (StringUtil.equalsIgnoreCase(dataRow.Documents[count1].DocType.ToString(), "PlateReturn"))
 							{
@@ -269,6 +269,8 @@ namespace IRPMvc.Core.Controllers
                 var generateReportObject = _iUnityContainer.Resolve<GenerateReport>();
                 int accountNo = webContext.AccountNumber;
                 int fltNo = webContext.FleetNumber;
+                // generateDocumentTrackingReport takes the month before the year, so fltExpYear
+                // carries the month and fltExpMonth the year.
                 int fltExpYear = webContext.FleetExpMm;
                 int fltExpMonth = webContext.FleetExpCcYy;
                 int suppNo = webContext.SupplementNbr;
