@@ -74,6 +74,8 @@ namespace IRPMvc.Core.Controllers
             {
                 documentTrackingVM.SupplementEffDate = SupplementDto.SuppEffDate;
             }
+            if (SupplementDto == null)
+                return;
             // For error-correction supplements, the label depends on the correction's operation
             // type. "VEHICLE" is compared with exact case, and any other value gives the distance
             // label. If no correction details are found, SuppType is left unset.
