@@ -518,9 +518,10 @@ namespace IRPMvc.Core.Controllers
                                                 m => m.AccountNo).ToString());
 
             mdlSupplementDocumentsSearch.setRequiredProps(requiredProps);
-            // The outstanding-only filter is set on every GET. This also replaces the flag
-            // restored from back data just before this call.
-            mdlSupplementDocumentsSearch.chkOutstanding = true;
+            // The outstanding-only filter is set on a GET without back data, so a flag
+            // restored from back data just before this call is kept.
+            if (Constants.AppUtil.getQueryStringValue("Data") == null)
+                mdlSupplementDocumentsSearch.chkOutstanding = true;
             return View(ControllerConstants.DisplayPage.SupplementDocumentsSearch.ToString(), mdlSupplementDocumentsSearch);
         }
 
