@@ -47,7 +47,7 @@ namespace IRPMvc.Core.Controllers
             // Both branches yield toNum.
             int maxNum = fromNum == toNum ? fromNum : toNum;
 
-            if (toProgram == "ERROR_CREDENTIAL")
+            if (toProgram == "ERROR_CREDENTIAL" && suppDto != null)
             {
                 // Must precede reading IrpFunction, so the sequence follows the supplement's type.
                 webContext.IrpFunction = suppDto.SuppTypeInd;
