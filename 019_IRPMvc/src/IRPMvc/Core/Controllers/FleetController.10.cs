@@ -342,10 +342,10 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
                 // For RWC the IRP31 status comes from the prior expiration year (OldFleetExpCcYy)
-                // paired with the current FleetExpMm.
+                // paired with the prior OldFleetExpMm.
                 if(Util.StringUtil.equalsIgnoreCase(webContext.IrpFunction, "RWC"))
                 {
-                    List<DTO.IRP.McsDocumentRelIrpDto> mcsDocumentRelIrpDtoExistList = _iDocumentQueryService.getMcsDocumentRelIrpDtoList(webContext.AccountNumber, webContext.FleetNumber, 0, webContext.OldFleetExpCcYy, webContext.FleetExpMm, "FLT");
+                    List<DTO.IRP.McsDocumentRelIrpDto> mcsDocumentRelIrpDtoExistList = _iDocumentQueryService.getMcsDocumentRelIrpDtoList(webContext.AccountNumber, webContext.FleetNumber, 0, webContext.OldFleetExpCcYy, webContext.OldFleetExpMm, "FLT");
                     foreach (DTO.IRP.McsDocumentRelIrpDto mcsDocumentRelIrpDtoExist in mcsDocumentRelIrpDtoExistList)
                     {
                         if (Util.StringUtil.equalsIgnoreCase(mcsDocumentRelIrpDtoExist.DocType, "IRP31"))
