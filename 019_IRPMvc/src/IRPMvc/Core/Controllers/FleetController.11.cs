@@ -109,7 +109,7 @@ namespace IRPMvc.Core.Controllers
                     if (!StringUtil.equalsIgnoreCase(entClientDto.bussClient.dbaName, dbaName))
                     {
                         entClientDto.bussClient.dbaName = dbaName;
-                        entClientDto.bussClient.DbaShortName = String.Join(",", StringUtil.trimToEmpty(entClientDto.bussClient.DbaShortName).Split(',').Select(a => Acronym.getAcronymOf(a)).ToArray());
+                        entClientDto.bussClient.DbaShortName = String.Join(",", StringUtil.trimToEmpty(entClientDto.bussClient.dbaName).Split(',').Select(a => Acronym.getAcronymOf(a)).ToArray());
                         // The short name is capped after the acronym join. A 34-character joined
                         // result keeps its first 30.
                         if (entClientDto.bussClient.DbaShortName.Length > 30)
@@ -512,7 +512,7 @@ namespace IRPMvc.Core.Controllers
                 // below.
                 short flNo = string.IsNullOrEmpty(model.FleetNbr) ? Convert.ToInt16(0) : Convert.ToInt16(model.FleetNbr);
                 short flExpCcyy = !model.FltExpYear.HasValue ? Convert.ToInt16(0) : Convert.ToInt16(model.FltExpYear);
-                int TinNbr = model.TinNbr == null ? 0 : Convert.ToInt32(model.TinNbr);
+                int TinNbr = int.TryParse(model.TinNbr, out int parsedTin) ? parsedTin : 0;
                 String RegistrantName = model.RegistrantName != null ? model.RegistrantName.Trim() : "";
                 String FirstName = model.FirstName != null ? model.FirstName.Trim() : "";
                 String LastName = model.LastName != null ? model.LastName.Trim() : "";
