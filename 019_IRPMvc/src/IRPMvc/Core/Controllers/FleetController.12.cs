@@ -141,7 +141,7 @@ namespace IRPMvc.Core.Controllers
             // Sortable column names in grid column order. The requested column index is resolved
             // against this array.
             string[] getSortColumns = { "ACCOUNT_NBR", "FL_NBR", "FL_EXP_CCYY", "NAME",
-                                      "FL_DBA_NAME", "FL_CARRIER_TYPE_IND", "TIN","FL_CVOR"};
+                                      "FL_DBA_NAME", "FL_CARRIER_TYPE_IND", "FL_CVOR","TIN"};
             _CoreUtil.getSortExpressionsForDataTable(Request, param, getSortColumns, out sortExpression, out sortOrder);
             // Falls back to sorting by account when the request names no sortable column.
             if (StringUtil.isBlank(sortExpression))
@@ -266,7 +266,7 @@ namespace IRPMvc.Core.Controllers
             string Id = Utility.Standard.Util.Constants.AppUtil.getQueryStringValue("id");
             string Search = Utility.Standard.Util.Constants.AppUtil.getQueryStringValue("search"); ;
             FleetModel.isFleetInquiry = true;
-            TryUpdateModelAsync(FleetModel);
+            TryUpdateModelAsync(FleetModel).Wait();
 
             if (StringUtil.isNotBlank(Id))
             {
@@ -336,7 +336,7 @@ namespace IRPMvc.Core.Controllers
 
                 // The comparison record is found by passing the viewed history record's service
                 // timestamp.
-                PreviousFleetHistDto = _iFleetQueryService.getFleetHistryforInquiryByFlSrvcTs(StringUtil.ConvertToInt(FleetModel.AccountNo), Convert.ToInt16(FleetModel.FleetNbr), Convert.ToInt16(FleetModel.FltExpYear), Convert.ToInt16(FleetModel.FltExpMonth), FleetHistDto.FleetServiseTs);   
+                if (FleetHistDto != null) PreviousFleetHistDto = _iFleetQueryService.getFleetHistryforInquiryByFlSrvcTs(StringUtil.ConvertToInt(FleetModel.AccountNo), Convert.ToInt16(FleetModel.FleetNbr), Convert.ToInt16(FleetModel.FltExpYear), Convert.ToInt16(FleetModel.FltExpMonth), FleetHistDto.FleetServiseTs);   
                 if(FleetHistDto!=null) PreviousEntClientDto = _iCustomerQueryService.getEntClientDtoByCan(FleetHistDto.AccountNumber);
             }
             else
