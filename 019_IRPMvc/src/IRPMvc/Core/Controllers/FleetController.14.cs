@@ -217,7 +217,7 @@ namespace IRPMvc.Core.Controllers
             }
             if (pcLookupErrors.Count().Equals(addressDtos.Count))
             {
-                if (addressDtos.Count <= prevAddressDtos.Count)
+                if (addressDtos.Count > 0)
                 {
                     for (int i = 0; i < addressDtos.Count; i++)
                     {
