@@ -55,7 +55,7 @@ namespace IRPMvc.Core.Controllers
 
             if (ModelState.IsValid)
             {
-                TryUpdateModelAsync(viewModel);
+                TryUpdateModelAsync(viewModel).Wait();
                 AppErrors errors      = new AppErrors();
 
                 if (!webContext.IsInternal)
@@ -120,10 +120,11 @@ namespace IRPMvc.Core.Controllers
                 else
                 {
                     MT_Status_Check mtStatusCheck = _MT_Status_Check;
-                    // Assigning here replaces the collection built so far, so only the status
-                    // result and what is added after it reach the checks below.
-                    errors = mtStatusCheck.getStatusForIRP(sessionContext, "ISUP");
-                    if (Utility.Standard.Util.Constants.AppUtil.extractErrors(errors) == null)
+                    // The status result is added to the collection built so far, so earlier
+                    // errors still reach the checks below.
+                    AppErrors statusErrors = mtStatusCheck.getStatusForIRP(sessionContext, "ISUP");
+                    errors.addAppErrors(statusErrors);
+                    if (Utility.Standard.Util.Constants.AppUtil.extractErrors(statusErrors) == null)
                     {
                         // Account validation runs only when the ISUP status check returned no
                         // errors.
@@ -343,7 +344,7 @@ namespace IRPMvc.Core.Controllers
                                 addressmodel.ParentPropertyName = "Addressess";
                                 addressmodel.JurList = _iCdJurQueryService.getJur().ToSelectListItems();
                                 addressmodel.AttnTo = resList[i].AttnTo;
-                                var item = addressmodel.JurList.FirstOrDefault(a => a.Value == addressmodel.Jur);
+                                var item = addressmodel.JurList.FirstOrDefault(a => a.Value == resList[i].juris);
                                 if (item != null)
                                 {
                                     item.Selected = true;
@@ -354,7 +355,7 @@ namespace IRPMvc.Core.Controllers
                                 addressmodel.index = 2;
                                 addressmodel.ParentPropertyName = "Addressess";
                                 addressmodel.JurList = _iCdJurQueryService.getJur().ToSelectListItems();
-                                var item = addressmodel.JurList.FirstOrDefault(a => a.Value == addressmodel.Jur);
+                                var item = addressmodel.JurList.FirstOrDefault(a => a.Value == resList[i].juris);
                                 if (item != null)
                                 {
                                     item.Selected = true;
