@@ -257,11 +257,11 @@ namespace IRPMvc.Core.Controllers
 
             webContext.ModuleName = "Fleet";
 
-            // Convert.ToInt32 throws on non-numeric input, so both fields must already be digits.
+            // A non-numeric field is treated like a blank one.
             // A blank field maps to 0, and a USDOT of 0 leaves query.USDOT empty, which skips the
             // CVIEW call.
-            int usdot = StringUtil.isBlank(model.UsdotNbr) ? 0 : Convert.ToInt32(model.UsdotNbr);
-            int tin = StringUtil.isBlank(model.TinNbr) ? 0 : Convert.ToInt32(model.TinNbr);
+            int usdot = StringUtil.isBlank(model.UsdotNbr) || !int.TryParse(model.UsdotNbr, out int parsedUsdot) ? 0 : parsedUsdot;
+            int tin = StringUtil.isBlank(model.TinNbr) || !int.TryParse(model.TinNbr, out int parsedTin) ? 0 : parsedTin;
             CviewRequestObj query = new CviewRequestObj();
             query.USDOT = usdot > 0 ? usdot.ToString() : string.Empty;
             query.VIN = string.Empty;
@@ -313,7 +313,7 @@ namespace IRPMvc.Core.Controllers
                             // USDOT and the entered TIN.
                             if (StringUtil.isNotBlank(model.TinNbr) && result.CVIEWSingleUSDOTSearchData.ValidationFlag == "Y")
                             {
-                                if (!(serviceTin == Convert.ToInt32(model.TinNbr.trimToEmpty())))
+                                if (!(serviceTin == tin))
                                 {
                                     string errorcode = Constants.CviewErrorCodes.WARNING_ON_VEHICLE_PAGE;
                                     string message = string.Format(Constants.UtilSettings.ErrorMessages("ENTCLT135"), usdot, model.TinNbr.trimToEmpty());
