@@ -176,13 +176,12 @@ namespace IRPMvc.Core.Controllers
                 fleetModel.SrvcProviderId = fleet.getSrvcProviderId();
                 EntClientDto srvcProviderVo = null;
 
-                // This CAN is used both for the service provider lookup and for the CMVS customer
-                // lookup below.
+                // This CAN is used for the CMVS customer lookup below.
                 int can = _iAccountQueryService.getCan(webContext.AccountNumber);
 
                 if (fleetModel.SrvcProviderId != 0)
                 {
-                    srvcProviderVo = _iCustomerQueryService.getEntClientDtoByCan(can);
+                    srvcProviderVo = _iCustomerQueryService.getEntClientDtoByCan((int)fleetModel.SrvcProviderId);
                 }
 
                 // A non-zero provider id with no active client record adds GEN1330. Filling still
@@ -605,7 +604,6 @@ namespace IRPMvc.Core.Controllers
                                     }
                                     else
                                         mcsErrors.addAppErrors(ucrOutput.AppErrors);
-                                    mcsErrors.addAppErrors(mcsErrors);
                                 }
                             }
                         }
