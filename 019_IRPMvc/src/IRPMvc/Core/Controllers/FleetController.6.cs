@@ -231,7 +231,7 @@ namespace IRPMvc.Core.Controllers
                 addressDto.juris = ((MvCustAddrDto)cmvsAdd).Jur;
                 // The client ZIP is stored with every space removed, so a postcode of "A1B 2C3" is
                 // saved as "A1B2C3".
-                addressDto.zip = ((MvCustAddrDto)cmvsAdd).PostCd.Replace(" ", String.Empty);
+                addressDto.zip = StringUtil.trimToEmpty(((MvCustAddrDto)cmvsAdd).PostCd).Replace(" ", String.Empty);
                 addressDto.country = ((MvCustAddrDto)cmvsAdd).Country;
                 addressDto.county = cmvsAdd.CountyNm;
                 // Code fields, attention line and app type are cleared, because only the
