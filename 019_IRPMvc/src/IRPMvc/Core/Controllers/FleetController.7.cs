@@ -349,7 +349,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     disableFieldsList.Add(_FleetModelHelper.cNameFor(m => m.WyIntraStF).ToString());
                 }
-                if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { Constants.WV, Constants.ID, Constants.DC, Constants.CT, Constants.AB, Constants.BC }))
+                if (Constants.IsDemo || StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, new string[] { Constants.WV, Constants.ID, Constants.DC, Constants.CT, Constants.AB, Constants.BC, Constants.MO }))
                 {
                     disableFieldsList.Add(_FleetModelHelper.cNameFor(m => m.CountyDistribution).ToString());
                 }
