@@ -432,7 +432,7 @@ namespace IRPMvc.Core.Controllers
                         fleetModel.DistanceCertification = StringUtil.isNotBlank(fleetModel.DistanceCertification) ? fleetModel.DistanceCertification : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.ELDCertification = StringUtil.isNotBlank(fleetModel.ELDCertification) ? fleetModel.ELDCertification : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.VerificationofDOT = StringUtil.isNotBlank(fleetModel.VerificationofDOT) ? fleetModel.VerificationofDOT : Constants.DocumentStatus.OUTSTANDING;
-                        fleetModel.VerificationofSecretaryofState = StringUtil.isNotBlank(fleetModel.VerificationofSecretaryofStateDocNumber) ? fleetModel.VerificationofSecretaryofStateDocNumber : Constants.DocumentStatus.OUTSTANDING;
+                        fleetModel.VerificationofSecretaryofState = StringUtil.isNotBlank(fleetModel.VerificationofSecretaryofState) ? fleetModel.VerificationofSecretaryofState : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.InsuranceDocumentForFlt = StringUtil.isNotBlank(fleetModel.InsuranceDocumentForFlt) ? fleetModel.InsuranceDocumentForFlt : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.ProofofPaidUCR = StringUtil.isNotBlank(fleetModel.ProofofPaidUCR) ? fleetModel.ProofofPaidUCR : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.DriverlicenseofContactPerson = StringUtil.isNotBlank(fleetModel.DriverlicenseofContactPerson) ? fleetModel.DriverlicenseofContactPerson : Constants.DocumentStatus.OUTSTANDING;
@@ -461,9 +461,9 @@ namespace IRPMvc.Core.Controllers
                         fleetModel.DistanceCertification = StringUtil.isNotBlank(fleetModel.DistanceCertification) ? fleetModel.DistanceCertification : Constants.DocumentStatus.NOTREQUIRED;
                         fleetModel.ELDCertification = StringUtil.isNotBlank(fleetModel.ELDCertification) ? fleetModel.ELDCertification : Constants.DocumentStatus.NOTREQUIRED;
                         fleetModel.VerificationofDOT = StringUtil.isNotBlank(fleetModel.VerificationofDOT) ? fleetModel.VerificationofDOT : Constants.DocumentStatus.OUTSTANDING;
-                        fleetModel.VerificationofSecretaryofStateDocNumber = StringUtil.isNotBlank(fleetModel.VerificationofSecretaryofStateDocNumber) ? fleetModel.VerificationofSecretaryofStateDocNumber : Constants.DocumentStatus.OUTSTANDING;
+                        fleetModel.VerificationofSecretaryofState = StringUtil.isNotBlank(fleetModel.VerificationofSecretaryofState) ? fleetModel.VerificationofSecretaryofState : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.InsuranceDocumentForFlt = StringUtil.isNotBlank(fleetModel.InsuranceDocumentForFlt) ? fleetModel.InsuranceDocumentForFlt : Constants.DocumentStatus.OUTSTANDING;
-                        fleetModel.ProofofPaidUCRDocNumber = StringUtil.isNotBlank(fleetModel.ProofofPaidUCRDocNumber) ? fleetModel.ProofofPaidUCRDocNumber : Constants.DocumentStatus.OUTSTANDING;
+                        fleetModel.ProofofPaidUCR = StringUtil.isNotBlank(fleetModel.ProofofPaidUCR) ? fleetModel.ProofofPaidUCR : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.DriverlicenseofContactPerson = StringUtil.isNotBlank(fleetModel.DriverlicenseofContactPerson) ? fleetModel.DriverlicenseofContactPerson : Constants.DocumentStatus.OUTSTANDING;
                         fleetModel.IRPSchedule = StringUtil.isNotBlank(fleetModel.IRPSchedule) ? fleetModel.IRPSchedule : Constants.DocumentStatus.OUTSTANDING;
                     }
