@@ -51,10 +51,12 @@ namespace GenUtil.Permit.Dto
             this.templateVersion = letterTemplate.getTemplateVersion ();
             this.application = letterTemplate.getApplication ();
             this.templateType = letterTemplate.getTemplateType ();
-            // OfficeId and Comment are read through properties here, while the other fields are
-            // read through the Java-style getters. Both kinds return the same backing field.
+            // OfficeId, Comment and ApplicationCode are read through properties here, while the
+            // other fields are read through the Java-style getters. Both kinds return the same
+            // backing field.
             this.officeId = letterTemplate.OfficeId;
             this.comment = letterTemplate.Comment;
+            this.applicationCode = letterTemplate.ApplicationCode;
         }
 
         public string Comment
