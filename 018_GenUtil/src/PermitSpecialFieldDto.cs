@@ -61,6 +61,7 @@ private int rowID;
         fieldNameF=branelorPermitSpecialField.FieldNameF;
         fieldStatInd=branelorPermitSpecialField.getFieldStatInd();
         fieldDesc=branelorPermitSpecialField.getFieldDesc();
+        fieldDescF=branelorPermitSpecialField.FieldDescF;
         fieldType=branelorPermitSpecialField.getFieldType();
         fieldValidations=branelorPermitSpecialField.getFieldValidations();
         fieldOptions=branelorPermitSpecialField.getFieldOptions();
@@ -382,7 +383,7 @@ public  String getString(){
 /// any exception is passed on to the caller.
 /// </summary>
 public  void setObject(String tempString){
-        int        count          =   21;
+        int        count          =   25;
         String[]    tempArray       =   new String[count];
         DtoEncryptDecrypt       swissArmyKnife   =   new DtoEncryptDecrypt();
         try{
