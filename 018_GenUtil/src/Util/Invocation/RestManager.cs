@@ -241,7 +241,7 @@ namespace GenUtil.Util.Invocation
             {
                 StringContent content = new StringContent(JsonSerializer(t), Encoding.UTF8, "application/json");
                 _MandatoryRequestHeaders.ToList().ForEach(item => client.DefaultRequestHeaders.Add(item.Key, item.Value));
-                String responseContentString = client.PostAsync(getPreparedUrl(), content).Result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                String responseContentString = client.PostAsync(getPreparedUrl(), content).Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().GetAwaiter().GetResult();
             }
         }
         /// <summary>
