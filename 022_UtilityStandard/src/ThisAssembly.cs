@@ -33,16 +33,16 @@ internal class ThisAssembly
 			/// Version parts are strings, not numbers, so compare them numerically only after
 			/// parsing.
 			/// </summary>
-			public const string Major = "51";
-			public const string Minor = "0";
-			public const string Patch = "0";
+			public const string Major = "3";
+			public const string Minor = "4";
+			public const string Patch = "51";
 		}
 		
 		public class SemVer
 		{
-			public const string Major = "51";
-			public const string Minor = "0";
-			public const string Patch = "0";
+			public const string Major = "3";
+			public const string Minor = "4";
+			public const string Patch = "51";
 			public const string Label = "";
 			public const string DashLabel = "";
 			/// <summary>
