@@ -1024,10 +1024,10 @@ namespace Utility.Core.Util
             foreach (var propertyInfo in destProperties)
             {
                 // Only destination properties whose name also exists on the source are set. The
-                // value is read through the destination's PropertyInfo.
+                // value is read through the source's PropertyInfo.
                 if (mainProperties.Any(a => a.Name == propertyInfo.Name))
                 {
-                    propertyInfo.SetValue(target, propertyInfo.GetValue(mainObject, null), null);
+                    propertyInfo.SetValue(target, mainProperties.First(a => a.Name == propertyInfo.Name).GetValue(mainObject, null), null);
                 }
             }
             return target;
@@ -1330,9 +1330,10 @@ namespace Utility.Core.Util
             {
                 errors.addAppErrors(ValidateForRequiredField("Fax", delVal));
                 var faxSplit = new[] { "", "", "" };
-                // A fax value must hold two hyphens, as in "416-555-1234". Fewer parts make the
-                // indexing below throw IndexOutOfRangeException.
-                faxSplit = delVal.Split(new[] { '-' });
+                // A fax value should hold two hyphens, as in "416-555-1234". Missing parts stay
+                // blank and are reported by the validation below.
+                var faxParts = delVal.Split(new[] { '-' });
+                Array.Copy(faxParts, faxSplit, Math.Min(faxParts.Length, faxSplit.Length));
                 errors.addAppErrors(ValidateFaxNbr("Fax", faxSplit[0], faxSplit[1], faxSplit[2]));
             }
             else if (StringUtil.equalsIgnoreCase(delType, "E"))
@@ -1351,10 +1352,7 @@ namespace Utility.Core.Util
             var textWriter = new StringWriter(sb);
             var stream1 = new MemoryStream();
             serializer.Serialize(stream1, obj);
-            foreach (var data in stream1.ToArray())
-            {
-                sb.Append((char)data);
-            }
+            sb.Append(System.Text.Encoding.UTF8.GetString(stream1.ToArray()));
             stream1.Close();
 
             return sb.ToString();
@@ -1525,6 +1523,7 @@ namespace Utility.Core.Util
                 // FileStream.
                 document.Close();
             }
+            reader.Close();
         }
 
         /// <summary>
