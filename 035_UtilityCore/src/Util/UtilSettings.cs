@@ -489,11 +489,11 @@ namespace Utility.Core.Util
 					// IndexOf returns -1 and this becomes the whole name before the dot. A "."
 					// placed before the first "_" makes the length negative and Substring throws.
 					String fileJur = fileName.Substring(fileName.IndexOf("_") + 1, fileName.IndexOf(".") - fileName.IndexOf("_") - 1);
-					// A file is used when its juris part equals BaseJuris, when it has no "_", or
-					// when it is "fr". In demo mode it is also used when it is Demo/Demo_fr, or
-					// DemoCAN/DemoCAN_fr when isIncludeCanFile is set. Every other file is
-					// skipped.
-					if (StringUtil.equalsIgnoreCase(fileJur, BaseJuris) || (!fileName.Contains("_") || StringUtil.equalsIgnoreCase(fileJur, "fr")) || (Constants.IsDemo && ((!isIncludeCanFile && StringUtil.equalsIgnoreCaseOr(fileJur, new string[] { "Demo", "Demo_fr" })) || (isIncludeCanFile && StringUtil.equalsIgnoreCaseOr(fileJur, new string[] { "DemoCAN", "DemoCAN_fr" })))))
+					// A file is used when its juris part equals BaseJuris (optionally followed by
+					// "_fr"), when it has no "_", or when it is "fr". In demo mode it is also used
+					// when it is Demo/Demo_fr, or DemoCAN/DemoCAN_fr when isIncludeCanFile is set.
+					// Every other file is skipped.
+					if (StringUtil.equalsIgnoreCase(fileJur, BaseJuris) || StringUtil.equalsIgnoreCase(fileJur, BaseJuris + "_fr") || (!fileName.Contains("_") || StringUtil.equalsIgnoreCase(fileJur, "fr")) || (Constants.IsDemo && ((!isIncludeCanFile && StringUtil.equalsIgnoreCaseOr(fileJur, new string[] { "Demo", "Demo_fr" })) || (isIncludeCanFile && StringUtil.equalsIgnoreCaseOr(fileJur, new string[] { "DemoCAN", "DemoCAN_fr" })))))
 					{
 						if (fileName.Contains("_"))
 						{
