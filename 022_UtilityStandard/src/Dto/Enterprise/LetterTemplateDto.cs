@@ -62,7 +62,7 @@ namespace Utility.Standard.Dto.Enterprise
          */
         public LetterTemplateDto(LetterTemplateDto letterTemplate)
         {
-            // Copies every field except applicationCode. A null argument throws
+            // Copies every field. A null argument throws
             // NullReferenceException here at the first read. Strings are shared by reference,
             // which is harmless because string is immutable.
             createTs = letterTemplate.getCreateTs();
@@ -83,6 +83,7 @@ namespace Utility.Standard.Dto.Enterprise
             this.comment = letterTemplate.Comment;
             this.workstationId = letterTemplate.WorkstationId;
             this.supportUserId = letterTemplate.SupportUserId;
+            this.applicationCode = letterTemplate.ApplicationCode;
         }
 
         public String Comment
@@ -360,7 +361,7 @@ namespace Utility.Standard.Dto.Enterprise
         }
 
         /// <summary>
-        /// Held only in memory: neither getString nor the copy constructor carries this value.
+        /// Held only in memory: getString does not carry this value; the copy constructor does.
         /// </summary>
         public string ApplicationCode
         {
