@@ -399,8 +399,8 @@ namespace GenUtil.Dto.Enterprise
                 tempString = tempString + dto.stringEncryption(getCountry()) + "##";
                 tempString = tempString + dto.stringEncryption(getCounty()) + "##";
                 tempString = tempString + dto.stringEncryption(getCountyCd()) + "##";
-                // Dates are written with Convert.ToString, a culture-formatted date text, while
-                // setObject reads indexes 14 and 15 as tick counts through Convert.ToInt64.
+                // Dates are written with Convert.ToString, a culture-formatted date text, and
+                // setObject reads indexes 14 and 15 back through Convert.ToDateTime.
                 tempString = tempString + dto.stringEncryption(Convert.ToString(getAddEffDate())) + "##";
                 tempString = tempString + dto.stringEncryption(Convert.ToString(getAddExpDate())) + "##";
                 tempString = tempString + dto.stringEncryption(Convert.ToString(getLastUpdTs())) + "##";
