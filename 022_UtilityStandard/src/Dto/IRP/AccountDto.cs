@@ -40,6 +40,12 @@ namespace Utility.Standard.Dto.IRP
         /// </summary>
         private AppLogger logger = new AppLogger(typeof(AccountDto));
 
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            this.logger = new AppLogger(typeof(AccountDto));
+        }
+
         [DataMember]
         public string AcAuditLockF
         {
