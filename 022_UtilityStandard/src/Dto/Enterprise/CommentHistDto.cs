@@ -294,7 +294,7 @@ namespace Utility.Standard.Dto.Enterprise
 		}
 
 		/// <summary>
-		/// Copies the fields one by one; note that officeId is not among them. The source must not
+		/// Copies the fields one by one, officeId included. The source must not
 		/// be null.
 		/// </summary>
 		public CommentHistDto(CommentHistDto branelorCommentHist)
@@ -312,6 +312,7 @@ namespace Utility.Standard.Dto.Enterprise
 			uid = branelorCommentHist.getUid();
 			workstationId = branelorCommentHist.getWorkstationId();
 			acessLevel = branelorCommentHist.getAcessLevel();
+			officeId = branelorCommentHist.OfficeId;
 		}
 
 		/// <summary>
