@@ -933,7 +933,7 @@ namespace Utility.Standard.Dto.Enterprise
         }
 
         /// <summary>
-        /// Writes 37 encrypted fields, each followed by "##", so the string always ends in the
+        /// Writes 48 encrypted fields, each followed by "##", so the string always ends in the
         /// delimiter. The field order here must match the index order setObject reads back.
         /// </summary>
         public string getString()
@@ -993,10 +993,20 @@ namespace Utility.Standard.Dto.Enterprise
                 str = str + encrypt.stringEncryption(usdotTypeF == null ? "" : usdotTypeF.ToString()) + "##";
                 str = str + encrypt.stringEncryption(prePaidF == null ? "" : prePaidF.ToString()) + "##";
                 str = str + encrypt.stringEncryption(getCash_Only_F() == null ? "" : getCash_Only_F().ToString()) + "##";
-                // This is the last field written, at index 35. setObject reads up to index 47, so
-                // indexes 36 to 47 hold whatever decrypt.stringDecryption returns for fields that
-                // are absent.
                 str = str + encrypt.stringEncryption(getESCROW_ALLOWED_F() == null ? "" : getESCROW_ALLOWED_F().ToString()) + "##";
+                // Indexes 36 to 47, in the order setObject reads them back.
+                str = str + encrypt.stringEncryption(_carrierType == null ? "" : _carrierType) + "##";
+                str = str + encrypt.stringEncryption(_custType == null ? "" : _custType) + "##";
+                str = str + encrypt.stringEncryption(_regType == null ? "" : _regType) + "##";
+                str = str + encrypt.stringEncryption(_NameChgCnd == null ? "" : _NameChgCnd) + "##";
+                str = str + encrypt.stringEncryption(nyId.ToString()) + "##";
+                str = str + encrypt.stringEncryption(_INFO_FRM_GRATIS_F == null ? "" : _INFO_FRM_GRATIS_F) + "##";
+                str = str + encrypt.stringEncryption(bond_M.ToString()) + "##";
+                str = str + encrypt.stringEncryption(contactTitle == null ? "" : contactTitle) + "##";
+                str = str + encrypt.stringEncryption(bond_Nbr == null ? "" : bond_Nbr) + "##";
+                str = str + encrypt.stringEncryption(bondExpDt == DateTime.MinValue ? DateTime.MinValue.ToString() : StringUtil.DateTimeToString(bondExpDt)) + "##";
+                str = str + encrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId) + "##";
+                str = str + encrypt.stringEncryption(minEscrowBalM.ToString()) + "##";
 
             }
             catch (Exception e)
@@ -1012,8 +1022,7 @@ namespace Utility.Standard.Dto.Enterprise
         /// </summary>
         public void setObject(string EntClientString)
         {
-            // Requests 48 fields from the decrypter. This is more than the 37 that getString
-            // writes.
+            // Requests 48 fields from the decrypter, the 48 that getString writes.
             int noOfField = 48;
 
             string[] array = new string[noOfField];
