@@ -59,12 +59,11 @@ namespace Utility.Standard.Dto.Enterprise
             DtoEncryptDecrypt eD = new DtoEncryptDecrypt();
             try
             {
-                // CdEffDt and CreateTs use StringUtil.DateTimeToString, while LastUpdTs uses the
-                // culture-dependent DateTime.ToString. The reader has to parse both forms.
+                // The dates in this record all go through StringUtil.DateTimeToString.
                 tempString = tempString + eD.stringEncryption((CdEffDt == DateTime.MinValue ? "" : StringUtil.DateTimeToString(CdEffDt))) + "##";
                 tempString = tempString + eD.stringEncryption((CreateTs == DateTime.MinValue ? "" : StringUtil.DateTimeToString(CreateTs))) + "##";
                 tempString = tempString + eD.stringEncryption((CreateUserid == null ? "" : CreateUserid.Trim())) + "##";
-                tempString = tempString + eD.stringEncryption((LastUpdTs == DateTime.MinValue ? "" : LastUpdTs.ToString())) + "##";
+                tempString = tempString + eD.stringEncryption((LastUpdTs == DateTime.MinValue ? "" : StringUtil.DateTimeToString(LastUpdTs))) + "##";
                 tempString = tempString + eD.stringEncryption((LastUpdUserid == null ? "" : LastUpdUserid.Trim())) + "##";
                 // Convert.ToString keeps a null LocId as null instead of turning it into an empty
                 // string.
