@@ -49,9 +49,9 @@ namespace Utility.Standard.Dto.Enterprise
         }
 
         /// <summary>
-        /// Copies field by field from another instance, which must not be null. ccMaskNbr,
-        /// transactionId, businessCode, productName, carrierName, postBackCode and Token are not
-        /// assigned here, so they stay null in the new object.
+        /// Copies field by field from another instance, which must not be null. businessCode,
+        /// productName, carrierName, postBackCode and Token are not assigned here, so they stay
+        /// null in the new object.
         /// </summary>
         public MvWebPayDto(MvWebPayDto mvWebPay)
         {
@@ -72,6 +72,8 @@ namespace Utility.Standard.Dto.Enterprise
             webPayUid = mvWebPay.WebPayUid;
             workstationId = mvWebPay.WorkstationId;
             officeId = mvWebPay.OfficeId;
+            ccMaskNbr = mvWebPay.CcMaskNbr;
+            transactionId = mvWebPay.TransactionId;
             mobilePay = mvWebPay.MobilePay;
             totPayAmt = mvWebPay.TotPayAmt;
 
