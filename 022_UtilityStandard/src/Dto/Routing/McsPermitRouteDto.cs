@@ -348,9 +348,7 @@ namespace Utility.Standard.Dto.Routing
                 mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
                 mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(Origin == null ? "" : Origin.Trim()) + "##";
                 mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(RouteDetails == null ? "" : RouteDetails.Trim()) + "##";
-                // The RouteDirection slot always carries a single space rather than the property.
-                // The slot is kept so every later field stays in its position.
-                mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(" ") + "##";
+                mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(RouteDirection == null ? "" : RouteDirection.Trim()) + "##";
                 mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(RouteReason == null ? "" : RouteReason.Trim()) + "##";
                 mcsPermitRouteString = mcsPermitRouteString + deyryptor.stringEncryption(RouteStatus == null ? "" : RouteStatus.Trim()) + "##";
                 // Integers are always written as numbers, with 0 when unset, so they parse back on
@@ -409,8 +407,6 @@ namespace Utility.Standard.Dto.Routing
                 OfficeId = strArray[i++];
                 Origin = strArray[i++];
                 RouteDetails = strArray[i++];
-                // Receives whatever sits in the RouteDirection slot. For strings made by
-                // getString, that is always the single space.
                 RouteDirection = strArray[i++];
                 RouteReason = strArray[i++];
                 RouteStatus = strArray[i++];
