@@ -310,12 +310,13 @@ namespace Utility.Standard.Dto.IRP
 				info = info + encDecrpt.stringEncryption(getUnitNbr() == null ? "" : getUnitNbr()) + "##";
 				info = info + encDecrpt.stringEncryption(getPlateNbr() == null ? "" : getPlateNbr()) + "##";
 				info = info + encDecrpt.stringEncryption(getDocTypeInd() == null ? "" : getDocTypeInd()) + "##";
-				// Dates use culture-dependent DateTime.ToString with no MinValue check, so an
-				// unset date is written as a real date string. The reader's culture must parse it
-				// back.
+				// Dates have no MinValue check, so an unset date is written as a real date string.
+				// The plate-return and claim dates use culture-dependent DateTime.ToString, which
+				// the reader's culture must parse back; LastUpdTs is written in ISO form with all
+				// its fractional seconds, which Convert.ToDateTime reads under any culture.
 				info = info + encDecrpt.stringEncryption(getPlateReturnDate().ToString()) + "##";
 				info = info + encDecrpt.stringEncryption(getClaimReceiptDate().ToString()) + "##";
-				info = info + encDecrpt.stringEncryption(getLastUpdTs().ToString()) + "##";
+				info = info + encDecrpt.stringEncryption(getLastUpdTs().ToString("yyyy-MM-dd'T'HH:mm:ss.fffffff", System.Globalization.CultureInfo.InvariantCulture)) + "##";
 				info = info + encDecrpt.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId()) + "##";
 				info = info + encDecrpt.stringEncryption(OfficeId == null ? "" : OfficeId) + "##";
 				// Convert.ToString on a null string gives null, unlike the explicit ""
