@@ -40,54 +40,63 @@ namespace Utility.Standard.Dto.Routing
         }
 
         //=============================================================
+        [DataMember]
         public String AltStreetName
         {
             get { return this.altStreetName; }
             set { this.altStreetName = value; }
         }
         //=============================================================
+        [DataMember]
         public String DirectionTxt
         {
             get { return this.directionTxt; }
             set { this.directionTxt = value; }
         }
         //=============================================================
+        [DataMember]
         public double JunctionId
         {
             get { return this.junctionId; }
             set { this.junctionId = value; }
         }
         //=============================================================
+        [DataMember]
         public String JunctionType
         {
             get { return this.junctionType; }
             set { this.junctionType = value; }
         }
         //=============================================================
+        [DataMember]
         public int Objectid
         {
             get { return this.objectid; }
             set { this.objectid = value; }
         }
         //=============================================================
+        [DataMember]
         public int Objectid1
         {
             get { return this.objectid1; }
             set { this.objectid1 = value; }
         }
         //=============================================================
+        [DataMember]
         public double RoadClassNbr
         {
             get { return this.roadClassNbr; }
             set { this.roadClassNbr = value; }
         }
         //=============================================================
+        [DataMember]
         public int Shape
         {
             get { return this.shape; }
             set { this.shape = value; }
         }
         //=============================================================
+        [DataMember]
         public String StreetName
         {
             get { return this.streetName; }
