@@ -110,5 +110,23 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal("P", read.getTemplateType());
             Assert.Equal("Y", read.getFreeEntryF());
         }
+
+        [Fact]
+        public void AClientReadsBackItsNyIdBondAndWorkstation()
+        {
+            Utility.Standard.Dto.Enterprise.EntClientDto logged = new Utility.Standard.Dto.Enterprise.EntClientDto();
+            logged.setCan(12);
+            logged.NyId = 345;
+            logged.Bond_Nbr = "B-77";
+            logged.WorkstationId = "WS1";
+
+            Utility.Standard.Dto.Enterprise.EntClientDto read = new Utility.Standard.Dto.Enterprise.EntClientDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(12, read.getCan());
+            Assert.Equal(345, read.NyId);
+            Assert.Equal("B-77", read.Bond_Nbr);
+            Assert.Equal("WS1", read.WorkstationId);
+        }
     }
 }
