@@ -128,5 +128,18 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal("B-77", read.Bond_Nbr);
             Assert.Equal("WS1", read.WorkstationId);
         }
+
+        [Fact]
+        public void APermitRouteReadsBackItsDirection()
+        {
+            Utility.Standard.Dto.Routing.McsPermitRouteDto logged = new Utility.Standard.Dto.Routing.McsPermitRouteDto
+            { Origin = "TORONTO", Destination = "OTTAWA", RouteDirection = "NORTH ON HWY 400" };
+
+            Utility.Standard.Dto.Routing.McsPermitRouteDto read = new Utility.Standard.Dto.Routing.McsPermitRouteDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal("OTTAWA", read.Destination);
+            Assert.Equal("NORTH ON HWY 400", read.RouteDirection);
+        }
     }
 }
