@@ -1292,7 +1292,7 @@ namespace GenUtil.Dto.OO
                 // Slot 0. Fields are counted from here; slot N in setObject is the (N+1)th line of
                 // this block.
                 odPermitInfoString = encryptor.stringEncryption(this.getAccountNbr().ToString()) + "##";
-                odPermitInfoString += encryptor.stringEncryption(this.getPermitCD().ToString()) + "##";
+                odPermitInfoString += encryptor.stringEncryption(this.getPermitCD() == null ? "" : this.getPermitCD()) + "##";
                 odPermitInfoString += encryptor.stringEncryption(this.getPermitCCYY().ToString()) + "##";
                 odPermitInfoString += encryptor.stringEncryption(this.getSeqNbr().ToString()) + "##";
                 odPermitInfoString += encryptor.stringEncryption(this.getAccUID().ToString()) + "##";
@@ -1304,12 +1304,12 @@ namespace GenUtil.Dto.OO
                 // encryption.
                 odPermitInfoString += encryptor.stringEncryption(StringUtil.DateTimeToString(this.getPermitEffDT()).Trim()) + "##";
                 odPermitInfoString += encryptor.stringEncryption((this.getPermitExpDT() == DateTime.MinValue) ? "" : StringUtil.DateTimeToString(this.getPermitExpDT())) + "##";
-                odPermitInfoString += encryptor.stringEncryption(this.getPermitStatus().ToString()) + "##";
+                odPermitInfoString += encryptor.stringEncryption(this.getPermitStatus() == null ? "" : this.getPermitStatus()) + "##";
                 odPermitInfoString += encryptor.stringEncryption((this.getPermitStatusDT() == DateTime.MinValue) ? "" : StringUtil.DateTimeToString(this.getPermitStatusDT())) + "##";
-                odPermitInfoString += encryptor.stringEncryption(this.getRequesterName().ToString()) + "##";
+                odPermitInfoString += encryptor.stringEncryption(this.getRequesterName() == null ? "" : this.getRequesterName()) + "##";
                 odPermitInfoString += encryptor.stringEncryption(this.getRequesterNbr().ToString()) + "##";
                 odPermitInfoString += encryptor.stringEncryption((this.getRequestDt() == DateTime.MinValue) ? "" : StringUtil.DateTimeToString(this.getRequestDt())) + "##";
-                odPermitInfoString += encryptor.stringEncryption(this.getRequestType().ToString()) + "##";
+                odPermitInfoString += encryptor.stringEncryption(this.getRequestType() == null ? "" : this.getRequestType()) + "##";
                 odPermitInfoString += encryptor.stringEncryption((Convert.ToString(this.getGrossWGT()))) + "##";
                 odPermitInfoString += encryptor.stringEncryption(Convert.ToString(this.getTotalAxles())) + "##";
                 // Null optional strings are written as empty fields so the "##" positions stay
@@ -1984,8 +1984,8 @@ namespace GenUtil.Dto.OO
         }
 
         /// <summary>
-        /// Serialises only the route segment fields, plus the shared SeqNbr, CreateTS, CreateUserId
-        /// and LastUpdTs, as 11 "##"-terminated encrypted fields. The permit fields from getString
+        /// Serialises only the route segment fields, plus the shared SeqNbr, CreateTS, CreateUserId,
+        /// LastUpdTs and LastUpdUserId, as 12 "##"-terminated encrypted fields. The permit fields from getString
         /// are not included.
         /// </summary>
         public  String getRouteString()
@@ -2010,6 +2010,7 @@ namespace GenUtil.Dto.OO
                 odPermitRoutingDtoString += encryptor.stringEncryption(this.CreateTS == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.CreateTS)) + "##";
                 odPermitRoutingDtoString += encryptor.stringEncryption(this.getCreateUserId() == null ? "" : Convert.ToString(this.getCreateUserId())) + "##";
                 odPermitRoutingDtoString += encryptor.stringEncryption(this.getLastUpdTs() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getLastUpdTs())) + "##";
+                odPermitRoutingDtoString += encryptor.stringEncryption(this.getLastUpdUserId() == null ? "" : Convert.ToString(this.getLastUpdUserId())) + "##";
 
             }
             catch (Exception e)
