@@ -1300,7 +1300,7 @@ namespace GenUtil.Dto.OO
                         && Object.Equals(this.getPermitEffDT(), that.getPermitEffDT())
                         && Object.Equals(this.getPermitExpDT(), that.getPermitExpDT())
                         && Object.Equals(this.getPermitIssueTS(), that.getPermitIssueTS())
-                        && string.Equals(this.getPermitStatus().Trim(), that.getPermitStatus())
+                        && string.Equals(this.getPermitStatus()?.Trim(), that.getPermitStatus()?.Trim())
                         && Object.Equals(this.getPermitStatusDT(), that.getPermitStatusDT())
                         && Object.Equals(this.getRequestDt(), that.getRequestDt())
                         && string.Equals(this.getRequesterName(), that.getRequesterName())
@@ -1808,7 +1808,7 @@ namespace GenUtil.Dto.OO
                 // replaced.
                 tempString = encDecrypt.stringDecryption(routeString, vLength);
                 this.setR_UId(Convert.ToInt32(tempString[0]));                       //1
-                // SeqNbr is read here as a full Int32, unlike the Int16 read in setObject.
+                // SeqNbr is read here as a full Int32, as in setObject.
                 this.setSeqNbr(Convert.ToInt32(tempString[1]));                      //2
                 this.setR_Nbr(tempString[2]);                                        //3
                 this.setR_Seq(tempString[3]);                                        //4
