@@ -27,12 +27,12 @@ namespace GenUtil.Dto.OO
             {
                 xmlDoc.Load(xmlReader);
             }
-            // Index 1 assumes the document's first child is the XML declaration and the second is
-            // the root element. A file with no declaration would shift the root to index 0.
+            // The root element is taken from the document itself, so a leading declaration or
+            // comment does not change which node is read.
             XmlNodeList xmlNodeList = xmlDoc.ChildNodes;
-            if (xmlNodeList[1].HasChildNodes)
+            if (xmlDoc.DocumentElement.HasChildNodes)
             {
-                XmlNodeList siteMapNodeList = xmlNodeList[1].ChildNodes;
+                XmlNodeList siteMapNodeList = xmlDoc.DocumentElement.ChildNodes;
                 // Only the exact text "IRP" picks the IRP layout. Any other value, including null,
                 // falls through to the other layout.
                 if (appType == "IRP")
@@ -142,6 +142,10 @@ namespace GenUtil.Dto.OO
                     // With at most 2 attributes the text and target are at indexes 0 and 1. With
                     // more, index 0 holds the pop-out image URL, and the text and target move to 1
                     // and 2.
+                    if (siteMapNodeList[i].Attributes.Count < 2)
+                    {
+                        continue;
+                    }
                     if (siteMapNodeList[i].Attributes.Count <= 2)
                     {
                         temp.setTarget(siteMapNodeList[i].Attributes[1].Value);
