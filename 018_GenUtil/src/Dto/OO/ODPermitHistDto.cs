@@ -1054,11 +1054,9 @@ namespace GenUtil.Dto.OO
             this.logger.debug("start - ODPermitDto.getString()");
             try
             {
-                // PermitCD, PermitStatus, RequesterName and RequestType have .ToString() called on
-                // them with no null check. Each must be non-null or this throws
-                // NullReferenceException, which is logged and rethrown.
+                // A null PermitCD, PermitStatus, RequesterName or RequestType is written as "".
                 addString = encrypt.stringEncryption(this.getAccountNbr().ToString()) + "##";     //1
-                addString += encrypt.stringEncryption(this.getPermitCD().ToString()) + "##";      //2
+                addString += encrypt.stringEncryption(this.getPermitCD() == null ? "" : this.getPermitCD()) + "##";      //2
                 addString += encrypt.stringEncryption(this.getPermitCCYY().ToString()) + "##";    //3
                 addString += encrypt.stringEncryption(this.getSeqNbr().ToString()) + "##";        //4
                 addString += encrypt.stringEncryption(this.PermitTs.ToString()) + "##";    //5	
@@ -1070,12 +1068,12 @@ namespace GenUtil.Dto.OO
                 // date rather than "".
                 addString += encrypt.stringEncryption(StringUtil.DateTimeToString(this.getPermitEffDT()).Trim()) + "##";  //8
                 addString += encrypt.stringEncryption(this.getPermitExpDT() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getPermitExpDT())) + "##"; //9	
-                addString += encrypt.stringEncryption(this.getPermitStatus().ToString()) + "##"; //10	
+                addString += encrypt.stringEncryption(this.getPermitStatus() == null ? "" : this.getPermitStatus()) + "##"; //10	
                 addString += encrypt.stringEncryption(this.getPermitStatusDT() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getPermitStatusDT())) + "##";//11	
-                addString += encrypt.stringEncryption(this.getRequesterName().ToString()) + "##";//12	
+                addString += encrypt.stringEncryption(this.getRequesterName() == null ? "" : this.getRequesterName()) + "##";//12	
                 addString += encrypt.stringEncryption(this.getRequesterNbr().ToString()) + "##";//13	
                 addString += encrypt.stringEncryption(this.getRequestDt() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getRequestDt())) + "##";	//14
-                addString += encrypt.stringEncryption(this.getRequestType().ToString()) + "##";	//15
+                addString += encrypt.stringEncryption(this.getRequestType() == null ? "" : this.getRequestType()) + "##";	//15
                 addString += encrypt.stringEncryption(Convert.ToString(this.getLength())) + "##";	//16
                 addString += encrypt.stringEncryption(Convert.ToString(this.getWidth())) + "##";	//17
                 addString += encrypt.stringEncryption(Convert.ToString(this.getHeight())) + "##";	//18
