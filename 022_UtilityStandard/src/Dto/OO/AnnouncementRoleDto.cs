@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.OO
@@ -138,9 +139,9 @@ namespace Utility.Standard.Dto.OO
             try {
                 dtoString = dtoString + tDtoEncryptDecrypt.stringEncryption(Convert.ToString(getAnnounceId())) + "##";
                 dtoString = dtoString + tDtoEncryptDecrypt.stringEncryption(Convert.ToString(getAnnounceUid())) + "##";
-                // DateTime.MinValue means no date and becomes an empty token. ToString uses the
-                // current culture and drops fractional seconds, so the value read back may differ.
-                dtoString = dtoString + tDtoEncryptDecrypt.stringEncryption((getLastUpdTs() == DateTime.MinValue ? "" : getLastUpdTs().ToString())) + "##";
+                // DateTime.MinValue means no date and becomes an empty token. Other values use the
+                // round-trip ("o") format, which keeps fractional seconds.
+                dtoString = dtoString + tDtoEncryptDecrypt.stringEncryption((getLastUpdTs() == DateTime.MinValue ? "" : getLastUpdTs().ToString("o", CultureInfo.InvariantCulture))) + "##";
                 // Null becomes an empty token, and text is trimmed before encryption.
                 dtoString = dtoString + tDtoEncryptDecrypt.stringEncryption((getLastUpdUserid() == null ? "" : getLastUpdUserid().Trim())) + "##";
                 dtoString = dtoString + tDtoEncryptDecrypt.stringEncryption((getRoleId() == null ? "" : getRoleId().Trim())) + "##";
@@ -171,8 +172,8 @@ namespace Utility.Standard.Dto.OO
                 setAnnounceId(Convert.ToInt32(strArray[i++]));
                 setAnnounceUid(Convert.ToInt32(strArray[i++]));
                 // i already points past the date token here, so i - 1 reads it. An empty token
-                // maps back to DateTime.MinValue; other text is parsed with the current culture.
-                setLastUpdTs(strArray[i++] == "" ? DateTime.MinValue : Convert.ToDateTime(strArray[i - 1]));
+                // maps back to DateTime.MinValue; other text is parsed keeping its kind.
+                setLastUpdTs(strArray[i++] == "" ? DateTime.MinValue : DateTime.Parse(strArray[i - 1], CultureInfo.CurrentCulture, DateTimeStyles.RoundtripKind));
                 // Strings are kept as decoded, so a null written by getString comes back as an
                 // empty string.
                 setLastUpdUserid(strArray[i++]);
