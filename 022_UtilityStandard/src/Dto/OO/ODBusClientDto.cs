@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.OO
@@ -290,10 +291,10 @@ namespace Utility.Standard.Dto.OO
                 returnStr = returnStr + encDecrypt.stringEncryption(getBusPhone() == null ? "" : getBusPhone()) + "##";
                 returnStr = returnStr + encDecrypt.stringEncryption(Convert.ToString(getBusPhoneExt())) + "##";
                 returnStr = returnStr + encDecrypt.stringEncryption(Convert.ToString(getBusFax())) + "##";
-                // The timestamp is written with DateTime.ToString() in the current culture.
-                // setObject parses it with Convert.ToDateTime in the current culture as well, so
-                // writer and reader must share a culture. Sub-second precision is lost.
-                returnStr = returnStr + encDecrypt.stringEncryption(Convert.ToString(getLastUpdTs().ToString())) + "##";
+                // The timestamp is written in a fixed sortable form with fractional seconds, and
+                // setObject parses it with Convert.ToDateTime, which reads that form under any
+                // culture.
+                returnStr = returnStr + encDecrypt.stringEncryption(getLastUpdTs().ToString("yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.InvariantCulture)) + "##";
                 returnStr = returnStr + encDecrypt.stringEncryption(getLastUpdUserId() == null ? "" : getLastUpdUserId()) + "##";
             }
             catch (Exception e)
@@ -364,7 +365,7 @@ namespace Utility.Standard.Dto.OO
                 setBusPhoneExt(returnStrArr[10]);
                 setBusFax(returnStrArr[11]);
                 // An empty timestamp maps to DateTime.MinValue instead of failing the parse. Any
-                // other text must parse under the current culture.
+                // other text is parsed by Convert.ToDateTime.
                 setLastUpdTs(returnStrArr[12].Equals("") ? DateTime.MinValue : Convert.ToDateTime(returnStrArr[12]));
                 setLastUpdUserId(returnStrArr[13]);
             }
