@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Utility.Standard.Util;
 
 namespace Utility.Standard.Dto.OO
@@ -101,9 +102,9 @@ namespace Utility.Standard.Dto.OO
 				accString += (encDes.stringEncryption(Convert.ToString(getAccountNbr())) + "##");// 1
 				accString += (encDes.stringEncryption(Convert.ToString(getPermitUID())) + "##");// 2
 				accString += (encDes.stringEncryption(Convert.ToString(getPermitClientAddrUID())) + "##");// 3
-				// Convert.ToString and Convert.ToDateTime both use the current culture, so the
-				// timestamp reads back reliably only under the same culture settings.
-				accString += (encDes.stringEncryption(Convert.ToString(getLastUpdTs())) + "##");// 4
+				// The timestamp uses the round-trip ("o") format, which keeps fractional seconds,
+				// and setObject parses it back with DateTime.Parse.
+				accString += (encDes.stringEncryption(getLastUpdTs().ToString("o", CultureInfo.InvariantCulture)) + "##");// 4
 				// A null user id is written as an empty string and comes back as empty, not null.
 				accString += (encDes.stringEncryption((getLastUpdUserId() == null ? "" : getLastUpdUserId().Trim())) + "##");// 5
 
@@ -135,7 +136,7 @@ namespace Utility.Standard.Dto.OO
 				setPermitUID(Convert.ToInt32(arrayString[2]));
 				setPermitClientAddrUID(Convert.ToInt32(arrayString[3]));
 				// An empty timestamp becomes DateTime.MinValue instead of a parse failure.
-				setLastUpdTs(arrayString[4].Equals("") ? DateTime.MinValue : Convert.ToDateTime(arrayString[4]));
+				setLastUpdTs(arrayString[4].Equals("") ? DateTime.MinValue : DateTime.Parse(arrayString[4], null, DateTimeStyles.RoundtripKind));
 				setLastUpdUserId(arrayString[5]);
 			}
 			catch (Exception e)
