@@ -286,21 +286,25 @@ namespace Utility.Standard.Dto.OO
                 if (o != null)
                 {
                     McsPermitAddrDto thatO = (McsPermitAddrDto)o;
-                    // Any compared field that is null on either side throws NullReferenceException
-                    // rather than returning false. Instances read back through setObject hold
-                    // empty strings instead of nulls.
-                    if (AddrLine1.Trim().Equals(thatO.AddrLine1.Trim()) &&
-                        AddrLine2.Trim().Equals(thatO.AddrLine2.Trim()) &&
-                        City.Trim().Equals(thatO.City.Trim()) &&
-                        Country.Trim().Equals(thatO.Country.Trim()) &&
-                        Jur.Trim().Equals(thatO.Jur.Trim()) &&
-                        Zip.Trim().Equals(thatO.Zip.Trim()))
+                    // A compared field that is null counts as empty, as in getString. Instances
+                    // read back through setObject hold empty strings instead of nulls.
+                    if (trimOrEmpty(AddrLine1).Equals(trimOrEmpty(thatO.AddrLine1)) &&
+                        trimOrEmpty(AddrLine2).Equals(trimOrEmpty(thatO.AddrLine2)) &&
+                        trimOrEmpty(City).Equals(trimOrEmpty(thatO.City)) &&
+                        trimOrEmpty(Country).Equals(trimOrEmpty(thatO.Country)) &&
+                        trimOrEmpty(Jur).Equals(trimOrEmpty(thatO.Jur)) &&
+                        trimOrEmpty(Zip).Equals(trimOrEmpty(thatO.Zip)))
                     {
                         equals = true;
                     }
                 }
             }
             return equals;
+        }
+
+        private static string trimOrEmpty(string s)
+        {
+            return (s == null) ? "" : s.Trim();
         }
     }
 }
