@@ -926,9 +926,8 @@ namespace Utility.Standard.Dto.OO
         /// never matches) and every listed field matches. Several fields are left out of the
         /// comparison, including SeqNo, the timestamps, user, tire, office, crane, boom,
         /// workstation and bridge override fields. LoadCode, LoadMfg, AxleSpacing and AxleWeight
-        /// are trimmed before comparing, so they must be non-null on both objects or a
-        /// NullReferenceException is thrown. The other strings are compared exactly, and null is
-        /// not equal to empty.
+        /// are trimmed before comparing, and a null one is compared as null. The other strings are
+        /// compared exactly, and null is not equal to empty.
         /// </summary>
         public bool equals(Object o)
 		{
@@ -941,7 +940,7 @@ namespace Utility.Standard.Dto.OO
 					// Equals(object, object) on the double and decimal values boxes them. Doubles
 					// must match exactly, so 0.1+0.2 is not equal to 0.3. Decimals compare by
 					// value, so 1.0 equals 1.00.
-					if((Equals(LoadUID,rhs.LoadUID))&&(string.Equals(LoadCode.Trim(),rhs.LoadCode.Trim()))&&(Equals(LoadWidth,rhs.LoadWidth))&&(Equals(LoadHeight,rhs.LoadHeight))&&(Equals(LoadLength,rhs.LoadLength))&&(string.Equals(LoadMfg.Trim(),rhs.LoadMfg.Trim()))&&(string.Equals(OtherLoadType,rhs.OtherLoadType))&&(string.Equals(SerialNo,rhs.SerialNo))&&(string.Equals(AxleSpacing.Trim(),rhs.AxleSpacing.Trim()))&&(string.Equals(AxleWeight.Trim(),rhs.AxleWeight.Trim()))&&(Equals(GroupWeight,rhs.GroupWeight))&&(Equals(Axles,rhs.Axles))&&(Equals(TotalAxleSpacing,rhs.TotalAxleSpacing))&&(Equals(FNTDeckUsed,rhs.FNTDeckUsed))&&(Equals(FNTDeckNotUsed,rhs.FNTDeckNotUsed))&&(Equals(RARDeckUsed,rhs.RARDeckUsed))&&(Equals(RARDeckNotUsed,rhs.RARDeckNotUsed))&&(Equals(FNTOverhang,rhs.FNTOverhang))&&(Equals(RAROverhang,rhs.RAROverhang))&&(string.Equals(HouseMoveLicNbr,rhs.HouseMoveLicNbr))&&(string.Equals(HouseMoverLicNbr,rhs.HouseMoverLicNbr))&&(string.Equals(Comment,rhs.Comment))&&(Equals(LoadChartUid, rhs.LoadChartUid)) && (Equals(AxleUid, rhs.AxleUid)) && (string.Equals(SpecialWgtF, rhs.SpecialWgtF))
+					if((Equals(LoadUID,rhs.LoadUID))&&(string.Equals(trimOrNull(LoadCode),trimOrNull(rhs.LoadCode)))&&(Equals(LoadWidth,rhs.LoadWidth))&&(Equals(LoadHeight,rhs.LoadHeight))&&(Equals(LoadLength,rhs.LoadLength))&&(string.Equals(trimOrNull(LoadMfg),trimOrNull(rhs.LoadMfg)))&&(string.Equals(OtherLoadType,rhs.OtherLoadType))&&(string.Equals(SerialNo,rhs.SerialNo))&&(string.Equals(trimOrNull(AxleSpacing),trimOrNull(rhs.AxleSpacing)))&&(string.Equals(trimOrNull(AxleWeight),trimOrNull(rhs.AxleWeight)))&&(Equals(GroupWeight,rhs.GroupWeight))&&(Equals(Axles,rhs.Axles))&&(Equals(TotalAxleSpacing,rhs.TotalAxleSpacing))&&(Equals(FNTDeckUsed,rhs.FNTDeckUsed))&&(Equals(FNTDeckNotUsed,rhs.FNTDeckNotUsed))&&(Equals(RARDeckUsed,rhs.RARDeckUsed))&&(Equals(RARDeckNotUsed,rhs.RARDeckNotUsed))&&(Equals(FNTOverhang,rhs.FNTOverhang))&&(Equals(RAROverhang,rhs.RAROverhang))&&(string.Equals(HouseMoveLicNbr,rhs.HouseMoveLicNbr))&&(string.Equals(HouseMoverLicNbr,rhs.HouseMoverLicNbr))&&(string.Equals(Comment,rhs.Comment))&&(Equals(LoadChartUid, rhs.LoadChartUid)) && (Equals(AxleUid, rhs.AxleUid)) && (string.Equals(SpecialWgtF, rhs.SpecialWgtF))
                         && (string.Equals(CarrriersIdentification, rhs.CarrriersIdentification))
                         && (string.Equals(VceFileNbr, rhs.VceFileNbr))
                         && (string.Equals(UnitNbrGroup, rhs.UnitNbrGroup))
@@ -980,6 +979,11 @@ namespace Utility.Standard.Dto.OO
 				}
 			}
 			return result;
+		}
+
+		private static string trimOrNull(string value)
+		{
+			return value == null ? null : value.Trim();
 		}
 	}
 }
