@@ -249,9 +249,9 @@ namespace Utility.Standard.Dto.OO
 		public bool equals(ODReportDto reportDto)
 		{
 			bool sameflag = false;
-			// Every compared string must be non-null on both objects, because Trim is called
+			// A null compared string is taken as empty, as getString writes it, and Trim is called
 			// before comparing. Leading and trailing spaces do not affect the match.
-			if (accountNbr == reportDto.getAccountNbr() && StringUtil.equals(preparerName.Trim(), reportDto.getPreparerName().Trim()) && StringUtil.equals(preparerPhone.Trim(), reportDto.getPreparerPhone().Trim()) && StringUtil.equals(preparerPhoneExt.Trim(), reportDto.getPreparerPhoneExt().Trim()) && StringUtil.equals(preparerFax.Trim(), reportDto.getPreparerFax().Trim()) && StringUtil.equals(internetAddr.Trim(), reportDto.getInternetAddr().Trim()))
+			if (accountNbr == reportDto.getAccountNbr() && StringUtil.equals((preparerName ?? "").Trim(), (reportDto.getPreparerName() ?? "").Trim()) && StringUtil.equals((preparerPhone ?? "").Trim(), (reportDto.getPreparerPhone() ?? "").Trim()) && StringUtil.equals((preparerPhoneExt ?? "").Trim(), (reportDto.getPreparerPhoneExt() ?? "").Trim()) && StringUtil.equals((preparerFax ?? "").Trim(), (reportDto.getPreparerFax() ?? "").Trim()) && StringUtil.equals((internetAddr ?? "").Trim(), (reportDto.getInternetAddr() ?? "").Trim()))
 			{
 				sameflag = true;
 			}
