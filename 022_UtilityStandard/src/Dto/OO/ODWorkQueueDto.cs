@@ -327,18 +327,18 @@ namespace Utility.Standard.Dto.OO
             try
             {
 
-                // QueueType, Status, AlternativeIndex, QueueAgent, ServiceLocationId and
-                // FrInternalUserF go through ToString() or Trim() with no null guard. A null in
-                // any of them throws NullReferenceException, which is logged and rethrown below.
+                // QueueType, Status, AlternativeIndex, QueueAgent and ServiceLocationId go through
+                // Convert.ToString, and a null FrInternalUserF is written as "", so a null in any
+                // of them does not throw.
                 messageString = objDtoEncryptDecrypt.stringEncryption(getQueueId().ToString()) + "##";
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getAccountNbr().ToString()) + "##";
-                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getQueueType().ToString()) + "##";
-                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getStatus().ToString()) + "##";
+                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getQueueType())) + "##";
+                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getStatus())) + "##";
                 // A null AltIndexType is written as "", so after a round trip it is an empty
                 // string, not null. Trimming also drops any surrounding spaces.
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(((getAltIndexType() == null) ? "" : getAltIndexType().Trim())) + "##";
-                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getAlternativeIndex().ToString()) + "##";
-                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getQueueAgent().ToString()) + "##";
+                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getAlternativeIndex())) + "##";
+                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getQueueAgent())) + "##";
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getQueuePriority().ToString()) + "##";
 
                 // DateTime.MinValue marks an unset date and is written as an empty token, which
@@ -378,7 +378,7 @@ namespace Utility.Standard.Dto.OO
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getApplicationNo().ToString()) + "##";
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getPermitNo())) + "##";
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getVceFileNo())) + "##";
-                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getServiceLocationId().ToString()) + "##";
+                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getServiceLocationId())) + "##";
 
 
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(((getFinalDispositionTime() == DateTime.MinValue) ? "" : Convert.ToString(getFinalDispositionTime()))) + "##";
@@ -386,7 +386,7 @@ namespace Utility.Standard.Dto.OO
 
                 // Trimmed before writing, so FrInternalUserF comes back without surrounding
                 // spaces.
-                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(getFrInternalUserF().Trim())) + "##";
+                messageString = messageString + objDtoEncryptDecrypt.stringEncryption(getFrInternalUserF() == null ? "" : getFrInternalUserF().Trim()) + "##";
                 messageString = messageString + objDtoEncryptDecrypt.stringEncryption(Convert.ToString(QueueHoldDays)) + "##";
 
 
