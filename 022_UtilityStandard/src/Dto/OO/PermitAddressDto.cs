@@ -481,8 +481,8 @@ namespace Utility.Standard.Dto.OO
         /// <summary>
         /// Compares only the address text fields: lines, city, county code, jurisdiction and zip.
         /// Account, type, dates and user are ignored. The argument's type must be exactly
-        /// PermitAddressDto, so subclasses never match. Every compared field on both objects must
-        /// be non-null, since each is trimmed before comparing. This method is not an override of
+        /// PermitAddressDto, so subclasses never match. Every compared field is trimmed, and a null
+        /// field is compared as an empty string. This method is not an override of
         /// Object.Equals, so collections and == do not use it.
         /// </summary>
         public Boolean equals(object o)
@@ -491,15 +491,20 @@ namespace Utility.Standard.Dto.OO
             if(o != null && o.GetType() == typeof(PermitAddressDto))
             {
                 PermitAddressDto pad = (PermitAddressDto)o;
-                if (this.getLineOne().Trim().Equals(pad.getLineOne().Trim()) && this.getLineTwo().Trim().Equals(pad.getLineTwo().Trim())
-                && this.getCityCd().Trim().Equals(pad.getCityCd().Trim()) && this.getCityDesc().Trim().Equals(pad.getCityDesc().Trim())
-                && this.getCountyCode().Trim().Equals(pad.getCountyCode().Trim()) && this.getJuris().Trim().Equals(pad.getJuris().Trim())
-                && this.getZip().Trim().Equals(pad.getZip().Trim()))
+                if (sameText(this.getLineOne(), pad.getLineOne()) && sameText(this.getLineTwo(), pad.getLineTwo())
+                && sameText(this.getCityCd(), pad.getCityCd()) && sameText(this.getCityDesc(), pad.getCityDesc())
+                && sameText(this.getCountyCode(), pad.getCountyCode()) && sameText(this.getJuris(), pad.getJuris())
+                && sameText(this.getZip(), pad.getZip()))
                 {
                     b = true;
                 }
             }
             return b;
+        }
+
+        private static bool sameText(string a, string b)
+        {
+            return (a == null ? "" : a.Trim()).Equals(b == null ? "" : b.Trim());
         }
     }
 }
