@@ -18,14 +18,14 @@ namespace Utility.Standard.Dto.OO.Vo
 		{
 		}
 		/// <summary>
-		/// Copies OtherEquipmentType_F and DeleteChk after the base copy. AxleSpacings is not
-		/// copied and stays null.
+		/// Copies OtherEquipmentType_F, DeleteChk and AxleSpacings after the base copy.
 		/// </summary>
 		public PermitAxleWgtDtoVo(PermitAxleWgtDtoVo permitAxleWgtDtoVo) : base(permitAxleWgtDtoVo)
 		{
 		 
 			this.otherEquipmentType_F = permitAxleWgtDtoVo.otherEquipmentType_F;
 			this.DeleteChk = permitAxleWgtDtoVo.deleteChk;
+			this.axleSpacings = permitAxleWgtDtoVo.axleSpacings;
 		}
 
 		[DataMember]
