@@ -17,13 +17,13 @@ namespace Utility.Standard.Dto.OO.Vo
         {
             if(cdPermitDefinitionDtoList.Count > 0)
             {
-                // A non-empty list must hold a row with PropertyId 142 and one with 143. Otherwise
-                // FirstOrDefault returns null and the member access throws.
-                AuthMvtOfE = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault().PropertyValue;
-                AuthMvtOfF = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 143).FirstOrDefault().PropertyValue;
+                // A value whose row (PropertyId 142 or 143) is missing from the list keeps its
+                // default.
+                AuthMvtOfE = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault()?.PropertyValue;
+                AuthMvtOfF = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 143).FirstOrDefault()?.PropertyValue;
                 // The name and sequence number come from the first 142 row, not from the 143 row.
-                GenSvcPermitName = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault().GenSvcPermitName;
-                SeqNbr =cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault().DefinitionSeqNbr;
+                GenSvcPermitName = cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault()?.GenSvcPermitName;
+                SeqNbr =cdPermitDefinitionDtoList.Where(a => a.PropertyId == 142).FirstOrDefault()?.DefinitionSeqNbr ?? 0;
             }
 
         }
