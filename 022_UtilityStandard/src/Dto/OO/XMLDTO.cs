@@ -32,14 +32,13 @@ namespace Utility.Standard.Dto.OO
                 doc.Load(reader);
             }
 
-            // The root element is taken as the second child of the document, for example after an
-            // XML declaration. The layout of the file must keep the root at that position, and a
-            // file with no node there fails at the next line.
+            // The root element is taken from the document itself, so a leading declaration or
+            // comment does not change which node is read.
             XmlNodeList nodelist = doc.ChildNodes;
 
-            if (nodelist[1].HasChildNodes)
+            if (doc.DocumentElement.HasChildNodes)
             {
-                XmlNodeList siteMapNodeList = nodelist[1].ChildNodes;
+                XmlNodeList siteMapNodeList = doc.DocumentElement.ChildNodes;
                 // Only the exact, case-sensitive text "IRP" selects the IRP layout. Any other
                 // value, null included, uses getEntIFTADtos.
                 if (appType == "IRP")
@@ -153,7 +152,7 @@ namespace Utility.Standard.Dto.OO
         public static List<SiteMapDto> getEntIFTADtos(XmlNodeList siteMapNodeList, string parent)
         {
             // Same walk as getIRPDtos but for a different attribute layout, and "~" is kept in
-            // targets. A leaf needs at least two attributes, or the read at index 1 fails.
+            // targets. A leaf with fewer than two attributes is skipped.
             List<SiteMapDto> siteMapDtoList = new List<SiteMapDto>();
             for (int i = 0; i < siteMapNodeList.Count; i++)
             {
@@ -166,6 +165,10 @@ namespace Utility.Standard.Dto.OO
                 else
                 {
                     SiteMapDto siteMapGoogleDto = new SiteMapDto();
+                    if (siteMapNodeList[i].Attributes.Count < 2)
+                    {
+                        continue;
+                    }
                     if (siteMapNodeList[i].Attributes.Count <= 2)
                     {
                         siteMapGoogleDto.setTarget(siteMapNodeList[i].Attributes[1].Value);
