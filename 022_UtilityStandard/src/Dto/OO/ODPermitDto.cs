@@ -1362,7 +1362,7 @@ namespace Utility.Standard.Dto.OO
                 // field in this sequence is its index in setObject, so adding, removing or
                 // reordering a field here needs the same change there.
                 permitString = encryptDecrypt.stringEncryption(getAccountNbr().ToString()) + "##";
-                permitString += encryptDecrypt.stringEncryption(getPermitCD().ToString()) + "##";
+                permitString += encryptDecrypt.stringEncryption(getPermitCD() == null ? "" : getPermitCD()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getPermitCCYY().ToString()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getSeqNbr().ToString()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getAccUID().ToString()) + "##";
@@ -1373,15 +1373,13 @@ namespace Utility.Standard.Dto.OO
                 // formatted MinValue text rather than as an empty field.
                 permitString += encryptDecrypt.stringEncryption(StringUtil.DateTimeToString(getPermitEffDT()).Trim()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getPermitExpDT() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(getPermitExpDT())) + "##";
-                // PermitStatus, RequesterName, RequestType and PermitCD are dereferenced with
-                // ToString without a null check, so a null value in any of them raises an
-                // exception that is logged and rethrown.
-                permitString += encryptDecrypt.stringEncryption(getPermitStatus().ToString()) + "##";
+                // A null PermitStatus, RequesterName, RequestType or PermitCD is written as "".
+                permitString += encryptDecrypt.stringEncryption(getPermitStatus() == null ? "" : getPermitStatus()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getPermitStatusDT() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(getPermitStatusDT())) + "##";
-                permitString += encryptDecrypt.stringEncryption(getRequesterName().ToString()) + "##";
+                permitString += encryptDecrypt.stringEncryption(getRequesterName() == null ? "" : getRequesterName()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getRequesterNbr().ToString()) + "##";
                 permitString += encryptDecrypt.stringEncryption(getRequestDt() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(getRequestDt())) + "##";
-                permitString += encryptDecrypt.stringEncryption(getRequestType().ToString()) + "##";
+                permitString += encryptDecrypt.stringEncryption(getRequestType() == null ? "" : getRequestType()) + "##";
                 permitString += encryptDecrypt.stringEncryption(Convert.ToString(getGrossWGT())) + "##";
                 permitString += encryptDecrypt.stringEncryption(Convert.ToString(getTotalAxles()))  + "##";
                 permitString += encryptDecrypt.stringEncryption((getEscortF() == null) ? "" : getEscortF().Trim()) + "##";
@@ -2161,6 +2159,7 @@ namespace Utility.Standard.Dto.OO
                 routingString = routingString + encryptDecrypt.stringEncryption(CreateTS == DateTime.MinValue ? "" : StringUtil.DateTimeToString(CreateTS)) + "##";
                 routingString = routingString + encryptDecrypt.stringEncryption((getCreateUserId() == null) ? "" : Convert.ToString(getCreateUserId())) + "##";
                 routingString = routingString + encryptDecrypt.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(getLastUpdTs())) + "##";
+                routingString = routingString + encryptDecrypt.stringEncryption((getLastUpdUserId() == null) ? "" : Convert.ToString(getLastUpdUserId())) + "##";
             }
             catch (Exception exception)
             {
@@ -2205,8 +2204,8 @@ namespace Utility.Standard.Dto.OO
         public void setRouteObject(String routeString)
         {
 
-            // The decoder is asked for 12 fields, while getRouteString writes 11; the twelfth,
-            // LastUpdUserId, is read as well.
+            // The decoder is asked for the 12 fields getRouteString writes; the twelfth is
+            // LastUpdUserId.
             int index = 12;
             String[] s = new String[index];
             DtoEncryptDecrypt encryptDecrypt = new DtoEncryptDecrypt();
