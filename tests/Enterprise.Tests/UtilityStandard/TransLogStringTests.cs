@@ -141,5 +141,23 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal("OTTAWA", read.Destination);
             Assert.Equal("NORTH ON HWY 400", read.RouteDirection);
         }
+
+        [Fact]
+        public void AWorkQueueItemWithNoAgentYetIsLoggedAndReadBack()
+        {
+            Utility.Standard.Dto.OO.ODWorkQueueDto logged = new Utility.Standard.Dto.OO.ODWorkQueueDto();
+            logged.setQueueId(11);
+            logged.setAccountNbr(1205);
+            logged.setQueueType("OS");
+            logged.setStatus("N");
+
+            Utility.Standard.Dto.OO.ODWorkQueueDto read = new Utility.Standard.Dto.OO.ODWorkQueueDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(11, read.getQueueId());
+            Assert.Equal("OS", read.getQueueType());
+            Assert.Equal("N", read.getStatus());
+            Assert.Equal("", read.getQueueAgent());
+        }
     }
 }
