@@ -159,5 +159,23 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal("N", read.getStatus());
             Assert.Equal("", read.getQueueAgent());
         }
+
+        [Fact]
+        public void APermitWithNoRequesterNameIsLoggedAndReadBack()
+        {
+            Utility.Standard.Dto.OO.ODPermitDto logged = new Utility.Standard.Dto.OO.ODPermitDto();
+            logged.setAccountNbr(1205);
+            logged.setPermitCD("OS");
+            logged.setPermitStatus("A");
+            logged.setRequestType("W");
+
+            Utility.Standard.Dto.OO.ODPermitDto read = new Utility.Standard.Dto.OO.ODPermitDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal("OS", read.getPermitCD());
+            Assert.Equal("A", read.getPermitStatus());
+            Assert.Equal("", read.getRequesterName());
+            Assert.Equal("W", read.getRequestType());
+        }
     }
 }
