@@ -468,15 +468,15 @@ WriteLiteral(@"</span></li>
     function saveScreenshot() {
         saveScreenshotPath(""");
             // The screenshot path is the start URL joined with the IRP path setting and is written
-            // into a JavaScript string literal.
-            Write(
+            // JavaScript-encoded into a JavaScript string literal.
+            WriteLiteral(System.Text.Encodings.Web.JavaScriptEncoder.Default.Encode(
 #line 162 "D:\.corp\IRP\IRPMvc.Core\Views\Shared\Components\IRPPVPageHeader\_PageHeaderSupplement.cshtml"
                       StringUtil.join(Constants.UtilSettings.StartUrl, Constants.UtilSettings._IRPPath)
 
 #line default
 #line hidden
 #nullable disable
-            );
+            ));
 // All three calls use paths relative to the page URL, so they resolve to General only from a page
 // two path segments below it. They are synchronous: the page waits for each reply, and the count
 // call completes before the list call starts. Any failure is shown in an alert.
