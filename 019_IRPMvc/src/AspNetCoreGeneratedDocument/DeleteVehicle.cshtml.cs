@@ -1623,7 +1623,7 @@ WriteAttributeValue("", 30232, AppResources.lblComment, 30232, 24, false);
                         });
                     },
                     ""error"": function (error) {
-                        alert(error.Status)
+                        alert(error.status)
                     }
                 });
             },
