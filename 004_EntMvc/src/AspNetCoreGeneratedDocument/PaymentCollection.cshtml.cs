@@ -2696,7 +2696,7 @@ namespace AspNetCoreGeneratedDocument
             });
             $(""a"", row).each(function () {
                 if ($($(this)[0]).attr(""href"") != undefined) {
-                    $($(this)[0]).attr(""href"", $($(this)[0]).attr(""href"").replace(/\([0-9]\)/, ""("" + index + "")""));
+                    $($(this)[0]).attr(""href"", $($(this)[0]).attr(""href"").replace(/\([0-9]+\)/, ""("" + index + "")""));
                 }
             });
         });
@@ -2706,11 +2706,11 @@ namespace AspNetCoreGeneratedDocument
         var id = control.id;
 
         if (name != undefined) {
-            $(control).attr(""name"", name.replace(/\[[0-9]\]/, ""["" + index + ""]""));
+            $(control).attr(""name"", name.replace(/\[[0-9]+\]/, ""["" + index + ""]""));
 
         }
         if (id != undefined) {
-            $(control).attr(""id"", id.replace(/_[0-9]_/, ""_"" + index + ""_""));
+            $(control).attr(""id"", id.replace(/_[0-9]+_/, ""_"" + index + ""_""));
         }
     }
 
