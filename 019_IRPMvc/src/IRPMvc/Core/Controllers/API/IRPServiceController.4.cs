@@ -427,7 +427,7 @@ namespace IRPMvc.Core.Controllers.API
         /// <param name="remoteAddr"></param>
         /// <param name="tuple"></param>
         [HttpPost("setAccount")]
-        public void setAccount([FromBody] String remoteAddr, [FromBody] Tuple<EntClientDto, List<CommentDtoVO>> tuple)
+        public void setAccount([FromQuery] String remoteAddr, [FromBody] Tuple<EntClientDto, List<CommentDtoVO>> tuple)
         {
             try
             {
