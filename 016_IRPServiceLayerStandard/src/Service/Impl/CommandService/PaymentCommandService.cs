@@ -261,9 +261,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         supplementDtoBackup.setLastUpdUserId(context.getUserId());
                         supplementDtoBackup.setLastUpdTs(sysDate);
                         supplementDtoBackup.OfficeId = context.OfficeId;
-                        // Only an empty service location is ignored; any other value, including
-                        // null, overwrites the stored location.
-                        if (supplementDto.SrvcLocation != String.Empty)
+                        // A null or empty service location is ignored; any other value
+                        // overwrites the stored location.
+                        if (!String.IsNullOrEmpty(supplementDto.SrvcLocation))
                         {
                             supplementDtoBackup.SrvcLocation = supplementDto.SrvcLocation;
                         }
