@@ -348,8 +348,8 @@ namespace IRPMvc.Core.Controllers
                 {
                     appErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1080)));
                 }
-                // if the fleet year entered is earlier than 1900 or later than 2100
-                if (model.FleetExpiryYear > 2100 || model.FleetExpiryYear < 1900)
+                // if the fleet year entered is earlier than MinYear or later than MaxYear
+                if (model.FleetExpiryYear > StringUtil.ConvertToShort(Constants.UtilSettings.MaxYear) || model.FleetExpiryYear < StringUtil.ConvertToShort(Constants.UtilSettings.MinYear))
                 {
                     appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN05",
                             AppResources.lblFleetExpirationYear, Constants.UtilSettings.MinYear, Constants.UtilSettings.MaxYear));
