@@ -81,7 +81,7 @@ namespace IRPMvc.Core.Controllers
             string fileName = AppUtil.generateDynamicImageForWatermark(UtilSettings.WaterMarkTxt, false);
             // FileMode.Open requires the generated file to exist. FileStreamResult disposes the
             // stream after the response is written.
-            FileStreamResult res = new FileStreamResult(new FileStream(fileName, FileMode.Open), "image/png");
+            FileStreamResult res = new FileStreamResult(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read), "image/png");
             res.FileDownloadName = "watermark.png";
             return res;
         }
