@@ -750,7 +750,7 @@ namespace EntMvc.Core.Controllers
             string fullImgFileName = Constants.AppUtil.generateDynamicImageForWatermark(Constants.UtilSettings.WaterMarkTxt, false);
             // FileMode.Open requires the generated file to exist. FileStreamResult disposes the
             // stream once the response is written.
-            FileStreamResult fileStreamResult = new FileStreamResult(new FileStream(fullImgFileName, FileMode.Open), "image/png");
+            FileStreamResult fileStreamResult = new FileStreamResult(new FileStream(fullImgFileName, FileMode.Open, FileAccess.Read, FileShare.Read), "image/png");
             // Setting a download name sends the image as an attachment named watermark.png.
             fileStreamResult.FileDownloadName = "watermark.png";
             return fileStreamResult;
