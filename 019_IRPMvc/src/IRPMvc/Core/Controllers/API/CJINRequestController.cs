@@ -137,7 +137,7 @@ namespace IRPMvc.Core.Controllers.API
                 finally
                 {
                     // Update UIC Status and Response Status
-                    uicMaster.FailureReason = failureReason;
+                    if (failureReason.Length > 0) { uicMaster.FailureReason = failureReason; }
                     // Set on success and on failure alike. It marks the request as handled, not
                     // the lookup as finished.
                     uicMaster.ReturnStatus = "1";
@@ -511,11 +511,11 @@ namespace IRPMvc.Core.Controllers.API
             {
                 // This runs before the finally, so the row gets the full exception text first and
                 // then the response XML, which is empty in this case.
-                updateUICMasterError(uicMasterT, ex.ToString());
+                try { updateUICMasterError(uicMasterT, ex.ToString()); } catch (Exception) { }
             }
             finally
             {
-                updateUICMaster(uicMasterT, responseXml);
+                try { updateUICMaster(uicMasterT, responseXml); } catch (Exception) { }
             }
         }
 
