@@ -113,7 +113,7 @@ namespace IRPMvc.Core.Controllers.API
                 var collectIRPRequest = (CollectIRPRequest)requestObj;
                 CollectIRPKeyType requestKeyType = 0;
                 OrganizationORIID orgOriId = 0;
-                if (Enum.TryParse(collectIRPRequest.OrganizationORIID, out orgOriId))
+                if (Enum.TryParse(collectIRPRequest.OrganizationORIID, out orgOriId) && Enum.IsDefined(typeof(OrganizationORIID), orgOriId))
                 {
                     if (Enum.TryParse(collectIRPRequest.RequestKey, out requestKeyType))
                     {
