@@ -69,11 +69,11 @@ namespace IRPMvc.Core.Controllers
                     supplementStatus = "OPEN";
                 }
                 model.SupplementStatus = supplementStatus.ToString();
-                if (StringUtil.isNotBlank(fleetDto.getEmailId()))
+                if (StringUtil.isNotBlank(fleetDto?.getEmailId()))
                 {
                     model.fleetEmailId = fleetDto.getEmailId();
                 }
-                if (StringUtil.isNotBlank(fleetDto.getFaxNbr()))
+                if (StringUtil.isNotBlank(fleetDto?.getFaxNbr()))
                 {
 
                     Utility.Standard.Util.PhoneFaxForm phoneFaxForm = new Utility.Standard.Util.PhoneFaxForm();
@@ -177,13 +177,13 @@ namespace IRPMvc.Core.Controllers
                 // ------ MULTIPLE INVOICE Selection ROWS ENDS HERE ------
 
                 // get Fleet Email ID and Phone number. START OUR OF FEE CALCULATOR.
-                if (StringUtil.isNotBlank(fleetDto.getEmailId()))
+                if (StringUtil.isNotBlank(fleetDto?.getEmailId()))
                 {
                     // The same e-mail and fax are copied again into TAEmail and fleetFax for the
                     // fee calculator.
                     model.TAEmail = fleetDto.getEmailId();
                 }
-                if (StringUtil.isNotBlank(fleetDto.getFaxNbr()))
+                if (StringUtil.isNotBlank(fleetDto?.getFaxNbr()))
                 {
                     Utility.Standard.Util.PhoneFaxForm phoneFaxForm = new Utility.Standard.Util.PhoneFaxForm();
                     phoneFaxForm.setFax(fleetDto.getFaxNbr());
