@@ -456,11 +456,11 @@ namespace IRPMvc.Core.Controllers
                 {
                     eachItem.DocumentDesc = eachItem.DocumentCode + " - " + value;
                 }
-                // A document already named in DocumentNameArray takes the last matching reference
-                // number and is marked "C" on the grid row itself.
+                // A document already named in DocumentNameArray (exact-case key, else upper case)
+                // takes that entry's reference number and is marked "C" on the grid row itself.
                 if (documentFound(webContext.DocumentNameArray, eachItem.DocumentDesc) != "0")
                 {
-                    eachItem.DocumentRefNo = webContext.DocumentNameArray.Where(x => x.Key == eachItem.DocumentDesc).Select(x => x.Value).LastOrDefault().ToString();
+                    eachItem.DocumentRefNo = documentFound(webContext.DocumentNameArray, eachItem.DocumentDesc);
                     item.DocStatInd = "C";
                 }
                 else
