@@ -80,7 +80,7 @@ namespace IRPMvc.Core.Controllers
             // program.
             int maxNum = fromNum == toNum ? fromNum : toNum;
 
-            if (toProgram == "CREDENTIAL_ASSIGNMENT")
+            if (toProgram == "CREDENTIAL_ASSIGNMENT" && suppDto != null)
             {
                 // Placed before IrpFunction is read, so the credential step builds its sequence
                 // from the supplement's type.
