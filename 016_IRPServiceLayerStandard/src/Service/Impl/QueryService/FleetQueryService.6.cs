@@ -15,8 +15,8 @@ public partial class FleetQueryService : IFleetQueryService
     /// <summary>
     /// Runs every fleet-page check in a fixed order and returns all errors found, so one call
     /// reports every problem at once. It can throw before returning: Addressess must have an entry
-    /// at index 0, exactly one mailing ("M") entry, and at most one each of "P" and "S". UsdotNbr
-    /// and TinNbr must parse as Int32 wherever they are converted.
+    /// at index 0, exactly one mailing ("M") entry, and at most one each of "P" and "S". A
+    /// non-numeric UsdotNbr or TinNbr converts to 0.
     /// </summary>
     public AppErrors ValidateFleetDetailPage(FleetModelVo fleetModel, SessionContext context)
     {
@@ -131,12 +131,11 @@ public partial class FleetQueryService : IFleetQueryService
         {
             if (StringUtil.isNotBlank(fleetModel.UsdotNbr) || StringUtil.isNotBlank(fleetModel.TinNbr))
             {
-                // Convert.ToInt32 throws on non-numeric text and on values above Int32.MaxValue
-                // (2147483647). The range check to 999999999 only applies to values that parse. A
-                // blank UsdotNbr with a non-blank TinNbr reaches the Convert and throws.
+                // Non-numeric text, and a blank UsdotNbr with a non-blank TinNbr, convert to 0 and
+                // fail the range check. Values above Int32.MaxValue (2147483647) still throw.
                 if ((fleetModel.UsdotNbr == null ||
-                     Convert.ToInt32(fleetModel.UsdotNbr.ToString()) < 1) ||
-                    Convert.ToInt32(fleetModel.UsdotNbr.ToString()) > 999999999)
+                     StringUtil.ConvertToInt(fleetModel.UsdotNbr) < 1) ||
+                    StringUtil.ConvertToInt(fleetModel.UsdotNbr) > 999999999)
                 {
                     appErrorsVar.addAppError(new AppError(
                         string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1077)), false));
@@ -147,9 +146,9 @@ public partial class FleetQueryService : IFleetQueryService
         if (StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
         {
             // Only the "ID" base jurisdiction reports an out-of-range TIN. A null TIN passes here,
-            // while a non-numeric one throws.
-            if (fleetModel.TinNbr != null && (Convert.ToInt32(fleetModel.TinNbr) < 1 ||
-                                              Convert.ToInt32(fleetModel.TinNbr) > 999999999))
+            // while a non-numeric one converts to 0 and is reported.
+            if (fleetModel.TinNbr != null && (StringUtil.ConvertToInt(fleetModel.TinNbr) < 1 ||
+                                              StringUtil.ConvertToInt(fleetModel.TinNbr) > 999999999))
             {
                 appErrorsVar.addAppError(new AppError(
                     string.Format(UtilSettings.ErrorMessages(ErrorMessages.GEN1076)), false));
@@ -157,8 +156,8 @@ public partial class FleetQueryService : IFleetQueryService
         }
         else
         {
-            if (fleetModel.TinNbr == null || Convert.ToInt32(fleetModel.TinNbr) < 1 ||
-                Convert.ToInt32(fleetModel.TinNbr) > 999999999)
+            if (fleetModel.TinNbr == null || StringUtil.ConvertToInt(fleetModel.TinNbr) < 1 ||
+                StringUtil.ConvertToInt(fleetModel.TinNbr) > 999999999)
             {
             }
         }
