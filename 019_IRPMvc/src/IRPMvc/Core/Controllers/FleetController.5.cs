@@ -530,9 +530,9 @@ namespace IRPMvc.Core.Controllers
             DateTime fltExpDate = StringUtil.isBlank(model.FltExpDate) ? DateTime.MinValue : StringUtil.ConvertToDateTime(model.FltExpDate);
             if (StringUtil.isNotBlank(model.UsdotNbr))
             {
-                // Convert.ToInt32 throws FormatException for non-numeric text and
-                // OverflowException above int.MaxValue.
-                int usdotNumber = (model.UsdotNbr.Trim().Equals(string.Empty)) ? 0 : Convert.ToInt32(model.UsdotNbr.Trim());
+                // Non-numeric text converts to 0, which skips the UCR check. Values above
+                // int.MaxValue throw OverflowException.
+                int usdotNumber = (model.UsdotNbr.Trim().Equals(string.Empty)) ? 0 : StringUtil.ConvertToInt(model.UsdotNbr.Trim());
 
                 if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { IRPSettings.ADD_FLEET, IRPSettings.ADD_ACCOUNT_CARRIER, IRPSettings.RENEW_WITHOUT_CREDENTIALS })
                     && !webContext.IsTrailerFleet)
