@@ -311,21 +311,21 @@ namespace IRPMvc.Core.Controllers
                 int zeroLength = plateNbr.Length > 6 ? 5 : 4;
                 if (bodytype.ToUpper().Equals("TR"))
                 {
-                    if (!Regex.IsMatch(plateNbr, "([0-9]{" + zeroLength + "}[P,p][A-Za-z]{1})|([P,p][A-Za-z]{1}[0-9]{" + zeroLength + "})"))
+                    if (!Regex.IsMatch(plateNbr, "^(([0-9]{" + zeroLength + "}[P,p][A-Za-z]{1})|([P,p][A-Za-z]{1}[0-9]{" + zeroLength + "}))$"))
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH118, new string[] { AppResources.lblExistingPlate }));
                     }
                 }
                 if (bodytype.ToUpper().Equals("BS"))
                 {
-                    if (!Regex.IsMatch(plateNbr, "([0-9]{" + zeroLength + "}[B,b][A-Za-z]{1})|([B,b][A-Za-z]{1}[0-9]{" + zeroLength + "})"))
+                    if (!Regex.IsMatch(plateNbr, "^(([0-9]{" + zeroLength + "}[B,b][A-Za-z]{1})|([B,b][A-Za-z]{1}[0-9]{" + zeroLength + "}))$"))
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH118, new string[] { AppResources.lblExistingPlate }));
                     }
                 }    
                 else
                 {
-                    if (!Regex.IsMatch(plateNbr, "([0-9]{" + zeroLength + "}[A-Za-z]{2})|([A-Za-z]{2}[0-9]{" + zeroLength + "})"))
+                    if (!Regex.IsMatch(plateNbr, "^(([0-9]{" + zeroLength + "}[A-Za-z]{2})|([A-Za-z]{2}[0-9]{" + zeroLength + "}))$"))
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH118, new string[] { AppResources.lblExistingPlate }));
                     }
