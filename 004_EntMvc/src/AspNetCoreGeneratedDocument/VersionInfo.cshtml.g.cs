@@ -394,7 +394,7 @@ Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new {
 #line default
 #line hidden
             WriteLiteral(@""");
-                            $('#VersionInfoGrid').DataTable().page(pageno).draw();
+                            $('#VersionInfoGrid').DataTable().page(pageno).draw(false);
                         }
                         setFocusOnDataTableColumn(""VersionInfoGrid"");
                     },
