@@ -193,7 +193,7 @@ namespace AspNetCoreGeneratedDocument
                             var pageno = (oSettings._iDisplayStart/""");
             Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
-                                $('#AccountGrid').DataTable().page(pageno).draw();
+                                $('#AccountGrid').DataTable().page(pageno).draw(false);
                         }
                         else if ($(""#imgHide"").css(""visibility"") == ""visible"") {
                             $(""#rightGridDiv"").css({ width: '74%', float: 'right' });
