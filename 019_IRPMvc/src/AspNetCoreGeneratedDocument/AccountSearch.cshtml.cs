@@ -151,7 +151,7 @@ namespace AspNetCoreGeneratedDocument
 
             // These criteria are written in as fixed values when the page renders. Every
             // grid request sends the posted model values, not whatever is in the text boxes now.
-            WriteLiteral("\");\r\n                                    $(\'#CustomerSearchGrid\').DataTable().page(pageno).draw();\r\n                                }\r\n                            },\r\n                            \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                            }\r\n                        });\r\n                    },\r\n                    \"fnServerParams\": function (aoData) {\r\n                        aoData.push(\r\n                            { \"name\": \"");
+            WriteLiteral("\");\r\n                                    $(\'#CustomerSearchGrid\').DataTable().page(pageno).draw(false);\r\n                                }\r\n                            },\r\n                            \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                            }\r\n                        });\r\n                    },\r\n                    \"fnServerParams\": function (aoData) {\r\n                        aoData.push(\r\n                            { \"name\": \"");
                                  Write(WelvidexGenericHtmlHelper.cNameFor(Html, m => m.AccountNo));
 
             WriteLiteral("\", \"value\": ");
