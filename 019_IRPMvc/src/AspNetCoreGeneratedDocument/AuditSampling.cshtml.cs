@@ -1033,7 +1033,7 @@ WriteLiteral("),\r\n            \"sAjaxSource\": '../getselectionDetails',\r\n  
 
 #line default
 #line hidden
-WriteLiteral("\");\r\n                            $(\'#AudSelTable\').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (data) {\r\n                        alert(data);\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var SampleId = $(\'input:hidden[name= SampleId ]\');\r\n                var Threshold = $(\'input:hidden[name= SearchDataForInquiry ]\');\r\n\r\n                //var LargeThreshold = $(\'input:hidden[name= LargeThreshold ]\');\r\n\r\n                aoData.push({ \"name\": \"");
+WriteLiteral("\");\r\n                            $(\'#AudSelTable\').DataTable().page(pageno).draw(false);\r\n                        }\r\n                    },\r\n                    \"error\": function (data) {\r\n                        alert(data);\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var SampleId = $(\'input:hidden[name= SampleId ]\');\r\n                var Threshold = $(\'input:hidden[name= SearchDataForInquiry ]\');\r\n\r\n                //var LargeThreshold = $(\'input:hidden[name= LargeThreshold ]\');\r\n\r\n                aoData.push({ \"name\": \"");
             
             #line 330 "Areas/AuditSelection/Views/AuditSelection/AuditSampling.cshtml"
                                 Write("Id");
