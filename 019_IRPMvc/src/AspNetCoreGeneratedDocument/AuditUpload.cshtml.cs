@@ -334,7 +334,7 @@ Write(Html.cButton((Buttons)Buttons.UTL070));
 #line hidden
 #nullable disable
             WriteLiteral(@""");
-                            $('#AuditUploadGrid').DataTable().page(pageno).draw();
+                            $('#AuditUploadGrid').DataTable().page(pageno).draw(false);
                         }
                     },
                     ""error"": function (error1, error2) {
