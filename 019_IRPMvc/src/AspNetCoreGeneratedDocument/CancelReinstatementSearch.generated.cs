@@ -446,7 +446,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
             // locally instead of sending another request. Swapping the two steps would post again
             // while server-side mode is still on.
             WriteLiteral(@""");
-                            $('#SupplementSearchGrid').DataTable().page(pageno).draw();
+                            $('#SupplementSearchGrid').DataTable().page(pageno).draw(false);
                         }
                     },
                     ""error"": function (error1, error2) {
