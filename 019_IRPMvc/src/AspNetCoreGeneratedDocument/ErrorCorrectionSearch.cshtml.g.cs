@@ -489,7 +489,7 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\");\r\n                            $(\'#ErrorCorrSearchGrid\').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                $(\'#");
+            WriteLiteral("\");\r\n                            $(\'#ErrorCorrSearchGrid\').DataTable().page(pageno).draw(false);\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                $(\'#");
 #nullable restore
 #line (224,22)-(224,117) 1 "D:\PROJECT\IRP_WEB_Standard_Truck_Feature_1_Base_net8.0\IRPMvc.Core\Views\ErrorCorrection\ErrorCorrectionSearch.cshtml"
                 Write(Html.IdFor<int?>(m => m.AccountNO));
