@@ -344,7 +344,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
 #line hidden
 #nullable disable
             WriteLiteral(@""");
-                                $('#FactoryPriceGrid').DataTable().page(pageno).draw();
+                                $('#FactoryPriceGrid').DataTable().page(pageno).draw(false);
                             }
                         },
                         ""error"": function (error1, error2) {
