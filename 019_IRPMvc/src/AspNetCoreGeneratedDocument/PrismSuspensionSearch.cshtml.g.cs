@@ -237,7 +237,7 @@ namespace AspNetCoreGeneratedDocument
                         if (data.isServerSide == false) {
                             var pageno = (oSettings._iDisplayStart / """);
             Write(Constants.UtilSettings.BLOCK_SIZE);
-            WriteLiteral("\");\r\n                            $(\'#CustomerGrid\').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
+            WriteLiteral("\");\r\n                            $(\'#CustomerGrid\').DataTable().page(pageno).draw(false);\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
 
             
             #nullable restore
