@@ -361,7 +361,7 @@ WriteLiteral(@"),
             #line default
             #line hidden
 WriteLiteral(@""");
-                            $('#gvSupplementDocuments').DataTable().page(pageno).draw();
+                            $('#gvSupplementDocuments').DataTable().page(pageno).draw(false);
                         }
                     },
                     ""error"": function (error1, error2) {
