@@ -378,7 +378,7 @@ using Constants = Utility.Standard.Util.Constants;
 #line default
 #line hidden
 #nullable disable
-    WriteLiteral("\");\r\n                        $(\'#UpdateAccountGrid\').DataTable().page(pageno).draw();\r\n                    }\r\n                },\r\n                \"error\": function (error1, error2) {\r\n                    alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                }\r\n            });\r\n        },\r\n        \"fnServerParams\": function (aoData) {\r\n            var accountNo = \"#");
+    WriteLiteral("\");\r\n                        $(\'#UpdateAccountGrid\').DataTable().page(pageno).draw(false);\r\n                    }\r\n                },\r\n                \"error\": function (error1, error2) {\r\n                    alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                }\r\n            });\r\n        },\r\n        \"fnServerParams\": function (aoData) {\r\n            var accountNo = \"#");
 #nullable restore
 #line 158 "/Views/IRPAccount/UpdateAccountSearch.cshtml"
                             Write(Html.IdFor(m => m.AccountNo));
