@@ -587,7 +587,7 @@ using static Utility.Standard.Resources.AppResources;
 #line hidden
 #nullable disable
             WriteLiteral(@""");
-                            $('#FleetUpdateSearchGrid').DataTable().page(pageno).draw();
+                            $('#FleetUpdateSearchGrid').DataTable().page(pageno).draw(false);
                         }
                     },
                     ""error"": function (error1, error2) {
