@@ -256,7 +256,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral(": \'100%\', float: \'right\' });\r\n                        }\r\n                        if (data.isServerSide == false) {\r\n                            var pageno = (oSettings._iDisplayStart / \"");
             Write(Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
-                            $('#VehInquiryGrid').DataTable().page(pageno).draw();
+                            $('#VehInquiryGrid').DataTable().page(pageno).draw(false);
                         }
                         else if ($(""#imgHide"").css(""visibility"") == ""visible"") {
                             $(""#rightGridDiv"").css({ width: '72%', float: 'right' });
