@@ -694,7 +694,7 @@ WriteAttributeValue("", 8001, Utility.Standard.Resources.AppResources.lblUnpin, 
             // the text boxes. Each grid request therefore uses the criteria of the last submitted
             // search, and edits typed since are ignored until the form is posted. `Html.Id` is
             // used so the selector matches the id the hidden helper actually gave each field.
-            this.WriteLiteral("\");\r\n                            $(\'#VehMaintenanceGrid\').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\'Error :\' + error1 + error2);\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
+            this.WriteLiteral("\");\r\n                            $(\'#VehMaintenanceGrid\').DataTable().page(pageno).draw(false);\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\'Error :\' + error1 + error2);\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                var accountNo = \"#");
 
             
             #line 208 "Views\Vehicle\VehicleMaintenance.cshtml"
