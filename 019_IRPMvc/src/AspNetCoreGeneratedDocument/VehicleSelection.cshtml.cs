@@ -282,7 +282,7 @@ Write(Html.cButton(Buttons.BTN_VEHCILE_SELECTION_SEARCH, new { text = AppResourc
                                                                   Write(Constants.UtilSettings.BLOCK_SIZE);
 
             WriteLiteral(@""");
-                        $('#gvVehicleList').DataTable().page(pageno).draw();
+                        $('#gvVehicleList').DataTable().page(pageno).draw(false);
                     }
                 },
                 ""error"": function (error1, error2) {
