@@ -716,7 +716,7 @@ WriteAttributeValue("", 8551, AppResources.lblUnpin, 8551, 22, false);
             // 72% beside the tree panel's 27% keeps both on one row. This narrowing applies only
             // while the unpin icon is visible, which showTreeView sets.
             WriteLiteral(@""");
-                            $('#gvVinTransInquiryGrid').DataTable().page(pageno).draw();
+                            $('#gvVinTransInquiryGrid').DataTable().page(pageno).draw(false);
                         }
                         else if ($(""#imgHide"").css(""visibility"") == ""visible"") {
                             $(""#rightGridDiv"").css({ width: '72%', float: 'right' });
