@@ -237,7 +237,7 @@ Write(await Component.InvokeAsync(IRPPVPageHeaderViewComponent.ComponentName, ne
 #line hidden
 #nullable disable
             WriteLiteral(@""");
-                        $('#TtrReportGrid').DataTable().page(pageno).draw();
+                        $('#TtrReportGrid').DataTable().page(pageno).draw(false);
                     }
                 },
                 ""error"": function (error1, error2) {
