@@ -209,7 +209,7 @@ WriteAttributeValue("", 5188, AppResources.lblUnpin, 5188, 22, false);
                                          Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
 
         WriteLiteral(@""");
-                                $('#commentInquiryGrid').DataTable().page(pageno).draw();
+                                $('#commentInquiryGrid').DataTable().page(pageno).draw(false);
                             }else if ($(""#imgHide"").css(""visibility"") == ""visible"") {
                                 $(""#rightGridDiv"").css({ width: '72%', float: 'right' });
                             }
