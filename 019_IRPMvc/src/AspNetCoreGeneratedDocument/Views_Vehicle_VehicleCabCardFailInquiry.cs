@@ -171,7 +171,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(Constants.UtilSettings.BLOCK_SIZE);
                 // The parameter names sent here are what the grid endpoint reads for the filter.
                 // Each value comes from the matching hidden field, not from the visible input.
-                WriteLiteral("\");\r\n                                $(\'#VehCabCardFailInqGrid\').DataTable().page(pageno).draw();\r\n                            }\r\n                        },\r\n                        \"error\": function (error1, error2) {\r\n                            alert(error1.status);\r\n                        }\r\n                    });\r\n                },\r\n                \"fnServerParams\": function (aoData) {\r\n                    aoData.push(\r\n                                { \"name\": \"");
+                WriteLiteral("\");\r\n                                $(\'#VehCabCardFailInqGrid\').DataTable().page(pageno).draw(false);\r\n                            }\r\n                        },\r\n                        \"error\": function (error1, error2) {\r\n                            alert(error1.status);\r\n                        }\r\n                    });\r\n                },\r\n                \"fnServerParams\": function (aoData) {\r\n                    aoData.push(\r\n                                { \"name\": \"");
                 Write("AccountNo");
                 WriteLiteral("\", \"value\": $(\"input[name=\'hdfAccountNbr\'][type=\'hidden\']\").val() },\r\n                                { \"name\": \"");
                 Write("FleetNo");
