@@ -179,7 +179,7 @@ await Html.RenderPartialAsync("_FleetFormatHelpPV");
                                                               // the page length, or the wrong page is shown.
                                                               Write(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE);
             WriteLiteral(@""");
-                            $('#VinCorrectionGrid').DataTable().page(pageno).draw();
+                            $('#VinCorrectionGrid').DataTable().page(pageno).draw(false);
                         }
                     },
                     ""error"": function (error1, error2) {
