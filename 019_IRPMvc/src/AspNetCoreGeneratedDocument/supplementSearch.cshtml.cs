@@ -205,7 +205,7 @@ Write(Constants.UtilSettings.BLOCK_SIZE);
 // after a search therefore do not change which fleets the grid pages through. The names come from
 // the model properties so the server binds them as AccountNo, FleetNbr, FltExpYear and
 // FltExpMonth.
-WriteLiteral("\");\r\n                            $('#SupplementSearchGrid').DataTable().page(pageno).draw();\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                aoData.push(\r\n                    { \"name\": \"");
+WriteLiteral("\");\r\n                            $('#SupplementSearchGrid').DataTable().page(pageno).draw(false);\r\n                        }\r\n                    },\r\n                    \"error\": function (error1, error2) {\r\n                        alert(\"Error Type:\" + error1.toString() + \"\\n\" + \"Error Details:\" + error2.toString());\r\n                    }\r\n                });\r\n            },\r\n            \"fnServerParams\": function (aoData) {\r\n                aoData.push(\r\n                    { \"name\": \"");
 Write(CelticGenericHtmlHelper.cNameFor(Html, m => m.AccountNo));
 WriteLiteral("\", \"value\": $(\'#");
 Write(Html.IdFor(m => m.hfAccountNo));
