@@ -895,7 +895,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\"  name=\"DeletedVehicleVMList1[\' + meta.row + \'].SelectFlag\" id=\"DeletedVehicleVMList1_\' + meta.row + \'__SelectFlag\" value=\"true\" href=\"../DeleteVehicle_Select?VehID=\' + encodeURIComponent(full[4]) + \'&SeqNbr\' + encodeURIComponent(full[5]) +\'\"><i class=\"fa fa-check-square-o\"></i><a/>\';\r\n                            },\r\n                            \"sWidth\": \"5%\",\r\n                            \"sClass\":\"leftAlign\"\r\n                        },\r\n                        { \"sName\": \"");
+            WriteLiteral("\"  name=\"DeletedVehicleVMList1[\' + meta.row + \'].SelectFlag\" id=\"DeletedVehicleVMList1_\' + meta.row + \'__SelectFlag\" value=\"true\" href=\"../DeleteVehicle_Select?VehID=\' + encodeURIComponent(full[4]) + \'&SeqNbr=\' + encodeURIComponent(full[5]) +\'\"><i class=\"fa fa-check-square-o\"></i><a/>\';\r\n                            },\r\n                            \"sWidth\": \"5%\",\r\n                            \"sClass\":\"leftAlign\"\r\n                        },\r\n                        { \"sName\": \"");
 #nullable restore
 #line 252 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
                               // Each sName sets the field the server sorts on for that column. The
@@ -958,7 +958,7 @@ Write(ut.cHiddenFor(Html, m => m.CMVFleetType));
 #line default
 #line hidden
 #nullable disable
-            WriteLiteral("\' && \'!");
+            WriteLiteral("\' && \'False\' == \'");
 #nullable restore
 #line 274 "D:\work\PrjIRP\Application\IRPMvc.Core\Views\Vehicle\DeletedVehicleList.cshtml"
                                                                Write(webContext.IsInternal);
@@ -1207,7 +1207,7 @@ WriteAttributeValue("", 21789, Resources.AppResources.lblComment, 21789, 24, fal
 #nullable disable
             // In client-side mode the table jumps back to the stored page after loading.
             // draw(false) keeps that position instead of resetting to the first page.
-            WriteLiteral("\");\r\n                    }\r\n                    fnCallback(data);\r\n                    if(!data.isServerSide)\r\n                    {\r\n                        $(\"#dtlDeletedVehicles\").DataTable().page($(\'input:hidden[name=\"CurrentPage\"]\').val() - 1).draw(false);\r\n                    }\r\n\r\n                    $(\'.documentStatusDd\').change(function () {\r\n\r\n                        var docStatus = $(this).val();\r\n                        if (docStatus == \'O\' || docStatus == \'C\') {\r\n                            $(\'[name$=\"scanDocumentNowOrLater\"][value=\"Y\"]\').prop(\'checked\', true);\r\n                        }\r\n                    });\r\n                },\r\n                \"error\": function (error) {\r\n                    alert(error.Status)\r\n                }\r\n            });\r\n        },\r\n        \"fnDrawCallback\": function( oSettings ) {\r\n            oSettings.oFeatures.bServerSide = oSettings.jqXHR.responseJSON.isServerSide;\r\n            //alert(\"fnDrawCallback\");\r\n            SetMaskAttributes.Init(); ///For Textbox Mas");
+            WriteLiteral("\");\r\n                    }\r\n                    fnCallback(data);\r\n                    if(!data.isServerSide)\r\n                    {\r\n                        $(\"#dtlDeletedVehicles\").DataTable().page($(\'input:hidden[name=\"CurrentPage\"]\').val() - 1).draw(false);\r\n                    }\r\n\r\n                    $(\'.documentStatusDd\').change(function () {\r\n\r\n                        var docStatus = $(this).val();\r\n                        if (docStatus == \'O\' || docStatus == \'C\') {\r\n                            $(\'[name$=\"scanDocumentNowOrLater\"][value=\"Y\"]\').prop(\'checked\', true);\r\n                        }\r\n                    });\r\n                },\r\n                \"error\": function (error) {\r\n                    alert(error.status)\r\n                }\r\n            });\r\n        },\r\n        \"fnDrawCallback\": function( oSettings ) {\r\n            oSettings.oFeatures.bServerSide = oSettings.jqXHR.responseJSON.isServerSide;\r\n            //alert(\"fnDrawCallback\");\r\n            SetMaskAttributes.Init(); ///For Textbox Mas");
             // The change handler is bound again after each load because the rows, and their
             // document dropdowns, are new elements. Choosing O or C in any document dropdown ticks
             // the "Y" (scan now) radio. It never unticks it.
@@ -1374,7 +1374,7 @@ WriteAttributeValue("", 21789, Resources.AppResources.lblComment, 21789, 24, fal
             WriteLiteral(@"ofOfTotaled']"").val(ProofOfTotaled);
                     $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].TerminatedLease']"").val(TerminatedLease);
                     $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].Comment']"").val(Comment);
-                    $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].PellavelFlag']"").val(PellavelFlag);
+                    if (PellavelFlag !== undefined) $(""[type='hidden'][NAME='DeletedVehicleVMList["" + index + ""].PellavelFlag']"").val(PellavelFlag);
                 }
             });
         }

@@ -361,11 +361,11 @@ WriteLiteral(@"),
             #line default
             #line hidden
 WriteLiteral(@""");
-                            $('#gvSupplementDocuments').DataTable().page(pageno).draw();
+                            $('#gvSupplementDocuments').DataTable().page(pageno).draw(false);
                         }
                     },
                     ""error"": function (error1, error2) {
-                        alert(""Error Type:"" + error2.toString() + ""\n"" + ""Error Details:"" + error2.toString());
+                        alert(""Error Type:"" + error2.toString() + ""\n"" + ""Error Details:"" + error1.responseText);
                     }
                 });
             },

@@ -110,5 +110,72 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal("P", read.getTemplateType());
             Assert.Equal("Y", read.getFreeEntryF());
         }
+
+        [Fact]
+        public void AClientReadsBackItsNyIdBondAndWorkstation()
+        {
+            Utility.Standard.Dto.Enterprise.EntClientDto logged = new Utility.Standard.Dto.Enterprise.EntClientDto();
+            logged.setCan(12);
+            logged.NyId = 345;
+            logged.Bond_Nbr = "B-77";
+            logged.WorkstationId = "WS1";
+
+            Utility.Standard.Dto.Enterprise.EntClientDto read = new Utility.Standard.Dto.Enterprise.EntClientDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(12, read.getCan());
+            Assert.Equal(345, read.NyId);
+            Assert.Equal("B-77", read.Bond_Nbr);
+            Assert.Equal("WS1", read.WorkstationId);
+        }
+
+        [Fact]
+        public void APermitRouteReadsBackItsDirection()
+        {
+            Utility.Standard.Dto.Routing.McsPermitRouteDto logged = new Utility.Standard.Dto.Routing.McsPermitRouteDto
+            { Origin = "TORONTO", Destination = "OTTAWA", RouteDirection = "NORTH ON HWY 400" };
+
+            Utility.Standard.Dto.Routing.McsPermitRouteDto read = new Utility.Standard.Dto.Routing.McsPermitRouteDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal("OTTAWA", read.Destination);
+            Assert.Equal("NORTH ON HWY 400", read.RouteDirection);
+        }
+
+        [Fact]
+        public void AWorkQueueItemWithNoAgentYetIsLoggedAndReadBack()
+        {
+            Utility.Standard.Dto.OO.ODWorkQueueDto logged = new Utility.Standard.Dto.OO.ODWorkQueueDto();
+            logged.setQueueId(11);
+            logged.setAccountNbr(1205);
+            logged.setQueueType("OS");
+            logged.setStatus("N");
+
+            Utility.Standard.Dto.OO.ODWorkQueueDto read = new Utility.Standard.Dto.OO.ODWorkQueueDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal(11, read.getQueueId());
+            Assert.Equal("OS", read.getQueueType());
+            Assert.Equal("N", read.getStatus());
+            Assert.Equal("", read.getQueueAgent());
+        }
+
+        [Fact]
+        public void APermitWithNoRequesterNameIsLoggedAndReadBack()
+        {
+            Utility.Standard.Dto.OO.ODPermitDto logged = new Utility.Standard.Dto.OO.ODPermitDto();
+            logged.setAccountNbr(1205);
+            logged.setPermitCD("OS");
+            logged.setPermitStatus("A");
+            logged.setRequestType("W");
+
+            Utility.Standard.Dto.OO.ODPermitDto read = new Utility.Standard.Dto.OO.ODPermitDto();
+            read.setObject(logged.getString());
+
+            Assert.Equal("OS", read.getPermitCD());
+            Assert.Equal("A", read.getPermitStatus());
+            Assert.Equal("", read.getRequesterName());
+            Assert.Equal("W", read.getRequestType());
+        }
     }
 }

@@ -1054,11 +1054,9 @@ namespace GenUtil.Dto.OO
             this.logger.debug("start - ODPermitDto.getString()");
             try
             {
-                // PermitCD, PermitStatus, RequesterName and RequestType have .ToString() called on
-                // them with no null check. Each must be non-null or this throws
-                // NullReferenceException, which is logged and rethrown.
+                // A null PermitCD, PermitStatus, RequesterName or RequestType is written as "".
                 addString = encrypt.stringEncryption(this.getAccountNbr().ToString()) + "##";     //1
-                addString += encrypt.stringEncryption(this.getPermitCD().ToString()) + "##";      //2
+                addString += encrypt.stringEncryption(this.getPermitCD() == null ? "" : this.getPermitCD()) + "##";      //2
                 addString += encrypt.stringEncryption(this.getPermitCCYY().ToString()) + "##";    //3
                 addString += encrypt.stringEncryption(this.getSeqNbr().ToString()) + "##";        //4
                 addString += encrypt.stringEncryption(this.PermitTs.ToString()) + "##";    //5	
@@ -1070,12 +1068,12 @@ namespace GenUtil.Dto.OO
                 // date rather than "".
                 addString += encrypt.stringEncryption(StringUtil.DateTimeToString(this.getPermitEffDT()).Trim()) + "##";  //8
                 addString += encrypt.stringEncryption(this.getPermitExpDT() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getPermitExpDT())) + "##"; //9	
-                addString += encrypt.stringEncryption(this.getPermitStatus().ToString()) + "##"; //10	
+                addString += encrypt.stringEncryption(this.getPermitStatus() == null ? "" : this.getPermitStatus()) + "##"; //10	
                 addString += encrypt.stringEncryption(this.getPermitStatusDT() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getPermitStatusDT())) + "##";//11	
-                addString += encrypt.stringEncryption(this.getRequesterName().ToString()) + "##";//12	
+                addString += encrypt.stringEncryption(this.getRequesterName() == null ? "" : this.getRequesterName()) + "##";//12	
                 addString += encrypt.stringEncryption(this.getRequesterNbr().ToString()) + "##";//13	
                 addString += encrypt.stringEncryption(this.getRequestDt() == DateTime.MinValue ? "" : StringUtil.DateTimeToString(this.getRequestDt())) + "##";	//14
-                addString += encrypt.stringEncryption(this.getRequestType().ToString()) + "##";	//15
+                addString += encrypt.stringEncryption(this.getRequestType() == null ? "" : this.getRequestType()) + "##";	//15
                 addString += encrypt.stringEncryption(Convert.ToString(this.getLength())) + "##";	//16
                 addString += encrypt.stringEncryption(Convert.ToString(this.getWidth())) + "##";	//17
                 addString += encrypt.stringEncryption(Convert.ToString(this.getHeight())) + "##";	//18
@@ -1300,7 +1298,7 @@ namespace GenUtil.Dto.OO
                         && Object.Equals(this.getPermitEffDT(), that.getPermitEffDT())
                         && Object.Equals(this.getPermitExpDT(), that.getPermitExpDT())
                         && Object.Equals(this.getPermitIssueTS(), that.getPermitIssueTS())
-                        && string.Equals(this.getPermitStatus().Trim(), that.getPermitStatus())
+                        && string.Equals(this.getPermitStatus()?.Trim(), that.getPermitStatus()?.Trim())
                         && Object.Equals(this.getPermitStatusDT(), that.getPermitStatusDT())
                         && Object.Equals(this.getRequestDt(), that.getRequestDt())
                         && string.Equals(this.getRequesterName(), that.getRequesterName())
@@ -1808,7 +1806,7 @@ namespace GenUtil.Dto.OO
                 // replaced.
                 tempString = encDecrypt.stringDecryption(routeString, vLength);
                 this.setR_UId(Convert.ToInt32(tempString[0]));                       //1
-                // SeqNbr is read here as a full Int32, unlike the Int16 read in setObject.
+                // SeqNbr is read here as a full Int32, as in setObject.
                 this.setSeqNbr(Convert.ToInt32(tempString[1]));                      //2
                 this.setR_Nbr(tempString[2]);                                        //3
                 this.setR_Seq(tempString[3]);                                        //4

@@ -176,13 +176,12 @@ namespace IRPMvc.Core.Controllers
                 fleetModel.SrvcProviderId = fleet.getSrvcProviderId();
                 EntClientDto srvcProviderVo = null;
 
-                // This CAN is used both for the service provider lookup and for the CMVS customer
-                // lookup below.
+                // This CAN is used for the CMVS customer lookup below.
                 int can = _iAccountQueryService.getCan(webContext.AccountNumber);
 
                 if (fleetModel.SrvcProviderId != 0)
                 {
-                    srvcProviderVo = _iCustomerQueryService.getEntClientDtoByCan(can);
+                    srvcProviderVo = _iCustomerQueryService.getEntClientDtoByCan((int)fleetModel.SrvcProviderId);
                 }
 
                 // A non-zero provider id with no active client record adds GEN1330. Filling still
@@ -531,9 +530,9 @@ namespace IRPMvc.Core.Controllers
             DateTime fltExpDate = StringUtil.isBlank(model.FltExpDate) ? DateTime.MinValue : StringUtil.ConvertToDateTime(model.FltExpDate);
             if (StringUtil.isNotBlank(model.UsdotNbr))
             {
-                // Convert.ToInt32 throws FormatException for non-numeric text and
-                // OverflowException above int.MaxValue.
-                int usdotNumber = (model.UsdotNbr.Trim().Equals(string.Empty)) ? 0 : Convert.ToInt32(model.UsdotNbr.Trim());
+                // Non-numeric text converts to 0, which skips the UCR check. Values above
+                // int.MaxValue throw OverflowException.
+                int usdotNumber = (model.UsdotNbr.Trim().Equals(string.Empty)) ? 0 : StringUtil.ConvertToInt(model.UsdotNbr.Trim());
 
                 if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { IRPSettings.ADD_FLEET, IRPSettings.ADD_ACCOUNT_CARRIER, IRPSettings.RENEW_WITHOUT_CREDENTIALS })
                     && !webContext.IsTrailerFleet)
@@ -605,7 +604,6 @@ namespace IRPMvc.Core.Controllers
                                     }
                                     else
                                         mcsErrors.addAppErrors(ucrOutput.AppErrors);
-                                    mcsErrors.addAppErrors(mcsErrors);
                                 }
                             }
                         }

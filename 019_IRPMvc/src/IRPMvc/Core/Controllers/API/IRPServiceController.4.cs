@@ -153,6 +153,12 @@ namespace IRPMvc.Core.Controllers.API
 
             try
             {
+                TransactionOptions txnOptions = new()
+                {
+                    IsolationLevel = IsolationLevel.ReadCommitted,
+                    Timeout = new TimeSpan(0, Constants.IrpSettings.TransactionTimeout, 0)
+                };
+                using TransactionScope txScope = new(TransactionScopeOption.Required, txnOptions);
                 string cFn = "CFN";
                 string suppInd;
 
@@ -307,6 +313,7 @@ namespace IRPMvc.Core.Controllers.API
                                 sessionContext);
                     }
                 }
+                txScope.Complete();
             }
             catch (Exception e)
             {
@@ -420,7 +427,7 @@ namespace IRPMvc.Core.Controllers.API
         /// <param name="remoteAddr"></param>
         /// <param name="tuple"></param>
         [HttpPost("setAccount")]
-        public void setAccount([FromBody] String remoteAddr, [FromBody] Tuple<EntClientDto, List<CommentDtoVO>> tuple)
+        public void setAccount([FromQuery] String remoteAddr, [FromBody] Tuple<EntClientDto, List<CommentDtoVO>> tuple)
         {
             try
             {
