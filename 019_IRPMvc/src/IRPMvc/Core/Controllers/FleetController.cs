@@ -340,6 +340,7 @@ namespace IRPMvc.Core.Controllers
             return ar;
         }
 
+        [NonAction]
         public ActionResult fleetDataLoad(FleetModel model, IFormCollection incommingFormCollection)
         {
             ActionResult ar = null;
