@@ -277,7 +277,7 @@ namespace IRPMvc.Core.Controllers
             FleetModel.SrvcLocation = fleetDto.SrvcLocation;
             FleetModel.InsuranceCompany = fleetDto.InsuranceComName;
             FleetModel.PolicyNbr = fleetDto.InsurancePolicyNo;
-            FleetModel.InsuranceExpiryDate = fleetDto.InsExpDt.ToString(Constants.DateFormat);
+            FleetModel.InsuranceExpiryDate = fleetDto.InsExpDt == DateTime.MinValue ? "" : fleetDto.InsExpDt.ToString(Constants.DateFormat);
             FleetModel.IftaNoAcctF = fleetDto.IftaNoAcctF == "Y" ? true : false;
             FleetModel.IftaAcctNbr = fleetDto.IftaAcctNbr;
             FleetModel.CourierN = fleetDto.CourierN;
@@ -531,7 +531,7 @@ namespace IRPMvc.Core.Controllers
             FleetModel.SrvcLocation = fleetDto.SrvcLocation;
             FleetModel.InsuranceCompany = fleetDto.InsuranceComName;
             FleetModel.PolicyNbr = fleetDto.InsurancePolicyNo;
-            FleetModel.InsuranceExpiryDate = fleetDto.InsExpDt.ToString(Constants.DateFormat);
+            FleetModel.InsuranceExpiryDate = fleetDto.InsExpDt == DateTime.MinValue ? "" : fleetDto.InsExpDt.ToString(Constants.DateFormat);
             FleetModel.IftaNoAcctF = fleetDto.IftaNoAcctF == "Y" ? true : false;
             FleetModel.IftaAcctNbr = fleetDto.IftaAcctNbr;
             FleetModel.CourierN = fleetDto.CourierN;
