@@ -276,7 +276,7 @@ namespace IRPMvc.Core.Controllers
                 }
             }
             webContext.DefaultTabId = (Request.Query["tabId"].Count > 0) ? Request.Query["tabId"][0] : webContext.DefaultTabId;
-            List<MenuListVo> applicationMenuList = _CacheManager.GetData<List<MenuListVo>>(sideMenuCacheKey);
+            List<MenuListVo> applicationMenuList = _CacheManager.GetData<List<MenuListVo>>(sideMenuCacheKey) ?? new List<MenuListVo>();
             List<MenuListVo> subMenuList = new List<MenuListVo>();
 
 
@@ -292,9 +292,11 @@ namespace IRPMvc.Core.Controllers
                 sidebarItem = applicationMenuList.Join(subMenuList, temp1 => temp1.TabId, temp2 => temp2.TabParent, (temp1, temp2) => new { temp1, temp2 }).Where(a => a.temp2.TabId == StringUtil.ConvertToInt(webContext.DefaultTabId)).Select(a => new string[] { a.temp1.TabName, a.temp2.TabName });
             }
 
-            defaultVM.CurrentMenu = sidebarItem.First()[0] + "##" + sidebarItem.First()[1];
+            string[] firstSidebarItem = sidebarItem.FirstOrDefault();
+            string currentSideMenu = firstSidebarItem != null ? firstSidebarItem[0] + "##" + firstSidebarItem[1] : string.Empty;
+            defaultVM.CurrentMenu = currentSideMenu;
             defaultVM.CardMenu = Constants.AppUtil.getGenMenuFromMenuListVo(_CacheManager.GetData<List<MenuListVo>>(mainMenuCacheKey), false, webContext.DefaultTabId, webContext.UserCulture);
-            webContext.ActiveSideMenu = sidebarItem.First()[0] + "##" + sidebarItem.First()[1];
+            webContext.ActiveSideMenu = currentSideMenu;
             if (!webContext.IsInternal && defaultVM.CardMenu.Menus != null && webContext.Can > 0)
             {
                 var dt = defaultVM.CardMenu;
@@ -407,7 +409,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    Report = webContext.CurrentData.ToString();
+                    Report = currentDataIsNullOrEmpty(webContext.CurrentData) ? webContext.CurrentData2.ToString() : webContext.CurrentData.ToString();
                 }
 
                 List<String> multiReports = webContext.Reports;
@@ -862,9 +864,9 @@ namespace IRPMvc.Core.Controllers
             string filename = "ScreenShot_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + "_" + webContext.UserId;
 
             string imageType = "";
-            if (StringUtil.containsIgnoreCase(imageBase64, "PNG"))
+            if (imageBase64.StartsWith("data:image/png", StringComparison.OrdinalIgnoreCase))
                 imageType = "PNG";
-            else if (StringUtil.containsIgnoreCase(imageBase64, "JPG"))
+            else if (imageBase64.StartsWith("data:image/jpg", StringComparison.OrdinalIgnoreCase) || imageBase64.StartsWith("data:image/jpeg", StringComparison.OrdinalIgnoreCase))
                 imageType = "JPG";
 
             StringBuilder builder = new StringBuilder();
@@ -1078,6 +1080,10 @@ namespace IRPMvc.Core.Controllers
                 getIrpFunction = sessContext.IrpFunction;
             }
             var cdFunction = _cdFunctionDao.getCdFunctionDto(getIrpFunction);
+            if (cdFunction == null)
+            {
+                return string.Empty;
+            }
             String url = string.Empty;
             url = Utility.Standard.Util.Constants.UtilSettings.LcsTransactionUrl + "?functionName=" + HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(cdFunction.FunctionUrl.Replace("?functionName=", "")));
             url = url + "&UId=" + HttpUtility.UrlEncode(_serviceUtil.getCelticEncrypted(sessContext.UserId));
