@@ -137,8 +137,8 @@ namespace IRPMvc.Core.Controllers
                     }
                     // Look up the log by user and session first, then fall back to a session-only
                     // lookup when none is found.
-                    ExceptionLogsDto exceptionLogsDto = _iExceptionLogsQueryService.getExceptionLogsDto(webContext.ToSessionContext().getUserId(), session.Id);
-                    if (exceptionLogsDto == null)
+                    ExceptionLogsDto exceptionLogsDto = session == null ? null : _iExceptionLogsQueryService.getExceptionLogsDto(webContext.ToSessionContext().getUserId(), session.Id);
+                    if (exceptionLogsDto == null && session != null)
                     {
                         exceptionLogsDto = _iExceptionLogsQueryService.getExceptionLogsDto(session.Id);
                     }
