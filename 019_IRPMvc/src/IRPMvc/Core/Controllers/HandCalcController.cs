@@ -315,7 +315,7 @@ namespace IRPMvc.Core.Controllers
             List<LogRecordEntry> handCalcLogRecords = (List<LogRecordEntry>)null;
             HandCalcDAORequest handCalcDaoRequest = (HandCalcDAORequest)null;
             var supplement = _iSupplementQueryService.getSupplement(model.AccountNo, model.FleetNbr, model.FltExpYear, model.FltExpMonth, model.SupplementNo);
-            model.SupplementType = supplement.SuppTypeInd;
+            model.SupplementType = supplement?.SuppTypeInd;
             model.HandCalcSectionVMList = new List<HandCalcSectionVM>();
             List<HandCalcSectionVM> list1 = new List<HandCalcSectionVM>();
             // The jurisdiction list drives the loop. If it is empty, no rows and no sections are
@@ -532,7 +532,7 @@ namespace IRPMvc.Core.Controllers
                         // pair at its default.
                         if (record[0].Length > 9)
                         {
-                            if (record[0].Substring(0, 9).Equals("NEW_LAST"))
+                            if (record[0].Substring(0, 8).Equals("NEW_LAST"))
                                 record[0] = record[0].Substring(4);
                             retrunPair = this.createRowForJur(record[0].ToString(), record[1].ToString());
                         }
@@ -545,7 +545,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (record[0].Length > 9)
                     {
-                        if (record[0].Substring(0, 9).Equals("NEW_LAST"))
+                        if (record[0].Substring(0, 8).Equals("NEW_LAST"))
                             record[0] = record[0].Substring(4);
                         retrunPair = this.createRowForJur(record[0].ToString(), record[1].ToString());
                     }
@@ -575,7 +575,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (record[0].Length > 9)
                         {
-                            if (record[0].Substring(0, 9).Equals("OLD_LAST"))
+                            if (record[0].Substring(0, 8).Equals("OLD_LAST"))
                                 record[0] = record[0].Substring(4);
                             retrunPair = this.createRowForJur(record[0].ToString(), record[1].ToString());
                         }
@@ -588,7 +588,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (record[0].Length > 9)
                     {
-                        if (record[0].Substring(0, 9).Equals("OLD_LAST"))
+                        if (record[0].Substring(0, 8).Equals("OLD_LAST"))
                             record[0] = record[0].Substring(4);
                         retrunPair = this.createRowForJur(record[0].ToString(), record[1].ToString());
                     }
