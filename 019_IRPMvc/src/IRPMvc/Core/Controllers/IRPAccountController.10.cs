@@ -504,7 +504,7 @@ namespace IRPMvc.Core.Controllers
                             entClientAddressMailing.countyCd = string.Empty;
                     }
                 }
-                entClientAddressMailing.setJuris(mailingAddress.Jur);
+                entClientAddressMailing.setJuris(jur);
                 entClientAddressMailing.setCountry((mailingAddress.Country == null ? string.Empty : mailingAddress.Country));
 
                 entClientAddressMailing.ValidAddressInd = "V";
