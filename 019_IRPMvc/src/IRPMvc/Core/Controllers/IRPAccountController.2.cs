@@ -68,7 +68,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     // A tax number that already has accounts stops the search in the same way as
                     // an existing account number.
-                    DataSet dsAccounts = this._iAccountQueryService.getDsAccountDtosFor(-1, Convert.ToInt32(mdlAccountSearch.MVID), -1);
+                    DataSet dsAccounts = int.TryParse(mdlAccountSearch.MVID, out int mvidNo) ? this._iAccountQueryService.getDsAccountDtosFor(-1, mvidNo, -1) : null;
                     if (dsAccounts != null && dsAccounts.Tables[0].Rows.Count > 0)
                     {
                         appErrors.addAppError(UtilSettings.ApplicationMessages(IRPACC28));
@@ -312,7 +312,7 @@ namespace IRPMvc.Core.Controllers
                                 }
                                 // The account found by owner RIN replaces the searched account
                                 // number for the client lookup below.
-                                accountNo = retClient.can;
+                                if (retClient != null) accountNo = retClient.can;
                             }
                             else if (Constants.IsCommonCustomerAllowed) // Logic needs for those states which use do not use Carrier ID's. For Ex: MO and OK
                             {
@@ -490,9 +490,9 @@ namespace IRPMvc.Core.Controllers
                     else 
                     {
                        var canval =  this._iAccountQueryService.getCan(accountNo);
-                        myClients = this._iCustomerQueryService.getClientsDetByMultiFieldsWithParentRin(StringUtil.ConvertToInt(Mvid), StringUtil.ConvertToInt(mdlAccountSearch.NSCNu), StringUtil.ConvertToInt(mdlAccountSearch.AccountNo), string.Empty, string.Empty, string.Empty);
+                        myClients = this._iCustomerQueryService.getClientsDetByMultiFieldsWithParentRin(StringUtil.ConvertToInt(Mvid), StringUtil.ConvertToInt(mdlAccountSearch.NSCNu), accountNo > 0 ? canval : StringUtil.ConvertToInt(mdlAccountSearch.AccountNo), string.Empty, string.Empty, string.Empty);
                     }
-                    if (myClients == null)
+                    if (myClients == null || myClients.Count == 0)
                     {
                         appErrors.addAppError(UtilSettings.ApplicationMessages(GEN1003));
                         this._CoreUtil.setModelErrors(appErrors, this.ModelState);
