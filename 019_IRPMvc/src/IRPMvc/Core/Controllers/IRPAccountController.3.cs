@@ -337,7 +337,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult IRPAccountDetail_Proceed(AccountDetailVM mdlAccountDetail)
         {
             ModelState.Clear();
-            TryUpdateModelAsync(mdlAccountDetail);
+            TryUpdateModelAsync(mdlAccountDetail).Wait();
             AppErrors appErrors = new AppErrors();
             SessionContext sessionContext = webContext.ToSessionContext();
             // The suspension date is cleared when the privilege is not suspended, so a leftover
