@@ -126,8 +126,8 @@ namespace IRPMvc.Core.Controllers
                 if (entClientDto != null)
                 {
                     mdlAccountDetail = mdlAccountDetail.setModelFromEntClientDto(entClientDto, webContext.AccountNumber);
+                    mdlAccountDetail.MCECustomerID = entClientDto.OwnerRin;
                 }
-                mdlAccountDetail.MCECustomerID = entClientDto.OwnerRin;
                 mdlAccountDetail.RecordRetention = true;
                 // These lookups replace the raw codes copied from the client with hyphenated
                 // descriptions in the user's language. They must run after
@@ -194,11 +194,14 @@ namespace IRPMvc.Core.Controllers
                     mdlAccountDetail = bindDropdownsForAccopuntDetail(mdlAccountDetail);
 
                     AccountDto clientDto = GetAccObjFromDatabase(accountNo, tin);//fetch Account details 
+                    if (clientDto != null)
+                    {
                     mdlAccountDetail.oldAccountStatus = clientDto.AcStatusInd;
                     // ToShortDateString follows the current culture's short date pattern.
                     mdlAccountDetail.OldStatusEffectiveDate = clientDto.AcStatEffDt.ToShortDateString();
                     mdlAccountDetail.DelinquentTaxHold = clientDto.AcPrivacyInd == Utility.Standard.Util.Constants.CHECKBOX_VALUE_Y ? true : false;
                     mdlAccountDetail.SelfIssuanceInventory = StringUtil.equalsIgnoreCase(clientDto.SelfIssuanceInventory, Utility.Standard.Util.Constants.CHECKBOX_VALUE_Y) ? true : false;
+                    }
 
                     if (clientDto != null)
                     {
@@ -282,7 +285,7 @@ namespace IRPMvc.Core.Controllers
             if (mcsDocumentRelIrpDtos.Count > 0)
             {
                 FillDocumentSection(mcsDocumentRelIrpDtos, mdlAccountDetail);
-                if(dealerEntClientDto.bussClient.DocsCollected != null)
+                if(dealerEntClientDto.bussClient != null && dealerEntClientDto.bussClient.DocsCollected != null)
                 {
                     // DocsCollected is a comma-separated list of codes. For example, "UTLBILL,
                     // TTL" ticks chkUtilityBills and chkTitle. Codes are trimmed, unknown codes
