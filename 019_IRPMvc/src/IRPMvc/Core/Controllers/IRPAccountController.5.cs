@@ -50,7 +50,7 @@ namespace IRPMvc.Core.Controllers
             mdlAccountDetail.CarrierType = _iCodeTableQueryService.getCodeTableDescWithHyphen("CARRTYP", mdlAccountDetail.CarrierType, webContext.UserLanguagePref);
             mdlAccountDetail.ClientStatus = _iCodeTableQueryService.getCodeTableDescWithHyphen("ENTCLSTS", mdlAccountDetail.ClientStatus, webContext.UserLanguagePref);
             mdlAccountDetail.AccountStatusDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("IACCSTS", mdlAccountDetail.AccountStatus, webContext.UserLanguagePref);
-            if (mdlAccountDetail.MCSIPLevel != null || !StringUtil.isEmptyTrim(mdlAccountDetail.MCSIPLevel))
+            if (mdlAccountDetail.MCSIPLevel != null && !StringUtil.isEmptyTrim(mdlAccountDetail.MCSIPLevel))
             {
                 mdlAccountDetail.MCSIPLevelDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("IOOSMSGS", mdlAccountDetail.MCSIPLevel, webContext.UserLanguagePref).Trim();
             }
@@ -423,7 +423,7 @@ namespace IRPMvc.Core.Controllers
                 _iAccountCommandService.updateAccount(accountDto, webContext.IPAddress, sessionContext, comments, documentsList, appErrors);
                 webContext.SessionNbr = sessionContext.SessionNbr;
                 webContext.TransectionId = sessionContext.TransectionId;
-                if (webContext.AppErrors == null)
+                if (webContext.AppErrors != null)
                 {
                     webContext.AppErrors.Clear();
                 }
