@@ -156,9 +156,9 @@ namespace IRPMvc.Core.Controllers
             }
             else if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "RWC", "RNC" }))
             {
-                // For RWC and RNC, AccountStatus is locked only for internal users.
+                // For RWC and RNC, AccountStatus is locked only for external users.
                 // AccountStatusDesc and the remaining flags below are locked for everyone.
-                if (webContext.IsInternal)
+                if (!webContext.IsInternal)
                 {
                     propertiesToDisable.Add(CelticGenericHtmlHelper.cNameFor(_AccountDetailVMHelper1, m => m.AccountStatus).ToString());
                 }
