@@ -140,7 +140,7 @@ namespace IRPMvc.Core.Controllers
         {
             AccountInquiryVM accountdetailVM = new AccountInquiryVM();
             ActionResult result = null;
-            TryUpdateModelAsync(accountdetailVM);
+            TryUpdateModelAsync(accountdetailVM).GetAwaiter().GetResult();
 
             if (IsPostBack)
             {
@@ -313,13 +313,13 @@ namespace IRPMvc.Core.Controllers
 
         public ActionResult getAcctListForEnq(JQueryDataTableParamModel param)
         {
-            int AccountNum = Request.Form["AccountNo"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["AccountNo"]);
+            int AccountNum = Request.Form["AccountNo"].ToString().Trim() == string.Empty ? 0 : (int.TryParse(Request.Form["AccountNo"].ToString(), out int parsedAccountNo) ? parsedAccountNo : 0);
 
-            int usDotNum = Request.Form["USDOT"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["USDOT"]);
+            int usDotNum = Request.Form["USDOT"].ToString().Trim() == string.Empty ? 0 : (int.TryParse(Request.Form["USDOT"].ToString(), out int parsedUsDot) ? parsedUsDot : 0);
 
-            int ParenRin = Request.Form["ParentRin"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["ParentRin"]);
+            int ParenRin = Request.Form["ParentRin"].ToString().Trim() == string.Empty ? 0 : (int.TryParse(Request.Form["ParentRin"].ToString(), out int parsedParentRin) ? parsedParentRin : 0);
 
-            int Tin = Request.Form["BN"].ToString().Trim() == string.Empty ? 0 : Convert.ToInt32(Request.Form["BN"]);
+            int Tin = Request.Form["BN"].ToString().Trim() == string.Empty ? 0 : (int.TryParse(Request.Form["BN"].ToString(), out int parsedTin) ? parsedTin : 0);
 
             string CustomerName = (Request.Form["CustomerName"].ToString() ?? string.Empty).Trim();
 
@@ -416,7 +416,7 @@ namespace IRPMvc.Core.Controllers
             ActionResult result = null;
 
             ModelState.Clear();
-            TryUpdateModelAsync(accountdetailVM);
+            TryUpdateModelAsync(accountdetailVM).GetAwaiter().GetResult();
 
             if (IsPostBack)
             {
