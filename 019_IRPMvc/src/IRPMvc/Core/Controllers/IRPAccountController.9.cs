@@ -63,11 +63,11 @@ namespace IRPMvc.Core.Controllers
         {
             UpdateAccountSearchVM mdlUpdateAccountSearch = new UpdateAccountSearchVM();
             // A blank field is passed as -1, the same value searchEntClientDtos uses for an unset
-            // criterion. Non-numeric text makes Convert.ToInt32 throw a FormatException.
-            int accountNo = (Request.Form["AccountNo"].ToString().Trim() == string.Empty) ? -1 : Convert.ToInt32(Request.Form["AccountNo"]);
-            int parentRin = (Request.Form["ParentRin"].ToString().Trim() == string.Empty) ? -1 : Convert.ToInt32(Request.Form["ParentRin"]);
-            int usdotno = (Request.Form["USDOT"].ToString().Trim() == string.Empty) ? -1 : Convert.ToInt32(Request.Form["USDOT"]);
-            int tin = (Request.Form["TIN"].ToString().Trim() == string.Empty) ? -1 : Convert.ToInt32(Request.Form["TIN"]);
+            // criterion. Non-numeric text is also passed as -1.
+            int accountNo = (Request.Form["AccountNo"].ToString().Trim() == string.Empty) ? -1 : (int.TryParse(Request.Form["AccountNo"].ToString(), out int parsedAccountNo) ? parsedAccountNo : -1);
+            int parentRin = (Request.Form["ParentRin"].ToString().Trim() == string.Empty) ? -1 : (int.TryParse(Request.Form["ParentRin"].ToString(), out int parsedParentRin) ? parsedParentRin : -1);
+            int usdotno = (Request.Form["USDOT"].ToString().Trim() == string.Empty) ? -1 : (int.TryParse(Request.Form["USDOT"].ToString(), out int parsedUsdot) ? parsedUsdot : -1);
+            int tin = (Request.Form["TIN"].ToString().Trim() == string.Empty) ? -1 : (int.TryParse(Request.Form["TIN"].ToString(), out int parsedTin) ? parsedTin : -1);
             string legalName = Request.Form["CustomerName"].ToString().Trim();
             string dbaName = Request.Form["DbaName"].ToString().Trim();
             int totalRecord = -1;
@@ -128,7 +128,7 @@ namespace IRPMvc.Core.Controllers
             if (ModelState.IsValid)
             {
                 ModelState.Clear();
-                TryUpdateModelAsync(mdlUpdateAccountSearch);
+                TryUpdateModelAsync(mdlUpdateAccountSearch).Wait();
                 DataSet dsAccount = null;
                 string[] grdColl = mdlUpdateAccountSearch.grid_argument.Split('#');
                 mdlUpdateAccountSearch.AccountNo = grdColl[0].ToString().ConvertToInt();
@@ -363,7 +363,6 @@ namespace IRPMvc.Core.Controllers
             entClientDto.PrePaidF = "N";
             entClientDto.CashOnly_F = "N";
             entClientDto.setINFO_FRM_GRATIS_F("Y");
-            entClientDto.bussClient.setEfiler("");
             entClientDto.setComment("");
             entClientDto.ContactSupervisorF = "";
             entClientDto.setDupCan(0);
@@ -378,6 +377,7 @@ namespace IRPMvc.Core.Controllers
             entClientDto.Bond_Nbr = "0";
 
             entClientDto.bussClient = new BusinessClientDto();
+            entClientDto.bussClient.setEfiler("");
             entClientDto.bussClient.BussName = customerInfoVo.customer.LegalName == null ? string.Empty : customerInfoVo.customer.LegalName.ToString().Trim();
             entClientDto.bussClient.dbaName = customerInfoVo.customer.DBAName == null ? string.Empty : customerInfoVo.customer.DBAName.ToString().Trim();
             entClientDto.bussClient.IrpJur = "";
