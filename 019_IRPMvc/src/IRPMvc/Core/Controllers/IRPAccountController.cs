@@ -206,7 +206,7 @@ namespace IRPMvc.Core.Controllers
 
             if (IsPostBack)
             {
-                TryUpdateModelAsync(irpacountVM);
+                TryUpdateModelAsync(irpacountVM).GetAwaiter().GetResult();
 				
                 // TOP_HIDDEN_INQUIRY, TOP_CAMERA and any button not listed leave the response
                 // null.
