@@ -113,7 +113,7 @@ namespace IRPMvc.Core.Controllers
         {
             ActionResult returnToView = null;
             IntrastateAuditProcessingVM intrastateAuditProcessingVm = new IntrastateAuditProcessingVM();
-            TryUpdateModelAsync(intrastateAuditProcessingVm);
+            TryUpdateModelAsync(intrastateAuditProcessingVm).Wait();
             if (IsPostBack)
             {
                 switch (intrastateAuditProcessingVm.form_button_Name)
@@ -206,9 +206,11 @@ namespace IRPMvc.Core.Controllers
                 // and then clears them.
                 if (cancelErrors.extractErrors() == null)
                 {
-                    if (webContext.AppErrors == null)
+                    if (webContext.AppErrors != null)
+                    {
                         webContext.AppErrors.Clear();
-                    webContext.AppErrors.AddAppErrors(cancelErrors);
+                        webContext.AppErrors.AddAppErrors(cancelErrors);
+                    }
                     returnToView = Quit();
                 }
                 else
