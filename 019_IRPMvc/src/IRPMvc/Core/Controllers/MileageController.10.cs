@@ -68,6 +68,10 @@ namespace IRPMvc.Core.Controllers
                 {
                     vehq = supplementDto.getVehQ();
                 }
+                else
+                {
+                    return View(ControllerConstants.DisplayPage.MILEAGE_DETAIL.ToString(), model);
+                }
 
                 // The fleet is read and written only when the override is set or the
                 // verified-distance flag is in use. One updateFleet call carries both changes.
