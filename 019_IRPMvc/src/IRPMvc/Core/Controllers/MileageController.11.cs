@@ -540,7 +540,7 @@ namespace IRPMvc.Core.Controllers
             MileageVM model = new MileageVM();
             ModelState.Clear();
             ActionResult forward = null;
-            TryUpdateModelAsync(model);
+            TryUpdateModelAsync(model).GetAwaiter().GetResult();
             if (IsPostBack)
             {
                 switch (model.form_button_Name)
