@@ -609,7 +609,7 @@ namespace IRPMvc.Core.Controllers
             if (!StringUtil.isNull(postedFile))
             {
                 ActionResult view = null;
-                TryUpdateModelAsync(newModel);
+                TryUpdateModelAsync(newModel).GetAwaiter().GetResult();
                 ModelState.Clear();
 
                 var distancetype = _iCodeTableQueryService.getAllCodeTable("DISTTYPE", webContext.UserLanguagePref);
