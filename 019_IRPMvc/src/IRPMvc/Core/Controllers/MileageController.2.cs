@@ -96,7 +96,7 @@ namespace IRPMvc.Core.Controllers
                         string jurisdiction = "";
                         string jurisdictionString = "";
                         int TypeIndex = 0;
-                        if (StringUtil.equalsIgnoreCaseOr(model.Jurisdiction, "A", "RA"))
+                        if (StringUtil.equalsIgnoreCaseOr(model.Jurisdiction, "A", "S", "RA"))
                         {
                             jurisdiction = cdJurDto[idx].Jur.ToString().Trim();
                             jurisdictionString = _iCdJurQueryService.getIrpJurName(jurisdiction);
@@ -514,7 +514,7 @@ namespace IRPMvc.Core.Controllers
                                                                                                                          webContext.FleetExpCcYy,
                                                                                                                          webContext.FleetExpMm,
                                                                                                                          "MLG");
-                FillDocumentSection(mcsDocumentRelIrpDtoList, model);
+                FillDocumentSection(mcsDocumentRelIrpDtoList, vm);
 
                 // Declarations left unset default to NOTREQUIRED.
                 vm.EstimatedDistanceDeclaration = (vm.EstimatedDistanceDeclaration == null) ? DocumentStatus.NOTREQUIRED : vm.EstimatedDistanceDeclaration;
