@@ -134,13 +134,14 @@ namespace IRPMvc.Core.Controllers
                         {
                             allA = true; int not = 0;
                             IFormFile file = Request.Form.Files["UploadFilePath"];
+                            string uploadPath = ReportFolderPath.IRP.IRPDistanceFilePath + Path.GetFileName(model.UploadFilePath);
 
-                            using (var stream = new FileStream(model.UploadFilePath, FileMode.Create))
+                            using (var stream = new FileStream(uploadPath, FileMode.Create))
                             {
                                 file.CopyTo(stream);
                             }
 
-                            DataTable dtp = ConvertCSVtoDataTable(model.UploadFilePath);
+                            DataTable dtp = ConvertCSVtoDataTable(uploadPath);
 
                             not = 0;
                             foreach (DataRow row in dtp.Rows)
@@ -155,16 +156,16 @@ namespace IRPMvc.Core.Controllers
                             }
                             if (not > 0)
                             {
-                                if (System.IO.File.Exists(model.UploadFilePath))
+                                if (System.IO.File.Exists(uploadPath))
                                 {
-                                    System.IO.File.Delete(model.UploadFilePath);
+                                    System.IO.File.Delete(uploadPath);
                                 }
                                 appErrors.addAppError(Utility.Standard.Util.Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPAUD45).Message);
                                 _CoreUtil.setModelErrors(appErrors, this.ModelState);
                             }
                             else
                             {
-                                DataTable dtData = ConvertCSVtoDataTable(model.UploadFilePath);
+                                DataTable dtData = ConvertCSVtoDataTable(uploadPath);
                                 List<MileageDataVM> jurisdictionDistances = new List<MileageDataVM>();
 
                                 foreach (MileageDataVM jur in model.MileageDataVMList)
@@ -266,6 +267,8 @@ namespace IRPMvc.Core.Controllers
                             #region commenting
                             if (commentsForMlg2.Count > 0)
                             {
+                                if (!webContext.IsInternal)
+                                    commentsForMlg = commentsForMlg.Where(a => a.AccessLevel == "P").ToList();
                                 model.CommentsVM1 = new CommentsVM() { editComment = new CommentsModel() { commentType = "MLG" }, CommentList = new List<CommentsModel>() };
                                 model.CommentsVM1.CommentList = _iCommentQueryService.getCommentsModelList(commentsForMlg).ToVMs();
                             }
@@ -547,7 +550,7 @@ namespace IRPMvc.Core.Controllers
                           webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, "AFL");
                     int noOfPwdVeh = rwcCnt + cvfCnt + aveCnt + aacCnt + aflCnt;
                     model.NoOfPowerVehicle = noOfPwdVeh.ToString();
-                    if ((supplementDto.getVehQ()).ToString().Trim() != (model.NoOfPowerVehicle).Trim())
+                    if (supplementDto != null && fleetDto != null && (supplementDto.getVehQ()).ToString().Trim() != (model.NoOfPowerVehicle).Trim())
                     {
                         ResetEstimatedMileagesWithoutOverride(supplementDto.getVehQ(), Convert.ToInt16(fleetDto.getFltEffDate().Year), model);
                     }
