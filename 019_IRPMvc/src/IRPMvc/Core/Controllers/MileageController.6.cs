@@ -149,7 +149,7 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         long add = 0;
                                         long and = 0;
-                                        if (distinctIFTAJuris[j].ToUpper() == ifMlgDto[k].JurCode && !IftaJuris.Contains(ifMlgDto[k].JurCode.Trim().ToUpper())) //#9073  GIT 8913 for distance having ifmileages
+                                        if (distinctIFTAJuris[j].ToUpper() == ifMlgDto[k].JurCode.Trim().ToUpper() && !IftaJuris.Contains(ifMlgDto[k].JurCode.Trim().ToUpper())) //#9073  GIT 8913 for distance having ifmileages
                                         {
                                             long Q1TotalMileage = ifMlgDto[k].Q1TotalMil;
                                             long Q2TotalMileage = ifMlgDto[k].Q2TotalMil;
