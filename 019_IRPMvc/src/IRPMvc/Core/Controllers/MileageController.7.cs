@@ -95,7 +95,10 @@ namespace IRPMvc.Core.Controllers
             // digits, so 12345 becomes "000012345".
             mileageModel.UsdotNbr = fleetDto.UsdotNbr == 0 ? string.Empty : fleetDto.UsdotNbr.ToString("000000000");
             mileageModel.Tin = fleetDto.TinNbr;
-            mileageModel.SupplementEffDate = supplementDto.SuppEffDate;
+            if (supplementDto != null)
+            {
+                mileageModel.SupplementEffDate = supplementDto.SuppEffDate;
+            }
             mileageModel.FltExpMonth = webContext.FleetExpMm.ToString("00");
             mileageModel.FltExpYear = webContext.FleetExpCcYy.ToString();
             mileageModel.SupplementNo = webContext.SupplementNbr.ToString().PadLeft(3, '0');
@@ -115,7 +118,7 @@ namespace IRPMvc.Core.Controllers
                 mileageModel.SupplementDesc = webContext.SupplementDescHeader.ToUpper();
             }
 
-            if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "EOD", "AUD") && StringUtil.equalsIgnoreCase(Utility.Standard.Util.Constants.UtilSettings.BaseJuris, "DC"))
+            if (supplementDto != null && StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, "EOD", "AUD") && StringUtil.equalsIgnoreCase(Utility.Standard.Util.Constants.UtilSettings.BaseJuris, "DC"))
             {
                 CorrectionFleetDto corrFlDtcls = _iErrorCorrectionFleetQueryService.getCorrFlDetails(
                     Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy,
