@@ -484,6 +484,13 @@ namespace IRPMvc.Core.Controllers
 														}
 												case Buttons.ClearButton:
 														{
+																this.ModelState.Clear();
+																_actionResult = MileageInquiry(new MileageInquiryVM());
+																break;
+														}
+												default:
+														{
+																_actionResult = MileageInquiry(model);
 																break;
 														}
 										}
@@ -511,7 +518,7 @@ namespace IRPMvc.Core.Controllers
                 short flExpCcyy = model.FleetExpYear == null ? Convert.ToInt16(0) : Convert.ToInt16(model.FleetExpYear);
                 int tinNbr = model.TIN == null ? 0 : Convert.ToInt32(model.TIN);
                 string legalName = model.LegalName != null ? model.LegalName.Trim() : "";
-                int USDOTNo = model.USDOTNo == null ? 0 : Convert.ToInt32(model.USDOTNo);
+                int USDOTNo = model.USDOTNo == null || !int.TryParse(model.USDOTNo, out int parsedDotNo) ? 0 : parsedDotNo;
                 string DBA = model.DBA != null ? model.DBA : string.Empty;
                 mcsEventDto.AccountNbr = acctNbr;
                 mcsEventDto.FlNbr = flNbr;
@@ -563,19 +570,19 @@ namespace IRPMvc.Core.Controllers
             int tenantId = StringUtil.ConvertToInt(mdlMileageInquiry.BN == null ? "-1" : mdlMileageInquiry.BN);
             int parentRin = StringUtil.ConvertToInt(mdlMileageInquiry.ParentRin == null ? "-1" : mdlMileageInquiry.ParentRin);
             mdl_TinNo = tenantId;
-            mdl_DotNo = Convert.ToInt32(mdlMileageInquiry.USDOTNo == null ? "-1" : mdlMileageInquiry.USDOTNo);
+            mdl_DotNo = mdlMileageInquiry.USDOTNo != null && int.TryParse(mdlMileageInquiry.USDOTNo, out int dotNoValue) ? dotNoValue : -1;
             mdl_LegalName = mdlMileageInquiry.LegalName ?? string.Empty;
             mdl_DbaName = mdlMileageInquiry.DBA ?? string.Empty;
             mdl_FirstName = mdlMileageInquiry.FirstName ?? string.Empty;
             mdl_LastName = mdlMileageInquiry.LastName ?? string.Empty;
 
             //added for 20320
-            if (mdlMileageInquiry.ParentRin != null && Convert.ToInt32(mdlMileageInquiry.ParentRin) <= 0)
+            if (mdlMileageInquiry.ParentRin != null && (!int.TryParse(mdlMileageInquiry.ParentRin, out int parentRinValue) || parentRinValue <= 0))
             {
                 errorList.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN4031), AppResources.lblcvor));
             }
 
-            if (mdlMileageInquiry.BN != null && Convert.ToInt32(mdlMileageInquiry.BN) <= 0)
+            if (mdlMileageInquiry.BN != null && (!int.TryParse(mdlMileageInquiry.BN, out int bnValue) || bnValue <= 0))
             {
                 errorList.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1076));
             }
