@@ -379,7 +379,7 @@ namespace IRPMvc.Core.Controllers
         {
             MileageVM model = new MileageVM();
             ActionResult actionResult = null;
-            TryUpdateModelAsync(model);
+            TryUpdateModelAsync(model).GetAwaiter().GetResult();
             // Validation errors from binding are cleared so they are not shown on the page being
             // returned.
             ModelState.Clear();
