@@ -202,7 +202,7 @@ namespace IRPMvc.Core.Controllers
         {
             AVDChartInquiryVM mdlAVDChartInquiryVM = new AVDChartInquiryVM();
             ActionResult result = null;
-            TryUpdateModelAsync(mdlAVDChartInquiryVM);
+            TryUpdateModelAsync(mdlAVDChartInquiryVM).Wait();
             ModelState.Clear();
             if (IsPostBack)
             {
