@@ -290,15 +290,15 @@ namespace IRPMvc.Core.Controllers
             //default activeSideMenu to the default tab id
             string activeSideMenu = string.Empty;
             // The active side menu is the top-level entry whose TabId equals the default tab, or
-            // else the parent whose items contain it. If neither matches, First throws
-            // InvalidOperationException. With no default tab it stays empty.
+            // else the parent whose items contain it. If neither matches, it stays empty.
+            // With no default tab it stays empty.
             if (StringUtil.isNotBlank(webContext.DefaultTabId))
             {
                 var defaultTab = sidebarVM.SidebarMenu.Menus.Where((Func<GenMenus.Menu, bool>)(a => a.TabId == webContext.DefaultTabId));
                 if (defaultTab == null || defaultTab.Count() == 0)
                 {
                     //if third level was default, get tabId from parent sidebar.
-                    activeSideMenu = sidebarVM.SidebarMenu.Menus.First((Func<GenMenus.Menu, bool>)(a => a.MenuItems != null && a.MenuItems.Any((Func<GenMenus.MenuItem, bool>)(b => b.TabId == webContext.DefaultTabId)))).Text;
+                    activeSideMenu = sidebarVM.SidebarMenu.Menus.FirstOrDefault((Func<GenMenus.Menu, bool>)(a => a.MenuItems != null && a.MenuItems.Any((Func<GenMenus.MenuItem, bool>)(b => b.TabId == webContext.DefaultTabId))))?.Text ?? string.Empty;
                 }
                 else
                 {
