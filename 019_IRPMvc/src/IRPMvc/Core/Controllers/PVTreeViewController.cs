@@ -369,9 +369,9 @@ namespace IRPMvc.Core.Controllers
                     fl.FleetNbr + Constants.CmndStrSep +
                     item + Constants.CmndStrSep +
                     fleetMonth + Constants.CmndStrSep +
-                    fleetDto.getRegistrationName() + Constants.CmndStrSep +
-                    fleetDto.getTinNbr() + Constants.CmndStrSep +
-                    fleetDto.UsdotNbr;
+                    fleetDto?.getRegistrationName() + Constants.CmndStrSep +
+                    fleetDto?.getTinNbr() + Constants.CmndStrSep +
+                    fleetDto?.UsdotNbr;
 
 
                 button = @"<a onclick=""return openInquiryViewInModal(event,this, '" + AppResources.lblFleetInquiry + @"', 'divInquiryModal')"" href=""../../Fleet/ProcessRequest/" + ControllerConstants.DisplayPage.FleetInquiry + "?id=" + _serviceUtil.getZenleVikForUrl(grid_argument) + @""">" + lblFleet + "-" + fl.getFleetNbr().ToString("000") + "</a>";
@@ -795,8 +795,8 @@ namespace IRPMvc.Core.Controllers
                         string grid_argument2 = model.InquiryType + Constants.CmndStrSep +
                         model.AccountNo + Constants.CmndStrSep +
                         model.FleetNbr + Constants.CmndStrSep +
-                        model.Month + Constants.CmndStrSep +
                         model.Year + Constants.CmndStrSep +
+                        model.Month + Constants.CmndStrSep +
                         model.SuppNbr + Constants.CmndStrSep +
                         dr2["WGT_GROUP_NBR"].ToString();
 
@@ -977,7 +977,7 @@ namespace IRPMvc.Core.Controllers
                                 model.Year.ToString() + Constants.CmndStrSep + "Fleet" + Constants.CmndStrSep +
                                 model.FleetNbr.ToString() + Constants.CmndStrSep + "Month" + Constants.CmndStrSep +
                                 model.Month.ToString() + Constants.CmndStrSep + "Supp" + Constants.CmndStrSep +
-                                model.SuppNbr.ToString() + Constants.CmndStrSep + "StartIndex" + Constants.CmndStrSep +
+                                dr2["SUP_NBR"].ToString() + Constants.CmndStrSep + "StartIndex" + Constants.CmndStrSep +
                                 (lastRowNumber + 1).ToString() + Constants.CmndStrSep + "Tot" + Constants.CmndStrSep +
                                 Convert.ToString(recordCount);
                             string suppString = @"<a href=""javascript: insertNodes('" + vehExpandArgs + @"')"" >" + next2 + "</a>";
