@@ -82,7 +82,7 @@ namespace IRPMvc.Core.Controllers
 
             // A receipt dated before the supplement's invoice date is rejected; times of day are
             // ignored.
-            if (model.ReceiptDate.Value.Date < supplement_data.InvoiceD.Date)
+            if (model.ReceiptDate.HasValue && model.ReceiptDate.Value.Date < supplement_data.InvoiceD.Date)
             {
                 AppErrors.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPPAY43)));
             }
