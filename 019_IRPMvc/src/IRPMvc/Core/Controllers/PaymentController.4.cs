@@ -219,9 +219,9 @@ namespace IRPMvc.Core.Controllers
                     DateTime dueDate = lVehicleFees.Where(a => a.PlanNo == StringUtil.ConvertToShort(quarterPlanNo)).First().PayDueDate;
                     DateTime receiptDate = StringUtil.ConvertToDateTime(model.ReceiptDate);
                     // Counts calendar months only, ignoring days: due 2024-03-31 and receipt
-                    // 2024-04-01 gives 1. A receipt before the due month gives a negative count
-                    // and so a negative late penalty.
-                    int monthDiff = ((receiptDate.Year - dueDate.Year) * 12) + receiptDate.Month - dueDate.Month;
+                    // 2024-04-01 gives 1. A receipt before the due month counts as 0 months, so
+                    // the monthly late penalty is never negative.
+                    int monthDiff = Math.Max(0, ((receiptDate.Year - dueDate.Year) * 12) + receiptDate.Month - dueDate.Month);
                     amtQuaterPlanPrior = amtQuaterPlan;
                     // Both penalty rates are percentages of the quarter amount. With 1000.00 due,
                     // a 5 rate and 2 months at a 1 rate, the flat penalty is 50.00 and the monthly
