@@ -86,12 +86,15 @@ namespace IRPMvc.Core.Controllers
             }
             model.InvoiceDate = supp.getInvoiceD();
             model.SupplementEffectiveDate = supp.SuppEffDate;
-            model.LegalName = fleet.RegistrantName.Trim();
-            model.DBAName = fleet.DBA.Trim();
-            // USDOT number is zero-padded to nine digits, e.g. 12345 gives "000012345"; zero or
-            // below gives an empty string.
-            model.UsdotNbr = fleet.UsdotNbr > 0 ? fleet.UsdotNbr.ToString("000000000") : string.Empty;
-            model.Tin = fleet.TinNbr;
+            if (fleet != null)
+            {
+                model.LegalName = fleet.RegistrantName.Trim();
+                model.DBAName = fleet.DBA.Trim();
+                // USDOT number is zero-padded to nine digits, e.g. 12345 gives "000012345"; zero or
+                // below gives an empty string.
+                model.UsdotNbr = fleet.UsdotNbr > 0 ? fleet.UsdotNbr.ToString("000000000") : string.Empty;
+                model.Tin = fleet.TinNbr;
+            }
             model.IsShowTAlbtn = false;
             
             List<string> cashTrasInd = new List<string>();
@@ -116,10 +119,13 @@ namespace IRPMvc.Core.Controllers
             // Header description wins when it is non-blank; otherwise the plain supplement
             // description is used, upper-cased either way.
             model.SupplementDesc = Utility.Standard.Util.StringUtil.trimToEmpty(webContext.SupplementDescHeader)=="" ? webContext.SupplementDesc.ToUpper() : webContext.SupplementDescHeader.ToUpper();
-            if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(fleet.CMVFleetType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.INTRASTATE))
-                model.CMVFleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPEI", fleet.FltType, webContext.UserLanguagePref).ToUpper();
-            else
-                model.CMVFleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleet.FltType, webContext.UserLanguagePref).ToUpper();
+            if (fleet != null)
+            {
+                if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(fleet.CMVFleetType, Utility.Standard.Util.Constants.CMV_FLEET_TYPES.INTRASTATE))
+                    model.CMVFleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPEI", fleet.FltType, webContext.UserLanguagePref).ToUpper();
+                else
+                    model.CMVFleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleet.FltType, webContext.UserLanguagePref).ToUpper();
+            }
 
 
 
@@ -220,13 +226,11 @@ namespace IRPMvc.Core.Controllers
                 foreach (Enterprise.McsPaymentPlanDto obj in mcsPaymentPlanDtos)
                 {
                     i++;
-                    // Separator is ", " after every plan but the last, which gets a space; the
-                    // label is rebuilt and trimmed on each pass, so it holds every plan once the
-                    // loop ends.
+                    // Separator is ", " after every plan but the last, which gets a space.
                     authorizationMsg += Utility.Standard.Util.Constants.getQuarterName[obj.PlanNo.ToString()] + (i == mcsPaymentPlanDtos.Count ? " " : ", ");
-                    authorizationMsg += Utility.Standard.Util.Constants.Installment;
-                    model.InstallmentPlanNumber = authorizationMsg.Trim();
                 }
+                authorizationMsg += Utility.Standard.Util.Constants.Installment;
+                model.InstallmentPlanNumber = authorizationMsg.Trim();
                 webContext.PlanNo = _PlanNo;
                 // Session number and comment lookup both follow the first plan row.
                 webContext.SessionNbr = mcsPaymentPlanDtos[0].SessionNbr;
