@@ -428,7 +428,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (StringUtil.equalsIgnoreCaseOr(suppFeeDtos[i].getAdmFeeType(), "CAIR", "CTF", "VHB", "CTO", "CTB", "MHV"))
                     {
-                        OtherFees = suppFeeDtos[i].getAdmFeeM();
+                        OtherFees += suppFeeDtos[i].getAdmFeeM();
                     }
                 }
             }
@@ -448,7 +448,7 @@ namespace IRPMvc.Core.Controllers
                     // StartsWith here is case-sensitive, unlike the ignore-case checks elsewhere.
                     if (suppFeeDtos[i].getAdmFeeType().StartsWith("HUT"))
                     {
-                        CountyUseTaxFees = suppFeeDtos[i].getAdmFeeM();
+                        CountyUseTaxFees += suppFeeDtos[i].getAdmFeeM();
                     }
                 }
             }
