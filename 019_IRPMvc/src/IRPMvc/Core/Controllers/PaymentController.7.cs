@@ -130,9 +130,9 @@ namespace IRPMvc.Core.Controllers
             var iEntInvoiceQueryService = _iEntInvoiceQueryService;
             EntInvoiceDto offlineJurisdictionDto = null;
             offlineJurisdictionDto = iEntInvoiceQueryService.fetchInvDtls(supplementDto.getInvoiceNbrInd());
-            // Requires an invoice record for the supplement's invoice number. The adjustment is
-            // read in USD for US base jurisdictions and in CAD for Canadian ones.
-            var invoiceAdjAmt = !Constants.IsCanadianJurisdiction ? offlineJurisdictionDto.InvoiceAdjAmtUsd : offlineJurisdictionDto.InvoiceAdjAmtCad;
+            // With no invoice record for the supplement's invoice number the adjustment is zero.
+            // The adjustment is read in USD for US base jurisdictions and in CAD for Canadian ones.
+            var invoiceAdjAmt = offlineJurisdictionDto == null ? 0 : (!Constants.IsCanadianJurisdiction ? offlineJurisdictionDto.InvoiceAdjAmtUsd : offlineJurisdictionDto.InvoiceAdjAmtCad);
             // The string round trip rounds the adjustment to two decimals: 12.3449 becomes 12.34.
             // Both ToString and Convert use the current culture, so the decimal separator matches.
             decimal commAdjAmt = Convert.ToDecimal(invoiceAdjAmt.ToString("0.00"));
@@ -213,8 +213,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     webContext.SupplementStatus = supplementDto.getSuppStateInd();
                     // A negative corUid means no correction is in context, so the supplement's own
-                    // UId is used. The base-vehicle fee lookup below reads webContext.CorUid
-                    // directly rather than this local.
+                    // UId is used. The base-vehicle fee lookup below uses this local as well.
                     if (corUid < 0)
                     {
                         corUid = supplementDto.getUId();
@@ -237,7 +236,7 @@ namespace IRPMvc.Core.Controllers
                         correctionVehicleSupplementDtos = _iVehicleErrorCorrectionQueryService.fetchCorrVehDetails(AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, -1, corUid);
                     }
 
-                    var correctionBaseVehFeesDtos = _iErrorCorrectionPaymentQueryService.getCorBaseVehFee(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.CorUid);
+                    var correctionBaseVehFeesDtos = _iErrorCorrectionPaymentQueryService.getCorBaseVehFee(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, corUid);
 
                     decimal mcsTax = 0.00m, mcsFed = 0.00m, ntxTax = 0.00m, ntxFed = 0.00m,
                               icmTax = 0.00m, icmFed = 0.00m, totDueOnInvoiceUs = 0.00m, totDueOnInvoiceCa = 0.00m,
@@ -487,7 +486,7 @@ namespace IRPMvc.Core.Controllers
                     totDueOnInvoiceUs += InvoiceDetails.OriginalInvoiceAmtUsd;
                     manualAdjUs += InvoiceDetails.InvoiceAdjAmtUsd;
                     manualAdjCa += InvoiceDetails.InvoiceAdjAmtCad;
-                    if (correctionVehicleSupplementDtos.Length != 0)
+                    if (correctionVehicleSupplementDtos != null && correctionVehicleSupplementDtos.Length != 0)
                     {
                         countyCreditConsumed = correctionVehicleSupplementDtos.Select(a => a.CountyCreditConsumedAmt).Sum();
                         cntyStateCreditConsumed = correctionVehicleSupplementDtos.Select(a => a.CntyStateCreditConAmt).Sum();
@@ -528,7 +527,7 @@ namespace IRPMvc.Core.Controllers
                     if (Constants.IsInstallmentPlanAllowed && !isWaiveAllowed)
                     {
 
-                        totDueOnInvoiceUs += InvoiceDetails.OriginalInvoiceAmtUsd;
+                        totDueOnInvoiceUs = InvoiceDetails.OriginalInvoiceAmtUsd;
                     }
                     else if (Constants.IsInstallmentPlanAllowed && isWaiveAllowed && correctionVehicleSupplementDtos != null && IsAudit)
                     {
