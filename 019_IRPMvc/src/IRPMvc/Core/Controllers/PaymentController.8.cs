@@ -377,7 +377,7 @@ namespace IRPMvc.Core.Controllers
 
                             uicOutput = _iUICConnectorQueryService.execute(uicInput, webContext.ToSessionContext());
 
-                            if (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null)
+                            if (uicOutput != null && (Constants.AppUtil.extractErrors(uicOutput.AppErrors) != null || Constants.AppUtil.extractMessages(uicOutput.AppErrors) != null))
                             {
                                 appErrors.addAppErrors(uicOutput.AppErrors);
                             }
