@@ -210,7 +210,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         if (!model.PermitNo.Equals(StringUtil.repeat("0", 8)))
                         {
-                            if (!Regex.IsMatch(model.PermitNo, "[A-Za-z][0-9]{7}$"))
+                            if (!Regex.IsMatch(model.PermitNo, "^[A-Za-z][0-9]{7}$"))
                             {
                                 errors.addAppError(ApplicationMessages(ErrorMessages.GEN1231, new string[] { AppResources.lblPermitNo }).getMessage());
                                 _CoreUtil.setModelErrors(errors, ModelState);
