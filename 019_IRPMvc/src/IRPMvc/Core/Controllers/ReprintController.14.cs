@@ -154,6 +154,7 @@ namespace IRPMvc.Core.Controllers
 
             int pageSize = (param.iDisplayStart / Convert.ToInt32(UtilSettings.BLOCK_SIZE)) + 1;
             VehicleSelectionDto[] dto = _iVehicleQueryService.fetchVehicleforReprintVehiclePermit(suppNbr, accountNo, fleetNo, fleetExpYear, fleetExpMonth, plateNbr, vinNbr, unitNbr);
+            totalRecordsCount = dto.Length;
 
             model.isDisplayVehiclePermitGrid = true;
 
