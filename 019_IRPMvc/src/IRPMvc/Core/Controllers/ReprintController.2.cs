@@ -95,7 +95,7 @@ public partial class ReprintController : BaseController {
               // expiry month. Any change to the query's column order changes these positions.
               fl_exp_month = fl_exp_month > 0 ? fl_exp_month : Convert.ToInt16(ds.Tables[0].Rows[0].ItemArray[3]);
               fl_nbr = fl_nbr > 0 ? fl_nbr : Convert.ToInt16(ds.Tables[0].Rows[0].ItemArray[0]);
-              acctnbr = acctnbr > 0 ? acctnbr : Convert.ToInt16(ds.Tables[0].Rows[0].ItemArray[2]);
+              acctnbr = acctnbr > 0 ? acctnbr : Convert.ToInt32(ds.Tables[0].Rows[0].ItemArray[2]);
               fl_exp_year = fl_exp_year > 0 ? fl_exp_year : Convert.ToInt16(ds.Tables[0].Rows[0].ItemArray[1]);
               // The intrastate flag set here chooses both the appended upload PDF and the merged
               // output folder.
