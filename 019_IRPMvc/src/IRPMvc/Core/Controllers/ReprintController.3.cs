@@ -410,6 +410,10 @@ namespace IRPMvc.Core.Controllers
             if (StringUtil.trimToEmpty(accountNbr) != "" && StringUtil.trimToEmpty(fleetNbr) != "" && StringUtil.trimToEmpty(fleetExpYear) != "" && StringUtil.trimToEmpty(fleetExpMonth) != "")
             {
                 short fleetExpMm = fleetExpMonth.Trim() == string.Empty ? Convert.ToInt16(-1) : Convert.ToInt16(fleetExpMonth);
+                if (!webContext.IsInternal && Constants.AppUtil.extractErrors(_webUserUtilityIRP.checkForServiceProvider(Convert.ToInt32(accountNbr), Convert.ToInt16(fleetNbr), Convert.ToInt16(fleetExpYear), webContext.ToSessionContext())) != null)
+                {
+                    return Json(new { Email = email });
+                }
                 FleetDto fleetDto1 = _iFleetQueryService.fetchFleetDto(Convert.ToInt32(accountNbr), Convert.ToInt16(fleetNbr), Convert.ToInt16(fleetExpYear), fleetExpMm);
                 if (fleetDto1 != null)
                 {
@@ -452,6 +456,10 @@ namespace IRPMvc.Core.Controllers
             short fleetExpMonth = Request.Form["FleetExpMonth"].ToString().Trim() == string.Empty ? Convert.ToInt16(-1) : Convert.ToInt16(Request.Form["FleetExpMonth"]);
             short suppNo = Convert.ToString(Request.Form["SupplementNo"]) == string.Empty ? Convert.ToInt16(-1) : Convert.ToInt16(Request.Form["SupplementNo"]);
             int invoiceNo = Request.Form["InvoiceNo"].ToString().Trim() == string.Empty ? -1 : Convert.ToInt32(Request.Form["InvoiceNo"]);
+            if (!webContext.IsInternal && Constants.AppUtil.extractErrors(_webUserUtilityIRP.checkForServiceProvider(accountNo < 0 ? 0 : accountNo, fleetNo < 0 ? (short)0 : fleetNo, fleetExpYear < 0 ? (short)0 : fleetExpYear, webContext.ToSessionContext())) != null)
+            {
+                return Json(new { sEcho = param.sEcho, iTotalRecords = 0, iTotalDisplayRecords = 0, aaData = new string[0][], _search = false });
+            }
 
             SortDirection OrderDir;
             string sortCol;
