@@ -279,15 +279,22 @@ namespace IRPMvc.Core.Controllers
                     }
                 }
 
+                if (fullVehicleList.Any(v => v.VehicleId > 0 && v.Vin.Length > 17))
+                {
+                    reprintErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN06", AppResources.lblVin).getMessage());
+                    _CoreUtil.setModelErrors(reprintErrors, ModelState);
+                    model.isDisplayCabCardGrid = true;
+                    return returnReprintCabcard(model);
+                }
+
                 for (int intVeh = 0; intVeh < fullVehicleList.Count; intVeh++)
                 {
                     // Vehicles with an id of 0 or below are skipped without an error.
                     if (fullVehicleList[intVeh].VehicleId > 0)
                     {
                         String vin = fullVehicleList[intVeh].Vin;
-                        // Unlike the all-vehicles branch, this check runs inside the print loop.
-                        // Vehicles earlier in the list have already been printed when it fires,
-                        // but their files are never merged, logged or delivered.
+                        // As in the all-vehicles branch, the same check runs before the print
+                        // loop, so no vehicle has been printed when it fires.
                         if (vin.Length > 17)
                         {
                             reprintErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN06", AppResources.lblVin).getMessage());
@@ -392,7 +399,7 @@ namespace IRPMvc.Core.Controllers
                     PhoneFaxForm phoneFaxForm = new PhoneFaxForm(FaxNbr);
                     // A fax is attempted only when the merged file name is non-empty. Otherwise
                     // the failure message is shown.
-                    if (taMergePdfFile.Trim().Length > 0)
+                    if (StringUtil.isNotBlank(taMergePdfFile))
                     {
                         isFaxSent = FaxSender.doFax(FaxNbr, taMergePdfFile);
 
