@@ -588,6 +588,8 @@ namespace IRPMvc.Core.Controllers
             catch (Exception ex)
             {
                appErrors.addAppError( "Excpetion While Fetching Data:"+ex.Message);
+               logger.fatal("Exception in ReprintController.FillTAGrid(). Exception : " + ex);
+               throw new Exception("Exception in ReprintController.FillTAGrid(). Exception : " + ex, ex);
             }
 
             //extract the actual displayed data 
