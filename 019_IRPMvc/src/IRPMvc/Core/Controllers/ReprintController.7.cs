@@ -25,7 +25,7 @@ namespace IRPMvc.Core.Controllers
             if (fleetDto != null && fltExpMonth == -1)
                 fltExpMonth = fleetDto.FltExpMonth;
 
-            AccountDto accountDto = _iAccountQueryService.fetchAccount(Convert.ToInt64(fleetDto.AccountNbr));
+            AccountDto accountDto = _iAccountQueryService.fetchAccount(fleetDto != null ? Convert.ToInt64(fleetDto.AccountNbr) : accountNo);
             // A flagged suspension dated later than today clears both the list and totalCount, so
             // nothing can be picked for reprint.
             if (accountDto.TearSusF == "Y")
