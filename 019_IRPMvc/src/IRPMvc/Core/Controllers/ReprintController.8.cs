@@ -248,6 +248,10 @@ namespace IRPMvc.Core.Controllers
                                 }
 
                             }
+                            if (AppUtil.extractErrors(appErrors) != null)
+                            {
+                                vehicleIdsToGenerateTear.Clear();
+                            }
                         }
                         else
                         {
@@ -307,8 +311,8 @@ namespace IRPMvc.Core.Controllers
                                             }
                                         }
                                         // Both cap checks run for each vehicle. When a cap does
-                                        // not apply, its else branch repeats the IRPVEH405 check,
-                                        // so that message can be added twice for one vehicle.
+                                        // not apply, its else branch repeats the IRPVEH405 check;
+                                        // AppErrors keeps one copy of a repeated message.
                                         if (!StringUtil.equalsIgnoreCase(fleet.CMVFleetType, "C")
                                                     && StringUtil.ConvertToInt(model.NoOfDays) > StringUtil.ConvertToInt(UtilSettings.TANoOfDays.Split(',')[1])
                                                     && !StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "ID"))
@@ -427,9 +431,9 @@ namespace IRPMvc.Core.Controllers
                                 emailVo.Subject = StringUtil.equalsIgnoreCase(UtilSettings.BaseJuris, "MO") ? "Reprint TVR" : "Reprint Tear";
                                 var emailTemplate = EmailTemplateTxt.Template;
                                 emailVo.MtUrl = UtilSettings.AppUrlPathForEmailNotification;
-                                // The e-mail result is assigned over appErrors. Messages gathered
-                                // earlier in this request are not carried into the final check.
-                                appErrors = _iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string>() { mergeFileName }, emailVo, model.EmailId, emailTemplate, "Email", null);
+                                // The e-mail result is added to appErrors, alongside messages
+                                // gathered earlier in this request.
+                                appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(sessionContext, "IRP", new List<string>() { mergeFileName }, emailVo, model.EmailId, emailTemplate, "Email", null));
 
                             }
                             else if (model.SelectedElectronicDelieveryType == "F")
