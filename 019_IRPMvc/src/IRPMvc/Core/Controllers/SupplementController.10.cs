@@ -103,6 +103,12 @@ namespace IRPMvc.Core.Controllers
                     // The client's details are compared with the fleet's. Fields that differ are
                     // collected in lstFieldname.
                     bool IsCMVInfoMatch = true;
+                    if (ClientDto == null)
+                    {
+                        errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
+                        _CoreUtil.setModelErrors(errors, this.ModelState);
+                        return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                    }
                     if (Constants.IsCommonCustomerAllowed)
                     { IsCMVInfoMatch = _iSupplementQueryService.compareInfoWithCMVSClient(ClientDto.can, fleetDtos[0], ref lstFieldname, SessionContext); }
                     else
