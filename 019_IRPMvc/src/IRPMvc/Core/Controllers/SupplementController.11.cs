@@ -231,7 +231,7 @@ namespace IRPMvc.Core.Controllers
             ModelState.Clear();
 
             Microsoft.AspNetCore.Mvc.ActionResult actionResult = null;
-            TryUpdateModelAsync(suppSearchMdl);
+            TryUpdateModelAsync(suppSearchMdl).GetAwaiter().GetResult();
 
             if (IsPostBack)
             {
