@@ -202,7 +202,7 @@ namespace IRPMvc.Core.Controllers
         {
             CancelReinstatementDetailsVM mdlCancelReinstatementDetails = new CancelReinstatementDetailsVM();
             ActionResult _ActionResult = null;
-            this.TryUpdateModelAsync(mdlCancelReinstatementDetails);
+            this.TryUpdateModelAsync(mdlCancelReinstatementDetails).GetAwaiter().GetResult();
             // A first load shows the details page. A post is routed by the name of the pressed
             // button.
             if (IsPostBack)
