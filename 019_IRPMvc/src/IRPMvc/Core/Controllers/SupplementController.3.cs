@@ -379,8 +379,8 @@ namespace IRPMvc.Core.Controllers {
             // further down and these rows keep their place.
             model.FeeDetailRows.Add(addToFeeList("JRB", AppResources.lblBaseJurisdictionFee, baseJurisFee.Equals(decimal.Zero) ? 0.00m : Math.Round(baseJurisFee, 2), false, true, baseJurisFee != decimal.Zero, false));
             model.FeeDetailRows.Add(addToFeeList("JRFCAD", AppResources.lblForeignJurisdictionFeeCA, foreignJurisdictionFeeCad, false, true, false, false));
-            // The credit row shows the CAD credit total, not the base jurisdiction credit.
-            model.FeeDetailRows.Add(addToFeeList("JRBC", AppResources.lblCreditAppliedFees, cadCreditApplied.Equals(decimal.Zero) ? 0.00m : Math.Round(cadCreditApplied, 2), false, true, cadCreditApplied != decimal.Zero, false));
+            // The credit row shows the base jurisdiction credit, including consumed credits.
+            model.FeeDetailRows.Add(addToFeeList("JRBC", AppResources.lblCreditAppliedFees, baseJurisCredit.Equals(decimal.Zero) ? 0.00m : Math.Round(baseJurisCredit, 2), false, true, baseJurisCredit != decimal.Zero, false));
             model.FeeDetailRows.Add(addToFeeList("PLT", AppResources.lblPlateTransferFee, plateFees, model.PlateWaive, true, plateFees != decimal.Zero, true));
             model.FeeDetailRows.Add(addToFeeList("RPT", AppResources.lblReplecePermit, replacePermitFee, model.ReplacePermitFeeOverride, true, replacePermitFee != decimal.Zero, true));
             model.FeeDetailRows.Add(addToFeeList("RVT", AppResources.lblReplaceValidationSticker, replaceValidationStickerFee, model.ReplaceValidationStickerFeeOverride, true, replaceValidationStickerFee != decimal.Zero, true));
@@ -475,8 +475,8 @@ namespace IRPMvc.Core.Controllers {
             }
             // A Canadian base totals in CAD; every other base totals in USD.
             model.FeeDetailRows.Add(addToFeeList("TotalDue", AppResources.lblTotalDueAmount, Constants.IsCanadianJurisdiction ? originalInvoiceCad - invoiceAdjCad : originalInvoiceUsd - invoiceAdjUsd, false, true, true, false));
-            model.FeeDetailRowsForForeignCurrency.Add(addToFeeList("TotalDue", AppResources.lblTotalDueAmount, invoiceDueUsd - invoiceAdjUsd, false, true, true, false));
-            model.FeeDetailRows.Add(addToFeeList("NetAmountDue", AppResources.lblNetDueAmount, Constants.IsCanadianJurisdiction ? originalInvoiceCad : originalInvoiceUsd, false, true, true, false));
+            model.FeeDetailRowsForForeignCurrency.Add(addToFeeList("TotalDue", AppResources.lblTotalDueAmount, originalInvoiceUsd - invoiceAdjUsd, false, true, true, false));
+            model.FeeDetailRows.Add(addToFeeList("NetAmountDue", AppResources.lblNetDueAmount, Constants.IsCanadianJurisdiction ? invoiceDueCad : invoiceDueUsd, false, true, true, false));
             model.FeeDetailRowsForForeignCurrency.Add(addToFeeList("NetAmountDue", AppResources.lblNetDueAmount, invoiceDueUsd, false, true, true, false));
             // This second pass runs after the audit and total rows were added, so a supplement fee
             // whose code matches one of those rows also takes the stored amount. Unlike the first
