@@ -358,7 +358,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                model.CreditApplied = StringUtil.amtToString(vehicleCreditFees, true);
+                model.CreditApplied = StringUtil.amtToString(vehCredit, true);
             }
 
             model.ForeignJurFees = StringUtil.amtToString(vehTotalFees, true);
