@@ -212,9 +212,9 @@ namespace IRPMvc.Core.Controllers
                 ViewBag.LastUpdateUserId = supplement.getLastUpdUserId().ToString();
                 ViewBag.LastUpdateUserIdFee = (entInvoiceDto == null) ? string.Empty : entInvoiceDto.LastUpdUserId;
                 model.LastUpdUserIDSup = Constants.AppUtil.TruncatedUserId((entInvoiceDto == null) ? string.Empty : entInvoiceDto.LastUpdUserId);
-                // Shows DateTime.MinValue when there is no invoice, and the supplement's update
+                // Shows DateTime.MinValue when there is no invoice, and the invoice's update
                 // time otherwise.
-                model.LastUpdTimeStmp = StringUtil.DateTimeToString((entInvoiceDto == null) ? DateTime.MinValue : supplement.LastUpdTs); ;
+                model.LastUpdTimeStmp = StringUtil.DateTimeToString((entInvoiceDto == null) ? DateTime.MinValue : entInvoiceDto.LastUpdTs); ;
 
                 model.SupplementOfficeID = supplement.OfficeId;
                 ViewBag.CreateUserId = supplement.CreateUserId;
