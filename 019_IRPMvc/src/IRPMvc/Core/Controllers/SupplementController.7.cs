@@ -434,7 +434,7 @@ namespace IRPMvc.Core.Controllers {
                 // The expiry is shown as MM/CCYY, so month 6 and year 2025 give "06/2025". A
                 // DBNull month throws InvalidCastException.
                 dataList.Add((Convert.ToInt32(dt.Tables[0].Rows[i]["FL_EXP_MM"])).ToString("00") + "/" + dt.Tables[0].Rows[i]["FL_EXP_CCYY"]?.ToString() + string.Empty);
-                dataList.Add(dt.Tables[0].Rows[i]["FL_CARRIER_TYPE_IND"]?.ToString() + string.Empty);
+                dataList.Add(strCMVTYPE);
                 dataList.Add(dt.Tables[0].Rows[i]["REGISTRANT_NAME"]?.ToString() + string.Empty);
                 dataList.Add(dt.Tables[0].Rows[i]["FL_DBA_NAME"]?.ToString() + string.Empty);
                 dataList.Add(dt.Tables[0].Rows[i]["TIN"]?.ToString() + string.Empty);
