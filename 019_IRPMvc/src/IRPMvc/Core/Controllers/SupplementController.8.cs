@@ -95,6 +95,7 @@ namespace IRPMvc.Core.Controllers
         {
             Utility.Core.Models.Supplement.SupplementInquiryViewVM model = new Utility.Core.Models.Supplement.SupplementInquiryViewVM();
             ActionResult result = null;
+            TryUpdateModelAsync(model).Wait();
             TryValidateModel(model);
             if (IsPostBack)
             {
@@ -413,6 +414,17 @@ namespace IRPMvc.Core.Controllers
                 isDisplayOnlyIrpFleets = true;
             }
             DataSet dsResult = searchFleetDto(model.AccountNo.Value, model.FleetNbr.Value, model.FltExpYear.Value, model.FltExpMonth.Value, sSortExpression, eSortDirection, param.iDisplayStart / Constants.UtilSettings.BlockSize + 1, iBlockSize, ref iTotalCount, isDisplayOnlyIrpFleets);
+            if (dsResult == null)
+            {
+                return Json(new
+                {
+                    sEcho = param.sEcho,
+                    iTotalRecords = 0,
+                    iTotalDisplayRecords = 0,
+                    aaData = new string[0][],
+                    isMaxRecordsExceeded = false
+                });
+            }
             EnumerableRowCollection<string[]> result = dsResult.Tables[0].AsEnumerable().Select(x => new string[]
             {
                 "",
