@@ -34,6 +34,7 @@ namespace IRPMvc.Core.Controllers
                 SessionContext oSessionContext = webContext.ToSessionContext();
                 AccountDto oAccountDto = null;
                 AppErrors errors = new AppErrors();
+                bool messagesAdded = false;
                 int nAccountNo;
                 short nFleetNbr;
                 short nFltExpYear;
@@ -191,6 +192,7 @@ namespace IRPMvc.Core.Controllers
                         // With no errors left, the collected messages go to webContext so they
                         // reach the next page.
                         webContext.AppErrors.AddAppErrors(errors);
+                        messagesAdded = true;
 
                         // A single match with account, fleet and year all given opens that fleet
                         // directly. Any other result stays on the search page.
@@ -220,7 +222,7 @@ namespace IRPMvc.Core.Controllers
                     _CoreUtil.setModelErrors(errors, this.ModelState);
                     nextView = View(ControllerConstants.DisplayPage.suppSearch.ToString(), model);
                 }
-                else if (Constants.AppUtil.extractString(errors) != null)
+                else if (!messagesAdded && Constants.AppUtil.extractString(errors) != null)
                 {
                     webContext.AppErrors.AddAppErrors(errors);
                 }
