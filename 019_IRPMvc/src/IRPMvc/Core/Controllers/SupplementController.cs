@@ -320,6 +320,7 @@ namespace IRPMvc.Core.Controllers
             // below.
             if (IsPostBack)
             {
+                TryUpdateModelAsync(model).Wait();
                 switch (model.form_button_Name)
                 {
                     case (Buttons.Quit):
