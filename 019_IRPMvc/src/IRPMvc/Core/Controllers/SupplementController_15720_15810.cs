@@ -28,7 +28,7 @@ namespace IRPMvc.Core.Controllers
 
             Utility.Standard.Util.AppErrors appErrors = new Utility.Standard.Util.AppErrors();
             string[] grid_argument = Request.Form["grid_argument"].ToString().Split('#');
-            if (grid_argument.Length != 0)
+            if (grid_argument.Length > 3)
             {
                 int accountNo = Convert.ToInt32(grid_argument[1]);
                 Int16 fleetNo = Convert.ToInt16(grid_argument[2]);
@@ -380,7 +380,7 @@ namespace IRPMvc.Core.Controllers
         {
             var reinstatementmodel = new CancelReinstatementVM();
             ActionResult retPage = null;
-            TryUpdateModelAsync(reinstatementmodel);
+            TryUpdateModelAsync(reinstatementmodel).GetAwaiter().GetResult();
             if (IsPostBack)
             {
                 switch (reinstatementmodel.form_button_Name)
