@@ -190,7 +190,7 @@ namespace IRPMvc.Core.Controllers
             else if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
             {
                 if (AccountBtn != null)
-                    AccountBtn.ImageUrl = "~/Content/Images/AccountDisabled_fr.png";
+                    AccountBtn.ImageUrl = "~/Content/Images/AccountNormal_fr.png";
 
                 if (FleetBtn != null)
                     FleetBtn.ImageUrl = "~/Content/Images/FleetDisabled_fr.png";
