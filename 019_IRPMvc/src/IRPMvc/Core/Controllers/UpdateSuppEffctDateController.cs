@@ -386,6 +386,20 @@ namespace IRPMvc.Core.Controllers
             }
 
             Utility.Standard.Dto.IRP.SupplementDto[] supplementDtoList = this._iSupplementQueryService.searchOpenSupplements(accNumber, fleetOriginalNbr, fleetExpCCYY, suppNo);
+            if (supplementDtoList == null || supplementDtoList.Length == 0)
+            {
+                AppErrors errorList = new AppErrors();
+                errorList.addAppError(new AppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.GEN1000)));
+                this._CoreUtil.setModelErrors(errorList, this.ModelState);
+                List<string> panel1RequiredProp = new List<string>();
+                panel1RequiredProp.Add("AccountNO");
+                model.setRequiredProps(panel1RequiredProp);
+                model.isDisplayCustGrid = true;
+                model.isPanel1 = true;
+                model.isPanel2 = false;
+                model.isPanel3 = false;
+                return View(ControllerConstants.DisplayPage.UpdateSuppEffctDate.ToString(), model);
+            }
 
             model.oldSupEffDate = supplementDtoList[0].SuppEffDate;
             List<string> requiredProp = new List<string>();
