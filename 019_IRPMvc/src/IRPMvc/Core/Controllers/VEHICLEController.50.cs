@@ -94,6 +94,8 @@ namespace IRPMvc.Core.Controllers
                     string fleetDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPEI", fleetDto.FltType, webContext.UserLanguagePref);
                     ModelState.AddModelError("", Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPFLT117, new string[] { fleetDesc.Trim() }).Message);
                     objActionResult = View(ControllerConstants.DisplayPage.VinCorrectionVehSearch.ToString(), model);
+                    model.isDisplayGrid = true;
+                    return objActionResult;
                 }
             }
 
@@ -511,18 +513,22 @@ namespace IRPMvc.Core.Controllers
             string[] vinCorrctionVehSelColumn = {"UNIT_NO",
                                   "VIN",
                                   "PLATE_NO"};
-            // Only sortDirection from this call reaches the service. The column given to the
-            // service is always VIN_ID.
+            // The column and direction from this call reach the service. VIN_ID is used when no
+            // column is given; the page's UNIT_NO, VIN and PLATE_NO are the query's UNIT_NBR, VIN_ID, PLATE_NBR.
             _CoreUtil.getSortExpressionsForDataTable(Request, param, vinCorrctionVehSelColumn, out sortField, out sortDirection);
             if (StringUtil.isBlank(sortField))
             {
                 sortField = "VIN_ID";
             }
+            else
+            {
+                sortField = sortField.Replace("UNIT_NO", "UNIT_NBR").Replace("PLATE_NO", "PLATE_NBR").Replace("VIN", "VIN_ID");
+            }
             // The page number is 1-based: iDisplayStart 50 with BlockSize 25 gives page 3.
             // recCount is filled by ref with the total matching rows.
             ds = _iSupplementQueryService.getAllVinCorrectionData(accNbr, fltNbr, expYear, oldSuppNbr, suppNbr, Vin, PlateNbr, unitNbr,
                                                                   param.iDisplayStart / Constants.UtilSettings.BlockSize + 1,
-                                                                  "VIN_ID",
+                                                                  sortField,
                                                                   sortDirection, Constants.UtilSettings.BlockSize, ref recCount);
 
             // Every row starts with an empty first cell. Spaces in the unit number become &nbsp;
