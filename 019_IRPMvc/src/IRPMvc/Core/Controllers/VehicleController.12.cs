@@ -99,7 +99,7 @@ namespace IRPMvc.Core.Controllers
             string interfaceField = string.Empty;
             string searchCriteria = string.Empty;
             int.TryParse(systemVin, out convertVal);
-            LcsVehicleDto lcsVehicleDto = new LcsVehicleDto();
+            LcsVehicleDto lcsVehicleDto = null;
             AppErrors getvinerrors = new AppErrors();
 
             int countForErrorCheck = 0;
@@ -126,7 +126,7 @@ namespace IRPMvc.Core.Controllers
             // With neither criterion supplied, GEN1104 is recorded and no service call is made.
             if (countForErrorCheck == 0)
             {
-                getvinerrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
+                appErrors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.GEN1104));
             }
             else if (countForErrorCheck == 1)
             {
@@ -147,9 +147,9 @@ namespace IRPMvc.Core.Controllers
                 uICOutput = _iUICConnectorQueryService.execute(uICInput, webContext.ToSessionContext());
                 if (uICOutput != null)
                 {
-                    if (uICOutput.AppErrors != null && AppUtil.extractErrors(getvinerrors) != null)
+                    if (uICOutput.AppErrors != null && AppUtil.extractErrors(uICOutput.AppErrors) != null)
                     {
-                        appErrors.addAppErrors(uICOutput.AppErrors);
+                        getvinerrors.addAppErrors(AppUtil.extractErrors(uICOutput.AppErrors));
                     }
                     if (uICOutput.ResponseDto != null)
                     {
@@ -164,7 +164,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     appErrors.addAppErrors(getvinerrors);
                 }
-                if (AppUtil.extractMessages(uICOutput.AppErrors) != null)
+                if (uICOutput != null && AppUtil.extractMessages(uICOutput.AppErrors) != null)
                 {
                     appErrors.addAppErrors(uICOutput.AppErrors);
                 }
