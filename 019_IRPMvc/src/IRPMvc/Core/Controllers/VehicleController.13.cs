@@ -200,7 +200,7 @@ namespace IRPMvc.Core.Controllers
                                         // jurisdiction "CT". A number part of "0" is shown as an
                                         // empty title number.
                                         model.VehDtlTitleNo = StringUtil.equalsIgnoreCase(vehicleVo.TitleNo.Split('-')[0], "0") ? string.Empty : vehicleVo.TitleNo.Split('-')[0];
-                                        model.VehDtlTitleJurisdiction = vehicleVo.TitleNo.Split('-')[1];
+                                        model.VehDtlTitleJurisdiction = vehicleVo.TitleNo.Contains("-") ? vehicleVo.TitleNo.Split('-')[1] : string.Empty;
                                     }
 
                                 }
