@@ -73,7 +73,7 @@ namespace IRPMvc.Core.Controllers
                 vehicleDetailsVM.McoF = vehicleSupplementDto.getMcoF() == "Y" ? "Y" : "N";
                 enableOrDisablePlate(vehicleDetailsVM);
                 vehicleDetailsVM.UTSpecialTruckFlag = vehicleSupplementDto.getRalrorelSpecialTrkInd() == "Y" ? "Y" : "N";
-                if (equalsIgnoreCase(webContext.IrpFunction, "RWC") && equalsIgnoreCase(webContext.VehSupp, "CVF") && equalsIgnoreCase(webContext.VehSupp, "CMB"))
+                if (equalsIgnoreCaseOr(webContext.IrpFunction, "RWC", "CMB") && equalsIgnoreCase(webContext.VehSupp, "CVF"))
                 {
                     vehicleDetailsVM.IsNewPlateRequired = vehicleSupplementDto.getNewPlateF().Trim() == "Y";
                     vehicleSupplementDto.DelReasonInd = vehicleDetailsVM.OldVehPlateStatus; // Added for defect#6251 on 3/4/13
@@ -240,7 +240,7 @@ namespace IRPMvc.Core.Controllers
                         }
 
                         // For body style "BS", a change in seat count also forces a new plate.
-                        if (vehicleDetailsVM.VehDtlBodyStyle == "BS")
+                        if (vehicleDetailsVM.VehDtlBodyStyle == "BS" && vehicleDto1 != null)
                         {
                             short oldVehSeatNo = -1;
                             short newVehSeatNo = Convert.ToInt16(vehicleDetailsVM.VehDtlSeats);
