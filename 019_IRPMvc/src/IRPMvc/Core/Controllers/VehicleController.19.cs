@@ -257,9 +257,12 @@ namespace IRPMvc.Core.Controllers
                 bkb[_VehicleDetailsVMHelper.cIdForController(m => m.PermitIssueDate3).ToString()] = true;
             }
 
-            // Runs after the WY block, so the bkc color flag is always false when the method
-            // returns.
-            bkc[_VehicleDetailsVMHelper.cIdForController(m => m.VehDtlColor).ToString()] = false;
+            // Runs after the WY block; outside WY the bkc color flag is always false when the
+            // method returns.
+            if (!StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "WY"))
+            {
+                bkc[_VehicleDetailsVMHelper.cIdForController(m => m.VehDtlColor).ToString()] = false;
+            }
 
             // Recomputed from axles and body style after every branch, so this replaces any value
             // the branches above wrote to VehDtlCombinedAxles.
