@@ -269,12 +269,12 @@ namespace IRPMvc.Core.Controllers
                 AppErrors prAppErrors = new AppErrors();
                 SessionContext sContext = webContext.ToSessionContext();
                 List<VehicleSupplementDto> suppDetails = _iVehicleQueryService.fetchVehicleSuppDetails(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr).ToList();
-                AccountDto acDto = _iAccountQueryService.fetchAccount(Convert.ToInt64(model.AccountNo));
+                AccountDto acDto = _iAccountQueryService.fetchAccount(Convert.ToInt64(webContext.AccountNumber));
                 #region TAX 34
                 // While the account's suspension flag is "Y" and its date is today or later, any
                 // row marked for temporary authority raises IRPBILL74. Processing then stops
                 // before the carrier check.
-                if (acDto.TearSusF == "Y" && acDto.TearSusDate >= DateTime.Now.Date)
+                if (acDto != null && acDto.TearSusF == "Y" && acDto.TearSusDate >= DateTime.Now.Date)
                 {
                     if (model.FleetVehVMList.Count > 0)
                     {
