@@ -268,7 +268,7 @@ namespace IRPMvc.Core.Controllers
             {
                 SupplementDto dtOld = _iSupplementQueryService.getSupplement(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);
                 fleet.setInsuranceComName(vehicleDetailsVM.InsuranceComName ?? string.Empty);
-                fleet.setInsurancePolicyNo(vehicleDetailsVM.InsurancePolicyNo ?? "04");
+                fleet.setInsurancePolicyNo(vehicleDetailsVM.InsurancePolicyNo ?? string.Empty);
                 vehSup.setVehSupEffDt(dtOld.getSuppEffDate());
             }
             else
