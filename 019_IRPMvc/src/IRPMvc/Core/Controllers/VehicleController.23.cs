@@ -401,7 +401,7 @@ namespace IRPMvc.Core.Controllers
             {
                 registrantDto.setRegId(Convert.ToInt32(vehicleDetailsVM.RegIdHField));
             }
-            registrantDto.setInsurancePolicyNo(vehicleDetailsVM.InsurancePolicyNo ?? "4");
+            registrantDto.setInsurancePolicyNo(vehicleDetailsVM.InsurancePolicyNo ?? string.Empty);
             registrantDto.setInsuranceComName(vehicleDetailsVM.InsuranceComName ?? string.Empty);
             registrantDto.PlateNbr = StringUtil.trimToEmpty(vehicleDetailsVM.ExistingPlate);
             // Plate validation runs only when the existing plate is reused.
