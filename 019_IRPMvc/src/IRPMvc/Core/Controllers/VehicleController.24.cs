@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
             // A null phone number becomes empty, and dashes are removed, so "555-123-4567" is
             // stored as "5551234567".
             registrantDto.OwnerPhoneNbr = vehicleDetailsVM.OwnerPhoneNo == null ? string.Empty : vehicleDetailsVM.OwnerPhoneNo.Replace("-", "");
-            registrantDto.SpecialPMTF = vehicleDetailsVM.SpecialOverLengthPermit ? "Y " : "N";
+            registrantDto.SpecialPMTF = vehicleDetailsVM.SpecialOverLengthPermit ? "Y" : "N";
             registrantDto.MsrpM = StringUtil.ConvertToDecimal(vehicleDetailsVM.MSRPPrice);
 
             // Gross weight is set from the desired maximum only for intrastate fleets.
