@@ -57,7 +57,7 @@ namespace IRPMvc.Core.Controllers
             vehicleDetailsVM.UsDotChangeAddress[0].JurList = _iCdJurQueryService.getJur(true).ToSelectListItems();
             if (webContext.IsIntrastateFleet)
             {
-                if (vehicleDetailsVM.fleetSelected.FltType == Constants.CMVFleetTypes.Annual_Trailer_Fleet)
+                if (vehicleDetailsVM.fleetSelected != null && vehicleDetailsVM.fleetSelected.FltType == Constants.CMVFleetTypes.Annual_Trailer_Fleet)
                 {
                     hiddenFields[_VehicleDetailsVMHelper.cIdForController(m => m.OperationType).ToString()] = true;
                     hiddenLabels[_VehicleDetailsVMHelper.cIdForController(m => m.VehDtlTitleNo).ToString()] = true;
@@ -83,7 +83,8 @@ namespace IRPMvc.Core.Controllers
                 Bind_DomicileAddress_town(vehicleDetailsVM);
                 // This relies on Bind_DomicileAddress_town having filled TownshipList. A blank or
                 // zero TownShipId leaves nothing selected.
-                if (!string.IsNullOrEmpty(vehicleDetailsVM.DomicileAddress[0].TownShipId) && StringUtil.ConvertToInt(vehicleDetailsVM.DomicileAddress[0].TownShipId) != 0)
+                if (!string.IsNullOrEmpty(vehicleDetailsVM.DomicileAddress[0].TownShipId) && StringUtil.ConvertToInt(vehicleDetailsVM.DomicileAddress[0].TownShipId) != 0
+                    && vehicleDetailsVM.DomicileAddress[0].TownshipList.Any(x => x.Value == vehicleDetailsVM.DomicileAddress[0].TownShipId))
                     vehicleDetailsVM.DomicileAddress[0].TownshipList.FirstOrDefault(x => x.Value == vehicleDetailsVM.DomicileAddress[0].TownShipId).Selected = true;
                 vehicleDetailsVM.DomicileAddress[0].JurList = _iCdJurQueryService.getJur(true).ToSelectListItems();
                 if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "CT"))
