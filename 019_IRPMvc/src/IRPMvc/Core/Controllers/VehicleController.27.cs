@@ -417,8 +417,8 @@ namespace IRPMvc.Core.Controllers
                 {
                     // USDOT and TIN are zero-padded to nine digits, so 12345 gives "000012345". A
                     // value of zero or less gives an empty field.
-                    vehicleDetailsVM.VehDtlSafetyUsdot = fleet.UsdotNbr > 0 ? fleet.UsdotNbr.ToString().PadLeft(9, '0') : "";
-                    vehicleDetailsVM.VehDtlSafetyTin = fleet.TinNbr > 0 ? fleet.TinNbr.ToString().PadLeft(9, '0') : "";
+                    vehicleDetailsVM.VehDtlSafetyUsdot = fleet != null && fleet.UsdotNbr > 0 ? fleet.UsdotNbr.ToString().PadLeft(9, '0') : "";
+                    vehicleDetailsVM.VehDtlSafetyTin = fleet != null && fleet.TinNbr > 0 ? fleet.TinNbr.ToString().PadLeft(9, '0') : "";
                 }
                 else if (StringUtil.equalsIgnoreCaseOr(entClientDto.carrierType,
                              new[] { "R", "O" })) // Registrant only or Owner
@@ -430,7 +430,7 @@ namespace IRPMvc.Core.Controllers
 
             // For intrastate fleets, the title jurisdiction defaults to the base jurisdiction
             // except for the three listed fleet types.
-            if (webContext.IsIntrastateFleet &&
+            if (webContext.IsIntrastateFleet && fleet != null &&
                 !StringUtil.equalsIgnoreCaseOr(fleet.FltType,
                     new[]
                     {
@@ -444,8 +444,8 @@ namespace IRPMvc.Core.Controllers
             vehicleDetailsVM.RegistrantType = StringUtil.trimToEmpty(entClientDto.carrierType);
             // Unlike the safety USDOT above, this field is set on every request, with the same
             // nine-digit format.
-            vehicleDetailsVM.USDOT = fleet.UsdotNbr > 0 ? fleet.UsdotNbr.ToString("000000000") : string.Empty;
-            vehicleDetailsVM.Tin = fleet.TinNbr;
+            vehicleDetailsVM.USDOT = fleet != null && fleet.UsdotNbr > 0 ? fleet.UsdotNbr.ToString("000000000") : string.Empty;
+            if (fleet != null) vehicleDetailsVM.Tin = fleet.TinNbr;
         }
     }
 }
