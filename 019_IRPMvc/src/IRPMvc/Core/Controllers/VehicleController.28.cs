@@ -329,15 +329,20 @@ namespace IRPMvc.Core.Controllers
 
             //Ucr Revamp
             this.requiredProperity[_VehicleDetailsVMHelper.cIdForController(model => model.VehDtlColor).ToString()] = VehicleController.RequiredFieldsForJur.VehicleDetailColor;
-            // Intrastate fleets require OperationType. Full fee fleets also require county and
-            // highway district.
+            // Intrastate fleets other than the four trailer types require OperationType. Full fee
+            // fleets also require county and highway district.
             if (webContext.IsIntrastateFleet) {
                 if (StringUtil.equalsIgnoreCaseOr(vehicleDetailsVM.fleetSelected.FltType,
                         Constants.CMVFleetTypes.Full_Fee_Fleet)) {
                     this.requiredProperity[_VehicleDetailsVMHelper.cIdForController(model => model.County).ToString()] = true;
                     this.requiredProperity[_VehicleDetailsVMHelper.cIdForController(model => model.HighwayDistrict).ToString()] = true;
                 }
-                this.requiredProperity[_VehicleDetailsVMHelper.cIdForController(model => model.OperationType).ToString()] = true;
+                if (!StringUtil.equalsIgnoreCaseOr(vehicleDetailsVM.fleetSelected.FltType,
+                        Constants.CMVFleetTypes.Annual_Trailer_Fleet,
+                        Constants.CMVFleetTypes.Rental_Trailer_Fleet,
+                        Constants.CMVFleetTypes.Logo_Fleet_Type,
+                        Constants.CMVFleetTypes.Permanent_Trailer_Fleet))
+                    this.requiredProperity[_VehicleDetailsVMHelper.cIdForController(model => model.OperationType).ToString()] = true;
             }
 
 
