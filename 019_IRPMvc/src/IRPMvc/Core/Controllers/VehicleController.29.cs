@@ -192,13 +192,13 @@ namespace IRPMvc.Core.Controllers
                     // Every part must contain '='. Otherwise IndexOf returns -1 and Substring
                     // throws. The split is at the first '=', so the value keeps any later '='
                     // characters.
-                    string sKey = qry.Substring(0, qry.IndexOf("="));
+                    string sKey = qry.Substring(0, qry.IndexOf("=")).Trim('?');
                     string sValue = qry.Substring(qry.IndexOf("=") + 1);
 
                     if (webContext.IrpFunction == "XFF")
                     {
-                        // Only this branch strips the '?' in front of the first key. For other
-                        // functions the first key keeps it.
+                        // The '?' in front of the first key is already stripped above for every
+                        // function.
                         sKey = sKey.Trim('?');
                         // The XFF branch decodes the value a second time. For example, "a%2520b"
                         // reads "a%20b" after the decode above and "a b" after this one. UrlDecode
