@@ -175,20 +175,20 @@ namespace IRPMvc.Core.Controllers
                 setBodyStyle(vehicleDetailsVM);
             }
 
-            // The plate checks run only for base jurisdiction MO on the AXV function. They run
-            // before the weight group text is cut down below.
-            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO") 
-                && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AXV")) 
-            {
-                IsNewPlateRequiredForWgtGroupNoChange(vehicleDetailsVM);
-                IsNewPlateRequiredForBusSeatNoChange(vehicleDetailsVM);
-            }
-
             if (vehicleDetailsVM.VehDtlWeightGroupNo != null && vehicleDetailsVM.VehDtlWeightGroupNo != "")
             {
                 // Keeps the trimmed text ahead of "-", e.g. "5 - HEAVY" becomes "5".
                 string wgtGrpNo = StringUtil.substringBefore(vehicleDetailsVM.VehDtlWeightGroupNo, "-");
                 vehicleDetailsVM.VehDtlWeightGroupNo = wgtGrpNo.Trim();
+            }
+
+            // The plate checks run only for base jurisdiction MO on the AXV function. They run
+            // after the weight group text is cut down above.
+            if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO") 
+                && StringUtil.equalsIgnoreCase(webContext.IrpFunction, "AXV")) 
+            {
+                IsNewPlateRequiredForWgtGroupNoChange(vehicleDetailsVM);
+                IsNewPlateRequiredForBusSeatNoChange(vehicleDetailsVM);
             }
             ActionResult bActionResult = null;
 
@@ -293,9 +293,10 @@ namespace IRPMvc.Core.Controllers
             else
                 vehicleSelectionVM.FltType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleetDto.FltType, webContext.UserLanguagePref);
 
-            // This is the size of the list returned for this pageNo and pageSize, not a separately
-            // fetched total.
-            vehicleSelectionVM.NoOfVehicle = vehicleSelectionDtos.Count.ToString();
+            // This is the fleet total reported by the service, not the size of one page.
+            int vehicleCount = -1;
+            _iVehicleQueryService.fetchFleetVehicleSelectionDtos(sortExpression, sortDirection, acctNo, fltNo, fltExpCcyy, fltExpMm, suppNo, pageNo, pageSize, "", "", "", ref vehicleCount);
+            vehicleSelectionVM.NoOfVehicle = vehicleCount.ToString();
 
 
         }
@@ -324,7 +325,7 @@ namespace IRPMvc.Core.Controllers
             }
             else //page was submitted
             {
-                this.TryUpdateModelAsync<VehicleSelectionVM>(viewModel);
+                this.TryUpdateModelAsync<VehicleSelectionVM>(viewModel).GetAwaiter().GetResult();
                 this.BindPreUIState(viewModel);
                 if (this.ModelState.IsValid)
                 {
