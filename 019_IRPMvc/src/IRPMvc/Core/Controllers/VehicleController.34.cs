@@ -156,14 +156,16 @@ namespace IRPMvc.Core.Controllers
                             CorrectionVehicleSupplementDto corrVehicleSupplementDto = null;
                             corrVehicleSupplementDto = _iVehicleErrorCorrectionQueryService.getCorrOriVehSupDetails(sessionContext, registrantDto.VehicleID);
 
-                            vehicleDetailsVM.OldVehDeletionDate = StringUtil.DateToString(corrVehicleSupplementDto.getVehSupEffDt());
+                            if (corrVehicleSupplementDto != null)
+                                vehicleDetailsVM.OldVehDeletionDate = StringUtil.DateToString(corrVehicleSupplementDto.getVehSupEffDt());
                             // A weight group of zero or less shows as blank. The old and detail
                             // weight group fields both get it before the handler below runs, so
                             // the handler sees the new value.
                             vehicleDetailsVM.OldVehWgtNo = vehicleDetailsVM.VehDtlWeightGroupNo = registrantDto.WeightGroupNo > 0 ? registrantDto.WeightGroupNo.ToString() : string.Empty;
                             vehicleDetailsVM.OldChangeVehSystemVin = vehicleDtoDeleted.PhoenixVehId.ToString();
                             vehicleDetailsVM.OldVehCurrentPermitNo = registrantDto.TitleNo.Trim();
-                            vehicleDetailsVM.OldVehPlateStatus = corrVehicleSupplementDto.DelReasonInd;
+                            if (corrVehicleSupplementDto != null)
+                                vehicleDetailsVM.OldVehPlateStatus = corrVehicleSupplementDto.DelReasonInd;
                             WeightGroupNoDdl_SelectedIndexChanged(vehicleDetailsVM);
                             // The maximum weight is filled only for intrastate fleets, and
                             // distance only when the supplement type is "AXV".
