@@ -117,7 +117,7 @@ namespace IRPMvc.Core.Controllers
                             vehicleDetailsVM.UsDotChangeAddress[0].Jur = mcsIrUsdotAddrChangeDto.Jur;
                             vehicleDetailsVM.UsDotChangeAddress[0].County = mcsIrUsdotAddrChangeDto.Cnty;
                             vehicleDetailsVM.UsDotChangeAddress[0].City = mcsIrUsdotAddrChangeDto.City;
-                            vehicleDetailsVM.UsDotChangeAddress[0].Zip = mcsIrUsdotAddrChangeDto.Zip;
+                            vehicleDetailsVM.UsDotChangeAddress[0].Zip = Constants.AppUtil.convertZipCode(mcsIrUsdotAddrChangeDto.Zip, vehicleDetailsVM.UsDotChangeAddress[0].Jur);
                             vehicleDetailsVM.UsDotChangeAddress[0].Country = mcsIrUsdotAddrChangeDto.Country;
                         }
                         else
