@@ -328,16 +328,16 @@ namespace IRPMvc.Core.Controllers
             {
                 if (addresses[i] != null && addresses[i].Length > 0)
                 {
-                    // Each "P" line needs at least eight parts, since indexes 1 to 7 are read; the
+                    // Each "D" line needs at least eight parts, since indexes 1 to 7 are read; the
                     // format written by getCorAddressStringFromDto supplies nine.
                     var addressParts = addresses[i].Split(Constants.CmndStrSep);
                     McsIrCorRegOwnerAddrDto addressDto = null;
 
                     // Domicile
-                    if (StringUtil.equalsIgnoreCase(addressParts[0], "P"))
+                    if (StringUtil.equalsIgnoreCase(addressParts[0], "D"))
                     {
                         addressDto = new McsIrCorRegOwnerAddrDto();
-                        addressDto.AddressType = "P";
+                        addressDto.AddressType = "D";
                         addressDto.AddrLine1 = addressParts[1];
                         addressDto.AddrLine2 = addressParts[2];
                         addressDto.Jur = addressParts[3];
