@@ -286,7 +286,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                TryUpdateModelAsync<VehicleSelectionVM>(vehicleSelectionVM);
+                TryUpdateModelAsync<VehicleSelectionVM>(vehicleSelectionVM).GetAwaiter().GetResult();
                 BindPreUIState(vehicleSelectionVM);
                 vehicleSelectionVM.IsDisplayVehicleList = true;
                 if (this.ModelState.IsValid)
@@ -382,11 +382,15 @@ namespace IRPMvc.Core.Controllers
                         StringUtil.trimToEmpty(vehicleSelectionVM.CopyUnitNo),
                         StringUtil.trimToEmpty(vehicleSelectionVM.CopyVIN),
                         StringUtil.trimToEmpty(vehicleSelectionVM.TitleNo), blockSize);
-                    // A return of -1 adds IRPVEH000. Any other value leaves the page unchanged
-                    // apart from the list flag.
+                    // A return of -1 adds IRPVEH000. Any other value reloads the grid at the
+                    // returned page.
                     if (recordNoOfID == -1)
                     {
                         errors.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH000));
+                    }
+                    else
+                    {
+                        loadVehiclesGrd(recordNoOfID, "UNIT_NBR", SortDirection.Ascending, vehicleSelectionVM);
                     }
                 }
                 vehicleSelectionVM.IsDisplayVehicleList = true;
@@ -566,7 +570,7 @@ namespace IRPMvc.Core.Controllers
                     Rin = fleetDto.FlFleetRin
                 }
             };
-            AppErrors appErrors = new AppErrors();
+            AppErrors appErrors = errors;
             LcsVehicleDto response = new LcsVehicleDto();
             UICInput input = null;
             UICOutput uicOutput = null;
