@@ -501,7 +501,7 @@ namespace IRPMvc.Core.Controllers
                     errors.addAppErrors(uicOutput.AppErrors);
                 }
             }
-            if (uicOutput != null)
+            if (uicOutput != null && Constants.AppUtil.extractErrors(uicOutput.AppErrors) == null)
             {
                 errors.addAppErrors(uicOutput.AppErrors);
             }
@@ -519,7 +519,6 @@ namespace IRPMvc.Core.Controllers
                 if (webContext.VehSupp == ServiceTypes.ADD_VEHICLE)
                 {
                     corrVehSuppDto.DelReasonInd = vehicleDetailsVM.DelReasonIndForUndoHField;
-                    documentVos = getDocumentVos(vehicleDetailsVM);
                     _iVehicleErrorCorrectionCommandService.insertCorrVehicle(sessionContext, vehicleDto, registrantDto, corrVehSuppDto, corrVehiclePermitCreditDtoList, CorrSupplement, vehicleDetailsVM.VehicleIdTxt.Trim(), commentsList, documentVos, mcsCorOwnerAddrDtoList, oldVeh, hstDetailsDto, webContext.IPAddress, mcsEventLogDto, usdotAddrResult, vehicleDetailsVM.scanDocumentNowOrLater);
                     // Session, transaction and document-system values left on sessionContext by
                     // the command are copied back to the web context so later requests in this
