@@ -277,7 +277,7 @@ namespace IRPMvc.Core.Controllers
 			}
 			else
 			{
-				TryUpdateModelAsync(errorCorrectionVehicleSearchVM);
+				TryUpdateModelAsync(errorCorrectionVehicleSearchVM).GetAwaiter().GetResult();
 				BindPreUIState(errorCorrectionVehicleSearchVM);
 				switch (errorCorrectionVehicleSearchVM.form_button_Name)
 				{
@@ -388,11 +388,11 @@ namespace IRPMvc.Core.Controllers
 					_activityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, ipAddress, eventCd,
 						StringUtil.ConvertToInt(webContext.AccountNumber), StringUtil.ConvertToInt(webContext.FleetNumber), StringUtil.ConvertToInt(webContext.FleetExpCcYy), StringUtil.ConvertToInt(webContext.FleetExpMm), sessionContext);
 
-					// Hard errors are kept in webContext.AppErrors and the page is re-rendered. On
+					// Hard errors are added to the page errors and the page is re-rendered. On
 					// success the returned messages are kept there too, so the page after Quit can
 					// show them.
 					if (Constants.AppUtil.extractErrors(appErrors) != null)
-						webContext.AppErrors.AddAppErrors(appErrors);
+						errors.addAppErrors(appErrors);
 					else
 					{
 						webContext.AppErrors.AddAppErrors(appErrors);
