@@ -398,11 +398,11 @@ namespace IRPMvc.Core.Controllers
 
             int totalRecordCount = -1;
 
-            // totalRecordCount stays -1 for an empty result. Otherwise it takes iDisplayStart,
-            // which is 0 here.
+            // totalRecordCount stays -1 for an empty result. Otherwise it takes the number of
+            // vehicles found.
             if (searchVehicleDtoList.Count() > 0)
             {
-                totalRecordCount = iDisplayStart;
+                totalRecordCount = searchVehicleDtoList.Count();
             }
 
 
@@ -579,7 +579,7 @@ namespace IRPMvc.Core.Controllers
             else
             {
             
-                TryUpdateModelAsync(errorCorrectionVehicleSelectionVM);
+                TryUpdateModelAsync(errorCorrectionVehicleSelectionVM).GetAwaiter().GetResult();
                 if (this.ModelState.IsValid)
                 {
                     // ModelState is cleared so that the view renders values set on the model
