@@ -285,7 +285,7 @@ namespace IRPMvc.Core.Controllers
 			}
 			else
 			{
-				TryUpdateModelAsync(fleetToFleetVehicleSelectionVM);
+				TryUpdateModelAsync(fleetToFleetVehicleSelectionVM).GetAwaiter().GetResult();
 				BindPreUIState(fleetToFleetVehicleSelectionVM);
 				// Clearing drops every binding error, which leaves ModelState valid and lets the
 				// button dispatch below run.
@@ -393,7 +393,7 @@ namespace IRPMvc.Core.Controllers
 					}
 				}
 
-				if (webContext.IsAync)
+				if (webContext.IsAync && vehicleDto != null)
 				{
 					webContext.VinNo = vehicleDto.VIN;
 				}
