@@ -409,7 +409,7 @@ namespace IRPMvc.Core.Controllers
             ActionResult result = null;
             if (IsPostBack)
             {
-                TryUpdateModelAsync<VehicleDetailsVM>(vehicleDetailsVM);
+                TryUpdateModelAsync<VehicleDetailsVM>(vehicleDetailsVM).GetAwaiter().GetResult();
                 // Only Back, Proceed and Quit produce a result. Every other button leaves result
                 // null, and null is what the caller receives.
                 switch (vehicleDetailsVM.form_button_Name)
@@ -622,7 +622,7 @@ namespace IRPMvc.Core.Controllers
 
 
             vehicleDetailsVM.UsDotChangeAddress[0].JurList = _iCdJurQueryService.getJur( true).ToSelectListItems();
-            TryUpdateModelAsync<VehicleDetailsVM>(vehicleDetailsVM);
+            TryUpdateModelAsync<VehicleDetailsVM>(vehicleDetailsVM).GetAwaiter().GetResult();
             // field1 names the target page and field2 carries the rebound model to ProcessRequest
             // on VEHICLE.
             return RedirectToAction("ProcessRequest", "VEHICLE", new { displayPage = ControllerConstants.DisplayPage.VehicleDetails, field2 = vehicleDetailsVM });
