@@ -146,9 +146,9 @@ public partial class VehicleController : BaseController
         if (StringUtil.equalsIgnoreCaseOr(supplement.SrvcTypeInd, "AXF", "AXT"))
         {
             var AXVehicleDtl = _iVehicleQueryService.getFromVehicleSupplementDetailsAXV(supplement.AccountNo, supplement.FleetNo, supplement.FltExpYr, supplement.FltExpM, supplement.SuppNo, supplement.VehID, supplement.SrvcTransId);
-            // This reads as "not AUD, or AUD with AX details found". An AUD supplement with no AX
-            // vehicle details keeps only the service type.
-            if (!StringUtil.equalsIgnoreCase(currSupp.SuppTypeInd, "AUD") || (StringUtil.equalsIgnoreCase(currSupp.SuppTypeInd, "AUD") && AXVehicleDtl != null))
+            // The AX details are used only when they are found. A supplement with no AX vehicle
+            // details keeps only the service type.
+            if (AXVehicleDtl != null)
             {
                 RegistrantDto AXRegistrantDtl = _iVehicleQueryService.fetchRegistrantDetails(AXVehicleDtl.RegId);
                 VehicleDto AXVehicleSytemVIN = _iVehicleQueryService.fetchVehicleDetails(AXVehicleDtl.VehID, AXVehicleDtl.SeqNo);
@@ -348,7 +348,7 @@ public partial class VehicleController : BaseController
 		VehicleDetailsVM.OfficeId = currentVeh.OfficeId;
         // Only a value that is ten characters after trimming is split 3-3-4, so "5551234567"
         // becomes "555-123-4567". Any other value is shown as stored.
-        VehicleDetailsVM.OwnerPhoneNo = currReg.OwnerPhoneNbr != null && currReg.OwnerPhoneNbr.Trim().Length == 10 ? currReg.OwnerPhoneNbr.Substring(0, 3) + "-" + currReg.OwnerPhoneNbr.Substring(3, 3) + "-" + currReg.OwnerPhoneNbr.Substring(6) : currReg.OwnerPhoneNbr;
+        VehicleDetailsVM.OwnerPhoneNo = currReg.OwnerPhoneNbr != null && currReg.OwnerPhoneNbr.Trim().Length == 10 ? currReg.OwnerPhoneNbr.Trim().Substring(0, 3) + "-" + currReg.OwnerPhoneNbr.Trim().Substring(3, 3) + "-" + currReg.OwnerPhoneNbr.Trim().Substring(6) : currReg.OwnerPhoneNbr;
         VehicleDetailsVM.SpecialOverLengthPermit = currReg.SpecialPMTF == "Y" ? true : false;
         VehicleDetailsVM.Luggage = supplement.LuggageF;
         VehicleDetailsVM.HorsePowerBuses = supplement.HorsePower <= 0 ? "" : supplement.HorsePower.ToString();
