@@ -54,7 +54,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // Ten characters after trimming are shown as 3-3-4, so "1234567890" becomes
                 // "123-456-7890". Null and any other length pass through unchanged.
-                vehicleDetailsHistDto.OwnerPhoneNo = (registrantHistDto.OwnerPhoneNbr != null && registrantHistDto.OwnerPhoneNbr.Trim().Length == 10) ? registrantHistDto.OwnerPhoneNbr.Substring(0, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Substring(3, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Substring(6) : registrantHistDto.OwnerPhoneNbr;
+                vehicleDetailsHistDto.OwnerPhoneNo = (registrantHistDto.OwnerPhoneNbr != null && registrantHistDto.OwnerPhoneNbr.Trim().Length == 10) ? registrantHistDto.OwnerPhoneNbr.Trim().Substring(0, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Trim().Substring(3, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Trim().Substring(6) : registrantHistDto.OwnerPhoneNbr;
             }
 
             vehicleDetailsHistDto.LeaseOrOwner = vehicleSupplementHistDto.LEASEType;
@@ -76,14 +76,14 @@ namespace IRPMvc.Core.Controllers
             // Changes for OwnerPhoneNbr
             if (registrantHistDto != null)
             {
-                vehicleDetailsHistDto.OwnerPhoneNo = (registrantHistDto.OwnerPhoneNbr != null && registrantHistDto.OwnerPhoneNbr.Trim().Length == 10) ? registrantHistDto.OwnerPhoneNbr.Substring(0, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Substring(3, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Substring(6) : registrantHistDto.OwnerPhoneNbr;
+                vehicleDetailsHistDto.OwnerPhoneNo = (registrantHistDto.OwnerPhoneNbr != null && registrantHistDto.OwnerPhoneNbr.Trim().Length == 10) ? registrantHistDto.OwnerPhoneNbr.Trim().Substring(0, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Trim().Substring(3, 3) + "-" + registrantHistDto.OwnerPhoneNbr.Trim().Substring(6) : registrantHistDto.OwnerPhoneNbr;
             }
 
             // A zero account number on the history row leaves the new-plate fields at their
             // defaults.
             if (vehicleSupplementHistDto != null && vehicleSupplementHistDto.AccountNo != 0)
             {
-                vehicleDetailsHistDto.IsNewPlateRequired = vehicleSupplementHistDto.NewPlateF.ToString() == "Y" ? true : false; // IF newplateF is selected
+                vehicleDetailsHistDto.IsNewPlateRequired = vehicleSupplementHistDto.NewPlateF == "Y" ? true : false; // IF newplateF is selected
                 vehicleDetailsHistDto.IsNewPlateRequiredString = vehicleSupplementHistDto.NewPlateF ?? string.Empty;
             }
 
@@ -104,7 +104,7 @@ namespace IRPMvc.Core.Controllers
                     vehicleDetailsHistDto.CountyFee = vehicleSupplementHistDto.CntyFee != 0.00m ? vehicleSupplementHistDto.CntyFee.ToString() : string.Empty;
                     vehicleDetailsHistDto.CountyPlateExpiration = StringUtil.DateToString(vehicleSupplementHistDto.CntyPlateExpDT);
                     vehicleDetailsHistDto.Personlized_F = vehicleSupplementHistDto.PersonalizedF; // If Personlized_F set to true
-                    vehicleDetailsHistDto.IsVenityPlate = VehicleDetailsVM.Personlized_F == "Y" ? true : false;
+                    vehicleDetailsHistDto.IsVenityPlate = vehicleSupplementHistDto.PersonalizedF == "Y" ? true : false;
                 }
             }
 
