@@ -427,7 +427,7 @@ namespace IRPMvc.Core.Controllers
                     }
 
                     Utility.Standard.Dto.IRP.SupplementDto supplementDto = _iSupplementQueryService.getSupplement(regDto.AccountNo, regDto.FleetNo, regDto.FlExpCcYy, regDto.FltExpMm, regDto.SupNo);
-                    if (ChangeVehicleStatus != null)
+                    if (StringUtil.isNotBlank(ChangeVehicleStatus) && Utility.Standard.Util.Constants.AppUtil.extractErrors(appErrors) == null)
                     {
                         Utility.Standard.Dto.Enterprise.McsEventLogDto mcsEventLogDTO = new Utility.Standard.Dto.Enterprise.McsEventLogDto();
                         mcsEventLogDTO.AccountNbr = Convert.ToInt32(AccountNo);
@@ -487,7 +487,7 @@ namespace IRPMvc.Core.Controllers
 
             ActionResult result = null;
             mdl.IrpFunction = "VehicleTransactionInquiry";
-            TryUpdateModelAsync(mdl);
+            TryUpdateModelAsync(mdl).GetAwaiter().GetResult();
             if (IsPostBack)
             {
                 switch (mdl.form_button_Name)
