@@ -312,6 +312,8 @@ namespace IRPMvc.Core.Controllers
             FleetDto fleet = new FleetDto();
 
             vehicleSupplementDto = _iVehicleQueryService.fetchVehicleSupplementDetails(mdlVehicleInquiryDetails.AccountNo.Value, Convert.ToInt16(mdlVehicleInquiryDetails.FleetNo), mdlVehicleInquiryDetails.FleetExpYear.Value, mdlVehicleInquiryDetails.FleetExpMonth.Value, Convert.ToInt16(mdlVehicleInquiryDetails.SupplementNo), VehicleId);
+            if (vehicleSupplementDto == null)
+                return;
             vehicleDto = _iVehicleQueryService.fetchVehicleDetails(VehicleId,vehicleSupplementDto.SeqNo);
 
             // Method for fetching Fleet
@@ -359,7 +361,7 @@ namespace IRPMvc.Core.Controllers
 
             if (vehicleSupplementDto != null)
             {
-                if (supplementDto.getSuppTypeInd().equalsIgnoreCaseOr("CVF", "CVN"))
+                if (supplementDto != null && supplementDto.getSuppTypeInd().equalsIgnoreCaseOr("CVF", "CVN"))
                 {
                     VehicleSuppDtoTemp(vehicleDto, vehicleSupplementDto);
                 }
