@@ -131,7 +131,10 @@ namespace IRPMvc.Core.Controllers
             {                
                 VehicleSupplementDto vehicleSupplementDto1 = _iVehicleQueryService.prevVehSupDtoForVehiTransInquiry(vehicleSupplementDto.AccountNo, vehicleSupplementDto.FleetNo,
                         vehicleSupplementDto.FltExpYr, vehicleSupplementDto.FltExpM, vehicleSupplementDto.VehID, (int)vehicleSupplementDto.SuppNo);                
-                mcsDocumentRelIrpDtoList = _iDocumentQueryService.getMcsDocumentRelIrpDtoListWithVehId(vehicleSupplementDto1.AccountNo, (int)vehicleSupplementDto1.FleetNo, (int)vehicleSupplementDto1.FltExpYr, (int)vehicleSupplementDto1.FltExpM, (int)vehicleSupplementDto1.SuppNo, vehicleSupplementDto1.VehID, "VEH");         
+                if (vehicleSupplementDto1 != null)
+                {
+                    mcsDocumentRelIrpDtoList = _iDocumentQueryService.getMcsDocumentRelIrpDtoListWithVehId(vehicleSupplementDto1.AccountNo, (int)vehicleSupplementDto1.FleetNo, (int)vehicleSupplementDto1.FltExpYr, (int)vehicleSupplementDto1.FltExpM, (int)vehicleSupplementDto1.SuppNo, vehicleSupplementDto1.VehID, "VEH");
+                }
                      
             }
             else if (StringUtil.equalsIgnoreCase(supplementDto.SuppTypeInd, "EOU") && StringUtil.equalsIgnoreCase(vehicleSupplementDto.SrvcTypeInd, "DEV"))
