@@ -74,10 +74,10 @@ namespace IRPMvc.Core.Controllers
                 {
                     webContext.TransectionId = vehSuppDto.SrvcTransId;
 
-                    VehicleSupplementDto vehSuppDtoOld = vehSuppDto;
+                    VehicleSupplementDto vehSuppDtoOld = new VehicleSupplementDto(vehSuppDto);
 
                     var obj = _iVehicleQueryService.fetchRegistrantDetails(vehSuppDto.RegId);
-                    var objnew = obj;
+                    var objnew = _iVehicleQueryService.fetchRegistrantDetails(vehSuppDto.RegId);
 
                     // Because of the filter above, every remaining vehicle has a row with the same
                     // VehId, so row is found here.
@@ -402,10 +402,10 @@ namespace IRPMvc.Core.Controllers
                 {
                     if (!isInternal)
                     {
-                        // Index 0 is always the police report added for the first vehicle, because
-                        // RTG adds it first. For users who are not internal, that entry's status
-                        // is set to "O" on each pass.
-                        documentList[0].Status = "O";
+                        // The police report for this vehicle is two entries from the end, because
+                        // RTG adds it just before original ownership. For users who are not
+                        // internal, that entry's status is set to "O" on each pass.
+                        documentList[documentList.Count - 2].Status = "O";
                     }
                 }
             }
