@@ -179,7 +179,8 @@ namespace IRPMvc.Core.Controllers
                     {
                         foreach (ReplaceTagVM.ReplaceTagGridRowVM tempRow in from a in replaceTagGridRows where a.Plate == true select a)
                         {
-                            var tagRow = model.ReplaceTagVMList.FirstOrDefault(a => a.VehId == tempRow.VehId);
+                            var tagRow = model.ReplaceTagVMList?.FirstOrDefault(a => a.VehId == tempRow.VehId);
+                            if (tagRow == null) continue;
                             tempRow.SelectFlag = true;
                             tempRow.Reason = tagRow.Reason;
                             tempRow.Ta = tagRow.Ta;
@@ -207,7 +208,8 @@ namespace IRPMvc.Core.Controllers
                     {
                         foreach (ReplaceTagVM.ReplaceTagGridRowVM tempRow in from a in replaceTagGridRows where a.Sticker == true select a)
                         {
-                            var tagRow = model.ReplaceTagVMList.FirstOrDefault(a => a.VehId == tempRow.VehId);
+                            var tagRow = model.ReplaceTagVMList?.FirstOrDefault(a => a.VehId == tempRow.VehId);
+                            if (tagRow == null) continue;
                             tempRow.SelectFlag = true;
                             tempRow.Reason = tagRow.Reason;
                             tempRow.FeeOverride = tagRow.FeeOverride;
@@ -228,7 +230,8 @@ namespace IRPMvc.Core.Controllers
                     {
                         foreach (ReplaceTagVM.ReplaceTagGridRowVM tempRow in from a in replaceTagGridRows where a.Plate == false select a)
                         {
-                            var tagRow = model.ReplaceTagVMList.FirstOrDefault(a => a.VehId == tempRow.VehId);
+                            var tagRow = model.ReplaceTagVMList?.FirstOrDefault(a => a.VehId == tempRow.VehId);
+                            if (tagRow == null) continue;
                             tempRow.SelectFlag = true;
                             tempRow.Reason = tagRow.Reason;
                             tempRow.FeeOverride = tagRow.FeeOverride;
