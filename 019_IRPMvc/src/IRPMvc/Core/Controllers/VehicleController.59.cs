@@ -74,13 +74,12 @@ namespace IRPMvc.Core.Controllers
                                     errors.addAppError(UtilSettings.ErrorMessages(ErrorMessages.IRPSUPP73));
                                 }
                             }
-                            if (StringUtil.isNotBlank(Item.UseExistingPlate))
+                            if (Item.UseExistingPlate == "Y")
                             {
-                                // This counts every row flagged "Y" in the grid, not just this
-                                // one, so a blank existing plate is reported here only when two or
-                                // more rows use an existing plate.
+                                // This counts every row flagged "Y" in the grid, including this
+                                // one, so a blank existing plate on this row is always reported.
                                 int counter = model.ReplaceTagVMList.Where(x => x.UseExistingPlate == "Y").ToList().Count();
-                                if (counter > 1)
+                                if (counter > 0)
                                 {
                                     if (StringUtil.isBlank(Item.ExistingPlate))
                                     {
@@ -243,7 +242,7 @@ namespace IRPMvc.Core.Controllers
             // the caller.
             if (context.getIrpFunction().Equals(OperationCode.REPLACE_TAG))
             {
-                if (model.ReplaceTagVMList.Count > 0)
+                if (model.ReplaceTagVMList != null && model.ReplaceTagVMList.Count > 0)
                 {
 
                     foreach (ReplaceTagGridRowVM ro in model.ReplaceTagVMList)
