@@ -363,6 +363,8 @@ namespace IRPMvc.Core.Controllers
                 // Blank search fields are sent as empty strings and no registration id is given,
                 // so the search relies only on unit, VIN and plate.
                 lstErrors.addAppErrors(getPageNumberForGivenVehicleDetails(null, StringUtil.trimToEmpty(model.UnitNbr), StringUtil.trimToEmpty(model.Vin), StringUtil.trimToEmpty(model.PlateNbr), ref pageNbr));
+                if (Constants.AppUtil.extractErrors(lstErrors) == null)
+                    model.CurrentPage = pageNbr.ToString();
                 _CoreUtil.setModelErrors(lstErrors, this.ModelState);
             }
             return View(Utility.Standard.Util.ControllerConstants.DisplayPage.ReplaceTag.ToString(), model);
