@@ -133,6 +133,7 @@
                                 // There is no supplement row for this vehicle in the current
                                 // account, fleet and supplement, so there is nothing to back out.
                                 appErrorsSummary.addAppError(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPVEH000));
+                                model.VehicleInquiryDetailsVM = ReplaceTagFillVehicleInquiryDetailsVM(model.VehicleInquiryDetailsVM.VehicleIdTxt);
                             }
                             _CoreUtil.setModelErrors(appErrorsSummary, ModelState);
                         }
@@ -239,7 +240,9 @@
                             viewResult = VehicleRenewalEntry_Done(currentViewModel);
                             break;
                         case Buttons.OkDefaultButton:
+                        default:
                             //Nothing To do
+                            viewResult = VehicleRenewalEntry(currentViewModel);
                             break;
                         case Buttons.QuitButton:
                             viewResult = Quit();
