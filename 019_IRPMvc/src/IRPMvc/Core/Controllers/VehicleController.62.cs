@@ -160,14 +160,15 @@ namespace IRPMvc.Core.Controllers
                 }
                 var appErrorsCviewRenewalOver = new AppErrors();
                 var appErrorsCviewRenewalOth = new AppErrors();
-                // Overridable CVIEW errors are tested first and stop the step at once, so the
-                // override panel is only offered for the other overridable errors. Plain CVIEW
-                // messages are queued for display and do not block.
+                // For external users, overridable CVIEW errors are tested first and stop the step
+                // at once. For internal users they join the other overridable errors in the
+                // override panel. Plain CVIEW messages are queued for display and do not block.
                 appErrorsCviewRenewalOver.addAppErrors(Constants.AppUtil.extractOverridableErrors(appErrorsCviewRenewal));
                 appErrorsCviewRenewalOth.addAppErrors(Constants.AppUtil.extractOverridableErrors(appErrors));
+                appErrorsCviewRenewalOth.addAppErrors(Constants.AppUtil.extractOverridableErrors(appErrorsCviewRenewal));
                 // Order matters: the CVIEW check comes before the general override check, and the
                 // message branch runs only when neither found overridable errors.
-                if (Constants.AppUtil.extractOverridableErrors(appErrorsCviewRenewalOver) != null)
+                if (Constants.AppUtil.extractOverridableErrors(appErrorsCviewRenewalOver) != null && !webContext.IsInternal)
                 {
                     _CoreUtil.setModelErrors(appErrorsCviewRenewalOver, this.ModelState);
                     return View(DisplayPage.Vehicle_Renewal_Entry.ToString(), model);
