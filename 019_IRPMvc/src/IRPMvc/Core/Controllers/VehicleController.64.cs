@@ -171,6 +171,14 @@ namespace IRPMvc.Core.Controllers
             catch (Exception)
             {
                 wsErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY76").getMessage());
+                return Json(new
+                {
+                    sEcho = param.sEcho,
+                    iTotalRecords = 0,
+                    iTotalDisplayRecords = 0,
+                    aaData = new List<string[]>(),
+                    blocking = false
+                });
             }
 
 
