@@ -85,7 +85,7 @@ namespace IRPMvc.Core.Controllers
                     // A zero from getGVW falls back to the registrant's gross weight only for
                     // intrastate CMV fleets. Every other fleet shows the getGVW value, including
                     // 0.
-                    if (latestSupp == 0 && StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                    if (latestSupp == 0 && fleetDto != null && StringUtil.equalsIgnoreCase(fleetDto.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                     {
                         model.GVW = registrantDto.getGrossWgtQ().ToString();
                     }
