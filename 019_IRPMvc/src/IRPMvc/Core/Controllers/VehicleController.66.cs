@@ -282,6 +282,7 @@ namespace IRPMvc.Core.Controllers
                 // The per-vehicle service calls changed the transaction id, so reset it to the
                 // value the transaction log returns for this session number.
                 sessionContext.setTransectionId(_iTransLogQueryService.getOldServiceTransId(sessionContext.getSessionNbr()));
+                webContext.TransectionId = sessionContext.TransectionId;
 
                 // Success returns a fresh empty form, not the posted model.
                 return InitializeForDeletevehicle(incomingFormCollection);
@@ -426,7 +427,7 @@ namespace IRPMvc.Core.Controllers
                     }
                     if (webContext.IsInternal)
                     {
-                        deleteVehicleDto.TerminatedLease = item.ProofOfTotaled;
+                        deleteVehicleDto.TerminatedLease = item.TerminatedLease;
                     }
                     else
                     {
