@@ -302,7 +302,7 @@ namespace IRPMvc.Core.Controllers
             {
                 // Same lookup and document-status fill as in InitialiZeDeletedVehicleList, so the
                 // grid shows the same statuses as the list page.
-                lstDeletedVehicles = _iVehicleQueryService.fetchDeleteVehicleDtosInThisSupplement(AccountNo, FleetNo, ExpirationYear, ExpirationMonth, SupplementNo, "", "", "", ["DEV"]);
+                lstDeletedVehicles = _iVehicleQueryService.fetchDeleteVehicleDtosInThisSupplement(AccountNo, FleetNo, ExpirationYear, ExpirationMonth, SupplementNo, UnitNo, VIN, PlateNo, ["DEV"]);
                 foreach (DeleteVehicleDto vehicleDto in lstDeletedVehicles)
                 {
                     var doc = new DocumentsVo();
@@ -343,6 +343,7 @@ namespace IRPMvc.Core.Controllers
                 }
             }
             DeleteVehicleVM.DeletedVehicleVMList = ConvertDeleteVehicleDtoToModel(lstDeletedVehicles);
+            iTotalDisplayRecords = lstDeletedVehicles.Count;
 
             // Each row has ten cells. The first cell and the last four are blank. The middle five
             // follow the order of sortableColumns, so the column indexes from the grid line up
