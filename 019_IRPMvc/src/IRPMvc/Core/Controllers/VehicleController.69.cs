@@ -57,14 +57,14 @@ namespace IRPMvc.Core.Controllers
             FleetDtoObj = objFleetService.getFleet(Convert.ToInt32(mdlVehicleInquiryDetails.AccountNo), Convert.ToInt16(mdlVehicleInquiryDetails.FleetNo),
                                                         Convert.ToInt16(mdlVehicleInquiryDetails.ExpirationYear), Convert.ToInt16(mdlVehicleInquiryDetails.ExpirationMonth));
             mdlVehicleInquiryDetails.fleetSelected = FleetDtoObj;
-            mdlVehicleInquiryDetails.IsIntrastate = (FleetDtoObj.CMVFleetType == Constants.CMV_FLEET_TYPES.INTRASTATE);
+            mdlVehicleInquiryDetails.IsIntrastate = (FleetDtoObj?.CMVFleetType == Constants.CMV_FLEET_TYPES.INTRASTATE);
             objFleetVehicleDtoVO = vehicleService.getFleetVehicleDetail(Convert.ToInt32(mdlVehicleInquiryDetails.AccountNo),
                                                                               Convert.ToInt16(mdlVehicleInquiryDetails.FleetNo),
                                                                               Convert.ToInt16(mdlVehicleInquiryDetails.ExpirationYear),
                                                                               Convert.ToInt16(mdlVehicleInquiryDetails.ExpirationMonth),
                                                                               StringUtil.ConvertToInt(mdlVehicleInquiryDetails.VehicleIdTxt));
-            int accountCan = _iAccountQueryService.getCan(FleetDtoObj.AccountNbr);
-            var entClientDto = _iEntCustomerQueryService.getEntClientDtoByCan(accountCan);
+            int accountCan = FleetDtoObj != null ? _iAccountQueryService.getCan(FleetDtoObj.AccountNbr) : 0;
+            var entClientDto = FleetDtoObj != null ? _iEntCustomerQueryService.getEntClientDtoByCan(accountCan) : null;
             VehicleSupplementDto objVehicleSupplementDtoVO = vehicleService.fetchVehicleSupplementDetails(StringUtil.ConvertToInt(mdlVehicleInquiryDetails.AccountNo),
                                                                                 Convert.ToInt16(mdlVehicleInquiryDetails.FleetNo)
                                                                               , Convert.ToInt16(mdlVehicleInquiryDetails.ExpirationYear),
@@ -94,7 +94,7 @@ namespace IRPMvc.Core.Controllers
                 mdlVehicleInquiryDetails.LateFeeOverride = objVehicleSupplementDtoVO.LatePenaltyFlag == "Y";
                 mdlVehicleInquiryDetails.BaseJurCreditWaiveF = objVehicleSupplementDtoVO.BaseJurCreditWaiveF == "Y";
                 // If Intrastate Fleet Type
-                if (StringUtil.equalsIgnoreCase(FleetDtoObj.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                if (StringUtil.equalsIgnoreCase(FleetDtoObj?.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                 {
                     mdlVehicleInquiryDetails.County = objVehicleSupplementDtoVO.CountyCode > 0 ? objVehicleSupplementDtoVO.CountyCode.ToString() : string.Empty;
                     mdlVehicleInquiryDetails.HighwayDistrict = objVehicleSupplementDtoVO.HighwayDistCode > 0 ? objVehicleSupplementDtoVO.HighwayDistCode.ToString() : string.Empty;
@@ -107,7 +107,7 @@ namespace IRPMvc.Core.Controllers
             }
             #endregion
             #region Fill Model
-            SupplementDto objSupplementDto = _iSupplementQueryService.getSupplement(objVehicleSupplementDtoVO.AccountNo, objVehicleSupplementDtoVO.FleetNo, objVehicleSupplementDtoVO.FltExpYr, objVehicleSupplementDtoVO.FltExpM, objVehicleSupplementDtoVO.SuppNo);
+            SupplementDto objSupplementDto = objVehicleSupplementDtoVO != null ? _iSupplementQueryService.getSupplement(objVehicleSupplementDtoVO.AccountNo, objVehicleSupplementDtoVO.FleetNo, objVehicleSupplementDtoVO.FltExpYr, objVehicleSupplementDtoVO.FltExpM, objVehicleSupplementDtoVO.SuppNo) : null;
             if (FleetDtoObj != null && objSupplementDto != null)
             {
                 mdlVehicleInquiryDetails.FillAccountDetails(FleetDtoObj, objSupplementDto, mdlVehicleInquiryDetails);
@@ -171,7 +171,7 @@ namespace IRPMvc.Core.Controllers
                 }
 
                 string weigth = strTemp;
-                if (StringUtil.equalsIgnoreCase(FleetDtoObj.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                if (StringUtil.equalsIgnoreCase(FleetDtoObj?.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                 {
                     // The weight group number is blank for intrastate fleets, but strTemp is still
                     // used below to compute GVW.
@@ -194,7 +194,7 @@ namespace IRPMvc.Core.Controllers
                         Convert.ToInt32(Groupweight[0]), Constants.UtilSettings.BaseJuris);
 
                 // For Intrastate Fleet set Max Desired Weight to objRegistrantDto.getGrossWgtQ() value
-                if(StringUtil.equalsIgnoreCase(FleetDtoObj.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
+                if(StringUtil.equalsIgnoreCase(FleetDtoObj?.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE))
                 {
                     mdlVehicleInquiryDetails.VehDtlMaxDesiredWeight = objRegistrantDto.getGrossWgtQ() > 0 ?
                                                                       objRegistrantDto.getGrossWgtQ().ToString() : string.Empty;
@@ -383,7 +383,7 @@ namespace IRPMvc.Core.Controllers
         {
             ActionResult _actionResult = null;
             VehicleDetailsVM model = new VehicleDetailsVM();
-            TryUpdateModelAsync(model);
+            TryUpdateModelAsync(model).Wait();
             // Binding errors are cleared so that only errors raised while handling the button are
             // shown.
             ModelState.Clear();
@@ -450,7 +450,7 @@ namespace IRPMvc.Core.Controllers
                 // out. The creation timestamp is cut to its date, and the live date setting is
                 // parsed as dd/MM/yyyy, so a supplement created on the live date itself is refused
                 // and falls to the GEN6040 branch.
-                if (Convert.ToDateTime(suplDto.CreateTs.ToShortDateString()) > Convert.ToDateTime(Constants.UtilSettings.ProductionLiveDate,StringUtil.CreateDateTimeFormatInfo("dd/MM/yyyy", "/")))
+                if (suplDto != null && Convert.ToDateTime(suplDto.CreateTs.ToShortDateString()) > Convert.ToDateTime(Constants.UtilSettings.ProductionLiveDate,StringUtil.CreateDateTimeFormatInfo("dd/MM/yyyy", "/")))
                 {
                     // The NJ weight validation applies only to interstate fleets, under the RWC or
                     // DEV functions, when the vehicle's service type is DEV. The weight group is
@@ -507,7 +507,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
                 }
-                else
+                else if (suplDto != null)
                 {
                     logger.info("Cancel not Perform because Vehicle Supplement Date is :" + suplDto.CreateTs.ToString() + ", and ProductionLiveDate is:" + Constants.UtilSettings.ProductionLiveDate);
                     appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN6040));
