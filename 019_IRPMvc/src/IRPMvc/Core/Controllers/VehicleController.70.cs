@@ -47,7 +47,7 @@ namespace IRPMvc.Core.Controllers
             // expiration value, and then two empty fields.
             Int32 accountNbr = (model.AccountNo == null) ? 0 : Convert.ToInt32(model.AccountNo);
             Int16 flNbr = Convert.ToInt16(model.FleetNo);
-            Int16 flExpirationCCYY = (model.FleetExpirationMonth == null) ? Convert.ToInt16(0) : Convert.ToInt16(model.FleetExpirationMonth);
+            Int16 flExpirationCCYY = (model.FleetExpirationYear == null) ? Convert.ToInt16(0) : Convert.ToInt16(model.FleetExpirationYear);
             string strPaymentDateFrom = model.paymentDateFrom != null ? ((DateTime)model.paymentDateFrom).ToString(Constants.DateFormat) : "";
             string strPaymentDateTo = model.paymentDateTo != null ? ((DateTime)model.paymentDateTo).ToString(Constants.DateFormat) : "";
 
