@@ -114,7 +114,7 @@ namespace IRPMvc.Core.Controllers
                     fltExpMo = StringUtil.ConvertToShort(datestr[6]);
                     supNbr = StringUtil.ConvertToShort(datestr[4]);
                     uniqueId = StringUtil.ConvertToShort(datestr[9]);
-                    cartId = StringUtil.ConvertToShort(datestr[10]);
+                    cartId = StringUtil.ConvertToInt(datestr[10]);
 
                     // The correction supplement may be null. The supplement from the link must
                     // exist, because it is read without a check.
@@ -983,7 +983,7 @@ namespace IRPMvc.Core.Controllers
                         ecorrInqView.commentsVM4.editComment.commentType = "ACT";
                         ecorrInqView.commentsVM4.CommentList = new List<CommentsModel>();
                         ecorrInqView.commentsVM4.CommentList = _iCommentQueryService.getCommentsModelList(commentsDto3).ToVMs();
-                        ecorrInqView.commentsVM4.commentType = "INVFO";
+                        ecorrInqView.commentsVM4.commentType = "INVCH";
                     }
                     ret = View(ControllerConstants.DisplayPage.HANDLE_ERROR_CORR_VEHICLE_INQUIRY_VIEW.ToString(), ecorrInqView);
                 }
