@@ -234,13 +234,13 @@ namespace IRPMvc.Core.Controllers
                               x.Field<Object>("FL_NBR") != null? x.Field<Object>("FL_NBR").ToString().PadLeft(3, '0') : string.Empty,
                               x.Field<Object>("FL_EXP_MM") !=null && x.Field<Object>("FL_EXP_CCYY") != null? x.Field<Object>("FL_EXP_MM").ToString().PadLeft(2, '0') + '/' + x.Field<Object>("FL_EXP_CCYY").ToString() : string.Empty,
                               x.Field<Object>("SUP_NBR") != null? x.Field<Object>("SUP_NBR").ToString().PadLeft(3, '0') : string.Empty,
-                              x.Field<Object>("VIN_ID").ToString(),
-                              x.Field<Object>("UNIT_NBR").ToString(),
-                              x.Field<Object>("PLATE_NBR").ToString(),
+                              Convert.ToString(x.Field<Object>("VIN_ID")),
+                              Convert.ToString(x.Field<Object>("UNIT_NBR")),
+                              Convert.ToString(x.Field<Object>("PLATE_NBR")),
                               Utility.Standard.Util.StringUtil.DateTimeToString((Utility.Standard.Util.StringUtil.ConvertToDateTime(x.Field<Object>("LAST_UPD_TS")))),
-                              x.Field<Object>("CON_INVOICE_NBR").ToString(),
-                              x.Field<Object>("CRDT_TYPE_IND").ToString(),
-                              x.Field<Object>("CON_CRDT_M").ToString(),
+                              Convert.ToString(x.Field<Object>("CON_INVOICE_NBR")),
+                              Convert.ToString(x.Field<Object>("CRDT_TYPE_IND")),
+                              Convert.ToString(x.Field<Object>("CON_CRDT_M")),
                               x.Field<Object>("ORIG_CRDT_M").ToString(),                             
                               _iCodeTableQueryService.getCodeTableDesc("ESCSTAT",
                               x.Field<Object>("CRDT_STATUS_IND").ToString(), webContext.UserLanguagePref)
@@ -316,7 +316,7 @@ namespace IRPMvc.Core.Controllers
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH118, new string[] { AppResources.lblExistingPlate }));
                     }
                 }
-                if (bodytype.ToUpper().Equals("BS"))
+                else if (bodytype.ToUpper().Equals("BS"))
                 {
                     if (!Regex.IsMatch(plateNbr, "^(([0-9]{" + zeroLength + "}[B,b][A-Za-z]{1})|([B,b][A-Za-z]{1}[0-9]{" + zeroLength + "}))$"))
                     {
@@ -393,7 +393,7 @@ namespace IRPMvc.Core.Controllers
                     if (cdInventoryDto != null)
                     {
                         // checking for prefix regex and not for suffix regex
-                        if (StringUtil.isNotBlank(cdInventoryDto.PrefixRegex) && vanityPlateNbr.Length <= (cdInventoryDto.EndRange.Length + cdInventoryDto.SuffixRegex.Length + cdInventoryDto.PrefixRegex.Length))
+                        if (StringUtil.isNotBlank(cdInventoryDto.PrefixRegex) && StringUtil.isBlank(cdInventoryDto.SuffixRegex) && vanityPlateNbr.Length <= (cdInventoryDto.EndRange.Length + cdInventoryDto.SuffixRegex.Length + cdInventoryDto.PrefixRegex.Length))
                         {
                             string prefix = cdInventoryDto.PrefixRegex.Replace("@", "[A-Z]").Replace("#", "[0-9]");
                             string fieldPrefix = StringUtil.substring((vanityPlateNbr.ToUpper()), 0, cdInventoryDto.PrefixRegex.Length);
@@ -402,11 +402,11 @@ namespace IRPMvc.Core.Controllers
                                 vins.Add(vehicleDto.VIN);
                             }
                         } // checking for suffix regex and not for prefix regex
-                        else if (StringUtil.isNotBlank(cdInventoryDto.SuffixRegex) && vanityPlateNbr.Length <= (cdInventoryDto.EndRange.Length + cdInventoryDto.SuffixRegex.Length + cdInventoryDto.PrefixRegex.Length))
+                        else if (StringUtil.isNotBlank(cdInventoryDto.SuffixRegex) && StringUtil.isBlank(cdInventoryDto.PrefixRegex) && vanityPlateNbr.Length <= (cdInventoryDto.EndRange.Length + cdInventoryDto.SuffixRegex.Length + cdInventoryDto.PrefixRegex.Length))
                         {
 
                             string suffix = cdInventoryDto.SuffixRegex.Replace("@", "[A-Z]").Replace("#", "[0-9]");
-                            string fieldSuffix = vanityPlateNbr.Substring(vanityPlateNbr.Length - cdInventoryDto.SuffixRegex.Length);
+                            string fieldSuffix = vanityPlateNbr.ToUpper().Substring(Math.Max(0, vanityPlateNbr.Length - cdInventoryDto.SuffixRegex.Length));
                             if (!Regex.IsMatch(fieldSuffix, suffix))
                             {
                                 vins.Add(vehicleDto.VIN);
@@ -421,7 +421,7 @@ namespace IRPMvc.Core.Controllers
                                 vins.Add(vehicleDto.VIN);
                             }
                             string suffix = cdInventoryDto.SuffixRegex.Replace("@", "[A-Z]").Replace("#", "[0-9]");
-                            string fieldSuffix = StringUtil.substring((vanityPlateNbr.ToUpper()), vanityPlateNbr.Length - 1, cdInventoryDto.SuffixRegex.Length);
+                            string fieldSuffix = vanityPlateNbr.ToUpper().Substring(Math.Max(0, vanityPlateNbr.Length - cdInventoryDto.SuffixRegex.Length));
                             if (!Regex.IsMatch(fieldSuffix, suffix))
                             {
                                 vins.Add(vehicleDto.VIN);
