@@ -200,7 +200,7 @@ namespace IRPMvc.Core.Controllers
                                 // Only a flip between N and Y counts as a change here; any other
                                 // difference, such as a blank against N, is left out of the
                                 // result.
-                                if (((prop1.GetValue(dto1, null).ToString() == "N" && prop1.GetValue(dto2, null).ToString() == "Y") || (prop1.GetValue(dto1, null).ToString() == "Y" && prop1.GetValue(dto2, null).ToString() == "N")))
+                                if (((prop1.GetValue(dto1, null)?.ToString() == "N" && prop1.GetValue(dto2, null)?.ToString() == "Y") || (prop1.GetValue(dto1, null)?.ToString() == "Y" && prop1.GetValue(dto2, null)?.ToString() == "N")))
                                     dynamicList.Add(prop1);
                             }
 
@@ -219,7 +219,7 @@ namespace IRPMvc.Core.Controllers
                                     // A flag of N in the first record against a blank in the
                                     // second is treated as unchanged, so a defaulted N does not
                                     // show as a change.
-                                    if (prop1.GetValue(dto1, null).ToString() == "N" && StringUtil.isBlank(dto2.GetType().GetProperty(prop1.Name).GetValue(dto2, null).ToString()))
+                                    if (prop1.GetValue(dto1, null)?.ToString() == "N" && StringUtil.isBlank(dto2.GetType().GetProperty(prop1.Name).GetValue(dto2, null)))
                                         continue;
                                 }
                                 dynamicList.Add(prop1);
