@@ -186,7 +186,7 @@ namespace IRPMvc.Core.Controllers
                                     VehicleDto vo = _iVehicleQueryService.fetchVehicleDetails(dt.getVehId());
 
                                     appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH221), vo.VIN.Trim(), dt.getAccountNo(), dt.getFleetNo().ToString("000"), dt.getFltExpCcYy(), dt.getFltExpMm().ToString("00")), true));
-                                    vehicleDetailsVM.typeOfParameterWirhValue = lst + "," + searchCriteria + "," + vo.VIN.Trim();
+                                    vehicleDetailsVM.typeOfParameterWirhValue = string.Join(",", lst) + "," + searchCriteria + "," + vo.VIN.Trim();
                                     vehicleDetailsVM.VehDtlVin = vo.VIN.Trim();
                                 }
                                 else
@@ -299,13 +299,13 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     vehicleDetailsVM.CopyUnitNo = StringUtil.isNotBlank(vehicleDetailsVM.CopyUnitNo) ? vehicleDetailsVM.CopyUnitNo.Trim() : vehicleDetailsVM.CopyUnitNo;
                                     // The request always carries the vehicle's system id with an
-                                    // empty plate and vin; only searchCriteria reflects which
-                                    // input was counted.
+                                    // empty plate; the vin is sent only when CopyVIN was counted,
+                                    // and searchCriteria reflects which input was counted.
                                     LcsGetVehicleRegInfoRequest parameterDto = new LcsGetVehicleRegInfoRequest
                                     {
                                         plate = new String(""),
                                         systemVin = Convert.ToInt32(vehDetails.getPhoenixVehId()),
-                                        vin = string.Empty,
+                                        vin = checkCondition == "Vin" ? vehicleDetailsVM.CopyVIN.Trim() : string.Empty,
                                         searchCriteria = checkCondition
                                     };
 
@@ -379,7 +379,7 @@ namespace IRPMvc.Core.Controllers
                                                 // Only the first three characters of the
                                                 // licensing-system colour are compared, but the full
                                                 // value is displayed and looked up.
-                                                if (!StringUtil.equalsIgnoreCase(vehDetails.Color.Trim(), (lcsVehicle.Colour.Substring(0, 3).Trim())))
+                                                if (!StringUtil.equalsIgnoreCase(vehDetails.Color.Trim(), ((lcsVehicle.Colour ?? string.Empty).PadRight(3).Substring(0, 3).Trim())))
                                                 {
                                                     vehicleDetailsVM.VehDtlColor = lcsVehicle.Colour + " - " + _iCodeTableQueryService.getCodeTableDesc("COLOUR", lcsVehicle.Colour, webContext.UserLanguagePref);
                                                     errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPACC27, new[] { AppResources.lblColour, AppResources.lblColour, lcsVehicle.Colour }));
