@@ -578,11 +578,6 @@ namespace IRPMvc.Core.Controllers
 
                 }
 
-                if (!StringUtil.isAlphanumeric(StringUtil.trimToEmpty(vehicleDetailsVM.VehDtlVin)) && !webContext.IsIntrastateFleet)
-                {
-                    errors.addAppError(string.Format(UtilSettings.ErrorMessages(ErrorMessages.IRPVEH118), AppResources.lblVin));
-                }
-
                 if (StringUtil.equalsIgnoreCaseOr(vehicleDetailsVM.VehDtlBodyStyle, Constants.TrailerFleetBodyTypes.ToArray()))
                 {
                     // A trailer body type whose VIN is not alphanumeric is rejected once its
@@ -847,7 +842,7 @@ namespace IRPMvc.Core.Controllers
                         isPermitNoConsumed1 = CheckForPermitConsumed(vehicleDetailsVM, errors, vehicleDetailsVM.PermitNo1);
                         isPermitNoConsumed2 = CheckForPermitConsumed(vehicleDetailsVM, errors, vehicleDetailsVM.PermitNo2);
                         isPermitNoConsumed3 = CheckForPermitConsumed(vehicleDetailsVM, errors, vehicleDetailsVM.PermitNo3);
-                        if ((!isPermitNoConsumed1 || !isPermitNoConsumed2) || isPermitNoConsumed3)
+                        if ((!isPermitNoConsumed1 || !isPermitNoConsumed2) || !isPermitNoConsumed3)
                         {
                             PermitDto permitDto1 = _iPermitQueryService.getActivePermitDtoForPermitCredit(vehicleDetailsVM.PermitNo1,
                                 oneDayFromNow, currentDateTime);
