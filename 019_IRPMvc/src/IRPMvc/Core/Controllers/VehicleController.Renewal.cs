@@ -91,7 +91,7 @@ namespace IRPMvc.Core.Controllers
                 model.PageDetailDesc = "Vehicle Processing";
             }
 
-            errors = _iVehicleQueryService.compareVehicleFromPrevYear(iRPContext);
+            errors.addAppErrors(_iVehicleQueryService.compareVehicleFromPrevYear(iRPContext));
 
             if (StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MO"))
             {
@@ -168,7 +168,7 @@ namespace IRPMvc.Core.Controllers
                 else
                 {
                     if (model.DisableProp != null && model.DisableProp.Contains("btn" + AppResources.btnDone))
-                        model.DisableProp.Replace("btn" + AppResources.btnDone, "");
+                        model.DisableProp = model.DisableProp.Replace("btn" + AppResources.btnDone, "");
                 }
             }
         }
