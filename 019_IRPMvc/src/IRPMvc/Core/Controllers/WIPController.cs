@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
         {
             WIPVM mdlWip = new WIPVM();
             ActionResult result = null;
-            TryUpdateModelAsync(mdlWip);            
+            TryUpdateModelAsync(mdlWip).GetAwaiter().GetResult();
             if (IsPostBack)
             {
                 switch (mdlWip.form_button_Name)
@@ -863,7 +863,16 @@ namespace IRPMvc.Core.Controllers
 
             int pageNo = param.iDisplayStart / Constants.UtilSettings.BlockSize + 1;
 
-            supplementDataTable = getSupplementsForGrid(accountNo, fleetNo, fleetExpYear, fleetExpMonth, supplementNo, ref supplementDtos, pageNo, sortExpression, sortDirection, ref totalRecords);
+            bool isAllowed = true;
+            if (!webContext.IsInternal)
+            {
+                AppErrors spAppErrors = _webUserUtilityIRP.checkForServiceProvider(accountNo == -1 ? 0 : accountNo, fleetNo == -1 ? (short)0 : fleetNo, fleetExpYear == -1 ? (short)0 : fleetExpYear, webContext.ToSessionContext());
+                isAllowed = Constants.AppUtil.extractErrors(spAppErrors) == null;
+            }
+            if (isAllowed)
+                supplementDataTable = getSupplementsForGrid(accountNo, fleetNo, fleetExpYear, fleetExpMonth, supplementNo, ref supplementDtos, pageNo, sortExpression, sortDirection, ref totalRecords);
+            else
+                totalRecords = 0;
             Dictionary<string, string> supplementStatusDictionary = _iCodeTableQueryService.getAllCodeTable("SUPPSTS", webContext.UserLanguagePref);
             dynamic result = new object();
             if (supplementDataTable != null)
