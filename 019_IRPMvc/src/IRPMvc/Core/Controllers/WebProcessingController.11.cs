@@ -383,6 +383,7 @@ namespace IRPMvc.Core.Controllers
             catch (Exception ex)
             {
                 logger.fatal("Exception in WebProcessingController.UpdateLocation(): " + ex.Message, ex);
+                this.ModelState.AddModelError(string.Empty, "Unable to update the service location.");
             }
             logger.debug("Exiting WebProcessingController.UpdateLocation()");
         }
