@@ -160,8 +160,8 @@ namespace IRPMvc.Core.Controllers
                 fleetFinalDocumentTypesList = RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.INVOICE, vehicleSupptype).Where(a => StringUtil.equalsIgnoreCaseOr(a, new[] { "POA", "IRP31", "VDOT", "VOSOS", "PPUCR", "IDOCP", "INSF", "TTL", "S15", "POS" })).ToList();
                 fleetFinalDocumentTypesList.AddRange(RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.CREDENTIALS, vehicleSupptype).Where(a => a.Contains("INSF")));
 
-                // As written, TTL is removed for every supplement type except DEVIATION.
-                if (!StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.DEVIATION)) || StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.AXLE_INCREASE)))
+                // TTL is removed for every supplement type except DEVIATION and AXLE_INCREASE.
+                if (!StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.DEVIATION)) && !StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.AXLE_INCREASE)))
                 {
                     fleetFinalDocumentTypesList = fleetFinalDocumentTypesList.Where(a => !StringUtil.equalsIgnoreCaseOr(a, new[] { "TTL" })).ToList();
                 }
