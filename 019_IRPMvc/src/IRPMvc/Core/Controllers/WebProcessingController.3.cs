@@ -440,7 +440,7 @@ public partial class WebProcessingController : BaseController
                         {
                             if (this.Request.Form.Files[index].Length > 0L)
                             {
-                                if (this.Request.Form.Files[0].Name.Contains(fileControlPrefix + "vehicleDocFileControl_Name"))
+                                if (this.Request.Form.Files[index].Name.Contains(fileControlPrefix + "vehicleDocFileControl_Name"))
                                 {
                                     docType = mdlSubmit.documentName;
                                     appErrors.addAppError(new AppError(string.Format(Constants.UtilSettings.ErrorMessages(Constants.ErrorMessages.IRPWEBP34), getDocumentFullName(docType)), false));
@@ -449,10 +449,10 @@ public partial class WebProcessingController : BaseController
                                     continue;
                                 // '/' is removed from the VIN before it becomes part of the folder
                                 // and file names.
-                                fileNameSuffix += mdlSubmit.vin.Replace("/", string.Empty);
-                                fileNamePrefix += mdlSubmit.vin.Replace("/", string.Empty);
+                                string vinFileNameSuffix = fileNameSuffix + mdlSubmit.vin.Replace("/", string.Empty);
+                                string vinFileNamePrefix = fileNamePrefix + mdlSubmit.vin.Replace("/", string.Empty);
                                 List<McsIrWebProcessDocDto> vinWebProcessDocList = this._iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(accountNbr, flExpYear, flNbr, suppNo, -1, mdlSubmit.documentName, flExpMonth, mdlSubmit.vin, false);
-                                string path = Constants.ReportFolderPath.IRP.WebUserDocumentUploadPath + fileNameSuffix + "\\" + docType;
+                                string path = Constants.ReportFolderPath.IRP.WebUserDocumentUploadPath + vinFileNameSuffix + "\\" + docType;
                                 if (!IsInsideUploadFolder(path))
                                 {
                                     appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.GEN1287, new string[1]
@@ -469,7 +469,9 @@ public partial class WebProcessingController : BaseController
                                     fileSeqNo = vinWebProcessDocList[0].Path.Split(',').Length;
                                     ++fileSeqNo;
                                 }
-                                string newFileName = fileNamePrefix + "_" + fileSeqNo.ToString() + "_" + docType + extension;
+                                else if (docList.Count > 0)
+                                    fileSeqNo = docList[0].Path.Split(',').Length + 1;
+                                string newFileName = vinFileNamePrefix + "_" + fileSeqNo.ToString() + "_" + docType + extension;
                                 string fileName = path + "\\" + newFileName;
                                 if (!IsInsideUploadFolder(fileName))
                                 {
@@ -503,6 +505,11 @@ public partial class WebProcessingController : BaseController
                                     webProcessDocDto.Path = vinWebProcessDocList[0].Path + "," + fileName;
                                     webProcessDocDto.Uid1 = vinWebProcessDocList[0].Uid1;
                                     this._iMcsIrWebProcessDocCommandService.updateMcsIrWebProcessDocDto(webProcessDocDto);
+                                }
+                                else if (docList.Count > 0)
+                                {
+                                    docList[0].FileName += "," + newFileName;
+                                    docList[0].Path += "," + fileName;
                                 }
                                 else
                                 {
