@@ -164,11 +164,12 @@ namespace IRPMvc.Core.Controllers
                                     Directory.CreateDirectory(subdirectoryLoc);
 
                                 string FileExtension = Path.GetExtension(Request.Form.Files[i].FileName);
-                                // The stored name is fixed per document type: prefix, type code
-                                // and the client's extension. For example,
+                                // The first stored name in a request is fixed per document type:
+                                // prefix, type code and the client's extension; later files in the
+                                // same request also carry their index. For example,
                                 // "500_2_<year>_6_1_SGN.pdf". A new upload of the same type and
                                 // extension lands on the same path.
-                                string mcsIrWebProcessDocDto_FileName = UniqId + "_" + mcsIrWebProcessDocDto_DocumentCatalogueType + FileExtension;
+                                string mcsIrWebProcessDocDto_FileName = UniqId + "_" + mcsIrWebProcessDocDto_DocumentCatalogueType + (lstMcsIrWebProcessDocDto.Count > 0 ? "_" + i.ToString() : string.Empty) + FileExtension;
                                 string mcsIrWebProcessDocDto_Path = subdirectoryLoc + "\\" + mcsIrWebProcessDocDto_FileName;
                                 // Clears any file left at that path so the new copy replaces it.
                                 if (System.IO.File.Exists(mcsIrWebProcessDocDto_Path))
@@ -544,7 +545,7 @@ namespace IRPMvc.Core.Controllers
                         string[] data = gridData.Split('#');
                         string supType = string.Empty;
 
-                        if (data.Count() != 0)
+                        if (data.Count() > 5)
                         {
                             supType = data[5];
                             mdlSubmit.SupplementType = supType;
