@@ -345,7 +345,7 @@ namespace IRPMvc.Core.Controllers
                 mdlSubmit.SupplementNo = webContext.SupplementNbr;
                 Submit_ViewList(mdlSubmit);
                 setCommentsinModel(mdlSubmit);
-                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo + "#" + entwIrWebProcessDto.SupTypeInd;
+                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo + "#" + entwIrWebProcessDto?.SupTypeInd;
             }else if(queryString =="fromDocUpdate"){
                 mdlSubmit.isDisplayGrid = true;
                 mdlSubmit.AccountNo = webContext.AccountNumber;
@@ -354,7 +354,7 @@ namespace IRPMvc.Core.Controllers
                 mdlSubmit.FltExpMm = webContext.FleetExpMm.ToString("00");
                 mdlSubmit.SupplementNo =webContext.SupplementNbr;
                 setCommentsinModel(mdlSubmit);
-                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo + "##" + entwIrWebProcessDto.SupTypeInd;
+                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo + "##" + entwIrWebProcessDto?.SupTypeInd;
 
 
             }
@@ -371,6 +371,8 @@ namespace IRPMvc.Core.Controllers
 
 
                 DataSet dsWebProcess = _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDtoList(1, blockSize, "ACCOUNT_NBR", sortDirection, StringUtil.ConvertToInt(mdlSubmit.AccountNo), StringUtil.ConvertToShort(mdlSubmit.FleetNbr), StringUtil.ConvertToShort(mdlSubmit.FltExpYear), StringUtil.ConvertToShort(mdlSubmit.FltExpMm), StringUtil.ConvertToShort(mdlSubmit.SupplementNo), objEntClientDto.bussClient.BussName, 0, ref TempRowCountOut);
+                if (dsWebProcess.Tables[0].Rows.Count == 0)
+                    return mdlSubmit;
                 mdlSubmit.SupplementStatus = dsWebProcess.Tables[0].Rows[0]["SUP_STAT_IND"].ToString().Trim() + " - " + dsWebProcess.Tables[0].Rows[0]["SUP_DESC"].ToString().Trim();
                 Utility.Standard.Dto.IRP.FleetDto fleetDto = _iFleetQueryService.getFleet(Convert.ToInt32(webContext.AccountNumber), webContext.ExtFleetNumber, webContext.ExtFleetExpCcYy, webContext.ExtFleetExpMm);
                 if(fleetDto != null){
