@@ -477,6 +477,13 @@ namespace IRPMvc.Core.Controllers
                                         if (appErrorsPrcsService.extractErrors() == null)
                                         {
                                             webContext.SessionNbr = mdlSupplementdto.SessionNbr;
+                                            if (addedFile != null && filePath.Trim() != "")
+                                            {
+                                                using (var fileStream = new System.IO.FileStream(filePath, System.IO.FileMode.Create))
+                                                {
+                                                    addedFile.CopyTo(fileStream);
+                                                }
+                                            }
                                             _iMcsIrWebProcessingCommandService.updateMcsIrWebProcessDto(mdlWebprocessingdto);
                                             activitylog.addActivityToLog(Utility.Standard.Util.Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId,
                                                                              webContext.OfficeId, webContext.WorkstationId,
