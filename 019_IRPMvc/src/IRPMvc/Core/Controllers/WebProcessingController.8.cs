@@ -158,7 +158,7 @@ namespace IRPMvc.Core.Controllers
                                         }
                                     }
                                     McsDocumentDto mcsDocumentDto = _iDocumentQueryService.getMcsDocumentDto(StringUtil.ConvertToInt(bcDto.DocNbr.ToString()));
-                                    McsDocumentRelIrpDto irpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(item.DocNbr.ToString()));
+                                    McsDocumentRelIrpDto irpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(bcDto.DocNbr.ToString()));
 
                                     if (mcsDocumentDto != null && irpDto != null)
                                     {
@@ -338,10 +338,10 @@ namespace IRPMvc.Core.Controllers
                                                 lstirpDto.Add(irpDto);
                                                 string dmsRedirectUrl = "";
                                                 long docRefNbr = 0;
-                                                // The queue check here reads item.QueueId, while the
-                                                // queue placed on the document comes from the
-                                                // web-process record.
-                                                if (item.QueueId == 0)
+                                                // The queue check here reads the web-process record,
+                                                // which also supplies the queue placed on the
+                                                // document.
+                                                if (webDocDto.QueueId == 0)
                                                 {
                                                     sessionContext.ModuleName = "VEHICLE";
                                                     appErrors.addAppErrors(_iDocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(sessionContext, "IRP", "VIN", vehicleDto.VIN, out dmsRedirectUrl, ref lstMcsDocumentDto, ref lstirpDto));
