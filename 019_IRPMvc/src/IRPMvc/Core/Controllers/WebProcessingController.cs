@@ -307,7 +307,7 @@ namespace IRPMvc.Core.Controllers
             String orderColumn = null;
             orderColumn = "ACCOUNT_NBR";
             Utility.Standard.Vo.Enterprise.SortDirection sortDir;
-            if ((sortDirection.ToString()) == null || sortDirection.ToString() == "asc")
+            if (string.IsNullOrEmpty(sortDirection.ToString()) || sortDirection.ToString() == "asc")
             {
                 sortDir = Utility.Standard.Vo.Enterprise.SortDirection.ASC;
             }
