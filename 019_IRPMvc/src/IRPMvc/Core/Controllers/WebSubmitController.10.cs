@@ -74,7 +74,7 @@ namespace IRPMvc.Core.Controllers
                         if (!StringUtil.equalsIgnoreCaseOr(item.VinId, AppResources.lblForAllVehicle, AppResources.lblForAllDocument))
                         {
                             mcsDocumentRelIrpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(item.DocNbr.ToString()));
-                            webProcessingDtoGet = webProcessingDtoGetDocList.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto.DocType)).FirstOrDefault();
+                            webProcessingDtoGet = webProcessingDtoGetDocList.Where(a => mcsDocumentRelIrpDto != null && StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto.DocType)).FirstOrDefault();
                         }
                     }
                 }
@@ -175,11 +175,11 @@ namespace IRPMvc.Core.Controllers
                                         webAppContext.UsdotNo = registrantDto.UsdotNo;
                                     }
                                     Utility.Standard.Dto.Enterprise.McsDocumentDto mcsDocumentDto = _iDocumentQueryService.getMcsDocumentDto(StringUtil.ConvertToInt(webProcessingDto.DocNbr.ToString()));
-                                    // The relation record is looked up from the grid row's DocNbr,
-                                    // not from the generated entry. Both it and the document
+                                    // The relation record is looked up from the generated entry's
+                                    // DocNbr. Both it and the document
                                     // record must exist, or this document is skipped without an
                                     // error.
-                                    Utility.Standard.Dto.IRP.McsDocumentRelIrpDto mcsDocumentRelIrpDto1 = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(item.DocNbr.ToString()));
+                                    Utility.Standard.Dto.IRP.McsDocumentRelIrpDto mcsDocumentRelIrpDto1 = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(webProcessingDto.DocNbr.ToString()));
                                     if (mcsDocumentDto != null && mcsDocumentRelIrpDto1 != null)
                                     {
                                         // When the scan-link setting is anything other than "Y",
@@ -275,10 +275,18 @@ namespace IRPMvc.Core.Controllers
                             foreach (var webProcessingDto in webProcessingDtoGetDocListByDocNbr)
                             {
                                 Utility.Standard.Dto.IRP.McsDocumentRelIrpDto mcsDocumentRelIrpDto1 = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(webProcessingDto.DocNbr.ToString()));
+                                if (mcsDocumentRelIrpDto1 == null)
+                                {
+                                    continue;
+                                }
                                 // The Uid1 lookup matches on the item's VinId, which is the
                                 // all-vehicle label, together with each document's type. So a
                                 // summary row must exist for each type that is processed.
                                 Utility.Standard.Dto.IRP.McsIrWebProcessDocDto webProcessingDtoGet = webProcessingDtoGetDocList.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto1.DocType)).FirstOrDefault();
+                                if (webProcessingDtoGet == null)
+                                {
+                                    continue;
+                                }
                                 Utility.Standard.Dto.IRP.VehicleDto vehicleDto = _iVehicleQueryService.fetchVehicleDetails(mcsDocumentRelIrpDto1.VehId);
                                 Utility.Standard.Dto.IRP.McsIrWebProcessDocDto webProcessingDtoGetapprvldate = new Utility.Standard.Dto.IRP.McsIrWebProcessDocDto();
                                 webProcessingDtoGetapprvldate.AccountNbr = accountNbr;
@@ -346,12 +354,11 @@ namespace IRPMvc.Core.Controllers
                                             mcsDocumentRelIrpDtos.Add(mcsDocumentRelIrpDto1);
                                             string redirectionUrl = "";
                                             long docrefNbr = 0;
-                                            // Here the test uses the grid row's QueueId, while the
-                                            // document's queue id is copied from the fetched
-                                            // web-processing row. When the grid row has no queue
-                                            // id, a new scan queue is requested for every
+                                            // The document's queue id is copied from the fetched
+                                            // web-processing row. When that row has no queue
+                                            // id, a new scan queue is requested for the
                                             // document.
-                                            if (item.QueueId == 0)
+                                            if (webProcessingDto.QueueId == 0)
                                             {
                                                 webAppContext.ModuleName = "VEHICLE";
                                                 appErrors.addAppErrors(_iDocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(webAppContext, "IRP", "VIN", viewModelVehicleDto.VIN, out redirectionUrl, ref mcsDocumentDtoList, ref mcsDocumentRelIrpDtos));
@@ -399,7 +406,7 @@ namespace IRPMvc.Core.Controllers
                         else
                         {
                             Utility.Standard.Dto.IRP.McsDocumentRelIrpDto mcsDocumentRelIrpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(item.DocNbr.ToString()));
-                            Utility.Standard.Dto.IRP.McsIrWebProcessDocDto webProcessingDtoGet = webProcessingDtoGetDocList.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto.DocType)).FirstOrDefault();
+                            Utility.Standard.Dto.IRP.McsIrWebProcessDocDto webProcessingDtoGet = webProcessingDtoGetDocList.Where(a => mcsDocumentRelIrpDto != null && StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto.DocType)).FirstOrDefault();
                             if (webProcessingDtoGet != null)
                             {
                                 Utility.Standard.Dto.IRP.McsIrWebProcessDocDto webProcessingDtoGetapprvldate = new Utility.Standard.Dto.IRP.McsIrWebProcessDocDto();
