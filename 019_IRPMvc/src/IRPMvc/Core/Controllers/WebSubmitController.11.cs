@@ -98,7 +98,7 @@ namespace IRPMvc.Core.Controllers
                         // The match is on VinId and DocType, ignoring case, and the first hit wins
                         // when several records match. Uid1 of this record identifies the row being
                         // updated.
-                        McsIrWebProcessDocDto mcsIrWebProcessDocDto = listMcsIrWebProcessDocDto.Where(a => StringUtil.equalsIgnoreCase(a.VinId, rowGridVM.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto.DocType)).FirstOrDefault();
+                        McsIrWebProcessDocDto mcsIrWebProcessDocDto = listMcsIrWebProcessDocDto.Where(a => StringUtil.equalsIgnoreCase(a.VinId, rowGridVM.VinId) && StringUtil.equalsIgnoreCase(a.DocType, mcsDocumentRelIrpDto?.DocType)).FirstOrDefault();
 
                         McsIrWebProcessDocDto mcsIrWebProcessDocDtoUpdate = new McsIrWebProcessDocDto();
 
@@ -106,13 +106,16 @@ namespace IRPMvc.Core.Controllers
                         mcsIrWebProcessDocDtoUpdate.FlExpCcyy = fltExpirationYear;
                         mcsIrWebProcessDocDtoUpdate.FlExpMm = fltExpirationMM;
                         mcsIrWebProcessDocDtoUpdate.FlNbr = fleetNumber;
-                        mcsIrWebProcessDocDtoUpdate.Uid1 = mcsIrWebProcessDocDto.Uid1;
+                        if (mcsIrWebProcessDocDto != null)
+                        {
+                            mcsIrWebProcessDocDtoUpdate.Uid1 = mcsIrWebProcessDocDto.Uid1;
+                        }
                         mcsIrWebProcessDocDtoUpdate.LastUpdUserid = appContextSessionFA.UserId;
                         mcsIrWebProcessDocDtoUpdate.LastUpdTs = System.DateTime.Now;
                         mcsIrWebProcessDocDtoUpdate.OfficeId = appContextSessionFA.OfficeId;
                         mcsIrWebProcessDocDtoUpdate.DocNbr = rowGridVM.DocNbr;
                         mcsIrWebProcessDocDtoUpdate.DocRefNbr = rowGridVM.DocRefNbr;
-                        mcsIrWebProcessDocDtoUpdate.DocType = mcsDocumentRelIrpDto.DocType;
+                        mcsIrWebProcessDocDtoUpdate.DocType = mcsDocumentRelIrpDto?.DocType;
                         mcsIrWebProcessDocDtoUpdate.WorkstationId = appContextSessionFA.WorkstationId;
                         mcsIrWebProcessDocDtoUpdate.DocStatus = rowGridVM.FleetDocStatus;
                         // The update record always carries an empty VinId, even though the VinId
@@ -122,7 +125,10 @@ namespace IRPMvc.Core.Controllers
                         // The processing-status update runs for every row in the grid, selected or
                         // not, before the approved check below. Rows that are unselected or not
                         // approved still have their status, user and time rewritten.
-                        _iMcsIrWebProcessDocCommandService.updateMcsIrWebProcessDocStatusDto(mcsIrWebProcessDocDtoUpdate);
+                        if (mcsIrWebProcessDocDto != null)
+                        {
+                            _iMcsIrWebProcessDocCommandService.updateMcsIrWebProcessDocStatusDto(mcsIrWebProcessDocDtoUpdate);
+                        }
 
                         selectFlag = (selectFlag == true ||(rowGridVM.SelectFlag == true));
 
@@ -198,7 +204,7 @@ namespace IRPMvc.Core.Controllers
                                         // last path is stored below. For example, "a.pdf,b.pdf"
                                         // uploads both files but keeps only the reference returned
                                         // for b.pdf.
-                                        string[] reccPath = mcsIrWebProcessDocDto.Path.Split(',');
+                                        string[] reccPath = StringUtil.isNotBlank(mcsIrWebProcessDocDto?.Path) ? mcsIrWebProcessDocDto.Path.Split(',') : null;
                                         if (reccPath != null && reccPath.Length > 0)
                                         {
                                             foreach (string receiptPath in reccPath)
@@ -480,7 +486,7 @@ namespace IRPMvc.Core.Controllers
 
                                     foreach (McsDocumentDto mcs in listMcsDocumentDto)
                                     {
-                                        string[] reccPath = mcsIrWebProcessDocDto.Path.Split(',');
+                                        string[] reccPath = StringUtil.isNotBlank(mcsIrWebProcessDocDto?.Path) ? mcsIrWebProcessDocDto.Path.Split(',') : null;
                                         if (reccPath != null && reccPath.Length > 0)
                                         {
                                             foreach (string receiptPath in reccPath)
@@ -511,6 +517,10 @@ namespace IRPMvc.Core.Controllers
                         // update below runs for every row, including rows that skipped that
                         // branch.
                         mcsIrWebProcessDocDto = listMcsIrWebProcessDocDto.Where(a => StringUtil.equalsIgnoreCase(a.VinId, rowGridVM.VinId) && StringUtil.equalsIgnoreCase(a.DocType, Doctype)).FirstOrDefault();
+                        if (mcsIrWebProcessDocDto == null)
+                        {
+                            continue;
+                        }
                         
                         McsIrWebProcessDocDto mcsIrWebProcessDocDtoUpdate = new McsIrWebProcessDocDto();
 
