@@ -197,9 +197,9 @@ namespace IRPMvc.Core.Controllers
                 }
                 String[] docPaths = docPath.Split("\\");
                 string filepat = accountNo.ToString() + "-" + fleetNbr.ToString() + "-" + jurisdictionLd.ToString() + "-" + flExpCcyy.ToString() + "-" + flExpMm.ToString() + (filepath1.Trim() == string.Empty ? string.Empty : filepath1);
-                string deleteFilePath = ReportFolderPath.IRP.WebUserDocumentUploadPath + filepat + "\\" + docPaths[docPaths.Length - 2];
+                string deleteFilePath = ReportFolderPath.IRP.WebUserDocumentUploadPath + filepat + "\\" + (docPaths.Length > 1 ? docPaths[docPaths.Length - 2] : string.Empty);
                 bool withinUploadFolder = IsInsideUploadFolder(ReportFolderPath.IRP.WebUserDocumentUploadPath + filepat) && IsInsideUploadFolder(deleteFilePath);
-                if (withinUploadFolder && Directory.Exists(deleteFilePath))
+                if (withinUploadFolder && docPaths.Length > 1 && Directory.Exists(deleteFilePath))
                 {
                     List<string> files = Directory.GetFiles(deleteFilePath).ToList();
 
