@@ -549,6 +549,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     strcmndStr = string.Concat(intAccountNo.ToString() + Constants.CmndStrSep + shtFleetNumber + Constants.CmndStrSep + shtFleetExpYear + Constants.CmndStrSep + shtFleetExpMonth + Constants.CmndStrSep).ToString() + docDto.DocType + Constants.CmndStrSep + bIsProcessingRd.ToString();
 
+                    bShowFileGrid = false;
                     if (docVihDtoList.Where(a => StringUtil.equalsIgnoreCase(a.DocType, docDto.DocType)).Count() > 0)
                     {
                         bShowFileGrid = true;
@@ -556,6 +557,7 @@ namespace IRPMvc.Core.Controllers
 
                     actionList.Add(JsonConvert.SerializeObject(new { DocNo = docDto.DocNbr, refNo = docDto.DocRefNbr, DOC_STAT_IND = docDto.DocStatus, DOC_TYPE_IND = docDto.DocType.ToString(), ISPROCESSINGRD = bIsProcessingRd, BShowFileGrid = bShowFileGrid, Result = strcmndStr }));
                     returnList.AddRange(actionList);
+                    actionList.Clear();
                 }
             }
 
