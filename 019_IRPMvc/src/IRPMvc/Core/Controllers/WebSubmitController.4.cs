@@ -545,6 +545,7 @@ namespace IRPMvc.Core.Controllers
                         {
                             // Specific-VIN mode. Each non-empty file reruns the lookups and checks
                             // before it is saved.
+                            bool docUpdated = false;
                             for(var i = 0; i < Request.Form.Files.Count; i++)
                             {
                                 if(Request.Form.Files[i].Length > 0)
@@ -601,6 +602,8 @@ namespace IRPMvc.Core.Controllers
                                             }
                                         }
                                     }
+                                    else if(McsIrWebProcessDocDtosList.Count > 0)
+                                        FileNameAppend = McsIrWebProcessDocDtosList[0].Path.Split(',').Length + 1;
 
                                     if(FileNameAppend > Constants.UtilSettings.MaxDocumentFileUploadLimit)
                                     {
@@ -614,8 +617,8 @@ namespace IRPMvc.Core.Controllers
                                             {
                                                 errorString = selectedDocTypes;
                                                 applicationMessageOutput = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
-                                                sFileName += "-" + mdlSubmit.vin != null ? mdlSubmit.vin.Replace("/", string.Empty) : string.Empty;
-                                                sFileName1 += "_" + mdlSubmit.vin != null ? mdlSubmit.vin.Replace("/", string.Empty) : string.Empty;
+                                                sFileName = accNo + "-" + flNbr + "-" + flExpyr + "-" + flExpmm + "-" + supNbr + (mdlSubmit.vin != null ? mdlSubmit.vin.Replace("/", string.Empty) : string.Empty);
+                                                sFileName1 = accNo + "_" + flNbr + "_" + flExpyr + "_" + flExpmm + "_" + supNbr + (mdlSubmit.vin != null ? mdlSubmit.vin.Replace("/", string.Empty) : string.Empty);
                                                 string saveTitlePath1 = ReportFolderPath.IRP.WebUserDocumentUploadPath + sFileName + "\\" + errorString.Replace(", ", "_");
                                                 if(!Directory.Exists(saveTitlePath1))
                                                     Directory.CreateDirectory(saveTitlePath1);
@@ -660,8 +663,16 @@ namespace IRPMvc.Core.Controllers
                                                         _iMcsIrWebProcessDocCommandService.updateMcsIrWebProcessDocDto(mcsIrWebProcessDocDto);
                                                         #endregion
                                                     }
-                                                    mdlSubmit.vehDocumentName = new string[0];
-                                                    mdlSubmit.vin = "";
+                                                    docUpdated = true;
+                                                }
+                                                else if(McsIrWebProcessDocDtosList.Count > 0)
+                                                {
+                                                    // A later file of the same request joins the rows queued for the first.
+                                                    foreach(var doc in McsIrWebProcessDocDtosList)
+                                                    {
+                                                        doc.FileName += "," + newFileName1;
+                                                        doc.Path += "," + Fpath1;
+                                                    }
                                                 }
                                                 else
                                                 {
@@ -696,6 +707,11 @@ namespace IRPMvc.Core.Controllers
                                         }
                                     }
                                 }
+                            }
+                            if(docUpdated)
+                            {
+                                mdlSubmit.vehDocumentName = new string[0];
+                                mdlSubmit.vin = "";
                             }
                         }
                     }
