@@ -211,7 +211,7 @@ namespace IRPMvc.Core.Controllers
                                 // The stored name is prefix, trimmed document type, count and the
                                 // client's extension with its case unchanged. Example:
                                 // "1001_2_2030_6_3_DOC_1.pdf".
-                                string UploadfileName = fileNamePath + "_" + fileName.Trim() + "_" + doc_count + exenstion.Trim();
+                                string UploadfileName = fileNamePath + "_" + fileName.Trim() + "_" + doc_count++ + exenstion.Trim();
                                 string path = directoryFolder + "\\" + UploadfileName;
 
                                 // An earlier file with the same generated name is replaced.
@@ -451,6 +451,10 @@ namespace IRPMvc.Core.Controllers
                                     FileSequenceNumber = mcsDocPath.Length;
                                     FileSequenceNumber = FileSequenceNumber + 1;
                                 }
+                                else if (mcsIrWebProcessFleetSupportDocDtos.Count > 0)
+                                {
+                                    FileSequenceNumber = mcsIrWebProcessFleetSupportDocDtos[0].Path.Split(',').Length + 1;
+                                }
                                 string UploadfileName = FilederPath + "_" + FileSequenceNumber + "_" + fileName + exenstion;
                                 string path = directoryFolder + "\\" + UploadfileName;
 
@@ -492,6 +496,11 @@ namespace IRPMvc.Core.Controllers
                                     mcsIrWebProcessDocDto.Path = mcsIrWebProcessFleetSupportDocDtos1[0].Path + "," + path;
                                     mcsIrWebProcessDocDto.Uid1 = mcsIrWebProcessFleetSupportDocDtos1[0].Uid1;
                                     _iMcsIrWebProcessDocCommandService.updateMcsIrWebProcessDocDto(mcsIrWebProcessDocDto);
+                                }
+                                else if (mcsIrWebProcessFleetSupportDocDtos.Count > 0)
+                                {
+                                    mcsIrWebProcessFleetSupportDocDtos[0].FileName = mcsIrWebProcessFleetSupportDocDtos[0].FileName + "," + UploadfileName;
+                                    mcsIrWebProcessFleetSupportDocDtos[0].Path = mcsIrWebProcessFleetSupportDocDtos[0].Path + "," + path;
                                 }
                                 else
                                 {
