@@ -315,7 +315,7 @@ namespace IRPMvc.Core.Controllers
             {
                 Submit_ViewList(mdlSubmit);
                 setCommentsinModel(mdlSubmit);
-                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo.ToString() + "#" + mdlSubmit.FleetNbr.ToString() + "#" + mdlSubmit.FltExpYear.ToString() + "#" + mdlSubmit.FltExpMm.ToString() + "#" + mdlSubmit.SupplementNo.ToString() +"#"+ iRPFleetBuilder.SupTypeInd.ToString();
+                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo.ToString() + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear.ToString() + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo.ToString() +"#"+ iRPFleetBuilder?.SupTypeInd;
             }
             else if (sDataValue == "fromDocUpdate" || StringUtil.equalsIgnoreCaseOr(context.IrpFunction, "FORWARD_TO_IRP_WEB_PROCESSING_FROM_USER_DASHBOARD"))
             {
@@ -326,7 +326,7 @@ namespace IRPMvc.Core.Controllers
                 mdlSubmit.FltExpMm = context.FleetExpMm.ToString("00");
                 mdlSubmit.SupplementNo = context.SupplementNbr;
                 setCommentsinModel(mdlSubmit);
-                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo.ToString() + "#" + mdlSubmit.FleetNbr.ToString() + "#" + mdlSubmit.FltExpYear.ToString() + "#" + mdlSubmit.FltExpMm.ToString() + "#" + mdlSubmit.SupplementNo.ToString()+"##"+ iRPFleetBuilder.SupTypeInd.ToString();
+                mdlSubmit.gridHiddenValues = mdlSubmit.AccountNo.ToString() + "#" + mdlSubmit.FleetNbr + "#" + mdlSubmit.FltExpYear.ToString() + "#" + mdlSubmit.FltExpMm + "#" + mdlSubmit.SupplementNo.ToString()+"##"+ iRPFleetBuilder?.SupTypeInd;
             }
             if (context.IsInternal)
             {
@@ -353,6 +353,8 @@ namespace IRPMvc.Core.Controllers
                            0, 
                            ref iTotalRecords);
 
+                    if (aTable.Tables.Count > 0 && aTable.Tables[0].Rows.Count > 0)
+                    {
                     mdlSubmit.SupplementStatus = aTable.Tables[0].Rows[0]["SUP_STAT_IND"].ToString().Trim() + " - " + aTable.Tables[0].Rows[0]["SUP_DESC"].ToString().Trim();
                     mdlSubmit.FleetType = aTable.Tables[0].Rows[0]["FL_CARRIER_TYPE_IND"].ToString().Trim();
                     mdlSubmit.SubmitDate = StringUtil.ConvertToDateTime(aTable.Tables[0].Rows[0]["SUBMITTED_DT"]);
@@ -368,6 +370,7 @@ namespace IRPMvc.Core.Controllers
                         props.Remove(nameof(mdlSubmit.btnWIP));
                         mdlSubmit.setDisableProp(props);
                     }
+                    }
                 }
             }
 
@@ -377,9 +380,9 @@ namespace IRPMvc.Core.Controllers
             {
                 int accountNbr = (int)mdlSubmit.AccountNo;
                 short flNbr = StringUtil.ConvertToShort(mdlSubmit.FleetNbr);
-                short flExpCcyy = (short)mdlSubmit.FltExpYear;
+                short flExpCcyy = StringUtil.ConvertToShort(mdlSubmit.FltExpYear);
                 short sFlExpMm = StringUtil.ConvertToShort(mdlSubmit.FltExpMm);
-                short supplmentNo = (short)mdlSubmit.SupplementNo;
+                short supplmentNo = StringUtil.ConvertToShort(mdlSubmit.SupplementNo);
                 var mcsIrWebProcessDocDtos = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(accountNbr: accountNbr, flExpCcyy: flExpCcyy, flNbr: flNbr, supNbr: supplmentNo, uid1: -1, docType: string.Empty, flExpMm: sFlExpMm, vin: string.Empty).Where(a => !StringUtil.equalsIgnoreCaseOr(a.DocType, "PBQUE", "LAUTH", "BSREG")).ToList();
                 if (mcsIrWebProcessDocDtos.Count > 0)
                 {
