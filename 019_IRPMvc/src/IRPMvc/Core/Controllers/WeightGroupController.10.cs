@@ -64,8 +64,8 @@ namespace IRPMvc.Core.Controllers
             if (dsWeightGroupMaintenance.Tables[0].Rows.Count == 1)
             {
                 // Fields are joined with CmndStrSep in this order: page, account, fleet, year,
-                // month, group, vehicles.
-                urlProtectionToken = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupMaintenance.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["FL_NBR"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["Fl_EXP_CCYY"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["FL_EXP_MM"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["WGT_GROUP_NBR"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["NoOfActiveVehiclesw"]?.ToString());
+                // month, an empty field, group, vehicles.
+                urlProtectionToken = _serviceUtil.getZenleVikForUrl(ControllerConstants.DisplayPage.WeightGroupMaintenance.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["ACCOUNT_NBR"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["FL_NBR"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["Fl_EXP_CCYY"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["FL_EXP_MM"]?.ToString() + CmndStrSep + "" + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["WGT_GROUP_NBR"]?.ToString() + CmndStrSep + dsWeightGroupMaintenance.Tables[0].Rows[0]["NoOfActiveVehiclesw"]?.ToString());
             }
             var rowResult = dsWeightGroupMaintenance.Tables["Table"].AsEnumerable();
             EnumerableRowCollection<string[]> dataRowInit;
@@ -77,9 +77,9 @@ namespace IRPMvc.Core.Controllers
                 if (ffa > 0)
                 {
                     var data = _iFleetQueryService.searchFleetAccSrvcPrvdr(accountNo, ffa).ToList();
-                    // Max throws InvalidOperationException when no assigned row has this fleet
-                    // number. That includes a blank fleet, which arrives here as -1.
-                    short maxYearAssigned = data.Where(a => a.FleetNbr == fleetNo).Max(a => a.FltExpYear);
+                    // When no assigned row has this fleet number, the highest year is -1. That
+                    // includes a blank fleet, which arrives here as -1.
+                    short maxYearAssigned = data.Where(a => a.FleetNbr == fleetNo).Select(a => a.FltExpYear).DefaultIfEmpty((short)-1).Max();
                     // This filters by the sixth column by position, not by name, so the column
                     // order of the result set matters. Rows whose value there is above the highest
                     // assigned year are dropped. The query is deferred and runs only when the JSON
@@ -255,7 +255,7 @@ namespace IRPMvc.Core.Controllers
            
                 WeightGroupSupplementBaseInquiryVM model = new WeightGroupSupplementBaseInquiryVM(); // Create the model directly
                 ActionResult viewResult = null;
-                TryUpdateModelAsync(model);
+                TryUpdateModelAsync(model).GetAwaiter().GetResult();
 
                 if (IsPostBack)
                 {
