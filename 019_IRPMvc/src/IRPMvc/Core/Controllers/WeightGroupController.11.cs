@@ -132,7 +132,7 @@ namespace IRPMvc.Core.Controllers
         {
             List<WeightDto> weightDtoList = new List<WeightDto>();
             List<string> listOfSearchedJurs = new List<string>();
-            MileageDto[] mileages = _iWeightGroupQueryService.searchMileage((int)mdlWgtGroup.AccountNo, StringUtil.ConvertToShort(mdlWgtGroup.FleetNo), (short)mdlWgtGroup.FleetExpYear, Convert.ToInt16(mdlWgtGroup.FleetExpMonth));
+            MileageDto[] mileages = _iWeightGroupQueryService.searchMileage((int)mdlWgtGroup.AccountNo, StringUtil.ConvertToShort(mdlWgtGroup.FleetNo), (short)mdlWgtGroup.FleetExpYear, Convert.ToInt16(mdlWgtGroup.FleetExpMonth)) ?? new MileageDto[0];
             if (mileages != null && mileages.Length > 0)
             {
                 // Sorting is done once here, so both mileage loops below see the same jurisdiction
@@ -143,9 +143,12 @@ namespace IRPMvc.Core.Controllers
             FleetDto fleetDto = _iFleetQueryService.getFleet((int)mdlWgtGroup.AccountNo, StringUtil.ConvertToShort(mdlWgtGroup.FleetNo), Convert.ToInt16(mdlWgtGroup.FleetExpYear), Convert.ToInt16(mdlWgtGroup.FleetExpMonth));
             // USDOT is shown as nine digits, for example 12345 becomes "000012345". Zero or less
             // shows as empty.
-            mdlWgtGroup.UsdotNbr = fleetDto.UsdotNbr > 0 ? fleetDto.UsdotNbr.ToString().PadLeft(9, '0') : "";
-            mdlWgtGroup.fleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleetDto.FltType, webContext.UserLanguagePref);
-            mdlWgtGroup.Tin = (Int32)fleetDto.TinNbr;
+            if (fleetDto != null)
+            {
+                mdlWgtGroup.UsdotNbr = fleetDto.UsdotNbr > 0 ? fleetDto.UsdotNbr.ToString().PadLeft(9, '0') : "";
+                mdlWgtGroup.fleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleetDto.FltType, webContext.UserLanguagePref);
+                mdlWgtGroup.Tin = (Int32)fleetDto.TinNbr;
+            }
             SupplementDto supplementdto = _iSupplementQueryService.getSupplement((int)mdlWgtGroup.AccountNo, StringUtil.ConvertToShort(mdlWgtGroup.FleetNo), (short)mdlWgtGroup.FleetExpYear, Convert.ToInt16(mdlWgtGroup.FleetExpMonth), StringUtil.ConvertToShort(mdlWgtGroup.SupplementNo));
             if (supplementdto != null)
             {
