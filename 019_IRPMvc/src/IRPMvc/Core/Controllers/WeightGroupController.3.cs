@@ -454,7 +454,7 @@ namespace IRPMvc.Core.Controllers
                 WeightGroupDertails_btnProceed(mdlWgtGroup, incommingFormCollection);
                 confirmProceed(mdlWgtGroup);
                 WgtGroupViewVM modelWgtGroup = new WgtGroupViewVM();
-                this.TryUpdateModelAsync(modelWgtGroup);
+                this.TryUpdateModelAsync(modelWgtGroup).GetAwaiter().GetResult();
                 modelWgtGroup.AccountNo = webContext.AccountNumber;
                 // Padded for the selection view, so fleet 7 becomes "007" and month 3 becomes
                 // "03".
