@@ -111,7 +111,7 @@ namespace IRPMvc.Core.Controllers
             }
             // When the CA list offers 37000 and no max gross weight is set, the CA weight takes
             // the configured default.
-            if (null != mdlWgtGroup.MaxGrossWeightsCA && mdlWgtGroup.MaxGrossWeightsCA.Count() > 0 && mdlWgtGroup.MaxGrossWeightsCA.Find(b => b.Value == "37000").Value == "37000")
+            if (null != mdlWgtGroup.MaxGrossWeightsCA && mdlWgtGroup.MaxGrossWeightsCA.Count() > 0 && mdlWgtGroup.MaxGrossWeightsCA.Find(b => b.Value == "37000")?.Value == "37000")
             {
                 if (null == mdlWgtGroup.MaxGrossWeight)
                 {
@@ -148,7 +148,7 @@ namespace IRPMvc.Core.Controllers
                 // A group that exists only in the current supplement, or a new one (-1), stays
                 // editable. Unless its type is "T", Juris and the grid are unlocked. Otherwise the
                 // grid is locked only when the group is found for this supplement.
-                if (_iWeightGroupQueryService.isWeightGroupExistsOnlyInCurrentSupplements(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, mdlWgtGroup.WgtGroupNo.Value) || mdlWgtGroup.WgtGroupNo == -1)
+                if ((mdlWgtGroup.WgtGroupNo.HasValue && _iWeightGroupQueryService.isWeightGroupExistsOnlyInCurrentSupplements(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, mdlWgtGroup.WgtGroupNo.Value)) || mdlWgtGroup.WgtGroupNo == -1)
                 {
                     if (!StringUtil.equalsIgnoreCase(mdlWgtGroup.WgtGroupType, "T"))
                     {
