@@ -93,7 +93,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult HandleWeightGroupDetailsConfirm(IFormCollection incommingFormCollection)
         {
             WeightGroupVM mdlWgtGroup = new WeightGroupVM();
-            TryUpdateModelAsync(mdlWgtGroup);
+            TryUpdateModelAsync(mdlWgtGroup).GetAwaiter().GetResult();
             // Clearing ModelState makes views render the model's values instead of the posted
             // ones.
             ModelState.Clear();
@@ -117,7 +117,7 @@ namespace IRPMvc.Core.Controllers
                     ModelState.Clear();
                     confirmProceed(mdlWgtGroup);
                     WgtGroupViewVM mdlwgtVM = new WgtGroupViewVM();
-                    TryUpdateModelAsync(mdlwgtVM);
+                    TryUpdateModelAsync(mdlwgtVM).GetAwaiter().GetResult();
                     mdlwgtVM.AccountNo = webContext.AccountNumber;
                     // Padding keeps these values in the same format as the inquiry fields, for
                     // example fleet "007" and month "03".
