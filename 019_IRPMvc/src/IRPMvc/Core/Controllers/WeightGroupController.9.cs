@@ -412,7 +412,7 @@ namespace IRPMvc.Core.Controllers
             ActionResult retVal = null;
 
             // Fills the fresh model from the post before the button name is read.
-            TryUpdateModelAsync(mdlWgtGroupInquiry);
+            TryUpdateModelAsync(mdlWgtGroupInquiry).GetAwaiter().GetResult();
 
             if (IsPostBack)
             {
