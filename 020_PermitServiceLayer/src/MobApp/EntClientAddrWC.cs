@@ -264,14 +264,13 @@ namespace PermitServiceLayer.MobApp
             try
             {
                 tokenSplit = convertEncDec.stringDecryption(EntClientString, strCount);
-                setAddrType(tokenSplit[0]);
-                setAddrlineOne(tokenSplit[1]);
-                // Only line two turns an empty token back into null; every other field keeps an
-                // empty string. A null line one therefore round-trips to "" and no longer equals
-                // the original under equals.
+                setAddrType((tokenSplit[0].Equals("") ? null : tokenSplit[0]));
+                setAddrlineOne((tokenSplit[1].Equals("") ? null : tokenSplit[1]));
+                // Type, line one, line two and jurisdiction turn an empty token back into null,
+                // matching how getString writes them; city, zip and country keep what was read.
                 setAddrlineTwo((tokenSplit[2].Equals("") ? null : tokenSplit[2]));
                 setCity(tokenSplit[3]);
-                setJuris(tokenSplit[4]);
+                setJuris((tokenSplit[4].Equals("") ? null : tokenSplit[4]));
                 setZip(tokenSplit[5]);
                 setCountry(tokenSplit[6]);
             }
