@@ -88,14 +88,14 @@ namespace PermitServiceLayer.MobApp
         /// <returns></returns>
         public bool equals(Object o)
         {
-            // retVal is never set to true, so this method returns false for every argument,
-            // including the same instance.
+            // Two clients are equal when they have the same can.
             bool retVal = false;
             if (o != null)
             {
                 if (o.GetType() == typeof(EntClientWC))
                 {
                     EntClientWC clientWC = (EntClientWC)o;
+                    retVal = clientWC.getCan() == _can;
                 }
             }
             return retVal;
