@@ -184,7 +184,7 @@ namespace PermitServiceLayer.MobApp
                 {
                     LoadWC load = (LoadWC)o;
                     if (String.Equals(LdDesc, load.LdDesc) &&
-                        String.Equals((getLoadType().Trim()), load.getLoadType().Trim()) &&
+                        String.Equals((getLoadType() == null ? null : getLoadType().Trim()), (load.getLoadType() == null ? null : load.getLoadType().Trim())) &&
                         String.Equals(Make, load.Make) &&
                         String.Equals(ModelNbr, load.ModelNbr) &&
                         String.Equals(getSerialNo(), load.getSerialNo())
