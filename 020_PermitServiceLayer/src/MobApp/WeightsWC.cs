@@ -322,12 +322,12 @@ namespace PermitServiceLayer.MobApp
                     // Equipment type is compared without trimming, unlike the other fields, so
                     // surrounding whitespace makes it unequal.
                     if (String.Equals(getEquipmentType(), weights.getEquipmentType()) &&
-                        String.Equals((getTireSize().Trim()), weights.getTireSize().Trim()) &&
-                        String.Equals((getAxleSpacing().Trim()), weights.getAxleSpacing().Trim()) &&
-                        String.Equals((getAxleWeight().Trim()), weights.getAxleWeight().Trim()) &&
-                        String.Equals((getTireRating().Trim()), weights.getTireRating().Trim()) &&
-                        String.Equals((getNbrofTires().Trim()), weights.getNbrofTires().Trim()) &&
-                        String.Equals((getMFGRating().Trim()), weights.getMFGRating().Trim())
+                        String.Equals((getTireSize()?.Trim()), weights.getTireSize()?.Trim()) &&
+                        String.Equals((getAxleSpacing()?.Trim()), weights.getAxleSpacing()?.Trim()) &&
+                        String.Equals((getAxleWeight()?.Trim()), weights.getAxleWeight()?.Trim()) &&
+                        String.Equals((getTireRating()?.Trim()), weights.getTireRating()?.Trim()) &&
+                        String.Equals((getNbrofTires()?.Trim()), weights.getNbrofTires()?.Trim()) &&
+                        String.Equals((getMFGRating()?.Trim()), weights.getMFGRating()?.Trim())
                         )
                     {
                         retVal = true;
