@@ -103,14 +103,14 @@ namespace PermitServiceLayer.Service.Impl
 		{
 			logger.debug("Entering in CdPermitTypesServiceImpl.insertCdPermitTypesDto()");
 			TransactionOptions option = new TransactionOptions();
-			option.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
+			option.IsolationLevel = System.Transactions.IsolationLevel.Serializable;
 			// The configured TransactionTimeout is read as minutes, since it fills the minutes
 			// field of TimeSpan(hours, minutes, seconds).
 			option.Timeout = new TimeSpan(0, ODOWSettings.TransactionTimeout, 0);
 			try
 			{
 				// Reading the current maximum sequence number and inserting the new row share one
-				// ReadCommitted scope, so a failed insert rolls back together with the lookup. If
+				// Serializable scope, so a failed insert rolls back together with the lookup. If
 				// Complete is not reached, disposing the scope rolls everything back.
 				using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, option))
 				{
