@@ -467,14 +467,18 @@ namespace PermitServiceLayer.Service.Impl
                     depTrackDto.setLastUpdTs(LastUpdateTime);
                     depTrackDto.setLastUpdUserId(userid);
                     // The single deposit track row for this transfer is written against the source
-                    // balance, and it is tagged CREDIT even though it follows the debit. No
-                    // deposit track row is written for the target balance.
-                    depTrackDto.setTransType(ODOWConstants.EscrowTransType.CREDIT);
+                    // balance, and it is tagged DEBIT because money leaves the source deposit type.
+                    // No deposit track row is written for the target balance.
+                    depTrackDto.setTransType(ODOWConstants.EscrowTransType.DEBIT);
                     depTrackDto.setClientBalUid(clientbalDtoFrom.getUid());
                     odowDaoFactory.getDepositTrackDao().insert(depTrackDto);
 
                     //To Deposit Type
                     //Credit
+                    if (toDepositType == depositType)
+                    {
+                        clientbalDtoTo = clientbalDtoFrom;
+                    }
                     if (clientbalDtoTo == null)
                     {
                         clientbalDtoTo = new EntClientBalDto();
