@@ -220,7 +220,7 @@ namespace PermitServiceLayer.Service.Impl
                         if (!mcsDocumentRelCparsDtoListDB.Select(a => a.DocType).ToList().Contains(mcsDocumentRelCparsDtoList[i].DocType))
                         {
                             mcsDocDtoList[i].LastUpdTs = System.DateTime.Now;
-                            mcsDocDtoList[i].LastUpdUserid = context.UserId;
+                            mcsDocDtoList[i].LastUpdUserid = Context.UserId;
                             mcsDocDtoList[i].OfficeId = Context.OfficeId;
                             mcsDocDtoList[i].WorkStationId = Context.WorkstationId;
 
