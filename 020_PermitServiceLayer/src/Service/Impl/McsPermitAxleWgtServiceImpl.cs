@@ -608,6 +608,8 @@ namespace PermitServiceLayer.Service.Impl
                             bfasv.ReducedBridgeFactor = ((McsPermitAxleWgtDto)paw).ReducedBrdgFact;
                             bfasv.NormalPvmntFactor = ((McsPermitAxleWgtDto)paw).NormalPvmntFact;
                             bfasv.ReducedPvmntFactor = ((McsPermitAxleWgtDto)paw).ReducedPvmntFact;
+                            bfasv.ExceptionalBridgeFactor = ((McsPermitAxleWgtDto)paw).ExceptionalBrdgFact;
+                            bfasv.ExceptionalPvmntFactor = ((McsPermitAxleWgtDto)paw).ExceptionalPvmntFact;
                             bfasv.AllowableBridgeWts = ((McsPermitAxleWgtDto)paw).AllBrdgWgt;
                             bfasv.AllowablePvmntWts = ((McsPermitAxleWgtDto)paw).AllPvmntWgt;
                         }
@@ -645,6 +647,8 @@ namespace PermitServiceLayer.Service.Impl
                                 bfasv.ReducedBridgeFactor = ((McsPermitAxleWgtDto)paw).ReducedBrdgFact;
                                 bfasv.NormalPvmntFactor = ((McsPermitAxleWgtDto)paw).NormalPvmntFact;
                                 bfasv.ReducedPvmntFactor = ((McsPermitAxleWgtDto)paw).ReducedPvmntFact;
+                                bfasv.ExceptionalBridgeFactor = ((McsPermitAxleWgtDto)paw).ExceptionalBrdgFact;
+                                bfasv.ExceptionalPvmntFactor = ((McsPermitAxleWgtDto)paw).ExceptionalPvmntFact;
                                 bfasv.AllowableBridgeWts = ((McsPermitAxleWgtDto)paw).AllBrdgWgt;
                                 bfasv.AllowablePvmntWts = ((McsPermitAxleWgtDto)paw).AllPvmntWgt;
                             }
