@@ -299,7 +299,7 @@ namespace PermitServiceLayer.Service.Impl {
                             // it blocks.
                             mcsWorkQueueReasonsDtos.Add(new GenUtil.dto.McsWorkQueueReasonsDto() {
                                 ReasonEnText = a.LoadCategoryEn,
-                                ReasonValue = a.AllwAutoIssuance.Equals(Constants.NO) ? Constants.YES : Constants.NO,
+                                ReasonValue = a.AllwAutoIssuance.Trim().Equals(Constants.NO) ? Constants.YES : Constants.NO,
                                 ReasonFrText = a.LoadCategoryFr
                             });
                         });
