@@ -162,11 +162,10 @@ namespace IRPMvc.Core.Controllers
                             {
                                 long prevMile = 0;
                                 long currMile = 0;
-                                // listJuris is upper-cased but JurCode is compared as stored, so
-                                // the stored code must already be upper case to match. lstJurDone
+                                // Both codes are compared trimmed and upper-cased. lstJurDone
                                 // holds jurisdictions already totalled, so a code listed twice in
                                 // listJuris adds its distance only once.
-                                if (listJuris[jur].ToUpper() == ifMlgDtls[x].JurCode && !lstJurDone.Contains(ifMlgDtls[x].JurCode.Trim().ToUpper()))
+                                if (listJuris[jur].ToUpper() == ifMlgDtls[x].JurCode.Trim().ToUpper() && !lstJurDone.Contains(ifMlgDtls[x].JurCode.Trim().ToUpper()))
                                 {
                                     long q1 = ifMlgDtls[x].Q1TotalMil;
                                     long q2 = ifMlgDtls[x].Q2TotalMil;
@@ -448,7 +447,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 long prevMile = 0;
                                 long currMile = 0;
-                                if (listJuris[jur].ToUpper() == ifMlgDtls[x].JurCode)
+                                if (listJuris[jur].ToUpper() == ifMlgDtls[x].JurCode.Trim().ToUpper())
                                 {
                                     long q1 = ifMlgDtls[x].Q1TotalMil;
                                     long q2 = ifMlgDtls[x].Q2TotalMil;
