@@ -212,15 +212,14 @@ namespace IRPMvc.Core.Components.PVMenu
 
             string activeMenuName = string.Empty;
             // Active menu is the top-level entry whose TabId is DefaultTabId, else the parent
-            // holding a child with it. First throws InvalidOperationException if neither exists,
-            // and SIDEBAR_TABS entries are already gone, so DefaultTabId must be in the remaining
-            // sidebar menu.
+            // holding a child with it; if neither exists (SIDEBAR_TABS entries are already gone)
+            // it stays empty.
             if (StringUtil.isNotBlank(webContext.DefaultTabId))
             {
                 IEnumerable<Utility.Standard.Vo.Enterprise.GenMenus.Menu> sideBarMenu = sidebarVM.SidebarMenu.Menus.Where(a => a.TabId == webContext.DefaultTabId);
                 if (sideBarMenu == null || sideBarMenu.Count() == 0)
                 {
-                    activeMenuName = sidebarVM.SidebarMenu.Menus.First(a => a.MenuItems != null && a.MenuItems.Any(b => b.TabId == webContext.DefaultTabId)).Text;
+                    activeMenuName = sidebarVM.SidebarMenu.Menus.FirstOrDefault(a => a.MenuItems != null && a.MenuItems.Any(b => b.TabId == webContext.DefaultTabId))?.Text ?? string.Empty;
                 }
                 else
                 {
