@@ -168,8 +168,8 @@ namespace IRPMvc.Core.Controllers
                         // Whole calendar months between the plan due date and the receipt date;
                         // the day of the month is ignored. Due in month 11 and received in month 2
                         // of the next year gives (1 * 12) + 2 - 11 = 3. A receipt in the same
-                        // month as the due date gives 0.
-                        var monthDiff = ((ReceiptDate.Year - planPayDueDate.Year) * 12) + ReceiptDate.Month - planPayDueDate.Month;
+                        // month as the due date, or before it, gives 0.
+                        var monthDiff = Math.Max(0, ((ReceiptDate.Year - planPayDueDate.Year) * 12) + ReceiptDate.Month - planPayDueDate.Month);
 
                         // Both service fee amounts are percentages. The second is charged per
                         // month late. With 1000.00 due, a first rate of 5 gives 50.00. A second
