@@ -153,7 +153,7 @@ namespace IRPMvc.Core.Controllers
 			decimal manualAdjustedAmt = 0.00M;
 			if (!Constants.IsCanadianJurisdiction)
 			{
-				manualAdjustedAmt = invoice.InvoiceAdjAmtUsd;
+				manualAdjustedAmt = invoice == null ? 0.00M : invoice.InvoiceAdjAmtUsd;
 				// The format-and-parse round trip cuts the adjustment to two decimals, so 10.456
 				// becomes 10.46. Both steps use the current culture, so the round trip stays
 				// consistent.
@@ -161,7 +161,7 @@ namespace IRPMvc.Core.Controllers
 			}
 			else
 			{
-				manualAdjustedAmt = invoice.InvoiceAdjAmtCad;
+				manualAdjustedAmt = invoice == null ? 0.00M : invoice.InvoiceAdjAmtCad;
 				// Same two-decimal rounding for the CAD adjustment in a Canadian setup.
 				manualAdjustedAmt = Convert.ToDecimal(manualAdjustedAmt.ToString("0.00"));
 			}
@@ -252,9 +252,7 @@ namespace IRPMvc.Core.Controllers
 						correctionVehicleSupplementVOs = _iVehicleErrorCorrectionQueryService.fetchCorrVehDetails(canNumber, FleetnUmber, FleetYear, FleetMonth, -1, corUid);
 					}
 
-					// This query reads webContext.CorUid directly, not the local corUid, so the
-					// fallback above does not reach it.
-					var correctionBaseVehFeesDtos = _iErrorCorrectionPaymentQueryService.getCorBaseVehFee(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.CorUid);
+					var correctionBaseVehFeesDtos = _iErrorCorrectionPaymentQueryService.getCorBaseVehFee(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, corUid);
 
 					decimal baseJurisDue = 0.00M;
 					decimal baseJurisCredit = 0.00M;
@@ -502,7 +500,7 @@ namespace IRPMvc.Core.Controllers
 					adjUSDAmt += invoiceVO.InvoiceAdjAmtUsd;
 					adjCADAmt += invoiceVO.InvoiceAdjAmtCad;
 
-					if (correctionVehicleSupplementVOs.Length != 0)
+					if (correctionVehicleSupplementVOs != null && correctionVehicleSupplementVOs.Length != 0)
 					{
 						// These sums replace the totals rather than adding to them.
 						cgvwTotal = correctionVehicleSupplementVOs.Select(a => a.CountyCreditConsumedAmt).Sum();
@@ -542,7 +540,7 @@ namespace IRPMvc.Core.Controllers
 					}
 					if (Constants.IsInstallmentPlanAllowed && !isEligibleForInstallmentPlan)
 					{
-						originalInvUSDAmt += invoiceVO.OriginalInvoiceAmtUsd;
+						originalInvUSDAmt = invoiceVO.OriginalInvoiceAmtUsd;
 					}
 					else if (Constants.IsInstallmentPlanAllowed & isEligibleForInstallmentPlan && correctionVehicleSupplementVOs != null && IsAudit)
 					{
