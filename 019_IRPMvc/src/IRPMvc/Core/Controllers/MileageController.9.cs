@@ -424,14 +424,14 @@ namespace IRPMvc.Core.Controllers
         {
             string id = Constants.AppUtil.getQueryStringValue("id");
             string search = Constants.AppUtil.getQueryStringValue("search");
-            TryUpdateModelAsync(mdlMileage);
+            TryUpdateModelAsync(mdlMileage).GetAwaiter().GetResult();
         }
         [NonAction]
         public ActionResult HandleMileageInquiryView(IFormCollection incommingFormCollection)
         {
             MileageVM model = new MileageVM();
             ActionResult actionResult = null;
-            TryUpdateModelAsync(model);
+            TryUpdateModelAsync(model).GetAwaiter().GetResult();
             // On postback nothing is built, and null is returned.
             if (!IsPostBack)
             {
@@ -450,7 +450,7 @@ namespace IRPMvc.Core.Controllers
         {
             string id = Constants.AppUtil.getQueryStringValue("id");
             string search = Constants.AppUtil.getQueryStringValue("search");
-            TryUpdateModelAsync(mdlMileage);
+            TryUpdateModelAsync(mdlMileage).GetAwaiter().GetResult();
             // The decrypted id must start with the MileageInquiry page name, followed by account,
             // fleet, year and month. A key with fewer parts throws at indexing.
             if (StringUtil.isNotBlank(id))
