@@ -462,7 +462,7 @@ namespace IRPMvc.Core.Controllers
 						{
 								MileageInquiryVM model = new MileageInquiryVM();
 								ActionResult _actionResult = null;
-								TryUpdateModelAsync(model).ConfigureAwait(false);
+								TryUpdateModelAsync(model).GetAwaiter().GetResult();
 								if (IsPostBack)
 								{
 										switch (model.form_button_Name)
