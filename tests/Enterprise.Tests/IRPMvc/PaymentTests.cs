@@ -101,6 +101,26 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
+        /// <summary>The payment page's receipt date cleared and proceeded (issue 160: the empty date was unwrapped, a 500): the page asks for it.</summary>
+        [Fact]
+        public void A_payment_proceeded_without_its_receipt_date_asks_for_one()
+        {
+            const int can = 523561;
+            VehicleTests.Customer(program, can, "UNDATED LINES");
+            IrpSite.User user = BillingTests.OnBilling(program, can, atTheCounter(program));
+            user.Get("/IRP/WeightGroup/ProcessRequest/WgtGrpSelection");
+            user.Press("BTN_DONE");
+            user.Press("Proceed", VehicleTests.tractor("1XKAD49X0CJ" + can, "101"));
+            user.Press("PROCEED");
+            user.Press("Done");
+            user.Press("Continue", ("Form1Status", "C"), ("Form2Status", "C"), ("Form3Status", "C"), ("Form4Status", "C"));
+            user.Press("Continue");
+            Assert.EndsWith("/IRP/PAYMENT/ProcessRequest/InitPayment", user.Address);
+
+            user.Press("InitPaymentProceed", ("ReceiptDate", ""));
+            Assert.Contains("Enter a valid Payment Receipt Date.", user.Messages());
+        }
+
         /// <summary>
         /// The cart: the customer's supplement added to the clerk's open cart from 019's payment page, then a miscellaneous fee of
         /// his proceeded at 004's counter: the cart page takes the open cart's two items together, refuses the IRP invoice and the
