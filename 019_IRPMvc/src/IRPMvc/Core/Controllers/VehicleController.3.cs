@@ -288,7 +288,8 @@ namespace IRPMvc.Core.Controllers
                     Bind_DomicileAddress_town(vehicleDetailsVM);
                     // Expects TownshipList to contain the restored TownShipId. A blank or zero id
                     // leaves no township selected.
-                    if (!String.IsNullOrEmpty(vehicleDetailsVM.DomicileAddress[0].TownShipId) && StringUtil.ConvertToInt(vehicleDetailsVM.DomicileAddress[0].TownShipId) != 0)
+                    if (!String.IsNullOrEmpty(vehicleDetailsVM.DomicileAddress[0].TownShipId) && StringUtil.ConvertToInt(vehicleDetailsVM.DomicileAddress[0].TownShipId) != 0
+                        && vehicleDetailsVM.DomicileAddress[0].TownshipList.Any(x => x.Value == vehicleDetailsVM.DomicileAddress[0].TownShipId))
                     {
                         vehicleDetailsVM.DomicileAddress[0].TownshipList.FirstOrDefault(x => x.Value == vehicleDetailsVM.DomicileAddress[0].TownShipId).Selected = true;
                     }
