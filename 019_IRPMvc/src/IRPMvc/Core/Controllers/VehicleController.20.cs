@@ -101,7 +101,7 @@ namespace IRPMvc.Core.Controllers
             vehicleDetailsVM.SpecialOverLengthPermit = (registrantDto.SpecialPMTF == "Y") ? true : false;
             // A value of ten characters after trimming is shown grouped, e.g. "3065551234" becomes
             // "306-555-1234". Any other length, or null, passes through unchanged.
-            vehicleDetailsVM.OwnerPhoneNo = (registrantDto.OwnerPhoneNbr != null && registrantDto.OwnerPhoneNbr.Trim().Length == 10) ? registrantDto.OwnerPhoneNbr.Substring(0, 3) + "-" + registrantDto.OwnerPhoneNbr.Substring(3, 3) + "-" + registrantDto.OwnerPhoneNbr.Substring(6) : registrantDto.OwnerPhoneNbr;
+            vehicleDetailsVM.OwnerPhoneNo = (registrantDto.OwnerPhoneNbr != null && registrantDto.OwnerPhoneNbr.Trim().Length == 10) ? registrantDto.OwnerPhoneNbr.Trim().Substring(0, 3) + "-" + registrantDto.OwnerPhoneNbr.Trim().Substring(3, 3) + "-" + registrantDto.OwnerPhoneNbr.Trim().Substring(6) : registrantDto.OwnerPhoneNbr;
             // The special over-length permit control state is adjusted only for CVN and CVF, or
             // for RWC and CMB when VehSupp is CVF.
             if (StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction, new string[] { "CVN", "CVF" }) ||
@@ -564,10 +564,10 @@ namespace IRPMvc.Core.Controllers
                 {
                     string[] addressStrings = commaParsedStrings[i].Split(Constants.CmndStrSep, StringSplitOptions.None);
                     McsIrRegOwnerAddrDto iRPBaseAddrDto = null;
-                    if (StringUtil.equalsIgnoreCase(addressStrings[0], "P"))
+                    if (StringUtil.equalsIgnoreCase(addressStrings[0], "D"))
                     {
                         iRPBaseAddrDto = new McsIrRegOwnerAddrDto();
-                        iRPBaseAddrDto.AddressType = "P";
+                        iRPBaseAddrDto.AddressType = "D";
                         iRPBaseAddrDto.AddrLine1 = addressStrings[1];
                         iRPBaseAddrDto.AddrLine2 = addressStrings[2];
                         iRPBaseAddrDto.Jur = addressStrings[3];
