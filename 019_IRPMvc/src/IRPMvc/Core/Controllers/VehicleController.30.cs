@@ -58,7 +58,7 @@ namespace IRPMvc.Core.Controllers
 
             if (IsPostBack)
             {
-                TryUpdateModelAsync(vm);
+                TryUpdateModelAsync(vm).Wait();
                 ModelState.Clear();
                 BindPreUIState(vm);
                 InitModel(vm);
@@ -244,7 +244,7 @@ namespace IRPMvc.Core.Controllers
                         }
                     }
 
-                    if (uicOutput != null)
+                    if (uicOutput != null && Constants.AppUtil.extractErrors(uicOutput.AppErrors) == null)
                     {
                         errors.addAppErrors(uicOutput.AppErrors);
                     }
