@@ -612,7 +612,7 @@ namespace IRPMvc.Core.Controllers
             }
             else
             {
-                TryUpdateModelAsync(viewModel);
+                TryUpdateModelAsync(viewModel).Wait();
                 // Clearing ModelState makes the form helpers render the model values set below,
                 // rather than the posted values.
                 ModelState.Clear();
