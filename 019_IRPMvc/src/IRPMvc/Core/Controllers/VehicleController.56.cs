@@ -419,7 +419,7 @@ namespace IRPMvc.Core.Controllers
 
             ReplaceTagVM replaceVM = new ReplaceTagVM();
             ActionResult rslt = View(DisplayPage.REPLACE_TAG.ToString(), replaceVM);
-            TryUpdateModelAsync<ReplaceTagVM>(replaceVM);
+            TryUpdateModelAsync<ReplaceTagVM>(replaceVM).Wait();
             if (ModelState.IsValid)
             {
                 // The posted grid argument is passed on as a route value, so the cancel page
