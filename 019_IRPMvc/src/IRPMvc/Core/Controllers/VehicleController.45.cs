@@ -434,7 +434,7 @@ public partial class VehicleController : BaseController
         // shown, including 0.
         VehicleDetailsVM.FactoryPrice = currReg.FactoryPrice == 0.00m ? null : currReg.FactoryPrice.ToString();
         VehicleDetailsVM.SaftyChangeDuringYear = supplement.SafeF;
-        VehicleDetailsVM.IsNewPlateRequired = supplement.NewPlateF.ToString() == "Y";
+        VehicleDetailsVM.IsNewPlateRequired = supplement.NewPlateF == "Y";
         VehicleDetailsVM.IsNewPlateRequiredString = supplement.NewPlateF ?? string.Empty;
 		// ServiceType is assigned three times in a row and only the last value survives. It also
 		// replaces the value set in the AXF/AXT block near the top.
