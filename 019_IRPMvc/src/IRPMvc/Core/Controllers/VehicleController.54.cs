@@ -351,12 +351,15 @@ namespace IRPMvc.Core.Controllers
                     mdlVehicleInquiryDetails.FleetExpYear.Value, mdlVehicleInquiryDetails.FleetExpMonth.Value,
                     Convert.ToInt16(mdlVehicleInquiryDetails.SupplementNo), VehicleId, vehicleSupplementDto.SrvcTransId);
 
-                var registrantDtoAXV = _iVehicleQueryService.fetchRegistrantDetails(vehSupplementAXV.RegId);
-                var vehicleDtoAXV = _iVehicleQueryService.fetchVehicleDetails(vehSupplementAXV.VehID,vehSupplementAXV.SeqNo);
+                if (vehSupplementAXV != null)
+                {
+                    var registrantDtoAXV = _iVehicleQueryService.fetchRegistrantDetails(vehSupplementAXV.RegId);
+                    var vehicleDtoAXV = _iVehicleQueryService.fetchVehicleDetails(vehSupplementAXV.VehID,vehSupplementAXV.SeqNo);
 
-                mdlVehicleInquiryDetails.ToVehicleUnitNo = registrantDtoAXV.UnitNo;
-                mdlVehicleInquiryDetails.ToVehicleVIN = vehicleDtoAXV.VIN;
-                mdlVehicleInquiryDetails.ToVehiclePlateNo = registrantDtoAXV.PlateNbr;
+                    mdlVehicleInquiryDetails.ToVehicleUnitNo = registrantDtoAXV.UnitNo;
+                    mdlVehicleInquiryDetails.ToVehicleVIN = vehicleDtoAXV.VIN;
+                    mdlVehicleInquiryDetails.ToVehiclePlateNo = registrantDtoAXV.PlateNbr;
+                }
             }
 
             if (vehicleSupplementDto != null)
