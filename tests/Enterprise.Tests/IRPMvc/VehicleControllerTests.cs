@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using IRPMvc.Core.Controllers;
 using Utility.Core.Models;
 using Utility.Core.Models.Supplement;
 using Utility.Core.Models.Vehicle;
+using Utility.Standard.Dto.Errorcorrection;
+using Utility.Standard.Dto.IRP;
 using Utility.Standard.Util;
 using Xunit;
 
@@ -44,6 +49,34 @@ namespace Enterprise.Tests.IRPMvc
             var model = new DeleteVehicleVM { AccountNo = "1234", supplementVM = carried };
 
             Assert.Same(carried, VehicleController.CopySupplementVMData(model));
+        }
+
+        private static object call(string name, object argument) =>
+            typeof(VehicleController).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, new[] { argument.GetType() })
+                .Invoke(RuntimeHelpers.GetUninitializedObject(typeof(VehicleController)), new[] { argument });
+
+        /// <summary>Issue 160: the domicile address the vehicle page's Override kept (its hidden string) is read back, so it is not validated again.</summary>
+        [Fact]
+        public void The_overridden_domicile_address_of_the_vehicle_page_is_read_back()
+        {
+            var domicile = new McsIrRegOwnerAddrDto { AddressType = "D", AddrLine1 = "1 MAIN ST", AddrLine2 = "", Jur = "OH", Zip = "43215", City = "COLUMBUS", Country = "US" };
+
+            var read = (List<McsIrRegOwnerAddrDto>)call("extractPreviousAddressDtos", call("getAddressStringFromDto", domicile));
+
+            Assert.Equal("D", Assert.Single(read).AddressType);
+            Assert.Equal("1 MAIN ST", read[0].AddrLine1);
+        }
+
+        /// <summary>Issue 160: the same on the vehicle correction page.</summary>
+        [Fact]
+        public void The_overridden_domicile_address_of_the_vehicle_correction_page_is_read_back()
+        {
+            var domicile = new McsIrCorRegOwnerAddrDto { AddressType = "D", AddrLine1 = "1 MAIN ST", AddrLine2 = "", Jur = "OH", Zip = "43215", City = "COLUMBUS", Country = "US" };
+
+            var read = (List<McsIrCorRegOwnerAddrDto>)call("extractPreviousCorAddressDtos", call("getCorAddressStringFromDto", domicile));
+
+            Assert.Equal("D", Assert.Single(read).AddressType);
+            Assert.Equal("1 MAIN ST", read[0].AddrLine1);
         }
     }
 }
