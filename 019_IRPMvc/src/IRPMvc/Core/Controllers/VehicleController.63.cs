@@ -518,6 +518,13 @@ namespace IRPMvc.Core.Controllers
             catch (Exception ex)
             {
                 appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY76").getMessage());
+                return Json(new
+                {
+                    sEcho = param.sEcho,
+                    iTotalRecords = 0,
+                    iTotalDisplayRecords = 0,
+                    aaData = new List<string[]>()
+                });
             }
             String id = string.Empty;
             //CD3179
