@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using IRPMvc.Core.Controllers;
@@ -77,6 +79,18 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.Equal("D", Assert.Single(read).AddressType);
             Assert.Equal("1 MAIN ST", read[0].AddrLine1);
+        }
+
+        [Fact]
+        public void A_plate_flag_unset_in_the_stored_record_is_compared_without_failing()
+        {
+            var onPage = new VehicleSupplementDto { NewPlateF = "Y", ExistingPlateF = "N" };
+            var stored = new VehicleSupplementDto();   // both flags left unset (null)
+
+            var changed = (IList)typeof(VehicleController).GetMethod("Compare", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(RuntimeHelpers.GetUninitializedObject(typeof(VehicleController)), new object[] { onPage, stored });
+
+            Assert.DoesNotContain(changed.Cast<PropertyInfo>(), p => p.Name == "NewPlateF" || p.Name == "ExistingPlateF");
         }
     }
 }
