@@ -264,7 +264,15 @@ namespace IRPMvc.Core.Controllers
                             foreach (McsIrWebProcessDocDto webDocDto in lstProcessVehDocDtos)
                             {
                                 McsDocumentRelIrpDto irpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(webDocDto.DocNbr.ToString()));
+                                if (irpDto == null)
+                                {
+                                    continue;
+                                }
                                 McsIrWebProcessDocDto irWebProcessDocDto = lstProcessDocDtos.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, irpDto.DocType)).FirstOrDefault();
+                                if (irWebProcessDocDto == null)
+                                {
+                                    continue;
+                                }
                                 VehicleDto vehicle = _iVehicleQueryService.fetchVehicleDetails(irpDto.VehId);
 
                                 McsIrWebProcessDocDto webProcessDocDto = new McsIrWebProcessDocDto();
@@ -408,7 +416,7 @@ namespace IRPMvc.Core.Controllers
                             // completely, including its web-process status update.
                             if (mcsDocumentDto.DocRefNbr == 0)
                             {
-                                McsIrWebProcessDocDto irWebProcessDocDto = lstProcessDocDtos.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, irpDto.DocType)).FirstOrDefault();
+                                McsIrWebProcessDocDto irWebProcessDocDto = lstProcessDocDtos.Where(a => irpDto != null && StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, irpDto.DocType)).FirstOrDefault();
                                 // The web-process status is updated only when a matching record
                                 // exists for this VIN and document type. Without one, the upload
                                 // below can still run.
