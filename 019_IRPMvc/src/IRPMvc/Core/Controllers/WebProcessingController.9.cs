@@ -59,8 +59,8 @@ namespace IRPMvc.Core.Controllers
                     isFleetDocSelected = isFleetDocSelected || item.SelectFlag == true;
 
                     var docDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(item.DocNbr.ToString()));
-                    var objMcsirwebProcessDocDtoItem = objList.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, docDto.DocType)).FirstOrDefault();
-                    if (item.SelectFlag == true)
+                    var objMcsirwebProcessDocDtoItem = objList.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, docDto?.DocType)).FirstOrDefault();
+                    if (item.SelectFlag == true && objMcsirwebProcessDocDtoItem != null)
                     {
                         var objMcsirwebProcessDocDto = new McsIrWebProcessDocDto();
                         objMcsirwebProcessDocDto.AccountNbr = iAccountNbr;
@@ -73,7 +73,7 @@ namespace IRPMvc.Core.Controllers
                         objMcsirwebProcessDocDto.OfficeId = webContext.OfficeId;
                         objMcsirwebProcessDocDto.DocNbr = item.DocNbr;
                         objMcsirwebProcessDocDto.DocRefNbr = item.DocRefNbr;
-                        objMcsirwebProcessDocDto.DocType = docDto.DocType;
+                        objMcsirwebProcessDocDto.DocType = docDto?.DocType;
                         objMcsirwebProcessDocDto.WorkstationId = webContext.WorkstationId;
                         objMcsirwebProcessDocDto.DocStatus = item.FleetDocStatus;
                         objMcsirwebProcessDocDto.VinId = string.Empty;
