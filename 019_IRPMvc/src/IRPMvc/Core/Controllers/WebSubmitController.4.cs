@@ -613,7 +613,7 @@ namespace IRPMvc.Core.Controllers
                                     {
                                         if(Constants.AppUtil.extractErrors(appErrors) == null)
                                         {
-                                            if(Request.Form.Files[0].Name.Contains(strFileName + "VehicleDocFileControl_Name"))
+                                            if(Request.Form.Files[i].Name.Contains(strFileName + "VehicleDocFileControl_Name"))
                                             {
                                                 errorString = selectedDocTypes;
                                                 applicationMessageOutput = new AppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPWEBP34), errorString), false);
