@@ -49,7 +49,7 @@ namespace IRPMvc.Core.Controllers
                 // fields, so the indexes below assume every field is present, even when it is
                 // blank.
                 string[] result = gridHiddenValues.Split('#');
-                if (result.Count() != 0)
+                if (result.Count() > 5)
                 {
                     accountNo = StringUtil.ConvertToInt(result[0]);
                     fleetNo = StringUtil.ConvertToShort(result[1]);
@@ -60,7 +60,7 @@ namespace IRPMvc.Core.Controllers
 
                     // Internal users send no fleet type, so IsIntrastateFleet keeps whatever value
                     // the session already holds. The filters further down use that value.
-                    if (!webContext.IsInternal)
+                    if (!webContext.IsInternal && result.Count() > 6)
                     {
                         fleetType = result[6].ToString();
                     }
