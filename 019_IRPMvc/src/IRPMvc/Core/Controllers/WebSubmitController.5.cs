@@ -316,7 +316,7 @@ namespace IRPMvc.Core.Controllers
                     // supplement type that decides the vehicle panel further down.
                     string[] _Data = mdlSubmit.gridHiddenValues.Split('#');
 
-                    if (_Data.Count() > 0)
+                    if (_Data.Count() > 5)
                     {
                         mdlSubmit.SupplementType = _Data[5].ToString();
                     }
