@@ -49,7 +49,7 @@ namespace IRPMvc.Core.Controllers
             {
                 var myStringArray = mdlSubmit.gridHiddenValues; 
                 var values = myStringArray.Split('#');
-                if (values.Count() != 0)
+                if (values.Count() > 5)
                 {
                     accountno = values[0].ConvertToInt();
                     fleetno = values[1].ConvertToShort();
@@ -57,7 +57,7 @@ namespace IRPMvc.Core.Controllers
                     fleetmonth = values[3].ConvertToShort();
                     supplementno = values[4].ConvertToShort();
                     VehicleSRVCTYPE = values[5].ToString();
-                    if (!webContext.IsInternal)
+                    if (!webContext.IsInternal && values.Count() > 6)
                     {
                         Plateyear = values[6].ToString();
                     }
@@ -285,7 +285,7 @@ namespace IRPMvc.Core.Controllers
             string sortColumn = null;
             sortColumn = "ACCOUNT_NBR";
             SortDirection sortDir;
-            if (sortColName.ToString() == null || sortColName.ToString() == "asc")
+            if (string.IsNullOrEmpty(sortColName.ToString()) || sortColName.ToString() == "asc")
             {
                 sortDir = SortDirection.Ascending;
             }
