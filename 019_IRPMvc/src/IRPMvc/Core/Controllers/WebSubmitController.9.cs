@@ -760,6 +760,13 @@ namespace IRPMvc.Core.Controllers
                                         // before the activity log call, which receives
                                         // webSessionContext.
                                         webSessionContext.SessionNbr = suppDto.SessionNbr;
+                                        if (uploadFileInfo != null && lStrCleanAccount.Trim() != "")
+                                        {
+                                            using (var fileStream = new FileStream(lStrCleanAccount, FileMode.Create))
+                                            {
+                                                uploadFileInfo.CopyTo(fileStream);
+                                            }
+                                        }
                                         _iMcsIrWebProcessingCommandService.updateMcsIrWebProcessDto(lobjMcsIrWebProcessDto);
                                         //Update Activity log records for user.
                                         objActivityLog.addActivityToLog(Constants.AppUtil.getFleetAppType(webContext.IsIntrastateFleet), webContext.UserId, webContext.OfficeId, webContext.WorkstationId, webContext.IPAddress,
