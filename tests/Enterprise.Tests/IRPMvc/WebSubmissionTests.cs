@@ -53,6 +53,20 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void A_fleets_outstanding_documents_are_each_listed_once()
+        {
+            // Two fleet documents (POA, SGN) outstanding on supplement 0 of a fleet of customer 500001's account.
+            foreach (string type in new[] { "POA", "SGN" })
+                site.Execute("DECLARE @d int = NEXT VALUE FOR dbo.SEQ_MCS_DOCUMENT__DOC_NBR;"
+                    + "INSERT INTO dbo.MCS_DOCUMENT (DOC_NBR, ACCOUNT_NBR, APPLICATION_TYPE, DOC_STAT_IND, LAST_UPD_TS, LAST_UPD_USERID) VALUES (@d, 500001, 'IRP', 'O', GETDATE(), 'TEST');"
+                    + "INSERT INTO dbo.MCS_DOCUMENT_REL_IRP (DOC_NBR, ACCOUNT_NBR, DOC_TYPE, MODULE_NAME, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, LAST_UPD_TS, LAST_UPD_USERID) "
+                    + "VALUES (@d, 500001, '" + type + "', 'FLT', 77, 2030, 6, 0, GETDATE(), 'TEST');");
+            string reply = site.SignIn().Post("/IRP/WebSubmit/FleetDocumentFetchRecords", ("sEcho", "1"), ("AccountNo", "500001"), ("FleetNo", "77"), ("FleetExpYear", "2030"),
+                ("FleetExpMonth", "6"), ("SupplementNo", "0"));
+            Assert.Equal(new[] { "POA", "SGN" }, JObject.Parse(reply)["response"].Select(r => (string)JObject.Parse((string)r)["DOC_TYPE_IND"]).OrderBy(t => t));
+        }
+
+        [Fact]
         public void A_web_users_supplement_submitted_as_pending_is_approved_from_the_agencys_queue()
         {
             // The carrier's web user opens the customer's IRP account and its first fleet (supplement 000): its web process record starts in process.
