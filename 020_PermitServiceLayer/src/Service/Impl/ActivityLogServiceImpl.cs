@@ -248,7 +248,7 @@ namespace PermitServiceLayer.Service.Impl
             List<PermitActivityLogDto> list = new List<PermitActivityLogDto>();
             for (int i = 0; i < activityLogDtos.Length; i++)
             {
-                PaymentDto paymentDto = new PaymentDto();
+                PaymentDto paymentDto = odowServiceLocator.getODPaymentService().getPayment(Convert.ToInt32(activityLogDtos[i].getVehId()));
                 if (paymentDto != null)
                 {
                     PermitActivityLogDto activityLogDto = new PermitActivityLogDto();
