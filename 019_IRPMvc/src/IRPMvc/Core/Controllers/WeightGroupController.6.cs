@@ -196,11 +196,11 @@ namespace IRPMvc.Core.Controllers
                     {
                         disabledList.Add("btnGoToWeightGroupSelection");
                     }
-                    // WgtGroupNo must have a value here, because .Value is read before the -1
-                    // test. A group found only in the current supplements, or numbered -1, gets
-                    // its Juris field and grid enabled unless its type is "T".
-                    if (_iWeightGroupQueryService.isWeightGroupExistsOnlyInCurrentSupplements(Convert.ToInt32(webContext.AccountNumber),
-                           webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, mdlWgtGroup.WgtGroupNo.Value) || mdlWgtGroup.WgtGroupNo == -1)
+                    // An empty WgtGroupNo skips the lookup. A group found only in the current
+                    // supplements, or numbered -1, gets its Juris field and grid enabled unless
+                    // its type is "T".
+                    if ((mdlWgtGroup.WgtGroupNo.HasValue && _iWeightGroupQueryService.isWeightGroupExistsOnlyInCurrentSupplements(Convert.ToInt32(webContext.AccountNumber),
+                           webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, mdlWgtGroup.WgtGroupNo.Value)) || mdlWgtGroup.WgtGroupNo == -1)
                     {
                         if (!StringUtil.equalsIgnoreCase(mdlWgtGroup.WgtGroupType, "T"))
                         {
