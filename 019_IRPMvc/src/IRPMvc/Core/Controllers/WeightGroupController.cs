@@ -192,7 +192,7 @@ namespace IRPMvc.Core.Controllers
         public ActionResult HandleWgtGrpSelection(IFormCollection incommingFormCollection)
         {
             WgtGroupViewVM mdlWgtGroupView = new WgtGroupViewVM();
-            TryUpdateModelAsync(mdlWgtGroupView);
+            TryUpdateModelAsync(mdlWgtGroupView).GetAwaiter().GetResult();
             ActionResult actionResult = null;
 
             // These header fields are overwritten from the session context after model binding, so
