@@ -225,7 +225,7 @@ namespace IRPMvc.Core.Controllers
             WeightGroupVM mdlWeightGroup = new WeightGroupVM();
             // Cleared before binding, so only this request's binding results remain in ModelState.
             ModelState.Clear();
-            TryUpdateModelAsync(mdlWeightGroup);
+            TryUpdateModelAsync(mdlWeightGroup).GetAwaiter().GetResult();
             // Display flags are reset on every request, and the handlers below may change them.
             mdlWeightGroup.DisableProp = string.Empty;
 
