@@ -34,6 +34,17 @@ namespace Enterprise.Legacy.Tests.PermitService
         }
 
         [Fact]
+        public void StoredExceptionalFactorsAreReadBackLikeTheNormalAndReducedOnes()
+        {
+            var stored = new List<PermitAxleWgtDtoVo> { Axle("TRACTOR", 4.0m, 5000, 4000), Axle("TRAILER", 0m, 7000, 6000) };
+            stored.ForEach(a => { a.NormalBrdgFact = 0.8m; a.ExceptionalBrdgFact = 1.1m; a.ExceptionalPvmntFact = 1.2m; });
+
+            var vehicles = new McsPermitAxleWgtServiceImpl().getBridgeFormulaAxleSummaryVosFromPermitAxleWgtDtoVos(stored, true);
+
+            Assert.All(vehicles, v => Assert.Equal((0.8m, 1.1m, 1.2m), (v.NormalBridgeFactor, v.ExceptionalBridgeFactor, v.ExceptionalPvmntFactor)));
+        }
+
+        [Fact]
         public void AxlesCloserThanTwoAndAHalfMetresFormOneGroupForTheBridgeFormula()
         {
             var groups = new McsPermitAxleWgtServiceImpl().getBridgeFormulaAxleGroupVosFromPermitAxleWgtDtoVos(Axles, false);
