@@ -155,7 +155,7 @@ namespace IRPMvc.Core.Controllers
                 fleetModel.InsuranceCompany = fleet.InsuranceComName;
                 fleetModel.FlFleetRin = fleet.FlFleetRin;
                 fleetModel.PolicyNbr = fleet.InsurancePolicyNo;
-                fleetModel.InsuranceExpiryDate = fleet.InsExpDt.ToString(Constants.DateFormat);
+                fleetModel.InsuranceExpiryDate = fleet.InsExpDt == DateTime.MinValue ? "" : fleet.InsExpDt.ToString(Constants.DateFormat);
                 fleetModel.ChangeVehInsCom = fleet.ChangeVehInsComp == IRPSettings.NO_IND ? false : true;
                 FleetDto dto = null;
 
