@@ -38,6 +38,7 @@ namespace IRPMvc.Core.Controllers
         /// changed since the last post to "O", logs every override, and writes a new snapshot to
         /// HdnAddressString for the next post.
         /// </summary>
+        [NonAction]
         public ActionResult FleetDetails_AddrOverride(FleetModel model)
         {
             if (ModelState.IsValid)
@@ -430,6 +431,7 @@ namespace IRPMvc.Core.Controllers
         /// Backs out the pending fleet transaction. When the current IRP function is configured for
         /// it, a vehicle-count check can first demand an override or a confirmation.
         /// </summary>
+        [NonAction]
         public ActionResult FleetDetails_Cancel(FleetModel model)
         {
             IIrpTransLogCommandService irpTransLogCommandService = _iIrpTransLogCommandService;
