@@ -647,6 +647,7 @@ namespace IRPMvc.Core.Controllers
         /// here. The page and TIN validations are added after it, and any error returns the search
         /// view.
         /// </summary>
+        [NonAction]
         public ActionResult UpdateFleetSearch_Proceed(UpdateFleetSearchVM model)
         {
             if (ModelState.IsValid)
