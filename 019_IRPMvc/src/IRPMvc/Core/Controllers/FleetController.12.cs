@@ -228,6 +228,7 @@ namespace IRPMvc.Core.Controllers
         #endregion
 
         #region Fleet Details Confirm
+        [NonAction]
         public ActionResult FleetDetailsConfirm(FleetModel FleetModel)
         {
             // FleetDetailsConfirm_Load replaces this value whenever a readable id is present.
