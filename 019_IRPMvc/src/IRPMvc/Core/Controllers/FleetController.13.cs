@@ -616,6 +616,7 @@ namespace IRPMvc.Core.Controllers
         /// Binds the posted form values onto the model before rendering, so the FleetDetails view
         /// shows what was submitted rather than an empty model.
         /// </summary>
+        [NonAction]
         public ActionResult loadDataForInsertFleet(FleetModel model, IFormCollection incommingFormCollection)
         {
             bindValuesOnFleetPage(model, incommingFormCollection);
