@@ -356,7 +356,7 @@ namespace IRPMvc.Core.Controllers
             // ModelState is cleared before binding so that errors from earlier binding do not
             // carry over into this request.
             ModelState.Clear();
-            TryUpdateModelAsync(mdlAccountDetail);
+            TryUpdateModelAsync(mdlAccountDetail).Wait();
             if (IsPostBack)
             {
                 // On postback only the first two addresses have their zip converted to the stored
@@ -406,7 +406,7 @@ namespace IRPMvc.Core.Controllers
             // for user 57.
             string strQueryStringValue = Utility.Standard.Util.Constants.AppUtil.getQueryStringValue("id");
             string strSearchType = Utility.Standard.Util.Constants.AppUtil.getQueryStringValue("search");
-            TryUpdateModelAsync(mdlAccountDetail);
+            TryUpdateModelAsync(mdlAccountDetail).Wait();
 
             if (StringUtil.isNotBlank(strQueryStringValue))
             {
