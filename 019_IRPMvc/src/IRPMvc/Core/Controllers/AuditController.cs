@@ -1276,7 +1276,7 @@ namespace IRPMvc.Core.Controllers
         {
             ActionResult url = null;
             AuditProcessSearchVM auditProcessSearchVm = new AuditProcessSearchVM();
-            this.TryUpdateModelAsync(auditProcessSearchVm);
+            this.TryUpdateModelAsync(auditProcessSearchVm).Wait();
             if (IsPostBack)
             {
                 switch (auditProcessSearchVm.form_button_Name)
@@ -1336,7 +1336,7 @@ namespace IRPMvc.Core.Controllers
         {
             ActionResult url = null;
             AuditFeeAdjustmentVM auditFeeAdjustmentVm = new AuditFeeAdjustmentVM();
-            this.TryUpdateModelAsync(auditFeeAdjustmentVm);
+            this.TryUpdateModelAsync(auditFeeAdjustmentVm).Wait();
             if (IsPostBack)
             {
                 switch (auditFeeAdjustmentVm.form_button_Name)
@@ -1521,7 +1521,7 @@ namespace IRPMvc.Core.Controllers
         {
             ActionResult url = null;
             AuditFeeAdjustmentVM auditFeeAdjustmentVm = new AuditFeeAdjustmentVM();
-            this.TryUpdateModelAsync(auditFeeAdjustmentVm);
+            this.TryUpdateModelAsync(auditFeeAdjustmentVm).Wait();
             if (IsPostBack)
             {
                 switch (auditFeeAdjustmentVm.form_button_Name)
