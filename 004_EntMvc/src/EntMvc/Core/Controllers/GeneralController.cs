@@ -986,8 +986,8 @@ namespace EntMvc.Core.Controllers
 			string clientSupportFilePathWithTodaysDate = clientSupportPath + DateTime.Now.ToString("yyyyMMdd") + "\\";
 			string screenShotImageName = "ScreenShot_" + DateTime.Now.ToString("yyyyMMdd_HHmmssfff") + "_" + webContext.UserId;
 			string imageType = "";
-			if (StringUtil.containsIgnoreCase(imageBase64, "PNG")) imageType = "PNG";
-			else if (StringUtil.containsIgnoreCase(imageBase64, "JPG")) imageType = "JPG";
+			if (imageBase64.StartsWith("data:image/png", StringComparison.OrdinalIgnoreCase)) imageType = "PNG";
+			else if (imageBase64.StartsWith("data:image/jpg", StringComparison.OrdinalIgnoreCase) || imageBase64.StartsWith("data:image/jpeg", StringComparison.OrdinalIgnoreCase)) imageType = "JPG";
 			StringBuilder filesToSaveContent = new StringBuilder();
 			screenShotImageName = screenShotImageName + "." + imageType;
 			List<string> filesSaved = new List<string>();
@@ -1088,6 +1088,10 @@ namespace EntMvc.Core.Controllers
 				fucntionName = sessionContext.IrpFunction;
 			}
 			CdFunctionDto dto = _cdFunctionDao.getCdFunctionDto(fucntionName);
+			if (dto == null)
+			{
+				return string.Empty;
+			}
 
 			string url = string.Empty;
 			url = Constants.UtilSettings.LcsTransactionUrl + "?functionName=" + HttpUtility.UrlEncode(_ServiceUtil.getCelticEncrypted(dto.FunctionUrl.Replace("?functionName=", "")));
