@@ -52,6 +52,27 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Enter a valid Contact Name.", user.Messages());   // GEN1226 (was a 500: the check read the empty name's ToString())
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = 550062")));
         }
+
+        [Fact]
+        public void A_fleet_with_no_insurance_expiry_date_opens_with_the_field_empty()
+        {
+            VehicleTests.Customer(program, 550613, "ORBIT CARRIERS");
+            IrpSite.User user = program.SignIn();
+            program.AccountWithFleet(user, 550613, "A");
+            program.Execute("UPDATE dbo.MCS_IR_FL SET INS_EXP_DT = NULL WHERE ACCOUNT_NBR = 550613");
+
+            user.Menu("UPDATE FLEET");
+            user.Press("Proceed", ("AccountNO", "550613"));
+            string rows = user.Post("/IRP/Fleet/getFleetListForEnq", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "10"), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("sColumns", "ACCOUNT_NBR,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,REGISTRANT_NAME,USDOT_NBR,FL_CVOR,FL_DBA_NAME,FL_CARRIER_TYPE_IND"),
+                ("AccountNo", "550613"), ("FleetNbr", ""), ("FltExpYear", ""), ("TinNbr", ""), ("RegistrantName", ""), ("USDOT", ""), ("DBA", ""));
+            string[] fleet = JObject.Parse(rows)["aaData"].Single().ToObject<string[]>();
+            user.Get("/IRP/Fleet/ProcessRequest/UpdateFleetSearch");
+            user.Press("FleetSelect", ("grid_argument", fleet[1] + "#" + fleet[2] + "#" + fleet[3] + "#" + fleet[9]));
+
+            Assert.Contains("value=\"JOHN SMITH\"", user.Page);
+            Assert.Matches("name=\"InsuranceExpiryDate\"[^>]*value=\"\"", user.Page);   // empty, as every unset date (was 01/01/0001)
+        }
     }
 
     /// <summary>Issue 32: UPDATE FLEET while the licensing system is down: the fleet's change is sent to it, the failure shown on FLEETVIEWMASTER, nothing saved.</summary>
