@@ -349,7 +349,7 @@ namespace IRPMvc.Core.Controllers
                                     model.VehDtlMake = _vehicleDto.Make;
                                     model.VehDtlModel = _vehicleDto.Model;
                                     model.VehicleStatus = _vehicleDto.Status + " - " + _iCodeTableQueryService.getCodeTableDesc("VEHSTAT", _vehicleDto.Status, webContext.UserLanguagePref);
-                                    model.InsuranceExpiryDate = _fleet.InsExpDt.ToString(DateFormat);
+                                    model.InsuranceExpiryDate = _fleet.InsExpDt == DateTime.MinValue ? "" : _fleet.InsExpDt.ToString(DateFormat);
                                     model.InsuranceComName = _fleet.InsuranceComName;
                                     model.IftaAcctNbr = _fleet.IftaAcctNbr;
                                     model.LcsPlateStatus = ((_vehicleDto.LcsPlateInfo != null) ? _vehicleDto.LcsPlateInfo.Status : null);
