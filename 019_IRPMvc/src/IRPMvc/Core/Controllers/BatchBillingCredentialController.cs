@@ -144,7 +144,7 @@ namespace IRPMvc.Core.Controllers
             BatchBillingCredentialVM batchBillingModel = new BatchBillingCredentialVM();
             ActionResult returnActionResult = null;
 
-            TryUpdateModelAsync<BatchBillingCredentialVM>(batchBillingModel);
+            TryUpdateModelAsync<BatchBillingCredentialVM>(batchBillingModel).Wait();
 
             // Clearing ModelState on valid input makes the view render values set on the model,
             // because the HTML helpers prefer ModelState entries over model values.
@@ -227,7 +227,7 @@ namespace IRPMvc.Core.Controllers
             /// Binding will map the incomming form collection to ViewModel based on name
             /// </summary>
             /// <param name=""></param>
-            TryUpdateModelAsync<BatchBillingCredentialVM>(batchBillingModel);
+            TryUpdateModelAsync<BatchBillingCredentialVM>(batchBillingModel).Wait();
             /// <summary>
             /// Check the Postback.postback will be true when user perform any button in the screen otherwise false
             /// </summary>
@@ -952,7 +952,7 @@ namespace IRPMvc.Core.Controllers
             /// Binding will map the incomming form collection to ViewModel based on name
             /// </summary>
             /// <param name=""></param>
-            TryUpdateModelAsync<BatchBillingCredentialVM>(batchBillingModel);
+            TryUpdateModelAsync<BatchBillingCredentialVM>(batchBillingModel).Wait();
             /// <summary>
             /// Check the Postback.postback will be true when user perform any button in the screen otherwise false
             /// </summary>
