@@ -492,7 +492,7 @@ namespace IRPMvc.Core.Controllers
             FeesScheduleDetailsVM mdlFeesScheduleDetails = new FeesScheduleDetailsVM();
             ActionResult returnValue = null;
 
-            TryUpdateModelAsync<FeesScheduleDetailsVM>(mdlFeesScheduleDetails);
+            TryUpdateModelAsync<FeesScheduleDetailsVM>(mdlFeesScheduleDetails).Wait();
 
             if (IsPostBack)
             {
@@ -522,7 +522,7 @@ namespace IRPMvc.Core.Controllers
             // "id" carries the encrypted row key from the inquiry grid.
             string val = Constants.AppUtil.getQueryStringValue("id");
             string search = Constants.AppUtil.getQueryStringValue("search");
-            TryUpdateModelAsync<FeesScheduleDetailsVM>(mdlFeesScheduleDetails);
+            TryUpdateModelAsync<FeesScheduleDetailsVM>(mdlFeesScheduleDetails).Wait();
             if (StringUtil.isNotBlank(val))
             {
                 string decryptedValue = this._serviceUtil.getCelticDecryptionForUrl(val);
