@@ -149,7 +149,7 @@ namespace IRPMvc.Core.Controllers
                 var sortDirection = Request.Form["sSortDir_0"]; // asc or desc
                 sortCol = "VIN_ID";
                 SortDirection sortDirect;
-                if (sortDirection == "asc" || sortDirection.ToString() == null)
+                if (sortDirection == "asc" || string.IsNullOrEmpty(sortDirection))
                 {
                     sortDirect = SortDirection.ASC;
                 }
