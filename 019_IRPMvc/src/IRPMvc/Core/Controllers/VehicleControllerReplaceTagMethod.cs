@@ -362,8 +362,8 @@ namespace IRPMvc.Core.Controllers
             {
                 sortingText = "UNIT_NBR";
             }
-            // Only "asc" in any case sorts ascending, and every other value sorts descending.
-            if ((dir.ToString() == null) || StringUtil.equalsIgnoreCase(dir, "asc"))
+            // "asc" in any case, or no direction, sorts ascending; every other value sorts descending.
+            if (string.IsNullOrEmpty(dir) || StringUtil.equalsIgnoreCase(dir, "asc"))
             {
                 sortingDirection = Utility.Standard.Vo.Enterprise.SortDirection.ASC;
             }
