@@ -312,8 +312,8 @@ namespace IRPMvc.Core.Controllers
             {
                 sortingText = "PLATE_NBR"; // default
             }//end if
-            // "asc" in any case sorts ascending, and every other value sorts descending.
-            if (direction.ToString() == null || StringUtil.equalsIgnoreCase(direction, "asc"))
+            // "asc" in any case, or no direction, sorts ascending; every other value sorts descending.
+            if (string.IsNullOrEmpty(direction) || StringUtil.equalsIgnoreCase(direction, "asc"))
             {
                 sortingDirection = SortDirection.Ascending;
             }//end if
