@@ -232,8 +232,8 @@ namespace IRPMvc.Core.Controllers
                     // All zero's are ignored
                     if (!model.PermitNo.Equals(StringUtil.repeat("0", 8)))
                     {
-                        // One letter followed by seven digits at the end of the value.
-                        if (!Regex.IsMatch(model.PermitNo, @"[A-Za-z][0-9]{7}$"))
+                        // One letter followed by seven digits.
+                        if (!Regex.IsMatch(model.PermitNo, @"^[A-Za-z][0-9]{7}$"))
                         {
                             errors.addAppError(string.Format(Constants.UtilSettings.ErrorMessages(ErrorMessages.GEN1231), AppResources.lblPermitNo));
                         }
