@@ -178,6 +178,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("action=\"/IRP/Reprint/ProcessRequest/REPRINT_VEHICLE_PERMIT\"", user.Page);   // back on the search, its vehicles listed again
         }
 
+        /// <summary>Issue 160: a permit number with a character before its letter and seven digits is refused, not reprinted and kept.</summary>
+        [Fact]
+        public void A_vehicle_permit_reprint_with_a_longer_permit_number_is_refused()
+        {
+            keptPlatePaid(out _);
+            string year = program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500001 AND SUP_NBR = 0").ToString();
+
+            IrpSite.User user = program.SignIn();
+            user.Menu("REPRINT VEHICLE PERMIT");
+            user.Press("REPRINT_VPERMIT_GENERATE", ("AccountNo", "500001"), ("FleetNbr", "1"), ("FltExpYear", year), ("PermitNo", "XV0000001"), ("SelectedPrintSide", "P"),
+                ("reprintvehiclepermitVM[0].isSelected", "true"), ("reprintvehiclepermitVM[0].VIN", "1FUJGLDR0CLBP8834"), ("reprintvehiclepermitVM[0].SupNbr", "0"));
+
+            Assert.Contains("Permit No must have 10 digits.", user.Messages());
+            Assert.NotEqual("XV0000001", program.Scalar("SELECT R.TITLE_NBR FROM dbo.MCS_IR_REG R JOIN dbo.MCS_IR_VEH_SUP VS ON VS.REG_ID = R.REG_ID WHERE VS.ACCOUNT_NBR = 500001")?.ToString());
+        }
+
         [Fact]
         public void A_paid_IRP_permits_confirmation_for_a_customer_without_an_IRP_account_ends_on_the_IRP_home()
         {
