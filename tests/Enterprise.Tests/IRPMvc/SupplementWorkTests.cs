@@ -60,6 +60,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("value=\"500011\"", user.Page);
         }
 
+        /// <summary>Issue 160: the supplement's page opened from the inquiry is left with its Quit, for the IRP main menu.</summary>
+        [Fact]
+        public void The_supplement_inquiry_views_quit_goes_to_the_main_menu()
+        {
+            IrpProgram.User user = accountWithFleet(500011);
+            user.Menu("SUPPLEMENT INQUIRY");
+            user.Press("SEARCH_AND_PROCEED", ("AccountNO", "500011"));
+            JObject grid = JObject.Parse(user.Grid("/IRP/Supplement/getSupplementInqDS", ("sColumns", ",ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,SUP_NBR,SUP_EFF_DT,SUP_TYPE_IND,SUP_STAT_IND"),
+                ("AccountNo", "500011"), ("FleetNo", ""), ("FleetExpYear", ""), ("FleetExpMonth", ""), ("SupplementNo", ""), ("InvoiceNo", ""), ("CVOR", ""), ("TIN", ""),
+                ("CMVFleetType", ""), ("SupplementStatus", ""), ("SupplementType", "")));
+            user.Get("/IRP/Supplement/ProcessRequest/SupplementInquiryView?id=" + Uri.EscapeDataString((string)grid["autoOpenSuppDetailsUrl"]));
+
+            user.Press("Quit");
+            Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
+        }
+
         [Fact]
         public void A_supplement_inquiry_without_a_search_value_is_refused()
         {
