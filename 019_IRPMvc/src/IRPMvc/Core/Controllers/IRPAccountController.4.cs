@@ -126,8 +126,8 @@ namespace IRPMvc.Core.Controllers
                 if (entClientDto != null)
                 {
                     mdlAccountDetail = mdlAccountDetail.setModelFromEntClientDto(entClientDto, webContext.AccountNumber);
+                    mdlAccountDetail.MCECustomerID = entClientDto.OwnerRin;
                 }
-                mdlAccountDetail.MCECustomerID = entClientDto.OwnerRin;
                 mdlAccountDetail.RecordRetention = true;
                 // These lookups replace the raw codes copied from the client with hyphenated
                 // descriptions in the user's language. They must run after
@@ -194,11 +194,14 @@ namespace IRPMvc.Core.Controllers
                     mdlAccountDetail = bindDropdownsForAccopuntDetail(mdlAccountDetail);
 
                     AccountDto clientDto = GetAccObjFromDatabase(accountNo, tin);//fetch Account details 
+                    if (clientDto != null)
+                    {
                     mdlAccountDetail.oldAccountStatus = clientDto.AcStatusInd;
                     // ToShortDateString follows the current culture's short date pattern.
                     mdlAccountDetail.OldStatusEffectiveDate = clientDto.AcStatEffDt.ToShortDateString();
                     mdlAccountDetail.DelinquentTaxHold = clientDto.AcPrivacyInd == Utility.Standard.Util.Constants.CHECKBOX_VALUE_Y ? true : false;
                     mdlAccountDetail.SelfIssuanceInventory = StringUtil.equalsIgnoreCase(clientDto.SelfIssuanceInventory, Utility.Standard.Util.Constants.CHECKBOX_VALUE_Y) ? true : false;
+                    }
 
                     if (clientDto != null)
                     {
@@ -282,7 +285,7 @@ namespace IRPMvc.Core.Controllers
             if (mcsDocumentRelIrpDtos.Count > 0)
             {
                 FillDocumentSection(mcsDocumentRelIrpDtos, mdlAccountDetail);
-                if(dealerEntClientDto.bussClient.DocsCollected != null)
+                if(dealerEntClientDto.bussClient != null && dealerEntClientDto.bussClient.DocsCollected != null)
                 {
                     // DocsCollected is a comma-separated list of codes. For example, "UTLBILL,
                     // TTL" ticks chkUtilityBills and chkTitle. Codes are trimmed, unknown codes
@@ -353,7 +356,7 @@ namespace IRPMvc.Core.Controllers
             // ModelState is cleared before binding so that errors from earlier binding do not
             // carry over into this request.
             ModelState.Clear();
-            TryUpdateModelAsync(mdlAccountDetail);
+            TryUpdateModelAsync(mdlAccountDetail).Wait();
             if (IsPostBack)
             {
                 // On postback only the first two addresses have their zip converted to the stored
@@ -403,7 +406,7 @@ namespace IRPMvc.Core.Controllers
             // for user 57.
             string strQueryStringValue = Utility.Standard.Util.Constants.AppUtil.getQueryStringValue("id");
             string strSearchType = Utility.Standard.Util.Constants.AppUtil.getQueryStringValue("search");
-            TryUpdateModelAsync(mdlAccountDetail);
+            TryUpdateModelAsync(mdlAccountDetail).Wait();
 
             if (StringUtil.isNotBlank(strQueryStringValue))
             {

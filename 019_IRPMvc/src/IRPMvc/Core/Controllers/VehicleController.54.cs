@@ -312,6 +312,8 @@ namespace IRPMvc.Core.Controllers
             FleetDto fleet = new FleetDto();
 
             vehicleSupplementDto = _iVehicleQueryService.fetchVehicleSupplementDetails(mdlVehicleInquiryDetails.AccountNo.Value, Convert.ToInt16(mdlVehicleInquiryDetails.FleetNo), mdlVehicleInquiryDetails.FleetExpYear.Value, mdlVehicleInquiryDetails.FleetExpMonth.Value, Convert.ToInt16(mdlVehicleInquiryDetails.SupplementNo), VehicleId);
+            if (vehicleSupplementDto == null)
+                return;
             vehicleDto = _iVehicleQueryService.fetchVehicleDetails(VehicleId,vehicleSupplementDto.SeqNo);
 
             // Method for fetching Fleet
@@ -349,17 +351,20 @@ namespace IRPMvc.Core.Controllers
                     mdlVehicleInquiryDetails.FleetExpYear.Value, mdlVehicleInquiryDetails.FleetExpMonth.Value,
                     Convert.ToInt16(mdlVehicleInquiryDetails.SupplementNo), VehicleId, vehicleSupplementDto.SrvcTransId);
 
-                var registrantDtoAXV = _iVehicleQueryService.fetchRegistrantDetails(vehSupplementAXV.RegId);
-                var vehicleDtoAXV = _iVehicleQueryService.fetchVehicleDetails(vehSupplementAXV.VehID,vehSupplementAXV.SeqNo);
+                if (vehSupplementAXV != null)
+                {
+                    var registrantDtoAXV = _iVehicleQueryService.fetchRegistrantDetails(vehSupplementAXV.RegId);
+                    var vehicleDtoAXV = _iVehicleQueryService.fetchVehicleDetails(vehSupplementAXV.VehID,vehSupplementAXV.SeqNo);
 
-                mdlVehicleInquiryDetails.ToVehicleUnitNo = registrantDtoAXV.UnitNo;
-                mdlVehicleInquiryDetails.ToVehicleVIN = vehicleDtoAXV.VIN;
-                mdlVehicleInquiryDetails.ToVehiclePlateNo = registrantDtoAXV.PlateNbr;
+                    mdlVehicleInquiryDetails.ToVehicleUnitNo = registrantDtoAXV.UnitNo;
+                    mdlVehicleInquiryDetails.ToVehicleVIN = vehicleDtoAXV.VIN;
+                    mdlVehicleInquiryDetails.ToVehiclePlateNo = registrantDtoAXV.PlateNbr;
+                }
             }
 
             if (vehicleSupplementDto != null)
             {
-                if (supplementDto.getSuppTypeInd().equalsIgnoreCaseOr("CVF", "CVN"))
+                if (supplementDto != null && supplementDto.getSuppTypeInd().equalsIgnoreCaseOr("CVF", "CVN"))
                 {
                     VehicleSuppDtoTemp(vehicleDto, vehicleSupplementDto);
                 }

@@ -49,7 +49,7 @@ namespace IRPMvc.Core.Controllers
                 // fields, so the indexes below assume every field is present, even when it is
                 // blank.
                 string[] result = gridHiddenValues.Split('#');
-                if (result.Count() != 0)
+                if (result.Count() > 5)
                 {
                     accountNo = StringUtil.ConvertToInt(result[0]);
                     fleetNo = StringUtil.ConvertToShort(result[1]);
@@ -60,7 +60,7 @@ namespace IRPMvc.Core.Controllers
 
                     // Internal users send no fleet type, so IsIntrastateFleet keeps whatever value
                     // the session already holds. The filters further down use that value.
-                    if (!webContext.IsInternal)
+                    if (!webContext.IsInternal && result.Count() > 6)
                     {
                         fleetType = result[6].ToString();
                     }
@@ -160,8 +160,8 @@ namespace IRPMvc.Core.Controllers
                 fleetFinalDocumentTypesList = RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.INVOICE, vehicleSupptype).Where(a => StringUtil.equalsIgnoreCaseOr(a, new[] { "POA", "IRP31", "VDOT", "VOSOS", "PPUCR", "IDOCP", "INSF", "TTL", "S15", "POS" })).ToList();
                 fleetFinalDocumentTypesList.AddRange(RequiredDocumentList.getRequiredDocumnets(RequiredDocumentStatus.CREDENTIALS, vehicleSupptype).Where(a => a.Contains("INSF")));
 
-                // As written, TTL is removed for every supplement type except DEVIATION.
-                if (!StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.DEVIATION)) || StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.AXLE_INCREASE)))
+                // TTL is removed for every supplement type except DEVIATION and AXLE_INCREASE.
+                if (!StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.DEVIATION)) && !StringUtil.equalsIgnoreCase(vehicleSupptype, StringUtil.ToString(RegistrantSupplementType.AXLE_INCREASE)))
                 {
                     fleetFinalDocumentTypesList = fleetFinalDocumentTypesList.Where(a => !StringUtil.equalsIgnoreCaseOr(a, new[] { "TTL" })).ToList();
                 }

@@ -158,7 +158,7 @@ namespace IRPMvc.Core.Controllers
                                         }
                                     }
                                     McsDocumentDto mcsDocumentDto = _iDocumentQueryService.getMcsDocumentDto(StringUtil.ConvertToInt(bcDto.DocNbr.ToString()));
-                                    McsDocumentRelIrpDto irpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(item.DocNbr.ToString()));
+                                    McsDocumentRelIrpDto irpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(bcDto.DocNbr.ToString()));
 
                                     if (mcsDocumentDto != null && irpDto != null)
                                     {
@@ -264,7 +264,15 @@ namespace IRPMvc.Core.Controllers
                             foreach (McsIrWebProcessDocDto webDocDto in lstProcessVehDocDtos)
                             {
                                 McsDocumentRelIrpDto irpDto = _iDocumentQueryService.getMcsDocumentRelIrpDto(StringUtil.ConvertToInt(webDocDto.DocNbr.ToString()));
+                                if (irpDto == null)
+                                {
+                                    continue;
+                                }
                                 McsIrWebProcessDocDto irWebProcessDocDto = lstProcessDocDtos.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, irpDto.DocType)).FirstOrDefault();
+                                if (irWebProcessDocDto == null)
+                                {
+                                    continue;
+                                }
                                 VehicleDto vehicle = _iVehicleQueryService.fetchVehicleDetails(irpDto.VehId);
 
                                 McsIrWebProcessDocDto webProcessDocDto = new McsIrWebProcessDocDto();
@@ -338,10 +346,10 @@ namespace IRPMvc.Core.Controllers
                                                 lstirpDto.Add(irpDto);
                                                 string dmsRedirectUrl = "";
                                                 long docRefNbr = 0;
-                                                // The queue check here reads item.QueueId, while the
-                                                // queue placed on the document comes from the
-                                                // web-process record.
-                                                if (item.QueueId == 0)
+                                                // The queue check here reads the web-process record,
+                                                // which also supplies the queue placed on the
+                                                // document.
+                                                if (webDocDto.QueueId == 0)
                                                 {
                                                     sessionContext.ModuleName = "VEHICLE";
                                                     appErrors.addAppErrors(_iDocumentQueryService.getDmsRedirectionUrlForScanUsingWebService(sessionContext, "IRP", "VIN", vehicleDto.VIN, out dmsRedirectUrl, ref lstMcsDocumentDto, ref lstirpDto));
@@ -408,7 +416,7 @@ namespace IRPMvc.Core.Controllers
                             // completely, including its web-process status update.
                             if (mcsDocumentDto.DocRefNbr == 0)
                             {
-                                McsIrWebProcessDocDto irWebProcessDocDto = lstProcessDocDtos.Where(a => StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, irpDto.DocType)).FirstOrDefault();
+                                McsIrWebProcessDocDto irWebProcessDocDto = lstProcessDocDtos.Where(a => irpDto != null && StringUtil.equalsIgnoreCase(a.VinId, item.VinId) && StringUtil.equalsIgnoreCase(a.DocType, irpDto.DocType)).FirstOrDefault();
                                 // The web-process status is updated only when a matching record
                                 // exists for this VIN and document type. Without one, the upload
                                 // below can still run.
