@@ -477,7 +477,7 @@ CREATE TABLE dbo.MCS_PMT_SUP (
 GO
 
 
--- A refund of a payment (issue 28's refunds own its rows; no one else creates it): the cancellation of a payment
+-- A refund of a payment (the refunds own its rows; no one else creates it): the cancellation of a payment
 -- looks for refunds of its financial transaction first.
 CREATE TABLE dbo.MCS_REFUND_TRANS (
     REFUND_STATUS_DT datetime NULL,

@@ -1,4 +1,4 @@
--- Escrow, bonds, refunds and AAVT (issue 28): the menu that leads to their screens and the code tables they list.
+-- Escrow, bonds, refunds and AAVT: the menu that leads to their screens and the code tables they list.
 -- The tables they read and write are created where their first users are: MV_CUST_CR_ESCROW and MCS_REFUND_TRANS in
 -- 40_payment.sql, MCS_BOND in 25_customer.sql.
 

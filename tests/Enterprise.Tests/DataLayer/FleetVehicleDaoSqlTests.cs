@@ -14,7 +14,7 @@ using Xunit;
 namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
-    /// Issue 152: the SQL that 015's FleetVehicleDaoSql builds. No database runs here: the
+    /// The SQL that 015's FleetVehicleDaoSql builds. No database runs here: the
     /// commands are recorded and fail on execution, and the test reads the recorded command.
     /// </summary>
     public class FleetVehicleDaoSqlTests

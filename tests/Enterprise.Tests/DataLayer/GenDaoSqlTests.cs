@@ -15,7 +15,7 @@ using Xunit;
 namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
-    /// The SQL that 010's DAOs build for plain input (issue 150), read from the recorded command as in
+    /// The SQL that 010's DAOs build for plain input, read from the recorded command as in
     /// InListSqlTests: no database runs, and execution fails after the command is recorded.
     /// </summary>
     public class GenDaoSqlTests

@@ -18,7 +18,7 @@ namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
     /// Report queries of the Gen DAOs, run against a connection that records its commands and
-    /// fails on execution (issue 150).
+    /// fails on execution.
     /// </summary>
     public class GenReportSqlTests
     {

@@ -14,7 +14,7 @@ using Xunit;
 namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
-    /// Issue 150: 010's DAOs bind every placeholder of their SQL. No database runs here: the
+    /// 010's DAOs bind every placeholder of their SQL. No database runs here: the
     /// commands are recorded and fail on execution, and the test reads the recorded command.
     /// </summary>
     public class GenStandardDaoSqlTests

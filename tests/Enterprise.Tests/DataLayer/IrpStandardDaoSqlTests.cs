@@ -18,7 +18,7 @@ using Xunit;
 namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
-    /// Issue 152: 015's DAOs bind their placeholders with the right values. No database runs here:
+    /// 015's DAOs bind their placeholders with the right values. No database runs here:
     /// the commands are recorded and fail on execution, and the test reads the recorded command.
     /// </summary>
     public class IrpStandardDaoSqlTests

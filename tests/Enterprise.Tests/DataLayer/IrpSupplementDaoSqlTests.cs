@@ -16,7 +16,7 @@ using Xunit;
 namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
-    /// Issue 152: the SQL and parameters of 015's supplement DAOs. No database runs here: the
+    /// The SQL and parameters of 015's supplement DAOs. No database runs here: the
     /// commands are recorded and fail on execution, and the test reads the recorded command.
     /// </summary>
     public class IrpSupplementDaoSqlTests

@@ -15,7 +15,7 @@ using Xunit;
 namespace Enterprise.Tests.DataLayer
 {
     /// <summary>
-    /// Issue 152: the reprint searches of 015's VehicleSupplementDaoSql bind every placeholder of their SQL.
+    /// The reprint searches of 015's VehicleSupplementDaoSql bind every placeholder of their SQL.
     /// No database runs here: the commands are recorded and fail on execution, and the test reads the last one.
     /// </summary>
     public class VehicleSupplementSqlTests

@@ -45,7 +45,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("\"BatNo\":\"2\",\"isDisable\":\"true\"", site.grid("AavtManagement/setBatchNumber", ("param", "AL#" + to)));
             Assert.Contains("\"BatNo\":\"1\",\"isDisable\":\"false\"", site.grid("AavtManagement/setBatchNumber", ("param", "AZ#" + to)));
 
-            // issue 79: View List's row picked (Update, its key the row's last cell as the grid posts it) is the next batch to enter
+            // View List's row picked (Update, its key the row's last cell as the grid posts it) is the next batch to enter
             site.menu("AAVT_MANAGEMENT");
             site.post("AavtManagement/ProcessRequest/Displayed_AavtManagement", ("form_button_Name", "ViewList"), ("Jur", "AL"), ("TransPerFormDate", from), ("TransPerToDate", to));
             site.post("AavtManagement/ProcessRequest/Displayed_AavtManagement", ("form_button_Name", "Update"),

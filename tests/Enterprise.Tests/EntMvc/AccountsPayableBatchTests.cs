@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the accounts payable batch (API/ENTBatchProcess/executeAPBatchProcess) on a refund the refund jobs paid: an IRP
+    /// The accounts payable batch (API/ENTBatchProcess/executeAPBatchProcess) on a refund the refund jobs paid: an IRP
     /// escrow whose payment is a cash payment at the cart, 100.00 of it refunded, approved and paid by the approved refunds
     /// batch; the batch in load mode (L) writes the refund's AP line (MV_REFUND_AP) from the payment's fee distribution and
     /// stamps the refund distributed; run again it loads nothing; the process mode (P) sends no line without a vendor.

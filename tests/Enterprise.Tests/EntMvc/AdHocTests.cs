@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the ad hoc query page (AdHoc): a SELECT saved under a nickname (the Save panel's Save), then run
+    /// The ad hoc query page (AdHoc): a SELECT saved under a nickname (the Save panel's Save), then run
     /// (Proceed: the grid's columns, its rows through the grid's data request); a query other than a SELECT refused.
     /// </summary>
     public class AdHocTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, admin reports: a miscellaneous fee invoiced and paid in cash by the cashier's jobs, then the ledger report
+    /// Admin reports: a miscellaneous fee invoiced and paid in cash by the cashier's jobs, then the ledger report
     /// (PDF through the report writer) and the miscellaneous fee report (Excel through 007's writer) asked for from the menu
     /// for today, each file fetched through the pop-up the page opens and opened.
     /// </summary>
@@ -87,7 +87,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
-        /// Issue 105, WEB SUMMARY (the ledger page's summary of web payments): it opens on yesterday; a from date after the to date
+        /// WEB SUMMARY (the ledger page's summary of web payments): it opens on yesterday; a from date after the to date
         /// is refused; a range without web payments answers the combined report (paid, suspense and unpaid, each headed) as empty.
         /// </summary>
         [Fact]
@@ -152,7 +152,7 @@ namespace Enterprise.Tests.EntMvc
             }
         }
 
-        /// <summary>Issue 136: the audit manual permit report asked for up to a day after today is refused; asked for a user alone, without dates, it is shown.</summary>
+        /// <summary>The audit manual permit report asked for up to a day after today is refused; asked for a user alone, without dates, it is shown.</summary>
         [Fact]
         public void The_audit_manual_permit_report_refuses_a_date_after_today()
         {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Tests.EntMvc
 {
-    /// <summary>Issue 30, administrative functions: a fee type's new amount from a date, entered from the menu, and its amount rule.</summary>
+    /// <summary>Administrative functions: a fee type's new amount from a date, entered from the menu, and its amount rule.</summary>
     public class AdministrativeFeeTests
     {
         [Fact]

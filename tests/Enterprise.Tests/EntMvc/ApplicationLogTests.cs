@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, client support's application log (ClientSupport ApplicationLog, from the menu): the server the settings name
+    /// Client support's application log (ClientSupport ApplicationLog, from the menu): the server the settings name
     /// (Applogpath) picked, its folder's log files listed, one opened through the page's download; a folder the settings do
     /// not name lists nothing.
     /// </summary>

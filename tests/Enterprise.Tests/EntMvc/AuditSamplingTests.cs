@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, audit selection (AuditSelection AUDIT_SAMPLING, AUDIT_WIP): a sample's criteria entered from the menu, its
+    /// Audit selection (AuditSelection AUDIT_SAMPLING, AUDIT_WIP): a sample's criteria entered from the menu, its
     /// run selecting IRP fleets of the year by their mileage (largest quarter L, smallest 15% S, the sample's percentage of
     /// each band), its fleets listed; the sample found among those in progress and reopened at its thresholds.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the batch page (BatchProcesses, display page BatchProcessInquiry, the view in its plainest form): the
+    /// The batch page (BatchProcesses, display page BatchProcessInquiry, the view in its plainest form): the
     /// administrator picks a batch and its dates and presses Save; a batch the page runs in the background answers it has
     /// started and its run is recorded; one it runs at once answers its result.
     /// </summary>
@@ -34,7 +34,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
-        /// Issue 83 item 12, the page's files: a run's log listed by View Report (the grid its script asks fillGridViewJquery for:
+        /// The page's files: a run's log listed by View Report (the grid its script asks fillGridViewJquery for:
         /// the process and the button last pressed), ticked and deleted with Delete (the tick box and path BatchProcess_Delete reads).
         /// </summary>
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the batch status notice (API/ENTBatchProcess/executeBatchProcessStatusNotification): for each batch of the
+    /// The batch status notice (API/ENTBatchProcess/executeBatchProcessStatusNotification): for each batch of the
     /// AUTNOTBT code table its runs of the past day (or NOT EXECUTED) are put in a table and mailed to the support addresses;
     /// outside production the mail is refused, which the run records; the run completes with a row per batch.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the daily receipts / cancelled payment fee code report (AdminReport CancelPaymentFeecodeDistributionReport,
+    /// The daily receipts / cancelled payment fee code report (AdminReport CancelPaymentFeecodeDistributionReport,
     /// view AdminDailyRecieptReportView): asked for from the menu for today, all application types, shown as a PDF of the
     /// dates asked for. Only 019's IRP payment cancel writes MV_INVOICE_PAY_CANCEL, so with none the page says no data found.
     /// </summary>

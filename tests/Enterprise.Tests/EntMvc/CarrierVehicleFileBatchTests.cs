@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the carrier and vehicle file load (API/ENTBatchProcess/executeUploadCarrierNVehicleFile): the newest file of
+    /// The carrier and vehicle file load (API/ENTBatchProcess/executeUploadCarrierNVehicleFile): the newest file of
     /// its folder (ReportFolderPath.Enterprise.UploadCarrierNVehiclePath), a fixed-width line per carrier (record type C) or
     /// vehicle (V), loaded into MCS_IR_PRISM_CARRIER and MCS_IR_PRISM_VEH and archived; with no file the run fails.
     /// </summary>

@@ -342,7 +342,7 @@ namespace Enterprise.Tests.EntMvc
         }
     }
 
-    /// <summary>Issue 26: the business day, the cash drawer; issue 27: the fee, the cart, payments, cancellation, a declined card.</summary>
+    /// <summary>The business day, the cash drawer; the fee, the cart, payments, cancellation, a declined card.</summary>
     [Collection("Cashier program")]
     public class CashDrawerAndPaymentTests : IClassFixture<CashierProgram>
     {
@@ -406,8 +406,8 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(10m, Convert.ToDecimal(program.Scalar("SELECT INVOICE_AMT_DUE_USD FROM dbo.MCS_INVOICE WHERE INVOICE_NBR = " + invoice)));
         }
 
-        /// <summary>Issue 69: three duplicate receipts adjusted by 2.00 ask for a comment (ENTMSF005), which the comment panel then
-        /// takes; the fee is invoiced at 17.00 with its comment and its access level. Issue 74: Proceed again with no comment added is refused again.</summary>
+        /// <summary>Three duplicate receipts adjusted by 2.00 ask for a comment (ENTMSF005), which the comment panel then
+        /// takes; the fee is invoiced at 17.00 with its comment and its access level. Proceed again with no comment added is refused again.</summary>
         [Fact]
         public void An_adjusted_fee_asks_for_a_comment_and_is_invoiced_with_it()
         {
@@ -418,7 +418,7 @@ namespace Enterprise.Tests.EntMvc
             cashier.Press("proceed", ("SelectedElectronicDelieveryType", "D"), ("invoicedate", CashierProgram.Today), ("receiptdate", CashierProgram.Today),
                 ("FeeDetailRows[0].Quntity", "3"), ("FeeDetailRows[0].Adjustment", "2.00"));
             Assert.Equal(new[] { "A comment is required when a fee is adjusted." }, cashier.Messages());
-            cashier.Press("proceed");                                      // issue 74: the comment panel posts no empty comment
+            cashier.Press("proceed");                                      // The comment panel posts no empty comment
             Assert.Equal(new[] { "A comment is required when a fee is adjusted." }, cashier.Messages());
             cashier.Press("proceed", ("commentsVM1.CommentList[0].CommentTxt", "ADJUSTED FOR A LATE COPY"), ("commentsVM1.CommentList[0].AccessLevel", "I"),
                 ("commentsVM1.CommentList[0].LastUpdUserid", "ADMIN"), ("commentsVM1.CommentList[0].LastUpdTs", CashierProgram.Today), ("commentsVM1.CommentList[0].CommentNbr", "-1"),
@@ -480,7 +480,7 @@ namespace Enterprise.Tests.EntMvc
 
         /// <summary>
         /// The fee's Pay Order Hold: its invoice saved in the cashier's open cart to be paid later, the cart IRPPAY53 names; the cart
-        /// page lists it there and its Remove takes it out of the cart. Issue 69: the row kept beside it (a second fee held) is drawn
+        /// page lists it there and its Remove takes it out of the cart. The row kept beside it (a second fee held) is drawn
         /// again with its amounts, not its cart id in the rounded amount's column.
         /// </summary>
         [Fact]
@@ -507,7 +507,7 @@ namespace Enterprise.Tests.EntMvc
             grid("R", row(kept), "");   // the cart left empty for the other tests' fees
         }
 
-        /// <summary>Issue 79: CART PAYMENT's search lists the account's invoices in carts (bindGridResult); the one ticked is added to the
+        /// <summary>CART PAYMENT's search lists the account's invoices in carts (bindGridResult); the one ticked is added to the
         /// cart's rows (the cart call's A mode, InvoiceNbrs), Pay takes its row as the page writes it, the next page lists it
         /// (bindViewGVAddToCart) and it is paid. Paid together with another customer's invoice, it is refused (ENTPAY54; a
         /// NullReferenceException before: the check read an empty session context).</summary>
@@ -800,7 +800,7 @@ namespace Enterprise.Tests.EntMvc
     }
 
     /// <summary>
-    /// Issue 26: the day's end, on programs of its own (it closes the drawer and the day the other tests pay into): a day with an
+    /// The day's end, on programs of its own (it closes the drawer and the day the other tests pay into): a day with an
     /// open drawer is not closed; the drawer pushed to the parent (it took nothing, so it is reconciled and closed at once); the day closed.
     /// </summary>
     public class CashierDayEndTests : IClassFixture<CashierProgram>
@@ -833,9 +833,9 @@ namespace Enterprise.Tests.EntMvc
     }
 
     /// <summary>
-    /// Issue 26: a drawer's day after the payments, on programs of its own (it holds, reconciles and deposits the drawer the other
+    /// A drawer's day after the payments, on programs of its own (it holds, reconciles and deposits the drawer the other
     /// tests pay into): a drawer that took a cart in cash held with its count, the held drawer reconciled and closed, the reconciled
-    /// drawer deposited (none ticked refused), the deposit's statement reprinted (issue 27). Each test brings a drawer to the step it
+    /// drawer deposited (none ticked refused), the deposit's statement reprinted. Each test brings a drawer to the step it
     /// starts from, whichever test ran before.
     /// </summary>
     public class CashDrawerCloseTests : IClassFixture<CashierProgram>

@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 26 on programs of their own (they reconcile, deposit and discard drawers the close tests count): the cash drawer
+    /// Programs of their own (they reconcile, deposit and discard drawers the close tests count): the cash drawer
     /// inquiry's reconciliation and check details, the reconcile adjustment, the deposit search, a deposit adjusted and discarded.
     /// Each test first brings a drawer that took a 10.00 fee in cash (float 150.00) to held or reconciled.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issues 27/28 on CashierProgram's processes: the miscellaneous fee's inquiry, WIP and reprint; the refund and cancel payment cart
+    /// CashierProgram's processes: the miscellaneous fee's inquiry, WIP and reprint; the refund and cancel payment cart
     /// details; the finance service's drawer check; the card gateway's post-back and the processor's confirmation.
     /// </summary>
     [Collection("Cashier program")]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the census file load (API/ENTBatchProcess/executeUploadCensusFile): the newest file of the census folder
+    /// The census file load (API/ENTBatchProcess/executeUploadCensusFile): the newest file of the census folder
     /// (ReportFolderPath.Enterprise.UploadCensusFilePath), one fixed-width carrier a line, loaded into MCS_IR_PRISM_CENSUS and
     /// archived; R replaces the table, U changes a carrier only by a newer record and adds a new one.
     /// </summary>

@@ -3,7 +3,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 25, the CMCS customer service (API/CMCSCustomer, 004's answer to the agency's CMCS system): a customer it sends
+    /// The CMCS customer service (API/CMCSCustomer, 004's answer to the agency's CMCS system): a customer it sends
     /// is saved with his addresses and found by his TIN; a TIN already held is refused, a search without values too.
     /// </summary>
     public class CmcsCustomerTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 27 on CashierProgram's processes (004, 019, the card gateway stand-in): a card payment the gateway declines and
+    /// CashierProgram's processes (004, 019, the card gateway stand-in): a card payment the gateway declines and
     /// the page it sends the payer back to; the account credit inquiry's tree and its pre-payment balance; an IRP
     /// pre-payment taken at the counter for an open supplement of account 500001.
     /// </summary>

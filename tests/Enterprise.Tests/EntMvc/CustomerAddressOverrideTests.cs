@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 25, New Client's address with its override: 004 with the address check on (PCLookUp Y), the postal-code look-up
+    /// New Client's address with its override: 004 with the address check on (PCLookUp Y), the postal-code look-up
     /// of stubs/VELLENO (IrpSite). A Canadian mailing address whose postal code the agency's list lacks is refused; Address
     /// Override takes it as it stands and the customer is saved with it marked overridden; 019's fleet page the same (its PCLookUp Y too).
     /// </summary>

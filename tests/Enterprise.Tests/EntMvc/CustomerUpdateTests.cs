@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 25, Update Customer (004 CustomerController with 019's account service and 026's permit contacts, as the page
+    /// Update Customer (004 CustomerController with 019's account service and 026's permit contacts, as the page
     /// reads them): a customer entered through New Client is found by his account number, changed on his details page and
     /// confirmed; the change is stored as his next version, and his history tree opens the one before. A required field left empty keeps
     /// the details page.

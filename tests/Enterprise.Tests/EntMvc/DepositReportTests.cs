@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the deposit reports (AdminReport ReportsFTAFuelTaxReports, menu DEPOSIT FINANCIAL SUMMARY and Bank Deposit
+    /// The deposit reports (AdminReport ReportsFTAFuelTaxReports, menu DEPOSIT FINANCIAL SUMMARY and Bank Deposit
     /// Control, page _AdminFleetReport) on the day's deposit of ADMIN's drawer (float 150.00 and a 10.00 fee in cash), as the
     /// cash drawer jobs make it; each as a PDF; a period with one date only and a year to come refused.
     /// </summary>
@@ -66,7 +66,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
-        /// Issue 64: a drawer that took cash and a cheque, held, reconciled and deposited at the totals the system has; BANK
+        /// A drawer that took cash and a cheque, held, reconciled and deposited at the totals the system has; BANK
         /// DEPOSIT CONTROL's totals hold both (saved reconciled as deposited, no correction takes the cash back out).
         /// </summary>
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, correspondence's e-mail templates (EmailManagement): a template created from the menu (entered, confirmed
+    /// Correspondence's e-mail templates (EmailManagement): a template created from the menu (entered, confirmed
     /// on its view page, saved as version 1 of type E under the file name the code gives it), found by the template search; the same id again refused.
     /// </summary>
     public class EmailTemplateTests

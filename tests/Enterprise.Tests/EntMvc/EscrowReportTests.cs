@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the escrow reports (AdminReport AdminReportsEscrowActivityReport) on an escrow the escrow deposit job
+    /// The escrow reports (AdminReport AdminReportsEscrowActivityReport) on an escrow the escrow deposit job
     /// wrote: the report asked for from the menu for today, its PDF fetched through the page's download and opened.
     /// </summary>
     public class EscrowReportTests

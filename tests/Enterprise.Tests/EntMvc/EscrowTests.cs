@@ -117,7 +117,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The account is not a OO account.", site.Text);
             bond("IRP", "0");
             Assert.Contains("The bond amount must be greater than zero.", site.Text);
-            bond("IRP", "5000.00", comment: false);                                 // issue 82: the page posts no comment row
+            bond("IRP", "5000.00", comment: false);                                 // The page posts no comment row
             Assert.Contains("Comment is required.", site.Text);
             Assert.Equal(0, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_BOND")));
         }

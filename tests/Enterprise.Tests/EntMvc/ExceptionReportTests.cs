@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Tests.EntMvc
 {
-    /// <summary>Issue 30, client support: the exception report finds the error a request met (logged in MCS_EXCEPTION_LOGS) and shows it.</summary>
+    /// <summary>Client support: the exception report finds the error a request met (logged in MCS_EXCEPTION_LOGS) and shows it.</summary>
     public class ExceptionReportTests
     {
         [Fact]

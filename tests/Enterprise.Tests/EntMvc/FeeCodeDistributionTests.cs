@@ -8,10 +8,10 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the fee code distribution report (AdminReport FeeCodesDistributionAR2724Dispersement): a drawer that took a
+    /// The fee code distribution report (AdminReport FeeCodesDistributionAR2724Dispersement): a drawer that took a
     /// miscellaneous fee in cash held, reconciled and deposited; the report asked for from the menu by the deposit's date, the
     /// deposit picked from the date's list and its summary fetched as a PDF (its title, office and date, the fee's row); asked
-    /// for with no date, refused. Issue 69: the fee has a later version saved through ADMINISTRATIVE FEES, under the type
+    /// for with no date, refused. The fee has a later version saved through ADMINISTRATIVE FEES, under the type
     /// its first one has (the report takes each type's latest version: under another, the fee's row was counted twice).
     /// </summary>
     public class FeeCodeDistributionTests : IClassFixture<CashierProgram>

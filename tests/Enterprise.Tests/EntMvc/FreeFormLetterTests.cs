@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, correspondence's free-form letter (CorrespondenceManagement, from the menu: the template search, its grid's row, FreeFormEntryLetterPage): a letter template's
+    /// Correspondence's free-form letter (CorrespondenceManagement, from the menu: the template search, its grid's row, FreeFormEntryLetterPage): a letter template's
     /// free-entry fields asked for, filled for account 500001 and the letter generated (LETTER with its CAN, its values in
     /// LETTER_FIELD_VALUE); a template id that is none refused; the account's letters then listed (no letter id or account refused). The template and its fields are the test's own rows: the page that uploads a template reads a
     /// Crystal .rpt's fields through the outside report application.
@@ -91,7 +91,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
-        /// Issue 64, a letter template come in by use: uploaded on CREATE LETTER TEMPLATE (its fields read from the template
+        /// A letter template come in by use: uploaded on CREATE LETTER TEMPLATE (its fields read from the template
         /// through the report application's stand-in), found PENDING and approved on REVIEW LETTER TEMPLATE, a free-form
         /// letter of it generated for 500171, shown as a PDF and its delivery listed; the same id uploaded again refused.
         /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issues 29 and 27: an IRP permit paid at the counter, and what is done with a paid permit. One 004 for the class, as
+    /// An IRP permit paid at the counter, and what is done with a paid permit. One 004 for the class, as
     /// EntSite starts it with 019 and 026's WCF services (the payment asks 026 for each invoice's program area), the
     /// business day opened and ADMIN's cash drawer initialized once; each test its own account.
     /// </summary>
@@ -211,7 +211,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
-        /// Issue 29: a permit payment cancellation 019 refuses (the payment's transaction log rows all marked backed out, 'B':
+        /// A permit payment cancellation 019 refuses (the payment's transaction log rows all marked backed out, 'B':
         /// nothing to back out, GEN1112) leads to the motor carrier record update, the invoice not cancelled; its Remove,
         /// the log as the payment left it, cancels.
         /// </summary>

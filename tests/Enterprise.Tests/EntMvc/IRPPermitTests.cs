@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 29: IRP permits on the Enterprise side as a clerk issues and finds them: the unladen weight permit's search by
+    /// IRP permits on the Enterprise side as a clerk issues and finds them: the unladen weight permit's search by
     /// account, the permit details (fees from the page's fee grid, the VIN checked against IRP's vehicles and overridden),
     /// the permit view, the cart; the permit inquiry. 004 as EntSite starts it, with 019 (the account and VIN look-ups the
     /// permit pages ask it for) started with it.

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the IFTA credit removal batch (API/ENTBatchProcess/executeIftaCrdtRemoveBatch, update mode): an IFTA account's
+    /// The IFTA credit removal batch (API/ENTBatchProcess/executeIftaCrdtRemoveBatch, update mode): an IFTA account's
     /// escrow credit older than the last eight quarters and not spent is taken off its balance (the available row consumed, a
     /// new one with the rest, reason IFTCRDRMV); an account whose credit is all recent is left. Run first to report only, it changes nothing.
     /// </summary>

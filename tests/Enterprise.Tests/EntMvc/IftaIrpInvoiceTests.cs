@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Enterprise.Tests.EntMvc
 {
-    /// <summary>Issue 30, administrative functions: the IFTA/IRP invoice, an account's IRP audit invoices (019's service API)
-    /// and IFTA invoices (the IFTA application, stubs/Ifta) listed from the menu, and an unknown account refused; issue 78: the
+    /// <summary>Administrative functions: the IFTA/IRP invoice, an account's IRP audit invoices (019's service API)
+    /// and IFTA invoices (the IFTA application, stubs/Ifta) listed from the menu, and an unknown account refused; the
     /// invoice ticked in the grid is generated (none ticked, refused).</summary>
     public class IftaIrpInvoiceTests
     {
@@ -42,7 +42,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("No customer is found for this Account No or TIN.", site.Text);
         }
 
-        /// <summary>Issue 136: Generate posted for a known account before any invoice row is in the form is refused as one with none ticked.</summary>
+        /// <summary>Generate posted for a known account before any invoice row is in the form is refused as one with none ticked.</summary>
         [Fact]
         public void Generate_without_invoice_rows_is_refused()
         {

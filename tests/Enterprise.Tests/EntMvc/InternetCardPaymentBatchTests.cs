@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the internet card payment completion (API/ENTBatchProcess/executeInternetCardPaymentBatch): a web card payment
+    /// The internet card payment completion (API/ENTBatchProcess/executeInternetCardPaymentBatch): a web card payment
     /// still pending with its gateway token is taken for the run date, but none is completed while the web office
     /// (WebUserLocation) has no open business day to take it into (ENTPAY169); the payment is left pending.
     /// </summary>
@@ -29,7 +29,7 @@ namespace Enterprise.Tests.EntMvc
     }
 
     /// <summary>
-    /// Issue 31, the internet card payment batch's main path: an IRP supplement's invoice paid by card at 004's cart (its web
+    /// The internet card payment batch's main path: an IRP supplement's invoice paid by card at 004's cart (its web
     /// payment row, pending), the gateway's order for it approved there (the stand-in's Approve) and the payer never back; the
     /// web office's day and its web users' drawers opened by the internet cash drawer batch. The batch asks the gateway, finds
     /// the payment approved and completes it: the web payment paid, the invoice paid, the payment in the IRP web user's drawer.

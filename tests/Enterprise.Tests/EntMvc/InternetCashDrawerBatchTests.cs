@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the internet cash drawer batch (API/ENTBatchProcess/executeInternetCashDrawerBatchProcess, the web office and
+    /// The internet cash drawer batch (API/ENTBatchProcess/executeInternetCashDrawerBatchProcess, the web office and
     /// its web users of LocationsAndWebUsers): mode 6 (all) opens the web office's business day for the date and a drawer for
     /// each web user; mode 1 (hold) holds them; all again reconciles and deposits the held drawers, opens new ones and refuses
     /// the open day, naming the office.

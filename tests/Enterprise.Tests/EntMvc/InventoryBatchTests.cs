@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the inventory batch (API/ENTBatchProcess/executeInventoryBatchProcess): the stock order file the settings name
+    /// The inventory batch (API/ENTBatchProcess/executeInventoryBatchProcess): the stock order file the settings name
     /// (IrpSettings.InventoryBatchFile, one fixed-width range a line) loaded: a cab card range 1000001A-1000005A stored as five
     /// issued credentials (type C) and its line marked done; a line whose first and last numbers differ in suffix marked a
     /// validation problem, nothing stored for it.

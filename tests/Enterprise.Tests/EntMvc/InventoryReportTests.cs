@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 26 on a program of its own: plates received at HQ, assigned to ADMIN and two of them marked damaged or allocated on
+    /// A program of its own: plates received at HQ, assigned to ADMIN and two of them marked damaged or allocated on
     /// UPDATE INVENTORY; the daily usage report of the day lists the damaged ones (issued or written off: not ready, not in
     /// stock), of the day before none; the issued inventory report lists the allocated ones.
     /// </summary>

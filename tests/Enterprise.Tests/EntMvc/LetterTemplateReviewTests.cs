@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, correspondence's template review (CorrespondenceManagement ReviewReportTemplatePage from the menu, its grid's
+    /// Correspondence's template review (CorrespondenceManagement ReviewReportTemplatePage from the menu, its grid's
     /// row opening ReportReviewTemplatePage for the status): a pending letter template found and approved. The template is
     /// the test's own row: the page that uploads one reads a Crystal .rpt through the outside report application.
     /// </summary>

@@ -3,7 +3,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 38, 004's menu finder (General/GetMenuFinderSearchResult, the header's search box) with the O/O permit site
+    /// 004's menu finder (General/GetMenuFinderSearchResult, the header's search box) with the O/O permit site
     /// deployed (Config.xml IsOOAvailable Y): the role's permit menu, loaded at sign-in, is searched with the others, and the
     /// item found hands on its function to the permit site.
     /// </summary>

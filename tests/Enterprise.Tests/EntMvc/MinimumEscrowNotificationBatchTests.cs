@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the minimum escrow notice (API/ENTBatchProcess/executeMinimumEscrowNotificationBatchProcess): a customer whose
+    /// The minimum escrow notice (API/ENTBatchProcess/executeMinimumEscrowNotificationBatchProcess): a customer whose
     /// available escrow is under his minimum is taken and mailed from the MinimumEscrowNotification template (outside production
     /// the settings allow no mail domain, so the send fails and the run says so); one whose escrow covers his minimum is left.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31: the mobile app's payment of an invoiced IRP supplement (004's v1 InitPaymentAddToCart): 005 asks 019 to put the
+    /// The mobile app's payment of an invoiced IRP supplement (004's v1 InitPaymentAddToCart): 005 asks 019 to put the
     /// invoice in a cart (019 asks 004's cart service), then readies the cart for the card processor's web payment.
     /// </summary>
     [Collection("IRP site")]

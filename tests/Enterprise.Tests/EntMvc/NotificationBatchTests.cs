@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the notification batch (API/ENTBatchProcess/executeNotificationBatchProcess): the queued e-mail notice (an
+    /// The notification batch (API/ENTBatchProcess/executeNotificationBatchProcess): the queued e-mail notice (an
     /// open business period's, PEND) is rendered from its template and sent; outside production the settings allow no mail
     /// domain, so its send fails and it is marked FAIL (the run answers failure); a notice already SENT is not taken again.
     /// </summary>

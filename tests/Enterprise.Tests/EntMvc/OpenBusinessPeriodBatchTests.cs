@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the open business period batch (API/ENTBatchProcess/executeOpenBusinessPeriodBatch): for HQ with a business
+    /// The open business period batch (API/ENTBatchProcess/executeOpenBusinessPeriodBatch): for HQ with a business
     /// day and a cashier's drawer open, mode 1 (hold cash drawers) holds the open drawer; mode 2 (manage business day) for the
     /// day already open is refused, naming the office.
     /// </summary>

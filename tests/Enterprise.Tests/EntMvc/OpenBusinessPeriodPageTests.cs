@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the open business period batch from the batch page (BATCH PROCESS on the home page): the batch picked (the
+    /// The open business period batch from the batch page (BATCH PROCESS on the home page): the batch picked (the
     /// page shows its offices and modes), an office, mode 3 (all) and the day, Save opens the office's business day; the
     /// day's office picked again is refused; ALL takes every office the page lists.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the pay-receipt financial interface batch (API/ENTBatchProcess/executePayReceiptFinancialInterfaceBatchProcess):
+    /// The pay-receipt financial interface batch (API/ENTBatchProcess/executePayReceiptFinancialInterfaceBatchProcess):
     /// a drawer that took a miscellaneous fee in cash held, reconciled and deposited; the batch for the deposit's date finds the
     /// deposit, its drawer at a financial office, and stamps the deposit with its batch id.
     /// </summary>

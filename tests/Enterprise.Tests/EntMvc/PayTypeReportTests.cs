@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issues 26/30 on a program of its own: a fee paid in certified funds (UICEF, described 'Certified Funds' as the deposit
+    /// A program of its own: a fee paid in certified funds (UICEF, described 'Certified Funds' as the deposit
     /// reports compare it) and one by cheque (UICHQ, 'Cheque') into ADMIN's drawer (float 150.00), held, reconciled and
     /// deposited; the drawer's check details and the deposit statement list them and the bank deposit control sums them with
     /// the cash.

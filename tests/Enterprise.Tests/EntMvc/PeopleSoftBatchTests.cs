@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the PeopleSoft batch (API/ENTBatchProcess/executePeopleSoftBatchProcess): a drawer that took a miscellaneous
+    /// The PeopleSoft batch (API/ENTBatchProcess/executePeopleSoftBatchProcess): a drawer that took a miscellaneous
     /// fee in cash held, reconciled and deposited; the batch for the deposit's date writes the date's payments file with the
     /// deposit's payment and stamps the deposit with its batch id; run again, the stamped deposit is not sent twice.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the permit CVIEW batches (API/ENTBatchProcess/executePermitCviewDaily and executePermitCviewBaseline, mode 3:
+    /// The permit CVIEW batches (API/ENTBatchProcess/executePermitCviewDaily and executePermitCviewBaseline, mode 3:
     /// load and write): each vehicle of a permit of a completed supplement is loaded into MCS_PMT_DRIVER and written to the
     /// CVIEW XML file (its row stamped XML_GEN_TS); the daily run takes the supplements updated today, the baseline first
     /// copies the driver rows to MCS_PMT_DRIVER_HIST and empties the table. A vehicle without its make is not loaded, and the

@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the permit renewal notice (API/ENTBatchProcess/executeRenewalNotice): for the renewal year, each account with
+    /// The permit renewal notice (API/ENTBatchProcess/executeRenewalNotice): for the renewal year, each account with
     /// an active HAP/HMP permit of a completed supplement expiring the year before gets its renewal notice PDF (the permit's
     /// first vehicle, the mailing address and its bar code); an account's permit of another year is not taken.
     /// </summary>

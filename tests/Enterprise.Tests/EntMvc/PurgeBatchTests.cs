@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the purge batch (API/ENTBatchProcess/executePurgeBatchProcess) on the batch output folder (004's output.path,
+    /// The purge batch (API/ENTBatchProcess/executePurgeBatchProcess) on the batch output folder (004's output.path,
     /// pointed at a folder of the test's own; IsPurgeAllow Y, MonthRangeSafetyForPurgeReports 6): a report three years old
     /// and one of today; counted only in mode V, purged in update mode, the new one kept; a limit inside the safety range refused.
     /// </summary>

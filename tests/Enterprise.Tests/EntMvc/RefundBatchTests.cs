@@ -6,8 +6,8 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the approved refunds batch (API/ENTBatchProcess/executeApprovedRefundsBatchProcess) on a refund the escrow
-    /// refund and refund approval jobs (issue 28) wrote: run in update mode for the office, the approved refund's notice
+    /// The approved refunds batch (API/ENTBatchProcess/executeApprovedRefundsBatchProcess) on a refund the escrow
+    /// refund and refund approval jobs wrote: run in update mode for the office, the approved refund's notice
     /// written and the refund marked paid (PYD), found so by the refund inquiry; run for an office that does not exist, refused.
     /// </summary>
     public class RefundBatchTests
@@ -32,7 +32,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(1, run.GetProperty("TotalRecords").GetInt32());
             Assert.Equal("PYD", program.Scalar("SELECT REFUND_STATUS_IND FROM dbo.MCS_REFUND_TRANS WHERE REFUND_TRANS = " + refund));
 
-            clerk.Menu("REFUND_INQUIRY");                                   // the refund inquiry (issue 28) finds it paid
+            clerk.Menu("REFUND_INQUIRY");                                   // the refund inquiry finds it paid
             clerk.Press("cbConfirmReturn", ("ApplicationType", "I"), ("AccountNo", "500001"));
             Assert.Contains("id=\"gvRefundInquiry\"", clerk.Page);          // its grid, whose rows the page's script asks for with the search it shows
             string rows = clerk.Post("/Refund/RefundInquiryFetchRecordsForInquiry", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("StartRecordNo", "0"),

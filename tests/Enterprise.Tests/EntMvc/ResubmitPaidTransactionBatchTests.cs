@@ -4,7 +4,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the resubmit-paid-transaction batch (API/ENTBatchProcess/resubmitPaidTransactionBatchProcess), run as its user
+    /// The resubmit-paid-transaction batch (API/ENTBatchProcess/resubmitPaidTransactionBatchProcess), run as its user
     /// BATCHRESUB: with no paid supplement left unfinished it completes with nothing taken; and the batch API's status check
     /// (getSelectedBatchProcessStatus) finds a run of a code in the state asked and none in another.
     /// </summary>

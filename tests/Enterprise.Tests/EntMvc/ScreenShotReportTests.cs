@@ -8,9 +8,9 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, client support's screenshot report (ClientSupport ScreenShotReport, from 004's menu): a screenshot the user
+    /// Client support's screenshot report (ClientSupport ScreenShotReport, from 004's menu): a screenshot the user
     /// sent from 019's page (General/saveScreenShot: its image kept, its row in MCS_CLIENT_SUPPORT) found by its user, none
-    /// by another user; one sent with a pop-up-blocker value is listed too (issue 133).
+    /// by another user; one sent with a pop-up-blocker value is listed too.
     /// </summary>
     public class ScreenShotReportTests : IClassFixture<IrpSite>
     {
@@ -60,7 +60,7 @@ namespace Enterprise.Tests.EntMvc
                 .Select(r => r.EnumerateArray().Select(c => c.GetString()).ToArray()).Single(r => r[4] == "CHROMIUM 120");        // kept upper-cased
             Assert.StartsWith("SCRN;", row[3]);                                   // sent from an IRP page
             Assert.Equal("HQ - HEAD OFFICE", row[2]);
-            Assert.Equal("Y", row[5]);                                            // a pop-up-blocker value the full forms do not hold, shown as it is (issue 133)
+            Assert.Equal("Y", row[5]);                                            // a pop-up-blocker value the full forms do not hold, shown as it is
             Assert.StartsWith(IrpSite.Today, row[7]);
             Assert.Contains("\"iTotalRecords\":0", user.Post("/Enterprise/ClientSupport/BindClientSupportGrid", ("UserID", "WEBUSER"), ("AccountNo", ""), ("FromDate", ""), ("ToDate", ""),
                 ("LocationId", ""), ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "25"), ("sColumns", "CREATE_USERID"), ("iSortCol_0", "0"), ("sSortDir_0", "asc")));

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, correspondence's sender/recipient management (EmailManagement SENDERRECIPIENT, from the menu): the ENT report
+    /// Correspondence's sender/recipient management (EmailManagement SENDERRECIPIENT, from the menu): the ENT report
     /// types listed, a report type with no notice yet answers "No files found.", a template name that is no .xslt refused; the
     /// customer merge notice's owner, sender, recipient and template entered, confirmed on the view page and saved as the
     /// template's version 1 of type N (its file written) and the report's notification row.

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 31, the service provider batch (API/ENTBatchProcess/executeServiceProviderBatchProcess): run to update the
+    /// The service provider batch (API/ENTBatchProcess/executeServiceProviderBatchProcess): run to update the
     /// service providers (process US) on a day after one provider's bond has expired, that provider is made inactive
     /// (a new customer row, status I) and the other, whose bond runs on, is left.
     /// </summary>

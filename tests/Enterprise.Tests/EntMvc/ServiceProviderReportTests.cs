@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the admin report family's service provider account list (AdminReport ServiceProviderAccountListReport):
+    /// The admin report family's service provider account list (AdminReport ServiceProviderAccountListReport):
     /// a service provider (client type S) reporting for an IRP fleet, the report asked for from the menu by the fleets'
     /// expiry year, its PDF fetched through the page's download and opened; asked for with no criterion, refused.
     /// </summary>

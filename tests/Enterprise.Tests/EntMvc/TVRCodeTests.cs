@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Enterprise.Tests.EntMvc
 {
-    /// <summary>Issue 30, administrative functions: the TVR code of a month entered from the menu, listed, and its rules; issue 78: the row's Edit changes its code.</summary>
+    /// <summary>Administrative functions: the TVR code of a month entered from the menu, listed, and its rules; the row's Edit changes its code.</summary>
     public class TVRCodeTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the transaction log inquiry (TransactionLogInquiry): an IRP supplement's logged change, written as 019's
+    /// The transaction log inquiry (TransactionLogInquiry): an IRP supplement's logged change, written as 019's
     /// supplement work writes it (the supplement row in MCS_IR_SUP under its session, the session's service transaction
     /// in MCS_SRVC_TRANS, the row's after image in MCS_TRANS_LOG as TransLog.insertTransLog writes it), searched from the
     /// menu by account, fleet and year, its rows listed and its image opened.

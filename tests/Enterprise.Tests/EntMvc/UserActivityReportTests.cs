@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.EntMvc
 {
     /// <summary>
-    /// Issue 30, the user activity reports (AdminReport ReportsFTAFuelTaxReports, menu USER ACTIVITY, page _AdminFleetReport)
+    /// The user activity reports (AdminReport ReportsFTAFuelTaxReports, menu USER ACTIVITY, page _AdminFleetReport)
     /// on today's MCS_USER_ACTIVITY, which signing in and opening the business day wrote: the daily summary and the details
     /// of a user, each as a PDF; an unknown user refused.
     /// </summary>
@@ -51,7 +51,7 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("MISCELLANEOUSFEE", Text(cashier.Download("/General/ProcessRequest/FileReportDownload")));
         }
 
-        /// <summary>Issue 79: a summary for a user with no user id lists the users active in the period (the page's grid call, its
+        /// <summary>A summary for a user with no user id lists the users active in the period (the page's grid call, its
         /// dates as the page shows them); the one picked gets his report.</summary>
         [Fact]
         public void With_no_user_id_the_users_of_the_period_are_listed_and_the_one_picked_is_reported()
@@ -84,7 +84,7 @@ namespace Enterprise.Tests.EntMvc
         }
 
         /// <summary>
-        /// VERSION_INFO (issue 108): the page's grid, as its script asks its data call (VersionInfo/SelectRecord, the server-side
+        /// VERSION_INFO: the page's grid, as its script asks its data call (VersionInfo/SelectRecord, the server-side
         /// grid's columns and the page's blank filters), lists the changes that made the data file (DATABASECHANGELOG), one a script.
         /// </summary>
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 32: IRP accounts and fleets, from 004's sign-in and 019's menu (IrpSite).</summary>
+    /// <summary>IRP accounts and fleets, from 004's sign-in and 019's menu (IrpSite).</summary>
     [Collection("IRP site")]
     public class AccountAndFleetTests : IClassFixture<IrpSite>
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 97: the report search's account, carrier and audit reports (REPORTS card), on two accounts made through the pages
+    /// The report search's account, carrier and audit reports (REPORTS card), on two accounts made through the pages
     /// once: each billed with a tractor and paid in cash at 004's cart (PaymentTests' steps).
     /// </summary>
     [Collection("IRP site")]
@@ -154,7 +154,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// Issue 116: CMV_VEHICLE_REG_REPORT lists the vehicles of the intrastate fleets registered in the year given: a truck of a full
+        /// CMV_VEHICLE_REG_REPORT lists the vehicles of the intrastate fleets registered in the year given: a truck of a full
         /// fee fleet (NEW INTRASTATE FLEET) paid today, not the IRP fleets' tractors; none the year before.
         /// </summary>
         [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issues 32 and 25: the address suggestion dialog of 019 and 004, answered by the postal-code look-up (stubs/VELLENO) from the agency's postal codes.</summary>
+    /// <summary>The address suggestion dialog of 019 and 004, answered by the postal-code look-up (stubs/VELLENO) from the agency's postal codes.</summary>
     [Collection("IRP site")]
     public class AddressSuggestionTests : IClassFixture<IrpSite>
     {

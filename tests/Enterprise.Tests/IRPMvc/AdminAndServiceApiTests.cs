@@ -8,8 +8,8 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 37: 019's service APIs (IRP API, IRP service, mobile v1/v2), its batch processes and admin reports, from 004's
-    /// sign-in and 019's menu (IrpSite). Issue 96: the report search's other reports on the REPORTS card.
+    /// 019's service APIs (IRP API, IRP service, mobile v1/v2), its batch processes and admin reports, from 004's
+    /// sign-in and 019's menu (IrpSite). The report search's other reports on the REPORTS card.
     /// </summary>
     [Collection("IRP site")]
     public class AdminAndServiceApiTests : IClassFixture<IrpSite>
@@ -328,7 +328,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(new[] { "Enter a valid From Date.", "Enter a valid To Date." }, user.Messages());
         }
 
-        /// <summary>Issue 115: each report's page draws the fields its Proceed reads (its row's field, * where marked required), not every report's.</summary>
+        /// <summary>Each report's page draws the fields its Proceed reads (its row's field, * where marked required), not every report's.</summary>
         [Fact]
         public void The_report_search_draws_only_the_fields_of_the_report_picked_its_required_ones_marked()
         {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 33/34: the supplement card's vehicle amendments (AMEND VEHICLE WITH FEE, CVF; WITHOUT FEE, CVN) on a paid fleet's tractor, billed and
+    /// The supplement card's vehicle amendments (AMEND VEHICLE WITH FEE, CVF; WITHOUT FEE, CVN) on a paid fleet's tractor, billed and
     /// paid at 004's cart as PaidFleetVehicleTests pays its supplements; its FLEET TO FLEET TRANSFER (XFF) up to the from-fleet's check.
     /// </summary>
     [Collection("IRP site")]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: the suspension batch's audit letters (016 AUDPRO1, AUDPRO2) and 2290 warning (2290PRO1) run from the
+    /// The suspension batch's audit letters (016 AUDPRO1, AUDPRO2) and 2290 warning (2290PRO1) run from the
     /// BATCH PROCESS page. The runs' dates lie in 2011-2019 and only this class's accounts hold audit approvals or vehicles bought
     /// then (every other test's vehicle is bought a year before today), so no other test's account is warned or locked.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 34: the supplement's billing, the step after the distance and weight groups (IrpSite).</summary>
+    /// <summary>The supplement's billing, the step after the distance and weight groups (IrpSite).</summary>
     [Collection("IRP site")]
     public class BillingTests : IClassFixture<IrpSite>
     {
@@ -208,7 +208,7 @@ namespace Enterprise.Tests.IRPMvc
             }
         }
         /// <summary>
-        /// Issue 63: the billed page of a tractor (OH base, its fees in the invoice's USD amount) shows what the invoice owes by
+        /// The billed page of a tractor (OH base, its fees in the invoice's USD amount) shows what the invoice owes by
         /// jurisdiction and in total; its Cancel Bill is refused while the supplement has vehicles and backs a billing without them out.
         /// </summary>
         [Fact]
@@ -242,7 +242,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// Issue 80 item 3: BATCH BILLING lists the supplements queued for batch billing (the billing page queues one for a fleet above
+        /// BATCH BILLING lists the supplements queued for batch billing (the billing page queues one for a fleet above
         /// VehCntUpperLimit4BatchBillingWarning's vehicles; queued here as it leaves it) in its grid, and Proceed takes the ticked ones
         /// in their priority order to the confirmation, whose Back sends them to batch billing.
         /// </summary>

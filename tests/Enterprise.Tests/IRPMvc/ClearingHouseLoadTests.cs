@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 37: the clearing house data load (batch CLR) from 019's batch page: a clearing-house file in the clearing-house
+    /// The clearing house data load (batch CLR) from 019's batch page: a clearing-house file in the clearing-house
     /// folder, picked in the page's file grid and run.
     /// </summary>
     [Collection("IRP site")]
@@ -66,7 +66,7 @@ namespace Enterprise.Tests.IRPMvc
 
             Assert.True("C".Equals(program.Scalar("SELECT MAX(STATUS) FROM dbo.MCS_BATCH_PROCESS WHERE BATCH_CD = 'CLR'")),
                 "the run failed: " + program.Scalar("SELECT TOP 1 D.ACTIVITY FROM dbo.MCS_BATCH_PROCESS_DETAIL D JOIN dbo.MCS_BATCH_PROCESS P ON P.BATCH_ID = D.BATCH_ID WHERE P.BATCH_CD = 'CLR' AND D.ACTIVITY LIKE '%EXCEPTION%'"));
-            // BATCH INQUIRY (issue 80 item 3): the run listed (its grid's call), its view's activities counting the carrier loaded (issue 81: was 0),
+            // BATCH INQUIRY: the run listed (its grid's call), its view's activities counting the carrier loaded (was 0),
             // and View Report's files, as the pages' grids ask them.
             user.Menu("IRP BATCH INQUIRY");
             user.Press("AGENCY", ("AppType", "I"));
@@ -124,7 +124,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(300.00m, program.Scalar("SELECT CALC_REG_FEE_M FROM dbo.MCS_IR_CLR_FEE WHERE VIN_ID = '1XKAD49X0CJ123456'"));   // 1,200.00 for 12 months at 25%
         }
 
-        /// <summary>Issue 156: each fee row keeps the fee its jurisdiction collected, and a second tractor heavier than the rate table
+        /// <summary>Each fee row keeps the fee its jurisdiction collected, and a second tractor heavier than the rate table
         /// reaches gets no calculated fee, not the first one's.</summary>
         [Fact]
         public void A_second_tractor_past_the_rate_table_gets_no_fee_of_the_first_and_each_keeps_its_collected_fee()

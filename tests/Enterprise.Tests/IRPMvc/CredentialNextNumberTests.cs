@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 158: the credential assignment page offers the next vehicle's plate, permit, sticker and MV numbers by adding
+    /// The credential assignment page offers the next vehicle's plate, permit, sticker and MV numbers by adding
     /// one to the last ones assigned (getNextNbr): only the last run of digits is advanced, at its width.
     /// </summary>
     public class CredentialNextNumberTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: credentials of a paid supplement. A tractor that keeps a plate the fleet already holds on the licensing
+    /// Credentials of a paid supplement. A tractor that keeps a plate the fleet already holds on the licensing
     /// system: 016's vehicle check asks the licensing system (VELLENO's vehicle/plate/registrant enquiry E10, stubs/VELLENO)
     /// who holds the plate; the supplement billed and paid in cash at 004's cart (PaymentTests' steps), the credential
     /// assignment gives the vehicle that plate.
@@ -178,7 +178,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("action=\"/IRP/Reprint/ProcessRequest/REPRINT_VEHICLE_PERMIT\"", user.Page);   // back on the search, its vehicles listed again
         }
 
-        /// <summary>Issue 160: a permit number with a character before its letter and seven digits is refused, not reprinted and kept.</summary>
+        /// <summary>A permit number with a character before its letter and seven digits is refused, not reprinted and kept.</summary>
         [Fact]
         public void A_vehicle_permit_reprint_with_a_longer_permit_number_is_refused()
         {

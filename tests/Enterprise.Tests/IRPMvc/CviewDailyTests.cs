@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 37: 019's CVIEW daily batch (CDL) from the batch page, its modes in the order a user runs them: the initialize
+    /// 019's CVIEW daily batch (CDL) from the batch page, its modes in the order a user runs them: the initialize
     /// fills the CVIEW driver tables (T0020 account, T0021 fleet, T0022 vehicle) from the day's IRP changes, then the IDR run
     /// writes the IDR files from them (the site's GenerateIDRFiles on); the baseline's initialize (CBL) moves the driver
     /// rows to history and reloads them. The fleet is paid as CredentialTests pays it (a tractor keeping the fleet's plate,

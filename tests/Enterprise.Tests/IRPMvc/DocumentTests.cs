@@ -159,7 +159,7 @@ namespace Enterprise.Tests.IRPMvc
             return rows.ToArray();
         }
 
-        /// <summary>Issue 80 item 6: DOCUMENT TRACKING's Clear empties the search and its Menu returns to the menu (they answered 500).</summary>
+        /// <summary>DOCUMENT TRACKING's Clear empties the search and its Menu returns to the menu (they answered 500).</summary>
         [Fact]
         public void Document_trackings_Clear_and_Menu_are_answered()
         {

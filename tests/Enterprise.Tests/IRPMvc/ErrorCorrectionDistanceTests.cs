@@ -40,7 +40,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Do Distance is not allowed for fleet type FULL FEE FLEET.", user.Text);
             Assert.Equal(0, Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_CORRECTION WHERE ACCOUNT_NBR = 560453")));
 
-            // The page's other Search and its Cancel are answered as Search and Quit (issue 80 item 6: they answered 500).
+            // The page's other Search and its Cancel are answered as Search and Quit (they answered 500).
             user.Press("DoSearch", ("AccountNO", "560453"), ("FleetNo", "1"), ("FleetExpiryYear", year));
             Assert.EndsWith("/IRP/ErrorCorrection/ProcessRequest/ERRORCORRECTIONSEARCH", user.Address);
             Assert.Empty(user.Messages());

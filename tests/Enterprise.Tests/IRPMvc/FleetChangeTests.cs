@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 32/33: UPDATE FLEET (the fleet searched, picked in the grid, its page saved), and the fleet changes of the supplement card, CHANGE DBA NAME (CFN) and CHANGE CARRIER TYPE (CFF), on a paid fleet:
+    /// UPDATE FLEET (the fleet searched, picked in the grid, its page saved), and the fleet changes of the supplement card, CHANGE DBA NAME (CFN) and CHANGE CARRIER TYPE (CFF), on a paid fleet:
     /// the supplement search opens the supplement on the fleet page, the change saved, billed and paid in cash at 004's cart.
     /// </summary>
     [Collection("IRP site")]

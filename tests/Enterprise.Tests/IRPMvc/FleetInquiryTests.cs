@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 158: FLEET INQUIRY searched by a TIN as it is often written (its audit row is written before the TIN is checked).</summary>
+    /// <summary>FLEET INQUIRY searched by a TIN as it is often written (its audit row is written before the TIN is checked).</summary>
     [Collection("IRP site")]
     public class FleetInquiryTests : IClassFixture<IrpSite>
     {

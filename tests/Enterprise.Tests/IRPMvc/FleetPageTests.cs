@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 32: the fleet page's own checks, a first fleet's page saved again from the page its errors show on.</summary>
+    /// <summary>The fleet page's own checks, a first fleet's page saved again from the page its errors show on.</summary>
     [Collection("IRP site")]
     public class FleetPageTests : IClassFixture<IrpSite>
     {
@@ -75,7 +75,7 @@ namespace Enterprise.Tests.IRPMvc
         }
     }
 
-    /// <summary>Issue 32: UPDATE FLEET while the licensing system is down: the fleet's change is sent to it, the failure shown on FLEETVIEWMASTER, nothing saved.</summary>
+    /// <summary>UPDATE FLEET while the licensing system is down: the fleet's change is sent to it, the failure shown on FLEETVIEWMASTER, nothing saved.</summary>
     [Collection("IRP site")]
     public class FleetLicensingDownTests : IClassFixture<IrpSite>
     {

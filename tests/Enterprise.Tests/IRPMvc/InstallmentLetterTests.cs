@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: the suspension batch's installment letters (016 INSTPRO1 warning, INSTPRO2 lock) run from the BATCH PROCESS
+    /// The suspension batch's installment letters (016 INSTPRO1 warning, INSTPRO2 lock) run from the BATCH PROCESS
     /// page for a supplement whose first installment was paid and whose second is late. The installments' due dates are moved
     /// to 2016 (as time passing would leave them), and the runs are dated then, so no other test's installments are due.
     /// </summary>

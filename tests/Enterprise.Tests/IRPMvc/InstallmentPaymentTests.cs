@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: a supplement paid in installments (quarterly). 019's start turns the installment plan on (Config.xml
+    /// A supplement paid in installments (quarterly). 019's start turns the installment plan on (Config.xml
     /// IsInstallmentPlanAllowed); the billing page offers the quarterly payment once the fleet's installment agreement (ITA)
     /// is received. The invoice is paid at 004's cart as PaymentTests pays it. A customer of its own.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Enterprise.Tests.IRPMvc
             IrpSite.User user = PaymentTests.atTheCounter(program);
             user.Menu("INSTALLMENT");
             user.Press("proceed", ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year), ("PaymentReceiptDate", IrpSite.Today));
-            // The fleet picked in the search's grid (issue 80 item 5: none was drawn), its row as the page's script asks it: Select posts account#fleet#month#year#supplement.
+            // The fleet picked in the search's grid (none was drawn), its row as the page's script asks it: Select posts account#fleet#month#year#supplement.
             string[] row = Newtonsoft.Json.Linq.JObject.Parse(user.Post("/IRP/Installment/getFeetList", ("sEcho", "1"), ("iDisplayStart", "0"), ("iDisplayLength", "100"), ("sColumns", "CAN"),
                 ("iSortCol_0", "0"), ("sSortDir_0", "asc"), ("AccountNo", "500351"), ("FleetNbr", "1"), ("FltExpYear", year)))["aaData"].Single().ToObject<string[]>();
             (string, string) fleet = ("grid_argument", string.Join("#", row[1], row[2], row[4], row[3], row[6]));

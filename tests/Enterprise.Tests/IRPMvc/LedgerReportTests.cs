@@ -6,10 +6,10 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 37: 019's ledger report (REPORTS card, LEDGER REPORT) of the supplements paid in a date range: a supplement
+    /// 019's ledger report (REPORTS card, LEDGER REPORT) of the supplements paid in a date range: a supplement
     /// billed and paid in cash at 004's cart (PaymentTests' steps), then the daily ledger of today's payments shown as a PDF.
-    /// Issue 81: the transmittal of the supplements paid in a period (BATCH PROCESS, TRANSMITTAL), its reports viewed from the page.
-    /// Issue 89: the summary ledger of the day's payments; the stale-dated supplements (BATCH PROCESS, STALE DATED SUPPLEMENTS).
+    /// The transmittal of the supplements paid in a period (BATCH PROCESS, TRANSMITTAL), its reports viewed from the page.
+    /// The summary ledger of the day's payments; the stale-dated supplements (BATCH PROCESS, STALE DATED SUPPLEMENTS).
     /// </summary>
     [Collection("IRP site")]
     public class LedgerReportTests : IClassFixture<LedgerReportTests.Counter>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 33: the fleet's distance by jurisdiction, the step after a new fleet (IrpSite).</summary>
+    /// <summary>The fleet's distance by jurisdiction, the step after a new fleet (IrpSite).</summary>
     [Collection("IRP site")]
     public class MileageTests : IClassFixture<IrpSite>
     {
@@ -52,7 +52,7 @@ namespace Enterprise.Tests.IRPMvc
             var line = System.Text.RegularExpressions.Regex.Match(rows, "\\[\"\",\"500001\",\"001\",\"[0-9/]+\",\"([^\"]+)\"\\]");
             Assert.True(line.Success, rows);
 
-            // Refresh shows the inquiry page again, empty (issue 91: its redirect to MILEAGE answered 500).
+            // Refresh shows the inquiry page again, empty (its redirect to MILEAGE answered 500).
             user.Press("Refresh");
             Assert.EndsWith("/IRP/MILEAGE/ProcessRequest/MILEAGE", user.Address);
             Assert.Contains("name=\"AccountNo\" type=\"text\" value=\"\"", user.Page);
@@ -63,7 +63,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Matches("OH 60000 .*IN 40000 |IN 40000 .*OH 60000 ", user.Text);
         }
 
-        /// <summary>Issue 120's follow-up: a third jurisdiction, in a row the page's Add Blank draws (three more; the last left blank, dropped).</summary>
+        /// <summary>A third jurisdiction, in a row the page's Add Blank draws (three more; the last left blank, dropped).</summary>
         [Fact]
         public void A_new_fleets_third_jurisdiction_in_a_row_Add_Blank_draws_is_saved()
         {

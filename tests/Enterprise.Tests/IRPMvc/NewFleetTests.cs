@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 32: NEW FLEET, a second fleet for an account whose first fleet is paid (as PaidFleetVehicleTests pays it): the account searched
+    /// NEW FLEET, a second fleet for an account whose first fleet is paid (as PaidFleetVehicleTests pays it): the account searched
     /// from the menu, the new fleet's page filled and saved, its distance, weight group and tractor given, billed and paid at 004's cart.
     /// </summary>
     [Collection("IRP site")]
@@ -159,7 +159,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// Issue 116: NEW INTRASTATE FLEET of the type given (fleet 2 of the customer's account, whose IRP fleet is saved), its distance
+        /// NEW INTRASTATE FLEET of the type given (fleet 2 of the customer's account, whose IRP fleet is saved), its distance
         /// (OH 90,000, IN 10,000) and one weight group at the weight given: on its vehicle page.
         /// </summary>
         internal static IrpSite.User onIntrastateVehicles(IrpSite program, IrpSite.User user, int can, string type, string weight)
@@ -182,7 +182,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// Issue 116: an annual trailer fleet's vehicle page offers the trailers' body styles (it ended 500 on the fleet type, which
+        /// An annual trailer fleet's vehicle page offers the trailers' body styles (it ended 500 on the fleet type, which
         /// Constants.IntrastateFleetBodyStyles did not hold); its semi-trailer is saved, billed and paid at 004's cart as an IRP fleet's vehicle is.
         /// </summary>
         [Fact]

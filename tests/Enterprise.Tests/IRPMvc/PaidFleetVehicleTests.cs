@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 33: the supplements on a paid fleet's vehicles (ADD VEHICLE, DELETE VEHICLE, REPLACE TAG) and its renewal (RENEWAL). The fleet is paid as PaymentTests
+    /// The supplements on a paid fleet's vehicles (ADD VEHICLE, DELETE VEHICLE, REPLACE TAG) and its renewal (RENEWAL). The fleet is paid as PaymentTests
     /// pays it (a tractor billed, its invoice paid in cash at 004's cart), for a customer of its own.
     /// </summary>
     [Collection("IRP site")]
@@ -347,7 +347,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// Issue 63: double plates (those of a TT tractor) received and assigned to the clerk at 004's inventory are handed out when the ADD VEHICLE
+        /// Double plates (those of a TT tractor) received and assigned to the clerk at 004's inventory are handed out when the ADD VEHICLE
         /// supplement is paid: the new tractor's registration carries one (the fleet's first, paid after, the other), the plates allocated.
         /// </summary>
         [Fact]
@@ -416,14 +416,14 @@ namespace Enterprise.Tests.IRPMvc
                 ("sColumns", ",UNIT_NBR,VIN_ID,PLATE_NBR,VEH_ID,SEQ_NBR"), ("UnitNo", ""), ("VIN", "1XKAD49X0CJ363752"), ("PlateNo", ""));
             string[] row = JObject.Parse(grid)["aaData"].Single().ToObject<string[]>();
             Deleted(user, row);
-            billedAndPaidInCash(program, user, 563751, "ORBIT CARRIERS", 2);   // issue 63: its payment was reported to end in a 500 (the delete vehicle letter's vehicle read as null)
+            billedAndPaidInCash(program, user, 563751, "ORBIT CARRIERS", 2);   // Its payment was reported to end in a 500 (the delete vehicle letter's vehicle read as null)
             Assert.EndsWith("/IRP/General/ProcessRequest/MainMenu", user.Address);
             Assert.Equal("C", program.Scalar("SELECT SUP_STAT_IND FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 563751 AND SUP_NBR = 2"));
             Assert.Equal("D", program.Scalar("SELECT VEH_STATUS_IND FROM dbo.MCS_IR_FL_VEH WHERE ACCOUNT_NBR = 563751 AND VEH_ID = " + row[4]));
         }
 
         /// <summary>
-        /// Issue 33, the vehicle search by plate (api/VehicleSearchByPlate, the outside callers' service): a paid fleet's tractor
+        /// The vehicle search by plate (api/VehicleSearchByPlate, the outside callers' service): a paid fleet's tractor
         /// found by its plate with its fleet and mailing address; a plate no active vehicle carries refused (EXTSRVC002).
         /// </summary>
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: the billed supplement paid. 019's payment page hands its invoice on to 004's cart, where the clerk takes it in
+    /// The billed supplement paid. 019's payment page hands its invoice on to 004's cart, where the clerk takes it in
     /// cash (as 004 takes a permit's); 004's post payment closes the supplement through 019's service and 019 goes on to the
     /// credential assignment. The site with 026's services: the cart's payment asks them each invoice's program area.
     /// </summary>
@@ -101,7 +101,7 @@ namespace Enterprise.Tests.IRPMvc
             return user;
         }
 
-        /// <summary>The payment page's receipt date cleared and proceeded (issue 160: the empty date was unwrapped, a 500): the page asks for it.</summary>
+        /// <summary>The payment page's receipt date cleared and proceeded (the empty date was unwrapped, a 500): the page asks for it.</summary>
         [Fact]
         public void A_payment_proceeded_without_its_receipt_date_asks_for_one()
         {

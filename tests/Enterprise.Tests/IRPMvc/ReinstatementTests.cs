@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 34/35: a paid fleet whose registration lapsed is reinstated (REINSTATEMENT: an REI supplement on the next
+    /// A paid fleet whose registration lapsed is reinstated (REINSTATEMENT: an REI supplement on the next
     /// registration year, distance, billed), and the reinstatement backed out (CANCEL_REINSTATEMENT: its search and details page).
     /// </summary>
     [Collection("IRP site")]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 34/35: the renewal's vehicle page Done (VehicleRenewalEntry_Done) refuses a full-fee fleet's vehicle of 62,000 lb or more with no distance of its own
+    /// The renewal's vehicle page Done (VehicleRenewalEntry_Done) refuses a full-fee fleet's vehicle of 62,000 lb or more with no distance of its own
     /// (IRPVEH473) on its page Vehicle_Renewal_Entry, the vehicles listed with their distance; the distance saved there (RenewButton), Done goes on to billing.
     /// </summary>
     [Collection("IRP site")]

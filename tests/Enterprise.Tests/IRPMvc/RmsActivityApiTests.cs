@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 37: 019's IRP RMS activity API (API/IRPRMSActivity), which 028's RMS agent asks for the IRP supplement an
+    /// 019's IRP RMS activity API (API/IRPRMSActivity), which 028's RMS agent asks for the IRP supplement an
     /// invoice paid: a supplement billed and paid in cash at 004's cart (PaymentTests' steps), then the agent's calls.
     /// </summary>
     [Collection("IRP site")]

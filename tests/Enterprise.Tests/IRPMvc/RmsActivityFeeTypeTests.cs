@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 158: the IRP RMS activity API's vehicle supplement fees by fee type (API/IRPRMSActivity/getVehSuppFeeListbyFeeType),
+    /// The IRP RMS activity API's vehicle supplement fees by fee type (API/IRPRMSActivity/getVehSuppFeeListbyFeeType),
     /// which 028's RMS agent counts per fee type (its RPT replacement plate fees), answers the DAO's rows (no database: the DAO is a stand-in).
     /// </summary>
     public class RmsActivityFeeTypeTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issues 33/34: the supplement card's ADD JURISDICTION (AJU), UPDATE WEIGHT GROUP (CWT) and COMBINED (CMB) on a paid fleet: the menu
+    /// The supplement card's ADD JURISDICTION (AJU), UPDATE WEIGHT GROUP (CWT) and COMBINED (CMB) on a paid fleet: the menu
     /// item, the fleet picked in the supplement search, the function's pages, billed and paid in cash at 004's cart.
     /// </summary>
     [Collection("IRP site")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 99: the report search's supplement, payment and TA reports (REPORTS card) on accounts made once through the pages:
+    /// The report search's supplement, payment and TA reports (REPORTS card) on accounts made once through the pages:
     /// A and B billed with a TA and paid at the counter (the TA issued), their payments cancelled (CANCEL PAYMENT: invoiced again);
     /// C and D paid at the counter, the browser closed before 019's credential assignment (paid, not completed); E and F paid,
     /// then an added vehicle billed and not paid.

@@ -60,7 +60,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("value=\"500011\"", user.Page);
         }
 
-        /// <summary>Issue 160: the supplement's page opened from the inquiry is left with its Quit, for the IRP main menu.</summary>
+        /// <summary>The supplement's page opened from the inquiry is left with its Quit, for the IRP main menu.</summary>
         [Fact]
         public void The_supplement_inquiry_views_quit_goes_to_the_main_menu()
         {

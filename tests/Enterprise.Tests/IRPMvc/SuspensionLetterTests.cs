@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 35: the suspension batch's warning letter (016 SUSPRO1, run as its batch runner calls 019's API and from the BATCH PROCESS page), its lock letter (SUSPRO2) and its reprint.</summary>
+    /// <summary>The suspension batch's warning letter (016 SUSPRO1, run as its batch runner calls 019's API and from the BATCH PROCESS page), its lock letter (SUSPRO2) and its reprint.</summary>
     [Collection("IRP site")]
     public class SuspensionLetterTests : IClassFixture<PaidFleetVehicleTests.Counter>
     {

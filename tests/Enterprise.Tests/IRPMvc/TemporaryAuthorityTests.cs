@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 35: the temporary authority (TA). On the shipped day limits (019 Config.xml TANoOfDays 30,30) the billing page offers
+    /// The temporary authority (TA). On the shipped day limits (019 Config.xml TANoOfDays 30,30) the billing page offers
     /// the TA, the paid supplement's credential assignment draws the TA number and prints the TA, TA INQUIRY lists and views it, and
     /// REPRINT TA prints it again.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 33: ADD WITH TRANSFER VEHICLE (AXV) on a paid fleet: the vehicle page's old-vehicle panel (the vehicle it replaces, copied from the fleet by its
+    /// ADD WITH TRANSFER VEHICLE (AXV) on a paid fleet: the vehicle page's old-vehicle panel (the vehicle it replaces, copied from the fleet by its
     /// unit number), the new tractor given and confirmed, billed and paid in cash at 004's cart.
     /// </summary>
     [Collection("IRP site")]

@@ -8,7 +8,7 @@ using Enterprise.Tests.EntMvc;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 98: the report search's vehicle, fee and revenue reports (REPORTS card), each from its item on accounts made
+    /// The report search's vehicle, fee and revenue reports (REPORTS card), each from its item on accounts made
     /// through the pages once: two fleets paid today at HQ whose distance takes CT (a tractor at 80,000, two on one supplement at 60,000 lb), one billed and not
     /// paid, and two web users' fleets (80,000 and 60,000 lb) whose tractors' 2290 (HVUT) the web user uploaded, billed by the agency.
     /// </summary>

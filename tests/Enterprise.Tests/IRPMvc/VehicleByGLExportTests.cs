@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPMvc
 {
     /// <summary>
-    /// Issue 26: 004's vehicle-by-GL export of the drawer that took an IRP supplement's cash payment (the transaction
+    /// 004's vehicle-by-GL export of the drawer that took an IRP supplement's cash payment (the transaction
     /// inquiry's vehicle detail page, its Excel button): the drawer's vehicle fees per GL code.
     /// </summary>
     [Collection("IRP site")]

@@ -57,7 +57,7 @@ namespace Enterprise.Tests.IRPMvc
             typeof(VehicleController).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, new[] { argument.GetType() })
                 .Invoke(RuntimeHelpers.GetUninitializedObject(typeof(VehicleController)), new[] { argument });
 
-        /// <summary>Issue 160: the domicile address the vehicle page's Override kept (its hidden string) is read back, so it is not validated again.</summary>
+        /// <summary>The domicile address the vehicle page's Override kept (its hidden string) is read back, so it is not validated again.</summary>
         [Fact]
         public void The_overridden_domicile_address_of_the_vehicle_page_is_read_back()
         {
@@ -69,7 +69,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("1 MAIN ST", read[0].AddrLine1);
         }
 
-        /// <summary>Issue 160: the same on the vehicle correction page.</summary>
+        /// <summary>The same on the vehicle correction page.</summary>
         [Fact]
         public void The_overridden_domicile_address_of_the_vehicle_correction_page_is_read_back()
         {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 33: the fleet's vehicles, the step after the weight groups (IrpSite).</summary>
+    /// <summary>The fleet's vehicles, the step after the weight groups (IrpSite).</summary>
     [Collection("IRP site")]
     public class VehicleTests : IClassFixture<IrpSite>
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Enterprise.Tests.IRPMvc
 {
-    /// <summary>Issue 33: the fleet's weight groups, the step after the distance (IrpSite).</summary>
+    /// <summary>The fleet's weight groups, the step after the distance (IrpSite).</summary>
     [Collection("IRP site")]
     public class WeightGroupTests : IClassFixture<IrpSite>
     {
@@ -171,7 +171,7 @@ namespace Enterprise.Tests.IRPMvc
             Assert.EndsWith("/WeightGroupDetailsSuccess", user.Address);
         }
 
-        /// <summary>Issue 84: the confirmation's Back returns to the group's details (ViewWeightGroupDetails was no view), whose Apply confirms and saves it.</summary>
+        /// <summary>The confirmation's Back returns to the group's details (ViewWeightGroupDetails was no view), whose Apply confirms and saves it.</summary>
         [Fact]
         public void The_confirmations_Back_returns_to_the_details_which_apply_again()
         {
@@ -211,7 +211,7 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         /// <summary>
-        /// Issue 83 item 6: on the details page a new group copies its weights from a saved one (Copy From) and is saved; a saved
+        /// On the details page a new group copies its weights from a saved one (Copy From) and is saved; a saved
         /// group's number typed again is refused, and Delete deletes that group.
         /// </summary>
         [Fact]

@@ -19,7 +19,7 @@ namespace Enterprise.Tests.IRPServiceLayer
             IrpTestSettings.Install();
         }
 
-        /// <summary>Issue 156: an inactive account of an active client and fleet was sent as active (1).</summary>
+        /// <summary>An inactive account of an active client and fleet was sent as active (1).</summary>
         [Fact]
         public void AnInactiveIftaAccountOfAnActiveClientAndFleetIsSentInactive()
         {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPServiceLayer
 {
     /// <summary>
-    /// Issue 156: a new fleet's expiry date (FleetSupplementQueryService.getFleetExpiryDate) from the
+    /// A new fleet's expiry date (FleetSupplementQueryService.getFleetExpiryDate) from the
     /// stagger rules "effective months#MM/DD" when no existing fleet sets it.
     /// </summary>
     public class FleetExpiryDateTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPServiceLayer
 {
     /// <summary>
-    /// Issue 156: checks before vehicles are moved from one fleet into the session fleet
+    /// Checks before vehicles are moved from one fleet into the session fleet
     /// (SupplementQueryService.validateForFTF).
     /// </summary>
     public class FleetTransferValidationTests

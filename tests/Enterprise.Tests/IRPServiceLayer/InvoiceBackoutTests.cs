@@ -11,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPServiceLayer
 {
     /// <summary>
-    /// Issue 156: backing out an invoice (IrpTransLogQueryService.irpBackOutEdit, program group INV) whose
+    /// Backing out an invoice (IrpTransLogQueryService.irpBackOutEdit, program group INV) whose
     /// supplement's GVW credits were consumed, with the credits cancelled by trans log.
     /// </summary>
     public class InvoiceBackoutTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPServiceLayer
 {
     /// <summary>
-    /// Issue 156: backing out a session's logged updates (IrpTransLog.transLogBackOut) on supplied
+    /// Backing out a session's logged updates (IrpTransLog.transLogBackOut) on supplied
     /// log entries, an after image followed by its before image, with the stored row unchanged
     /// since the update.
     /// </summary>

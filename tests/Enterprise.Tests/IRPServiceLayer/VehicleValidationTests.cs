@@ -9,7 +9,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPServiceLayer
 {
     /// <summary>
-    /// Issue 156: checks on a vehicle entered on a supplement (VehicleQueryService.validate).
+    /// Checks on a vehicle entered on a supplement (VehicleQueryService.validate).
     /// </summary>
     public class VehicleValidationTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests.IRPServiceLayer
 {
     /// <summary>
-    /// Issue 154: deleting a weight group in one supplement (WeightGroupCommandService.deleteWeightGroup)
+    /// Deleting a weight group in one supplement (WeightGroupCommandService.deleteWeightGroup)
     /// on supplied weight rows of the group.
     /// </summary>
     public class WeightGroupCommandServiceTests
