@@ -385,7 +385,6 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     // for other areas it stays MinValue, so the cheque check never fires.
                     startDateTimeForIrp = _irpPostPaymentQueryService.getBadCheckDateByAccountNo(accountNo);
                 }
-                bool isFixedIssue4221 = true;
                 if (UIPaymentList.Count > 0)
                 {
                     for (int i = 0; i < UIPaymentList.Count; i++)
