@@ -1,6 +1,0 @@
-namespace IRPMvc.Core.Controllers
-{
-    public partial class PaymentController : BaseController
-    {
-    }
-}
