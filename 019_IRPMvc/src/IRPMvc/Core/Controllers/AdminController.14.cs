@@ -1,9 +1,0 @@
-namespace IRPMvc.Core.Controllers
-{
-    public partial class AdminController : BaseController
-    {
-       
-    }
-    
-
-}
