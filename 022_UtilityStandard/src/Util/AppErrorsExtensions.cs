@@ -4,7 +4,7 @@ namespace Utility.Standard.Util
     /// Extension forms of the IAppUtil error helpers that 016 (IRP service layer) calls on an
     /// AppErrors; each forwards to Constants.AppUtil.
     /// </summary>
-    public static class AppErrorsExtensionsFor016
+    public static class AppErrorsExtensions
     {
         public static AppErrors extractErrors(this AppErrors errors) { return Constants.AppUtil.extractErrors(errors); }
         public static AppErrors extractMessages(this AppErrors errors) { return Constants.AppUtil.extractMessages(errors); }

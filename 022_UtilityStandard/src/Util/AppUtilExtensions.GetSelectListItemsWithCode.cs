@@ -8,7 +8,7 @@ namespace Utility.Standard.Util
     /// getSelectListItemsWithCode in the one-argument form 019's reprint screens call: the code
     /// table's entries without an empty first entry.
     /// </summary>
-    public static class AppUtilExtensionsFor019f
+    public static partial class AppUtilExtensions
     {
         public static List<SelectListItemVo> getSelectListItemsWithCode(this IAppUtil appUtil, Dictionary<string, string> cdTableData)
         {

@@ -11,7 +11,7 @@ namespace Utility.Standard.Util
     /// named as the report helpers name them (the export data set is the sub-report data), and
     /// equalsIgnoreCaseOr against a list.
     /// </summary>
-    public static class AppUtilExtensionsFor016b
+    public static partial class AppUtilExtensions
     {
         public static bool reportLoadAndExportToDisk(this IAppUtil appUtil, bool IsHeader, bool isFooter, string sReportName, DataSet ds,
             string FooterText, string HeaderText, string filePath, bool IsportraitView = false,

@@ -8,7 +8,7 @@ namespace Utility.Standard.Util
     /// Forms of IAppUtil members that the IRP web app (019) calls: getSelectListItemsWithCode on a code table,
     /// getReportFileName without a user id (the name then carries no user suffix).
     /// </summary>
-    public static class AppUtilExtensionsFor019b
+    public static partial class AppUtilExtensions
     {
         public static List<SelectListItemVo> getSelectListItemsWithCode(this Dictionary<string, string> cdTableData, bool addEmptyEntry, string selectedValue = "")
         {

@@ -9,7 +9,7 @@ namespace Utility.Standard.Util
     /// Forms of IAppUtil members that the Enterprise web app (004) calls: getSelectListItemsWithCode with an
     /// "ALL" entry first (ClientSelect's application types).
     /// </summary>
-    public static class AppUtilExtensionsFor004p
+    public static partial class AppUtilExtensions
     {
         public static List<SelectListItemVo> getSelectListItemsWithCode(this IAppUtil appUtil, Dictionary<string, string> cdTableData, bool appendAllOption)
         {

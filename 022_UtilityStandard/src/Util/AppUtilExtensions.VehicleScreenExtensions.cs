@@ -7,7 +7,7 @@ namespace Utility.Standard.Util
     /// Extension forms of IAppUtil and StringUtil members that the IRP web app's vehicle screens (019)
     /// call on a code table, a list or a string.
     /// </summary>
-    public static class AppUtilExtensionsFor019v
+    public static partial class AppUtilExtensions
     {
         /// <summary>The code table as "code - description" items, without an empty first entry.</summary>
         public static List<SelectListItemVo> getSelectListItemsWithCode(this Dictionary<string, string> cdTableData)

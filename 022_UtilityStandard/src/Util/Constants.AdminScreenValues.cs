@@ -46,7 +46,7 @@ namespace Utility.Standard.Util
     /// which the report search offers first (and alone for several reports), is the display D its handlers show;
     /// and list forms the Admin report search calls on code tables, counties and locations.
     /// </summary>
-    public static class ConstantsExtensionsFor019a
+    public static class ConstantsExtensions
     {
         public static string GetStringValue(this Constants.ERDlivTypes type)
         {

@@ -1355,7 +1355,7 @@ namespace Utility.Standard.Util
     /// <summary>
     /// StringUtil's conversions and tests called on a value: value.ConvertToInt(), text.isNotBlank().
     /// </summary>
-    public static class StringUtilExtensions
+    public static partial class StringUtilExtensions
     {
         public static bool isBlank(this string str) { return StringUtil.isBlank(str); }
         public static bool isNotBlank(this string str) { return StringUtil.isNotBlank(str); }

@@ -6,7 +6,7 @@ namespace Utility.Standard.Util
     /// <summary>
     /// String extension forms the Enterprise web app (004) calls that StringUtil lacks.
     /// </summary>
-    public static class StringUtilExtensionsFor004b
+    public static partial class StringUtilExtensions
     {
         /// <summary>The DMS links carry their times as ddMMyyyyHHmmss; blank gives DateTime.MinValue.</summary>
         public static DateTime ConvertToDateTimeForDMSUrl(this string value)

@@ -4,7 +4,7 @@ namespace Utility.Standard.Util
     /// Extension forms of StringUtil members that 016 (IRP service layer) calls on strings and
     /// that StringUtilExtensions lacked; each forwards to StringUtil.
     /// </summary>
-    public static class StringUtilExtensionsFor016
+    public static partial class StringUtilExtensions
     {
         public static string leftPad(this string str, int size) { return StringUtil.leftPad(str, size); }
         public static string leftPad(this string str, int size, char padChar) { return StringUtil.leftPad(str, size, padChar); }

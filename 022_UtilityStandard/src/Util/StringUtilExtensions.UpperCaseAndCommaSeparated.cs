@@ -4,7 +4,7 @@ namespace Utility.Standard.Util
     /// Extension forms of StringUtil members that 005 (Enterprise service layer) calls on strings and
     /// that StringUtilExtensions lacked; each forwards to StringUtil.
     /// </summary>
-    public static class StringUtilExtensionsFor005b
+    public static partial class StringUtilExtensions
     {
         public static string upperCase(this string str) { return StringUtil.upperCase(str); }
         public static bool containsIgnoreCase(this string str, string searchStr) { return StringUtil.containsIgnoreCase(str, searchStr); }
