@@ -427,7 +427,7 @@ INSERT INTO MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID
 GO
 
 -- The user the resubmit-paid-transaction batch runs as (API/ENTBatchProcess/resubmitPaidTransactionBatchProcess: 005
--- EntOnlineBatchProcesssCommandService.7 reads BATCHRESUB's user, role and role name before anything; with no row it
+-- EntOnlineBatchProcesssCommandService.ResubmitPaidTransaction.cs reads BATCHRESUB's user, role and role name before anything; with no row it
 -- stopped there). Internal, at the head office, the administrator's role; no password: it never signs in.
 INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES
 ('BATCHRESUB', 'RESUBMIT PAID TRANSACTION BATCH', 'I', 'A', '2000-01-01', 'E', 0, 'N', 0, 'HQ', 'HQ', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM')
