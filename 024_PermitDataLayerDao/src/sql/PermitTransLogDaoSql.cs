@@ -84,40 +84,40 @@ namespace PermitDataLayer.Dao.sql
                 {
                     PermitTransLogDto transLogDto = new PermitTransLogDto();
 
-                    Int32 int32 = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
-                    transLogDto.setServiceTransID(int32);
+                    Int32 srvcTransId = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
+                    transLogDto.setServiceTransID(srvcTransId);
 
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    transLogDto.setLogServiceTs(datetime);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    transLogDto.setLogServiceTs(logSrvcTs);
 
-                    String text = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    transLogDto.setTableActionInd(text);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    transLogDto.setTableActionInd(tableActionInd);
 
-                    String text2 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    transLogDto.setControlRecordF(text2);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    transLogDto.setControlRecordF(controlRecordF);
 
-                    String text3 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    transLogDto.setRowImageTyeInd(text3);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    transLogDto.setRowImageTyeInd(rowImageTypeInd);
 
-                    String text4 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    transLogDto.setProgramGroupInd(text4);
+                    String programGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    transLogDto.setProgramGroupInd(programGroupInd);
 
-                    String text5 = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
-                    transLogDto.setdb2TableName(text5);
+                    String db2TableName = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
+                    transLogDto.setdb2TableName(db2TableName);
 
-                    String text6 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    transLogDto.setRowImageText(text6);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    transLogDto.setRowImageText(rowImageTxt);
 
                     // The DTO goes into the list before its last two fields are set. Because the
                     // list holds the same object, those later setters still show up in the
                     // returned array.
                     transLogDtoLst.Add(transLogDto);
 
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    transLogDto.setlastUpdTs(datetime2);
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    transLogDto.setlastUpdTs(lastUpdTs);
 
-                    String text7 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
-                    transLogDto.setlastUpdUser(text7);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    transLogDto.setlastUpdUser(lastUpdUserid);
                 }
             }
             catch (DbException ex)
@@ -203,24 +203,24 @@ namespace PermitDataLayer.Dao.sql
                 {
                     permitTransLogDto = new PermitTransLogDto();
                     permitTransLogDto.setServiceTransID(Convert.ToInt64(rs.GetValue(rs.GetOrdinal("SRVC_TRANS_ID"))));
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    permitTransLogDto.setLogServiceTs(datetime);
-                    String text = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    permitTransLogDto.setTableActionInd(text);
-                    String text2 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    permitTransLogDto.setControlRecordF(text2);
-                    String text3 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    permitTransLogDto.setRowImageTyeInd(text3);
-                    String text4 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    permitTransLogDto.setProgramGroupInd(text4);
-                    String text5 = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
-                    permitTransLogDto.setdb2TableName(text5);
-                    String text6 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    permitTransLogDto.setRowImageText(text6);
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    permitTransLogDto.setlastUpdTs(datetime2);
-                    String text7 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
-                    permitTransLogDto.setlastUpdUser(text7);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    permitTransLogDto.setLogServiceTs(logSrvcTs);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    permitTransLogDto.setTableActionInd(tableActionInd);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    permitTransLogDto.setControlRecordF(controlRecordF);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    permitTransLogDto.setRowImageTyeInd(rowImageTypeInd);
+                    String programGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    permitTransLogDto.setProgramGroupInd(programGroupInd);
+                    String rowDb2TableName = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
+                    permitTransLogDto.setdb2TableName(rowDb2TableName);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    permitTransLogDto.setRowImageText(rowImageTxt);
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    permitTransLogDto.setlastUpdTs(lastUpdTs);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    permitTransLogDto.setlastUpdUser(lastUpdUserid);
                 }
             }
             catch (DbException ex)
@@ -287,26 +287,26 @@ namespace PermitDataLayer.Dao.sql
                 while (rs.Read())
                 {
                     PermitTransLogDto transLogDto = new PermitTransLogDto();
-                    Int32 int32 = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
-                    transLogDto.setServiceTransID(int32);
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    transLogDto.setLogServiceTs(datetime);
-                    String text = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
-                    transLogDto.setdb2TableName(text);
-                    String text2 = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    transLogDto.setTableActionInd(text2);
-                    String text3 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    transLogDto.setControlRecordF(text3);
-                    String text4 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    transLogDto.setRowImageTyeInd(text4);
-                    String text5 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    transLogDto.setProgramGroupInd(text5);
-                    String text6 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    transLogDto.setRowImageText(text6);
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    transLogDto.setlastUpdTs(datetime2);
-                    String text7 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
-                    transLogDto.setlastUpdUser(text7);
+                    Int32 srvcTransId = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
+                    transLogDto.setServiceTransID(srvcTransId);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    transLogDto.setLogServiceTs(logSrvcTs);
+                    String db2TableName = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
+                    transLogDto.setdb2TableName(db2TableName);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    transLogDto.setTableActionInd(tableActionInd);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    transLogDto.setControlRecordF(controlRecordF);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    transLogDto.setRowImageTyeInd(rowImageTypeInd);
+                    String programGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    transLogDto.setProgramGroupInd(programGroupInd);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    transLogDto.setRowImageText(rowImageTxt);
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    transLogDto.setlastUpdTs(lastUpdTs);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    transLogDto.setlastUpdUser(lastUpdUserid);
                     transLogDtoLst.Add(transLogDto);
                 }
             }
@@ -376,26 +376,26 @@ namespace PermitDataLayer.Dao.sql
                 while (rs.Read())
                 {
                     PermitTransLogDto transLogDto = new PermitTransLogDto();
-                    Int32 int32 = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
-                    transLogDto.setServiceTransID(int32);
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    transLogDto.setLogServiceTs(datetime);
-                    String text = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
-                    transLogDto.setdb2TableName(text);
-                    String text2 = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    transLogDto.setTableActionInd(text2);
-                    String text3 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    transLogDto.setControlRecordF(text3);
-                    String text4 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    transLogDto.setRowImageTyeInd(text4);
-                    String text5 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    transLogDto.setProgramGroupInd(text5);
-                    String text6 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    transLogDto.setRowImageText(text6);
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    transLogDto.setlastUpdTs(datetime2);
-                    String text7 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
-                    transLogDto.setlastUpdUser(text7);
+                    Int32 srvcTransId = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
+                    transLogDto.setServiceTransID(srvcTransId);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    transLogDto.setLogServiceTs(logSrvcTs);
+                    String db2TableName = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
+                    transLogDto.setdb2TableName(db2TableName);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    transLogDto.setTableActionInd(tableActionInd);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    transLogDto.setControlRecordF(controlRecordF);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    transLogDto.setRowImageTyeInd(rowImageTypeInd);
+                    String rowProgramGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    transLogDto.setProgramGroupInd(rowProgramGroupInd);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    transLogDto.setRowImageText(rowImageTxt);
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    transLogDto.setlastUpdTs(lastUpdTs);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    transLogDto.setlastUpdUser(lastUpdUserid);
                     transLogDtoLst.Add(transLogDto);
                 }
             }
@@ -467,26 +467,26 @@ namespace PermitDataLayer.Dao.sql
                 while (rs.Read())
                 {
                     PermitTransLogDto transLogDto = new PermitTransLogDto();
-                    Int32 int32 = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
-                    transLogDto.setServiceTransID(int32);
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    transLogDto.setLogServiceTs(datetime);
-                    String text = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
-                    transLogDto.setdb2TableName(text);
-                    String text2 = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    transLogDto.setTableActionInd(text2);
-                    String text3 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    transLogDto.setControlRecordF(text3);
-                    String text4 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    transLogDto.setRowImageTyeInd(text4);
-                    String text5 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    transLogDto.setProgramGroupInd(text5);
-                    String text6 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    transLogDto.setRowImageText(text6);
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    transLogDto.setlastUpdTs(datetime2);
-                    String text7 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
-                    transLogDto.setlastUpdUser(text7);
+                    Int32 srvcTransId = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
+                    transLogDto.setServiceTransID(srvcTransId);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    transLogDto.setLogServiceTs(logSrvcTs);
+                    String db2TableName = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
+                    transLogDto.setdb2TableName(db2TableName);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    transLogDto.setTableActionInd(tableActionInd);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    transLogDto.setControlRecordF(controlRecordF);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    transLogDto.setRowImageTyeInd(rowImageTypeInd);
+                    String rowProgramGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    transLogDto.setProgramGroupInd(rowProgramGroupInd);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    transLogDto.setRowImageText(rowImageTxt);
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    transLogDto.setlastUpdTs(lastUpdTs);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    transLogDto.setlastUpdUser(lastUpdUserid);
                     transLogDtoLst.Add(transLogDto);
                 }
             }
@@ -567,39 +567,39 @@ namespace PermitDataLayer.Dao.sql
                 {
                     // This method never reads DB2_TABLE_NAME. The query already fixes it to
                     // IRP_FLEET.
-                    Int32 int32 = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
-                    transLogDto.setServiceTransID(int32);
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    transLogDto.setLogServiceTs(datetime);
-                    String text = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    transLogDto.setTableActionInd(text);
-                    String text2 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    transLogDto.setControlRecordF(text2);
-                    String text3 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    transLogDto.setRowImageTyeInd(text3);
-                    String text4 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    transLogDto.setProgramGroupInd(text4);
-                    String text5 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    transLogDto.setRowImageText(text5);
+                    Int32 srvcTransId = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
+                    transLogDto.setServiceTransID(srvcTransId);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    transLogDto.setLogServiceTs(logSrvcTs);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    transLogDto.setTableActionInd(tableActionInd);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    transLogDto.setControlRecordF(controlRecordF);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    transLogDto.setRowImageTyeInd(rowImageTypeInd);
+                    String programGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    transLogDto.setProgramGroupInd(programGroupInd);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    transLogDto.setRowImageText(rowImageTxt);
                     transLogDtoLst.Add(transLogDto);
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    transLogDto.setlastUpdTs(datetime2);
-                    String text6 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    transLogDto.setlastUpdTs(lastUpdTs);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
                     // A null or empty user id becomes "-", so callers always get a non-empty
                     // value. Ids longer than 14 characters are cut to their first 14 after
                     // trimming. For example, a 20-character id keeps characters 1 to 14.
-                    if (text6 != null && !text6.Equals(""))
+                    if (lastUpdUserid != null && !lastUpdUserid.Equals(""))
                     {
-                        if (text6.Trim().Length > 14)
+                        if (lastUpdUserid.Trim().Length > 14)
                         {
-                            text6 = text6.Trim().Substring(0, 14);
+                            lastUpdUserid = lastUpdUserid.Trim().Substring(0, 14);
                         }
                     }
                     else
                     {
-                        text6 = "-";
+                        lastUpdUserid = "-";
                     }
-                    transLogDto.setlastUpdUser(text6);
+                    transLogDto.setlastUpdUser(lastUpdUserid);
                 }
             }
             catch (DbException ex)
@@ -965,26 +965,26 @@ namespace PermitDataLayer.Dao.sql
                 if (rs.Read())
                 {
                     permitTransLogDto = new PermitTransLogDto();
-                    Int32 int32 = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
-                    permitTransLogDto.setServiceTransID(int32);
-                    DateTime datetime = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
-                    permitTransLogDto.setLogServiceTs(datetime);
-                    String text = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
-                    permitTransLogDto.setdb2TableName(text);
-                    String text2 = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
-                    permitTransLogDto.setTableActionInd(text2);
-                    String text3 = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
-                    permitTransLogDto.setControlRecordF(text3);
-                    String text4 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
-                    permitTransLogDto.setRowImageTyeInd(text4);
-                    String text5 = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
-                    permitTransLogDto.setProgramGroupInd(text5);
-                    String text6 = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
-                    permitTransLogDto.setRowImageText(text6);
-                    DateTime datetime2 = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
-                    permitTransLogDto.setlastUpdTs(datetime2);
-                    String text7 = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
-                    permitTransLogDto.setlastUpdUser(text7);
+                    Int32 srvcTransId = rs.GetInt32(rs.GetOrdinal("SRVC_TRANS_ID"));
+                    permitTransLogDto.setServiceTransID(srvcTransId);
+                    DateTime logSrvcTs = rs.GetDateTime(rs.GetOrdinal("LOG_SRVC_TS"));
+                    permitTransLogDto.setLogServiceTs(logSrvcTs);
+                    String db2TableName = rs.GetString(rs.GetOrdinal("DB2_TABLE_NAME"));
+                    permitTransLogDto.setdb2TableName(db2TableName);
+                    String tableActionInd = rs.GetString(rs.GetOrdinal("TABLE_ACTION_IND"));
+                    permitTransLogDto.setTableActionInd(tableActionInd);
+                    String controlRecordF = rs.GetString(rs.GetOrdinal("CONTROL_RECORD_F"));
+                    permitTransLogDto.setControlRecordF(controlRecordF);
+                    String rowImageTypeInd = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TYPE_IND"));
+                    permitTransLogDto.setRowImageTyeInd(rowImageTypeInd);
+                    String programGroupInd = rs.GetString(rs.GetOrdinal("PROGRAM_GROUP_IND"));
+                    permitTransLogDto.setProgramGroupInd(programGroupInd);
+                    String rowImageTxt = rs.GetString(rs.GetOrdinal("ROW_IMAGE_TXT"));
+                    permitTransLogDto.setRowImageText(rowImageTxt);
+                    DateTime lastUpdTs = rs.GetDateTime(rs.GetOrdinal("LAST_UPD_TS"));
+                    permitTransLogDto.setlastUpdTs(lastUpdTs);
+                    String lastUpdUserid = rs.GetString(rs.GetOrdinal("LAST_UPD_USERID"));
+                    permitTransLogDto.setlastUpdUser(lastUpdUserid);
                 }
                 else
                 {
