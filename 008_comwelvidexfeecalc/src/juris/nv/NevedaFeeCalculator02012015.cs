@@ -44,25 +44,25 @@ namespace com.welvidex.feecalc.juris.nv
 			feeRate = roundFee(feeRate);
 			response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_AFTER_ROUND, feeRate.ToString() ?? "");
 			logger.Debug("weightFee = " + feeRate);
-			double num = 0.0;
+			double taxRate = 0.0;
 			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(weight) + getTaxFeeVehicleType(weight, getFeeType(weight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsInService + 12 + false.ToString());
 			// The tax rate is looked up with 12 months, so it is always a full-year rate. Month
 			// proration is applied to the resulting fee further down.
-			num = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(weight), getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
-			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, num.ToString() ?? "");
-			logger.Debug("taxRate = " + num);
-			double num2 = 0.0;
-			num2 = vehicle.getFactoryPrice();
+			taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(weight), getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
+			response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, taxRate.ToString() ?? "");
+			logger.Debug("taxRate = " + taxRate);
+			double vehiclePrice = 0.0;
+			vehiclePrice = vehicle.getFactoryPrice();
 			bool booleanValue = ConfigManager.getBooleanValue(ConfigManager.FEECALC_CONFIG, "calc-canadian-fee-in-us-dollar");
-			double num3 = 0.0;
+			double exchangeRate = 0.0;
 			// When the config flag is false, the factory price is converted with the query's
 			// exchange rate. This happens before the floor comparison, so the floor is compared
 			// with the converted price.
 			if (!booleanValue)
 			{
-				num3 = query.getExchangeRate();
-				logger.Debug("exchangeRate = " + num3);
-				num2 *= num3;
+				exchangeRate = query.getExchangeRate();
+				logger.Debug("exchangeRate = " + exchangeRate);
+				vehiclePrice *= exchangeRate;
 			}
 			FeeDriver feeDriver = ServiceLocator.getInstance().getFeeDriver();
 			double facPriceCO = feeDriver.getFacPriceCO(vehicle.getVehicleType(), vehicle.getModelYear(), vehicle.getAxels());
@@ -70,51 +70,51 @@ namespace com.welvidex.feecalc.juris.nv
 			// The price from the fee driver's NV table sets a floor. At or below the floor, the
 			// table price is used and the standard tax rate is kept. Above it, the rate is looked
 			// up again with fee type "UR" and replaces the earlier one.
-			if (num2 <= facPriceNV)
+			if (vehiclePrice <= facPriceNV)
 			{
-				num2 = facPriceNV;
+				vehiclePrice = facPriceNV;
 			}
 			else
 			{
-				num = getFeeRate(jurisdiction.getJurisdiction(), "UR", getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
-				response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, num.ToString() ?? "");
-				logger.Debug("taxRate = " + num);
+				taxRate = getFeeRate(jurisdiction.getJurisdiction(), "UR", getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
+				response.set(HandCalcKeys.NEW_VEHICLE_TAX_RATE, taxRate.ToString() ?? "");
+				logger.Debug("taxRate = " + taxRate);
 			}
-			response.set(HandCalcKeys.NEW_VEHICLE_FACTORY_PRICE, num2.ToString() ?? "");
-			logger.Debug("vehiclePrice = " + num2);
+			response.set(HandCalcKeys.NEW_VEHICLE_FACTORY_PRICE, vehiclePrice.ToString() ?? "");
+			logger.Debug("vehiclePrice = " + vehiclePrice);
 			// The AGE_FEE_FORMULA and AGE_FEE keys are set more than once. Each set replaces the
 			// previous value, so the response holds only the latest step.
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FORMULA, "roundToNearestDollar(" + num2 + "*" + (num / 1000.0) + ")");
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FORMULA, "roundToNearestDollar(" + vehiclePrice + "*" + (taxRate / 1000.0) + ")");
 			// The tax rate is per thousand of price. For example, a price of 40000 at a rate of 35
 			// gives 40000 * 35 / 1000 = 1400.
-			double num4 = num2 * num / 1000.0;
+			double ageFee = vehiclePrice * taxRate / 1000.0;
 			// This rounds to whole dollars before proration. The prorated amount can still carry
 			// cents until roundFee is applied further down.
-			num4 = roundToNearestDollar(num4);
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE, num4.ToString() ?? "");
+			ageFee = roundToNearestDollar(ageFee);
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE, ageFee.ToString() ?? "");
 			response.set(HandCalcKeys.NEW_VEHICLE_PRORATION_FACTOR, getProrationFactor(vehicle.getMonths()) + "");
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FORMULA, num4 + "*" + getProrationFactor(vehicle.getMonths()));
-			num4 *= getProrationFactor(vehicle.getMonths());
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE, num4.ToString() ?? "");
-			logger.Debug("ageFee = " + num4);
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FORMULA, ageFee + "*" + getProrationFactor(vehicle.getMonths()));
+			ageFee *= getProrationFactor(vehicle.getMonths());
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE, ageFee.ToString() ?? "");
+			logger.Debug("ageFee = " + ageFee);
 			// The 6.0 minimum is applied after month proration but before the mileage share. A
 			// vehicle at 40% travel can therefore owe as little as 6.0 * 40 / 100 = 2.4.
-			if (num4 < 6.0)
+			if (ageFee < 6.0)
 			{
-				num4 = 6.0;
+				ageFee = 6.0;
 			}
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FORMULA_MLG_PER, num4 + "*(" + percentTravelNew + "/" + 100 + ")");
-			num4 = num4 * percentTravelNew / 100.0;
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE, num4.ToString() ?? "");
-			num4 = roundFee(num4);
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_AFTER_ROUND, num4.ToString() ?? "");
-			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FINAL, num4.ToString() ?? "");
-			double num5 = feeRate + num4;
-			logger.Debug("New Fees = (" + feeRate + "+" + num4 + ")=" + num5);
-			response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + feeRate + "+" + num4 + ")");
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FORMULA_MLG_PER, ageFee + "*(" + percentTravelNew + "/" + 100 + ")");
+			ageFee = ageFee * percentTravelNew / 100.0;
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE, ageFee.ToString() ?? "");
+			ageFee = roundFee(ageFee);
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_AFTER_ROUND, ageFee.ToString() ?? "");
+			response.set(HandCalcKeys.NEW_VEHICLE_AGE_FEE_FINAL, ageFee.ToString() ?? "");
+			double newFees = feeRate + ageFee;
+			logger.Debug("New Fees = (" + feeRate + "+" + ageFee + ")=" + newFees);
+			response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + feeRate + "+" + ageFee + ")");
 			// The sum is stored unrounded. Both parts were already passed through roundFee.
-			response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, num5.ToString() ?? "");
-			logger.Debug("newFees = " + num5);
+			response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, newFees.ToString() ?? "");
+			logger.Debug("newFees = " + newFees);
 			logger.Debug("VehicleFeeResponse = " + response);
 			logger.Debug("EXIT");
 		}
@@ -131,13 +131,13 @@ namespace com.welvidex.feecalc.juris.nv
 			logger.Debug("Jurisdiction = " + jurisdiction + @ref);
 			logger.Debug("WeightGroup = " + weightGroup + @ref);
 			logger.Debug("VehicleBase = " + vehicle + @ref);
-			double num = 0.0;
+			double oldFees = 0.0;
 			// With no months remaining, the credit is zero. The method returns early, and only
 			// CREDIT_FEE_BEFORE_ROUND is set.
 			if (vehicle.getMonths() <= 0)
 			{
-				response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, num.ToString() ?? "");
-				logger.Debug("oldFees = " + num);
+				response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, oldFees.ToString() ?? "");
+				logger.Debug("oldFees = " + oldFees);
 				logger.Debug("VehicleFeeResponse = " + response);
 				logger.Debug("EXIT");
 				return;
@@ -160,65 +160,65 @@ namespace com.welvidex.feecalc.juris.nv
 			feeRate = roundFee(feeRate);
 			response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_AFTER_ROUND, feeRate.ToString() ?? "");
 			logger.Debug("weightFee = " + feeRate);
-			double num2 = 0.0;
+			double taxRate = 0.0;
 			response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE_KEY, jurisdiction.getJurisdiction() + getFeeType(weight) + getTaxFeeVehicleType(weight, getFeeType(weight)) + 0.ToString() + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + yearsInService + 12 + false.ToString());
-			num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(weight), getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
-			response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, num2.ToString() ?? "");
-			logger.Debug("taxRate = " + num2);
-			double num3 = 0.0;
-			num3 = vehicle.getFactoryPrice();
+			taxRate = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(weight), getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
+			response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, taxRate.ToString() ?? "");
+			logger.Debug("taxRate = " + taxRate);
+			double vehiclePrice = 0.0;
+			vehiclePrice = vehicle.getFactoryPrice();
 			bool booleanValue = ConfigManager.getBooleanValue(ConfigManager.FEECALC_CONFIG, "calc-canadian-fee-in-us-dollar");
-			double num4 = 0.0;
+			double exchangeRate = 0.0;
 			if (!booleanValue)
 			{
-				num4 = query.getExchangeRate();
-				logger.Debug("exchangeRate = " + num4);
-				num3 *= num4;
+				exchangeRate = query.getExchangeRate();
+				logger.Debug("exchangeRate = " + exchangeRate);
+				vehiclePrice *= exchangeRate;
 			}
 			FeeDriver feeDriver = ServiceLocator.getInstance().getFeeDriver();
 			double facPriceCO = feeDriver.getFacPriceCO(vehicle.getVehicleType(), vehicle.getModelYear(), vehicle.getAxels());
 			double facPriceNV = feeDriver.getFacPriceNV(vehicle.getVehicleType(), vehicle.getModelYear(), vehicle.getAxels());
 			// The same floor and "UR" rate switch as in the new-fee calculation.
-			if (num3 <= facPriceNV)
+			if (vehiclePrice <= facPriceNV)
 			{
-				num3 = facPriceNV;
+				vehiclePrice = facPriceNV;
 			}
 			else
 			{
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), "UR", getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
-				response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, num2.ToString() ?? "");
-				logger.Debug("taxRate = " + num2);
+				taxRate = getFeeRate(jurisdiction.getJurisdiction(), "UR", getTaxFeeVehicleType(weight, getFeeType(weight)), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), yearsInService, 12, false);
+				response.set(HandCalcKeys.OLD_VEHICLE_TAX_RATE, taxRate.ToString() ?? "");
+				logger.Debug("taxRate = " + taxRate);
 			}
-			response.set(HandCalcKeys.OLD_VEHICLE_FACTORY_PRICE, num3.ToString() ?? "");
-			logger.Debug("vehiclePrice = " + num3);
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FORMULA, "roundToNearestDollar(" + num3 + "*" + (num2 / 1000.0) + ")");
-			double num5 = num3 * num2 / 1000.0;
-			num5 = roundToNearestDollar(num5);
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, num5.ToString() ?? "");
+			response.set(HandCalcKeys.OLD_VEHICLE_FACTORY_PRICE, vehiclePrice.ToString() ?? "");
+			logger.Debug("vehiclePrice = " + vehiclePrice);
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FORMULA, "roundToNearestDollar(" + vehiclePrice + "*" + (taxRate / 1000.0) + ")");
+			double ageFee = vehiclePrice * taxRate / 1000.0;
+			ageFee = roundToNearestDollar(ageFee);
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, ageFee.ToString() ?? "");
 			response.set(HandCalcKeys.OLD_VEHICLE_PRORATION_FACTOR, getProrationFactor(vehicle.getMonths()) + "");
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FORMULA, num5 + "*" + getProrationFactor(vehicle.getMonths()));
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FORMULA, ageFee + "*" + getProrationFactor(vehicle.getMonths()));
 			// The prorated value replaces the unprorated age fee under the same key.
-			num5 *= getProrationFactor(vehicle.getMonths());
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, num5.ToString() ?? "");
-			logger.Debug("ageFee = " + num5);
+			ageFee *= getProrationFactor(vehicle.getMonths());
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, ageFee.ToString() ?? "");
+			logger.Debug("ageFee = " + ageFee);
 			// The minimum applies before the mileage share, as it does for new fees.
-			if (num5 < 6.0)
+			if (ageFee < 6.0)
 			{
-				num5 = 6.0;
+				ageFee = 6.0;
 			}
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FORMULA_MLG_PER, num5 + "*(" + percentTravelOld + "/" + 100 + ")");
-			num5 = num5 * percentTravelOld / 100.0;
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, num5.ToString() ?? "");
-			num5 = roundFee(num5);
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_AFTER_ROUND, num5.ToString() ?? "");
-			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FINAL, num5.ToString() ?? "");
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FORMULA_MLG_PER, ageFee + "*(" + percentTravelOld + "/" + 100 + ")");
+			ageFee = ageFee * percentTravelOld / 100.0;
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE, ageFee.ToString() ?? "");
+			ageFee = roundFee(ageFee);
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_AFTER_ROUND, ageFee.ToString() ?? "");
+			response.set(HandCalcKeys.OLD_VEHICLE_AGE_FEE_FINAL, ageFee.ToString() ?? "");
 			// The credit is the rounded weight fee plus the rounded age fee, stored before any
 			// further rounding.
-			num = feeRate + num5;
-			logger.Debug("New Fees = (" + feeRate + "+" + num5 + ")=" + num);
-			response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + feeRate + "+" + num5 + ")");
-			response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, num.ToString() ?? "");
-			logger.Debug("oldFees = " + num);
+			oldFees = feeRate + ageFee;
+			logger.Debug("New Fees = (" + feeRate + "+" + ageFee + ")=" + oldFees);
+			response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + feeRate + "+" + ageFee + ")");
+			response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, oldFees.ToString() ?? "");
+			logger.Debug("oldFees = " + oldFees);
 			logger.Debug("VehicleFeeResponse = " + response);
 			logger.Debug("EXIT");
 		}
