@@ -85,27 +85,27 @@ namespace GenDataLayer.Standard.Dao.Sql
                 cmd = _daoImpl.CreateIDbCommand(dbCon, SQL_INSERT_MCS_INVENTORY);
                 // The array size must equal the number of parameters populated below, which is 20.
                 IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, 20);
-                int num = 0;
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "ACCOUNT_NBR", mcsInventoryDto.AccountNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "FL_EXP_CCYY", mcsInventoryDto.FlExpCcyy);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "FL_EXP_MM", mcsInventoryDto.FlExpMm);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "FL_NBR", mcsInventoryDto.FlNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "LAST_UPD_TS", mcsInventoryDto.LastUpdTs);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "LAST_UPD_USERID", mcsInventoryDto.LastUpdUserid);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PLATE_ISSUE_LOC_IND", mcsInventoryDto.PlateIssueLocInd);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_CNTL_NBR", mcsInventoryDto.ProdCntlNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_ISSUE_DT", mcsInventoryDto.ProdIssueDt);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_STATUS_IND", mcsInventoryDto.ProdStatusInd);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_TYPE", mcsInventoryDto.ProdType);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "STATUS_EFF_DT", mcsInventoryDto.StatusEffDt);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "SUP_NBR", mcsInventoryDto.SupNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "UNIT_NBR_IND", mcsInventoryDto.UnitNbrInd);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "USER_ID_INV", mcsInventoryDto.UserIdInv);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "VEH_ID", mcsInventoryDto.VehId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "APP_TYPE", mcsInventoryDto.AppType);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "OFFICE_ID", mcsInventoryDto.OfficeId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "WORKSTATION_ID", mcsInventoryDto.WorkStationId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_EXP_CCYY", mcsInventoryDto.ProdExpCcyy);
+                int paramIndex = 0;
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "ACCOUNT_NBR", mcsInventoryDto.AccountNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "FL_EXP_CCYY", mcsInventoryDto.FlExpCcyy);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "FL_EXP_MM", mcsInventoryDto.FlExpMm);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "FL_NBR", mcsInventoryDto.FlNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "LAST_UPD_TS", mcsInventoryDto.LastUpdTs);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "LAST_UPD_USERID", mcsInventoryDto.LastUpdUserid);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PLATE_ISSUE_LOC_IND", mcsInventoryDto.PlateIssueLocInd);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_CNTL_NBR", mcsInventoryDto.ProdCntlNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_ISSUE_DT", mcsInventoryDto.ProdIssueDt);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_STATUS_IND", mcsInventoryDto.ProdStatusInd);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_TYPE", mcsInventoryDto.ProdType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "STATUS_EFF_DT", mcsInventoryDto.StatusEffDt);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "SUP_NBR", mcsInventoryDto.SupNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "UNIT_NBR_IND", mcsInventoryDto.UnitNbrInd);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "USER_ID_INV", mcsInventoryDto.UserIdInv);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "VEH_ID", mcsInventoryDto.VehId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "APP_TYPE", mcsInventoryDto.AppType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "OFFICE_ID", mcsInventoryDto.OfficeId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "WORKSTATION_ID", mcsInventoryDto.WorkStationId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_EXP_CCYY", mcsInventoryDto.ProdExpCcyy);
                 _daoImpl.AddRange(cmd, parameter);
                 cmd.ExecuteNonQuery();
             }
@@ -147,35 +147,35 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // The array size must equal the number of parameters populated below: the 20
                 // single-item fields plus 7 range fields, 27 in total.
                 IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, 27);
-                int num = 0;
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "ACCOUNT_NBR", mcsInventoryDto.AccountNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "FL_EXP_CCYY", mcsInventoryDto.FlExpCcyy);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "FL_EXP_MM", mcsInventoryDto.FlExpMm);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "FL_NBR", mcsInventoryDto.FlNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "LAST_UPD_TS", mcsInventoryDto.LastUpdTs);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "LAST_UPD_USERID", mcsInventoryDto.LastUpdUserid);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PLATE_ISSUE_LOC_IND", mcsInventoryDto.PlateIssueLocInd);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_CNTL_NBR", mcsInventoryDto.ProdCntlNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_ISSUE_DT", mcsInventoryDto.ProdIssueDt);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_STATUS_IND", mcsInventoryDto.ProdStatusInd);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_TYPE", mcsInventoryDto.ProdType);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "STATUS_EFF_DT", mcsInventoryDto.StatusEffDt);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "SUP_NBR", mcsInventoryDto.SupNbr);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "UNIT_NBR_IND", mcsInventoryDto.UnitNbrInd);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "USER_ID_INV", mcsInventoryDto.UserIdInv);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "VEH_ID", mcsInventoryDto.VehId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "APP_TYPE", mcsInventoryDto.AppType);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "OFFICE_ID", mcsInventoryDto.OfficeId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "WORKSTATION_ID", mcsInventoryDto.WorkStationId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_EXP_CCYY", mcsInventoryDto.ProdExpCcyy);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "START", start);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "END", end);
+                int paramIndex = 0;
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "ACCOUNT_NBR", mcsInventoryDto.AccountNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "FL_EXP_CCYY", mcsInventoryDto.FlExpCcyy);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "FL_EXP_MM", mcsInventoryDto.FlExpMm);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "FL_NBR", mcsInventoryDto.FlNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "LAST_UPD_TS", mcsInventoryDto.LastUpdTs);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "LAST_UPD_USERID", mcsInventoryDto.LastUpdUserid);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PLATE_ISSUE_LOC_IND", mcsInventoryDto.PlateIssueLocInd);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_CNTL_NBR", mcsInventoryDto.ProdCntlNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_ISSUE_DT", mcsInventoryDto.ProdIssueDt);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_STATUS_IND", mcsInventoryDto.ProdStatusInd);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_TYPE", mcsInventoryDto.ProdType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "STATUS_EFF_DT", mcsInventoryDto.StatusEffDt);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "SUP_NBR", mcsInventoryDto.SupNbr);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "UNIT_NBR_IND", mcsInventoryDto.UnitNbrInd);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "USER_ID_INV", mcsInventoryDto.UserIdInv);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "VEH_ID", mcsInventoryDto.VehId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "APP_TYPE", mcsInventoryDto.AppType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "OFFICE_ID", mcsInventoryDto.OfficeId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "WORKSTATION_ID", mcsInventoryDto.WorkStationId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_EXP_CCYY", mcsInventoryDto.ProdExpCcyy);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "START", start);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "END", end);
                 // LENGTH arrives as text and is converted to an int before it is bound.
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "LENGTH", StringUtil.ConvertToInt(length));
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PREFIX", prefix);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "SUFFIX", suffix);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "GROUP_ID", mcsInventoryDto.GroupId);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_SUB_TYPE", mcsInventoryDto.prodSubType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "LENGTH", StringUtil.ConvertToInt(length));
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PREFIX", prefix);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "SUFFIX", suffix);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "GROUP_ID", mcsInventoryDto.GroupId);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_SUB_TYPE", mcsInventoryDto.prodSubType);
                 _daoImpl.AddRange(cmd, parameter);
                 cmd.ExecuteNonQuery();
             }
@@ -213,56 +213,56 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDbCommand cmd = null;
             IDataReader dataReader = null;
             // The base query is copied into a local, so the shared field is never changed here.
-            string text = SQL_GET_MCS_INVENTORY_PERFORMANCE;
+            string sql = SQL_GET_MCS_INVENTORY_PERFORMANCE;
             try
             {
-                string text2 = "";
-                // num counts the conditions added, so the parameter array is sized to match
-                // exactly.
-                int num = 0;
+                string whereClause = "";
+                // conditionCount counts the conditions added, so the parameter array is sized to
+                // match exactly.
+                int conditionCount = 0;
                 if (StringUtil.isNotBlank(prodCntlNbr))
                 {
-                    text2 = ConcateSqlQueryUtil.concateSqlQuery(text2, " PROD_CNTL_NBR =@PROD_CNTL_NBR ");
-                    num++;
+                    whereClause = ConcateSqlQueryUtil.concateSqlQuery(whereClause, " PROD_CNTL_NBR =@PROD_CNTL_NBR ");
+                    conditionCount++;
                 }
                 if (StringUtil.isNotBlank(prodType))
                 {
-                    text2 = ConcateSqlQueryUtil.concateSqlQuery(text2, " PROD_TYPE =@PROD_TYPE ");
-                    num++;
+                    whereClause = ConcateSqlQueryUtil.concateSqlQuery(whereClause, " PROD_TYPE =@PROD_TYPE ");
+                    conditionCount++;
                 }
                 if (StringUtil.isNotBlank(appType))
                 {
-                    text2 = ConcateSqlQueryUtil.concateSqlQuery(text2, " APP_TYPE =@APP_TYPE ");
-                    num++;
+                    whereClause = ConcateSqlQueryUtil.concateSqlQuery(whereClause, " APP_TYPE =@APP_TYPE ");
+                    conditionCount++;
                 }
                 if (prodccyy > 0)
                 {
-                    text2 = ConcateSqlQueryUtil.concateSqlQuery(text2, " PROD_EXP_CCYY = @PROD_EXP_CCYY ");
-                    num++;
+                    whereClause = ConcateSqlQueryUtil.concateSqlQuery(whereClause, " PROD_EXP_CCYY = @PROD_EXP_CCYY ");
+                    conditionCount++;
                 }
-                text += text2;
+                sql += whereClause;
                 dbCon = _daoImpl.getDatabaseConnection();
-                cmd = _daoImpl.CreateIDbCommand(dbCon, text);
-                IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, num);
+                cmd = _daoImpl.CreateIDbCommand(dbCon, sql);
+                IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, conditionCount);
                 // This second pass must test the same conditions in the same order as the first
                 // pass. Otherwise a parameter slot is left empty or the array index runs past its
                 // end.
-                int num2 = 0;
+                int paramIndex = 0;
                 if (StringUtil.isNotBlank(prodCntlNbr))
                 {
-                    _daoImpl.PopulateIDbDataParameter(parameter[num2++], "PROD_CNTL_NBR", prodCntlNbr);
+                    _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_CNTL_NBR", prodCntlNbr);
                 }
                 if (StringUtil.isNotBlank(prodType))
                 {
-                    _daoImpl.PopulateIDbDataParameter(parameter[num2++], "PROD_TYPE", prodType);
+                    _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_TYPE", prodType);
                 }
                 if (StringUtil.isNotBlank(appType))
                 {
-                    _daoImpl.PopulateIDbDataParameter(parameter[num2++], "APP_TYPE", appType);
+                    _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "APP_TYPE", appType);
                 }
                 if (prodccyy > 0)
                 {
-                    _daoImpl.PopulateIDbDataParameter(parameter[num2++], "PROD_EXP_CCYY", prodccyy);
+                    _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_EXP_CCYY", prodccyy);
                 }
                 _daoImpl.AddRange(cmd, parameter);
                 dataReader = cmd.ExecuteReader();
@@ -356,19 +356,19 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // Ten parameters are always bound, including PROD_EXP_CCYY even when the year
                 // clause is left out.
                 IDbDataParameter[] parameter = _daoImpl.CreateIDbDataParameter(cmd, 10);
-                int num = 0;
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_TYPE", prodType);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_EXP_CCYY", prodccyy);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PREFIX", StringUtil.trimToNull(prefix));
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "START", start);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "END", end);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PROD_STATUS_IND", status);
+                int paramIndex = 0;
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_TYPE", prodType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_EXP_CCYY", prodccyy);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PREFIX", StringUtil.trimToNull(prefix));
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "START", start);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "END", end);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PROD_STATUS_IND", status);
                 // A blank prefix or suffix counts as length 0, which keeps the Substring offsets
                 // in step with the filters above.
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "PREFIXLENGTH", StringUtil.isBlank(prefix) ? 0 : prefix.Length);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "SUFFIXLENGTH", StringUtil.isBlank(suffix) ? 0 : suffix.Length);
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "SUFFIX", StringUtil.trimToNull(suffix));
-                _daoImpl.PopulateIDbDataParameter(parameter[num++], "APP_TYPE", appType);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "PREFIXLENGTH", StringUtil.isBlank(prefix) ? 0 : prefix.Length);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "SUFFIXLENGTH", StringUtil.isBlank(suffix) ? 0 : suffix.Length);
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "SUFFIX", StringUtil.trimToNull(suffix));
+                _daoImpl.PopulateIDbDataParameter(parameter[paramIndex++], "APP_TYPE", appType);
                 _daoImpl.AddRange(cmd, parameter);
                 dataReader = cmd.ExecuteReader();
                 // count is assigned only when a row is read. Otherwise the caller's value is left
