@@ -138,12 +138,12 @@ namespace PermitDataLayer.Dao.sql
             DbCommand command = null;
             DbDataReader reader = null;
             ODMonthlyStmtDto item = null;
-            ArrayList list = new ArrayList();
+            ArrayList monthlyStmts = new ArrayList();
             Dictionary<string, object> paraDictionary = new Dictionary<string, object>();
             paraDictionary.Add("accountno", accountno);
             paraDictionary.Add("invoiceyear", invoiceyear);
             paraDictionary.Add("invoicemm", invoicemm);
-            int num = 0;
+            int conditionCount = 0;
             string cmdText = SQL_FETCH_MONTHLY_STMT;
             try
             {
@@ -153,36 +153,36 @@ namespace PermitDataLayer.Dao.sql
                 // statements matching those filters, not the highest within each account and
                 // month. With no filters set, that is the highest control number in the whole
                 // table.
-                string str2 = " AND A.CONTROL_NBR = (SELECT MAX(CONTROL_NBR) FROM coo.MCS_PERMIT_MONTHLY_STMT  WHERE STMT_STATUS IN ('B','P') ";
+                string controlNbrSubquery = " AND A.CONTROL_NBR = (SELECT MAX(CONTROL_NBR) FROM coo.MCS_PERMIT_MONTHLY_STMT  WHERE STMT_STATUS IN ('B','P') ";
                 if (accountno != -1)
                 {
                     // In these methods, -1 for a number means the filter is left out.
                     cmdText = cmdText + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR";
-                    str2 = str2 + " AND ACCOUNT_NBR = @ACCOUNT_NBR";
-                    num++;
+                    controlNbrSubquery = controlNbrSubquery + " AND ACCOUNT_NBR = @ACCOUNT_NBR";
+                    conditionCount++;
                 }
                 if (invoiceyear != -1)
                 {
                     cmdText = cmdText + " AND A.INVOICE_CCYY = @INVOICE_CCYY";
-                    str2 = str2 + " AND INVOICE_CCYY = @INVOICE_CCYY";
-                    num++;
+                    controlNbrSubquery = controlNbrSubquery + " AND INVOICE_CCYY = @INVOICE_CCYY";
+                    conditionCount++;
                 }
                 if (invoicemm != -1)
                 {
                     cmdText = cmdText + " AND A.INVOICE_MM = @INVOICE_MM";
-                    str2 = str2 + " AND INVOICE_MM = @INVOICE_MM";
-                    num++;
+                    controlNbrSubquery = controlNbrSubquery + " AND INVOICE_MM = @INVOICE_MM";
+                    conditionCount++;
                 }
                 // The closing parenthesis can only be added once every optional filter is in
                 // place, because each filter is written inside the subquery as well.
-                str2 = str2 + ")";
-                cmdText = cmdText + str2;
+                controlNbrSubquery = controlNbrSubquery + ")";
+                cmdText = cmdText + controlNbrSubquery;
                 command = CreateDBCommand(databaseConnection, cmdText);
                 int index = 0;
                 // The slot count equals the number of filters added above. The slots are filled
                 // below in the same order and under the same conditions, so the two lists must
                 // stay in step.
-                DbParameter[] paraArray = CreateDBParameter(command, num);
+                DbParameter[] paraArray = CreateDBParameter(command, conditionCount);
                 if (accountno != -1)
                 {
                     PopulateDBParameter(paraArray[index++], "ACCOUNT_NBR", accountno);
@@ -209,7 +209,7 @@ namespace PermitDataLayer.Dao.sql
                     item.setStmt_Status(getStringValue(reader, "STMT_STATUS"));
                     item.setStmt_Dt(getDateTimeValue(reader, "STMT_DT"));
                     item.setDueDt(getDateTimeValue(reader, "DUE_DT"));
-                    list.Add(item);
+                    monthlyStmts.Add(item);
                 }
             }
             catch (Exception exception)
@@ -228,9 +228,9 @@ namespace PermitDataLayer.Dao.sql
                     databaseConnection.Close();
                 }
             }
-            list.TrimToSize();
+            monthlyStmts.TrimToSize();
             logger.debug("Exiting ODMonthlyStmtDaoDb2sp.getMonthlyStmtRecord()");
-            return (ODMonthlyStmtDto[]) list.ToArray(typeof(ODMonthlyStmtDto));
+            return (ODMonthlyStmtDto[]) monthlyStmts.ToArray(typeof(ODMonthlyStmtDto));
         }
 
         /// <summary>
@@ -245,7 +245,7 @@ namespace PermitDataLayer.Dao.sql
             DbCommand command = null;
             DbDataReader reader = null;
             ODMonthlyStmtDto item = null;
-            ArrayList list = new ArrayList();
+            ArrayList monthlyStmts = new ArrayList();
             Dictionary<string, object> paraDictionary = new Dictionary<string, object>();
             paraDictionary.Add("accountno", accountno);
             paraDictionary.Add("invoiceyear", invoiceyear);
@@ -253,7 +253,7 @@ namespace PermitDataLayer.Dao.sql
             paraDictionary.Add("can", can);
             paraDictionary.Add("tin", tin);
             paraDictionary.Add("registrantname", registrantname);
-            int num = 0;
+            int conditionCount = 0;
             string cmdText = GET_MONTHLY_PAYMENT_RECORD;
             try
             {
@@ -261,27 +261,27 @@ namespace PermitDataLayer.Dao.sql
                 if (accountno != -1)
                 {
                     cmdText = cmdText + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR";
-                    num++;
+                    conditionCount++;
                 }
                 if (invoiceyear != -1)
                 {
                     cmdText = cmdText + " AND A.INVOICE_CCYY = @INVOICE_CCYY";
-                    num++;
+                    conditionCount++;
                 }
                 if (invoicemm != -1)
                 {
                     cmdText = cmdText + " AND A.INVOICE_MM = @INVOICE_MM";
-                    num++;
+                    conditionCount++;
                 }
                 if (can != -1)
                 {
                     cmdText = cmdText + " AND B.MCS_CAN = @MCS_CAN ";
-                    num++;
+                    conditionCount++;
                 }
                 if (tin != -1)
                 {
                     cmdText = cmdText + " AND B.TIN = @TIN ";
-                    num++;
+                    conditionCount++;
                 }
                 // The name filter is skipped when the name is blank. The same test is repeated
                 // when the parameters are filled, so the slot count stays equal to the filters
@@ -289,13 +289,13 @@ namespace PermitDataLayer.Dao.sql
                 if (StringUtil.isNotBlank(registrantname))
                 {
                     cmdText = cmdText + " AND C.BUS_NAME LIKE @BUS_NAME ";
-                    num++;
+                    conditionCount++;
                 }
                 command = CreateDBCommand(databaseConnection, cmdText);
                 int index = 0;
                 // The slots are filled in the same order the conditions were added, and the
                 // parameters are bound by name.
-                DbParameter[] paraArray = CreateDBParameter(command, num);
+                DbParameter[] paraArray = CreateDBParameter(command, conditionCount);
                 if (accountno != -1)
                 {
                     PopulateDBParameter(paraArray[index++], "ACCOUNT_NBR", accountno);
@@ -335,7 +335,7 @@ namespace PermitDataLayer.Dao.sql
                     item.setTIN(getIntValue(reader, "TIN"));
                     item.setRegistraNtname(getStringValue(reader, "BUS_NAME"));
                     item.setCan(getIntValue(reader, "MCS_CAN"));
-                    list.Add(item);
+                    monthlyStmts.Add(item);
                 }
             }
             catch (Exception exception)
@@ -354,9 +354,9 @@ namespace PermitDataLayer.Dao.sql
                     databaseConnection.Close();
                 }
             }
-            list.TrimToSize();
+            monthlyStmts.TrimToSize();
             logger.debug("Exiting ODMonthlyStmtDaoDb2sp.getMonthlyPaymentRecord()");
-            return (ODMonthlyStmtDto[]) list.ToArray(typeof(ODMonthlyStmtDto));
+            return (ODMonthlyStmtDto[]) monthlyStmts.ToArray(typeof(ODMonthlyStmtDto));
         }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace PermitDataLayer.Dao.sql
             logger.debug("Entering ODMonthlyStmtDaoDb2sp.getMaxControlNbr()");
             DbConnection databaseConnection = null;
             DbCommand command = null;
-            int num = 0;
+            int nextControlNbr = 0;
             try
             {
                 databaseConnection = getDatabaseConnection();
@@ -375,8 +375,8 @@ namespace PermitDataLayer.Dao.sql
                 // Returns one more than the highest control number in the table, or 1 when the
                 // table has no rows. Two callers running at the same time can get the same value,
                 // because nothing here reserves the number.
-                num = Convert.ToInt32(command.ExecuteScalar() != DBNull.Value ? command.ExecuteScalar() : 0);
-                num++;
+                nextControlNbr = Convert.ToInt32(command.ExecuteScalar() != DBNull.Value ? command.ExecuteScalar() : 0);
+                nextControlNbr++;
             }
             catch (Exception exception)
             {
@@ -395,7 +395,7 @@ namespace PermitDataLayer.Dao.sql
                 }
             }
             logger.debug("Exiting ODMonthlyStmtDaoDb2sp.getMaxControlNbr()");
-            return num;
+            return nextControlNbr;
         }
 
         public ODMonthlyStmtDto getMonthlyStmtDetails(int accountNbr, int invoiceCCYY, int invoiceMM, int controlNbr)
@@ -560,7 +560,7 @@ namespace PermitDataLayer.Dao.sql
         /// </summary>
         public ODMonthlyStmtDto[] getMonthlyStmt(int invoiceCCYY, int invoiceMM)
         {
-            List<ODMonthlyStmtDto> list = new List<ODMonthlyStmtDto>();
+            List<ODMonthlyStmtDto> monthlyStmts = new List<ODMonthlyStmtDto>();
             logger.debug("Entering ODMonthlyStmtDaoDb2sp.getMonthlyStmt()");
             DbConnection databaseConnection = null;
             DbCommand command = null;
@@ -580,7 +580,7 @@ namespace PermitDataLayer.Dao.sql
                 while (reader.Read())
                 {
                     ODMonthlyStmtDto item = this.rsToDto(reader);
-                    list.Add(item);
+                    monthlyStmts.Add(item);
                 }
             }
             catch (Exception exception)
@@ -600,7 +600,7 @@ namespace PermitDataLayer.Dao.sql
                 }
             }
             logger.debug("Exiting ODMonthlyStmtDaoDb2sp.getMonthlyStmt()");
-            return list.ToArray();
+            return monthlyStmts.ToArray();
         }
 
         /// <summary>
@@ -614,7 +614,7 @@ namespace PermitDataLayer.Dao.sql
             DbDataReader reader = null;
             DbConnection databaseConnection = null;
             DbCommand command = null;
-            int num = 0;
+            int recordCount = 0;
             Dictionary<string, object> paraDictionary = new Dictionary<string, object>();
             paraDictionary.Add("accountno", accountNo);
             paraDictionary.Add("invoiceYear", invoiceYr);
@@ -623,80 +623,80 @@ namespace PermitDataLayer.Dao.sql
             paraDictionary.Add("regName", regName);
             try
             {
-                int num2 = 0;
-                int num3 = 0;
+                int paramIndex = 0;
+                int conditionCount = 0;
                 databaseConnection = getDatabaseConnection();
-                string str = " SELECT COUNT(*) AS RecordCount";
+                string selectClause = " SELECT COUNT(*) AS RecordCount";
                 // The joins and conditions match the ones in getDSForReprintStatement, so this
                 // count matches the rows that method pages through. Keep the two in step.
-                string str2 = " FROM coo.MCS_PERMIT_MONTHLY_STMT A, coo.MCS_PERMIT_CLIENT B, coo.MCS_PERMIT_BUS_CLIENT BC WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR  AND B.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT  WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.STMT_STATUS IN('B','P')  AND BC.ACCOUNT_NBR = A.ACCOUNT_NBR  AND BC.BUS_UID = (SELECT MAX(BUS_UID) FROM MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.CONTROL_NBR = (SELECT MAX(CONTROL_NBR) FROM coo.MCS_PERMIT_MONTHLY_STMT S  WHERE A.ACCOUNT_NBR = S.ACCOUNT_NBR  AND A.INVOICE_CCYY = S.INVOICE_CCYY  AND A.INVOICE_MM = S.INVOICE_MM)";
+                string fromAndWhere = " FROM coo.MCS_PERMIT_MONTHLY_STMT A, coo.MCS_PERMIT_CLIENT B, coo.MCS_PERMIT_BUS_CLIENT BC WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR  AND B.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT  WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.STMT_STATUS IN('B','P')  AND BC.ACCOUNT_NBR = A.ACCOUNT_NBR  AND BC.BUS_UID = (SELECT MAX(BUS_UID) FROM MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.CONTROL_NBR = (SELECT MAX(CONTROL_NBR) FROM coo.MCS_PERMIT_MONTHLY_STMT S  WHERE A.ACCOUNT_NBR = S.ACCOUNT_NBR  AND A.INVOICE_CCYY = S.INVOICE_CCYY  AND A.INVOICE_MM = S.INVOICE_MM)";
                 if (accountNo != -1)
                 {
-                    str2 = str2 + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR ";
-                    num3++;
+                    fromAndWhere = fromAndWhere + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR ";
+                    conditionCount++;
                 }
                 if (invoiceYr != -1)
                 {
-                    str2 = str2 + " AND A.INVOICE_CCYY = @INVOICE_CCYY ";
-                    num3++;
+                    fromAndWhere = fromAndWhere + " AND A.INVOICE_CCYY = @INVOICE_CCYY ";
+                    conditionCount++;
                 }
                 if (invoiceMonth != -1)
                 {
-                    str2 = str2 + " AND A.INVOICE_MM = @INVOICE_MM ";
-                    num3++;
+                    fromAndWhere = fromAndWhere + " AND A.INVOICE_MM = @INVOICE_MM ";
+                    conditionCount++;
                 }
                 if (can != -1)
                 {
-                    str2 = str2 + " AND B.MCS_CAN = @MCS_CAN ";
-                    num3++;
+                    fromAndWhere = fromAndWhere + " AND B.MCS_CAN = @MCS_CAN ";
+                    conditionCount++;
                 }
                 if (tin != -1)
                 {
-                    str2 = str2 + " AND B.TIN = @TIN ";
-                    num3++;
+                    fromAndWhere = fromAndWhere + " AND B.TIN = @TIN ";
+                    conditionCount++;
                 }
                 // The null test comes after isBlank, so it only runs when isBlank has already
                 // returned false.
                 if (!StringUtil.isBlank(regName) && (regName != null))
                 {
-                    str2 = str2 + " AND BC.BUS_NAME LIKE @BUS_NAME";
-                    num3++;
+                    fromAndWhere = fromAndWhere + " AND BC.BUS_NAME LIKE @BUS_NAME";
+                    conditionCount++;
                 }
-                string cmdText = str + str2;
+                string cmdText = selectClause + fromAndWhere;
                 command = CreateDBCommand(databaseConnection, cmdText);
                 // The postfix increment passes the count as it stands. The increment after it has
                 // no effect on the call.
-                DbParameter[] parameterValues = CreateDBParameter(command, num3++);
+                DbParameter[] parameterValues = CreateDBParameter(command, conditionCount++);
                 if (accountNo != -1)
                 {
-                    PopulateDBParameter(parameterValues[num2++], "ACCOUNT_NBR", accountNo);
+                    PopulateDBParameter(parameterValues[paramIndex++], "ACCOUNT_NBR", accountNo);
                 }
                 if (invoiceYr != -1)
                 {
-                    PopulateDBParameter(parameterValues[num2++], "INVOICE_CCYY", invoiceYr);
+                    PopulateDBParameter(parameterValues[paramIndex++], "INVOICE_CCYY", invoiceYr);
                 }
                 if (invoiceMonth != -1)
                 {
-                    PopulateDBParameter(parameterValues[num2++], "INVOICE_MM", invoiceMonth);
+                    PopulateDBParameter(parameterValues[paramIndex++], "INVOICE_MM", invoiceMonth);
                 }
                 if (can != -1)
                 {
-                    PopulateDBParameter(parameterValues[num2++], "MCS_CAN", can);
+                    PopulateDBParameter(parameterValues[paramIndex++], "MCS_CAN", can);
                 }
                 if (tin != -1)
                 {
-                    PopulateDBParameter(parameterValues[num2++], "TIN", tin);
+                    PopulateDBParameter(parameterValues[paramIndex++], "TIN", tin);
                 }
                 if (!StringUtil.isBlank(regName) && (regName != null))
                 {
-                    PopulateDBParameter(parameterValues[num2++], "BUS_NAME", regName + "%");
+                    PopulateDBParameter(parameterValues[paramIndex++], "BUS_NAME", regName + "%");
                 }
                 command.Parameters.AddRange(parameterValues);
                 reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     // COUNT(*) returns a single row. A DBNull result is treated as 0.
-                    num = reader["RecordCount"] == DBNull.Value ? 0 : Convert.ToInt32(reader["RecordCount"]);
+                    recordCount = reader["RecordCount"] == DBNull.Value ? 0 : Convert.ToInt32(reader["RecordCount"]);
                 }
             }
             catch (Exception exception)
@@ -715,7 +715,7 @@ namespace PermitDataLayer.Dao.sql
                     databaseConnection.Close();
                 }
             }
-            return num;
+            return recordCount;
         }
 
         /// <summary>
@@ -730,7 +730,7 @@ namespace PermitDataLayer.Dao.sql
             DbCommand command = null;
             // This casts the enum to int. Zero maps to ascending and any other value maps to
             // descending.
-            string str = ((int) direction) == 0 ? "ASC" : "DESC";
+            string sortOrder = ((int) direction) == 0 ? "ASC" : "DESC";
             // Sort names are matched without regard to case and are given the alias of the table
             // that owns the column. Any other name, including null, falls back to BC.BUS_NAME, so
             // the ORDER BY always gets a qualified column.
@@ -762,10 +762,10 @@ namespace PermitDataLayer.Dao.sql
             {
                 // The ORDER BY is built into the ROW_NUMBER window, so the sort decides which rows
                 // fall on each page, not only the order in which they are shown.
-                string str2 = "WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY " + sortexpression + " " + str + ")Row,A.ACCOUNT_NBR,A.INVOICE_CCYY,A.INVOICE_MM,A.CONTROL_NBR,B.TIN,BC.BUS_NAME";
-                string str3 = " FROM coo.MCS_PERMIT_MONTHLY_STMT A, coo.MCS_PERMIT_CLIENT B, coo.MCS_PERMIT_BUS_CLIENT BC WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR  AND B.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT  WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.STMT_STATUS IN('B','P')  AND BC.ACCOUNT_NBR = A.ACCOUNT_NBR  AND BC.BUS_UID = (SELECT MAX(BUS_UID) FROM MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.CONTROL_NBR = (SELECT MAX(CONTROL_NBR) FROM coo.MCS_PERMIT_MONTHLY_STMT S  WHERE A.ACCOUNT_NBR = S.ACCOUNT_NBR  AND A.INVOICE_CCYY = S.INVOICE_CCYY  AND A.INVOICE_MM = S.INVOICE_MM)";
-                int num = 0;
-                int num2 = 0;
+                string selectClause = "WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY " + sortexpression + " " + sortOrder + ")Row,A.ACCOUNT_NBR,A.INVOICE_CCYY,A.INVOICE_MM,A.CONTROL_NBR,B.TIN,BC.BUS_NAME";
+                string fromAndWhere = " FROM coo.MCS_PERMIT_MONTHLY_STMT A, coo.MCS_PERMIT_CLIENT B, coo.MCS_PERMIT_BUS_CLIENT BC WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR  AND B.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT  WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.STMT_STATUS IN('B','P')  AND BC.ACCOUNT_NBR = A.ACCOUNT_NBR  AND BC.BUS_UID = (SELECT MAX(BUS_UID) FROM MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = A.ACCOUNT_NBR) AND A.CONTROL_NBR = (SELECT MAX(CONTROL_NBR) FROM coo.MCS_PERMIT_MONTHLY_STMT S  WHERE A.ACCOUNT_NBR = S.ACCOUNT_NBR  AND A.INVOICE_CCYY = S.INVOICE_CCYY  AND A.INVOICE_MM = S.INVOICE_MM)";
+                int paramIndex = 0;
+                int conditionCount = 0;
                 DbDataAdapter adapter = null;
                 databaseConnection = getDatabaseConnection();
                 // The adapter comes from the same provider as the connection, so it can run the
@@ -773,69 +773,69 @@ namespace PermitDataLayer.Dao.sql
                 adapter = DbProviderFactories.GetFactory(this.getProviderName()).CreateDataAdapter();
                 if (accountNo != -1)
                 {
-                    str3 = str3 + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR ";
-                    num2++;
+                    fromAndWhere = fromAndWhere + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR ";
+                    conditionCount++;
                 }
                 if (invoiceYr != -1)
                 {
-                    str3 = str3 + " AND A.INVOICE_CCYY = @INVOICE_CCYY ";
-                    num2++;
+                    fromAndWhere = fromAndWhere + " AND A.INVOICE_CCYY = @INVOICE_CCYY ";
+                    conditionCount++;
                 }
                 if (invoiceMonth != -1)
                 {
-                    str3 = str3 + " AND A.INVOICE_MM = @INVOICE_MM ";
-                    num2++;
+                    fromAndWhere = fromAndWhere + " AND A.INVOICE_MM = @INVOICE_MM ";
+                    conditionCount++;
                 }
                 if (can != -1)
                 {
-                    str3 = str3 + " AND B.MCS_CAN = @MCS_CAN ";
-                    num2++;
+                    fromAndWhere = fromAndWhere + " AND B.MCS_CAN = @MCS_CAN ";
+                    conditionCount++;
                 }
                 if (tin != -1)
                 {
-                    str3 = str3 + " AND B.TIN = @TIN ";
-                    num2++;
+                    fromAndWhere = fromAndWhere + " AND B.TIN = @TIN ";
+                    conditionCount++;
                 }
                 if (!StringUtil.isBlank(regName) && (regName != null))
                 {
-                    str3 = str3 + " AND BC.BUS_NAME LIKE @BUS_NAME";
-                    num2++;
+                    fromAndWhere = fromAndWhere + " AND BC.BUS_NAME LIKE @BUS_NAME";
+                    conditionCount++;
                 }
                 // Pages are numbered from 1 and Row comes from ROW_NUMBER, which also starts at 1.
                 // For example, PageIndex 3 and PageSize 20 give rows 41 to 60. PageIndex 0 or
                 // lower returns no rows.
-                string str4 = str2 + str3 + " )SELECT *  FROM TempEntries WHERE Row between (@PageIndex - 1) * @PageSize + 1 and @PageIndex * @PageSize; ";
-                command = CreateDBCommand(databaseConnection, str4);
+                string pagedSql = selectClause + fromAndWhere + " )SELECT *  FROM TempEntries WHERE Row between (@PageIndex - 1) * @PageSize + 1 and @PageIndex * @PageSize; ";
+                command = CreateDBCommand(databaseConnection, pagedSql);
                 // Makes one slot for each optional filter plus two for PageIndex and PageSize. The
                 // page parameters are filled after the filters, so this count must match the
                 // filters added above.
-                DbParameter[] parameterValues = CreateDBParameter(command, num2 + 2);
+                DbParameter[] parameterValues = CreateDBParameter(command, conditionCount + 2);
                 if (accountNo != -1)
                 {
-                    PopulateDBParameter(parameterValues[num++], "ACCOUNT_NBR", accountNo);
+                    PopulateDBParameter(parameterValues[paramIndex++], "ACCOUNT_NBR", accountNo);
                 }
                 if (invoiceYr != -1)
                 {
-                    PopulateDBParameter(parameterValues[num++], "INVOICE_CCYY", invoiceYr);
+                    PopulateDBParameter(parameterValues[paramIndex++], "INVOICE_CCYY", invoiceYr);
                 }
                 if (invoiceMonth != -1)
                 {
-                    PopulateDBParameter(parameterValues[num++], "INVOICE_MM", invoiceMonth);
+                    PopulateDBParameter(parameterValues[paramIndex++], "INVOICE_MM", invoiceMonth);
                 }
                 if (can != -1)
                 {
-                    PopulateDBParameter(parameterValues[num++], "MCS_CAN", can);
+                    PopulateDBParameter(parameterValues[paramIndex++], "MCS_CAN", can);
                 }
                 if (tin != -1)
                 {
-                    PopulateDBParameter(parameterValues[num++], "TIN", tin);
+                    PopulateDBParameter(parameterValues[paramIndex++], "TIN", tin);
                 }
                 if (!StringUtil.isBlank(regName) && (regName != null))
                 {
-                    PopulateDBParameter(parameterValues[num++], "BUS_NAME", regName + "%");
+                    PopulateDBParameter(parameterValues[paramIndex++], "BUS_NAME", regName + "%");
                 }
-                PopulateDBParameter(parameterValues[num++], "PageIndex", pageindex);
-                PopulateDBParameter(parameterValues[num++], "PageSize", pagesize);
+                PopulateDBParameter(parameterValues[paramIndex++], "PageIndex", pageindex);
+                PopulateDBParameter(parameterValues[paramIndex++], "PageSize", pagesize);
                 adapter.SelectCommand = command;
                 command.Parameters.AddRange(parameterValues);
                 // Fill opens the connection if it is closed and puts the result in a single table.
