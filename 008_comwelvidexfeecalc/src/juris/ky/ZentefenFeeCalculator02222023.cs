@@ -23,16 +23,16 @@ namespace com.welvidex.feecalc.juris.ky
 			logger.Debug("Jurisdiction = " + jurisdiction?.ToString() + debugKey);
 			logger.Debug("WeightGroup = " + weightGroup?.ToString() + debugKey);
 			logger.Debug("VehicleBase = " + vehicle?.ToString() + debugKey);
-			double num = jurisdiction.getPercentTravelNew();
-			response.set(HandCalcKeys.NEW_VEHICLE_PERCENT_TRAVEL, (num.ToString() ?? ""));
+			double percentTravel = jurisdiction.getPercentTravelNew();
+			response.set(HandCalcKeys.NEW_VEHICLE_PERCENT_TRAVEL, (percentTravel.ToString() ?? ""));
 			// The raw percentage is reported before rounding, and every later apportionment uses
 			// the rounded value.
-			num = roundPercentageTravel(num);
-			logger.Debug("After rounding Mileage Percentage = " + num);
+			percentTravel = roundPercentageTravel(percentTravel);
+			logger.Debug("After rounding Mileage Percentage = " + percentTravel);
 			response.set(HandCalcKeys.NEW_VEHICLE_YEARS_SINCE_PURCHASE, (getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()).ToString() ?? ""));
 			logger.Debug("yrs in service - " + getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()));
-			double num2 = 0.0;
-			bool flag = false;
+			double weightOrSeatFee = 0.0;
+			bool weightGroupChanged = false;
 			// On an amend-vehicle supplement, alone or inside a combined filing, a differing
 			// maximum gross weight between new and old vehicle sets the flag, which later
 			// suppresses the value-based tax.
@@ -42,7 +42,7 @@ namespace com.welvidex.feecalc.juris.ky
 				int weight2 = response.getOldWeightGroup().getWeight(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction());
 				if (weight2 != weight)
 				{
-					flag = true;
+					weightGroupChanged = true;
 				}
 			}
 			double purchasePrice = vehicle.getPurchasePrice();
@@ -53,7 +53,7 @@ namespace com.welvidex.feecalc.juris.ky
 				DateTime purchaseDate2 = response.getOldVehicle().getPurchaseDate();
 				// A cheaper replacement or one with an earlier model year is only reported as a
 				// year change when the weight is unchanged; the flag does not alter the fee here.
-				if ((purchasePrice < purchasePrice2 || purchaseDate.Year < purchaseDate2.Year) && !flag)
+				if ((purchasePrice < purchasePrice2 || purchaseDate.Year < purchaseDate2.Year) && !weightGroupChanged)
 				{
 					response.set(HandCalcKeys.YEAR_CHANGE_EXISTS, "Yes");
 				}
@@ -69,56 +69,56 @@ namespace com.welvidex.feecalc.juris.ky
 				// getFeeRate below, so the report shows which rate row was looked up; keep the two
 				// in step.
 				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + weight3 + vehicle.getMonths() + true);
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight3, vehicle.getMonths(), true);
-				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE, num2.ToString());
-				logger.Debug("feeRate = " + num2 + debugKey);
-				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_FORMULA, num2.ToString() + "*(" + num + "/" + 100 + ")");
+				weightOrSeatFee = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), weight3, vehicle.getMonths(), true);
+				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE, weightOrSeatFee.ToString());
+				logger.Debug("feeRate = " + weightOrSeatFee + debugKey);
+				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_FORMULA, weightOrSeatFee.ToString() + "*(" + percentTravel + "/" + 100 + ")");
 				// Apportioned fee is rate times percent over 100, rounded once, e.g. 1000 at 37.5%
 				// gives roundFee(375.0).
-				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_AFTER_ROUND, (num2 = roundFee(num2 * num / 100.0)).ToString());
+				response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_AFTER_ROUND, (weightOrSeatFee = roundFee(weightOrSeatFee * percentTravel / 100.0)).ToString());
 			}
 			else
 			{
 				int seats = vehicle.getSeats();
 				logger.Debug("numberOfSeats = " + seats);
 				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + seats + vehicle.getMonths() + true);
-				num2 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
-				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE, num2.ToString());
-				logger.Debug("feeRate = " + num2 + debugKey);
-				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_FORMULA, num2.ToString() + "*(" + num + "/" + 100 + ")");
-				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_AFTER_ROUND, (num2 = roundFee(num2 * num / 100.0)).ToString());
+				weightOrSeatFee = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
+				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE, weightOrSeatFee.ToString());
+				logger.Debug("feeRate = " + weightOrSeatFee + debugKey);
+				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_FORMULA, weightOrSeatFee.ToString() + "*(" + percentTravel + "/" + 100 + ")");
+				response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_AFTER_ROUND, (weightOrSeatFee = roundFee(weightOrSeatFee * percentTravel / 100.0)).ToString());
 			}
-			double num3 = 0.0;
-			double num4 = 0.0;
+			double advaloremRate = 0.0;
+			double advaloremFee = 0.0;
 			// Weight-change supplements and amended vehicles whose weight changed carry no
-			// value-based tax, so num4 stays 0.
-			if (!StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.WEIGHT_CHANGE) && !flag)
+			// value-based tax, so advaloremFee stays 0.
+			if (!StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.WEIGHT_CHANGE) && !weightGroupChanged)
 			{
 				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()) + 12 + true);
 				// The tax rate is looked up by years since purchase with a fixed 12 months, so it
 				// is never prorated by the vehicle's own months.
-				num3 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()), 12, true);
+				advaloremRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), fleet.getEffectiveDate()), 12, true);
 				// The table rate is per thousand of value, e.g. 12.5 becomes 0.0125 and a 40000
 				// purchase price gives 500.
-				num3 /= 1000.0;
-				response.set(HandCalcKeys.NEW_ADVALOREM_FEE, num3.ToString());
-				logger.Debug("feeRate1 = " + num3 + debugKey);
-				response.set(HandCalcKeys.NEW_ADVALOREM_FEE_COMPUTE, "(" + num3 + "*" + purchasePrice + ")");
-				num4 = num3 * purchasePrice;
-				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE, num4.ToString());
-				logger.Debug("feeRate2 = " + num4 + debugKey);
+				advaloremRate /= 1000.0;
+				response.set(HandCalcKeys.NEW_ADVALOREM_FEE, advaloremRate.ToString());
+				logger.Debug("feeRate1 = " + advaloremRate + debugKey);
+				response.set(HandCalcKeys.NEW_ADVALOREM_FEE_COMPUTE, "(" + advaloremRate + "*" + purchasePrice + ")");
+				advaloremFee = advaloremRate * purchasePrice;
+				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE, advaloremFee.ToString());
+				logger.Debug("feeRate2 = " + advaloremFee + debugKey);
 				// Rounded twice on purpose: once on the full tax, then again after apportioning,
 				// matching the two report lines.
-				num4 = roundFee(num4);
-				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_FORMULA, num4 + "*(" + num + "/" + 100 + ")");
-				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_AFTER_ROUND, (num4 = roundFee(num4 * num / 100.0)).ToString());
-				logger.Debug("feeRate2 = " + num4 + debugKey);
+				advaloremFee = roundFee(advaloremFee);
+				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_FORMULA, advaloremFee + "*(" + percentTravel + "/" + 100 + ")");
+				response.set(HandCalcKeys.NEW_VEHICLE_ADVALOREM_FEE_AFTER_ROUND, (advaloremFee = roundFee(advaloremFee * percentTravel / 100.0)).ToString());
+				logger.Debug("feeRate2 = " + advaloremFee + debugKey);
 			}
-			response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + num2 + "+" + num4 + ")");
+			response.set(HandCalcKeys.NEW_FEE_COMPUTE, "(" + weightOrSeatFee + "+" + advaloremFee + ")");
 			// The total is left unrounded here; only its components are rounded.
-			double num5 = num2 + num4;
-			response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, (num5.ToString() ?? ""));
-			logger.Debug("newFees = " + num5 + debugKey);
+			double newFees = weightOrSeatFee + advaloremFee;
+			response.set(HandCalcKeys.NEW_FEE_BEFORE_ROUND, (newFees.ToString() ?? ""));
+			logger.Debug("newFees = " + newFees + debugKey);
 			logger.Debug("VehicleFeeResponse = " + response?.ToString() + debugKey);
 			logger.Debug("EXIT" + debugKey);
 		}
@@ -137,89 +137,89 @@ namespace com.welvidex.feecalc.juris.ky
 			logger.Debug("Jurisdiction = " + jurisdiction?.ToString() + debugKey);
 			logger.Debug("WeightGroup = " + weightGroup?.ToString() + debugKey);
 			logger.Debug("VehicleBase = " + vehicle?.ToString() + debugKey);
-			double num = 0.0;
+			double oldFees = 0.0;
 			// With zero or negative months there is no credit, and only the zero result is
 			// recorded.
 			if (vehicle.getMonths() > 0)
 			{
-				double num2 = jurisdiction.getPercentTravelOld();
-				response.set(HandCalcKeys.OLD_VEHICLE_PERCENT_TRAVEL, (num2.ToString() ?? ""));
-				num2 = roundPercentageTravel(num2);
-				logger.Debug("After rounding Mileage Percentage = " + num2);
+				double percentTravel = jurisdiction.getPercentTravelOld();
+				response.set(HandCalcKeys.OLD_VEHICLE_PERCENT_TRAVEL, (percentTravel.ToString() ?? ""));
+				percentTravel = roundPercentageTravel(percentTravel);
+				logger.Debug("After rounding Mileage Percentage = " + percentTravel);
 				// Years in service for the credit run up to the vehicle's own fee computation
 				// date, unlike the new fee.
 				response.set(HandCalcKeys.OLD_VEHICLE_YEARS_SINCE_PURCHASE, (getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()).ToString() ?? ""));
 				logger.Debug("yrs in service - " + getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()));
-				double num3 = 0.0;
-				bool flag = false;
+				double weightOrSeatFee = 0.0;
+				bool weightGroupChanged = false;
 				if (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.AMEND_VEHICLE) || (StringUtils.equalsIgnoreCase(query.getSupplementType(), SupplementServiceTypes.COMBINED) && StringUtils.equalsIgnoreCase(response.getServiceType(), SupplementServiceTypes.AMEND_VEHICLE)))
 				{
 					int weight = response.getWeightGroup().getWeight(response.getNewVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction());
 					int weight2 = response.getOldWeightGroup().getWeight(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction());
 					if (weight2 != weight)
 					{
-						flag = true;
+						weightGroupChanged = true;
 					}
 				}
 				double purchasePrice = vehicle.getPurchasePrice();
-				int num4;
+				int maxGrossWeight;
 				// Same bus-versus-weight split as for the new fee, so seats and weight never both
 				// contribute.
 				if (!VehicleTypes.BS.Equals(vehicle.getVehicleType()))
 				{
-					num4 = weightGroup.getWeight(vehicle.getWeightGroupNumber(), jurisdiction.getJurisdiction());
-					response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, num4.ToString());
-					logger.Debug("MaximumGrossWeight = " + num4 + debugKey);
-					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + num4 + vehicle.getMonths() + true);
-					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num4, vehicle.getMonths(), true);
-					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, num3.ToString());
-					logger.Debug("feeRate = " + num3 + debugKey);
-					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_FORMULA, num3.ToString() + "*(" + num2 + "/" + 100 + ")");
-					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_AFTER_ROUND, (num3 = roundFee(num3 * num2 / 100.0)).ToString());
+					maxGrossWeight = weightGroup.getWeight(vehicle.getWeightGroupNumber(), jurisdiction.getJurisdiction());
+					response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, maxGrossWeight.ToString());
+					logger.Debug("MaximumGrossWeight = " + maxGrossWeight + debugKey);
+					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxGrossWeight + vehicle.getMonths() + true);
+					weightOrSeatFee = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, vehicle.getMonths(), true);
+					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE, weightOrSeatFee.ToString());
+					logger.Debug("feeRate = " + weightOrSeatFee + debugKey);
+					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_FORMULA, weightOrSeatFee.ToString() + "*(" + percentTravel + "/" + 100 + ")");
+					response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_AFTER_ROUND, (weightOrSeatFee = roundFee(weightOrSeatFee * percentTravel / 100.0)).ToString());
 				}
 				else
 				{
 					int seats = vehicle.getSeats();
 					logger.Debug("numberOfSeats = " + seats);
 					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + getFeeType(vehicle) + getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + seats + vehicle.getMonths() + true);
-					num3 = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
-					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, num3.ToString());
-					logger.Debug("feeRate = " + num3 + debugKey);
-					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_FORMULA, num3.ToString() + "*(" + num2 + "/" + 100 + ")");
-					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_AFTER_ROUND, (num3 = roundFee(num3 * num2 / 100.0)).ToString());
+					weightOrSeatFee = getFeeRate(jurisdiction.getJurisdiction(), getFeeType(vehicle), getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), seats, vehicle.getMonths(), true);
+					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, weightOrSeatFee.ToString());
+					logger.Debug("feeRate = " + weightOrSeatFee + debugKey);
+					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_FORMULA, weightOrSeatFee.ToString() + "*(" + percentTravel + "/" + 100 + ")");
+					response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_AFTER_ROUND, (weightOrSeatFee = roundFee(weightOrSeatFee * percentTravel / 100.0)).ToString());
 				}
-				double num5 = 0.0;
-				double num6 = 0.0;
+				double advaloremRate = 0.0;
+				double advaloremFee = 0.0;
 				// Plate transfers, whether filed directly or within a combined filing, give no
 				// credit for value-based tax.
 				bool transfer = StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.ADD_WITH_TRANSFER) || (StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.COMBINED) && StringUtils.equalsIgnoreCaseOr(query.getFeeCalcBusinessService(), ServiceTypes.PLATE_TRANSFER));
 				// The credit tax is skipped under the same weight-change and flag rules as the new
 				// tax, plus transfers.
-				if (!transfer && !StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.WEIGHT_CHANGE) && !flag)
+				if (!transfer && !StringUtils.equalsIgnoreCaseOr(query.getSupplementType(), SupplementServiceTypes.WEIGHT_CHANGE) && !weightGroupChanged)
 				{
 					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.TR + VehicleTypes.AA + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()) + 12 + true);
-					num5 = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()), 12, true);
+					advaloremRate = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.TR, VehicleTypes.AA, 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), getYearsSincePurchage(vehicle.getPurchaseDate(), vehicle.getFeeComputationDateAsDate()), 12, true);
 					// Per-thousand rate, as for the new vehicle.
-					num5 /= 1000.0;
-					response.set(HandCalcKeys.OLD_ADVALOREM_FEE, num5.ToString());
-					logger.Debug("feeRate1 = " + num5 + debugKey);
-					response.set(HandCalcKeys.OLD_ADVALOREM_FEE_COMPUTE, "(" + num5 + "*" + purchasePrice + ")");
-					num6 = num5 * purchasePrice;
-					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE, num6.ToString());
-					logger.Debug("feeRate2 = " + num6 + debugKey);
+					advaloremRate /= 1000.0;
+					response.set(HandCalcKeys.OLD_ADVALOREM_FEE, advaloremRate.ToString());
+					logger.Debug("feeRate1 = " + advaloremRate + debugKey);
+					response.set(HandCalcKeys.OLD_ADVALOREM_FEE_COMPUTE, "(" + advaloremRate + "*" + purchasePrice + ")");
+					advaloremFee = advaloremRate * purchasePrice;
+					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE, advaloremFee.ToString());
+					logger.Debug("feeRate2 = " + advaloremFee + debugKey);
 					// Same double rounding as the new tax so the credit offsets it consistently.
-					num6 = roundFee(num6);
-					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_FORMULA, num6 + "*(" + num2 + "/" + 100 + ")");
-					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_AFTER_ROUND, (num6 = roundFee(num6 * num2 / 100.0)).ToString());
-					logger.Debug("feeRate2 = " + num6 + debugKey);
+					advaloremFee = roundFee(advaloremFee);
+					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_FORMULA, advaloremFee + "*(" + percentTravel + "/" + 100 + ")");
+					response.set(HandCalcKeys.OLD_VEHICLE_ADVALOREM_FEE_AFTER_ROUND, (advaloremFee = roundFee(advaloremFee * percentTravel / 100.0)).ToString());
+					logger.Debug("feeRate2 = " + advaloremFee + debugKey);
 				}
-				response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + num3 + "+" + num6 + ")");
+				response.set(HandCalcKeys.CREDIT_FEE_COMPUTE, "(" + weightOrSeatFee + "+" + advaloremFee + ")");
 				// Credit is the apportioned weight or seat fee plus any apportioned tax, still
 				// unrounded.
-				num = num3 + num6;
+				oldFees = weightOrSeatFee + advaloremFee;
 			}
-			response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, (num.ToString() ?? ""));
-			logger.Debug("oldFees = " + num + debugKey);
+			response.set(HandCalcKeys.CREDIT_FEE_BEFORE_ROUND, (oldFees.ToString() ?? ""));
+			logger.Debug("oldFees = " + oldFees + debugKey);
 			logger.Debug("VehicleFeeResponse = " + response?.ToString() + debugKey);
 			logger.Debug("EXIT" + debugKey);
 		}
