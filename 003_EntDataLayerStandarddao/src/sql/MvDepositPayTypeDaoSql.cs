@@ -249,22 +249,22 @@ namespace EntDataLayer.Standard.Dao.Sql
 				dr = dbCHKEmpCmd.ExecuteReader();
 				while (dr.Read())
 				{
-					MvDepositPayTypeDto obj = new MvDepositPayTypeDto();
-					obj.CreateTs = _daoImpl.getDateTimeValue(dr, "CREATE_TS");
-					obj.CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID");
-					obj.DepId = _daoImpl.getIntValue(dr, "DEP_ID");
-					obj.LastUpdTs = _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS");
-					obj.LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
-					obj.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
-					obj.PayType = _daoImpl.getStringValue(dr, "PAY_TYPE");
-					obj.TotalDepositAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_CAD");
-					obj.TotalDepositAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_USD");
-					obj.TotalReconAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_CAD");
-					obj.TotalReconAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_USD");
-					obj.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
-					obj.CurrType = _daoImpl.getStringValue(dr, "CURRENCY_TYPE");
-					obj.PayTypeDesc = _daoImpl.getStringValue(dr, "PAY_TYPE_DESC"); 
-					mvDepositPayTypeDtoList.Add(obj);
+					MvDepositPayTypeDto payTypeDto = new MvDepositPayTypeDto();
+					payTypeDto.CreateTs = _daoImpl.getDateTimeValue(dr, "CREATE_TS");
+					payTypeDto.CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID");
+					payTypeDto.DepId = _daoImpl.getIntValue(dr, "DEP_ID");
+					payTypeDto.LastUpdTs = _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS");
+					payTypeDto.LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
+					payTypeDto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
+					payTypeDto.PayType = _daoImpl.getStringValue(dr, "PAY_TYPE");
+					payTypeDto.TotalDepositAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_CAD");
+					payTypeDto.TotalDepositAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_USD");
+					payTypeDto.TotalReconAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_CAD");
+					payTypeDto.TotalReconAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_USD");
+					payTypeDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
+					payTypeDto.CurrType = _daoImpl.getStringValue(dr, "CURRENCY_TYPE");
+					payTypeDto.PayTypeDesc = _daoImpl.getStringValue(dr, "PAY_TYPE_DESC"); 
+					mvDepositPayTypeDtoList.Add(payTypeDto);
 
 				}
 			}
@@ -307,22 +307,22 @@ namespace EntDataLayer.Standard.Dao.Sql
 				dr = dbCHKEmpCmd.ExecuteReader();
 				while (dr.Read())
 				{
-					MvDepositPayTypeDto obj = new MvDepositPayTypeDto();
-					obj.CreateTs = _daoImpl.getDateTimeValue(dr, "CREATE_TS");
-					obj.CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID");
-					obj.DepId = _daoImpl.getIntValue(dr, "DEP_ID");
-					obj.LastUpdTs = _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS");
-					obj.LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
-					obj.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
-					obj.PayType = _daoImpl.getStringValue(dr, "PAY_TYPE");
-					obj.TotalDepositAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_CAD");
-					obj.TotalDepositAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_USD");
-					obj.TotalReconAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_CAD");
-					obj.TotalReconAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_USD");
-					obj.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
-					obj.CurrType = _daoImpl.getStringValue(dr, "CURRENCY_TYPE");
-					obj.PayTypeDesc = _daoImpl.getStringValue(dr, "PAY_TYPE_DESC");
-					mvDepositPayTypeDtoList.Add(obj);
+					MvDepositPayTypeDto payTypeDto = new MvDepositPayTypeDto();
+					payTypeDto.CreateTs = _daoImpl.getDateTimeValue(dr, "CREATE_TS");
+					payTypeDto.CreateUserid = _daoImpl.getStringValue(dr, "CREATE_USERID");
+					payTypeDto.DepId = _daoImpl.getIntValue(dr, "DEP_ID");
+					payTypeDto.LastUpdTs = _daoImpl.getDateTimeValue(dr, "LAST_UPD_TS");
+					payTypeDto.LastUpdUserid = _daoImpl.getStringValue(dr, "LAST_UPD_USERID");
+					payTypeDto.OfficeId = _daoImpl.getStringValue(dr, "OFFICE_ID");
+					payTypeDto.PayType = _daoImpl.getStringValue(dr, "PAY_TYPE");
+					payTypeDto.TotalDepositAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_CAD");
+					payTypeDto.TotalDepositAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_DEPOSIT_AMT_USD");
+					payTypeDto.TotalReconAmtCad = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_CAD");
+					payTypeDto.TotalReconAmtUsd = _daoImpl.getDecimalValue(dr, "TOTAL_RECON_AMT_USD");
+					payTypeDto.WorkstationId = _daoImpl.getStringValue(dr, "WORKSTATION_ID");
+					payTypeDto.CurrType = _daoImpl.getStringValue(dr, "CURRENCY_TYPE");
+					payTypeDto.PayTypeDesc = _daoImpl.getStringValue(dr, "PAY_TYPE_DESC");
+					mvDepositPayTypeDtoList.Add(payTypeDto);
 
 				}
 			}
