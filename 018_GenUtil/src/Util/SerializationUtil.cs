@@ -108,7 +108,7 @@ namespace GenUtil.Util
             // The runtime type of obj is used, so obj must be non-null and serves only to pick the
             // type; its contents are replaced by the result.
             Type type = obj.GetType();
-            object obj2 = null;
+            object deserialized = null;
             try
             {
                 using (MemoryStream ms = new MemoryStream())
@@ -118,7 +118,7 @@ namespace GenUtil.Util
                     ms.Position = 0;
 
                     DataContractSerializer dcs = new DataContractSerializer(type);
-                    obj2 = dcs.ReadObject(ms);
+                    deserialized = dcs.ReadObject(ms);
                 }
             }
             catch (Exception ex)
@@ -126,7 +126,7 @@ namespace GenUtil.Util
                 throw;
             }
 
-            return (T)obj2;
+            return (T)deserialized;
         }
 
         /// <summary>
