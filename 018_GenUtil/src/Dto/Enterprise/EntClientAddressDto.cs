@@ -431,19 +431,19 @@ namespace GenUtil.Dto.Enterprise
             // Exact type match, so a subclass instance never compares equal.
             if (o != null && o.GetType() == typeof(EntClientAddressDto))
             {
-                EntClientAddressDto obj = (EntClientAddressDto)o;
+                EntClientAddressDto other = (EntClientAddressDto)o;
 
                 // Address type is compared exactly; the other text fields are trimmed first so
                 // padding differences do not matter.
-                if (String.Equals(this.getAddrType(), obj.getAddrType())
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getAddrlineOne()), Util.StringUtil.trimToEmpty(obj.getAddrlineOne()))
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getAddrlineTwo()), Util.StringUtil.trimToEmpty(obj.getAddrlineTwo()))
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getCity()), Util.StringUtil.trimToEmpty(obj.getCity()))
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getZip()), Util.StringUtil.trimToEmpty(obj.getZip()))
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getCountry()), Util.StringUtil.trimToEmpty(obj.getCountry()))
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getCounty()), Util.StringUtil.trimToEmpty(obj.getCounty()))
-                    && String.Equals(Util.StringUtil.trimToEmpty(this.getJuris()), Util.StringUtil.trimToEmpty(obj.getJuris()))
-                    && Util.StringUtil.IsEqualNumericStrings(this.countyCd, obj.countyCd))
+                if (String.Equals(this.getAddrType(), other.getAddrType())
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getAddrlineOne()), Util.StringUtil.trimToEmpty(other.getAddrlineOne()))
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getAddrlineTwo()), Util.StringUtil.trimToEmpty(other.getAddrlineTwo()))
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getCity()), Util.StringUtil.trimToEmpty(other.getCity()))
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getZip()), Util.StringUtil.trimToEmpty(other.getZip()))
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getCountry()), Util.StringUtil.trimToEmpty(other.getCountry()))
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getCounty()), Util.StringUtil.trimToEmpty(other.getCounty()))
+                    && String.Equals(Util.StringUtil.trimToEmpty(this.getJuris()), Util.StringUtil.trimToEmpty(other.getJuris()))
+                    && Util.StringUtil.IsEqualNumericStrings(this.countyCd, other.countyCd))
                 {
                     isEqual = true;
                 }
