@@ -390,30 +390,30 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public void setObject(string accString)
 		{
-			int num = 16;
-			string[] array = new string[num];
+			int fieldCount = 16;
+			string[] fields = new string[fieldCount];
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				array = dtoEncryptDecrypt.stringDecryption(accString, num);
-				this.setSrvcProvId(int.Parse(array[0]));
-				this.setCompName(array[1]);
-				this.setContactName(array[2]);
-				this.setInternetAddr(array[3]);
-				this.setRspFax(array[4]);
-				this.setRspPhone(array[5]);
-				this.setRspPhoneExt(array[6]);
-				this.setRspAddrLine1(array[7]);
-				this.setRspAddrLine2(array[8]);
-				this.setRspCity(array[9]);
-				this.setRspZip(array[10]);
-				this.setRspCountry(array[11]);
-				this.setRspJur(array[12]);
-				this.setRspCounty(array[13]);
+				fields = dtoEncryptDecrypt.stringDecryption(accString, fieldCount);
+				this.setSrvcProvId(int.Parse(fields[0]));
+				this.setCompName(fields[1]);
+				this.setContactName(fields[2]);
+				this.setInternetAddr(fields[3]);
+				this.setRspFax(fields[4]);
+				this.setRspPhone(fields[5]);
+				this.setRspPhoneExt(fields[6]);
+				this.setRspAddrLine1(fields[7]);
+				this.setRspAddrLine2(fields[8]);
+				this.setRspCity(fields[9]);
+				this.setRspZip(fields[10]);
+				this.setRspCountry(fields[11]);
+				this.setRspJur(fields[12]);
+				this.setRspCounty(fields[13]);
 				// An empty field maps back to DateTime.MinValue, matching how getString writes an
 				// unset timestamp.
-				this.setLastUpdTs(string.Equals(array[14], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(array[14]));
-				this.setLastUpdUserid(array[15]);
+				this.setLastUpdTs(string.Equals(fields[14], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(fields[14]));
+				this.setLastUpdUserid(fields[15]);
 			}
 			catch (Exception ex)
 			{
