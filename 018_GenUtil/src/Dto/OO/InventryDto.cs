@@ -43,37 +43,37 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public string getString()
 		{
-			string text = "";
+			string encrypted = "";
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				text = dtoEncryptDecrypt.stringEncryption((this.getProdCntlNbr() == null) ? "" : this.getProdCntlNbr()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getProdType() == null) ? "" : this.getProdType()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getProdCcyy() == null) ? "" : this.getProdCcyy()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getUserIdInv() == null) ? "" : this.getUserIdInv()) + "##";
+				encrypted = dtoEncryptDecrypt.stringEncryption((this.getProdCntlNbr() == null) ? "" : this.getProdCntlNbr()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getProdType() == null) ? "" : this.getProdType()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getProdCcyy() == null) ? "" : this.getProdCcyy()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getUserIdInv() == null) ? "" : this.getUserIdInv()) + "##";
 				// Numeric fields are always written, so 0 is sent as "0" rather than as an empty
 				// field.
-				text = text + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getFlExpCcyy())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getFlExpMm())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getVehId())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getCarrierAcNbr())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getFlNbr())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getSupNbr())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getProdStatusInd() == null) ? "" : this.getProdStatusInd()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getPlateIssueLocInd() == null) ? "" : this.getPlateIssueLocInd()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getUnitNbrInd() == null) ? "" : this.getUnitNbrInd()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getFlExpCcyy())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getFlExpMm())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getVehId())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getCarrierAcNbr())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getFlNbr())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.getSupNbr())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getProdStatusInd() == null) ? "" : this.getProdStatusInd()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getPlateIssueLocInd() == null) ? "" : this.getPlateIssueLocInd()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getUnitNbrInd() == null) ? "" : this.getUnitNbrInd()) + "##";
 				// Issue and effective dates use the date-only format. The last-update timestamp
 				// uses the date-time format.
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getProdIssueDt() == DateTime.MinValue) ? "" : StringUtil.DateToString(this.getProdIssueDt())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getStatusEffDt() == DateTime.MinValue) ? "" : StringUtil.DateToString(this.getStatusEffDt())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getLastUpdTs() == DateTime.MinValue) ? "" : StringUtil.DateTimeToString(this.getLastUpdTs())) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getLastUpdUserid() == null) ? "" : this.getLastUpdUserid()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getProdIssueDt() == DateTime.MinValue) ? "" : StringUtil.DateToString(this.getProdIssueDt())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getStatusEffDt() == DateTime.MinValue) ? "" : StringUtil.DateToString(this.getStatusEffDt())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getLastUpdTs() == DateTime.MinValue) ? "" : StringUtil.DateTimeToString(this.getLastUpdTs())) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getLastUpdUserid() == null) ? "" : this.getLastUpdUserid()) + "##";
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
-			return text;
+			return encrypted;
 		}
 		/// <summary>
 		/// Expects exactly 17 fields. The numeric fields (4 to 9) must parse as numbers, or Convert
@@ -81,33 +81,33 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public void setObject(string str)
 		{
-			int num = 17;
-			string[] array = new string[num];
+			int fieldCount = 17;
+			string[] fields = new string[fieldCount];
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				array = dtoEncryptDecrypt.stringDecryption(str, num);
+				fields = dtoEncryptDecrypt.stringDecryption(str, fieldCount);
 				// For the first three fields, empty becomes null and other values are trimmed.
 				// UserIdInv is stored as is.
-				this.setProdCntlNbr((string.Equals(array[0], "") ? null : StringUtil.trim(array[0])));
-				this.setProdType((string.Equals(array[1], "") ? null : StringUtil.trim(array[1])));
-				this.setProdCcyy((string.Equals(array[2], "") ? null : StringUtil.trim(array[2])));
-				this.setUserIdInv(array[3]);
-				this.setFlExpCcyy(Convert.ToInt16(array[4]));
-				this.setFlExpMm(Convert.ToInt16(array[5]));
-				this.setVehId(Convert.ToInt32(array[6]));
-				this.setCarrierAcNbr(Convert.ToInt32(array[7]));
-				this.setFlNbr(Convert.ToInt16(array[8]));
-				this.setSupNbr(Convert.ToInt16(array[9]));
+				this.setProdCntlNbr((string.Equals(fields[0], "") ? null : StringUtil.trim(fields[0])));
+				this.setProdType((string.Equals(fields[1], "") ? null : StringUtil.trim(fields[1])));
+				this.setProdCcyy((string.Equals(fields[2], "") ? null : StringUtil.trim(fields[2])));
+				this.setUserIdInv(fields[3]);
+				this.setFlExpCcyy(Convert.ToInt16(fields[4]));
+				this.setFlExpMm(Convert.ToInt16(fields[5]));
+				this.setVehId(Convert.ToInt32(fields[6]));
+				this.setCarrierAcNbr(Convert.ToInt32(fields[7]));
+				this.setFlNbr(Convert.ToInt16(fields[8]));
+				this.setSupNbr(Convert.ToInt16(fields[9]));
 				// For the status, location and unit indicators, empty becomes null; other values
 				// are stored untrimmed.
-				this.setProdStatusInd((!string.Equals(array[10], "")) ? array[10] : null);
-				this.setPlateIssueLocInd((!string.Equals(array[11], "")) ? array[11] : null);
-				this.setUnitNbrInd((!string.Equals(array[12], "")) ? array[12] : null);
-				this.setProdIssueDt(string.Equals(array[13], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(array[13]));
-				this.setStatusEffDt(string.Equals(array[14], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(array[14]));
-				this.setLastUpdTs(string.Equals(array[15], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(array[15]));
-				this.setLastUpdUserid((string.Equals(array[16], "") ? null : array[16]));
+				this.setProdStatusInd((!string.Equals(fields[10], "")) ? fields[10] : null);
+				this.setPlateIssueLocInd((!string.Equals(fields[11], "")) ? fields[11] : null);
+				this.setUnitNbrInd((!string.Equals(fields[12], "")) ? fields[12] : null);
+				this.setProdIssueDt(string.Equals(fields[13], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(fields[13]));
+				this.setStatusEffDt(string.Equals(fields[14], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(fields[14]));
+				this.setLastUpdTs(string.Equals(fields[15], "") ? DateTime.MinValue : StringUtil.ConvertToDateTime(fields[15]));
+				this.setLastUpdUserid((string.Equals(fields[16], "") ? null : fields[16]));
 			}
 			catch (Exception ex)
 			{
