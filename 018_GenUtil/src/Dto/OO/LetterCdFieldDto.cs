@@ -234,53 +234,53 @@ namespace GenUtil.Dto.OO
 		/// </summary>
 		public string getString()
 		{
-			string text = "";
+			string encrypted = "";
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getCreateTs() == DateTime.MinValue) ? "" : this.getCreateTs().ToString()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getCreateUserid() == null) ? "" : this.getCreateUserid().Trim()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldCategory() == null) ? "" : this.getFieldCategory().Trim()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldDesc() == null) ? "" : this.getFieldDesc().Trim()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldId() == null) ? "" : this.getFieldId().ToString()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldLabel() == null) ? "" : this.getFieldLabel().Trim()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getFieldType() == null) ? "" : this.getFieldType().Trim()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getFreeEntryF() == null) ? "" : this.getFreeEntryF().Trim()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getLastUpdTs() == DateTime.MinValue) ? "" : this.getLastUpdTs().ToString()) + "##";
-				text = text + dtoEncryptDecrypt.stringEncryption((this.getLastUpdUserid() == null) ? "" : this.getLastUpdUserid().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getCreateTs() == DateTime.MinValue) ? "" : this.getCreateTs().ToString()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getCreateUserid() == null) ? "" : this.getCreateUserid().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getFieldCategory() == null) ? "" : this.getFieldCategory().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getFieldDesc() == null) ? "" : this.getFieldDesc().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getFieldId() == null) ? "" : this.getFieldId().ToString()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getFieldLabel() == null) ? "" : this.getFieldLabel().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getFieldType() == null) ? "" : this.getFieldType().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getFreeEntryF() == null) ? "" : this.getFreeEntryF().Trim()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getLastUpdTs() == DateTime.MinValue) ? "" : this.getLastUpdTs().ToString()) + "##";
+				encrypted = encrypted + dtoEncryptDecrypt.stringEncryption((this.getLastUpdUserid() == null) ? "" : this.getLastUpdUserid().Trim()) + "##";
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
-			return text;
+			return encrypted;
 		}
 		/// <summary>
-		/// Expects 10 fields in the same order getString writes them. num2 walks the array. In the
-		/// timestamp lines, num2++ has already advanced, so "num2 - 1" refers back to the field
+		/// Expects 10 fields in the same order getString writes them. index walks the array. In the
+		/// timestamp lines, index++ has already advanced, so "index - 1" refers back to the field
 		/// just tested.
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int num = 10;
-			string[] array = new string[num];
+			int fieldCount = 10;
+			string[] fields = new string[fieldCount];
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				int num2 = 0;
-				array = dtoEncryptDecrypt.stringDecryption(tempString, num);
-				this.setCreateTs(string.Equals(array[num2++], "") ? DateTime.MinValue : Convert.ToDateTime(array[num2 - 1]));
+				int index = 0;
+				fields = dtoEncryptDecrypt.stringDecryption(tempString, fieldCount);
+				this.setCreateTs(string.Equals(fields[index++], "") ? DateTime.MinValue : Convert.ToDateTime(fields[index - 1]));
 				// String fields are stored exactly as decrypted. An empty field stays an empty
 				// string and is not turned into null.
-				this.setCreateUserid(array[num2++]);
-				this.setFieldCategory(array[num2++]);
-				this.setFieldDesc(array[num2++]);
-				this.setFieldId(array[num2++]);
-				this.setFieldLabel(array[num2++]);
-				this.setFieldType(array[num2++]);
-				this.setFreeEntryF(array[num2++]);
-				this.setLastUpdTs(string.Equals(array[num2++], "") ? DateTime.MinValue : Convert.ToDateTime(array[num2 - 1]));
-				this.setLastUpdUserid(array[num2++]);
+				this.setCreateUserid(fields[index++]);
+				this.setFieldCategory(fields[index++]);
+				this.setFieldDesc(fields[index++]);
+				this.setFieldId(fields[index++]);
+				this.setFieldLabel(fields[index++]);
+				this.setFieldType(fields[index++]);
+				this.setFreeEntryF(fields[index++]);
+				this.setLastUpdTs(string.Equals(fields[index++], "") ? DateTime.MinValue : Convert.ToDateTime(fields[index - 1]));
+				this.setLastUpdUserid(fields[index++]);
 			}
 			catch (Exception ex)
 			{
