@@ -359,31 +359,31 @@ namespace Utility.Standard.Dto.Enterprise
             // Builds the string by repeated concatenation. The output always ends with a trailing
             // "##" after the last field.
             string tempString = "";
-            Utility.Standard.Util.DtoEncryptDecrypt obj = new Utility.Standard.Util.DtoEncryptDecrypt();
+            Utility.Standard.Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Utility.Standard.Util.DtoEncryptDecrypt();
             try
             {
                 // Null strings are written as empty and the rest are trimmed, so a round trip
                 // turns null into "" and loses leading and trailing spaces.
-                tempString += obj.stringEncryption(getAdobeReaderInfo() == null ? "" : getAdobeReaderInfo().Trim()) + "##";
-                tempString += obj.stringEncryption(getBrowserInfo() == null ? "" : getBrowserInfo().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getAdobeReaderInfo() == null ? "" : getAdobeReaderInfo().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getBrowserInfo() == null ? "" : getBrowserInfo().Trim()) + "##";
                 // Integers are always written, so a zero Can is stored as "0" rather than as
                 // empty.
-                tempString += obj.stringEncryption(Convert.ToString(getCan())) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(getCan())) + "##";
                 // DateTime.MinValue marks an unset timestamp and is written as empty. Other values
                 // use the current culture's ToString format, so the reader must parse the same
                 // culture.
-                tempString += obj.stringEncryption(getCreateTs() == DateTime.MinValue ? "" : getCreateTs().ToString()) + "##";
-                tempString += obj.stringEncryption(getCreateUserid() == null ? "" : getCreateUserid().Trim()) + "##";
-                tempString += obj.stringEncryption(getDeleteStatInd() == null ? "" : getDeleteStatInd().Trim()) + "##";
-                tempString += obj.stringEncryption(getImagePath() == null ? "" : getImagePath().Trim()) + "##";
-                tempString += obj.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : getLastUpdTs().ToString()) + "##";
-                tempString += obj.stringEncryption(getLastUpdUserid() == null ? "" : getLastUpdUserid().Trim()) + "##";
-                tempString += obj.stringEncryption(getOfficeId() == null ? "" : getOfficeId().Trim()) + "##";
-                tempString += obj.stringEncryption(getPopupBlockerInfoF() == null ? "" : getPopupBlockerInfoF().Trim()) + "##";
-                tempString += obj.stringEncryption(getProgramTxnData() == null ? "" : getProgramTxnData().Trim()) + "##";
-                tempString += obj.stringEncryption(getSupportUserid() == null ? "" : getSupportUserid().Trim()) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(getUid())) + "##";
-                tempString += obj.stringEncryption(getWorkstationId() == null ? "" : getWorkstationId().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getCreateTs() == DateTime.MinValue ? "" : getCreateTs().ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getCreateUserid() == null ? "" : getCreateUserid().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getDeleteStatInd() == null ? "" : getDeleteStatInd().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getImagePath() == null ? "" : getImagePath().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getLastUpdTs() == DateTime.MinValue ? "" : getLastUpdTs().ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getLastUpdUserid() == null ? "" : getLastUpdUserid().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getOfficeId() == null ? "" : getOfficeId().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getPopupBlockerInfoF() == null ? "" : getPopupBlockerInfoF().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getProgramTxnData() == null ? "" : getProgramTxnData().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getSupportUserid() == null ? "" : getSupportUserid().Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(getUid())) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(getWorkstationId() == null ? "" : getWorkstationId().Trim()) + "##";
             }
             catch (Exception e)
             {
@@ -403,14 +403,14 @@ namespace Utility.Standard.Dto.Enterprise
             // the expected field count to stringDecryption.
             int arrLength = 15;
             string[] result = new string[arrLength];
-            Utility.Standard.Util.DtoEncryptDecrypt obj = new Utility.Standard.Util.DtoEncryptDecrypt();
+            Utility.Standard.Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Utility.Standard.Util.DtoEncryptDecrypt();
             try
             {
                 int i = 0;
                 // The array allocated above is replaced by whatever stringDecryption returns. If
                 // that array is shorter than fifteen, a read below throws
                 // IndexOutOfRangeException.
-                result = obj.stringDecryption(tempString, arrLength);
+                result = dtoEncryptDecrypt.stringDecryption(tempString, arrLength);
                 setAdobeReaderInfo(result[i++]);
                 setBrowserInfo(result[i++]);
                 // Convert.ToInt32 returns 0 for null but throws FormatException for "". getString
