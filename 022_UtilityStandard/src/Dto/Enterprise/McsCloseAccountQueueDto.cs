@@ -237,28 +237,28 @@ namespace Utility.Standard.Dto.Enterprise
         public string getString()
         {
             string tempString = "";
-            Util.DtoEncryptDecrypt obj = new Util.DtoEncryptDecrypt();
+            Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
             try
             {
-                tempString += obj.stringEncryption(Convert.ToString(AccountNbr)) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(AmendmentNbr)) + "##";
-                tempString += obj.stringEncryption(AppTypeInd == null ? "" : AppTypeInd.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(AccountNbr)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(AmendmentNbr)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(AppTypeInd == null ? "" : AppTypeInd.Trim()) + "##";
                 // MinValue timestamps are written as empty. Other timestamps use the current
                 // culture's ToString format.
-                tempString += obj.stringEncryption(CreateTs == DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(CreateTs == DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
                 // The short fields FlNbr, ReturnQtr and ReturnYear are always written as numbers,
                 // so zero is stored as "0".
-                tempString += obj.stringEncryption(Convert.ToString(FlNbr)) + "##";
-                tempString += obj.stringEncryption(FuelType == null ? "" : FuelType.Trim()) + "##";
-                tempString += obj.stringEncryption(LastUpdTs == DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-                tempString += obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-                tempString += obj.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(ReturnQtr)) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(ReturnYear)) + "##";
-                tempString += obj.stringEncryption(StatusInd == null ? "" : StatusInd.Trim()) + "##";
-                tempString += obj.stringEncryption(SubmittedDt == DateTime.MinValue ? "" : SubmittedDt.ToString()) + "##";
-                tempString += obj.stringEncryption(Userid == null ? "" : Userid.Trim()) + "##";
-                tempString += obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(FlNbr)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(FuelType == null ? "" : FuelType.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LastUpdTs == DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(ReturnQtr)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(ReturnYear)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(StatusInd == null ? "" : StatusInd.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(SubmittedDt == DateTime.MinValue ? "" : SubmittedDt.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Userid == null ? "" : Userid.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
             }
             catch (Exception e)
             {
@@ -278,11 +278,11 @@ namespace Utility.Standard.Dto.Enterprise
             // through 14 are read.
             int arrLength = 16;
             string[] result = new string[arrLength];
-            Util.DtoEncryptDecrypt obj = new Util.DtoEncryptDecrypt();
+            Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
             try
             {
                 int i = 0;
-                result = obj.stringDecryption(tempString, arrLength);
+                result = dtoEncryptDecrypt.stringDecryption(tempString, arrLength);
                 AccountNbr = Convert.ToInt32(result[i++]);
                 AmendmentNbr = Convert.ToInt32(result[i++]);
                 AppTypeInd = result[i++];
