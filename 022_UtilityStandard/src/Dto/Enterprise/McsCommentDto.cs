@@ -162,23 +162,23 @@ namespace Utility.Standard.Dto.Enterprise
         public string getString()
         {
             string tempString = "";
-            Util.DtoEncryptDecrypt obj = new Util.DtoEncryptDecrypt();
+            Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
             try
             {
-                tempString += obj.stringEncryption(AccessLevel == null ? "" : AccessLevel.Trim()) + "##";
-                tempString += obj.stringEncryption(ApplicationType == null ? "" : ApplicationType.Trim()) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(CommentNbr)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(AccessLevel == null ? "" : AccessLevel.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(ApplicationType == null ? "" : ApplicationType.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(CommentNbr)) + "##";
                 // Comment text is trimmed, so leading and trailing whitespace in a comment does
                 // not survive a round trip.
-                tempString += obj.stringEncryption(CommentTxt == null ? "" : CommentTxt.Trim()) + "##";
-                tempString += obj.stringEncryption(DelAllowed == null ? "" : DelAllowed.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(CommentTxt == null ? "" : CommentTxt.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(DelAllowed == null ? "" : DelAllowed.Trim()) + "##";
                 // This timestamp is formatted with StringUtil.DateTimeToString instead of
                 // ToString, so it must be parsed back with the matching StringUtil method.
-                tempString += obj.stringEncryption(LastUpdTs == DateTime.MinValue ? "" : Utility.Standard.Util.StringUtil.DateTimeToString(LastUpdTs)) + "##";
-                tempString += obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-                tempString += obj.stringEncryption(LogDel == null ? "" : LogDel.Trim()) + "##";
-                tempString += obj.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
-                tempString += obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LastUpdTs == DateTime.MinValue ? "" : Utility.Standard.Util.StringUtil.DateTimeToString(LastUpdTs)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LogDel == null ? "" : LogDel.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
             }
             catch (Exception e)
             {
@@ -194,11 +194,11 @@ namespace Utility.Standard.Dto.Enterprise
         {
             int arrLength = 10;
             string[] result = new string[arrLength];
-            Util.DtoEncryptDecrypt obj = new Util.DtoEncryptDecrypt();
+            Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
             try
             {
                 int i = 0;
-                result = obj.stringDecryption(tempString, arrLength);
+                result = dtoEncryptDecrypt.stringDecryption(tempString, arrLength);
                 AccessLevel = result[i++];
                 ApplicationType = result[i++];
                 CommentNbr = Convert.ToInt32(result[i++]);
