@@ -134,17 +134,17 @@ namespace Utility.Standard.Dto.Enterprise
         public string getString()
         {
             string tempString = "";
-            Util.DtoEncryptDecrypt obj = new Util.DtoEncryptDecrypt();
+            Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
             try
             {
-                tempString += obj.stringEncryption(ApplicationType == null ? "" : ApplicationType.Trim()) + "##";
-                tempString += obj.stringEncryption(CommentExpDt == DateTime.MinValue ? "" : CommentExpDt.ToString()) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(CommentIdx)) + "##";
-                tempString += obj.stringEncryption(CommentIdxType == null ? "" : CommentIdxType.Trim()) + "##";
-                tempString += obj.stringEncryption(Convert.ToString(CommentNbr)) + "##";
-                tempString += obj.stringEncryption(CommentType == null ? "" : CommentType.Trim()) + "##";
-                tempString += obj.stringEncryption(LastUpdTs == DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-                tempString += obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(ApplicationType == null ? "" : ApplicationType.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(CommentExpDt == DateTime.MinValue ? "" : CommentExpDt.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(CommentIdx)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(CommentIdxType == null ? "" : CommentIdxType.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Convert.ToString(CommentNbr)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(CommentType == null ? "" : CommentType.Trim()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LastUpdTs == DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
             }
             catch (Exception e)
             {
@@ -161,11 +161,11 @@ namespace Utility.Standard.Dto.Enterprise
         {
             int arrLength = 8;
             string[] result = new string[arrLength];
-            Util.DtoEncryptDecrypt obj = new Util.DtoEncryptDecrypt();
+            Util.DtoEncryptDecrypt dtoEncryptDecrypt = new Util.DtoEncryptDecrypt();
             try
             {
                 int i = 0;
-                result = obj.stringDecryption(tempString, arrLength);
+                result = dtoEncryptDecrypt.stringDecryption(tempString, arrLength);
                 ApplicationType = result[i++];
                 CommentExpDt = Utility.Standard.Util.StringUtil.ConvertToDateTime(result[i++]);
                 // Convert.ToInt32 throws on "" or non-numeric text. getString always writes a
