@@ -94,22 +94,22 @@ namespace Utility.Standard.Dto.Enterprise
         public string getString()
         {
             string tempString = string.Empty;
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try
             {
-                tempString += obj.stringEncryption(this.Can.ToString()) + "##";
-                tempString += obj.stringEncryption(this.InvoiceNbr.ToString()) + "##";
-                tempString += obj.stringEncryption(this.SessionRefNbr) + "##";
-                tempString += obj.stringEncryption(this.PayStatusInd) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.Can.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.InvoiceNbr.ToString()) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.SessionRefNbr) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.PayStatusInd) + "##";
                 // Dates here go through DateTimeToString, and setObject reads them with
                 // stringToDateTime, a different helper from the ConvertToDateTime used by the
                 // other records.
-                tempString += obj.stringEncryption(Utility.Standard.Util.StringUtil.DateTimeToString(this.CreateTs)) + "##";
-                tempString += obj.stringEncryption(this.CreateUserid) + "##";
-                tempString += obj.stringEncryption(Utility.Standard.Util.StringUtil.DateTimeToString(this.LastUpdTs)) + "##";
-                tempString += obj.stringEncryption(this.LastUpdUserid) + "##";
-                tempString += obj.stringEncryption(this.OfficeId) + "##";
-                tempString += obj.stringEncryption(this.WorkstationId) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Utility.Standard.Util.StringUtil.DateTimeToString(this.CreateTs)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.CreateUserid) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(Utility.Standard.Util.StringUtil.DateTimeToString(this.LastUpdTs)) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.LastUpdUserid) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.OfficeId) + "##";
+                tempString += dtoEncryptDecrypt.stringEncryption(this.WorkstationId) + "##";
             }
             catch (Exception e)
             {
@@ -126,11 +126,11 @@ namespace Utility.Standard.Dto.Enterprise
         {
             int arrLength = 10;
             string[] result = new string[arrLength];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try
             {
                 int i = 0;
-                result = obj.stringDecryption(tempString, arrLength);
+                result = dtoEncryptDecrypt.stringDecryption(tempString, arrLength);
                 // Integers are read with StringUtil.ConvertToInt rather than Convert.ToInt32, so
                 // empty or bad text is handled by that helper.
                 this.Can = Utility.Standard.Util.StringUtil.ConvertToInt(result[i++]);
