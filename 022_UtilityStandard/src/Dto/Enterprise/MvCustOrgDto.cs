@@ -219,30 +219,30 @@ namespace Utility.Standard.Dto.Enterprise {
 		/// </summary>
 		public string getString() {
             string valueToReturn = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
 				// An unset date (DateTime.MinValue) is written as an empty token. Other dates use
 				// DateTime.ToString() in the current culture, which drops fractional seconds. For
 				// example, 10:15:30.750 is written as 10:15:30, and the reading side must use the
 				// same culture.
-				valueToReturn = valueToReturn + obj.stringEncryption(BusCloseDt == System.DateTime.MinValue ? "" : BusCloseDt.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BusEffDt == System.DateTime.MinValue ? "" : BusEffDt.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusCloseDt == System.DateTime.MinValue ? "" : BusCloseDt.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusEffDt == System.DateTime.MinValue ? "" : BusEffDt.ToString()) + "##";
 				// A null string becomes an empty token and any other string is trimmed, so leading
 				// and trailing spaces never reach the line.
-				valueToReturn = valueToReturn + obj.stringEncryption(BusName == null ? "" : BusName.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BusType == null ? "" : BusType.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusName == null ? "" : BusName.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusType == null ? "" : BusType.Trim()) + "##";
 				// An int always writes digits, with a minus sign if negative, so this token is
 				// never empty.
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(Can)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(ContName == null ? "" : ContName.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(DbaName == null ? "" : DbaName.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(Fein)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(usDotNumber)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Can)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(ContName == null ? "" : ContName.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(DbaName == null ? "" : DbaName.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Fein)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(usDotNumber)) + "##";
 			}
             catch (Exception e) { throw e; }
             return valueToReturn;
@@ -255,10 +255,10 @@ namespace Utility.Standard.Dto.Enterprise {
         public void setObject(String tempString) {
             int tokenCount = 14;
             String[] returnToken = new String[tokenCount];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
                 int i = 0;
-                returnToken = obj.stringDecryption(tempString, tokenCount);
+                returnToken = dtoEncryptDecrypt.stringDecryption(tempString, tokenCount);
 				BusCloseDt = StringUtil.ConvertToDateTime(returnToken[i++]);
 				BusEffDt = StringUtil.ConvertToDateTime(returnToken[i++]);
 				BusName = returnToken[i++];
