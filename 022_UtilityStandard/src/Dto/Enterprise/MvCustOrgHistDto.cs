@@ -249,35 +249,35 @@ namespace Utility.Standard.Dto.Enterprise {
 		/// </summary>
 		public string getString() {
             string valueToReturn = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
 				// DateTime.MinValue stands for "no date" and is written as an empty token. Other
 				// dates are written in the current culture's general format without fractional
 				// seconds.
-				valueToReturn = valueToReturn + obj.stringEncryption(BusCloseDt == System.DateTime.MinValue ? "" : BusCloseDt.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BusEffDt == System.DateTime.MinValue ? "" : BusEffDt.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusCloseDt == System.DateTime.MinValue ? "" : BusCloseDt.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusEffDt == System.DateTime.MinValue ? "" : BusEffDt.ToString()) + "##";
 				// Null becomes an empty token and other text is trimmed, so padding is not
 				// preserved across the line.
-				valueToReturn = valueToReturn + obj.stringEncryption(BusName == null ? "" : BusName.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BusNameChg == null ? "" : BusNameChg.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BusType == null ? "" : BusType.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(Can)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(ContName == null ? "" : ContName.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(DbaName == null ? "" : DbaName.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(DbaNameChg == null ? "" : DbaNameChg.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(Fein)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusName == null ? "" : BusName.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusNameChg == null ? "" : BusNameChg.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BusType == null ? "" : BusType.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Can)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(ContName == null ? "" : ContName.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(DbaName == null ? "" : DbaName.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(DbaNameChg == null ? "" : DbaNameChg.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Fein)) + "##";
 				// FeinChg is written as trimmed text, while Fein above is written through
 				// Convert.ToString and so is always digits.
-				valueToReturn = valueToReturn + obj.stringEncryption(FeinChg == null ? "" : FeinChg.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(FeinChg == null ? "" : FeinChg.Trim()) + "##";
 				// HistTs sits between FeinChg and LastUpdTs. Both dates use the same
 				// MinValue-to-empty rule, so their positions, not their contents, tell them apart.
-				valueToReturn = valueToReturn + obj.stringEncryption(HistTs == System.DateTime.MinValue ? "" : HistTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(Uid)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(HistTs == System.DateTime.MinValue ? "" : HistTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Uid)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
 			}
             catch (Exception e) { throw e; }
             return valueToReturn;
@@ -289,10 +289,10 @@ namespace Utility.Standard.Dto.Enterprise {
         public void setObject(String tempString) {
             int tokenCount = 18;
             String[] returnToken = new String[tokenCount];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
                 int i = 0;
-                returnToken = obj.stringDecryption(tempString, tokenCount);
+                returnToken = dtoEncryptDecrypt.stringDecryption(tempString, tokenCount);
 				BusCloseDt = StringUtil.ConvertToDateTime(returnToken[i++]);
 				BusEffDt = StringUtil.ConvertToDateTime(returnToken[i++]);
 				BusName = returnToken[i++];
