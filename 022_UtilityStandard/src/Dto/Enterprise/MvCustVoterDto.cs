@@ -136,22 +136,22 @@ namespace Utility.Standard.Dto.Enterprise {
 		/// </summary>
 		public string getString() {
             string valueToReturn = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(Can)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Can)) + "##";
 				// An unset timestamp (DateTime.MinValue) is written as an empty token. A set one
 				// is written in the current culture's general format, which has no fractional
 				// seconds.
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(PolParty == null ? "" : PolParty.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(PolParty == null ? "" : PolParty.Trim()) + "##";
 				// VoterRegDt and VoterRegSentDt are independent. Either may be unset and is then
 				// written empty without affecting the other's position.
-				valueToReturn = valueToReturn + obj.stringEncryption(VoterRegDt == System.DateTime.MinValue ? "" : VoterRegDt.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(VoterRegSentDt == System.DateTime.MinValue ? "" : VoterRegSentDt.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(VoterRegDt == System.DateTime.MinValue ? "" : VoterRegDt.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(VoterRegSentDt == System.DateTime.MinValue ? "" : VoterRegSentDt.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
 			}
             catch (Exception e) { throw e; }
             return valueToReturn;
@@ -163,10 +163,10 @@ namespace Utility.Standard.Dto.Enterprise {
         public void setObject(String tempString) {
             int tokenCount = 9;
             String[] returnToken = new String[tokenCount];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
                 int i = 0;
-                returnToken = obj.stringDecryption(tempString, tokenCount);
+                returnToken = dtoEncryptDecrypt.stringDecryption(tempString, tokenCount);
 				// Can is always written as digits. A token that fails to parse here makes
 				// Convert.ToInt32 throw before any other field is set.
 				Can = Convert.ToInt32(returnToken[i++]);
