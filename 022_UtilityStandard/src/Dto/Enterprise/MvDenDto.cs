@@ -178,26 +178,26 @@ namespace Utility.Standard.Dto.Enterprise {
 		/// </summary>
 		public string getString() {
             string valueToReturn = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(BillCnt)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BillCoin == null ? "" : BillCoin.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(BillCnt)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BillCoin == null ? "" : BillCoin.Trim()) + "##";
 				// DateTime.MinValue is written as an empty token. Other timestamps are written
 				// culture-dependent and without fractional seconds.
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
 				// Convert.ToString(decimal) uses the current culture's decimal separator. The line
 				// can only be read back under a culture that parses the same separator.
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(DenTot)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(PayType == null ? "" : PayType.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(ReconId)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(UpdCnt)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(DenTot)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(PayType == null ? "" : PayType.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(ReconId)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(UpdCnt)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
 				// OfficeId is appended after WorkstationId here, whereas MvDepoDenominationDto
 				// writes it before PayType. Lines from the two classes are not interchangeable.
-				valueToReturn = valueToReturn + obj.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
 			}
             catch (Exception e) { throw e; }
             return valueToReturn;
@@ -209,10 +209,10 @@ namespace Utility.Standard.Dto.Enterprise {
         public void setObject(String tempString) {
             int tokenCount = 13;
             String[] returnToken = new String[tokenCount];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
                 int i = 0;
-                returnToken = obj.stringDecryption(tempString, tokenCount);
+                returnToken = dtoEncryptDecrypt.stringDecryption(tempString, tokenCount);
 				BillCnt = Convert.ToInt32(returnToken[i++]);
 				BillCoin = returnToken[i++];
 				CreateTs = StringUtil.ConvertToDateTime(returnToken[i++]);
