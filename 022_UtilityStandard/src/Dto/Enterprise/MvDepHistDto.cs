@@ -70,11 +70,11 @@ namespace Utility.Standard.Dto.Enterprise {
 		/// </summary>
 		public string getString() {
             string valueToReturn = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
 				valueToReturn += base.getString();
-				valueToReturn = valueToReturn + obj.stringEncryption(histTs == System.DateTime.MinValue ? "" : histTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(uid)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(histTs == System.DateTime.MinValue ? "" : histTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(uid)) + "##";
 			}
             catch (Exception e) { throw e; }
             return valueToReturn;
@@ -82,10 +82,10 @@ namespace Utility.Standard.Dto.Enterprise {
         public void setObject(String tempString) {
             int tokenCount = 19;
             String[] returnToken = new String[tokenCount];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
                 int i = 0;
-                returnToken = obj.stringDecryption(tempString, tokenCount);               
+                returnToken = dtoEncryptDecrypt.stringDecryption(tempString, tokenCount);               
                 // setObjectMvDepositDto consumes the base tokens and advances i by ref. HistTs and
                 // Uid are then read from the positions right after, matching the append order in
                 // getString.
