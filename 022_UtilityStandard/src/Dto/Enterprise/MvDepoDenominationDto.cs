@@ -188,25 +188,25 @@ namespace Utility.Standard.Dto.Enterprise {
 		/// </summary>
 		public string getString() {
             string valueToReturn = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(BillCnt)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(BillCoin == null ? "" : BillCoin.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(BillCnt)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(BillCoin == null ? "" : BillCoin.Trim()) + "##";
 				// DateTime.MinValue marks "no timestamp" and is written as an empty token. Set
 				// values lose fractional seconds in the general format.
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateTs == System.DateTime.MinValue ? "" : CreateTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
 				// The scale and the current culture's separator are both kept, so 5.00m is written
 				// as "5.00" or "5,00". The reading side needs a matching culture.
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(DenTot)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(DenTot)) + "##";
 				// DepoId follows DenTot and is always written as digits.
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(DepoId)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(PayType == null ? "" : PayType.Trim()) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(Convert.ToString(UpdCnt)) + "##";
-				valueToReturn = valueToReturn + obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(DepoId)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdTs == System.DateTime.MinValue ? "" : LastUpdTs.ToString()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(LastUpdUserid == null ? "" : LastUpdUserid.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(PayType == null ? "" : PayType.Trim()) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(Convert.ToString(UpdCnt)) + "##";
+				valueToReturn = valueToReturn + dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
 			}
             catch (Exception e) { throw e; }
             return valueToReturn;
@@ -217,10 +217,10 @@ namespace Utility.Standard.Dto.Enterprise {
         public void setObject(String tempString) {
             int tokenCount = 13;
             String[] returnToken = new String[tokenCount];
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try {
                 int i = 0;
-                returnToken = obj.stringDecryption(tempString, tokenCount);
+                returnToken = dtoEncryptDecrypt.stringDecryption(tempString, tokenCount);
 				BillCnt = Convert.ToInt32(returnToken[i++]);
 				BillCoin = returnToken[i++];
 				CreateTs = StringUtil.ConvertToDateTime(returnToken[i++]);
