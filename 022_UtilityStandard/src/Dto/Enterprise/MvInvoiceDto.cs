@@ -392,36 +392,36 @@ namespace Utility.Standard.Dto.Enterprise
 		/// </summary>
 		public void setObject(string tempString)
 		{
-			int num = 21;
-			string[] dtoStringArray = new string[num];
+			int fieldCount = 21;
+			string[] dtoStringArray = new string[fieldCount];
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				int num2 = 0;
-				dtoStringArray = dtoEncryptDecrypt.stringDecryption(tempString, num);
+				int index = 0;
+				dtoStringArray = dtoEncryptDecrypt.stringDecryption(tempString, fieldCount);
 				// Convert.ToInt32 and Convert.ToDecimal throw FormatException on an empty or
 				// non-numeric entry. Fields assigned before the failure keep their new values.
-				BatchPgmId = Convert.ToInt32(dtoStringArray[num2++]);
-				Can = Convert.ToInt32(dtoStringArray[num2++]);
-				CreateTs = StringUtil.ConvertToDateTime(dtoStringArray[num2++]);
-				CreateUserid = dtoStringArray[num2++];
-				FinTransData = dtoStringArray[num2++];
-				InvAdjAmt = Convert.ToDecimal(dtoStringArray[num2++]);
-				InvAmt = Convert.ToDecimal(dtoStringArray[num2++]);
-				InvDt = StringUtil.ConvertToDateTime(dtoStringArray[num2++]);
-				InvId = Convert.ToInt32(dtoStringArray[num2++]);
-				InvRemAmt = Convert.ToDecimal(dtoStringArray[num2++]);
-				InvStat = dtoStringArray[num2++];
-				LastCalcDt = StringUtil.ConvertToDateTime(dtoStringArray[num2++]);
-				LastUpdTs = StringUtil.ConvertToDateTime(dtoStringArray[num2++]);
-				LastUpdUserid = dtoStringArray[num2++];
-				LocId = Convert.ToInt32(dtoStringArray[num2++]);
-				PgmArea = dtoStringArray[num2++];
-				SessnId = Convert.ToInt32(dtoStringArray[num2++]);
-				WorkstationId = dtoStringArray[num2++];
-				SrvcTransName = dtoStringArray[num2++];
-				Name = dtoStringArray[num2++];
-				CartId = StringUtil.ConvertToInt(dtoStringArray[num2++]);
+				BatchPgmId = Convert.ToInt32(dtoStringArray[index++]);
+				Can = Convert.ToInt32(dtoStringArray[index++]);
+				CreateTs = StringUtil.ConvertToDateTime(dtoStringArray[index++]);
+				CreateUserid = dtoStringArray[index++];
+				FinTransData = dtoStringArray[index++];
+				InvAdjAmt = Convert.ToDecimal(dtoStringArray[index++]);
+				InvAmt = Convert.ToDecimal(dtoStringArray[index++]);
+				InvDt = StringUtil.ConvertToDateTime(dtoStringArray[index++]);
+				InvId = Convert.ToInt32(dtoStringArray[index++]);
+				InvRemAmt = Convert.ToDecimal(dtoStringArray[index++]);
+				InvStat = dtoStringArray[index++];
+				LastCalcDt = StringUtil.ConvertToDateTime(dtoStringArray[index++]);
+				LastUpdTs = StringUtil.ConvertToDateTime(dtoStringArray[index++]);
+				LastUpdUserid = dtoStringArray[index++];
+				LocId = Convert.ToInt32(dtoStringArray[index++]);
+				PgmArea = dtoStringArray[index++];
+				SessnId = Convert.ToInt32(dtoStringArray[index++]);
+				WorkstationId = dtoStringArray[index++];
+				SrvcTransName = dtoStringArray[index++];
+				Name = dtoStringArray[index++];
+				CartId = StringUtil.ConvertToInt(dtoStringArray[index++]);
 			}
 			catch (Exception ex)
 			{
