@@ -350,8 +350,8 @@ namespace Utility.Standard.Dto.Enterprise
         public void setObject(String tempString)
         {
             // Must equal the number of segments getString writes, which is 15 for this record.
-            int num = 15;
-            String[] tempArray = new String[num];
+            int fieldCount = 15;
+            String[] tempArray = new String[fieldCount];
             DtoEncryptDecrypt dtoEncry = new DtoEncryptDecrypt();
 
             try
@@ -359,7 +359,7 @@ namespace Utility.Standard.Dto.Enterprise
                 int count = 0;
                 // The array is indexed by position. Element 0 is ActionGrp and element 14 is
                 // WorkstationId, matching the write order in getString.
-                tempArray = dtoEncry.stringDecryption(tempString, num);
+                tempArray = dtoEncry.stringDecryption(tempString, fieldCount);
 
                 this.ActionGrp = (String)tempArray[count++];
                 this.BoInd = (String)tempArray[count++];
