@@ -251,8 +251,8 @@ namespace Utility.Standard.Dto.Enterprise
         {
             // Segment count expected from stringDecryption. It has to stay equal to the ten
             // segments getString writes.
-            int num = 10;
-            String[] tempArray = new String[num];
+            int fieldCount = 10;
+            String[] tempArray = new String[fieldCount];
             DtoEncryptDecrypt dtoEncry = new DtoEncryptDecrypt();
 
             try
@@ -261,7 +261,7 @@ namespace Utility.Standard.Dto.Enterprise
                 int count = 0;
                 // Positions follow getString: Can is 0, KeyIdx is 3, KeyNm is 4 and WorkstationId
                 // is 9.
-                tempArray = dtoEncry.stringDecryption(tempString, num);
+                tempArray = dtoEncry.stringDecryption(tempString, fieldCount);
 
                 // Convert.ToInt32 throws FormatException on an empty or non-numeric segment and
                 // gives 0 on null. Fields assigned before a failing line keep their new values.
