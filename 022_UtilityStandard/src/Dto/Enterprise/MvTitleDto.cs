@@ -700,8 +700,8 @@ namespace Utility.Standard.Dto.Enterprise
         public void setObject(String tempString)
         {
             // Must match the 33 segments written by getString.
-            int num = 33;
-            String[] tempArray = new String[num];
+            int fieldCount = 33;
+            String[] tempArray = new String[fieldCount];
             DtoEncryptDecrypt dtoEncry = new DtoEncryptDecrypt();
 
             try
@@ -710,7 +710,7 @@ namespace Utility.Standard.Dto.Enterprise
                 int count = 0;
                 // Indexes below are positional. Shifting one field in getString without changing
                 // this method would assign every later value to the wrong property.
-                tempArray = dtoEncry.stringDecryption(tempString, num);
+                tempArray = dtoEncry.stringDecryption(tempString, fieldCount);
 
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
                 this.CreateUserid = (String)tempArray[count++];
