@@ -314,8 +314,8 @@ namespace Utility.Standard.Dto.Enterprise
         public void setObject(String tempString)
         {
             // Segment count handed to stringDecryption.
-            int num = 14;
-            String[] tempArray = new String[num];
+            int fieldCount = 14;
+            String[] tempArray = new String[fieldCount];
             DtoEncryptDecrypt dtoEncry = new DtoEncryptDecrypt();
 
             try
@@ -323,7 +323,7 @@ namespace Utility.Standard.Dto.Enterprise
                 int count = 0;
                 // Fields are read by position in the order getString wrote them, from index 0
                 // (CreateTs) to index 12 (SrvcTransId).
-                tempArray = dtoEncry.stringDecryption(tempString, num);
+                tempArray = dtoEncry.stringDecryption(tempString, fieldCount);
 
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
                 this.CreateUserid = (String)tempArray[count++];
