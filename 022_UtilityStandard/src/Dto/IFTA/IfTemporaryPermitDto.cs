@@ -304,43 +304,43 @@ namespace Utility.Standard.Dto.IFTA
         public string getString()
         {
             string returnString = "";
-            DtoEncryptDecrypt obj = new DtoEncryptDecrypt();
+            DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             try
             {
                 // Numbers are written with Convert.ToString, which uses the current culture.
                 // setObject parses them back with int.Parse under the same culture.
-                returnString = returnString + obj.stringEncryption(Convert.ToString(PermitNbr)) + "##";
-                returnString = returnString + obj.stringEncryption(PermitType == null ? "" : PermitType.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(PermitCcyy == null ? "" : PermitCcyy.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(Can)) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(FlNbr)) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(FlExpCCyy)) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(SupNbr)) + "##";
-                returnString = returnString + obj.stringEncryption(ModelCcyy == null ? "" : ModelCcyy.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(ModelMake == null ? "" : ModelMake.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(InvoiceNbr)) + "##";
-                returnString = returnString + obj.stringEncryption(UnitNbr == null ? "" : UnitNbr.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(VinId == null ? "" : VinId.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(PermitNbr)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(PermitType == null ? "" : PermitType.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(PermitCcyy == null ? "" : PermitCcyy.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(Can)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(FlNbr)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(FlExpCCyy)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(SupNbr)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(ModelCcyy == null ? "" : ModelCcyy.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(ModelMake == null ? "" : ModelMake.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(InvoiceNbr)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(UnitNbr == null ? "" : UnitNbr.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(VinId == null ? "" : VinId.Trim()) + "##";
                 // DateTime values are written in the current culture's format, including
                 // DateTime.MinValue when a field was never set. setObject maps only an empty
                 // segment back to MinValue, so any other text must parse with
                 // StringUtil.ConvertToDateTime.
-                returnString = returnString + obj.stringEncryption(Convert.ToString(PermitIssueTs)) + "##";
-                returnString = returnString + obj.stringEncryption(Requestor == null ? "" : Requestor.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(PermitEffDate)) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(PermitExpDate)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(PermitIssueTs)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Requestor == null ? "" : Requestor.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(PermitEffDate)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(PermitExpDate)) + "##";
                 // The order differs from the property order: CreateUserid is written before
                 // LastUpdTs. setObject reads index 16 as CreateUserid and index 17 as LastUpdTs,
                 // so a change here must be mirrored there.
-                returnString = returnString + obj.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(LastUpdTs)) + "##";
-                returnString = returnString + obj.stringEncryption(LastUpdUserId == null ? "" : Convert.ToString(LastUpdUserId.Trim())) + "##";
-                returnString = returnString + obj.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
-                returnString = returnString + obj.stringEncryption(Convert.ToString(CreateTs)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(CreateUserid == null ? "" : CreateUserid.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(LastUpdTs)) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(LastUpdUserId == null ? "" : Convert.ToString(LastUpdUserId.Trim())) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(WorkstationId == null ? "" : WorkstationId.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(OfficeId == null ? "" : OfficeId.Trim()) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(CreateTs)) + "##";
                 // vinOverrideF is the only string field passed to encryption as it stands, with no
                 // null check and no trimming.
-                returnString = returnString + obj.stringEncryption(vinOverrideF) + "##";
+                returnString = returnString + dtoEncryptDecrypt.stringEncryption(vinOverrideF) + "##";
             }
             catch (Exception ex)
             {
