@@ -164,53 +164,53 @@ namespace Utility.Standard.Dto.IRP
 		/// </summary>
 		public string getString()
 		{
-			string str = "";
+			string encrypted = "";
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
 				// Null strings are sent as empty text, and other text is trimmed.
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.Description == null ? "" : this.Description.Trim())), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption((this.Description == null ? "" : this.Description.Trim())), "##");
 				// An unset timestamp (DateTime.MinValue) is sent as empty text; other values use
 				// a culture-invariant sortable format.
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.LastUpdTs == DateTime.MinValue ? "" : this.LastUpdTs.ToString("s", CultureInfo.InvariantCulture))), "##");
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.LastUpdUserid == null ? "" : this.LastUpdUserid.Trim())), "##");
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.OfficeId == null ? "" : this.OfficeId.Trim())), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption((this.LastUpdTs == DateTime.MinValue ? "" : this.LastUpdTs.ToString("s", CultureInfo.InvariantCulture))), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption((this.LastUpdUserid == null ? "" : this.LastUpdUserid.Trim())), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption((this.OfficeId == null ? "" : this.OfficeId.Trim())), "##");
 				// Numbers are always written, so zero is sent as "0" rather than empty.
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.RecordCount)), "##");
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption((this.RecordType == null ? "" : this.RecordType.Trim())), "##");
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.RunNbr)), "##");
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.SupportUserId)), "##");
-				str = string.Concat(str, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.WorkStationId)), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.RecordCount)), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption((this.RecordType == null ? "" : this.RecordType.Trim())), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.RunNbr)), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.SupportUserId)), "##");
+				encrypted = string.Concat(encrypted, dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.WorkStationId)), "##");
 			}
 			catch (Exception exception)
 			{
 				throw exception;
 			}
-			return str;
+			return encrypted;
 		}
 
 		public void setObject(string tempString)
 		{
-			int num = 10;
-			string[] strArrays = new string[num];
+			int fieldCount = 10;
+			string[] strArrays = new string[fieldCount];
 
             DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
 			try
 			{
-				int num1 = 0;
+				int index = 0;
 				// Nine fields are read here, while ten is passed as the split count.
-				strArrays = dtoEncryptDecrypt.stringDecryption(tempString, num);
-				this.Description = strArrays[num1++];
-				this.LastUpdTs = StringUtil.ConvertToDateTime(strArrays[num1++]);
-                this.LastUpdUserid = strArrays[num1++];
-                this.OfficeId = strArrays[num1++];
+				strArrays = dtoEncryptDecrypt.stringDecryption(tempString, fieldCount);
+				this.Description = strArrays[index++];
+				this.LastUpdTs = StringUtil.ConvertToDateTime(strArrays[index++]);
+                this.LastUpdUserid = strArrays[index++];
+                this.OfficeId = strArrays[index++];
 				// Convert.ToInt32 gives 0 for null but throws FormatException for empty or
 				// non-numeric text.
-				this.RecordCount = Convert.ToInt32(strArrays[num1++]);
-                this.RecordType = strArrays[num1++];
-                this.RunNbr = Convert.ToInt32(strArrays[num1++]);
-                this.SupportUserId = strArrays[num1++];
-                this.WorkStationId = strArrays[num1++];
+				this.RecordCount = Convert.ToInt32(strArrays[index++]);
+                this.RecordType = strArrays[index++];
+                this.RunNbr = Convert.ToInt32(strArrays[index++]);
+                this.SupportUserId = strArrays[index++];
+                this.WorkStationId = strArrays[index++];
             }
 			catch (Exception exception)
 			{
