@@ -224,29 +224,29 @@ namespace Utility.Standard.Dto.OO
       var dtoEncryptDecrypt = new DtoEncryptDecrypt();
       try
       {
-        var num = 0;
+        var index = 0;
         strArray = dtoEncryptDecrypt.stringDecryption(tempString, 18);
-        LastUpdTs = Utility.Standard.Util.StringUtil.ConvertToDateTime(strArray[num++]);
-        LastUpdUserid = strArray[num++];
+        LastUpdTs = Utility.Standard.Util.StringUtil.ConvertToDateTime(strArray[index++]);
+        LastUpdUserid = strArray[index++];
         // An empty field makes Convert.ToDecimal throw FormatException, while a null entry yields
         // 0; the same holds for the Convert.ToInt32 fields.
-        Length = Convert.ToDecimal(strArray[num++]);
-        SpanPosition = Convert.ToInt32(strArray[num++]);
-        OfficeId = strArray[num++];
-        Point0 = Convert.ToDecimal(strArray[num++]);
-        Point1 = Convert.ToDecimal(strArray[num++]);
-        Point2 = Convert.ToDecimal(strArray[num++]);
-        Point3 = Convert.ToDecimal(strArray[num++]);
-        Point4 = Convert.ToDecimal(strArray[num++]);
-        Point5 = Convert.ToDecimal(strArray[num++]);
-        Point6 = Convert.ToDecimal(strArray[num++]);
-        Point7 = Convert.ToDecimal(strArray[num++]);
-        Point8 = Convert.ToDecimal(strArray[num++]);
-        Point9 = Convert.ToDecimal(strArray[num++]);
-        SeqNbr = Convert.ToInt32(strArray[num++]);
-        SpanUid1 = Convert.ToInt32(strArray[num++]);
-        SupportUserid = strArray[num++];
-        WorkstationId = strArray[num++];
+        Length = Convert.ToDecimal(strArray[index++]);
+        SpanPosition = Convert.ToInt32(strArray[index++]);
+        OfficeId = strArray[index++];
+        Point0 = Convert.ToDecimal(strArray[index++]);
+        Point1 = Convert.ToDecimal(strArray[index++]);
+        Point2 = Convert.ToDecimal(strArray[index++]);
+        Point3 = Convert.ToDecimal(strArray[index++]);
+        Point4 = Convert.ToDecimal(strArray[index++]);
+        Point5 = Convert.ToDecimal(strArray[index++]);
+        Point6 = Convert.ToDecimal(strArray[index++]);
+        Point7 = Convert.ToDecimal(strArray[index++]);
+        Point8 = Convert.ToDecimal(strArray[index++]);
+        Point9 = Convert.ToDecimal(strArray[index++]);
+        SeqNbr = Convert.ToInt32(strArray[index++]);
+        SpanUid1 = Convert.ToInt32(strArray[index++]);
+        SupportUserid = strArray[index++];
+        WorkstationId = strArray[index++];
       }
       catch (Exception e)
       {
@@ -260,7 +260,7 @@ namespace Utility.Standard.Dto.OO
     /// </summary>
     public bool equals(object o)
     {
-      var flag = false;
+      var isEqual = false;
       // Exact type match, so an instance of a derived class never compares equal, even with
       // identical values.
       if (o != null && o.GetType() == typeof (McsPrmtSpanDto))
@@ -270,9 +270,9 @@ namespace Utility.Standard.Dto.OO
         // OfficeId, SpanPosition and the user and workstation ids are ignored. Decimal == compares
         // by value, so 1.0 and 1.00 count as equal.
         if (SpanUid1 == mcsPrmtSpanDto.SpanUid1 && SeqNbr == mcsPrmtSpanDto.SeqNbr && Length == mcsPrmtSpanDto.Length && Point0 == mcsPrmtSpanDto.Point0 && Point1 == mcsPrmtSpanDto.Point1 && Point2 == mcsPrmtSpanDto.Point2 && Point3 == mcsPrmtSpanDto.Point3 && Point4 == mcsPrmtSpanDto.Point4 && Point5 == mcsPrmtSpanDto.Point5 && Point6 == mcsPrmtSpanDto.Point6 && Point7 == mcsPrmtSpanDto.Point7 && Point8 == mcsPrmtSpanDto.Point8 && Point9 == mcsPrmtSpanDto.Point9)
-          flag = true;
+          isEqual = true;
       }
-      return flag;
+      return isEqual;
     }
   }
 }
