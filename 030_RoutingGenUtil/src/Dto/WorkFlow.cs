@@ -13,18 +13,18 @@ namespace RoutingGenUtil.Dto
         public void DeserializeXML()
         {
             string _userRoutingFilePath = @"C://WorkFlowEditMatrix.xml";
-            WorkFlowEditMatrix obj = new WorkFlowEditMatrix();
+            WorkFlowEditMatrix loadedMatrix = new WorkFlowEditMatrix();
             XmlDocument doc = new XmlDocument();
             doc.Load(_userRoutingFilePath);
 
             // Reading from the document element lets XmlSerializer match the root element against
             // WorkFlowEditMatrix.
             XmlNodeReader reader = new XmlNodeReader(doc.DocumentElement);
-            XmlSerializer ser = new XmlSerializer(obj.GetType());
+            XmlSerializer ser = new XmlSerializer(loadedMatrix.GetType());
             // The result is kept in a field so the loaded matrix is available after this method
             // returns.
-            obj = (WorkFlowEditMatrix)ser.Deserialize(reader);
-            editMatrix = obj;
+            loadedMatrix = (WorkFlowEditMatrix)ser.Deserialize(reader);
+            editMatrix = loadedMatrix;
         }
         public string Section
         {
