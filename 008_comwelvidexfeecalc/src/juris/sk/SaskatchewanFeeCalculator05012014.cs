@@ -17,9 +17,9 @@ namespace com.welvidex.feecalc.juris.sk {
             logger.Debug("VehicleBase = " + vehicle + debugKey);
             response.set(HandCalcKeys.NEW_EFFECTIVEDATE, vehicle.getFeeComputationDateAsDate().ToString("MM/dd/yyyy"));
             response.set(HandCalcKeys.NEW_NUMBER_OF_DAYS, this.getNumberOfDays(vehicle, fleet) + "");
-            int num = weightGroup.getWeight(vehicle.getWeightGroupNumber(), jurisdiction.getJurisdiction());
-            response.set(HandCalcKeys.NEW_VEHICLE_MAX_GROSS_WEIGHT, num + "");
-            logger.Debug("MaximumGrossWeight = " + num + debugKey);
+            int maxGrossWeight = weightGroup.getWeight(vehicle.getWeightGroupNumber(), jurisdiction.getJurisdiction());
+            response.set(HandCalcKeys.NEW_VEHICLE_MAX_GROSS_WEIGHT, maxGrossWeight + "");
+            logger.Debug("MaximumGrossWeight = " + maxGrossWeight + debugKey);
             // When this config flag is off, the rate stays at 1.0 and no exchange-rate key is
             // recorded, so fees remain in Canadian dollars.
             bool booleanValue = ConfigManager.getBooleanValue(ConfigManager.FEECALC_CONFIG, "calc-canadian-fee-in-us-dollar");
@@ -53,7 +53,7 @@ namespace com.welvidex.feecalc.juris.sk {
                 // Compares the old vehicle's weight against the new maximum gross weight, both in
                 // this jurisdiction. Only a different weight sets the flag; a different group
                 // number with an equal weight does not.
-                if (response.getOldWeightGroup().getWeight(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction()) != num) {
+                if (response.getOldWeightGroup().getWeight(response.getOldVehicle().getWeightGroupNumber(), jurisdiction.getJurisdiction()) != maxGrossWeight) {
                     z = true;
                 }
             }
@@ -61,19 +61,19 @@ namespace com.welvidex.feecalc.juris.sk {
                 int seats = vehicle.getSeats();
                 // The recorded lookup key concatenates the same arguments passed to getFeeRate
                 // below, so a reviewer can trace which rate row was used.
-                response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + num + 12 + false);
-                double feeRate = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num, 12, false);
+                response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxGrossWeight + 12 + false);
+                double feeRate = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, 12, false);
                 response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE_RATE, feeRate + "");
                 response.set(HandCalcKeys.NEW_VEHICLE_DAILY_PRORATED_FORMULA, feeRate + "*" + this.getNumberOfDays(vehicle, fleet) + "/" + 365);
                 // The annual rate is prorated by days out of 365. For example, a rate of 730 over
                 // 73 days gives 146.
                 double numberOfDays = (feeRate * ((double) this.getNumberOfDays(vehicle, fleet))) / 365;
                 response.set(HandCalcKeys.NEW_VEHICLE_DAILY_PRORATED_VALUE, numberOfDays + "");
-                response.set(HandCalcKeys.NEW_VEH_KG_WGT_CONVERSION_FORMULA, num + "/" + 2.205);
+                response.set(HandCalcKeys.NEW_VEH_KG_WGT_CONVERSION_FORMULA, maxGrossWeight + "/" + 2.205);
                 // Converts the maximum gross weight from pounds to kilograms using 2.205. For
                 // example, 80000 / 2.205 gives about 36281 kg, which is 4281 kg over the 32000
                 // threshold.
-                double d3 = num / 2.205d;
+                double d3 = maxGrossWeight / 2.205d;
                 if (d3 > 32000.0d) {
                     double d4 = d3 - 32000.0d;
                     // Counts the excess in thousands of kilograms. An excess of 1234.56 kg
@@ -94,8 +94,8 @@ namespace com.welvidex.feecalc.juris.sk {
                 }
                 response.set(HandCalcKeys.NEW_VEHICLE_SEAT_FEE, d + "");
             } else {
-                response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + num + 12 + false);
-                double feeRate2 = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num, 12, false);
+                response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxGrossWeight + 12 + false);
+                double feeRate2 = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, 12, false);
                 response.set(HandCalcKeys.NEW_VEHICLE_WEIGHT_FEE_RATE, feeRate2 + "");
                 response.set(HandCalcKeys.NEW_VEHICLE_DAILY_PRORATED_FORMULA, feeRate2 + "*" + this.getNumberOfDays(vehicle, fleet) + "/" + 365);
                 double numberOfDays2 = (feeRate2 * ((double) this.getNumberOfDays(vehicle, fleet))) / 365d;
@@ -147,9 +147,9 @@ namespace com.welvidex.feecalc.juris.sk {
             if (vehicle.getMonths() > 0) {
                 response.set(HandCalcKeys.OLD_EFFECTIVEDATE, vehicle.getFeeComputationDateAsDate().ToString("MM/dd/yyyy"));
                 response.set(HandCalcKeys.OLD_NUMBER_OF_DAYS, this.getNumberOfDays(vehicle, fleet) + "");
-                int num = weightGroup.getWeight(vehicle.getWeightGroupNumber(), jurisdiction.getJurisdiction());
-                response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, num + "");
-                logger.Debug("MaximumGrossWeight = " + num + debugKey);
+                int maxGrossWeight = weightGroup.getWeight(vehicle.getWeightGroupNumber(), jurisdiction.getJurisdiction());
+                response.set(HandCalcKeys.OLD_VEHICLE_MAX_GROSS_WEIGHT, maxGrossWeight + "");
+                logger.Debug("MaximumGrossWeight = " + maxGrossWeight + debugKey);
                 string supplementType = query.getSupplementType();
                 bool booleanValue = ConfigManager.getBooleanValue(ConfigManager.FEECALC_CONFIG, "calc-canadian-fee-in-us-dollar");
                 double exchangeRate = 1.0d;
@@ -182,14 +182,14 @@ namespace com.welvidex.feecalc.juris.sk {
                 }
                 if (VehicleTypes.BS.Equals(vehicle.getVehicleType())) {
                     int seats = vehicle.getSeats();
-                    response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + num + 12 + false);
-                    double feeRate = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num, 12, false);
+                    response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxGrossWeight + 12 + false);
+                    double feeRate = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, 12, false);
                     response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE_RATE, feeRate + "");
                     response.set(HandCalcKeys.OLD_VEHICLE_DAILY_PRORATED_FORMULA, feeRate + "*" + this.getNumberOfDays(vehicle, fleet) + "/" + 365);
                     double numberOfDays = (feeRate * ((double) this.getNumberOfDays(vehicle, fleet))) / 365;
                     response.set(HandCalcKeys.OLD_VEHICLE_DAILY_PRORATED_VALUE, numberOfDays + "");
-                    response.set(HandCalcKeys.OLD_VEH_KG_WGT_CONVERSION_FORMULA, num + "/" + 2.205);
-                    double d4 = num / 2.205d;
+                    response.set(HandCalcKeys.OLD_VEH_KG_WGT_CONVERSION_FORMULA, maxGrossWeight + "/" + 2.205);
+                    double d4 = maxGrossWeight / 2.205d;
                     if (d4 > 32000.0d) {
                         double d5 = d4 - 32000.0d;
                         // Same count in thousands of kilograms as the new-fee path.
@@ -203,8 +203,8 @@ namespace com.welvidex.feecalc.juris.sk {
                     }
                     response.set(HandCalcKeys.OLD_VEHICLE_SEAT_FEE, d2 + "");
                 } else {
-                    response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + num + 12 + false);
-                    double feeRate2 = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), num, 12, false);
+                    response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + this.getFeeType(vehicle, false) + this.getVehicleType(vehicle) + 0 + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + maxGrossWeight + 12 + false);
+                    double feeRate2 = this.getFeeRate(jurisdiction.getJurisdiction(), this.getFeeType(vehicle, false), this.getVehicleType(vehicle), 0, CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), maxGrossWeight, 12, false);
                     response.set(HandCalcKeys.OLD_VEHICLE_WEIGHT_FEE_RATE, feeRate2 + "");
                     response.set(HandCalcKeys.OLD_VEHICLE_DAILY_PRORATED_FORMULA, feeRate2 + "*" + this.getNumberOfDays(vehicle, fleet) + "/" + 365);
                     double numberOfDays2 = (feeRate2 * ((double) this.getNumberOfDays(vehicle, fleet))) / 365d;
