@@ -293,9 +293,9 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                         // The new number comes from the DAO. It is written back into the submitted
                         // entry, so after the call the caller's list holds the stored numbers
                         // instead of -1.
-                        int num = _CommentDao.getCommentNbr();
-                        cmt.CommentNbr = num;
-                        commentDto.setCommentNbr(num);
+                        int commentNbr = _CommentDao.getCommentNbr();
+                        cmt.CommentNbr = commentNbr;
+                        commentDto.setCommentNbr(commentNbr);
 
                         commentDto.setApplicationType(appType);
                         commentDto.setCommentTxt(cmt.CommentTxt);
@@ -333,7 +333,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             irpComRelDto.FlExpMm = (int)Context.getFleetExpMm();
                             irpComRelDto.AccountNbr = Context.AccountNumber;
 
-                            irpComRelDto.setCommentNbr(num);
+                            irpComRelDto.setCommentNbr(commentNbr);
                             irpComRelDto.setCommentType(cmt.getCommentType());
                             irpComRelDto.setLastUpdTs(cmt.LastUpdTs);
                             irpComRelDto.setLastUpdUserid(Context.getUserId().ToUpper());
@@ -369,7 +369,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                     com.AmendNbr = Context.getAmendNbr();
                                     com.AccountNbr = Context.AccountNumber;
 
-                                    com.CommentNbr = num;
+                                    com.CommentNbr = commentNbr;
                                     com.CommentType = cmt.getCommentType();
                                     com.LastUpdTs = cmt.LastUpdTs;
                                     com.LastUpdUserid = Context.getUserId().ToUpper();
@@ -438,7 +438,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 envComRelDto.CommentExpDt = (nowPlusOneYear);
                                 envComRelDto.CommentIdx = StringUtil.numberToString(commentIdx); ;
                                 envComRelDto.CommentIdxType = (commentIdxType);
-                                envComRelDto.CommentNbr = (num);
+                                envComRelDto.CommentNbr = (commentNbr);
                                 envComRelDto.CommentType = (cmt.CommentType);
                                 envComRelDto.LastUpdTs = (cmt.LastUpdTs);
                                 envComRelDto.LastUpdUserid = (Context.UserId);
@@ -457,7 +457,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 irpComRelDto.setCommentExpDt(nowPlusOneYear);
                                 irpComRelDto.CommentType = (cmt.CommentType);
                                 irpComRelDto.AccountNbr = (Context.AccountNumber);
-                                irpComRelDto.setCommentNbr(num);
+                                irpComRelDto.setCommentNbr(commentNbr);
                                 irpComRelDto.setCommentType(cmt.getCommentType());
                                 irpComRelDto.setLastUpdTs(cmt.LastUpdTs);
                                 irpComRelDto.setLastUpdUserid(Context.getUserId().ToUpper());
@@ -485,7 +485,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             iftaComRelDto.AmendNbr = Context.getAmendNbr();
                             iftaComRelDto.AccountNbr = Context.AccountNumber;
 
-                            iftaComRelDto.CommentNbr = num;
+                            iftaComRelDto.CommentNbr = commentNbr;
                             iftaComRelDto.CommentType = cmt.getCommentType();
                             iftaComRelDto.LastUpdTs = cmt.LastUpdTs;
                             iftaComRelDto.LastUpdUserid = Context.getUserId().ToUpper();
@@ -507,7 +507,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 irpComRelDto.FlExpMm = (int)Context.getFleetExpMm();
                                 irpComRelDto.AccountNbr = Context.AccountNumber;
 
-                                irpComRelDto.setCommentNbr(num);
+                                irpComRelDto.setCommentNbr(commentNbr);
                                 irpComRelDto.setCommentType(cmt.getCommentType());
                                 irpComRelDto.setLastUpdTs(cmt.LastUpdTs);
                                 irpComRelDto.setLastUpdUserid(Context.getUserId().ToUpper());
@@ -537,7 +537,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             ftaxComRelDto.AmendNbr = Context.getAmendNbr();
                             ftaxComRelDto.AccountNbr = Context.AccountNumber;
 
-                            ftaxComRelDto.CommentNbr = num;
+                            ftaxComRelDto.CommentNbr = commentNbr;
                             ftaxComRelDto.CommentType = cmt.getCommentType();
                             ftaxComRelDto.LastUpdTs = cmt.LastUpdTs;
                             ftaxComRelDto.LastUpdUserid = Context.getUserId().ToUpper();
@@ -554,7 +554,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             envComRelDto.CommentExpDt = (nowPlusOneYear);
                             envComRelDto.CommentIdx = StringUtil.numberToString(commentIdx); ;
                             envComRelDto.CommentIdxType = (commentIdxType);
-                            envComRelDto.CommentNbr = (num);
+                            envComRelDto.CommentNbr = (commentNbr);
                             envComRelDto.CommentType = (cmt.CommentType);
                             envComRelDto.LastUpdTs = (cmt.LastUpdTs);
                             envComRelDto.LastUpdUserid = (Context.UserId);
@@ -578,7 +578,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             licComRelDto.SupNbr = (int)Context.SupplementNbr;
                             licComRelDto.AccountNbr = Context.AccountNumber;
 
-                            licComRelDto.CommentNbr = num;
+                            licComRelDto.CommentNbr = commentNbr;
                             licComRelDto.CommentType = cmt.getCommentType();
                             licComRelDto.LastUpdTs = cmt.LastUpdTs;
                             licComRelDto.LastUpdUserid = Context.getUserId().ToUpper();
@@ -598,7 +598,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             com.AccountNbr = Context.AccountNumber;
                             com.ApplicationType = appType;
                             com.CommentExpDt = DateTime.MinValue;
-                            com.CommentNbr = num;
+                            com.CommentNbr = commentNbr;
                             com.CommentType = commentType;
                             com.LastUpdTs = DateTime.Now;
                             com.LastUpdUserid = Context.UserId;
@@ -784,8 +784,8 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                         CommentDto commentDto = new CommentDto();
                         // The new number is not written back to the submitted entry, so that entry
                         // still holds -1 after the call.
-                        int num = _CommentDao.getCommentNbr();
-                        commentDto.setCommentNbr(num);
+                        int commentNbr = _CommentDao.getCommentNbr();
+                        commentDto.setCommentNbr(commentNbr);
                         commentDto.setApplicationType(appType);
                         commentDto.setCommentTxt(commentDtoVO.CommentTxt);
                         commentDto.setDelAllowed(commentDtoVO.DelAllowed);
@@ -813,7 +813,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             envComRelDto.CommentExpDt = (nowPlusOneYear);
                             envComRelDto.CommentIdx = commentIdx;
                             envComRelDto.CommentIdxType = (commentIdxType);
-                            envComRelDto.CommentNbr = (num);
+                            envComRelDto.CommentNbr = (commentNbr);
                             envComRelDto.CommentType = (commentDtoVO.CommentType);
                             envComRelDto.LastUpdTs = (commentDtoVO.LastUpdTs);
                             envComRelDto.LastUpdUserid = (Context.UserId);
@@ -832,7 +832,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             irpComRelDto.FlExpCcyy = (int)Context.getFleetExpCcYy();
                             irpComRelDto.FlExpMm = (int)Context.getFleetExpMm();
                             irpComRelDto.AccountNbr = Context.AccountNumber;
-                            irpComRelDto.setCommentNbr(num);
+                            irpComRelDto.setCommentNbr(commentNbr);
                             irpComRelDto.setCommentType(commentDtoVO.getCommentType());
                             irpComRelDto.setLastUpdTs(commentDtoVO.LastUpdTs);
                             irpComRelDto.setLastUpdUserid(Context.getUserId().ToUpper());
@@ -889,7 +889,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                                 envComRelDto.CommentExpDt = (nowPlusOneYear);
                                 envComRelDto.CommentIdx = commentIdx;
                                 envComRelDto.CommentIdxType = (commentIdxType);
-                                envComRelDto.CommentNbr = (num);
+                                envComRelDto.CommentNbr = (commentNbr);
                                 envComRelDto.CommentType = (commentDtoVO.CommentType);
                                 envComRelDto.LastUpdTs = (commentDtoVO.LastUpdTs);
                                 envComRelDto.LastUpdUserid = (Context.UserId);
@@ -917,7 +917,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             iftaComRelDto.AmendNbr = Context.getAmendNbr();
                             iftaComRelDto.AccountNbr = Context.AccountNumber;
 
-                            iftaComRelDto.CommentNbr = num;
+                            iftaComRelDto.CommentNbr = commentNbr;
                             iftaComRelDto.CommentType = commentDtoVO.getCommentType();
                             iftaComRelDto.LastUpdTs = commentDtoVO.LastUpdTs;
                             iftaComRelDto.LastUpdUserid = Context.getUserId().ToUpper();
@@ -944,7 +944,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             ftaxComRelDto.AmendNbr = Context.getAmendNbr();
                             ftaxComRelDto.AccountNbr = Context.AccountNumber;
 
-                            ftaxComRelDto.CommentNbr = num;
+                            ftaxComRelDto.CommentNbr = commentNbr;
                             ftaxComRelDto.CommentType = commentDtoVO.getCommentType();
                             ftaxComRelDto.LastUpdTs = commentDtoVO.LastUpdTs;
                             ftaxComRelDto.LastUpdUserid = Context.getUserId().ToUpper();
@@ -959,7 +959,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             commentRelCparsDto.AccountNbr = Context.AccountNumber;
                             commentRelCparsDto.ApplicationType = (appType);
                             commentRelCparsDto.CommentExpDt = (DateTime.MinValue);
-                            commentRelCparsDto.CommentNbr = (num);
+                            commentRelCparsDto.CommentNbr = (commentNbr);
                             commentRelCparsDto.CommentType = (commentType);
                             commentRelCparsDto.LastUpdTs = (DateTime.Now);
                             commentRelCparsDto.LastUpdUserid = (Context.UserId);
@@ -983,7 +983,7 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                             envComRelDto.CommentExpDt = (nowPlusOneYear);
                             envComRelDto.CommentIdx = commentIdx;
                             envComRelDto.CommentIdxType = (commentIdxType);
-                            envComRelDto.CommentNbr = (num);
+                            envComRelDto.CommentNbr = (commentNbr);
                             envComRelDto.CommentType = (commentDtoVO.CommentType);
                             envComRelDto.LastUpdTs = (commentDtoVO.LastUpdTs);
                             envComRelDto.LastUpdUserid = (Context.UserId);
