@@ -522,8 +522,8 @@ namespace PermitDataLayer.Dao.sql
                 sortexpression = "A." + sortexpression;
             }
             var sql = "";
-            var str1 = @"WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY " + sortexpression + " " + sortdir + ") Row,A.ACCOUNT_NBR,A.LICENSE_NBR,A.VIN_ID,A.UNIT_NBR,BC.BUS_NAME ";
-             string str2 = " FROM coo.MCS_PERMIT_VEH A,coo.MCS_PERMIT_CLIENT B,coo.MCS_PERMIT_BUS_CLIENT BC WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR AND  BC.BUS_UID = (SELECT MAX(BUS_UID) FROM coo.MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = B.ACCOUNT_NBR) AND b.account_uid = (select max(account_uid) from mcs_permit_client where account_nbr = b.account_nbr)  AND A.UID = (SELECT MAX(UID) FROM coo.MCS_PERMIT_VEH  WHERE VEH_ID = A.VEH_ID and ACCOUNT_NBR=A.ACCOUNT_NBR)";
+            var selectClause = @"WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY " + sortexpression + " " + sortdir + ") Row,A.ACCOUNT_NBR,A.LICENSE_NBR,A.VIN_ID,A.UNIT_NBR,BC.BUS_NAME ";
+             string fromAndWhere = " FROM coo.MCS_PERMIT_VEH A,coo.MCS_PERMIT_CLIENT B,coo.MCS_PERMIT_BUS_CLIENT BC WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR AND  BC.BUS_UID = (SELECT MAX(BUS_UID) FROM coo.MCS_PERMIT_BUS_CLIENT WHERE ACCOUNT_NBR = B.ACCOUNT_NBR) AND b.account_uid = (select max(account_uid) from mcs_permit_client where account_nbr = b.account_nbr)  AND A.UID = (SELECT MAX(UID) FROM coo.MCS_PERMIT_VEH  WHERE VEH_ID = A.VEH_ID and ACCOUNT_NBR=A.ACCOUNT_NBR)";
             
             try
             {
@@ -534,13 +534,13 @@ namespace PermitDataLayer.Dao.sql
                 // negative values skip the filter. The count query uses > 0 instead.
                 if (AccNo >= 0)
                 {
-                    str2 = str2 + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR ";
+                    fromAndWhere = fromAndWhere + " AND A.ACCOUNT_NBR = @ACCOUNT_NBR ";
                     paradd++;
                 }
 
                 if (can >= 0)
                 {
-                    str2 = str2 + " AND B.MCS_CAN = @MCS_CAN ";
+                    fromAndWhere = fromAndWhere + " AND B.MCS_CAN = @MCS_CAN ";
                     paradd++;
                 }
 
@@ -548,54 +548,54 @@ namespace PermitDataLayer.Dao.sql
                 // are filled later, because the array slots are assigned sequentially.
                 if (!StringUtil.isBlank(LicenseNo) && LicenseNo != null)
                 {
-                    str2 = str2 + " AND A.LICENSE_NBR = @LICENSE_NBR ";
+                    fromAndWhere = fromAndWhere + " AND A.LICENSE_NBR = @LICENSE_NBR ";
                     paradd++;
                 }
 
                 if (!StringUtil.isBlank(Modelyr) && Modelyr != null)
                 {
-                    str2 = str2 + " AND A.MODEL_CCYY = @MODEL_CCYY";
+                    fromAndWhere = fromAndWhere + " AND A.MODEL_CCYY = @MODEL_CCYY";
                     paradd++;
                 }
 
                 if (!StringUtil.isBlank(VinId) && VinId != null)
                 {
-                    str2 = str2 + "  AND A.VIN_ID = @VIN_ID";
+                    fromAndWhere = fromAndWhere + "  AND A.VIN_ID = @VIN_ID";
                     paradd++;
                 }
 
                 if (UsDotNo > 0)
                 {
-                    str2 = str2 + " AND B.USDOT_NBR = @USDOT_NBR ";
+                    fromAndWhere = fromAndWhere + " AND B.USDOT_NBR = @USDOT_NBR ";
                     paradd++;
                 }
 
                 if (!StringUtil.isBlank(TitleNo) && TitleNo != null)
                 {
-                    str2 = str2 + " AND A.TITLE_NBR = @TITLE_NBR";
+                    fromAndWhere = fromAndWhere + " AND A.TITLE_NBR = @TITLE_NBR";
                     paradd++;
                 }
 
                 if (StringUtil.isNotBlank(plateno))
                 {
-                    str2 = str2 + " AND A.PLATE_NBR = @PLATE_NBR";
+                    fromAndWhere = fromAndWhere + " AND A.PLATE_NBR = @PLATE_NBR";
                     paradd++;
                 }
 
                 if (StringUtil.isNotBlank(unitNbr))
                 {
-                    str2 = str2 + " AND A.UNIT_NBR = @UNIT_NBR";
+                    fromAndWhere = fromAndWhere + " AND A.UNIT_NBR = @UNIT_NBR";
                     paradd++;
                 }
 
                 if (!StringUtil.isBlank(regName) && regName != null)
                 {
                     // The business name is a prefix match: "Blue" is searched as "Blue%".
-                    str2 = str2 + " AND BC.BUS_NAME LIKE @BUS_NAME ";
+                    fromAndWhere = fromAndWhere + " AND BC.BUS_NAME LIKE @BUS_NAME ";
                     paradd++;
                 }
 
-                sql = str1 + str2 + ")";
+                sql = selectClause + fromAndWhere + ")";
 
                 sql = sql + " SELECT *  FROM TempEntries  WHERE Row between (@PageIndex - 1) * @PageSize + 1 and @PageIndex * @PageSize; ";
                 sqlStr = CreateDBCommand(connection, sql);
@@ -2097,9 +2097,9 @@ namespace PermitDataLayer.Dao.sql
             {
                 sortexpression = "ACCOUNT_NBR";
             }
-            String str1 = "WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY V." + toSqlIdentifier(sortexpression) + " " + strSort + ")Row,V.ACCOUNT_NBR , V.VEH_ID," +
+            String selectClause = "WITH TempEntries AS (SELECT ROW_NUMBER() OVER (ORDER BY V." + toSqlIdentifier(sortexpression) + " " + strSort + ")Row,V.ACCOUNT_NBR , V.VEH_ID," +
                 "V.UID,V.VIN_ID,V.MODEL_MAKE_IND,B.MCS_CAN";
-            string str2 = " FROM coo.MCS_PERMIT_VEH V , coo.MCS_PERMIT_CLIENT B\r\n                WHERE V.UID =(SELECT MAX(UID) FROM coo.MCS_PERMIT_VEH WHERE VEH_ID = V.VEH_ID)\r\n                AND B.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT WHERE \r\n                ACCOUNT_NBR = B.ACCOUNT_NBR) AND B.ACCOUNT_NBR=V.ACCOUNT_NBR ";
+            string fromAndWhere = " FROM coo.MCS_PERMIT_VEH V , coo.MCS_PERMIT_CLIENT B\r\n                WHERE V.UID =(SELECT MAX(UID) FROM coo.MCS_PERMIT_VEH WHERE VEH_ID = V.VEH_ID)\r\n                AND B.ACCOUNT_UID = (SELECT MAX(ACCOUNT_UID) FROM coo.MCS_PERMIT_CLIENT WHERE \r\n                ACCOUNT_NBR = B.ACCOUNT_NBR) AND B.ACCOUNT_NBR=V.ACCOUNT_NBR ";
             String sql = "";
 
 
@@ -2115,21 +2115,21 @@ namespace PermitDataLayer.Dao.sql
                 DbDataAdapter da = DbProviderFactories.GetFactory(getProviderName()).CreateDataAdapter();
                 if (can > 0)
                 {
-                    str2 += " AND B.MCS_CAN=@MCS_CAN";
+                    fromAndWhere += " AND B.MCS_CAN=@MCS_CAN";
                     paracount++;
                 }
                 if (tin > 0)
                 {
                     // Like the count method, tin is matched to ACCOUNT_NBR.
-                    str2 += " AND B.ACCOUNT_NBR=@ACCOUNT_NBR";
+                    fromAndWhere += " AND B.ACCOUNT_NBR=@ACCOUNT_NBR";
                     paracount++;
                 }
                 if (usdot > 0)
                 {
-                    str2 += " AND B.USDOT_NBR=@USDOT_NBR";
+                    fromAndWhere += " AND B.USDOT_NBR=@USDOT_NBR";
                     paracount++;
                 }
-                sql = str1 + str2 + ")";
+                sql = selectClause + fromAndWhere + ")";
                 
                  sql += " SELECT *  FROM TempEntries  WHERE Row between (@PageIndex - 1) * @PageSize + 1 and @PageIndex * @PageSize; ";
 
