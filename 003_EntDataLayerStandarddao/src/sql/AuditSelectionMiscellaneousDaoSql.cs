@@ -118,29 +118,29 @@ public AddressDto getAddressDetail(int accountNbr, short flNbr,
 			AddressDto dto = new AddressDto();
 			
             dto.AccountNbr = _daoImpl.getIntValue(rs,"CAN");
-			string str = _daoImpl.getStringValue(rs,"APP_TYPE_IND");
-            dto.AppInd = (str == null ? "" : str.Trim());
+			string appTypeInd = _daoImpl.getStringValue(rs,"APP_TYPE_IND");
+            dto.AppInd = (appTypeInd == null ? "" : appTypeInd.Trim());
 			dto.Uid1 = _daoImpl.getIntValue(rs, "UID1");
-			string str1 = _daoImpl.getStringValue(rs,"ADDR_TYPE_IND");
-			dto.TypeInd = (str1 == null ? "" : str1.Trim());
+			string addrTypeInd = _daoImpl.getStringValue(rs,"ADDR_TYPE_IND");
+			dto.TypeInd = (addrTypeInd == null ? "" : addrTypeInd.Trim());
 			dto.ServiceTs = _daoImpl.getDateTimeValue(rs, "ADDR_SRVC_TS");
 			dto.FltNbr = _daoImpl.getShortValue(rs, "FL_NBR");
 			dto.FltExpMonth = _daoImpl.getShortValue(rs, "FL_EXP_MM");
 			dto.FltExpYear = _daoImpl.getShortValue(rs, "FL_EXP_CCYY");
-			string str2 = _daoImpl.getStringValue(rs,"ADDR_LINE1");
-			dto.Line1 = (str2 == null ? "" : str2.Trim());
-			string str3 = _daoImpl.getStringValue(rs,"ADDR_LINE2");
-			dto.Line2 = (str3 == null ? "" : str3.Trim());
-			string str4 = _daoImpl.getStringValue(rs,"CITY_CD");
-			dto.CityCd = (str4 == null ? "" : str4.Trim());
-			string str5 =  _daoImpl.getStringValue(rs,"CITY");
-			dto.CityDesc = (str5 == null ? "" : str5.Trim());
-			string str6  = _daoImpl.getStringValue(rs,"CNTY_CD");
-			dto.CountyCode = (str6 == null ? "" : str6.Trim());
-			string str7 = _daoImpl.getStringValue(rs,"JUR");
-			dto.JUR = (str7 == null ? "" : str7.Trim());
-			string str8 = _daoImpl.getStringValue(rs,"ZIP");
-			dto.ZIP = (str8 == null ? "" : str8.Trim());
+			string addrLine1 = _daoImpl.getStringValue(rs,"ADDR_LINE1");
+			dto.Line1 = (addrLine1 == null ? "" : addrLine1.Trim());
+			string addrLine2 = _daoImpl.getStringValue(rs,"ADDR_LINE2");
+			dto.Line2 = (addrLine2 == null ? "" : addrLine2.Trim());
+			string cityCd = _daoImpl.getStringValue(rs,"CITY_CD");
+			dto.CityCd = (cityCd == null ? "" : cityCd.Trim());
+			string city =  _daoImpl.getStringValue(rs,"CITY");
+			dto.CityDesc = (city == null ? "" : city.Trim());
+			string cntyCd  = _daoImpl.getStringValue(rs,"CNTY_CD");
+			dto.CountyCode = (cntyCd == null ? "" : cntyCd.Trim());
+			string jur = _daoImpl.getStringValue(rs,"JUR");
+			dto.JUR = (jur == null ? "" : jur.Trim());
+			string zip = _daoImpl.getStringValue(rs,"ZIP");
+			dto.ZIP = (zip == null ? "" : zip.Trim());
 			dto.Country = _daoImpl.getStringValue(rs,"COUNTRY");
 			dto.LastUpdTs = _daoImpl.getDateTimeValue(rs, "LAST_UPD_TS");
 			dto.LastUpdUserId = _daoImpl.getStringValue(rs,"LAST_UPD_USERID");
@@ -1055,7 +1055,7 @@ public List<IfTaxReturnJurisDto> SelectTaxReturnJuris(int can, int fleet, int re
             IDbCommand cmd = null;
             IDataReader read = null;
 			logger.debug("Entering in IfTaxReturnDaoDb2sp.SelectTaxReturnJuris()");
-            List<IfTaxReturnJurisDto> list = new List<IfTaxReturnJurisDto>();
+            List<IfTaxReturnJurisDto> jurisDtos = new List<IfTaxReturnJurisDto>();
 
             try
             {
@@ -1092,7 +1092,7 @@ public List<IfTaxReturnJurisDto> SelectTaxReturnJuris(int can, int fleet, int re
 
                 while (read.Read())
                 {
-                    list.Add(FillJurisDtoFromReader(read));
+                    jurisDtos.Add(FillJurisDtoFromReader(read));
                 }
             }
             catch (Exception e)
@@ -1105,7 +1105,7 @@ public List<IfTaxReturnJurisDto> SelectTaxReturnJuris(int can, int fleet, int re
                 if (dbConn != null) dbConn.Close();
             }
 			logger.debug("Ending in IfTaxReturnDaoDb2sp.SelectTaxReturnJuris()");
-		    return list;
+		    return jurisDtos;
 		}
 		
 		/// <summary>
