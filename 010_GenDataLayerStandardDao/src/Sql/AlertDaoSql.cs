@@ -205,7 +205,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDbConnection con = null;
             IDbCommand dbCmd = null;
             IDataReader dr = null;
-            int num = 0;
+            int rowsAffected = 0;
             IDbDataParameter[] retVal = null;
 
             try
@@ -245,7 +245,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
                 _daoImpl.AddRange(dbCmd, retVal);
 
-                num = dbCmd.ExecuteNonQuery();
+                rowsAffected = dbCmd.ExecuteNonQuery();
             }
             catch (System.Data.Common.DbException dbe)
             {
@@ -344,7 +344,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDbConnection con = null;
             IDbCommand dbCmd = null;
             IDataReader dr = null;
-            int num = 0;
+            int rowsAffected = 0;
             IDbDataParameter[] retVal = null;
 
             try
@@ -370,7 +370,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
                     _daoImpl.AddRange(dbCmd, retVal);
 
-                    num = dbCmd.ExecuteNonQuery();
+                    rowsAffected = dbCmd.ExecuteNonQuery();
                     dbCmd.Dispose();
                     dbCmd = null;
                 }
@@ -417,7 +417,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             IDbConnection con = null;
             IDbCommand dbCmd = null;
             IDataReader dr = null;
-            int num = 0;
+            int rowsAffected = 0;
             IDbDataParameter[] retVal = null;
 
             try
@@ -454,7 +454,7 @@ namespace GenDataLayer.Standard.Dao.Sql
 
                 _daoImpl.AddRange(dbCmd, retVal);
 
-                num = dbCmd.ExecuteNonQuery();
+                rowsAffected = dbCmd.ExecuteNonQuery();
             }
             catch (System.Data.Common.DbException dbe)
             {
