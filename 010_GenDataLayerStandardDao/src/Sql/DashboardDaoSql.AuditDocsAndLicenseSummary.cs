@@ -141,7 +141,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         public DataSet getLicenseSummaryInfo(int accountNo, int currentIndex, String sortingText, SortDirection sortDirection, int Count, ref int totalCount,bool custInq)
         {
             logger.debug("Entering of DashboardDaoSql.getLicenseSummaryInfo() ");
-            IDbConnection obj = null;
+            IDbConnection dbConnection = null;
             IDbCommand objCommand = null;
             DataSet dataSet = new DataSet();
 
@@ -164,8 +164,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                     numberOfColumn++;
                 }
 
-                obj = _daoImpl.getDatabaseConnection();
-                objCommand = _daoImpl.CreateIDbCommand(obj, getSql);
+                dbConnection = _daoImpl.getDatabaseConnection();
+                objCommand = _daoImpl.CreateIDbCommand(dbConnection, getSql);
 
                 IDbDataParameter[] paramArr = _daoImpl.CreateIDbDataParameter(objCommand, numberOfColumn);
 
@@ -181,13 +181,13 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // paging.
                 if (totalCount <= 0)
                 {
-                    totalCount = _daoImpl.givePagedCount(obj, paramArr, getSql);
+                    totalCount = _daoImpl.givePagedCount(dbConnection, paramArr, getSql);
                 }
 
                 // Paging uses the same connection, parameter array and SQL text as the count, so
                 // both see the same filter. The sort column and direction are handed over as text,
                 // not as parameters.
-                da.SelectCommand = _daoImpl.givePaged(obj, paramArr, getSql, currentIndex, Count, sortingText, sortDirSql, totalCount);
+                da.SelectCommand = _daoImpl.givePaged(dbConnection, paramArr, getSql, currentIndex, Count, sortingText, sortDirSql, totalCount);
                 da.Fill(dataSet);
             }
             catch (Exception e)
@@ -197,7 +197,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                if (obj != null) obj.Close();
+                if (dbConnection != null) dbConnection.Close();
                 if (objCommand != null) objCommand.Dispose();
             }
             logger.debug("Existing of DashboardDaoSql.getLicenseSummaryInfo() ");
@@ -211,7 +211,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         public DataSet getInvoicedLicSuppementInfo(int accountNo, int serviceProviderAccNo,int currentIndex, String sortingText, SortDirection sortDirection, int Count, ref int totalCount)
         {
             logger.debug("Entering of DashboardDaoSql.getInvoicedLicSuppementInfo() ");
-            IDbConnection obj = null;
+            IDbConnection dbConnection = null;
             IDbCommand objCommand = null;
             DataSet dataSet = new DataSet();
 
@@ -231,8 +231,8 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // Case 206269: Ordering the records by LIC_ID,LIC_EXP_CCYY and SUP_STAT_IND
                 getSql = getSql + " order by s.LIC_ID, s.LIC_EXP_CCYY, s.SUP_STAT_IND";
 
-                obj = _daoImpl.getDatabaseConnection();
-                objCommand = _daoImpl.CreateIDbCommand(obj, getSql);
+                dbConnection = _daoImpl.getDatabaseConnection();
+                objCommand = _daoImpl.CreateIDbCommand(dbConnection, getSql);
 
                 // The parameter array is sized from the same account check that is used below to
                 // populate it.
@@ -246,12 +246,12 @@ namespace GenDataLayer.Standard.Dao.Sql
 
                 if (totalCount <= 0)
                 {
-                    totalCount = _daoImpl.givePagedCount(obj, paramArr, getSql);
+                    totalCount = _daoImpl.givePagedCount(dbConnection, paramArr, getSql);
                 }
 
                 // The fixed ORDER BY appended above is part of the SQL handed to paging, together
                 // with the caller's sort text.
-                da.SelectCommand = _daoImpl.givePaged(obj, paramArr, getSql, currentIndex, Count, sortingText, sortDirSql, totalCount);
+                da.SelectCommand = _daoImpl.givePaged(dbConnection, paramArr, getSql, currentIndex, Count, sortingText, sortDirSql, totalCount);
                 da.Fill(dataSet);
             }
             catch (Exception e)
@@ -261,7 +261,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
             finally
             {
-                if (obj != null) obj.Close();
+                if (dbConnection != null) dbConnection.Close();
                 if (objCommand != null) objCommand.Dispose();
             }
             logger.debug("Existing of DashboardDaoSql.getInvoicedLicSuppementInfo() ");
