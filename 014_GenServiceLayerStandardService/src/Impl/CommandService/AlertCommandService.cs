@@ -88,18 +88,18 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
             Applogger.debug("Entering AlertServiceImpl.updateAlertStatus()");
             try
             {
-                foreach (AlertResponseDto obj in alertResponseDtoList)
+                foreach (AlertResponseDto alertResponse in alertResponseDtoList)
                 {
-                    var AlertDTO = _AlertDao.GetAlertByAlertId(obj.UID);
+                    var AlertDTO = _AlertDao.GetAlertByAlertId(alertResponse.UID);
                     // Pass maps to "SENT", -1 to "CANC", anything else to "ERR"; the failure
                     // message is cleared on pass.
-                    AlertDTO.EmailStatus = obj.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.EMAIL_STATUS == -1 ? "CANC" : "ERR";
-                    AlertDTO.EmailFailureMessage = obj.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.EMAIL_MESSAGE;
+                    AlertDTO.EmailStatus = alertResponse.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : alertResponse.EMAIL_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.EmailFailureMessage = alertResponse.EMAIL_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : alertResponse.EMAIL_MESSAGE;
                     // The cancelled check for text and mobile reads each channel's own status.
-                    AlertDTO.TextStatus = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.TEXT_STATUS == -1 ? "CANC" : "ERR";
-                    AlertDTO.TextFailureMessage = obj.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.TEXT_MESSAGE;
-                    AlertDTO.MobileStatus = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : obj.MOBILE_NOTIFICATION_STATUS == -1 ? "CANC" : "ERR";
-                    AlertDTO.MobileFailureMessage = obj.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : obj.MOBILE_MESSAGE;
+                    AlertDTO.TextStatus = alertResponse.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : alertResponse.TEXT_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.TextFailureMessage = alertResponse.TEXT_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : alertResponse.TEXT_MESSAGE;
+                    AlertDTO.MobileStatus = alertResponse.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? "SENT" : alertResponse.MOBILE_NOTIFICATION_STATUS == -1 ? "CANC" : "ERR";
+                    AlertDTO.MobileFailureMessage = alertResponse.MOBILE_NOTIFICATION_STATUS == Constants.Mobile.StatusCodes.Pass ? string.Empty : alertResponse.MOBILE_MESSAGE;
                     AlertDTO.LastUpdTs = System.DateTime.Now;
                     AlertDTO.LastUpdUserid = context.UserId;
                     AlertDTO.OfficeId = context.OfficeId;
