@@ -2305,12 +2305,12 @@ namespace GenUtil.Util
         public static string ConvertUserName(string userName, Int32 convertionOption)
         {
             //FirstInitial_Lastname
-            string[] array = userName.Split('_');
+            string[] nameParts = userName.Split('_');
             // The second part's first letter goes before the first part, so "Abc_Xyz" gives
             // "XAbc". Names without "_" or with an empty second part are returned unchanged.
-            if ((array.Length >= 2) && (array[1].Length > 0))
+            if ((nameParts.Length >= 2) && (nameParts[1].Length > 0))
             {
-                return (array[1].Substring(0, 1) + array[0]);
+                return (nameParts[1].Substring(0, 1) + nameParts[0]);
             }
             return userName;
         }
