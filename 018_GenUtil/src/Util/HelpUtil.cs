@@ -20,37 +20,37 @@ namespace GenUtil.Util
 		/// </summary>
 		private static string getHelpFile(SessionContext context)
 		{
-			string text = string.Empty;
+			string helpFile = string.Empty;
 			if (context != null)
 			{
 				if ("IRP".Equals(context.ApplicationType))
 				{
-					text = Constants.GiveRootAppPath() + "/OpenFiles/Help/IRP Help.htm";
+					helpFile = Constants.GiveRootAppPath() + "/OpenFiles/Help/IRP Help.htm";
 				}
 				else if ("ENT".Equals(context.ApplicationType) || context.ApplicationType == string.Empty || context.ApplicationType == null)
 				{
-					text = Constants.GiveRootAppPath() + "/OpenFiles/Help/Enterprise Help.htm";
+					helpFile = Constants.GiveRootAppPath() + "/OpenFiles/Help/Enterprise Help.htm";
 				}
 				else if (context.ApplicationType.Equals("O/O"))
 				{
-					text = ODOWSettings.PermitUrl + "/OpenFiles/Help/OO Help.htm";
+					helpFile = ODOWSettings.PermitUrl + "/OpenFiles/Help/OO Help.htm";
 				}
 				else if (context.ApplicationType.Equals("ROUTING"))
 				{
-					text = ODOWSettings.RoutingUrl + "/OpenFiles/Help/OO Help.htm";
+					helpFile = ODOWSettings.RoutingUrl + "/OpenFiles/Help/OO Help.htm";
 				}
 				// Every ".htm" in the path is replaced, so "IRP Help.htm" becomes "IRP
 				// Help_fr.htm".
 				if (context.UserLanguagePref != null && context.UserLanguagePref.Equals(Constants.LanguagePreferences.FRENCH))
 				{
-					text = text.Replace(".htm", "_fr.htm");
+					helpFile = helpFile.Replace(".htm", "_fr.htm");
 				}
 			}
 			else
 			{
-				text = Constants.GiveRootAppPath() + "/OpenFiles/Help/Enterprise Help.htm";
+				helpFile = Constants.GiveRootAppPath() + "/OpenFiles/Help/Enterprise Help.htm";
 			}
-			return text;
+			return helpFile;
 		}
 
 		public static void setHelpLink(System.Web.UI.WebControls.Button helpButton, SessionContext context, string helpModule)
@@ -69,26 +69,26 @@ namespace GenUtil.Util
 		{
 			string xml = File.ReadAllText(HttpContext.Current.Server.MapPath("~/Xml/HelpVo.xml"));
 			HelpVo helpVo = AppUtil.DeSerializeObject<HelpVo>(xml, new HelpVo());
-			string text3;
+			string functionName;
 			if (context.ApplicationType.Trim().Equals("O/O") || context.ApplicationType.Trim().Equals("ROUTING"))
 			{
 				// For O/O and ROUTING, the permit code takes precedence over the IRP function when
 				// it is not blank.
-				text3 = (context.PermitCd.Trim().Equals(string.Empty) ? context.IrpFunction.Trim() : context.PermitCd.Trim());
+				functionName = (context.PermitCd.Trim().Equals(string.Empty) ? context.IrpFunction.Trim() : context.PermitCd.Trim());
 			}
 			else
 			{
-				text3 = context.IrpFunction;
+				functionName = context.IrpFunction;
 			}
 			if (moduleName == "TransactionSearch" && context.CurrentAction == "BULK_CPR")
 			{
-				text3 = context.CurrentAction;
+				functionName = context.CurrentAction;
 			}
 			else if (moduleName == "TransactionSearch" && context.CurrentAction == "BULK_HPT")
 			{
-				text3 = context.CurrentAction;
+				functionName = context.CurrentAction;
 			}
-			return helpVo.getContent(moduleName, text3, context.UserLanguagePref);
+			return helpVo.getContent(moduleName, functionName, context.UserLanguagePref);
 		}
 	}
 }
