@@ -287,22 +287,22 @@ namespace PermitDataLayer.Dao.sql
         /// </summary>
         private LetterCdFieldDto rsToDto(DbDataReader dr)
         {
-            LetterCdFieldDto obj = null;
+            LetterCdFieldDto letterCdFieldDto = null;
             if (dr != null)
             {
-                obj = new LetterCdFieldDto();
-                obj.setCreateTs(getDateTimeValue(dr, "CREATE_TS"));
-                obj.setCreateUserid(getStringValue(dr, "CREATE_USERID"));
-                obj.setFieldCategory(getStringValue(dr, "FIELD_CATEGORY"));
-                obj.setFieldDesc(getStringValue(dr, "FIELD_DESC"));
-                obj.setFieldId(getStringValue(dr, "FIELD_ID"));
-                obj.setFieldLabel(getStringValue(dr, "FIELD_LABEL"));
-                obj.setFieldType(getStringValue(dr, "FIELD_TYPE"));
-                obj.setFreeEntryF(getStringValue(dr, "FREE_ENTRY_F"));
-                obj.setLastUpdTs(getDateTimeValue(dr, "LAST_UPD_TS"));
-                obj.setLastUpdUserid(getStringValue(dr, "LAST_UPD_USERID"));
+                letterCdFieldDto = new LetterCdFieldDto();
+                letterCdFieldDto.setCreateTs(getDateTimeValue(dr, "CREATE_TS"));
+                letterCdFieldDto.setCreateUserid(getStringValue(dr, "CREATE_USERID"));
+                letterCdFieldDto.setFieldCategory(getStringValue(dr, "FIELD_CATEGORY"));
+                letterCdFieldDto.setFieldDesc(getStringValue(dr, "FIELD_DESC"));
+                letterCdFieldDto.setFieldId(getStringValue(dr, "FIELD_ID"));
+                letterCdFieldDto.setFieldLabel(getStringValue(dr, "FIELD_LABEL"));
+                letterCdFieldDto.setFieldType(getStringValue(dr, "FIELD_TYPE"));
+                letterCdFieldDto.setFreeEntryF(getStringValue(dr, "FREE_ENTRY_F"));
+                letterCdFieldDto.setLastUpdTs(getDateTimeValue(dr, "LAST_UPD_TS"));
+                letterCdFieldDto.setLastUpdUserid(getStringValue(dr, "LAST_UPD_USERID"));
             }
-            return obj;
+            return letterCdFieldDto;
         }
 
 
