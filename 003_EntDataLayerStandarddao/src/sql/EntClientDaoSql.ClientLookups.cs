@@ -368,9 +368,9 @@ namespace EntDataLayer.Standard.Dao.Sql
             {
                 dbconnection = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(dbconnection, SQL_GET_ENT_CLIENT_DETAILS_FOR_REPORTING_SERVICE_CAN);
-                IDbDataParameter[] array = _daoImpl.CreateIDbDataParameter(cmd, 1);
-                _daoImpl.PopulateIDbDataParameter(array[0], "CAN", can);
-                _daoImpl.AddRange(cmd, array);
+                IDbDataParameter[] paramArray = _daoImpl.CreateIDbDataParameter(cmd, 1);
+                _daoImpl.PopulateIDbDataParameter(paramArray[0], "CAN", can);
+                _daoImpl.AddRange(cmd, paramArray);
                 result = cmd.ExecuteReader();
 
                 if (result.Read())
