@@ -2346,10 +2346,10 @@ namespace com.welvidex.feecalc.dao
 
                 for (int i = 0; i < parmLength; i++) dbCmd.Parameters.Add(parameters[i]);
 
-                var obj = dbCmd.ExecuteScalar();
+                var consumedCreditValue = dbCmd.ExecuteScalar();
                 // ExecuteScalar gives DBNull for a SUM over no matching rows, so no credit
                 // consumed reads as 0.
-                consumedCredit = (obj == System.DBNull.Value ? decimal.Zero : Convert.ToDecimal(obj));
+                consumedCredit = (consumedCreditValue == System.DBNull.Value ? decimal.Zero : Convert.ToDecimal(consumedCreditValue));
             }
             catch (DbException dbe)
             {
