@@ -417,7 +417,7 @@ namespace com.welvidex.feecalc.dao
             VehicleFee vehBase = null;
             VehicleBase newVehObj = null;
             VehicleBase oldVehObj = null;
-            int num = 0;
+            int vehicleCount = 0;
             int j = 0;
 
             int carrAcctNum = query.getCarrierAccountNumber();
@@ -851,7 +851,7 @@ namespace com.welvidex.feecalc.dao
                         }
                         logger.Debug("getVehicles VehicleFee Obj : " + vehBase);
                         vehicleBaseInfo.Add(vehBase);
-                        num++;
+                        vehicleCount++;
                     }
                 }
             }
@@ -2288,7 +2288,7 @@ namespace com.welvidex.feecalc.dao
             VehicleFee vehBase = null;
             VehicleBase newVehObj = null;
             VehicleBase oldVehObj = null;
-            int num = 0;
+            int vehicleCount = 0;
             int j = 0;
 
             int carrAcctNum = query.getCarrierAccountNumber();
@@ -2570,10 +2570,10 @@ namespace com.welvidex.feecalc.dao
                     logger.Debug("!!!!! VehicleFee Obj : " + vehBase);
 
                     vehicleBaseInfo.Add(vehBase);
-                    num++;
+                    vehicleCount++;
                 }
                 // An empty page is only logged. An empty list is returned.
-                if (num == 0)
+                if (vehicleCount == 0)
                 {
                     logger.Debug("going to fetch data in history table..cannot be true--SOM");
                 }
