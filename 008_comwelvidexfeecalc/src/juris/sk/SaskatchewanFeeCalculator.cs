@@ -29,9 +29,9 @@ namespace com.welvidex.feecalc.juris.sk
 	/// </summary>
 	public override double roundFee(double r)
 	{
-	    int num = 2;      
+	    int decimals = 2;      
 	    decimal temp = Convert.ToDecimal(r);
-	    temp = decimal.Round(temp, num, MidpointRounding.AwayFromZero);
+	    temp = decimal.Round(temp, decimals, MidpointRounding.AwayFromZero);
 	    return (double)temp;
 	}
 
@@ -40,8 +40,8 @@ namespace com.welvidex.feecalc.juris.sk
 	/// </summary>
 	public double roundtoNearestDollar(double r)
 	{
-	    int num = 0;     
-	    decimal temp = decimal.Round((decimal)r, num, MidpointRounding.AwayFromZero);
+	    int decimals = 0;     
+	    decimal temp = decimal.Round((decimal)r, decimals, MidpointRounding.AwayFromZero);
 	    return (double)temp;
 	}
 
