@@ -162,7 +162,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             Dictionary<string, object> paraMap = new Dictionary<string, object>();
             // This map is only used to put the run number into the failure log.
             paraMap.Add("runNbr", runNbr);
-            McsIrAuditSummaryHeaderDto obj = null;
+            McsIrAuditSummaryHeaderDto headerDto = null;
             IDbConnection conn = null;
             IDbCommand cmd = null;
             IDataReader rdr = null;
@@ -179,7 +179,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 // Only the first row is read; RUN_NBR is taken to identify at most one row.
                 if (rdr.Read())
                 {
-                    obj = rsToDto(rdr);
+                    headerDto = rsToDto(rdr);
                 }
             }
             catch (Exception ex)
@@ -197,7 +197,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             }
 
             logger.debug("Exiting McsIrAuditSummaryHeaderDaoSql.getMcsIrAuditSummaryHeaderDto()");
-            return obj;
+            return headerDto;
         }
 
         /// <summary>
