@@ -268,14 +268,14 @@ namespace Utility.Standard.Util
             {
                 if (filePaths != null && filePaths.Count > 0)
                 {
-                    int num = 1;
+                    int imageNumber = 1;
                     foreach (var item in filePaths)
                     {
                         if (StringUtil.isNotBlank(item))
                         {
                             var image = bodyBuilder.LinkedResources.Add(item);
-                            image.ContentId = "Linked" + num;
-                            num++;
+                            image.ContentId = "Linked" + imageNumber;
+                            imageNumber++;
                         }
                     }
                 }
