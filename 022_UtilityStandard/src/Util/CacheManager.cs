@@ -56,16 +56,16 @@ namespace Utility.Standard.Util
             // is made under the instance lock.
             lock (_KeyListLock)
             {
-                List<String> list = new List<String>();
+                List<String> cachedKeys = new List<String>();
                 if (GetData<List<String>>(CachedKeyCollection) != null)
                 {
-                    list = GetData<List<String>>(CachedKeyCollection);
+                    cachedKeys = GetData<List<String>>(CachedKeyCollection);
                 }
-                if (!list.Contains(key))
+                if (!cachedKeys.Contains(key))
                 {
-                    list.Add(key);
+                    cachedKeys.Add(key);
                 }
-                _Cache.Set(CachedKeyCollection, list);
+                _Cache.Set(CachedKeyCollection, cachedKeys);
             }
         }
 
@@ -83,16 +83,16 @@ namespace Utility.Standard.Util
             _Cache.Set(key, value, expiresIn);
             lock (_KeyListLock)
             {
-                List<String> list = new List<String>();
+                List<String> cachedKeys = new List<String>();
                 if (GetData<List<String>>(CachedKeyCollection) != null)
                 {
-                    list = GetData<List<String>>(CachedKeyCollection);
+                    cachedKeys = GetData<List<String>>(CachedKeyCollection);
                 }
-                if (!list.Contains(key))
+                if (!cachedKeys.Contains(key))
                 {
-                    list.Add(key);
+                    cachedKeys.Add(key);
                 }
-                _Cache.Set(CachedKeyCollection, list);
+                _Cache.Set(CachedKeyCollection, cachedKeys);
             }
         }
 
@@ -121,12 +121,12 @@ namespace Utility.Standard.Util
         {
             lock (_KeyListLock)
             {
-                List<String> list = new List<String>();
+                List<String> cachedKeys = new List<String>();
                 if (GetData<List<String>>(CachedKeyCollection) != null)
                 {
-                    list = GetData<List<String>>(CachedKeyCollection);
+                    cachedKeys = GetData<List<String>>(CachedKeyCollection);
                 }
-                foreach (String key in list)
+                foreach (String key in cachedKeys)
                 {
                     _Cache.Remove(key);
                 }
