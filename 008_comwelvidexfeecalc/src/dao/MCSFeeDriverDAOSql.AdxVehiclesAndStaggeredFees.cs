@@ -627,8 +627,8 @@ namespace com.welvidex.feecalc.dao
             // A cache hit returns without touching the database. Values are stored as strings and
             // parsed back, so they go through a round trip of double.ToString.
             if (rateFeeMap.ContainsKey(request.getKey())) {
-                String obj = rateFeeMap[request.getKey()].ToString();
-                return Convert.ToDouble(obj);
+                String cachedRate = rateFeeMap[request.getKey()].ToString();
+                return Convert.ToDouble(cachedRate);
             }
 
             double staggeredFeeRate = 0;
