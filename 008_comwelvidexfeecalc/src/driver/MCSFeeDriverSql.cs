@@ -660,8 +660,8 @@ namespace com.welvidex.feecalc.driver
         public bool getVehSupFee(int can, int fleetNbr, int fleetExpYear, int fleetExpMonth, int supplement, string vehId, String feeType)
         {
             MCSFeeDriverDAO dao = FeeDaoFactory.getMCSFeeDriverDAO();
-            bool flag = dao.getVehSupFee(can, fleetNbr, fleetExpYear, fleetExpMonth, supplement, vehId, feeType);
-            return flag;
+            bool hasVehSupFee = dao.getVehSupFee(can, fleetNbr, fleetExpYear, fleetExpMonth, supplement, vehId, feeType);
+            return hasVehSupFee;
         }
 
         /**
