@@ -24,8 +24,8 @@ namespace com.welvidex.feecalc.juris.wa
             // Rounds to cents, with halves going away from zero, for example 83.325 becomes 83.33.
             // Going through decimal rounds the value as written, not its nearest binary double. So
             // 2.675 becomes 2.68 and not 2.67.
-            decimal num = decimal.Round((decimal)r, precision, MidpointRounding.AwayFromZero);
-            return (double)num;
+            decimal rounded = decimal.Round((decimal)r, precision, MidpointRounding.AwayFromZero);
+            return (double)rounded;
         }
 
         /// <summary>
