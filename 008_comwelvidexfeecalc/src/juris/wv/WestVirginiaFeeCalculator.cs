@@ -26,8 +26,8 @@ namespace com.welvidex.feecalc.juris.wv
             // Casting to decimal before rounding keeps away-from-zero rounding exact at half
             // cents, where binary doubles would often land just below the midpoint. Example: 2.675
             // rounds to 2.68.
-            decimal num = decimal.Round((decimal)r, decimals, MidpointRounding.AwayFromZero);
-            return (double)num;
+            decimal rounded = decimal.Round((decimal)r, decimals, MidpointRounding.AwayFromZero);
+            return (double)rounded;
         }
 
         /// <summary>
