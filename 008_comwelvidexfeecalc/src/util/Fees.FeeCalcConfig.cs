@@ -181,8 +181,8 @@ namespace com.welvidex.feecalc.util {
 			ICollection feeCalcClass = effectiveDateVsCalcClassMap.Values;
 			String[] feeCalculatorClasses = new String[feeCalcClass.Count];
 			int i = 0;
-			foreach ( Object obj in feeCalcClass ) {
-				feeCalculatorClasses[i] = obj.ToString();
+			foreach ( Object calcClass in feeCalcClass ) {
+				feeCalculatorClasses[i] = calcClass.ToString();
 				i++;
 			}
 			return feeCalculatorClasses;
