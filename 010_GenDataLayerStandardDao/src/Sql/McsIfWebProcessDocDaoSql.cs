@@ -896,10 +896,10 @@ string appTypeInd
 
                 this._daoImpl.AddRange(cmd, dbParams);
 
-                Object obj = cmd.ExecuteScalar();
+                Object countValue = cmd.ExecuteScalar();
                 // COUNT never returns NULL, so this guard only protects against a changed query. A
                 // result of 0 means no documents matched.
-                count = (obj == DBNull.Value) ? 0 : Convert.ToInt32(obj);
+                count = (countValue == DBNull.Value) ? 0 : Convert.ToInt32(countValue);
 
             }
             catch (DbException e)
