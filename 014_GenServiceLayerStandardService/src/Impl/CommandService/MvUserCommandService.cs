@@ -550,8 +550,8 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                     int counter = 0;
                     for (int i = 0; i < listCount; i++)
                     {
-                        MvUserSecurityDto obj = mvUserSecurityDtoList[i];
-                        string userPassword = obj.UserPassword;
+                        MvUserSecurityDto pastSecurityDto = mvUserSecurityDtoList[i];
+                        string userPassword = pastSecurityDto.UserPassword;
                         if (userPassword.Equals(resetPasswordDto.Password))
                         {
                             counter = i;
