@@ -281,18 +281,18 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             {
                 // When there is no mailing address, blanks of the same widths (35+35+20+4+2+10)
                 // keep the following fields in place.
-                string str7 = StringUtil.rightPad("", 35, "");
-                pr.Write(str7);
-                string str8 = StringUtil.rightPad("", 35, "");
-                pr.Write(str8);
-                string str9 = StringUtil.rightPad("", 20, "");
-                pr.Write(str9);
-                string str10 = StringUtil.rightPad("", 4, "");
-                pr.Write(str10);
-                string str11 = StringUtil.rightPad("", 2, "");
-                pr.Write(str11);
-                string str12 = StringUtil.rightPad("", 10, "");
-                pr.Write(str12);
+                string blankMailingLine1 = StringUtil.rightPad("", 35, "");
+                pr.Write(blankMailingLine1);
+                string blankMailingLine2 = StringUtil.rightPad("", 35, "");
+                pr.Write(blankMailingLine2);
+                string blankMailingCityDesc = StringUtil.rightPad("", 20, "");
+                pr.Write(blankMailingCityDesc);
+                string blankMailingCityCd = StringUtil.rightPad("", 4, "");
+                pr.Write(blankMailingCityCd);
+                string blankMailingJurisdiction = StringUtil.rightPad("", 2, "");
+                pr.Write(blankMailingJurisdiction);
+                string blankMailingZip = StringUtil.rightPad("", 10, "");
+                pr.Write(blankMailingZip);
             }
 
             string dba = fleetDto.getDba().Trim();
@@ -377,8 +377,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             pr.Write(commodityClass);
             // Trailing filler that brings the carrier record to its full fixed length. If fields
             // are added or widened above, this width must shrink by the same amount.
-            string str47 = StringUtil.rightPad("", 2793, "");
-            pr.Write(str47);
+            string trailingFiller = StringUtil.rightPad("", 2793, "");
+            pr.Write(trailingFiller);
             pr.WriteLine();
             }
             catch (Exception se)
@@ -421,12 +421,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 printMileageDetails(pr, mileageDtoArray[index1]);
             }
 
-            int num = mileageDtoArray.Length;
+            int distanceRowCount = mileageDtoArray.Length;
             // Every distance record holds exactly 70 jurisdiction slots. Slots after the real ones
             // are filled with blanks and zeros so that each record has the same length. Each slot
             // is 48 characters wide: 2+1+1+1+6+9+7+9+12. With more than 70 rows this loop writes
             // nothing, and the record grows past the fixed layout.
-            for (int index2 = num; index2 < 70; index2++)
+            for (int index2 = distanceRowCount; index2 < 70; index2++)
                 printMileageDetailsBlankValues(pr);
             pr.WriteLine();
             Applogger.debug("Exiting BatchRenewalQueryService.printMileageRecord()");
@@ -603,94 +603,94 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             string center = StringUtil.center("", 2);
             pr.Write(center);
             pr.Write("R");
-            string str1 = "";
+            string unitNo = "";
             // The unit number is cut to 9 characters before trimming, then padded back to 9, so
             // the field is always exactly 9 wide.
             if (registrantDto.getUnitNo().Length > 9)
             {
-                str1 = StringUtil.rightPad(registrantDto.getUnitNo().Substring(0, 9).Trim(), 9, "");
+                unitNo = StringUtil.rightPad(registrantDto.getUnitNo().Substring(0, 9).Trim(), 9, "");
             }
             else
             {
-                str1 = StringUtil.rightPad(registrantDto.getUnitNo().Trim(), 9, "");
+                unitNo = StringUtil.rightPad(registrantDto.getUnitNo().Trim(), 9, "");
             }
 
-            pr.Write(str1);
-            string str2 = StringUtil.rightPad(registrantDto.getWgtGrpNo().ToString("000").Trim(), 3, "");
-            pr.Write(str2);
-            string str3 = "";
+            pr.Write(unitNo);
+            string weightGroupNo = StringUtil.rightPad(registrantDto.getWgtGrpNo().ToString("000").Trim(), 3, "");
+            pr.Write(weightGroupNo);
+            string vin = "";
             // The VIN is capped at 17 characters, the standard VIN length, and padded to 17.
             if (vehicleDto.getVin().Length > 17)
-                str3 = vehicleDto.getVin().Substring(0, 17).Trim();
+                vin = vehicleDto.getVin().Substring(0, 17).Trim();
             else
-                str3 = vehicleDto.getVin().Trim().Trim();
-            string str4 = StringUtil.rightPad(str3, 17, "");
-            pr.Write(str4);
-            string str5 = StringUtil.rightPad(registrantDto.getPlateNbr() == null ? "" : registrantDto.getPlateNbr().Trim(), 9, "");
-            if (str5.Length > 9)
-                str5 = str5.Substring(0, 9);
-            pr.Write(str5);
-            string str6 = StringUtil.rightPad(registrantDto.getStkrNbr() == null ? "" : registrantDto.getStkrNbr().Trim(), 10, "");
-            pr.Write(str6);
-            string str7 = StringUtil.leftPad(vehicleDto.getModelCcYy().Trim(), 4, "");
-            pr.Write(str7);
-            string str8 = StringUtil.rightPad(vehicleDto.getModelMakeInd().Trim(), 4, "");
-            pr.Write(str8);
+                vin = vehicleDto.getVin().Trim().Trim();
+            string paddedVin = StringUtil.rightPad(vin, 17, "");
+            pr.Write(paddedVin);
+            string plateNo = StringUtil.rightPad(registrantDto.getPlateNbr() == null ? "" : registrantDto.getPlateNbr().Trim(), 9, "");
+            if (plateNo.Length > 9)
+                plateNo = plateNo.Substring(0, 9);
+            pr.Write(plateNo);
+            string stickerNo = StringUtil.rightPad(registrantDto.getStkrNbr() == null ? "" : registrantDto.getStkrNbr().Trim(), 10, "");
+            pr.Write(stickerNo);
+            string modelYear = StringUtil.leftPad(vehicleDto.getModelCcYy().Trim(), 4, "");
+            pr.Write(modelYear);
+            string modelMake = StringUtil.rightPad(vehicleDto.getModelMakeInd().Trim(), 4, "");
+            pr.Write(modelMake);
             string str9 = StringUtil.rightPad("", 4, "");
             pr.Write(str9);
-            string str10 = StringUtil.rightPad(vehicleDto.getBodyStyleInd().Trim(), 2, "");
-            pr.Write(str10);
-            string str11 = StringUtil.rightPad(vehicleDto.getAxles().ToString("00").Trim(), 2, "");
-            pr.Write(str11);
-            string str12 = StringUtil.rightPad(vehicleDto.getSeats().ToString("00").Trim(), 2, "");
-            if (str12.Length > 2)
-                str12 = str12.Substring(0, 2);
-            pr.Write(str12);
-            string str13 = StringUtil.rightPad(vehicleDto.getFuelTypeInd().ToString().Trim(), 1, "");
-            pr.Write(str13);
-            string str14 = StringUtil.rightPad(vehicleSupplementDto.getVehUsedF().Trim(), 1, "N");
-            pr.Write(str14);
+            string bodyStyle = StringUtil.rightPad(vehicleDto.getBodyStyleInd().Trim(), 2, "");
+            pr.Write(bodyStyle);
+            string axles = StringUtil.rightPad(vehicleDto.getAxles().ToString("00").Trim(), 2, "");
+            pr.Write(axles);
+            string seats = StringUtil.rightPad(vehicleDto.getSeats().ToString("00").Trim(), 2, "");
+            if (seats.Length > 2)
+                seats = seats.Substring(0, 2);
+            pr.Write(seats);
+            string fuelType = StringUtil.rightPad(vehicleDto.getFuelTypeInd().ToString().Trim(), 1, "");
+            pr.Write(fuelType);
+            string vehicleUsedFlag = StringUtil.rightPad(vehicleSupplementDto.getVehUsedF().Trim(), 1, "N");
+            pr.Write(vehicleUsedFlag);
             string str15 = StringUtil.rightPad("", 3, "0");
             pr.Write(str15);
             // Numeric amounts use a six-digit zero fill. Values longer than 6 digits keep their
             // leading 6 digits. Example: 1234567 becomes "123456".
-            string str16 = vehicleDto.getUnladenWgt().ToString(valueOf4);
-            if (str16.Length > 6)
-                str16 = str16.Substring(0, 6);
-            pr.Write(str16);
+            string unladenWeight = vehicleDto.getUnladenWgt().ToString(valueOf4);
+            if (unladenWeight.Length > 6)
+                unladenWeight = unladenWeight.Substring(0, 6);
+            pr.Write(unladenWeight);
             string str17 = StringUtil.rightPad("", 3, "0");
             pr.Write(str17);
-            string str18 = registrantDto.getGrossWgtQ().ToString(valueOf4);
-            if (str18.Length > 6)
-                str18 = str18.Substring(0, 6);
-            pr.Write(str18);
+            string grossWeight = registrantDto.getGrossWgtQ().ToString(valueOf4);
+            if (grossWeight.Length > 6)
+                grossWeight = grossWeight.Substring(0, 6);
+            pr.Write(grossWeight);
             string str19 = StringUtil.leftPad("", 9, "0");
             pr.Write(str19);
-            string str20 = registrantDto.PurchaseMUsd.ToString(valueOf4);
-            if (str20.Length > 6)
-                str20 = registrantDto.PurchaseMUsd.ToString().Substring(0, 6);
-            pr.Write(str20);
-            string str21 = registrantDto.getFactoryPrice().ToString(valueOf4);
-            if (str21.Length > 6)
-                str21 = str21.Substring(0, 6);
-            pr.Write(str21);
-            string str22 = "";
+            string purchasePrice = registrantDto.PurchaseMUsd.ToString(valueOf4);
+            if (purchasePrice.Length > 6)
+                purchasePrice = registrantDto.PurchaseMUsd.ToString().Substring(0, 6);
+            pr.Write(purchasePrice);
+            string factoryPrice = registrantDto.getFactoryPrice().ToString(valueOf4);
+            if (factoryPrice.Length > 6)
+                factoryPrice = factoryPrice.Substring(0, 6);
+            pr.Write(factoryPrice);
+            string purchaseDate = "";
             // DateTime.MinValue means "no date". Such dates are written as 8 blanks so the field
             // width stays at 8.
             if (registrantDto.getPurDt() != DateTime.MinValue)
-                str22 = registrantDto.getPurDt().ToString("yyyyMMdd");
+                purchaseDate = registrantDto.getPurDt().ToString("yyyyMMdd");
             else
-                str22 = StringUtil.rightPad("", 8, "");
-            pr.Write(str22);
+                purchaseDate = StringUtil.rightPad("", 8, "");
+            pr.Write(purchaseDate);
             if (registrantDto.getLeaseDt() != DateTime.MinValue)
             {
-                string str23 = StringUtil.rightPad(registrantDto.getLeaseDt().ToString("yyyyMMdd").Trim(), 8, "");
-                pr.Write(str23);
+                string leaseDate = StringUtil.rightPad(registrantDto.getLeaseDt().ToString("yyyyMMdd").Trim(), 8, "");
+                pr.Write(leaseDate);
             }
             else
             {
-                string str23 = StringUtil.rightPad("", 8, "");
-                pr.Write(str23);
+                string leaseDate = StringUtil.rightPad("", 8, "");
+                pr.Write(leaseDate);
             }
 
             string str24 = StringUtil.rightPad("", 3, "");
@@ -711,12 +711,12 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             pr.Write(str31);
             string str32 = StringUtil.rightPad("A", 3, "");
             pr.Write(str32);
-            string str33 = "";
+            string regEffDate = "";
             if (registrantDto.getRegEffDt() != DateTime.MinValue)
-                str33 = registrantDto.getRegEffDt().ToString("yyyyMMdd");
+                regEffDate = registrantDto.getRegEffDt().ToString("yyyyMMdd");
             else
-                str33 = StringUtil.rightPad("", 8, "");
-            pr.Write(str33);
+                regEffDate = StringUtil.rightPad("", 8, "");
+            pr.Write(regEffDate);
             string str34 = StringUtil.rightPad("", 2, "");
             pr.Write(str34);
             string str35 = StringUtil.rightPad("", 1, "");
@@ -724,53 +724,53 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             string titleNo = registrantDto.getTitleNo();
             if (titleNo.Length > 17)
                 titleNo = registrantDto.getTitleNo().Substring(0, 17);
-            string str36 = StringUtil.rightPad(titleNo, 17, "");
-            pr.Write(str36);
+            string paddedTitleNo = StringUtil.rightPad(titleNo, 17, "");
+            pr.Write(paddedTitleNo);
             string str37 = StringUtil.rightPad("", 10, "");
             pr.Write(str37);
-            string str38 = StringUtil.leftPad(fleetDto.getUsdotNbr().ToString(valueOf2).Trim(), 12, "");
-            pr.Write(str38);
+            string usDotNumber = StringUtil.leftPad(fleetDto.getUsdotNbr().ToString(valueOf2).Trim(), 12, "");
+            pr.Write(usDotNumber);
             string str39 = StringUtil.rightPad("N", 1, "");
             pr.Write(str39);
-            string str40 = StringUtil.rightPad(vehicleSupplementDto.getTmpAuthF().Trim(), 1, "");
-            pr.Write(str40);
+            string tempAuthFlag = StringUtil.rightPad(vehicleSupplementDto.getTmpAuthF().Trim(), 1, "");
+            pr.Write(tempAuthFlag);
             string str41 = StringUtil.rightPad("", 1, "");
             pr.Write(str41);
             string str42 = StringUtil.rightPad("N", 1, "");
             pr.Write(str42);
-            string str43 = StringUtil.rightPad(registrantDto.getTitleJur().Trim(), 2, "");
-            pr.Write(str43);
-            string str44 = StringUtil.rightPad(registrantDto.OwnerName.Trim(), 35, "");
-            pr.Write(str44);
-            string str45 = StringUtil.rightPad(vehicleSupplementDto.getCalrarioF().Trim(), 1, "");
-            pr.Write(str45);
-            string str46 = StringUtil.rightPad(vehicleSupplementDto.getCalrarioTrlF().Trim(), 1, "");
-            pr.Write(str46);
-            string str47 = StringUtil.rightPad(vehicleSupplementDto.getRalrorelSpecialTrkInd().Trim(), 1, "");
-            pr.Write(str47);
-            string str48 = StringUtil.rightPad(vehicleSupplementDto.getVehId().ToString(valueOf5).Trim(), 10, "");
-            pr.Write(str48);
+            string titleJurisdiction = StringUtil.rightPad(registrantDto.getTitleJur().Trim(), 2, "");
+            pr.Write(titleJurisdiction);
+            string ownerName = StringUtil.rightPad(registrantDto.OwnerName.Trim(), 35, "");
+            pr.Write(ownerName);
+            string calrarioFlag = StringUtil.rightPad(vehicleSupplementDto.getCalrarioF().Trim(), 1, "");
+            pr.Write(calrarioFlag);
+            string calrarioTrailerFlag = StringUtil.rightPad(vehicleSupplementDto.getCalrarioTrlF().Trim(), 1, "");
+            pr.Write(calrarioTrailerFlag);
+            string specialTruckInd = StringUtil.rightPad(vehicleSupplementDto.getRalrorelSpecialTrkInd().Trim(), 1, "");
+            pr.Write(specialTruckInd);
+            string vehicleId = StringUtil.rightPad(vehicleSupplementDto.getVehId().ToString(valueOf5).Trim(), 10, "");
+            pr.Write(vehicleId);
             string str49 = StringUtil.rightPad("", 9, "");
             pr.Write(str49);
             if (vehicleSupplementDto.getDelDt() != DateTime.MinValue)
             {
                 // The deletion date uses "yyyy.MM.dd", which is 10 characters, unlike the
                 // 8-character yyyyMMdd dates above.
-                string str50 = StringUtil.rightPad(vehicleSupplementDto.getDelDt().ToString("yyyy.MM.dd").Trim(), 10, "");
-                pr.Write(str50);
+                string deletionDate = StringUtil.rightPad(vehicleSupplementDto.getDelDt().ToString("yyyy.MM.dd").Trim(), 10, "");
+                pr.Write(deletionDate);
             }
             else
             {
-                string str50 = StringUtil.rightPad("", 10, "");
-                pr.Write(str50);
+                string deletionDate = StringUtil.rightPad("", 10, "");
+                pr.Write(deletionDate);
             }
 
-            string str51 = StringUtil.rightPad(vehicleSupplementDto.getDelReasonInd().Trim(), 1, "");
-            pr.Write(str51);
-            string str52 = StringUtil.rightPad(vehicleDto.getCombinedAxles().ToString("00").Trim(), 2, "");
-            pr.Write(str52);
-            string str53 = StringUtil.rightPad(vehicleDto.getColor().Trim(), 7, "");
-            pr.Write(str53);
+            string deletionReason = StringUtil.rightPad(vehicleSupplementDto.getDelReasonInd().Trim(), 1, "");
+            pr.Write(deletionReason);
+            string combinedAxles = StringUtil.rightPad(vehicleDto.getCombinedAxles().ToString("00").Trim(), 2, "");
+            pr.Write(combinedAxles);
+            string color = StringUtil.rightPad(vehicleDto.getColor().Trim(), 7, "");
+            pr.Write(color);
             // Trailing filler for the vehicle record. It must track any change in the width of the
             // fields above.
             pr.Write(StringUtil.rightPad("", 3089, ""));
@@ -785,31 +785,31 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
         private void printWeightDetails(TextWriter pr, FleetDto fleetDto, WeightGroupDto weightGroupDto)
         {
             Applogger.debug("Entering BatchRenewalQueryService.printWeightDetails()");
-            string str1 = weightGroupDto.getWgtGroupNbr().ToString("000");
-            pr.Write(str1);
-            string str2 = StringUtil.rightPad(weightGroupDto.getWgtGrpTypeInd(), 1, "");
-            pr.Write(str2);
+            string weightGroupNo = weightGroupDto.getWgtGroupNbr().ToString("000");
+            pr.Write(weightGroupNo);
+            string weightGroupType = StringUtil.rightPad(weightGroupDto.getWgtGrpTypeInd(), 1, "");
+            pr.Write(weightGroupType);
             MileageDto[] mileageDtoArray = _mileageDao.searchMileageForRenewal(fleetDto.getAccountNbr(),
                 fleetDto.getFleetNbr(), fleetDto.getFltExpYear(), fleetDto.getFltExpMonth());
             for (int index = 0; mileageDtoArray != null && index < mileageDtoArray.Length; index++)
             {
                 WeightDto weightDto = _weightGroupSelectionDao.fetchWeightGroupSelection(fleetDto.getAccountNbr(),fleetDto.getFleetNbr(), (int) (short) weightGroupDto.getWgtGroupNbr(), mileageDtoArray[index].getJur(),fleetDto.getFltExpYear(),fleetDto.getFltExpMonth(), 0);
-                string str3;
+                string weight;
                 // A jurisdiction-specific weight is used only when a selection row exists and its
                 // weight is non-zero. Otherwise the group's maximum gross weight is written.
                 // Example: no selection row and a max gross of 80000 gives "0080000".
                 if (weightDto != null && weightDto.getWgtQ() != 0)
-                    str3 = weightDto.getWgtQ().ToString();
+                    weight = weightDto.getWgtQ().ToString();
                 else
-                    str3 = weightGroupDto.getMaxGrossWgtQ().ToString();
-                string str4 = StringUtil.rightPad(mileageDtoArray[index].getJur(), 2, "");
-                pr.Write(str4);
+                    weight = weightGroupDto.getMaxGrossWgtQ().ToString();
+                string jurisdiction = StringUtil.rightPad(mileageDtoArray[index].getJur(), 2, "");
+                pr.Write(jurisdiction);
                 string str5 = StringUtil.rightPad("N", 1, "");
                 pr.Write(str5);
                 string str6 = StringUtil.rightPad("", 2, "");
                 pr.Write(str6);
-                string str7a = StringUtil.leftPad(str3, 7, "0");
-                pr.Write(str7a);
+                string paddedWeight = StringUtil.leftPad(weight, 7, "0");
+                pr.Write(paddedWeight);
             }
 
             // Pads the weight group to 70 jurisdiction slots of 12 characters each (2+1+2+7),
@@ -829,8 +829,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
             // The group's maximum gross weight closes the record, zero-filled to 9 digits.
             // Example: 80000 becomes "000080000".
-            string str7 = StringUtil.leftPad(weightGroupDto.getMaxGrossWgtQ().ToString(), 9, "0");
-            pr.Write(str7);
+            string maxGrossWeight = StringUtil.leftPad(weightGroupDto.getMaxGrossWgtQ().ToString(), 9, "0");
+            pr.Write(maxGrossWeight);
             Applogger.debug("Entering BatchRenewalQueryService.printWeightDetails()");
         }
 
@@ -845,9 +845,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             Applogger.debug("Entering BatchRenewalQueryService.printMileageDetails()");
             try
             {
-                String str = "000000000000";
-                string str1 = StringUtil.rightPad(mileageDto.getJur().Trim(), 2, "");
-                pr.Write(str1);
+                String mileageNumberFormat = "000000000000";
+                string jurisdiction = StringUtil.rightPad(mileageDto.getJur().Trim(), 2, "");
+                pr.Write(jurisdiction);
                 string str2 = StringUtil.rightPad("N", 1, "");
                 pr.Write(str2);
 
@@ -856,8 +856,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                 // Only the first character of the distance type is written. An empty type string
                 // throws here.
-                string str4 = StringUtil.rightPad(mileageDto.getMileageType().Substring(0, 1), 1, "");
-                pr.Write(str4);
+                string mileageTypeInitial = StringUtil.rightPad(mileageDto.getMileageType().Substring(0, 1), 1, "");
+                pr.Write(mileageTypeInitial);
 
                 string str5 = StringUtil.rightPad("", 6, "0");
                 pr.Write(str5);
@@ -879,14 +879,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 // and not "5000". Without the padding, the field would shift and the following
                 // fields would move.
                 afterDecimalstr = beforeDecimal.ToString("00").Substring(0, 2) + afterDecimalstr.PadLeft(5, '0');
-                string str7 = StringUtil.leftPad(afterDecimalstr, 7, "");
-                pr.Write(str7);
+                string percentage = StringUtil.leftPad(afterDecimalstr, 7, "");
+                pr.Write(percentage);
                 string str8 = StringUtil.rightPad("", 9, "0");
                 pr.Write(str8);
                 // The distance number is zero-filled to 12 digits. Example: 45000 becomes
                 // "000000045000".
-                string str9 = StringUtil.rightPad(mileageDto.getMileageNumber().ToString(str), 12, "");
-                pr.Write(str9);
+                string mileageNumber = StringUtil.rightPad(mileageDto.getMileageNumber().ToString(mileageNumberFormat), 12, "");
+                pr.Write(mileageNumber);
 
             }
             catch (Exception se)
