@@ -393,39 +393,39 @@ namespace Utility.Core.Models.OO.OOPermitDef
             /// </summary>
             public McsPermitDefDocDtoVo GetMcsPermitDefDocDtoVo()
             {
-                var obj = new McsPermitDefDocDtoVo();
-                obj.ChkDeleDte = this.IsSelected;
-                obj.BaseJur = this.BaseJur;
-                obj.DocDesc = StringUtil.trimToEmpty(this.DocDesc);
-                obj.DocId = this.DocId;
-                obj.DocName = this.DocName;
-                obj.IsMandatory = this.IsMandatory;
-                obj.LastUpdTs = this.LastUpdTs;
-                obj.LastUpdUserid = this.LastUpdUserid;
-                obj.OfficeId = this.OfficeId;
-                obj.PermitCd = this.PermitCd;
-                obj.PermitSeqNbr = this.PermitSeqNbr;
+                var dtoVo = new McsPermitDefDocDtoVo();
+                dtoVo.ChkDeleDte = this.IsSelected;
+                dtoVo.BaseJur = this.BaseJur;
+                dtoVo.DocDesc = StringUtil.trimToEmpty(this.DocDesc);
+                dtoVo.DocId = this.DocId;
+                dtoVo.DocName = this.DocName;
+                dtoVo.IsMandatory = this.IsMandatory;
+                dtoVo.LastUpdTs = this.LastUpdTs;
+                dtoVo.LastUpdUserid = this.LastUpdUserid;
+                dtoVo.OfficeId = this.OfficeId;
+                dtoVo.PermitCd = this.PermitCd;
+                dtoVo.PermitSeqNbr = this.PermitSeqNbr;
 
-                obj.IsMandatoryForAmendment = this.IsMandatoryForAmendment;
-                obj.IsMandatoryForCancellation = this.IsMandatoryForCancellation;
-                obj.IsMandatoryForHold = this.IsMandatoryForHold;
-                obj.IsMandatoryForNew = this.IsMandatoryForNew;
-                obj.IsMandatoryForRenewal = this.IsMandatoryForRenewal;
-                obj.IsMandatoryForReplacement = this.IsMandatoryForReplacement;
+                dtoVo.IsMandatoryForAmendment = this.IsMandatoryForAmendment;
+                dtoVo.IsMandatoryForCancellation = this.IsMandatoryForCancellation;
+                dtoVo.IsMandatoryForHold = this.IsMandatoryForHold;
+                dtoVo.IsMandatoryForNew = this.IsMandatoryForNew;
+                dtoVo.IsMandatoryForRenewal = this.IsMandatoryForRenewal;
+                dtoVo.IsMandatoryForReplacement = this.IsMandatoryForReplacement;
 
                 // Rebuilds IsMandatory and overwrites the value copied above, so the six flags are
                 // what is sent, not the string. Each position is one flag, in the order New,
                 // Renewal, Replacement, Amendment, Hold, Cancellation. For example, New and Hold
                 // alone give "YNNNYN". Changing this order changes what every stored position
                 // means.
-                obj.IsMandatory = (obj.IsMandatoryForNew ? "Y" : "N")
-                    + (obj.IsMandatoryForRenewal ? "Y" : "N")
-                    + (obj.IsMandatoryForReplacement ? "Y" : "N")
-                    + (obj.IsMandatoryForAmendment ? "Y" : "N")
-                    + (obj.IsMandatoryForHold ? "Y" : "N")
-                    + (obj.IsMandatoryForCancellation ? "Y" : "N");
+                dtoVo.IsMandatory = (dtoVo.IsMandatoryForNew ? "Y" : "N")
+                    + (dtoVo.IsMandatoryForRenewal ? "Y" : "N")
+                    + (dtoVo.IsMandatoryForReplacement ? "Y" : "N")
+                    + (dtoVo.IsMandatoryForAmendment ? "Y" : "N")
+                    + (dtoVo.IsMandatoryForHold ? "Y" : "N")
+                    + (dtoVo.IsMandatoryForCancellation ? "Y" : "N");
 
-                return obj;
+                return dtoVo;
             }
         }
 
@@ -591,13 +591,13 @@ namespace Utility.Core.Models.OO.OOPermitDef
             /// </summary>
             public SvcAuthMvtOfDto ConvertToSvcAuthMvtOfDto()
             {
-                var obj = new SvcAuthMvtOfDto();
-                obj.AuthMvtOfE = StringUtil.trimToEmpty(this.AuthMvtOfE);
-                obj.AuthMvtOfF = StringUtil.trimToEmpty(this.AuthMvtOfF);
-                obj.GenSvcPermitName = StringUtil.trimToEmpty(this.GenSvcPermitName);
-                obj.IsSelect = this.IsSelect;
-                obj.SeqNbr = this.SeqNbr;
-                return obj;
+                var dto = new SvcAuthMvtOfDto();
+                dto.AuthMvtOfE = StringUtil.trimToEmpty(this.AuthMvtOfE);
+                dto.AuthMvtOfF = StringUtil.trimToEmpty(this.AuthMvtOfF);
+                dto.GenSvcPermitName = StringUtil.trimToEmpty(this.GenSvcPermitName);
+                dto.IsSelect = this.IsSelect;
+                dto.SeqNbr = this.SeqNbr;
+                return dto;
             }
         }
 
@@ -1016,56 +1016,56 @@ namespace Utility.Core.Models.OO.OOPermitDef
             /// </summary>
             public McsPermitLoadChartDtoVo GetMcsPermitLoadChartDtoVo()
             {
-                var obj = new McsPermitLoadChartDtoVo();
-                obj.ChkDeleDte = this.IsDelete;
+                var dtoVo = new McsPermitLoadChartDtoVo();
+                dtoVo.ChkDeleDte = this.IsDelete;
 
-                obj.LoadCategoryString = StringUtil.trimToEmpty(this.LoadCategoryString);
-                obj.LoadCategoryCd = StringUtil.trimToEmpty(this.LoadCategoryCd);
-                obj.LoadSubCategoryString = StringUtil.trimToEmpty(this.LoadSubCategoryString);
-                obj.LoadSubCategoryCd = StringUtil.trimToEmpty(this.LoadSubCategoryCd);
-                obj.LoadTypeString = StringUtil.trimToEmpty(this.LoadTypeString);
-                obj.LoadTypeCd = StringUtil.trimToEmpty(this.LoadTypeCd);
-                obj.EquipTypeString = StringUtil.trimToEmpty(this.EquipTypeString);
-                obj.EquipTypeCd = StringUtil.trimToEmpty(this.EquipTypeCd);
+                dtoVo.LoadCategoryString = StringUtil.trimToEmpty(this.LoadCategoryString);
+                dtoVo.LoadCategoryCd = StringUtil.trimToEmpty(this.LoadCategoryCd);
+                dtoVo.LoadSubCategoryString = StringUtil.trimToEmpty(this.LoadSubCategoryString);
+                dtoVo.LoadSubCategoryCd = StringUtil.trimToEmpty(this.LoadSubCategoryCd);
+                dtoVo.LoadTypeString = StringUtil.trimToEmpty(this.LoadTypeString);
+                dtoVo.LoadTypeCd = StringUtil.trimToEmpty(this.LoadTypeCd);
+                dtoVo.EquipTypeString = StringUtil.trimToEmpty(this.EquipTypeString);
+                dtoVo.EquipTypeCd = StringUtil.trimToEmpty(this.EquipTypeCd);
 
-                obj.BaseJur = StringUtil.trimToEmpty(this.BaseJur);
-                obj.PermitCd = StringUtil.trimToEmpty(this.PermitCd);
-                obj.PermitSeqNbr = this.PermitSeqNbr;
-                obj.LoadId = this.LoadId;
-                obj.LoadCategoryE = StringUtil.trimToEmpty(this.LoadCategoryE);
-                obj.LoadCategoryF = StringUtil.trimToEmpty(this.LoadCategoryF);
-                obj.LoadSubCategoryE = StringUtil.trimToEmpty(this.LoadSubCategoryE);
-                obj.LoadSubCategoryF = StringUtil.trimToEmpty(this.LoadSubCategoryF);
-                obj.LoadTypeE = StringUtil.trimToEmpty(this.LoadTypeE);
-                obj.LoadTypeF = StringUtil.trimToEmpty(this.LoadTypeF);
-                obj.EquipTypeE = StringUtil.trimToEmpty(this.EquipTypeE);
-                obj.EquipTypeF = StringUtil.trimToEmpty(this.EquipTypeF);
-                obj.AllwAutoIssuance = StringUtil.trimToEmpty(this.AllwAutoIssuance);
-                obj.HeightFillableF = StringUtil.trimToEmpty(this.HeightFillableF);
-                obj.HeightHtaOnly = StringUtil.trimToEmpty(this.HeightHtaOnly);
-                obj.AllwdHeight = this.AllwdHeight;
-                obj.LengthFillableF = StringUtil.trimToEmpty(this.LengthFillableF);
-                obj.LengthHtaOnly = StringUtil.trimToEmpty(this.LengthHtaOnly);
-                obj.AllwdLength = this.AllwdLength;
+                dtoVo.BaseJur = StringUtil.trimToEmpty(this.BaseJur);
+                dtoVo.PermitCd = StringUtil.trimToEmpty(this.PermitCd);
+                dtoVo.PermitSeqNbr = this.PermitSeqNbr;
+                dtoVo.LoadId = this.LoadId;
+                dtoVo.LoadCategoryE = StringUtil.trimToEmpty(this.LoadCategoryE);
+                dtoVo.LoadCategoryF = StringUtil.trimToEmpty(this.LoadCategoryF);
+                dtoVo.LoadSubCategoryE = StringUtil.trimToEmpty(this.LoadSubCategoryE);
+                dtoVo.LoadSubCategoryF = StringUtil.trimToEmpty(this.LoadSubCategoryF);
+                dtoVo.LoadTypeE = StringUtil.trimToEmpty(this.LoadTypeE);
+                dtoVo.LoadTypeF = StringUtil.trimToEmpty(this.LoadTypeF);
+                dtoVo.EquipTypeE = StringUtil.trimToEmpty(this.EquipTypeE);
+                dtoVo.EquipTypeF = StringUtil.trimToEmpty(this.EquipTypeF);
+                dtoVo.AllwAutoIssuance = StringUtil.trimToEmpty(this.AllwAutoIssuance);
+                dtoVo.HeightFillableF = StringUtil.trimToEmpty(this.HeightFillableF);
+                dtoVo.HeightHtaOnly = StringUtil.trimToEmpty(this.HeightHtaOnly);
+                dtoVo.AllwdHeight = this.AllwdHeight;
+                dtoVo.LengthFillableF = StringUtil.trimToEmpty(this.LengthFillableF);
+                dtoVo.LengthHtaOnly = StringUtil.trimToEmpty(this.LengthHtaOnly);
+                dtoVo.AllwdLength = this.AllwdLength;
 
-                obj.WidthFillableF = StringUtil.trimToEmpty(this.WidthFillableF);
-                obj.WidthHtaOnly = StringUtil.trimToEmpty(this.WidthHtaOnly);
-                obj.AllwdWidthMultiLane = this.AllwdWidthMultiLane;
-                obj.AllwdWidthTwoLane = this.AllwdWidthTwoLane;
-                obj.WeightHtaOnly = StringUtil.trimToEmpty(this.WeightHtaOnly);
-                obj.WeightStdOnly = StringUtil.trimToEmpty(this.WeightStdOnly);
-                obj.WeightSpcOnly = StringUtil.trimToEmpty(this.WeightSpcOnly);
-                obj.AuthorizingLoadDescE = StringUtil.trimToEmpty(this.AuthorizingLoadDescE);
-                obj.AuthorizingLoadDescF = StringUtil.trimToEmpty(this.AuthorizingLoadDescF);
+                dtoVo.WidthFillableF = StringUtil.trimToEmpty(this.WidthFillableF);
+                dtoVo.WidthHtaOnly = StringUtil.trimToEmpty(this.WidthHtaOnly);
+                dtoVo.AllwdWidthMultiLane = this.AllwdWidthMultiLane;
+                dtoVo.AllwdWidthTwoLane = this.AllwdWidthTwoLane;
+                dtoVo.WeightHtaOnly = StringUtil.trimToEmpty(this.WeightHtaOnly);
+                dtoVo.WeightStdOnly = StringUtil.trimToEmpty(this.WeightStdOnly);
+                dtoVo.WeightSpcOnly = StringUtil.trimToEmpty(this.WeightSpcOnly);
+                dtoVo.AuthorizingLoadDescE = StringUtil.trimToEmpty(this.AuthorizingLoadDescE);
+                dtoVo.AuthorizingLoadDescF = StringUtil.trimToEmpty(this.AuthorizingLoadDescF);
                 // The view's IsLdAllowWithOther maps to AllwOther on the transfer object, the
                 // reverse of the constructor's mapping.
-                obj.AllwOther = StringUtil.trimToEmpty(this.IsLdAllowWithOther);
-                obj.LastUpdUserid = StringUtil.trimToEmpty(this.LastUpdUserid);
+                dtoVo.AllwOther = StringUtil.trimToEmpty(this.IsLdAllowWithOther);
+                dtoVo.LastUpdUserid = StringUtil.trimToEmpty(this.LastUpdUserid);
 
-                obj.LastUpdTs = this.LastUpdTs;
-                obj.OfficeId = StringUtil.trimToEmpty(this.OfficeId);
+                dtoVo.LastUpdTs = this.LastUpdTs;
+                dtoVo.OfficeId = StringUtil.trimToEmpty(this.OfficeId);
 
-                return obj;
+                return dtoVo;
             }
         }
         #endregion
@@ -1384,46 +1384,46 @@ namespace Utility.Core.Models.OO.OOPermitDef
             public SpecialFieldDtoVO GetSpecialFieldDtoVO()
             {
 
-                var obj = new SpecialFieldDtoVO();
-                obj.ScreenIdString = this.ScreenIdString;
-                obj.ScreenName = this.ScreenName;
-                obj.UserControlIdString = this.UserControlIdString;
-                obj.UserControlName = this.UserControlName;
-                obj.FieldTypeName = StringUtil.trimToEmpty(this.FieldTypeName);
-                obj.DeleteChk = this.IsSelected;
-                obj.TableName = StringUtil.trimToEmpty(this.TableName);
-                obj.IsStoredInDB = this.IsStoredInDB;
+                var dtoVo = new SpecialFieldDtoVO();
+                dtoVo.ScreenIdString = this.ScreenIdString;
+                dtoVo.ScreenName = this.ScreenName;
+                dtoVo.UserControlIdString = this.UserControlIdString;
+                dtoVo.UserControlName = this.UserControlName;
+                dtoVo.FieldTypeName = StringUtil.trimToEmpty(this.FieldTypeName);
+                dtoVo.DeleteChk = this.IsSelected;
+                dtoVo.TableName = StringUtil.trimToEmpty(this.TableName);
+                dtoVo.IsStoredInDB = this.IsStoredInDB;
 
 
 
-                obj.BaseJur = this.BaseJur;
-                obj.PermitCd = this.PermitCd;
-                obj.PermitSeqNbr = this.PermitSeqNbr;
-                obj.ScreenId = this.ScreenId;
-                obj.UserControlId = this.UserControlId;
-                obj.SpecialFieldId = this.SpecialFieldId;
-                obj.FieldName = this.FieldName;
-                obj.FieldNameF = StringUtil.trimToEmpty(this.FieldNameF);
-                obj.FieldStatInd = this.FieldStatInd;
-                obj.FieldDesc = StringUtil.trimToEmpty(this.FieldDesc);
-                obj.FieldType = StringUtil.trimToEmpty(this.FieldType);
-                obj.FieldDescF = StringUtil.trimToEmpty(this.FieldDescF);
-                obj.FieldValidations = StringUtil.trimToEmpty(this.FieldValidations);
-                obj.FieldOptions = StringUtil.trimToEmpty(this.FieldOptions);
-                obj.LastUpdTs = this.LastUpdTs;
-                obj.LastUpdUserid = this.LastUpdUserid;
-                obj.Office_id = this.Office_id;
-                obj.EnabledRulesetID = this.EnabledRulesetID;
-                obj.EnabledRulesetVersion = this.EnabledRulesetVersion;
-                obj.VisibleRulesetID = this.VisibleRulesetID;
-                obj.VisibleRulesetVersion = this.VisibleRulesetVersion;
-                obj.DefaultValue = StringUtil.trimToEmpty(this.DefaultValue);
-                obj.RowID = this.RowID;
-                obj.ColumnID = this.ColumnID;
-                obj.TableID = this.TableID;
+                dtoVo.BaseJur = this.BaseJur;
+                dtoVo.PermitCd = this.PermitCd;
+                dtoVo.PermitSeqNbr = this.PermitSeqNbr;
+                dtoVo.ScreenId = this.ScreenId;
+                dtoVo.UserControlId = this.UserControlId;
+                dtoVo.SpecialFieldId = this.SpecialFieldId;
+                dtoVo.FieldName = this.FieldName;
+                dtoVo.FieldNameF = StringUtil.trimToEmpty(this.FieldNameF);
+                dtoVo.FieldStatInd = this.FieldStatInd;
+                dtoVo.FieldDesc = StringUtil.trimToEmpty(this.FieldDesc);
+                dtoVo.FieldType = StringUtil.trimToEmpty(this.FieldType);
+                dtoVo.FieldDescF = StringUtil.trimToEmpty(this.FieldDescF);
+                dtoVo.FieldValidations = StringUtil.trimToEmpty(this.FieldValidations);
+                dtoVo.FieldOptions = StringUtil.trimToEmpty(this.FieldOptions);
+                dtoVo.LastUpdTs = this.LastUpdTs;
+                dtoVo.LastUpdUserid = this.LastUpdUserid;
+                dtoVo.Office_id = this.Office_id;
+                dtoVo.EnabledRulesetID = this.EnabledRulesetID;
+                dtoVo.EnabledRulesetVersion = this.EnabledRulesetVersion;
+                dtoVo.VisibleRulesetID = this.VisibleRulesetID;
+                dtoVo.VisibleRulesetVersion = this.VisibleRulesetVersion;
+                dtoVo.DefaultValue = StringUtil.trimToEmpty(this.DefaultValue);
+                dtoVo.RowID = this.RowID;
+                dtoVo.ColumnID = this.ColumnID;
+                dtoVo.TableID = this.TableID;
 
 
-                return obj;
+                return dtoVo;
             }
 
         }
