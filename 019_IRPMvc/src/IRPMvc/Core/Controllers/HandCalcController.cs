@@ -310,19 +310,19 @@ namespace IRPMvc.Core.Controllers
             MCSFeeDriverSql driver = new MCSFeeDriverSql(this._UtilSettings.CD_DB, this._UtilSettings.TRANS_DB);
             HandCalcJurisVinDAOResponse handCalcJurisVinDAOResponse = driver.getHandCalcJurisVinInfo(handCalcJurisVinDAORequest);
             List<string> jurisdictionList = handCalcJurisVinDAOResponse.getJurisdictionList();
-            string str1 = (string)null;
+            string jurisdiction = (string)null;
             string vehicleId = model.SelectedVehicle;
             List<LogRecordEntry> handCalcLogRecords = (List<LogRecordEntry>)null;
             HandCalcDAORequest handCalcDaoRequest = (HandCalcDAORequest)null;
             var supplement = _iSupplementQueryService.getSupplement(model.AccountNo, model.FleetNbr, model.FltExpYear, model.FltExpMonth, model.SupplementNo);
             model.SupplementType = supplement?.SuppTypeInd;
             model.HandCalcSectionVMList = new List<HandCalcSectionVM>();
-            List<HandCalcSectionVM> list1 = new List<HandCalcSectionVM>();
+            List<HandCalcSectionVM> sectionRows = new List<HandCalcSectionVM>();
             // The jurisdiction list drives the loop. If it is empty, no rows and no sections are
             // produced.
             for (int index = 0; index < jurisdictionList.Count; ++index)
             {
-                str1 = jurisdictionList[index].ToString();
+                jurisdiction = jurisdictionList[index].ToString();
                 // HandCalcDAORequest is cast to HandCalcJurisVinDAORequest to reach the shared
                 // fleet setters. The jurisdiction and vin are then set on top of them.
                 handCalcDaoRequest = new HandCalcDAORequest();
@@ -331,7 +331,7 @@ namespace IRPMvc.Core.Controllers
                 ((HandCalcJurisVinDAORequest)handCalcDaoRequest).setFleetExpMM(model.FltExpMonth);
                 ((HandCalcJurisVinDAORequest)handCalcDaoRequest).setFleetNumber(model.FleetNbr);
                 ((HandCalcJurisVinDAORequest)handCalcDaoRequest).setSupplementNumber(model.SupplementNo);
-                handCalcDaoRequest.setJuris(str1);
+                handCalcDaoRequest.setJuris(jurisdiction);
                 handCalcDaoRequest.setVin(vehicleId);
                 handCalcLogRecords = driver.getHandCalcLogRecords(handCalcDaoRequest);
                 // The log records for one jurisdiction and vehicle are split by level: records1 is
@@ -343,29 +343,29 @@ namespace IRPMvc.Core.Controllers
                 // jurisdiction's records. Later jurisdictions add only their own fee sections.
                 if (index == 0)
                 {
-                    list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.hdrAccountDetails, "")));
-                    list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.hdrNewFleetDetails, string.Empty)));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblAccountNo, model.AccountNo.ToString())));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFleetNumber, model.FleetNbr.ToString())));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFleetExpirationYear, model.FltExpYear.ToString())));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFleetExpirationMonth, model.FltExpMonth.ToString())));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblSupplementNumber, model.SupplementNo.ToString())));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCLRSupplementType, HandLogViewUtil.get(records1, HandCalcKeys.SUPPLEMENT_TYPE))));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFeeCompType, HandLogViewUtil.get(records1, HandCalcKeys.IMPLEMENTATION_TYPE))));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCarrierType, HandLogViewUtil.get(records1, HandCalcKeys.NEW_CARRIERTYPE))));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCommodityClass, HandLogViewUtil.get(records1, HandCalcKeys.NEW_COMMADITYCLASS))));
-                    list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblExchRate, HandLogViewUtil.get(records1, HandCalcKeys.EXCHANGE_RATE))));
+                    sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.hdrAccountDetails, "")));
+                    sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.hdrNewFleetDetails, string.Empty)));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblAccountNo, model.AccountNo.ToString())));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFleetNumber, model.FleetNbr.ToString())));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFleetExpirationYear, model.FltExpYear.ToString())));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFleetExpirationMonth, model.FltExpMonth.ToString())));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblSupplementNumber, model.SupplementNo.ToString())));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCLRSupplementType, HandLogViewUtil.get(records1, HandCalcKeys.SUPPLEMENT_TYPE))));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFeeCompType, HandLogViewUtil.get(records1, HandCalcKeys.IMPLEMENTATION_TYPE))));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCarrierType, HandLogViewUtil.get(records1, HandCalcKeys.NEW_CARRIERTYPE))));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCommodityClass, HandLogViewUtil.get(records1, HandCalcKeys.NEW_COMMADITYCLASS))));
+                    sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblExchRate, HandLogViewUtil.get(records1, HandCalcKeys.EXCHANGE_RATE))));
                     if (supplement != null)
                     {
                         if (Utility.Standard.Util.StringUtil.equalsIgnoreCase(supplement.SuppTypeInd, "RWC"))
                         {
-                            list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblRenewalFeeEffectiveDate, Utility.Standard.Util.StringUtil.DateToString(supplement.AAVTSmartDt))));
+                            sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblRenewalFeeEffectiveDate, Utility.Standard.Util.StringUtil.DateToString(supplement.AAVTSmartDt))));
                         }
                     }
-                    string str2 = HandLogViewUtil.get(records1, HandCalcKeys.OLD_FLEET_EXISTS);
-                    if ("YES".Equals(str2))
+                    string oldFleetExists = HandLogViewUtil.get(records1, HandCalcKeys.OLD_FLEET_EXISTS);
+                    if ("YES".Equals(oldFleetExists))
                     {
-                        list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.lblOldFleetDetails, string.Empty)));
+                        sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.lblOldFleetDetails, string.Empty)));
                         // The outer test admits change-carrier-type supplements and fleet-transfer
                         // implementations. The inner test then drops change-carrier-type, so the
                         // old fleet number, expiry and supplement rows appear only for fleet
@@ -375,54 +375,54 @@ namespace IRPMvc.Core.Controllers
                         {
                             if (!SupplementServiceTypes.CHANGE_CARRIER_TYPE.Equals(HandLogViewUtil.get(records1, HandCalcKeys.SUPPLEMENT_TYPE)))
                             {
-                                list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldFleetNo, HandLogViewUtil.get(records1, HandCalcKeys.OLD_FLEETNUMBER))));
-                                list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldFleetExpYear, HandLogViewUtil.get(records1, HandCalcKeys.OLD_REGYEAR))));
-                                list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldFleetExpMonth, HandLogViewUtil.get(records1, HandCalcKeys.OLD_REGMONTH))));
-                                list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldSuppNo, HandLogViewUtil.get(records1, HandCalcKeys.OLD_SUPPLEMENTNUMBER))));
+                                sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldFleetNo, HandLogViewUtil.get(records1, HandCalcKeys.OLD_FLEETNUMBER))));
+                                sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldFleetExpYear, HandLogViewUtil.get(records1, HandCalcKeys.OLD_REGYEAR))));
+                                sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldFleetExpMonth, HandLogViewUtil.get(records1, HandCalcKeys.OLD_REGMONTH))));
+                                sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldSuppNo, HandLogViewUtil.get(records1, HandCalcKeys.OLD_SUPPLEMENTNUMBER))));
                             }
                         }
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldCarrierType, HandLogViewUtil.get(records1, HandCalcKeys.OLD_CARRIERTYPE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldCommodityClass, HandLogViewUtil.get(records1, HandCalcKeys.OLD_COMMADITYCLASS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldCarrierType, HandLogViewUtil.get(records1, HandCalcKeys.OLD_CARRIERTYPE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblOldCommodityClass, HandLogViewUtil.get(records1, HandCalcKeys.OLD_COMMADITYCLASS))));
                     }
                     // Throughout this method, a value of "&nbsp;" from HandLogViewUtil.get is
                     // treated as absent. A vehicle block is added only when its vehicle id has a
                     // value.
                     if (!"&nbsp;".Equals(HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLEID)) && index == 0)
                     {
-                        list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.lblNewVehInfo, string.Empty)));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehicleId, HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLEID))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVin, HandLogViewUtil.get(records3, HandCalcKeys.NEW_VIN))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblServiceType, HandLogViewUtil.get(records3, HandCalcKeys.SERVICE_TYPE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblModelYear, HandLogViewUtil.get(records3, HandCalcKeys.NEW_MODELYEAR))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblUnladenWeight, HandLogViewUtil.get(records3, HandCalcKeys.NEW_UNLADENWEIGHT))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFactoryPrice, HandLogViewUtil.get(records3, HandCalcKeys.NEW_FACTORYPRICE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblAxles, HandLogViewUtil.get(records3, HandCalcKeys.NEW_AXELS))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCombineAxles, HandLogViewUtil.get(records3, HandCalcKeys.NEW_COMBINED_AXELS))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfSeats, HandLogViewUtil.get(records3, HandCalcKeys.NEW_SEATS))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblEffectiveDate, HandLogViewUtil.get(records3, HandCalcKeys.NEW_FEECOMPUTATIONDATE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFuelType, HandLogViewUtil.get(records3, HandCalcKeys.NEW_FUELTYPE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehicleType, HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLETYPE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblWeightGroupNo, HandLogViewUtil.get(records3, HandCalcKeys.NEW_WEIGHTGROUPNUMBER))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblPurchaseDate, HandLogViewUtil.get(records3, HandCalcKeys.NEW_PURCHASEDATE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfMonths, HandLogViewUtil.get(records3, HandCalcKeys.NEW_MONTHS))));
+                        sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.lblNewVehInfo, string.Empty)));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehicleId, HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLEID))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVin, HandLogViewUtil.get(records3, HandCalcKeys.NEW_VIN))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblServiceType, HandLogViewUtil.get(records3, HandCalcKeys.SERVICE_TYPE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblModelYear, HandLogViewUtil.get(records3, HandCalcKeys.NEW_MODELYEAR))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblUnladenWeight, HandLogViewUtil.get(records3, HandCalcKeys.NEW_UNLADENWEIGHT))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFactoryPrice, HandLogViewUtil.get(records3, HandCalcKeys.NEW_FACTORYPRICE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblAxles, HandLogViewUtil.get(records3, HandCalcKeys.NEW_AXELS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCombineAxles, HandLogViewUtil.get(records3, HandCalcKeys.NEW_COMBINED_AXELS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfSeats, HandLogViewUtil.get(records3, HandCalcKeys.NEW_SEATS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblEffectiveDate, HandLogViewUtil.get(records3, HandCalcKeys.NEW_FEECOMPUTATIONDATE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFuelType, HandLogViewUtil.get(records3, HandCalcKeys.NEW_FUELTYPE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehicleType, HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLETYPE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblWeightGroupNo, HandLogViewUtil.get(records3, HandCalcKeys.NEW_WEIGHTGROUPNUMBER))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblPurchaseDate, HandLogViewUtil.get(records3, HandCalcKeys.NEW_PURCHASEDATE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfMonths, HandLogViewUtil.get(records3, HandCalcKeys.NEW_MONTHS))));
                     }
                     if (!"&nbsp;".Equals(HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLEID)) && index == 0)
                     {
-                        list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.hdrOldVehInfo, string.Empty)));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehicleId, HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLEID))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVin, HandLogViewUtil.get(records3, HandCalcKeys.OLD_VIN))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblModelYear, HandLogViewUtil.get(records3, HandCalcKeys.OLD_MODELYEAR))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblUnladenWgt, HandLogViewUtil.get(records3, HandCalcKeys.OLD_UNLADENWEIGHT))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFactoryPrice, HandLogViewUtil.get(records3, HandCalcKeys.OLD_FACTORYPRICE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblAxles, HandLogViewUtil.get(records3, HandCalcKeys.OLD_AXELS))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCombineAxles, HandLogViewUtil.get(records3, HandCalcKeys.OLD_COMBINED_AXELS))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfSeats, HandLogViewUtil.get(records3, HandCalcKeys.OLD_SEATS))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblEffectiveDate, HandLogViewUtil.get(records3, HandCalcKeys.OLD_FEECOMPUTATIONDATE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFuelType, HandLogViewUtil.get(records3, HandCalcKeys.OLD_FUELTYPE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehType, HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLETYPE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblWeightGroupNo, HandLogViewUtil.get(records3, HandCalcKeys.OLD_WEIGHTGROUPNUMBER))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblPurchaseDate, HandLogViewUtil.get(records3, HandCalcKeys.OLD_PURCHASEDATE))));
-                        list1.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfMonths, HandLogViewUtil.get(records3, HandCalcKeys.OLD_MONTHS))));
+                        sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(AppResources.hdrOldVehInfo, string.Empty)));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehicleId, HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLEID))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVin, HandLogViewUtil.get(records3, HandCalcKeys.OLD_VIN))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblModelYear, HandLogViewUtil.get(records3, HandCalcKeys.OLD_MODELYEAR))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblUnladenWgt, HandLogViewUtil.get(records3, HandCalcKeys.OLD_UNLADENWEIGHT))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFactoryPrice, HandLogViewUtil.get(records3, HandCalcKeys.OLD_FACTORYPRICE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblAxles, HandLogViewUtil.get(records3, HandCalcKeys.OLD_AXELS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblCombineAxles, HandLogViewUtil.get(records3, HandCalcKeys.OLD_COMBINED_AXELS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfSeats, HandLogViewUtil.get(records3, HandCalcKeys.OLD_SEATS))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblEffectiveDate, HandLogViewUtil.get(records3, HandCalcKeys.OLD_FEECOMPUTATIONDATE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblFuelType, HandLogViewUtil.get(records3, HandCalcKeys.OLD_FUELTYPE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblVehType, HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLETYPE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblWeightGroupNo, HandLogViewUtil.get(records3, HandCalcKeys.OLD_WEIGHTGROUPNUMBER))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblPurchaseDate, HandLogViewUtil.get(records3, HandCalcKeys.OLD_PURCHASEDATE))));
+                        sectionRows.Add(this.createRow(false, false, new KeyValuePair<string, string>(AppResources.lblNoOfMonths, HandLogViewUtil.get(records3, HandCalcKeys.OLD_MONTHS))));
                     }
                 }
                 // The new-fee section for this jurisdiction appears only when the vehicle has a
@@ -430,18 +430,18 @@ namespace IRPMvc.Core.Controllers
                 // jurisdictions stay apart.
                 if (!"&nbsp;".Equals(HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLEID)))
                 {
-                    list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(str1 + " " + AppResources.hdrFeeCalcNewFeeDetails, string.Empty)));
+                    sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(jurisdiction + " " + AppResources.hdrFeeCalcNewFeeDetails, string.Empty)));
                     for (int i = 0; i < records2.Count; ++i)
-                        list1.Add(this.createRow(false, false, this.newFeeRowForModel(records2, i, model.DisplayKeyValue)));
+                        sectionRows.Add(this.createRow(false, false, this.newFeeRowForModel(records2, i, model.DisplayKeyValue)));
                 }
                 // The old-fee section appears when there is an old vehicle or when the supplement
                 // changes carrier type. A change-carrier-type supplement is listed even without an
                 // old vehicle id.
                 if (!"&nbsp;".Equals(HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLEID)) || SupplementServiceTypes.CHANGE_CARRIER_TYPE.Equals(HandLogViewUtil.get(records1, HandCalcKeys.SUPPLEMENT_TYPE)))
                 {
-                    list1.Add(this.createRow(true, false, new KeyValuePair<string, string>(str1 + " " + AppResources.hdrFeeCalcOldFeeDetails, string.Empty)));
+                    sectionRows.Add(this.createRow(true, false, new KeyValuePair<string, string>(jurisdiction + " " + AppResources.hdrFeeCalcOldFeeDetails, string.Empty)));
                     for (int i = 0; i < records2.Count; ++i)
-                        list1.Add(this.createRow(false, false, this.oldFeeRowForModel(records2, i, model.DisplayKeyValue)));
+                        sectionRows.Add(this.createRow(false, false, this.oldFeeRowForModel(records2, i, model.DisplayKeyValue)));
                 }
                 // The FINAL_* breakdown and the compute and before-round totals are shown only
                 // when there is both a new side and an old side (an old vehicle, or a change of
@@ -449,29 +449,29 @@ namespace IRPMvc.Core.Controllers
                 if (!"&nbsp;".Equals(HandLogViewUtil.get(records3, HandCalcKeys.NEW_VEHICLEID)) && (!"&nbsp;".Equals(HandLogViewUtil.get(records3, HandCalcKeys.OLD_VEHICLEID)) || SupplementServiceTypes.CHANGE_CARRIER_TYPE.Equals(HandLogViewUtil.get(records1, HandCalcKeys.SUPPLEMENT_TYPE))))
                 {
                     for (int i = 0; i < records2.Count; ++i)
-                        this.finalRow(records2, i, model.DisplayKeyValue, list1);
-                    list1.Add(this.createRow(false, true, new KeyValuePair<string, string>(AppResources.hdrFinalFeeComp,
+                        this.finalRow(records2, i, model.DisplayKeyValue, sectionRows);
+                    sectionRows.Add(this.createRow(false, true, new KeyValuePair<string, string>(AppResources.hdrFinalFeeComp,
                         HandLogViewUtil.get(records2, HandCalcKeys.FINAL_FEE_COMPUTE) == "&nbsp;" ? "" : HandLogViewUtil.get(records2, HandCalcKeys.FINAL_FEE_COMPUTE))));
-                    list1.Add(this.createRow(false, true, new KeyValuePair<string, string>(AppResources.hdrFinalFeeCompBeforeRound,
+                    sectionRows.Add(this.createRow(false, true, new KeyValuePair<string, string>(AppResources.hdrFinalFeeCompBeforeRound,
                         HandLogViewUtil.get(records2, HandCalcKeys.FINAL_FEE_BEFORE_ROUND) == "&nbsp;" ? "" : HandLogViewUtil.get(records2, HandCalcKeys.FINAL_FEE_BEFORE_ROUND))));
                 }
                 // The after-round total is added for every jurisdiction, with "&nbsp;" shown as
                 // blank. It has no header of its own, so it joins whichever section header
                 // precedes it.
-                list1.Add(this.createRow(false, true, new KeyValuePair<string, string>(AppResources.hdrFinalFeeAfterRound,
+                sectionRows.Add(this.createRow(false, true, new KeyValuePair<string, string>(AppResources.hdrFinalFeeAfterRound,
                     HandLogViewUtil.get(records2, HandCalcKeys.FINAL_FEE_AFTER_ROUND) == "&nbsp;" ? "" : HandLogViewUtil.get(records2, HandCalcKeys.FINAL_FEE_AFTER_ROUND))));
             }
-            model.HandCalcSectionVMList = list1;
+            model.HandCalcSectionVMList = sectionRows;
             model.HandCalcSections = new List<HandCalcSections>();
             HandCalcSections handCalcSections1 = new HandCalcSections();
-            int num = 0;
+            int rowNumber = 0;
             // Each header starts a new section. A section is kept only if it has a key and at
             // least one child, so a header followed directly by another header is dropped. The
             // last section is added when the final row is reached, whatever its child count. For
             // example, rows [H:A, H:B, r1, r2, H:C, r3] give B{r1,r2} and C{r3}, and A is dropped.
-            foreach (HandCalcSectionVM handCalcSectionVm in list1)
+            foreach (HandCalcSectionVM handCalcSectionVm in sectionRows)
             {
-                ++num;
+                ++rowNumber;
                 if (handCalcSectionVm.IsHeader)
                 {
                     if (handCalcSections1 != null && Utility.Standard.Util.StringUtil.isNotBlank(handCalcSections1.HeaderKey) && handCalcSections1.ChildItems.Count > 0)
@@ -482,7 +482,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                     handCalcSections1.ChildItems.Add(handCalcSectionVm);
-                if (num == list1.Count)
+                if (rowNumber == sectionRows.Count)
                     model.HandCalcSections.Add(handCalcSections1);
             }
         }
