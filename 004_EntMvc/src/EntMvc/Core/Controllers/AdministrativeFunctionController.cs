@@ -318,14 +318,14 @@ namespace EntMvc.Core.Controllers
                 // On add, a year and month that already has a code is refused with ENTTVRCODE1.
                 // The FirstOrDefault below uses the same test, so it cannot return null once Any
                 // is true.
-                bool flag = allCdTvrCodeDtoList != null && allCdTvrCodeDtoList.Count > 0 && allCdTvrCodeDtoList.Any(delegate (CdTVRCodeDto x)
+                bool yearMonthTaken = allCdTvrCodeDtoList != null && allCdTvrCodeDtoList.Count > 0 && allCdTvrCodeDtoList.Any(delegate (CdTVRCodeDto x)
                 {
                     int year = x.Year;
                     short? tvrYear = model.TvrYear;
                     int? valueOrDefault = (tvrYear == null) ? null : new int?((int)tvrYear.GetValueOrDefault());
                     return year == StringUtil.ConvertToInt(valueOrDefault) && x.MonthNo == StringUtil.ConvertToInt(model.TvrMonth);
                 });
-                if (flag)
+                if (yearMonthTaken)
                 {
                     CdTVRCodeDto cdTVRCodeDto = allCdTvrCodeDtoList.FirstOrDefault(delegate (CdTVRCodeDto x)
                     {
@@ -346,14 +346,14 @@ namespace EntMvc.Core.Controllers
             // refused. Delete skips both checks.
             if (model.CodeAction == TVRCodeVM.CodeActions.add || model.CodeAction == TVRCodeVM.CodeActions.update)
             {
-                bool flag2 = allCdTvrCodeDtoList != null && allCdTvrCodeDtoList.Count > 0 && allCdTvrCodeDtoList.Any(delegate (CdTVRCodeDto x)
+                bool codeTakenInYear = allCdTvrCodeDtoList != null && allCdTvrCodeDtoList.Count > 0 && allCdTvrCodeDtoList.Any(delegate (CdTVRCodeDto x)
                 {
                     int year = x.Year;
                     short? tvrYear = model.TvrYear;
                     int? valueOrDefault = (tvrYear == null) ? null : new int?((int)tvrYear.GetValueOrDefault());
                     return year == StringUtil.ConvertToInt(valueOrDefault) && x.Code == model.TvrCodeName;
                 });
-                if (flag2)
+                if (codeTakenInYear)
                 {
                     CdTVRCodeDto cdTVRCodeDto2 = allCdTvrCodeDtoList.FirstOrDefault(delegate (CdTVRCodeDto x)
                     {
@@ -551,7 +551,7 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         public ActionResult BindTVRCodeGrid(JQueryDataTableParamModel param)
         {
-            int num = -1;
+            int recordCount = -1;
             List<CdTVRCodeDto> allCdTvrCodeDtoList = this._CodeTableQueryService.getAllCdTvrCodeDtoList();
             int month = DateTime.Now.Month;
             int year = DateTime.Now.Year;
@@ -562,7 +562,7 @@ namespace EntMvc.Core.Controllers
                 // earlier give false. It is sent as the text "True" or "False".
                 i.ValidateMonth = (i.Year > year || (i.Year == year && i.MonthNo > month));
             });
-            num = allCdTvrCodeDtoList.Count;
+            recordCount = allCdTvrCodeDtoList.Count;
             IEnumerable<string[]> viewData = from c in allCdTvrCodeDtoList
                                              select new string[]
                                              {
@@ -575,8 +575,8 @@ namespace EntMvc.Core.Controllers
             return base.Json(new
             {
                 sEcho = param.sEcho,
-                iTotalRecords = num,
-                iTotalDisplayRecords = num,
+                iTotalRecords = recordCount,
+                iTotalDisplayRecords = recordCount,
                 aaData = viewData,
                 isMore = false
             });
@@ -693,7 +693,7 @@ namespace EntMvc.Core.Controllers
             string srvExpDate = string.Empty;
             string srvAdmCost = string.Empty;
             string srvGLCode = string.Empty;
-            bool flag = false;
+            bool validateAmount = false;
             if (cdSrvcFeeTypeDto != null)
             {
                 srvStartDate = StringUtil.DateToString(new DateTime?(cdSrvcFeeTypeDto.SrvcFeeTypeEffDt));
@@ -708,7 +708,7 @@ namespace EntMvc.Core.Controllers
                 "RLPPTY"
             }))
             {
-                flag = true;
+                validateAmount = true;
             }
             return base.Json(new
             {
@@ -716,7 +716,7 @@ namespace EntMvc.Core.Controllers
                 expdate = srvExpDate,
                 amount = srvAdmCost,
                 glcode = srvGLCode,
-                validateamt = flag
+                validateamt = validateAmount
             });
         }
 
@@ -772,11 +772,11 @@ namespace EntMvc.Core.Controllers
         private void bindAllDropDowns(AdministrativeFeesVM model)
         {
             List<SelectListItemVo> selectListItemVoList = new List<SelectListItemVo>();
-            string[] array = Constants.IrpSettings.ApplicationTypeList.Split(new char[]
+            string[] applicationTypes = Constants.IrpSettings.ApplicationTypeList.Split(new char[]
             {
                 ','
             });
-            model.AppTypeList = (from t in array.AsEnumerable<string>()
+            model.AppTypeList = (from t in applicationTypes.AsEnumerable<string>()
                                  select new SelectListItem
                                  {
                                      Text = t,
@@ -786,7 +786,7 @@ namespace EntMvc.Core.Controllers
             // the "I" default from AdministrativeFees when "I" is not configured, is replaced by
             // the first configured type. The EXR removal below tests the resulting type. An empty
             // setting splits into one empty entry, so First() does not throw.
-            model.AppType = array.Contains(model.AppType) ? model.AppType : array.First<string>();
+            model.AppType = applicationTypes.Contains(model.AppType) ? model.AppType : applicationTypes.First<string>();
             Dictionary<string, string> allCodeTable = this._CodeTableQueryService.getAllCodeTable("FEETYPE", webContext.UserLanguagePref);
             if (StringUtil.equalsIgnoreCaseOr(model.AppType, new string[]
             {
@@ -804,37 +804,37 @@ namespace EntMvc.Core.Controllers
             // it. The description shown comes from that record.
             var source = from a in allCdSrvcFeeTypeDtoList.GroupBy((CdSrvcFeeTypeDto a) => a.SrvcFeeType).Select((IGrouping<string, CdSrvcFeeTypeDto> b) => b.First<CdSrvcFeeTypeDto>())
                          select new { a.SrvcFeeType, a.CdDesc };
-            List<SelectListItem> list = new List<SelectListItem>();
-            foreach (var obj in source)
+            List<SelectListItem> feeTypeItems = new List<SelectListItem>();
+            foreach (var feeType in source)
             {
-                list.Add(new SelectListItem
+                feeTypeItems.Add(new SelectListItem
                 {
-                    Text = obj.SrvcFeeType + "-" + obj.CdDesc,
-                    Value = obj.SrvcFeeType
+                    Text = feeType.SrvcFeeType + "-" + feeType.CdDesc,
+                    Value = feeType.SrvcFeeType
                 });
             }
             // The "Select" entry has an empty value. Leaving it chosen makes AdminFeeType blank,
             // which validation reports as ENTADMFEE1.
-            list.Insert(0, new SelectListItem
+            feeTypeItems.Insert(0, new SelectListItem
             {
                 Text = "Select",
                 Value = ""
             });
-            model.AdminFeeTypeList = list;
+            model.AdminFeeTypeList = feeTypeItems;
         }
 
         private void bindAllDropDowns(AnnouncementVM model)
         {
-            Dictionary<string, string> list;
+            Dictionary<string, string> announcementForCodes;
             if (StringUtil.equalsIgnoreCase(webContext.UserLanguagePref, Constants.LanguagePreferences.FRENCH))
             {
-                list = Constants.AnnouncementForF;
+                announcementForCodes = Constants.AnnouncementForF;
             }
             else
             {
-                list = Constants.AnnouncementFor;
+                announcementForCodes = Constants.AnnouncementFor;
             }
-            model.AnncForList = Constants.AppUtil.getSelectListItemsWithOutCode(list, false, "D").ToSelectListItems();
+            model.AnncForList = Constants.AppUtil.getSelectListItemsWithOutCode(announcementForCodes, false, "D").ToSelectListItems();
         }
 
         private void bindAllDropDowns(TVRCodeVM model)
@@ -857,8 +857,8 @@ namespace EntMvc.Core.Controllers
 
         public ActionResult BindAdminFeeGrid(JQueryDataTableParamModel param)
         {
-            int num = -1;
-            string text = (this.Request.Form["AppType"].ToString().Trim() == string.Empty) ? "" : this.Request.Form["AppType"].ToString();
+            int recordCount = -1;
+            string appType = (this.Request.Form["AppType"].ToString().Trim() == string.Empty) ? "" : this.Request.Form["AppType"].ToString();
             List<CdSrvcFeeTypeDto> allCdSrvcFeeTypeDtoList = this._CodeTableQueryService.getAllCdSrvcFeeTypeDtoList();
             // These fee types never appear in this grid.
             allCdSrvcFeeTypeDtoList = (from a in allCdSrvcFeeTypeDtoList.AsEnumerable<CdSrvcFeeTypeDto>()
@@ -875,7 +875,7 @@ namespace EntMvc.Core.Controllers
                                            "TRLPTF"
                                        })
                                        select a).ToList<CdSrvcFeeTypeDto>();
-            num = allCdSrvcFeeTypeDtoList.Count;
+            recordCount = allCdSrvcFeeTypeDtoList.Count;
             // The second column shows the type with its description; the last column holds the
             // bare fee type.
             IEnumerable<string[]> viewData = from c in allCdSrvcFeeTypeDtoList
@@ -892,8 +892,8 @@ namespace EntMvc.Core.Controllers
             return base.Json(new
             {
                 sEcho = param.sEcho,
-                iTotalRecords = num,
-                iTotalDisplayRecords = num,
+                iTotalRecords = recordCount,
+                iTotalDisplayRecords = recordCount,
                 aaData = viewData,
                 isMore = false
             });
@@ -905,10 +905,10 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         public ActionResult BindExchangeRateGrid(JQueryDataTableParamModel param)
         {
-            int num = -1;
-            ExchRateDto[] array = this._AdminFeeQueryService.fetchExchRate();
-            num = array.Length;
-            IEnumerable<string[]> viewData = from c in array
+            int recordCount = -1;
+            ExchRateDto[] exchangeRates = this._AdminFeeQueryService.fetchExchRate();
+            recordCount = exchangeRates.Length;
+            IEnumerable<string[]> viewData = from c in exchangeRates
                                              select new string[]
                                              {
                                             string.Empty,
@@ -919,8 +919,8 @@ namespace EntMvc.Core.Controllers
             return base.Json(new
             {
                 sEcho = param.sEcho,
-                iTotalRecords = num,
-                iTotalDisplayRecords = num,
+                iTotalRecords = recordCount,
+                iTotalDisplayRecords = recordCount,
                 aaData = viewData,
                 isMore = false
             });
@@ -1320,10 +1320,10 @@ namespace EntMvc.Core.Controllers
             }
             else if (model.FeeType == "EXR")
             {
-                ExchRateDto[] array = null;
+                ExchRateDto[] exchangeRates = null;
                 // Fetched up front because the duplicate check at the end of this branch scans
                 // every stored rate.
-                array = this._AdminFeeQueryService.fetchExchRate();
+                exchangeRates = this._AdminFeeQueryService.fetchExchRate();
                 if (StringUtil.isBlank(model.CountryCode))
                 {
                     appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN2003", new string[]
@@ -1367,13 +1367,13 @@ namespace EntMvc.Core.Controllers
                 // That also guarantees CountryCode is not blank when ToUpper is called below.
                 if ((feeAction.GetValueOrDefault() == valueOrDefault) & feeAction != null && Constants.AppUtil.extractErrors(appErrors) == null)
                 {
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < exchangeRates.Length; i++)
                     {
-                        string text = StringUtil.DateToString(new DateTime?(array[i].EffDate));
+                        string effectiveDate = StringUtil.DateToString(new DateTime?(exchangeRates[i].EffDate));
                         // Stored codes are compared with the upper-cased input, so "xy" and "XY"
                         // both match a stored "XY". The date matches only as a DateToString
                         // string.
-                        if (array[i].CountryCode.Equals(model.CountryCode.ToUpper()) && model.ServiceEffectiveDateForExr.Equals(text))
+                        if (exchangeRates[i].CountryCode.Equals(model.CountryCode.ToUpper()) && model.ServiceEffectiveDateForExr.Equals(effectiveDate))
                         {
                             appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("ENTADMFEE21"));
                         }
@@ -1468,21 +1468,21 @@ namespace EntMvc.Core.Controllers
                 // With mobile integration off, the screen refuses to proceed (IRPMBL021).
                 if (Constants.UtilSettings.MobileIntegration)
                 {
-                    bool flag = false;
+                    bool alertChanged = false;
                     List<MAlertsDto> aertDto = this._mAlertQueryService.getMAlertsDto();
-                    List<MAlertsDto> list = new List<MAlertsDto>();
-                    list = this.createCopyAlertDto(aertDto);
-                    foreach (MAlertsDto current in list)
+                    List<MAlertsDto> alertCopies = new List<MAlertsDto>();
+                    alertCopies = this.createCopyAlertDto(aertDto);
+                    foreach (MAlertsDto current in alertCopies)
                     {
                         // Stops at the first alert whose settings differ. Proceeding with no
                         // change at all gives IRPMBL020.
-                        flag = this.getCheckFlagForAlert(model, current);
-                        if (flag)
+                        alertChanged = this.getCheckFlagForAlert(model, current);
+                        if (alertChanged)
                         {
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!alertChanged)
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPMBL020, new string[]
                         {
@@ -1520,37 +1520,37 @@ namespace EntMvc.Core.Controllers
             ActionResult actionResult = null;
             if (base.ModelState.IsValid)
             {
-                bool flag = false;
-                List<MAlertsDto> list = new List<MAlertsDto>();
-                List<MAlertsDto> list2 = this._mAlertQueryService.getMAlertsDto();
+                bool alertChanged = false;
+                List<MAlertsDto> alertCopies = new List<MAlertsDto>();
+                List<MAlertsDto> storedAlerts = this._mAlertQueryService.getMAlertsDto();
                 List<MAlertsDto> alertsDtos = new List<MAlertsDto>();
                 // Rows for applications flagged as not present are dropped before comparing, so
                 // this screen never writes their settings.
                 if (!Constants.IsPermitAppPresent)
                 {
-                    list2 = (from x in list2
+                    storedAlerts = (from x in storedAlerts
                              where !StringUtil.equalsIgnoreCase(x.APPLICATION, "O/O")
                              select x).ToList<MAlertsDto>();
                 }
                 if (!Constants.IsIFTAAppPresent)
                 {
-                    list2 = (from x in list2
+                    storedAlerts = (from x in storedAlerts
                              where !StringUtil.equalsIgnoreCase(x.APPLICATION, "IFTA")
                              select x).ToList<MAlertsDto>();
                 }
                 if (!Constants.IsFuelTaxAppPresent)
                 {
-                    list2 = (from x in list2
+                    storedAlerts = (from x in storedAlerts
                              where !StringUtil.equalsIgnoreCase(x.APPLICATION, "FTAX")
                              select x).ToList<MAlertsDto>();
                 }
                 // Changes are made on copies, so the objects returned by getMAlertsDto stay as
                 // read.
-                list = this.createCopyAlertDto(list2);
+                alertCopies = this.createCopyAlertDto(storedAlerts);
                 List<MAlertsDto> list3 = new List<MAlertsDto>();
-                foreach (MAlertsDto current in list)
+                foreach (MAlertsDto current in alertCopies)
                 {
-                    flag = false;
+                    alertChanged = false;
                     switch (current.TYPE)
                     {
                         case "ACC_STATUS":
@@ -1561,22 +1561,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.IRPAccountAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.IRPAccountAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.IRPAccountStatus_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.IRPAccountStatus_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.IRPAccountStatus_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.IRPAccountStatus_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.IRPAccountStatus_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.IRPAccountStatus_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1584,22 +1584,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.CredentialDownloadAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.CredentialDownloadAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.IRPCredentialDownload_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.IRPCredentialDownload_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.IRPCredentialDownload_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.IRPCredentialDownload_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.IRPCredentialDownload_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.IRPCredentialDownload_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1607,22 +1607,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.FleetAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.FleetAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.IRPFleetStatus_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.IRPFleetStatus_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.IRPFleetStatus_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.IRPFleetStatus_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.IRPFleetStatus_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.IRPFleetStatus_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1630,22 +1630,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.RenewalNoticeAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.RenewalNoticeAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.IRPRenewalNotice_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.IRPRenewalNotice_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.IRPRenewalNotice_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.IRPRenewalNotice_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.IRPRenewalNotice_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.IRPRenewalNotice_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1653,22 +1653,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.SuspensionAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.SuspensionAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.IRPSuspension_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.IRPSuspension_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.IRPSuspension_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.IRPSuspension_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.IRPSuspension_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.IRPSuspension_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1676,22 +1676,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.VehicleAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.VehicleAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.IRPVehicleStatus_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.IRPVehicleStatus_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.IRPVehicleStatus_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.IRPVehicleStatus_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.IRPVehicleStatus_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.IRPVehicleStatus_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1699,22 +1699,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.PMTAccountAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.PMTAccountAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.PMTAccountStatus_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.PMTAccountStatus_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.PMTAccountStatus_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.PMTAccountStatus_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.PMTAccountStatus_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.PMTAccountStatus_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1722,22 +1722,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.PMTStatusAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.PMTStatusAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.PMTStatus_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.PMTStatus_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.PMTStatus_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.PMTStatus_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.PMTStatus_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.PMTStatus_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1745,22 +1745,22 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.PMTTransAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.PMTTransAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.PMTTransStatus_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.PMTTransStatus_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.PMTTransStatus_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.PMTTransStatus_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.PMTTransStatus_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.PMTTransStatus_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
 
@@ -1768,28 +1768,28 @@ namespace EntMvc.Core.Controllers
                             if (current.ALLOW != (model.PMTRestrictionNotificationAllow ? "Y" : "N"))
                             {
                                 current.ALLOW = (model.PMTRestrictionNotificationAllow ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.EMAIL != (model.PMTRestrictionNotification_Email ? "Y" : "N"))
                             {
                                 current.EMAIL = (model.PMTRestrictionNotification_Email ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.TEXT_MESSAGE != (model.PMTRestrictionNotification_Text ? "Y" : "N"))
                             {
                                 current.TEXT_MESSAGE = (model.PMTRestrictionNotification_Text ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             if (current.MOBILE_NOTIFICATION != (model.PMTRestrictionNotification_MBL ? "Y" : "N"))
                             {
                                 current.MOBILE_NOTIFICATION = (model.PMTRestrictionNotification_MBL ? "Y" : "N");
-                                flag = true;
+                                alertChanged = true;
                             }
                             break;
                     }
                     // Only rows that changed are stamped with time, user, office and workstation
                     // and sent to the update. Unchanged rows keep their stamps.
-                    if (flag)
+                    if (alertChanged)
                     {
                         current.LAST_UPD_TS = DateTime.Now;
                         current.LAST_UPD_USERID = webContext.UserId;
@@ -1916,7 +1916,7 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         public List<MAlertsDto> createCopyAlertDto(List<MAlertsDto> mAlertDtoList)
         {
-            List<MAlertsDto> list = new List<MAlertsDto>();
+            List<MAlertsDto> copies = new List<MAlertsDto>();
             foreach (MAlertsDto current in mAlertDtoList)
             {
                 MAlertsDto item = new MAlertsDto
@@ -1934,9 +1934,9 @@ namespace EntMvc.Core.Controllers
                     TYPE = current.TYPE,
                     WORKSTATION_ID = current.WORKSTATION_ID
                 };
-                list.Add(item);
+                copies.Add(item);
             }
-            return list;
+            return copies;
         }
 
         /// <summary>
@@ -1949,98 +1949,98 @@ namespace EntMvc.Core.Controllers
             ActionResult actionResult = null;
             AlertNotificationVM alertNotificationVM = new AlertNotificationVM();
             List<MAlertsDto> aertDto = this._mAlertQueryService.getMAlertsDto();
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = false;
-            bool flag4 = false;
+            bool allow = false;
+            bool email = false;
+            bool textMessage = false;
+            bool mobileNotification = false;
             foreach (MAlertsDto current in aertDto)
             {
-                flag = StringUtil.equalsIgnoreCase(current.ALLOW, "Y");
-                flag2 = StringUtil.equalsIgnoreCase(current.EMAIL, "Y");
-                flag3 = StringUtil.equalsIgnoreCase(current.TEXT_MESSAGE, "Y");
-                flag4 = StringUtil.equalsIgnoreCase(current.MOBILE_NOTIFICATION, "Y");
+                allow = StringUtil.equalsIgnoreCase(current.ALLOW, "Y");
+                email = StringUtil.equalsIgnoreCase(current.EMAIL, "Y");
+                textMessage = StringUtil.equalsIgnoreCase(current.TEXT_MESSAGE, "Y");
+                mobileNotification = StringUtil.equalsIgnoreCase(current.MOBILE_NOTIFICATION, "Y");
                 // Rows of an unknown TYPE are ignored. If a TYPE appears twice, the later row's
                 // values are shown.
                 switch (current.TYPE)
                 {
                     case "ACC_STATUS":
-                        alertNotificationVM.IRPAccountAllow = flag;
-                        alertNotificationVM.IRPAccountStatus_Email = flag2;
-                        alertNotificationVM.IRPAccountStatus_Text = flag3;
-                        alertNotificationVM.IRPAccountStatus_MBL = flag4;
+                        alertNotificationVM.IRPAccountAllow = allow;
+                        alertNotificationVM.IRPAccountStatus_Email = email;
+                        alertNotificationVM.IRPAccountStatus_Text = textMessage;
+                        alertNotificationVM.IRPAccountStatus_MBL = mobileNotification;
                         alertNotificationVM.IRPAccountTypeDesc = current.NAME;
                         break;
 
                     case "CRED_DWNLD":
-                        alertNotificationVM.CredentialDownloadAllow = flag;
-                        alertNotificationVM.IRPCredentialDownload_Email = flag2;
-                        alertNotificationVM.IRPCredentialDownload_Text = flag3;
-                        alertNotificationVM.IRPCredentialDownload_MBL = flag4;
+                        alertNotificationVM.CredentialDownloadAllow = allow;
+                        alertNotificationVM.IRPCredentialDownload_Email = email;
+                        alertNotificationVM.IRPCredentialDownload_Text = textMessage;
+                        alertNotificationVM.IRPCredentialDownload_MBL = mobileNotification;
                         alertNotificationVM.CredentialDownloadTypeDesc = current.NAME;
                         break;
 
                     case "FL_STATUS":
-                        alertNotificationVM.FleetAllow = flag;
-                        alertNotificationVM.IRPFleetStatus_Email = flag2;
-                        alertNotificationVM.IRPFleetStatus_Text = flag3;
-                        alertNotificationVM.IRPFleetStatus_MBL = flag4;
+                        alertNotificationVM.FleetAllow = allow;
+                        alertNotificationVM.IRPFleetStatus_Email = email;
+                        alertNotificationVM.IRPFleetStatus_Text = textMessage;
+                        alertNotificationVM.IRPFleetStatus_MBL = mobileNotification;
                         alertNotificationVM.FleetTypeDesc = current.NAME;
                         break;
 
                     case "RWL_NOTICE":
-                        alertNotificationVM.RenewalNoticeAllow = flag;
+                        alertNotificationVM.RenewalNoticeAllow = allow;
                         alertNotificationVM.RenewalNoticeTypeDesc = current.NAME;
-                        alertNotificationVM.IRPRenewalNotice_Email = flag2;
-                        alertNotificationVM.IRPRenewalNotice_Text = flag3;
-                        alertNotificationVM.IRPRenewalNotice_MBL = flag4;
+                        alertNotificationVM.IRPRenewalNotice_Email = email;
+                        alertNotificationVM.IRPRenewalNotice_Text = textMessage;
+                        alertNotificationVM.IRPRenewalNotice_MBL = mobileNotification;
                         break;
 
                     case "SUSPENSION":
-                        alertNotificationVM.SuspensionAllow = flag;
+                        alertNotificationVM.SuspensionAllow = allow;
                         alertNotificationVM.SuspensionTypeDesc = current.NAME;
-                        alertNotificationVM.IRPSuspension_Email = flag2;
-                        alertNotificationVM.IRPSuspension_Text = flag3;
-                        alertNotificationVM.IRPSuspension_MBL = flag4;
+                        alertNotificationVM.IRPSuspension_Email = email;
+                        alertNotificationVM.IRPSuspension_Text = textMessage;
+                        alertNotificationVM.IRPSuspension_MBL = mobileNotification;
                         break;
 
                     case "VEH_STATUS":
-                        alertNotificationVM.VehicleAllow = flag;
+                        alertNotificationVM.VehicleAllow = allow;
                         alertNotificationVM.VehicleTypeDesc = current.NAME;
-                        alertNotificationVM.IRPVehicleStatus_Email = flag2;
-                        alertNotificationVM.IRPVehicleStatus_Text = flag3;
-                        alertNotificationVM.IRPVehicleStatus_MBL = flag4;
+                        alertNotificationVM.IRPVehicleStatus_Email = email;
+                        alertNotificationVM.IRPVehicleStatus_Text = textMessage;
+                        alertNotificationVM.IRPVehicleStatus_MBL = mobileNotification;
                         break;
 
                     case "PRMT_ACC_STATUS":
-                        alertNotificationVM.PMTAccountAllow = flag;
+                        alertNotificationVM.PMTAccountAllow = allow;
                         alertNotificationVM.PMTAccountTypeDesc = current.NAME;
-                        alertNotificationVM.PMTAccountStatus_Email = flag2;
-                        alertNotificationVM.PMTAccountStatus_Text = flag3;
-                        alertNotificationVM.PMTAccountStatus_MBL = flag4;
+                        alertNotificationVM.PMTAccountStatus_Email = email;
+                        alertNotificationVM.PMTAccountStatus_Text = textMessage;
+                        alertNotificationVM.PMTAccountStatus_MBL = mobileNotification;
                         break;
 
                     case "PMT_STATUS":
-                        alertNotificationVM.PMTStatusAllow = flag;
+                        alertNotificationVM.PMTStatusAllow = allow;
                         alertNotificationVM.PMTStatusTypeDesc = current.NAME;
-                        alertNotificationVM.PMTStatus_Email = flag2;
-                        alertNotificationVM.PMTStatus_Text = flag3;
-                        alertNotificationVM.PMTStatus_MBL = flag4;
+                        alertNotificationVM.PMTStatus_Email = email;
+                        alertNotificationVM.PMTStatus_Text = textMessage;
+                        alertNotificationVM.PMTStatus_MBL = mobileNotification;
                         break;
 
                     case "TRN_STATUS":
-                        alertNotificationVM.PMTTransAllow = flag;
+                        alertNotificationVM.PMTTransAllow = allow;
                         alertNotificationVM.PMTTransTypeDesc = current.NAME;
-                        alertNotificationVM.PMTTransStatus_Email = flag2;
-                        alertNotificationVM.PMTTransStatus_Text = flag3;
-                        alertNotificationVM.PMTTransStatus_MBL = flag4;
+                        alertNotificationVM.PMTTransStatus_Email = email;
+                        alertNotificationVM.PMTTransStatus_Text = textMessage;
+                        alertNotificationVM.PMTTransStatus_MBL = mobileNotification;
                         break;
 
                     case "REST_NOTIFICATION":
-                        alertNotificationVM.PMTRestrictionNotificationAllow = flag;
+                        alertNotificationVM.PMTRestrictionNotificationAllow = allow;
                         alertNotificationVM.PMTRestrictionNotificationTypeDesc = current.NAME;
-                        alertNotificationVM.PMTRestrictionNotification_Email = flag2;
-                        alertNotificationVM.PMTRestrictionNotification_Text = flag3;
-                        alertNotificationVM.PMTRestrictionNotification_MBL = flag4;
+                        alertNotificationVM.PMTRestrictionNotification_Email = email;
+                        alertNotificationVM.PMTRestrictionNotification_Text = textMessage;
+                        alertNotificationVM.PMTRestrictionNotification_MBL = mobileNotification;
                         break;
                 }
             }
@@ -2120,17 +2120,17 @@ namespace EntMvc.Core.Controllers
             }
             else
             {
-                List<string> list = new List<string>();
+                List<string> disabledFields = new List<string>();
                 model.RoleList = new List<SelectListItemVo>();
-                List<MvRoleDto> list2 = this._MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
+                List<MvRoleDto> roles = this._MvRoleQueryService.getMvRoleDtoListForInquiry("", "");
                 // Roles are grouped by name and only the first role of each name is offered. Two
                 // roles with the same name appear once, with the first one's id.
                 // FillAnnouncementModel and getAnnouncementListForUpdate group the same way.
-                list2 = (from a in list2
+                roles = (from a in roles
                          group a by a.RoleName into g
                          select g.FirstOrDefault<MvRoleDto>()).ToList<MvRoleDto>();
                 foreach (MvRoleDto current in 
-                    from a in list2
+                    from a in roles
                     orderby a.RoleName
                     select a)
                 {
@@ -2142,8 +2142,8 @@ namespace EntMvc.Core.Controllers
                 }
                 // ID is always shown disabled. cNameFor takes the field name from the lambda, so a
                 // rename of the property carries through here.
-                list.Add(WelvidexGenericHtmlHelper.cNameFor<AnnouncementVM, int?>(this.htmlHelper, (AnnouncementVM x) => x.ID).ToString());
-                model.setDisableProp(list);
+                disabledFields.Add(WelvidexGenericHtmlHelper.cNameFor<AnnouncementVM, int?>(this.htmlHelper, (AnnouncementVM x) => x.ID).ToString());
+                model.setDisableProp(disabledFields);
                 this.setAnnouncementRequiredProperties(model);
                 result = base.View(ControllerConstants.DisplayPage.Announcement.ToString(), model);
             }
@@ -2323,7 +2323,7 @@ namespace EntMvc.Core.Controllers
         /// </summary>
         public AlertDto AnnouncementToAlertDto(AnnouncementVM model)
         {
-            bool flag = StringUtil.equalsIgnoreCase(this.webContext.IrpFunction, "UPDATE_ANNOUNCEMENT");
+            bool isUpdate = StringUtil.equalsIgnoreCase(this.webContext.IrpFunction, "UPDATE_ANNOUNCEMENT");
             AlertDto alertDto = new AlertDto();
             if (model != null)
             {
@@ -2873,16 +2873,16 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    bool flag = false;
+                    bool anyRowSelected = false;
                     if (model.IftaIrpInvoiceRows != null)
                     {
                         if (model.IftaIrpInvoiceRows.Count > 0)
                         {
-                            flag = model.IftaIrpInvoiceRows.Any(a => a.IsSelected);
+                            anyRowSelected = model.IftaIrpInvoiceRows.Any(a => a.IsSelected);
                         }
                     }
                     // No selected row gives GEN2020, including when no rows were posted at all.
-                    if (!flag)
+                    if (!anyRowSelected)
                     {
                         appErrors.addAppError(Constants.UtilSettings.ApplicationMessages("GEN2020"));
                         if (Constants.AppUtil.extractString(appErrors) != null)
