@@ -90,7 +90,7 @@ namespace PermitServiceLayer.Util
 
                 List<PermitAxleWgtDtoVo> mcsPermitAxleWgtDtoListtemp = odowServiceLocator.getMcsPermitAxleWgtService().getMcsPermitAxleWgtDtos(mcsPermitOdowLoadDimDto.AxleUid);
                 List<PermitAxleWgtDtoVo> mcsPermitAxleWgtDtoList = new List<PermitAxleWgtDtoVo>();
-                PermitAxleWgtDtoVo obj = null;
+                PermitAxleWgtDtoVo axleGroup = null;
                 // Consecutive axles with the same EquipType collapse into one report row. AxleNbr
                 // counts the axles in the group, while TireWidth and NbrOfTires come from the
                 // group's first axle only. The same type split by another type gives two rows,
@@ -100,23 +100,23 @@ namespace PermitServiceLayer.Util
                     var mcsPermitAxleWgtDto = mcsPermitAxleWgtDtoListtemp[i];
                     if (i == 0)
                     {
-                        obj = new PermitAxleWgtDtoVo();
-                        obj.EquipType = mcsPermitAxleWgtDto.EquipType;
-                        obj.AxleNbr = 1;
-                        obj.TireWidth = mcsPermitAxleWgtDto.TireWidth;
-                        obj.NbrOfTires = mcsPermitAxleWgtDto.NbrOfTires;
-                        obj.MfgRating = mcsPermitAxleWgtDto.MfgRating;
-                        obj.NormalLoad = mcsPermitAxleWgtDto.NormalLoad;
-                        obj.ReducedLoad = mcsPermitAxleWgtDto.ReducedLoad;
-                        obj.ExceptionalLoad = mcsPermitAxleWgtDto.ExceptionalLoad;
-                        mcsPermitAxleWgtDtoList.Add(obj);
+                        axleGroup = new PermitAxleWgtDtoVo();
+                        axleGroup.EquipType = mcsPermitAxleWgtDto.EquipType;
+                        axleGroup.AxleNbr = 1;
+                        axleGroup.TireWidth = mcsPermitAxleWgtDto.TireWidth;
+                        axleGroup.NbrOfTires = mcsPermitAxleWgtDto.NbrOfTires;
+                        axleGroup.MfgRating = mcsPermitAxleWgtDto.MfgRating;
+                        axleGroup.NormalLoad = mcsPermitAxleWgtDto.NormalLoad;
+                        axleGroup.ReducedLoad = mcsPermitAxleWgtDto.ReducedLoad;
+                        axleGroup.ExceptionalLoad = mcsPermitAxleWgtDto.ExceptionalLoad;
+                        mcsPermitAxleWgtDtoList.Add(axleGroup);
                     }
                     else if (mcsPermitAxleWgtDto.EquipType == mcsPermitAxleWgtDtoListtemp[i - 1].EquipType)
                     {
                         //Mfg Load
-                        if (obj.MfgRating == -1)
+                        if (axleGroup.MfgRating == -1)
                         {
-                            obj.MfgRating = mcsPermitAxleWgtDto.MfgRating;
+                            axleGroup.MfgRating = mcsPermitAxleWgtDto.MfgRating;
                         }
                         else
                         {
@@ -124,49 +124,49 @@ namespace PermitServiceLayer.Util
                             // axle's value, and a -1 on a later axle adds 0. Example: ratings -1,
                             // 9000, -1, 8000 of one type give 17000 with AxleNbr 4; all -1 stays
                             // -1.
-                            obj.MfgRating = obj.MfgRating + (mcsPermitAxleWgtDto.MfgRating.Equals(-1) ? 0 : mcsPermitAxleWgtDto.MfgRating);
+                            axleGroup.MfgRating = axleGroup.MfgRating + (mcsPermitAxleWgtDto.MfgRating.Equals(-1) ? 0 : mcsPermitAxleWgtDto.MfgRating);
                         }
                         //Normal Load
-                        if (obj.NormalLoad == -1)
+                        if (axleGroup.NormalLoad == -1)
                         {
-                            obj.NormalLoad = mcsPermitAxleWgtDto.NormalLoad;
+                            axleGroup.NormalLoad = mcsPermitAxleWgtDto.NormalLoad;
                         }
                         else
                         {
-                            obj.NormalLoad = obj.NormalLoad + (mcsPermitAxleWgtDto.NormalLoad.Equals(-1) ? 0 : mcsPermitAxleWgtDto.NormalLoad);
+                            axleGroup.NormalLoad = axleGroup.NormalLoad + (mcsPermitAxleWgtDto.NormalLoad.Equals(-1) ? 0 : mcsPermitAxleWgtDto.NormalLoad);
                         }
                         //Reduced Load
-                        if (obj.ReducedLoad == -1)
+                        if (axleGroup.ReducedLoad == -1)
                         {
-                            obj.ReducedLoad = mcsPermitAxleWgtDto.ReducedLoad;
+                            axleGroup.ReducedLoad = mcsPermitAxleWgtDto.ReducedLoad;
                         }
                         else
                         {
-                            obj.ReducedLoad = obj.ReducedLoad + (mcsPermitAxleWgtDto.ReducedLoad.Equals(-1) ? 0 : mcsPermitAxleWgtDto.ReducedLoad);
+                            axleGroup.ReducedLoad = axleGroup.ReducedLoad + (mcsPermitAxleWgtDto.ReducedLoad.Equals(-1) ? 0 : mcsPermitAxleWgtDto.ReducedLoad);
                         }
                         //Exceptional Load
-                        if (obj.ExceptionalLoad == -1)
+                        if (axleGroup.ExceptionalLoad == -1)
                         {
-                            obj.ExceptionalLoad = mcsPermitAxleWgtDto.ExceptionalLoad;
+                            axleGroup.ExceptionalLoad = mcsPermitAxleWgtDto.ExceptionalLoad;
                         }
                         else
                         {
-                            obj.ExceptionalLoad = obj.ExceptionalLoad + (mcsPermitAxleWgtDto.ExceptionalLoad.Equals(-1) ? 0 : mcsPermitAxleWgtDto.ExceptionalLoad);
+                            axleGroup.ExceptionalLoad = axleGroup.ExceptionalLoad + (mcsPermitAxleWgtDto.ExceptionalLoad.Equals(-1) ? 0 : mcsPermitAxleWgtDto.ExceptionalLoad);
                         }
-                        obj.AxleNbr++;
+                        axleGroup.AxleNbr++;
                     }
                     else
                     {
-                        obj = new PermitAxleWgtDtoVo();
-                        obj.EquipType = mcsPermitAxleWgtDto.EquipType;
-                        obj.AxleNbr = 1;
-                        obj.TireWidth = mcsPermitAxleWgtDto.TireWidth;
-                        obj.NbrOfTires = mcsPermitAxleWgtDto.NbrOfTires;
-                        obj.MfgRating = mcsPermitAxleWgtDto.MfgRating;
-                        obj.NormalLoad = mcsPermitAxleWgtDto.NormalLoad;
-                        obj.ReducedLoad = mcsPermitAxleWgtDto.ReducedLoad;
-                        obj.ExceptionalLoad = mcsPermitAxleWgtDto.ExceptionalLoad;
-                        mcsPermitAxleWgtDtoList.Add(obj);
+                        axleGroup = new PermitAxleWgtDtoVo();
+                        axleGroup.EquipType = mcsPermitAxleWgtDto.EquipType;
+                        axleGroup.AxleNbr = 1;
+                        axleGroup.TireWidth = mcsPermitAxleWgtDto.TireWidth;
+                        axleGroup.NbrOfTires = mcsPermitAxleWgtDto.NbrOfTires;
+                        axleGroup.MfgRating = mcsPermitAxleWgtDto.MfgRating;
+                        axleGroup.NormalLoad = mcsPermitAxleWgtDto.NormalLoad;
+                        axleGroup.ReducedLoad = mcsPermitAxleWgtDto.ReducedLoad;
+                        axleGroup.ExceptionalLoad = mcsPermitAxleWgtDto.ExceptionalLoad;
+                        mcsPermitAxleWgtDtoList.Add(axleGroup);
                     }
                 }
 
@@ -530,14 +530,14 @@ namespace PermitServiceLayer.Util
                 DataTable conditionDataTable = crDataSet.Tables[PermitCRTables.VCEConditions];
                 foreach (var Condition in uniqueCond)
                 {
-                    var list = TotalmcsPermitOdowCondDtosList.Where(a => a.EnText.Trim().ToUpper() == Condition.Trim().ToUpper()).ToList();
+                    var matchingConditions = TotalmcsPermitOdowCondDtosList.Where(a => a.EnText.Trim().ToUpper() == Condition.Trim().ToUpper()).ToList();
                     DataRow conditionDataRow = conditionDataTable.NewRow();
                     string CondApplyNormalF = string.Empty;
                     string CondApplyReducedF = string.Empty;
                     string CondApplyExceptionalF = string.Empty;
                     // The displayed text is overwritten on each pass, so the row shows the text of
                     // the last matching entry in N, R, E order.
-                    foreach (var item in list)
+                    foreach (var item in matchingConditions)
                     {
                         if (odPermitDto.BilingualF.Trim().Equals(Constants.NO))
                         {
