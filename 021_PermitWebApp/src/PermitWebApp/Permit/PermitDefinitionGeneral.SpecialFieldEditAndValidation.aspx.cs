@@ -19,62 +19,62 @@ namespace PermitWebApp.Permit
         /// </summary>
         private SpecialFieldDtoVO GetSpecialFieldDtoVO(GridViewRow row)
         {
-            SpecialFieldDtoVO obj = new SpecialFieldDtoVO();
+            SpecialFieldDtoVO specialField = new SpecialFieldDtoVO();
 
             LinkButton lnkSPFileName = (LinkButton)row.FindControl("lnkSPFieldName");
-            obj.FieldName = lnkSPFileName.Text.Trim();
+            specialField.FieldName = lnkSPFileName.Text.Trim();
 
             HiddenField hdfFieldNameFr = (HiddenField)row.FindControl("hdfFieldNameFr");
-            obj.FieldNameF = hdfFieldNameFr.Value.Trim();
+            specialField.FieldNameF = hdfFieldNameFr.Value.Trim();
 
             HiddenField hdfScreenid = (HiddenField)row.FindControl("hdfScreenid");
             Label lblScreenName = (Label)row.FindControl("lblScreenName");
-            obj.ScreenIdString = hdfScreenid.Value;
-            obj.ScreenName = lblScreenName.Text;
+            specialField.ScreenIdString = hdfScreenid.Value;
+            specialField.ScreenName = lblScreenName.Text;
 
             HiddenField hdfSectionid = (HiddenField)row.FindControl("hdfSectionid");
             Label lblSectionName = (Label)row.FindControl("lblSectionName");
-            obj.UserControlIdString = hdfSectionid.Value;
-            obj.UserControlName = lblSectionName.Text;
+            specialField.UserControlIdString = hdfSectionid.Value;
+            specialField.UserControlName = lblSectionName.Text;
 
             Label lblfieldDescp = (Label)row.FindControl("txtSPFieldDesc");
             HiddenField hdfFieldDescp = (HiddenField)row.FindControl("hdfFieldDescFr");
-            obj.FieldDesc = lblfieldDescp.Text.Trim();
-            obj.FieldDescF = hdfFieldDescp.Value.Trim();
+            specialField.FieldDesc = lblfieldDescp.Text.Trim();
+            specialField.FieldDescF = hdfFieldDescp.Value.Trim();
 
             HiddenField hdfFieldtype = (HiddenField)row.FindControl("hdfFieldtype");
             Label lblFieldType = (Label)row.FindControl("lblFieldTypeName");
-            obj.FieldType = hdfFieldtype.Value;
-            obj.FieldTypeName = lblFieldType.Text;
+            specialField.FieldType = hdfFieldtype.Value;
+            specialField.FieldTypeName = lblFieldType.Text;
 
             Label lblFieldTableName = (Label)row.FindControl("lblFieldTableName");
-            obj.TableName = lblFieldTableName.Text;
+            specialField.TableName = lblFieldTableName.Text;
 
             Label lblFieldValidations = (Label)row.FindControl("txtSPFieldValidations");
-            obj.FieldValidations = lblFieldValidations.Text.Trim();
+            specialField.FieldValidations = lblFieldValidations.Text.Trim();
 
             Label lblFieldOptions = (Label)row.FindControl("txtSPFieldOptions");
-            obj.FieldOptions = lblFieldOptions.Text.Trim();
+            specialField.FieldOptions = lblFieldOptions.Text.Trim();
 
             HiddenField hdfDefaultValue = (HiddenField)row.FindControl("hdfDefaultValue");
-            obj.DefaultValue = hdfDefaultValue.Value;
+            specialField.DefaultValue = hdfDefaultValue.Value;
 
             HiddenField hdfFieldStatInd = (HiddenField)row.FindControl("hdfStatusInd");
-            obj.FieldStatInd = hdfFieldStatInd.Value;
-            string str = StatusList[obj.FieldStatInd];
+            specialField.FieldStatInd = hdfFieldStatInd.Value;
+            string statusText = StatusList[specialField.FieldStatInd];
 
             CheckBox chkFieldDel = (CheckBox)row.FindControl("SPFieldDelChk");
-            obj.DeleteChk = chkFieldDel.Checked;
+            specialField.DeleteChk = chkFieldDel.Checked;
 
             HiddenField hdfrowID = (HiddenField)row.FindControl("hdfrow");
-            obj.RowID = int.Parse(hdfrowID.Value.Trim());
+            specialField.RowID = int.Parse(hdfrowID.Value.Trim());
 
             HiddenField hdfcolumnID = (HiddenField)row.FindControl("hdfColumn");
-            obj.ColumnID = int.Parse(hdfcolumnID.Value.Trim());
+            specialField.ColumnID = int.Parse(hdfcolumnID.Value.Trim());
 
             HiddenField hdfIsStoredInDB = (HiddenField)row.FindControl("hdfIsStoredInDB");
-            obj.IsStoredInDB = Convert.ToBoolean(hdfIsStoredInDB.Value);
-            return obj;
+            specialField.IsStoredInDB = Convert.ToBoolean(hdfIsStoredInDB.Value);
+            return specialField;
         }
 
         protected void ddlScreen_SelectedIndexChanged(object sender, EventArgs e)
@@ -88,9 +88,9 @@ namespace PermitWebApp.Permit
         /// </summary>
         private void FillScreens()
         {
-            List<CodeTableDto> list = GenServiceLayer.service.GenServiceFactory.getCodeTableService().getAllCodeTable("OOSCR");
-            list = list.Where(a => a.TableCode != ODOWConstants.PermitScreens.BILSCR).ToList();
-            AppUtil.fillDropdownlistWithoutCode(this.ddlScreen, list, true, true);
+            List<CodeTableDto> screens = GenServiceLayer.service.GenServiceFactory.getCodeTableService().getAllCodeTable("OOSCR");
+            screens = screens.Where(a => a.TableCode != ODOWConstants.PermitScreens.BILSCR).ToList();
+            AppUtil.fillDropdownlistWithoutCode(this.ddlScreen, screens, true, true);
         }
 
         /// <summary>
