@@ -349,50 +349,50 @@ namespace PermitWebApp.UserControl
         }
         private void BindContainerFields(List<PermitSpecialFieldDto> Tablelist, Table Table1, UCViewMode ucviewmode)
         {
-            foreach (PermitSpecialFieldDto obj in Tablelist)
+            foreach (PermitSpecialFieldDto container in Tablelist)
             {
                 // RowID is 1-based, and the table was built with as many rows as the largest
                 // RowID. A RowID of 0, or one above that maximum, fails on the row index.
-                int cellno = GetTableCell(obj.ColumnID, true, Table1.Rows[obj.RowID - 1]);
-                TableCell cell = Table1.Rows[obj.RowID - 1].Cells[cellno];
+                int cellno = GetTableCell(container.ColumnID, true, Table1.Rows[container.RowID - 1]);
+                TableCell cell = Table1.Rows[container.RowID - 1].Cells[cellno];
                 cell.Text = string.Empty;
-                if (obj.FieldType == "G")
+                if (container.FieldType == "G")
                 {
-                    Panel p = GetContainerGroupType(obj, ucviewmode);
+                    Panel p = GetContainerGroupType(container, ucviewmode);
                     cell.Controls.Add(p);
                 }
-                else if (obj.FieldType == "R")
+                else if (container.FieldType == "R")
                 {
-                    GridView gv = GetContainerTableType(obj, ucviewmode);
+                    GridView gv = GetContainerTableType(container, ucviewmode);
                     cell.Controls.Add(gv);
                 }
             }
         }
         private void BindNonContainerFields(List<PermitSpecialFieldDto> fieldList, Table Table1, UCViewMode ucviewmode)
         {
-            foreach (PermitSpecialFieldDto obj in fieldList)
+            foreach (PermitSpecialFieldDto field in fieldList)
             {
-                int CellNo = GetTableCell(obj.ColumnID, false, Table1.Rows[obj.RowID - 1]);
+                int CellNo = GetTableCell(field.ColumnID, false, Table1.Rows[field.RowID - 1]);
                 Label label = new Label();
                 // The header label ID prefix differs between the two modes, so both layouts can
                 // appear together in EditView without an ID clash.
                 if (ucviewmode == UCViewMode.View)
                 {
-                    label.ID = "lblHdrEdit_" + obj.SpecialFieldId;
+                    label.ID = "lblHdrEdit_" + field.SpecialFieldId;
                     label.SkinID = "ConfirmLabel";
                 }
                 else
-                    label.ID = "lblHdrConfirm_" + obj.SpecialFieldId;
+                    label.ID = "lblHdrConfirm_" + field.SpecialFieldId;
             
 
                 if (UtilSettings.SessionContext.UserLanguagePref == "F")
-                    label.Text = obj.FieldNameF;
+                    label.Text = field.FieldNameF;
                 else
-                    label.Text = obj.FieldName;
+                    label.Text = field.FieldName;
 
                 // The label and colon cells sit directly before the value cell returned by
                 // GetTableCell. This only holds for fields that are not containers.
-                TableCell labelcell = Table1.Rows[obj.RowID - 1].Cells[CellNo - 2];
+                TableCell labelcell = Table1.Rows[field.RowID - 1].Cells[CellNo - 2];
                 labelcell.Attributes.Add("align", "right");
                 // Width as a percentage. An unset span (0) gives 16. For a span of 4 the result is
                 // 16*ceil(4/2)+16+2 = 50, and for a span of 7 it is 16*4+16+3 = 83.
@@ -402,7 +402,7 @@ namespace PermitWebApp.UserControl
                     HtmlGenericControl span = new HtmlGenericControl("span");
                     // Only the REQUIRED=Y entry adds the red asterisk. A null FieldValidations
                     // makes Split throw here in edit mode.
-                    string[] validations = obj.FieldValidations.Split(new[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] validations = field.FieldValidations.Split(new[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string validation in validations)
                     {
                         string[] fieldname_value = validation.Split(new[] { '=' }, StringSplitOptions.RemoveEmptyEntries);
@@ -416,10 +416,10 @@ namespace PermitWebApp.UserControl
                 }
                 labelcell.Controls.Add(label);
 
-                Table1.Rows[obj.RowID - 1].Cells[CellNo - 1].Text = ":";
-                Table1.Rows[obj.RowID - 1].Cells[CellNo - 1].Width = Unit.Percentage(1);
+                Table1.Rows[field.RowID - 1].Cells[CellNo - 1].Text = ":";
+                Table1.Rows[field.RowID - 1].Cells[CellNo - 1].Width = Unit.Percentage(1);
 
-                TableCell cell = Table1.Rows[obj.RowID - 1].Cells[CellNo];
+                TableCell cell = Table1.Rows[field.RowID - 1].Cells[CellNo];
                 cell.Attributes.Add("align", "left");
                 // This uses the same formula as the label cell. A plain single-column value cell
                 // has span 0 and gets 16%, and a 123 value cell (span 7) gets 83%.
@@ -427,7 +427,7 @@ namespace PermitWebApp.UserControl
 
                 // An empty result means no input was created, so the header label is left without
                 // an associated control.
-                string LabelControlID = GetControls(obj, cell, ucviewmode);
+                string LabelControlID = GetControls(field, cell, ucviewmode);
                 if (LabelControlID != string.Empty)
                 {
                     label.AssociatedControlID = LabelControlID;
