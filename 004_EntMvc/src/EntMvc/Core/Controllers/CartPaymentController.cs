@@ -304,8 +304,8 @@ namespace EntMvc.Core.Controllers
             logger.info("Entering CartPaymentView_Proceed()");
             List<EntInvoiceDto> removedCartInvoiceDtos = new List<EntInvoiceDto>();
             removedCartInvoiceDtos = _paymentQueryService.getEntInvDtosFromGrid(cartPaymentModel.addToCartInvoiceNbr, webContext.ToSessionContext());
-            string str = string.Empty;
-            ValidateCartStatus(removedCartInvoiceDtos[0].CartId, removedCartInvoiceDtos[0].InvoiceNo, cartPay_Errors, ref str);
+            string cartStatusCodes = string.Empty;
+            ValidateCartStatus(removedCartInvoiceDtos[0].CartId, removedCartInvoiceDtos[0].InvoiceNo, cartPay_Errors, ref cartStatusCodes);
             if (cartPaymentModel.payerAccountNo != null)
             {
                 Utility.Standard.Dto.IRP.AccountDto accountDto = _irpQueryService.getAccountDto(Convert.ToInt32(cartPaymentModel.payerAccountNo));
@@ -498,10 +498,10 @@ namespace EntMvc.Core.Controllers
                 error.addAppError(Constants.UtilSettings.ApplicationMessages("ENTPAY111", new string[] { AppResources.lblTransaction }));
             }
             error.addAppErrors(_paymentQueryService.validateForCartRemove(removeCartInvoiceDtos));
-            string str = string.Empty;
+            string cartStatusCodes = string.Empty;
             if (removeCartInvoiceDtos.Count > 0)
             {
-                ValidateCartStatus(removeCartInvoiceDtos[0].CartId, removeCartInvoiceDtos[0].InvoiceNo, error, ref str);
+                ValidateCartStatus(removeCartInvoiceDtos[0].CartId, removeCartInvoiceDtos[0].InvoiceNo, error, ref cartStatusCodes);
             }
             if (Constants.AppUtil.extractErrors(error) != null)
             {
@@ -534,9 +534,9 @@ namespace EntMvc.Core.Controllers
                         }
                     }
                     int removeCount = 0;
-                    foreach (var obj in removeCartInvoiceDtos.ToList())
+                    foreach (var removedInvoice in removeCartInvoiceDtos.ToList())
                     {
-                        removeCartInvoiceDtos.Remove(obj);
+                        removeCartInvoiceDtos.Remove(removedInvoice);
                         removeCount++;
                     }
                     if (removeCount > 0)
@@ -1248,10 +1248,10 @@ namespace EntMvc.Core.Controllers
                     webContext.CartId = StringUtil.ConvertToInt(cartId);
                     entInvoiceDtos = _paymentQueryService.getMvInvoiceDtosGivenCartId(StringUtil.ConvertToInt(StringUtil.isBlank(cartId) ? "0" : cartId), webContext.ToSessionContext());
                     #region checkCardpaymentDone
-                    foreach (EntInvoiceDto obj in entInvoiceDtos)
+                    foreach (EntInvoiceDto invoiceDto in entInvoiceDtos)
                     {
-                        cardInvoiceCartIds.Add(obj.CartId);
-                        MvInvPayDto mvInvPayDto = _CartQueryService.getMvInvPayDtoByCartIdInvId(obj.CartId, obj.InvoiceNo);
+                        cardInvoiceCartIds.Add(invoiceDto.CartId);
+                        MvInvPayDto mvInvPayDto = _CartQueryService.getMvInvPayDtoByCartIdInvId(invoiceDto.CartId, invoiceDto.InvoiceNo);
                         if (mvInvPayDto != null)
                         {
                             var webPayDtos = _paymentQueryService.getWebPaymentByPayRefNbr(mvInvPayDto.PayRefId);
@@ -1278,8 +1278,8 @@ namespace EntMvc.Core.Controllers
                                         if (Constants.AppUtil.extractErrors(errors) == null)
                                         {
                                             cardFlag = true;
-                                            retunCartId = obj.CartId;
-                                            cardPaymentInvoice = obj.InvoiceNo;
+                                            retunCartId = invoiceDto.CartId;
+                                            cardPaymentInvoice = invoiceDto.InvoiceNo;
                                             gotoPayColl = false;
                                         }
                                     }
@@ -1510,9 +1510,9 @@ namespace EntMvc.Core.Controllers
         private AppErrors validateTransaction(List<EntInvoiceDto> entInvoiceDtoList)
         {
             AppErrors errors = new AppErrors();
-            foreach (EntInvoiceDto obj in entInvoiceDtoList)
+            foreach (EntInvoiceDto invoiceDto in entInvoiceDtoList)
             {
-                EntInvoiceDto dto = _EntInvoiceQueryService.fetchInvDtls(obj.InvoiceNo);
+                EntInvoiceDto dto = _EntInvoiceQueryService.fetchInvDtls(invoiceDto.InvoiceNo);
                 if (dto != null)
                 {
                     if (dto.ProgramArea.Equals("IRP"))
@@ -1529,7 +1529,7 @@ namespace EntMvc.Core.Controllers
                             webContext.IrpFunction = supplementDto.SuppTypeInd;
                             int[] invoiceNoArrayFromEntinvoiceDtoList = entInvoiceDtoList.Select(a => a.InvoiceNo).ToArray();
                             errors.addAppErrors(_irpPostPaymentQueryService.validateForPayment(AppType.IRP, ref depRefId, invoiceNoArrayFromEntinvoiceDtoList));
-                            obj.DepInvId = depRefId;
+                            invoiceDto.DepInvId = depRefId;
                         }
                     }
                 }
@@ -1655,20 +1655,20 @@ namespace EntMvc.Core.Controllers
             if (strError.Contains('*'))
             {
                 int count = 0;
-                string[] str = strError.Split('*');
-                if (str.Length > 0)
+                string[] statusEntries = strError.Split('*');
+                if (statusEntries.Length > 0)
                 {
-                    foreach (string obj in str)
+                    foreach (string statusEntry in statusEntries)
                     {
-                        if (obj.Substring(0, 1) == "3")
+                        if (statusEntry.Substring(0, 1) == "3")
                         {
                             count++;
-                            strError = obj;
+                            strError = statusEntry;
                         }
                     }
                     if (count == 0)
                     {
-                        strError = str[0];
+                        strError = statusEntries[0];
                     }
                 }
             }
