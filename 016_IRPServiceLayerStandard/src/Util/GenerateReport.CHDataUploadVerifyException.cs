@@ -71,16 +71,16 @@ namespace IRPServiceLayer.Standard.Util
                 // tables and Code on the code table all carry this index.
                 int i = 0;
 
-                foreach (var obj in lstDtclearFees)
+                foreach (var clearFee in lstDtclearFees)
                 {
                     // The first element of this list supplies the history timestamp, supplement
                     // type, months, percent and mileage; an empty list throws and aborts the whole
                     // report.
-                    var lstClearFeeBySupnAndJur = _clearFeeDao.getClearFeeDtosBySupNJur(obj.CRSAccountNbr,
-                        obj.FleetNbr, obj.FleetExpCCYY, obj.FleetExpMM, obj.SuppNbr, obj.PaymentDt);
+                    var lstClearFeeBySupnAndJur = _clearFeeDao.getClearFeeDtosBySupNJur(clearFee.CRSAccountNbr,
+                        clearFee.FleetNbr, clearFee.FleetExpCCYY, clearFee.FleetExpMM, clearFee.SuppNbr, clearFee.PaymentDt);
                     // The fields are read with no null check, so an account with no customer
                     // record also aborts the report.
-                    McsIrClrCustDto dtoMcsIrClrCust = _mcsIrClrCustDao.getMcsIrClrCustDto(obj.CRSAccountNbr);
+                    McsIrClrCustDto dtoMcsIrClrCust = _mcsIrClrCustDao.getMcsIrClrCustDto(clearFee.CRSAccountNbr);
 
                     DataRow drNewVerifyException = dtcHDataUploadVerifyRep.NewRow();
                     drNewVerifyException["CRSAccountNo"] = dtoMcsIrClrCust.CrsAccountNbr;
@@ -101,7 +101,7 @@ namespace IRPServiceLayer.Standard.Util
 
                     // Picks the customer snapshot that matches the fee record's last update, so
                     // the CH columns show the details as they stood then next to the current ones.
-                    McsIrClrCustHistDto dtoMcsIrClrCustHist = _mcsIrClrCustHistDao.getMcsIrClrCustHistDtoforVerifyException(obj.CRSAccountNbr, lstClearFeeBySupnAndJur[0].LastUpdTs);
+                    McsIrClrCustHistDto dtoMcsIrClrCustHist = _mcsIrClrCustHistDao.getMcsIrClrCustHistDtoforVerifyException(clearFee.CRSAccountNbr, lstClearFeeBySupnAndJur[0].LastUpdTs);
 
                     drNewVerifyException["CHTIN"] = (dtoMcsIrClrCustHist.Tin > 0) ? dtoMcsIrClrCustHist.Tin.ToString("000000000") : string.Empty;
                     drNewVerifyException["CHUSDOT"] = (dtoMcsIrClrCustHist.Usdot > 0) ? dtoMcsIrClrCustHist.Usdot.ToString("0000000") : string.Empty;
@@ -118,15 +118,15 @@ namespace IRPServiceLayer.Standard.Util
                     drNewVerifyException["Jurisdiction"] = dtoMcsIrClrCust.BaseJur;
                     drNewVerifyException["CHAccountNo"] = dtoMcsIrClrCust.ChAccountNbr; 
                     drNewVerifyException["SuppType"] = lstClearFeeBySupnAndJur[0].Supp_Typ_Ind1;
-                    drNewVerifyException["FleetNo"] = obj.FleetNbr.ToString("0000");
-                    drNewVerifyException["FleetExpYear"] = obj.FleetExpCCYY;
-                    drNewVerifyException["SuppNo"] = obj.SuppNbr.ToString("0000");
+                    drNewVerifyException["FleetNo"] = clearFee.FleetNbr.ToString("0000");
+                    drNewVerifyException["FleetExpYear"] = clearFee.FleetExpCCYY;
+                    drNewVerifyException["SuppNo"] = clearFee.SuppNbr.ToString("0000");
                     drNewVerifyException["NoOfMonths"] = lstClearFeeBySupnAndJur[0].RegNbrMM.ToString("00");
                     drNewVerifyException["Percent"] = lstClearFeeBySupnAndJur[0].MLGPercent;
                     // Built from the first of the expiry month, then moved to that month's last
                     // day, e.g. 2024 and month 2 give 29 Feb 2024. A month outside 1 to 12 throws
                     // here.
-                    DateTime expiryDate = new DateTime(obj.FleetExpCCYY, obj.FleetExpMM, 1);
+                    DateTime expiryDate = new DateTime(clearFee.FleetExpCCYY, clearFee.FleetExpMM, 1);
                     expiryDate = appUtil.LastDayOfMonthFromDateTime(expiryDate);
                     drNewVerifyException["ExpiryDate"] = expiryDate;
                     drNewVerifyException["Mileage"] = lstClearFeeBySupnAndJur[0].Mileage;
@@ -137,8 +137,8 @@ namespace IRPServiceLayer.Standard.Util
 
                     // The last argument false fetches the old data; the same call with true,
                     // further down, fetches the new data.
-                    var lstSquat = _clearFeeDao.getClearFeeDtosforOldorWithNewData(obj.CRSAccountNbr,
-                        obj.FleetNbr, obj.FleetExpCCYY, obj.FleetExpMM, obj.SuppNbr, false);
+                    var lstSquat = _clearFeeDao.getClearFeeDtosforOldorWithNewData(clearFee.CRSAccountNbr,
+                        clearFee.FleetNbr, clearFee.FleetExpCCYY, clearFee.FleetExpMM, clearFee.SuppNbr, false);
 
                     if (lstSquat != null && lstSquat.Count > 0)
                     {
@@ -188,8 +188,8 @@ namespace IRPServiceLayer.Standard.Util
 
                     // Runs the same query as the header lookup above, so the current section
                     // reflects the same records that fed the header.
-                    var lstCurrent = _clearFeeDao.getClearFeeDtosBySupNJur(obj.CRSAccountNbr,
-                        obj.FleetNbr, obj.FleetExpCCYY, obj.FleetExpMM, obj.SuppNbr, obj.PaymentDt);
+                    var lstCurrent = _clearFeeDao.getClearFeeDtosBySupNJur(clearFee.CRSAccountNbr,
+                        clearFee.FleetNbr, clearFee.FleetExpCCYY, clearFee.FleetExpMM, clearFee.SuppNbr, clearFee.PaymentDt);
 
                     if (lstCurrent != null && lstCurrent.Count > 0)
                     {
@@ -236,8 +236,8 @@ namespace IRPServiceLayer.Standard.Util
                     }
 
 
-                    var lstCurrent_1 = _clearFeeDao.getClearFeeDtosforOldorWithNewData(obj.CRSAccountNbr,
-                        obj.FleetNbr, obj.FleetExpCCYY, obj.FleetExpMM, obj.SuppNbr, true);
+                    var lstCurrent_1 = _clearFeeDao.getClearFeeDtosforOldorWithNewData(clearFee.CRSAccountNbr,
+                        clearFee.FleetNbr, clearFee.FleetExpCCYY, clearFee.FleetExpMM, clearFee.SuppNbr, true);
 
                         if (lstCurrent_1 != null && lstCurrent_1.Count > 0)
                         {
@@ -282,7 +282,7 @@ namespace IRPServiceLayer.Standard.Util
 
                         // The errors are fetched without the expiry month, unlike the fee lookups,
                         // so they cover every expiry month of that fleet year.
-                        var mcsIrClrErrorsDtos = _mcsIrClrErrorsDao.getMcsIrClrErrorsDtos(obj.CRSAccountNbr, obj.FleetNbr, obj.FleetExpCCYY, obj.SuppNbr, obj.PaymentDt);
+                        var mcsIrClrErrorsDtos = _mcsIrClrErrorsDao.getMcsIrClrErrorsDtos(clearFee.CRSAccountNbr, clearFee.FleetNbr, clearFee.FleetExpCCYY, clearFee.SuppNbr, clearFee.PaymentDt);
                         foreach (var mcsIrClrErrorsDto in mcsIrClrErrorsDtos)
                         {
                             // The DAO returns every error type; only the types that selected the
