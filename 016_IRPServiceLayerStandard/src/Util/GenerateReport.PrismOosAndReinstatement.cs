@@ -190,10 +190,10 @@ namespace IRPServiceLayer.Standard.Util
                 var entClientDto = _iCustomerQueryService.getEntClientDtoByCan(can);
                 string busName = entClientDto.getBussClient().BussName;
                 List<EntClientAddressDto> adressDtoList = entClientDto.getAddress();
-                List<EntClientAddressDto> obj = adressDtoList.Where(a => a.addrType.Equals("M")).ToList();
+                List<EntClientAddressDto> mailingAddresses = adressDtoList.Where(a => a.addrType.Equals("M")).ToList();
                 // The mailing address is preferred and the physical address is the fallback. If
-                // neither exists, obj[0] below throws.
-                if (obj.Count == 0) obj = adressDtoList.Where(a => a.addrType.Equals("P")).ToList();
+                // neither exists, mailingAddresses[0] below throws.
+                if (mailingAddresses.Count == 0) mailingAddresses = adressDtoList.Where(a => a.addrType.Equals("P")).ToList();
                 // If the action code has no entry in the code table, getCodeTableDtoByCode may
                 // return nothing and .TableE would throw.
                 string violationDescrip = _codeTableDao.getCodeTableDtoByCode("IOOSMSGS", mcsIrPrismSuspVehDtos[0].ActionCd.ToString()).TableE;
@@ -217,8 +217,8 @@ namespace IRPServiceLayer.Standard.Util
                 // The USDOT number is zero-padded to nine digits; for example, 12345 prints as
                 // 000012345.
                 row["UsDot"] = mcsIrPrismSuspVehDtos[0].UsdotNo.ToString().PadLeft(9, '0');
-                row["MailingAddr1"] = obj[0].addrlineOne;
-                row["MailingAddr2"] = obj[0].city + " " + obj[0].juris + " " + obj[0].zip;
+                row["MailingAddr1"] = mailingAddresses[0].addrlineOne;
+                row["MailingAddr2"] = mailingAddresses[0].city + " " + mailingAddresses[0].juris + " " + mailingAddresses[0].zip;
                 // The OwnerName and DBAName columns are reused to carry the run date and the
                 // action text, which is "code-description" or blank when there is no description.
                 row["OwnerName"] = StringUtil.DateToString(rundt.Date);
@@ -241,12 +241,12 @@ namespace IRPServiceLayer.Standard.Util
                 //Load the report into the buffer.
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismOOSFinalLetterTag, ds, string.Empty, string.Empty, file);
                 CdLocationDto cdLocDto = _cdLocationDao.getCdLocationDto(utilSettings.PrintLocation);
-                string str = string.Empty;
+                string javascript = string.Empty;
                 // Printing happens only for delivery type "P", compared without regard to case;
                 // otherwise the PDF is only saved.
                 if (StringUtil.equalsIgnoreCase(eleDelType, "P"))
                 {
-                    _serviceUtil.ShowOrPrintReport("", "", eleDelType, "", cdLocDto.PrinterName, out str, context);
+                    _serviceUtil.ShowOrPrintReport("", "", eleDelType, "", cdLocDto.PrinterName, out javascript, context);
                 }
             }
             catch (Exception ex)
@@ -290,8 +290,8 @@ namespace IRPServiceLayer.Standard.Util
                 var entClientDto = _iCustomerQueryService.getEntClientDtoByCan(can);
                 string busName = entClientDto.getBussClient().BussName;
                 List<EntClientAddressDto> adressDtoList = entClientDto.getAddress();
-                List<EntClientAddressDto> obj = adressDtoList.Where(a => a.addrType.Equals("M")).ToList();
-                if (obj.Count == 0) obj = adressDtoList.Where(a => a.addrType.Equals("P")).ToList();
+                List<EntClientAddressDto> mailingAddresses = adressDtoList.Where(a => a.addrType.Equals("M")).ToList();
+                if (mailingAddresses.Count == 0) mailingAddresses = adressDtoList.Where(a => a.addrType.Equals("P")).ToList();
 
                 var dtAccountInfo = ds.Tables["AccountInfo"];
                 var dtReportInfo = ds.Tables["ReportInfo"];
@@ -311,13 +311,13 @@ namespace IRPServiceLayer.Standard.Util
                 row["AccCreatedDate"] = StringUtil.DateToString((Convert.ToDateTime(mcsIrPrismSuspVehDtos[0].RegstatDt.Date)));
                 row["Name1"] = busName;
                 row["UsDot"] = mcsIrPrismSuspVehDtos[0].UsdotNo.ToString().PadLeft(9, '0');
-                row["MailingAddr1"] = obj[0].addrlineOne;
-                row["MailingAddr2"] = obj[0].city + " " + obj[0].juris + " " + obj[0].zip;
+                row["MailingAddr1"] = mailingAddresses[0].addrlineOne;
+                row["MailingAddr2"] = mailingAddresses[0].city + " " + mailingAddresses[0].juris + " " + mailingAddresses[0].zip;
                 // countyCd must not be null, because Trim is called on it. A non-blank value must
                 // be numeric for Convert.ToInt32 to succeed.
-                if (obj[0].countyCd.Trim() != "")
+                if (mailingAddresses[0].countyCd.Trim() != "")
                 {
-                    row["CountyCd"] = _cdCountyDao.getCntyNameByCntyCd(Convert.ToInt32(obj[0].countyCd));
+                    row["CountyCd"] = _cdCountyDao.getCntyNameByCntyCd(Convert.ToInt32(mailingAddresses[0].countyCd));
                 }
                 else
                 {
@@ -330,10 +330,10 @@ namespace IRPServiceLayer.Standard.Util
                 //Load the report into the buffer.
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismReinstatementLetter, ds, string.Empty, string.Empty, file);
                 CdLocationDto cdLocDto = _cdLocationDao.getCdLocationDto(utilSettings.PrintLocation);
-                string str = string.Empty;
+                string javascript = string.Empty;
                 if (StringUtil.equalsIgnoreCase(eleDelType, "P"))
                 {
-                    _serviceUtil.ShowOrPrintReport("", "", eleDelType, "", cdLocDto.PrinterName, out str, context);
+                    _serviceUtil.ShowOrPrintReport("", "", eleDelType, "", cdLocDto.PrinterName, out javascript, context);
                 }
             }
             catch (Exception ex)
@@ -377,8 +377,8 @@ namespace IRPServiceLayer.Standard.Util
                 var entClientDto = _iCustomerQueryService.getEntClientDtoByCan(can);
                 string busName = entClientDto.getBussClient().BussName;
                 List<EntClientAddressDto> adressDtoList = entClientDto.getAddress();
-                List<EntClientAddressDto> obj = adressDtoList.Where(a => a.addrType.Equals("M")).ToList();
-                if (obj.Count == 0) obj = adressDtoList.Where(a => a.addrType.Equals("P")).ToList();
+                List<EntClientAddressDto> mailingAddresses = adressDtoList.Where(a => a.addrType.Equals("M")).ToList();
+                if (mailingAddresses.Count == 0) mailingAddresses = adressDtoList.Where(a => a.addrType.Equals("P")).ToList();
 
                 var dtAccountInfo = ds.Tables["AccountInfo"];
                 var dtVehicleInfo = ds.Tables["VehicleInfo"];
@@ -398,8 +398,8 @@ namespace IRPServiceLayer.Standard.Util
                 row["AccountInfoCan"] = entClientDto.can;
                 row["Name1"] = busName;
                 row["UsDot"] = mcsIrPrismSuspVehDtos[0].UsdotNo.ToString().PadLeft(9, '0');
-                row["MailingAddr1"] = obj[0].addrlineOne;
-                row["MailingAddr2"] = obj[0].city + " " + obj[0].juris + " " + obj[0].zip;
+                row["MailingAddr1"] = mailingAddresses[0].addrlineOne;
+                row["MailingAddr2"] = mailingAddresses[0].city + " " + mailingAddresses[0].juris + " " + mailingAddresses[0].zip;
                 row["OwnerName"] = StringUtil.DateToString(rundt.Date);
                 dtAccountInfo.Rows.Add(row);
 
@@ -419,10 +419,10 @@ namespace IRPServiceLayer.Standard.Util
                 //Load the report into the buffer.
                 appUtil.reportLoadAndExportToDisk(false, false, Constants.Urls.CrystalRepots.PrismReinstatementLetterVehList, ds, string.Empty, string.Empty, file);
                 CdLocationDto cdLocDto = _cdLocationDao.getCdLocationDto(utilSettings.PrintLocation);
-                string str = string.Empty;
+                string javascript = string.Empty;
                 if (StringUtil.equalsIgnoreCase(eleDelType, "P"))
                 {
-                    _serviceUtil.ShowOrPrintReport("", "", eleDelType, "", cdLocDto.PrinterName, out str, context);
+                    _serviceUtil.ShowOrPrintReport("", "", eleDelType, "", cdLocDto.PrinterName, out javascript, context);
                 }
             }
             catch (Exception ex)
