@@ -361,7 +361,7 @@ public partial class EntGenerateReport
                         .ToDictionary(a => a.Key, a => a.Value);
             }
 
-            int num = 0;
+            int rangeSize = 0;
             if (mcsInventory.Count > 0)
             {
                 flag = true;
@@ -372,27 +372,27 @@ public partial class EntGenerateReport
                         var mcsInventoryList = mcsInventory.Where(a => a.ProdType == inventoryType.Key && StringUtil.equalsIgnoreCase( a.UserIdInv, userId) ).ToList();
 
                         // Walks the user's items of one type in query order and builds ranges. dto
-                        // is the open range, num is its size, and a range is closed when
+                        // is the open range, rangeSize is its size, and a range is closed when
                         // checkInvNo reports that the next item does not continue it.
                         foreach (var add in mcsInventoryList)
                         {
-                            // num is zero only before the first item overall, because it is not
+                            // rangeSize is zero only before the first item overall, because it is not
                             // reset per user or type. After that, the open range is carried across
                             // user and type boundaries, and checkInvNo closes it there because
                             // user or type differ.
-                            if (num == 0)
+                            if (rangeSize == 0)
                                 dto = add;
                             if (checkInvNo(dto, add))
                             {
                                 dto.ToInvID = add.ProdCntlNbr;
-                                num++;
+                                rangeSize++;
                             }
                             else
                             { 
                                 // Closing a range stores its count. A ready ("RDY") range takes
                                 // the next available id from an earlier stored range with the same
                                 // start number, or else its own start number.
-                                dto.Total = num;
+                                dto.Total = rangeSize;
                                 if (dto.ProdStatusInd.Equals("RDY"))
                                     dto.NxtAvlId = getnxtAvlInv(dto, tempinvDto);
 
@@ -401,7 +401,7 @@ public partial class EntGenerateReport
                                 // are written onto the items themselves.
                                 dto = add;
                                 dto.ToInvID = dto.ProdCntlNbr;
-                                num = 1;
+                                rangeSize = 1;
                             }
                         }
                         // A user with no items of a listed type still gets a row whose number is
@@ -418,33 +418,33 @@ public partial class EntGenerateReport
                 }
                 // The loop leaves the last range open, so it is closed and stored here after all
                 // users and types are done.
-                if (num > 0)
+                if (rangeSize > 0)
                 {
-                    dto.Total = num;
+                    dto.Total = rangeSize;
                     if (dto.ProdStatusInd.Equals("RDY"))
                         dto.NxtAvlId = getnxtAvlInv(dto, tempinvDto);
 
                     tempinvDto.Add(dto);
                 }
 
-                foreach (var obj in tempinvDto)
+                foreach (var rangeDto in tempinvDto)
                 {
                     DataRow row = table.NewRow();
-                    row["User"] = obj.UserIdInv;
+                    row["User"] = rangeDto.UserIdInv;
                     // Every stored row's ProdType must be a key in the filtered codeValue, or the
                     // indexer throws.
-                    row["InvType"] = codeValue[obj.ProdType];
-                    if (StringUtil.equalsIgnoreCase(obj.ProdCntlNbr, Resources.AppResources.lblNone))
+                    row["InvType"] = codeValue[rangeDto.ProdType];
+                    if (StringUtil.equalsIgnoreCase(rangeDto.ProdCntlNbr, Resources.AppResources.lblNone))
                     {
-                        row["VIN"] = obj.ProdCntlNbr;
+                        row["VIN"] = rangeDto.ProdCntlNbr;
                     }
                     else
                     {
                         // The " -" suffix is added so the range reads start - end together with
                         // UnitNo.
-                        row["VIN"] = obj.ProdCntlNbr + " -";
+                        row["VIN"] = rangeDto.ProdCntlNbr + " -";
                     }
-                    row["UnitNo"] = obj.ToInvID;
+                    row["UnitNo"] = rangeDto.ToInvID;
                     table.Rows.Add(row);
                 }
             }
