@@ -50,7 +50,7 @@ namespace EntMvc.Core.Controllers
             // always returns at least one element, so the count check below does not guard against
             // an empty form value.
             string[] strArray = Request.Form["grid_argument"].ToString().Split('#');
-            List<string> list = new List<string>();
+            List<string> reportPaths = new List<string>();
             AppErrors appErrors = new AppErrors();
             appErrors = validateReprintPermit(model);
             // A report is produced only when validation finds no errors. Validation messages are
@@ -59,15 +59,15 @@ namespace EntMvc.Core.Controllers
             {
                 if (((IEnumerable<string>)strArray).Count<String>() != 0)
                 {
-                    string str1 = strArray[0];
-                    PermitDto permitDto = _PermitQueryService.getPermitDto(str1);
+                    string permitNbr = strArray[0];
+                    PermitDto permitDto = _PermitQueryService.getPermitDto(permitNbr);
                     int iCan = permitDto.Can;
                     int permitYear = permitDto.getPermitYear();
                     int supNbr = permitDto.SupNo;
                     string permitType = permitDto.PermitType;
                     int disabledVehID = permitDto.DisabledVehID;
                     int fleetExpirationCcyy = permitDto.FleetExpCcyy;
-                    string str2 = "";
+                    string reportPath = "";
                     string resubmissionSessionKey = string.Empty;
                     AppErrors appErrors1 = new AppErrors();
                     // The delivery type is set on the shared report generator before generation.
@@ -78,13 +78,13 @@ namespace EntMvc.Core.Controllers
                         _EntGenerateReport.ElectronicDeliveryDetails = model.Printer;
                     }
                     if (StringUtil.equalsIgnoreCase(permitType, "UWT"))
-                        str2 = _EntGenerateReport.GenerateUnladenWeightPmtReport(iCan, str1, permitYear, permitType, supNbr, appErrors, webContext.ToSessionContext());
+                        reportPath = _EntGenerateReport.GenerateUnladenWeightPmtReport(iCan, permitNbr, permitYear, permitType, supNbr, appErrors, webContext.ToSessionContext());
                     else if (StringUtil.equalsIgnoreCase(permitType, "TBT"))
-                        str2 = _EntGenerateReport.generateTemporaryBreakDownReport(iCan, str1, permitYear, permitType, supNbr, disabledVehID, fleetExpirationCcyy, appErrors, webContext.ToSessionContext());
+                        reportPath = _EntGenerateReport.generateTemporaryBreakDownReport(iCan, permitNbr, permitYear, permitType, supNbr, disabledVehID, fleetExpirationCcyy, appErrors, webContext.ToSessionContext());
                     // An empty path means no report was produced. The generic ENTCLT119 error is
                     // added only when the generator reported no error of its own, so a specific
                     // error is never hidden.
-                    if (str2 == "")
+                    if (reportPath == "")
                     {
                         if (Constants.AppUtil.extractErrors(appErrors) == null)
                         {
@@ -93,36 +93,36 @@ namespace EntMvc.Core.Controllers
                     }
                     else
                     {
-                        list.Add(str2);
+                        reportPaths.Add(reportPath);
                         // This is always true after the Add above, so the single report is always
                         // run through the merge step. The file name joins the permit number, CAN,
                         // date and time, and then the user id.
-                        if (list.Count > 0)
+                        if (reportPaths.Count > 0)
                         {
                             string pathToCompleteDir = Constants.IrpSettings.MergeFilePath;
-                            string newFileName = str1 + "_" + Convert.ToString(iCan) + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
+                            string newFileName = permitNbr + "_" + Convert.ToString(iCan) + "_" + DateTime.Now.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("hhmmssfff");
                             newFileName = Constants.AppUtil.getReportFileName(newFileName, Constants.CredentialFileSuffix.PDF, webContext != null ? webContext.UserId : string.Empty);
-                            str2 = Constants.AppUtil.mergePdfFiles(list, pathToCompleteDir, newFileName, false);
+                            reportPath = Constants.AppUtil.mergePdfFiles(reportPaths, pathToCompleteDir, newFileName, false);
                         }
                         if (model.SelectedElectronicDelieveryType.Equals("D"))
                         {
-                            string str3 = null;
+                            string javascript = null;
                             if (StringUtil.equalsIgnoreCase(permitType, "UWT"))
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(str2, Utility.Standard.Resources.AppResources.HdrUnladenWeightPermit, "D", Constants.UtilSettings.AppUrl, out str3, webContext, null));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportPath, Utility.Standard.Resources.AppResources.HdrUnladenWeightPermit, "D", Constants.UtilSettings.AppUrl, out javascript, webContext, null));
                             else if (StringUtil.equalsIgnoreCase(permitType, "TBT"))
-                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(str2, Utility.Standard.Resources.AppResources.HdrTemporaryBreakdownPermit, "D", Constants.UtilSettings.AppUrl, out str3, webContext, null));
+                                appErrors.addAppErrors(_CoreUtil.ShowOrPrintReport(reportPath, Utility.Standard.Resources.AppResources.HdrTemporaryBreakdownPermit, "D", Constants.UtilSettings.AppUrl, out javascript, webContext, null));
                             // Writes the session context captured at the start back to the web
                             // context after the download script is built.
                             webContext.FromSessionContextVO(sessionContext);
-                            ViewBag.JavaScript = str3;
+                            ViewBag.JavaScript = javascript;
                         }
                         else if (model.SelectedElectronicDelieveryType.Equals("E"))
                         {
-                            appErrors.addAppErrors(email(str2, model));
+                            appErrors.addAppErrors(email(reportPath, model));
                         }
                         else if (model.SelectedElectronicDelieveryType.Equals("F"))
                         {
-                            appErrors.addAppErrors(fax(str2, model));
+                            appErrors.addAppErrors(fax(reportPath, model));
                         }
                     }
                 }
@@ -277,13 +277,13 @@ namespace EntMvc.Core.Controllers
             // grows with rows times distinct numbers. Example: rows A, A, B become A, -1, B.
             for (int i = 0; i < dsnew.Tables[0].Rows.Count; i++)
             {
-                int flag = 0;
+                int occurrences = 0;
                 for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
                 {
                     if (ds.Tables[0].Rows[j][0].ToString() == dsnew.Tables[0].Rows[i][0].ToString())
-                        if (flag == 0)
+                        if (occurrences == 0)
                         {
-                            flag++;
+                            occurrences++;
                             continue;
                         }
                         else
@@ -500,9 +500,9 @@ namespace EntMvc.Core.Controllers
         public ActionResult getTreeView(string args)
         {
             var treeViewObj = new TreeViewVM();
-            string[] str = _ServiceUtil.getCelticDecryptionForUrl(args).Split(Constants.CmndStrSep);
-            treeViewObj.AccountNo = StringUtil.ConvertToInt(str[1]);
-            treeViewObj.InquiryType = str[0];
+            string[] argParts = _ServiceUtil.getCelticDecryptionForUrl(args).Split(Constants.CmndStrSep);
+            treeViewObj.AccountNo = StringUtil.ConvertToInt(argParts[1]);
+            treeViewObj.InquiryType = argParts[0];
             ShowTreeView(treeViewObj);
             return Json(_CoreUtil.RenderViewToString(this, "_TreeView", treeViewObj.TreeView));
         }
