@@ -84,9 +84,9 @@ namespace PermitServiceLayer.Service.Impl
                             rules.AddRange(conditionService.GetRulsetCollection((XmlValidation.XmlCollectionElement)4, XmlValidation.ExecutionType.validations, 0, false));
                             rules = conditionService.GetRulsetCollectionByRefCode(rules, "PWRUNT", null).ToList<XElement>();
                             XMLGenericBussinessRuleVO xMLGenericBussinessRuleVO = conditionService.XEelementToXMLGenericBussinessRuleVO(rules.FirstOrDefault(), sessionContext);
-                            List<CodeTableDto> list2 = GenServiceFactory.getCodeTableService().getAllCodeTable("OEQUPTYP");
-                            list2 = (
-                                from a in list2
+                            List<CodeTableDto> equipmentTypes = GenServiceFactory.getCodeTableService().getAllCodeTable("OEQUPTYP");
+                            equipmentTypes = (
+                                from a in equipmentTypes
                                 where xMLGenericBussinessRuleVO.CodeList.Contains(a.TableCode)
                                 select a).ToList<CodeTableDto>();
 
@@ -95,13 +95,13 @@ namespace PermitServiceLayer.Service.Impl
                             if (sessionContext.UserLanguagePref == "E")
                             {
                                 tableValues = (
-                                    from a in list2
+                                    from a in equipmentTypes
                                     select a.TableE).ToList<String>();
                             }
                             else
                             {
                                 tableValues = (
-                                    from a in list2
+                                    from a in equipmentTypes
                                     select a.TableF).ToList<String>();
                             }
                             // Power-unit axles are those whose AxleNbr is at most
@@ -114,7 +114,7 @@ namespace PermitServiceLayer.Service.Impl
                                 // Allowed codes come from the PWRUNT rule's CodeList, intersected
                                 // with the OEQUPTYP code table.
                                 if (!(
-                                    from a in list2
+                                    from a in equipmentTypes
                                     select a.TableCode).ToList<string>().Contains(permitAxleWgtDtoVo.EquipType))
                                 {
                                     string message = String.Empty;
@@ -139,13 +139,13 @@ namespace PermitServiceLayer.Service.Impl
                                 string equipType = String.Empty;
                                 if (sessionContext.UserLanguagePref.Equals("E"))
                                 {
-                                    // FirstOrDefault() returns null if the code is not in list2,
+                                    // FirstOrDefault() returns null if the code is not in equipmentTypes,
                                     // and .TableE then throws.
-                                    equipType = list2.Where(a => a.TableCode == ((McsPermitAxleWgtDto)PermitAxleWgtDtoVos[NoOfAxlesPowerUnit - 1]).EquipType).FirstOrDefault().TableE;
+                                    equipType = equipmentTypes.Where(a => a.TableCode == ((McsPermitAxleWgtDto)PermitAxleWgtDtoVos[NoOfAxlesPowerUnit - 1]).EquipType).FirstOrDefault().TableE;
                                 }
                                 else
                                 {
-                                    equipType = list2.Where(a => a.TableCode == ((McsPermitAxleWgtDto)PermitAxleWgtDtoVos[NoOfAxlesPowerUnit - 1]).EquipType).FirstOrDefault().TableF;
+                                    equipType = equipmentTypes.Where(a => a.TableCode == ((McsPermitAxleWgtDto)PermitAxleWgtDtoVos[NoOfAxlesPowerUnit - 1]).EquipType).FirstOrDefault().TableF;
                                 }
 
                                 appErrors.addAppError(IrpSettings.ApplicationMessages("GEN4155",
@@ -168,9 +168,9 @@ namespace PermitServiceLayer.Service.Impl
                         rules.AddRange(conditionService.GetRulsetCollection((XmlValidation.XmlCollectionElement)4, XmlValidation.ExecutionType.validations, 0, false));
                         rules = conditionService.GetRulsetCollectionByRefCode(rules, "BOOM_DOLLY", null).ToList<XElement>();
                         XMLGenericBussinessRuleVO xMLGenericBussinessRuleVO = conditionService.XEelementToXMLGenericBussinessRuleVO(rules.FirstOrDefault(), sessionContext);
-                        List<CodeTableDto> list2 = GenServiceFactory.getCodeTableService().getAllCodeTable("OEQUPTYP");
-                        list2 = (
-                            from a in list2
+                        List<CodeTableDto> equipmentTypes = GenServiceFactory.getCodeTableService().getAllCodeTable("OEQUPTYP");
+                        equipmentTypes = (
+                            from a in equipmentTypes
                             where xMLGenericBussinessRuleVO.CodeList.Contains(a.TableCode)
                             select a).ToList<CodeTableDto>();
 
@@ -180,13 +180,13 @@ namespace PermitServiceLayer.Service.Impl
                         if (sessionContext.UserLanguagePref == "E")
                         {
                             tableValues = (
-                                from a in list2
+                                from a in equipmentTypes
                                 select a.TableCode).ToList<String>();
                         }
                         else
                         {
                             tableValues = (
-                                from a in list2
+                                from a in equipmentTypes
                                 select a.TableCode).ToList<String>();
                         }
                         Int32 boomDollAxles = 0;
