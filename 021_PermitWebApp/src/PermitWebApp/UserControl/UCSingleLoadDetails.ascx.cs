@@ -238,12 +238,12 @@ namespace PermitWebApp.UserControl
             // be assigned before InitPageControls runs or before LdDesc is set.
             var loadtypesfordef = GenServiceLayer.service.GenServiceFactory.getCodeTableService().getLoadTypesforSingleTripFromPermitDef(GenUtil.Util.OO.ODOWSettings.BaseJuris, PermitCode, LOAD_TYPES, PermitSequence, "SLOADTYP");
             var loadtypes = new System.Collections.Generic.List<ListItem>();
-            foreach (var obj in loadtypesfordef)
+            foreach (var loadType in loadtypesfordef)
             {
                 // The text is taken from TableE for English users and from TableF for everyone
                 // else. The value is always the table code.
                 loadtypes.Add(new ListItem(currentContext.UserLanguagePref == GenUtil.Util.Constants.LanguagePreferences.ENGLISH ?
-                     obj.TableE : obj.TableF, obj.TableCode));
+                     loadType.TableE : loadType.TableF, loadType.TableCode));
             }
             // Items are sorted by display text, and then the codes in SINGLE_OTHER_LOAD_TYPE are
             // moved to the end while keeping their sorted order. For example, Crane, Other, Boat
