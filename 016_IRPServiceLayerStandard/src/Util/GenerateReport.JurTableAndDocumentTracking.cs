@@ -51,18 +51,18 @@ namespace IRPServiceLayer.Standard.Util
             totOriFee = 0;
             String temp = title;
             int type = 0;
-            ArrayList list = _iAuditBillingQueryService.collectDetailFromCorAndOriMlgForErrorCorrection(irpSessionContext, type, countryCode);
-            if (list.Count > 0)
+            ArrayList correctionDetails = _iAuditBillingQueryService.collectDetailFromCorAndOriMlgForErrorCorrection(irpSessionContext, type, countryCode);
+            if (correctionDetails.Count > 0)
             {
-                list.TrimToSize();
+                correctionDetails.TrimToSize();
 
                 // Type 0 results come as flat pairs: a MileageDto followed by its
                 // CorrectionVehicleFeeDto. The stride of 2 depends on that layout, and an odd
                 // count would index past the end.
-                for (int loop = 0; list != null && loop < list.Count; loop += 2)
+                for (int loop = 0; correctionDetails != null && loop < correctionDetails.Count; loop += 2)
                 {
-                    MileageDto orimi = (MileageDto)list[loop];
-                    CorrectionVehicleFeeDto corfee = (CorrectionVehicleFeeDto)list[loop + 1];
+                    MileageDto orimi = (MileageDto)correctionDetails[loop];
+                    CorrectionVehicleFeeDto corfee = (CorrectionVehicleFeeDto)correctionDetails[loop + 1];
                     long orimileNumber = orimi.getMileageNumber();
                     decimal orimilePercent = orimi.getMileagePercentage();
                     decimal orifee = 0.00M;
@@ -111,15 +111,15 @@ namespace IRPServiceLayer.Standard.Util
             }
 
             type = 1;
-            list = _iAuditBillingQueryService.collectDetailFromCorAndOriMlgForErrorCorrection(irpSessionContext, type, countryCode);
+            correctionDetails = _iAuditBillingQueryService.collectDetailFromCorAndOriMlgForErrorCorrection(irpSessionContext, type, countryCode);
             // Type 1 results come as groups of four: original mileage, corrected mileage,
             // corrected fee, original fee. The stride of 4 depends on that order.
-            for (int loop = 0; list != null && loop < list.Count; loop += 4)
+            for (int loop = 0; correctionDetails != null && loop < correctionDetails.Count; loop += 4)
             {
-                MileageDto orimi = (MileageDto)list[loop];
-                CorrectionMileageDto cormi = (CorrectionMileageDto)list[loop + 1];
-                CorrectionVehicleFeeDto corfee = (CorrectionVehicleFeeDto)list[loop + 2];
-                VehicleFeeDto orifeeobj = (VehicleFeeDto)list[loop + 3];
+                MileageDto orimi = (MileageDto)correctionDetails[loop];
+                CorrectionMileageDto cormi = (CorrectionMileageDto)correctionDetails[loop + 1];
+                CorrectionVehicleFeeDto corfee = (CorrectionVehicleFeeDto)correctionDetails[loop + 2];
+                VehicleFeeDto orifeeobj = (VehicleFeeDto)correctionDetails[loop + 3];
 
                 string jur = orimi.getJur();
                 string mileType = cormi.getMileageType();
@@ -183,16 +183,16 @@ namespace IRPServiceLayer.Standard.Util
             
 
             type = 2;
-            list.Clear();
-            list = _iAuditBillingQueryService.collectDetailFromCorAndOriMlgForErrorCorrection(irpSessionContext, type, countryCode);
+            correctionDetails.Clear();
+            correctionDetails = _iAuditBillingQueryService.collectDetailFromCorAndOriMlgForErrorCorrection(irpSessionContext, type, countryCode);
             // Type 2 results come as pairs of corrected mileage and corrected fee. These
             // jurisdictions have no original entry, so only corrected totals grow.
-            for (int loop = 0; list != null && loop < list.Count; loop += 2)
+            for (int loop = 0; correctionDetails != null && loop < correctionDetails.Count; loop += 2)
             {
 
 
-                CorrectionMileageDto cormi = (CorrectionMileageDto)list[loop];
-                CorrectionVehicleFeeDto corfee = (CorrectionVehicleFeeDto)list[loop + 1];
+                CorrectionMileageDto cormi = (CorrectionMileageDto)correctionDetails[loop];
+                CorrectionVehicleFeeDto corfee = (CorrectionVehicleFeeDto)correctionDetails[loop + 1];
 
                 string jur = cormi.getJur();
                 string mileType = cormi.getMileageType();
@@ -249,9 +249,9 @@ namespace IRPServiceLayer.Standard.Util
             {
                 for (int n = 0; n < i; n++)
                 {
-                    String str1 = Convert.ToString(jurInfo.Rows[n]["JurName"]);
-                    String str2 = Convert.ToString(jurInfo.Rows[i]["JurName"]);
-                    if (StringUtil.isNotBlank(str1) && StringUtil.isNotBlank(str2))
+                    String earlierJurName = Convert.ToString(jurInfo.Rows[n]["JurName"]);
+                    String currentJurName = Convert.ToString(jurInfo.Rows[i]["JurName"]);
+                    if (StringUtil.isNotBlank(earlierJurName) && StringUtil.isNotBlank(currentJurName))
                     {
                         if (compareDataRowForJur(jurInfo.Rows[n], jurInfo.Rows[i]) > 0)
                         {
@@ -291,32 +291,32 @@ namespace IRPServiceLayer.Standard.Util
         /// </summary>
         private int compareDataRowForJur(DataRow row1, DataRow row2)
         {
-            String str1 = Convert.ToString(row1["JurName"]);
-            String str2 = Convert.ToString(row2["JurName"]);
+            String jurName1 = Convert.ToString(row1["JurName"]);
+            String jurName2 = Convert.ToString(row2["JurName"]);
 
-            if (str1 == str2)
+            if (jurName1 == jurName2)
             {
                 return 0;
             }
-            else if (str1 == utilSettings.BaseJuris)
+            else if (jurName1 == utilSettings.BaseJuris)
             {
                 return -1;
             }
-            else if (str2 == utilSettings.BaseJuris)
+            else if (jurName2 == utilSettings.BaseJuris)
             {
                 return 1;
             }
-            else if (appUtil.getCountryCode(str1) == appUtil.getCountryCode(str2))
+            else if (appUtil.getCountryCode(jurName1) == appUtil.getCountryCode(jurName2))
             {
                 // This is an ordinal-culture CompareTo on the names, so casing and the current
                 // culture affect the order.
-                return str1.CompareTo(str2);
+                return jurName1.CompareTo(jurName2);
             }
-            else if (appUtil.getCountryCode(str1) == "CA")
+            else if (appUtil.getCountryCode(jurName1) == "CA")
             {
                 return -1;
             }
-            else if (appUtil.getCountryCode(str2) == "CA")
+            else if (appUtil.getCountryCode(jurName2) == "CA")
             {
                 return 1;
             }
