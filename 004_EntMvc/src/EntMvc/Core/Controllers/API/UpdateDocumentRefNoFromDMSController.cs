@@ -61,26 +61,26 @@ namespace EntMvc.Core.Controllers.API
 
                 if (request != null && request.Count > 0)
                 {
-                    foreach (var obj in request)
+                    foreach (var documentDetail in request)
                     {
                         DocumentDetailResponse documentDetailResponse = new DocumentDetailResponse();
 
                         try
                         {
-                            McsDocumentDto mcsdocumentDto = _DocumentQueryService.getMcsDocumentDtoByQueueId(obj.QUEUE_ID);
-                            documentDetailResponse.QUEUE_ID = obj.QUEUE_ID;
+                            McsDocumentDto mcsdocumentDto = _DocumentQueryService.getMcsDocumentDtoByQueueId(documentDetail.QUEUE_ID);
+                            documentDetailResponse.QUEUE_ID = documentDetail.QUEUE_ID;
 
                             if (mcsdocumentDto != null)
                             {
-                                if (StringUtil.isNotBlank(obj.DOCUMENT_NO) && StringUtil.ConvertToLongInt(obj.DOCUMENT_NO) > 0)
+                                if (StringUtil.isNotBlank(documentDetail.DOCUMENT_NO) && StringUtil.ConvertToLongInt(documentDetail.DOCUMENT_NO) > 0)
                                 {
-                                    mcsdocumentDto.DocRefNbr = StringUtil.ConvertToLongInt(obj.DOCUMENT_NO);
+                                    mcsdocumentDto.DocRefNbr = StringUtil.ConvertToLongInt(documentDetail.DOCUMENT_NO);
                                     mcsdocumentDto.DocStatInd = Constants.DocumentStatus.SATISFIED;
                                     mcsdocumentDto.LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now);
                                     mcsdocumentDto.LastUpdUserid = "DMSWEB";
                                     _DocumentCommandService.updateMcsDocumentDto(mcsdocumentDto);
                                     documentDetailResponse.ERROR_CODE = "0";
-                                    documentDetailResponse.ERROR_MESSAGE = "Document No. is updated successfully for Queue Id: " + obj.QUEUE_ID;
+                                    documentDetailResponse.ERROR_MESSAGE = "Document No. is updated successfully for Queue Id: " + documentDetail.QUEUE_ID;
                                 }
                                 else
                                 {
@@ -100,10 +100,10 @@ namespace EntMvc.Core.Controllers.API
 
                                     if (mcsdocumentDto.DocRefNbr > 0)
                                     {
-                                        if (StringUtil.ConvertToLongInt(obj.DOCUMENT_NO) == 0)
+                                        if (StringUtil.ConvertToLongInt(documentDetail.DOCUMENT_NO) == 0)
                                         {
                                             string strOldDocRefNo = mcsdocumentDto.DocRefNbr.ToString();
-                                            mcsdocumentDto.DocRefNbr = StringUtil.ConvertToLongInt(obj.DOCUMENT_NO);
+                                            mcsdocumentDto.DocRefNbr = StringUtil.ConvertToLongInt(documentDetail.DOCUMENT_NO);
                                             mcsdocumentDto.LastUpdTs = StringUtil.ConvertToDateTime(DateTime.Now);
                                             mcsdocumentDto.DocStatInd = Constants.DocumentStatus.NOTREQUIRED;
                                             mcsdocumentDto.LastUpdUserid = Constants.DMSUserName;
@@ -137,26 +137,26 @@ namespace EntMvc.Core.Controllers.API
                                             }
 
                                             documentDetailResponse.ERROR_CODE = "0";
-                                            documentDetailResponse.ERROR_MESSAGE = "Document No. is updated successfully for Queue Id: " + obj.QUEUE_ID;
+                                            documentDetailResponse.ERROR_MESSAGE = "Document No. is updated successfully for Queue Id: " + documentDetail.QUEUE_ID;
                                         }
                                     }
                                     else
                                     {
                                         documentDetailResponse.ERROR_CODE = "3";
-                                        documentDetailResponse.ERROR_MESSAGE = "Document No. is zero for Queue Id: " + obj.QUEUE_ID;
+                                        documentDetailResponse.ERROR_MESSAGE = "Document No. is zero for Queue Id: " + documentDetail.QUEUE_ID;
                                     }
                                 }
                             }
                             else
                             {
                                 documentDetailResponse.ERROR_CODE = "1";
-                                documentDetailResponse.ERROR_MESSAGE = "Document is not found for Queue Id: " + obj.QUEUE_ID;
+                                documentDetailResponse.ERROR_MESSAGE = "Document is not found for Queue Id: " + documentDetail.QUEUE_ID;
                             }
                         }
                         catch (Exception ex)
                         {
                             documentDetailResponse.ERROR_CODE = "3";
-                            documentDetailResponse.ERROR_MESSAGE = "Exception occured for Queue Id: " + obj.QUEUE_ID + " due to: " + ex.Message;
+                            documentDetailResponse.ERROR_MESSAGE = "Exception occured for Queue Id: " + documentDetail.QUEUE_ID + " due to: " + ex.Message;
                         }
 
                         documentDetailResponses.Add(documentDetailResponse);
