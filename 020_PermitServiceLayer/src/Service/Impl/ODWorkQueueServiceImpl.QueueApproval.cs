@@ -33,9 +33,9 @@ namespace PermitServiceLayer.Service.Impl
                 transactionOptions.Timeout = new TimeSpan(0, ODOWSettings.TransactionTimeout, 0);
                 TransLog transLog = new TransLog();
                 ODSupplementDto oDSupplementDto = new ODSupplementDto();
-                List<Tuple<McsWorkQueueAssignDto, MvUserDto>> list = new List<Tuple<McsWorkQueueAssignDto, MvUserDto>>();
-                List<Tuple<McsWorkQueueAssignDto, MvUserDto>> list2 = new List<Tuple<McsWorkQueueAssignDto, MvUserDto>>();
-                List<Tuple<McsWorkQueueAssignDto, MvUserDto>> list3 = new List<Tuple<McsWorkQueueAssignDto, MvUserDto>>();
+                List<Tuple<McsWorkQueueAssignDto, MvUserDto>> assignedList = new List<Tuple<McsWorkQueueAssignDto, MvUserDto>>();
+                List<Tuple<McsWorkQueueAssignDto, MvUserDto>> statusChangedList = new List<Tuple<McsWorkQueueAssignDto, MvUserDto>>();
+                List<Tuple<McsWorkQueueAssignDto, MvUserDto>> primaryAssignedList = new List<Tuple<McsWorkQueueAssignDto, MvUserDto>>();
                 // Everything up to Complete() commits or rolls back as one unit. Notifications are
                 // sent only after the scope is disposed, so no mail goes out for a rolled-back
                 // decision.
@@ -74,11 +74,11 @@ namespace PermitServiceLayer.Service.Impl
                             if (!StringUtil.isBlank(mcsWorkQueueAssignDto.ASSIGN_TO_USER))
                             {
                                 MvUserDto item = GenServiceFactory.getMvUserService().getMvUserDto(Convert.ToString(mcsWorkQueueAssignDto.ASSIGN_TO_USER).Trim());
-                                list.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item));
+                                assignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item));
                             }
                             else
                             {
-                                list.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
+                                assignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
                             }
                         }
                         else
@@ -99,17 +99,17 @@ namespace PermitServiceLayer.Service.Impl
                             odowServiceLocator.getMcsWorkQueueAssignService().updateWorkQueueAssign(mcsWorkQueueAssignDto);
                             // A group change with the same status notifies the new assignee. A
                             // user change within the same group, checked next, does the same, so
-                            // at most one of these two adds the row to list.
+                            // at most one of these two adds the row to assignedList.
                             if (workQueueAssignDto.ASSIGN_TO_GROUP.ToUpper().Trim() != mcsWorkQueueAssignDto.ASSIGN_TO_GROUP.ToUpper().Trim() && workQueueAssignDto.STATUS.Trim() == mcsWorkQueueAssignDto.STATUS.Trim())
                             {
                                 if (!StringUtil.isBlank(mcsWorkQueueAssignDto.ASSIGN_TO_USER))
                                 {
                                     MvUserDto item2 = GenServiceFactory.getMvUserService().getMvUserDto(Convert.ToString(mcsWorkQueueAssignDto.ASSIGN_TO_USER).Trim());
-                                    list.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item2));
+                                    assignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item2));
                                 }
                                 else
                                 {
-                                    list.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
+                                    assignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
                                 }
                             }
                             if (workQueueAssignDto.ASSIGN_TO_GROUP.ToUpper().Trim() == mcsWorkQueueAssignDto.ASSIGN_TO_GROUP.ToUpper().Trim() && workQueueAssignDto.STATUS.Trim() == mcsWorkQueueAssignDto.STATUS.Trim() && workQueueAssignDto.ASSIGN_TO_USER.Trim() != mcsWorkQueueAssignDto.ASSIGN_TO_USER.Trim())
@@ -117,26 +117,26 @@ namespace PermitServiceLayer.Service.Impl
                                 if (!StringUtil.isBlank(mcsWorkQueueAssignDto.ASSIGN_TO_USER))
                                 {
                                     MvUserDto item3 = GenServiceFactory.getMvUserService().getMvUserDto(Convert.ToString(mcsWorkQueueAssignDto.ASSIGN_TO_USER).Trim());
-                                    list.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item3));
+                                    assignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item3));
                                 }
                                 else
                                 {
-                                    list.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
+                                    assignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
                                 }
                             }
-                            // A status change goes to list2 whatever happened to group or user. A
+                            // A status change goes to statusChangedList whatever happened to group or user. A
                             // row whose group or user also changed can therefore appear in both
-                            // list and list2.
+                            // assignedList and statusChangedList.
                             if (workQueueAssignDto.STATUS.Trim() != mcsWorkQueueAssignDto.STATUS.Trim())
                             {
                                 if (!StringUtil.isBlank(mcsWorkQueueAssignDto.ASSIGN_TO_USER))
                                 {
                                     MvUserDto item4 = GenServiceFactory.getMvUserService().getMvUserDto(Convert.ToString(mcsWorkQueueAssignDto.ASSIGN_TO_USER).Trim());
-                                    list2.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item4));
+                                    statusChangedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, item4));
                                 }
                                 else
                                 {
-                                    list2.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
+                                    statusChangedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(mcsWorkQueueAssignDto, null));
                                 }
                             }
                         }
@@ -156,11 +156,11 @@ namespace PermitServiceLayer.Service.Impl
                         if (!StringUtil.isBlank(primaryMcsWorkQueueAssignDto.ASSIGN_TO_USER))
                         {
                             MvUserDto item5 = GenServiceFactory.getMvUserService().getMvUserDto(Convert.ToString(primaryMcsWorkQueueAssignDto.ASSIGN_TO_USER).Trim());
-                            list3.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(primaryMcsWorkQueueAssignDto, item5));
+                            primaryAssignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(primaryMcsWorkQueueAssignDto, item5));
                         }
                         else
                         {
-                            list3.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(primaryMcsWorkQueueAssignDto, null));
+                            primaryAssignedList.Add(new Tuple<McsWorkQueueAssignDto, MvUserDto>(primaryMcsWorkQueueAssignDto, null));
                         }
                     }
                     mcsWorkQueueAssignService.updateWorkQueueAssign(primaryMcsWorkQueueAssignDto);
@@ -198,10 +198,10 @@ namespace PermitServiceLayer.Service.Impl
                     transLog.insertTransLog(sessionContext, sessionContext.TransectionId, DBTablesNames.MCS_PERMIT_ODOW, "U", "A", TransLog.BLANK, permitDto2.getString());
                     transactionScope.Complete();
                 }
-                // Reached only when the scope completed without throwing. list2 holds status
-                // changes, list holds new or reassigned approvers, and list3 holds a changed
+                // Reached only when the scope completed without throwing. statusChangedList holds status
+                // changes, assignedList holds new or reassigned approvers, and primaryAssignedList holds a changed
                 // primary assignment.
-                sendApprovalNotification(oDSupplementDto, workQueueDto, commentList, primaryMcsWorkQueueAssignDto, list2, list, list3, primaryEmailid);
+                sendApprovalNotification(oDSupplementDto, workQueueDto, commentList, primaryMcsWorkQueueAssignDto, statusChangedList, assignedList, primaryAssignedList, primaryEmailid);
             }
             catch (Exception ex)
             {
