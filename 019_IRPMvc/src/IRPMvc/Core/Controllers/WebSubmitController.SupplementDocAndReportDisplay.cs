@@ -67,22 +67,22 @@ namespace IRPMvc.Core.Controllers
             foreach (McsIrWebProcessDocDto dt in mcsIrWebProcessDocDtos)
             {
                 string viewDMSUrl = string.Empty;
-                voSupportDocument obj = new voSupportDocument();
-                obj.DocumentType = dt.DocType;
-                obj.DocDescription = getFleetDocumentDescription(dt.DocType);
-                obj.FileName = dt.FileName;
-                obj.FilePath = dt.Path;
-                obj.DocRefNbr = dt.DocRefNbr;
-                obj.QueueId = dt.QueueId;
-                obj.DocNbr = dt.DocNbr;
-                obj.DocStatus = dt.DocStatus;
+                voSupportDocument supportDocument = new voSupportDocument();
+                supportDocument.DocumentType = dt.DocType;
+                supportDocument.DocDescription = getFleetDocumentDescription(dt.DocType);
+                supportDocument.FileName = dt.FileName;
+                supportDocument.FilePath = dt.Path;
+                supportDocument.DocRefNbr = dt.DocRefNbr;
+                supportDocument.QueueId = dt.QueueId;
+                supportDocument.DocNbr = dt.DocNbr;
+                supportDocument.DocStatus = dt.DocStatus;
                 if (dt.DocRefNbr > 0)
                 {
                     _iDocumentQueryService.getDmsRedirectionUrlForView(context, dt.DocRefNbr, out viewDMSUrl);
-                    obj.ViewDMSUrl = viewDMSUrl;
+                    supportDocument.ViewDMSUrl = viewDMSUrl;
                 }
 
-                voSupportDocuments.Add(obj);
+                voSupportDocuments.Add(supportDocument);
             }
             string isInernal = context.IsInternal ? "Y" : "N";
             string deleteButton = context.IsInternal && voSupportDocuments.Count > 0 ? "Y" : "N";
@@ -139,8 +139,8 @@ namespace IRPMvc.Core.Controllers
             string fileName = "Upoladed Image File";
             string msg = null;
             string html = _serviceUtil.getCelticDecrypted(reportPath);
-            string[] str = html.Split(',');
-            html = str[item.ConvertToInt()];
+            string[] filePaths = html.Split(',');
+            html = filePaths[item.ConvertToInt()];
             _CoreUtil.ShowOrPrintReport(html, fileName, "D", UtilSettings.AppUrl, out msg, webContext);
             msg = msg.Replace("<script language='javascript' type='text/javascript'>", "").Replace("</script>", "");
             return Json(msg);
@@ -169,8 +169,8 @@ namespace IRPMvc.Core.Controllers
                     flExpCcyy = args[3].ConvertToShort();
                     flExpMm = args[4].ConvertToShort();
                     filepath1 = args[7].ToString();
-                    string str = HttpUtility.UrlDecode(args[8]);
-                    filepath = _serviceUtil.getCelticDecrypted(str);
+                    string encryptedFilePath = HttpUtility.UrlDecode(args[8]);
+                    filepath = _serviceUtil.getCelticDecrypted(encryptedFilePath);
                     equipType = args[9].Split('-')[0].ToString().clean();
                 }
             }
