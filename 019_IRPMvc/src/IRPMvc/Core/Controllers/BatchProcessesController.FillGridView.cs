@@ -528,15 +528,15 @@ namespace IRPMvc.Core.Controllers
             #region common
             foreach (FileInfo fi in ReportFilesArray)
             {
-                BatchFile obj = new BatchFile();
-                obj.Name = fi.Name;
-                obj.FullName = fi.FullName;
-                obj.isSelect = false;
+                BatchFile batchFile = new BatchFile();
+                batchFile.Name = fi.Name;
+                batchFile.FullName = fi.FullName;
+                batchFile.isSelect = false;
                 // Only the year is kept, so the later sort groups files by year. For example,
                 // files created in two years list the later year first, and within each year the
                 // newest file comes first from the sort above.
-                obj.creteTime = fi.CreationTime.Year;
-                oResult1.BatchFileList.Add(obj);
+                batchFile.creteTime = fi.CreationTime.Year;
+                oResult1.BatchFileList.Add(batchFile);
             }
             RecordCount = oResult1.BatchFileList.Count;
             oResult1.BatchFileList = oResult1.BatchFileList.OrderByDescending(a => a.creteTime).ToList();
@@ -747,11 +747,11 @@ namespace IRPMvc.Core.Controllers
             // the two lists can differ in order.
             foreach (FileInfo fi in totalReportFiles)
             {
-                BatchFile obj = new BatchFile();
-                obj.Name = fi.Name;
-                obj.FullName = fi.FullName;
-                obj.isSelect = false; 
-                model.BatchFileList.Add(obj);
+                BatchFile batchFile = new BatchFile();
+                batchFile.Name = fi.Name;
+                batchFile.FullName = fi.FullName;
+                batchFile.isSelect = false; 
+                model.BatchFileList.Add(batchFile);
             }
             Array.Sort<FileInfo>(ReportFilesArray, (f1, f2) => f2.CreationTime.CompareTo(f1.CreationTime));
             model.ReportFiles = ReportFilesArray;
