@@ -1166,18 +1166,18 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 
                     long totalFleetMiles = totalMileage + totalEstMiles;
 
-                    int num = 0;
+                    int parsedTotal = 0;
                     // Totals that do not fit in an int raise IRPMLG03, IRPMLG04 or IRPMLG05:
                     // 2,147,483,647 passes and 2,147,483,648 fails.
-                    if (!int.TryParse(totalMileage + "", out num))
+                    if (!int.TryParse(totalMileage + "", out parsedTotal))
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG03));
                     }
-                    if (!int.TryParse(totalEstMiles + "", out num))
+                    if (!int.TryParse(totalEstMiles + "", out parsedTotal))
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG04));
                     }
-                    if (!int.TryParse(totalFleetMiles + "", out num))
+                    if (!int.TryParse(totalFleetMiles + "", out parsedTotal))
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPMLG05));
                     }
@@ -2817,9 +2817,9 @@ context.getFleetExpMm(), context.getSupplementNbr(), "AFL");
             }
             setMilesAfterBack(true, ref mileageModel);
         }
-        private void setMilesAfterBack(Boolean flag, ref MileageVo model)
+        private void setMilesAfterBack(Boolean keepDistances, ref MileageVo model)
         {
-            if (flag)
+            if (keepDistances)
             {
                 return;
             }
