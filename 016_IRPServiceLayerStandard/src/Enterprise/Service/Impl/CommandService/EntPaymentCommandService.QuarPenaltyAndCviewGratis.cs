@@ -223,7 +223,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
             bool flag = false;
             // Vehicles with these service types are never checked. If none remain, the method
             // returns an empty AppErrors without calling the service.
-            List<VehicleSupplementDto> list = (from a in vehicles
+            List<VehicleSupplementDto> checkedVehicles = (from a in vehicles
                                                where !StringUtil.equalsIgnoreCaseOr(a.SrvcTypeInd, new string[4]
                                                {
                                                    "VCF",
@@ -232,27 +232,27 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                                    "DEV"
                                                })
                                                select a).ToList();
-            if (list.Count > 0)
+            if (checkedVehicles.Count > 0)
             {
                 AppErrors cviewError = new AppErrors();
                 List<RegistrantDto> registrantList = new List<RegistrantDto>();
                 List<KeyValuePair<int, int>> inventoryData = null;
                 if (StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, new string[2] { "EOD", "EOU" }))
                 {
-                    List<CorrectionVehicleSupplementDto> list2 = new List<CorrectionVehicleSupplementDto>();
-                    foreach (VehicleSupplementDto item in list)
+                    List<CorrectionVehicleSupplementDto> correctionVehicles = new List<CorrectionVehicleSupplementDto>();
+                    foreach (VehicleSupplementDto item in checkedVehicles)
                     {
                         // Vehicles on the correction path must be CorrectionVehicleSupplementDto
                         // instances at runtime, or this cast throws InvalidCastException.
                         CorrectionVehicleSupplementDto correctionVehicleSupplementDto = (CorrectionVehicleSupplementDto)(object)item;
                         correctionVehicleSupplementDto.setCorUid(sessionContext.CorUid);
-                        list2.Add(correctionVehicleSupplementDto);
+                        correctionVehicles.Add(correctionVehicleSupplementDto);
                     }
-                    inventoryData = _iIRPCViewQueryService.getDistinctUsdotandTinListForCorrection(list2.ToList());
+                    inventoryData = _iIRPCViewQueryService.getDistinctUsdotandTinListForCorrection(correctionVehicles.ToList());
                 }
                 else
                 {
-                    inventoryData = _iIRPCViewCommandService.getDistinctUsdotandTinListandcheckCviewDate(list, ControllerConstants.DisplayPage.CorrectionsConfirmation, ref cviewError, ref registrantList, ref flag, sessionContext, false);
+                    inventoryData = _iIRPCViewCommandService.getDistinctUsdotandTinListandcheckCviewDate(checkedVehicles, ControllerConstants.DisplayPage.CorrectionsConfirmation, ref cviewError, ref registrantList, ref flag, sessionContext, false);
                 }
                 // An empty inventory sends no requests, but inventory errors are still merged
                 // below.
@@ -283,30 +283,30 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                         if (StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.IsCVIEWPrismAvailable, new string[2] { "Y", Constants.PROXY }) && key > 0)
                         {
                             uICOutput = _iUICConnectorQueryService.execute(uICInput, sessionContext);
-                            string text = "";
-                            bool flag2 = false;
+                            string cviewMessages = "";
+                            bool cviewServiceFailed = false;
                             if (appUtil.extractErrors(uICOutput.AppErrors) != null)
                             {
                                 foreach (AppError irpError in uICOutput.AppErrors.getIrpError())
                                 {
-                                    if (StringUtil.isNotBlank(text))
+                                    if (StringUtil.isNotBlank(cviewMessages))
                                     {
                                         // Messages are joined as "FieldName#message" with "{##}"
                                         // between entries. For example, "A#first{##}B#second".
-                                        text += "{##}";
+                                        cviewMessages += "{##}";
                                     }
                                     string empty = irpError.getMessage();
                                     // The call may rewrite the message through ref. The stored
                                     // registrant text uses that rewritten message, while the
                                     // AppError below takes the raw one.
                                     string errorMessageType = appUtil.getErrorMessageType(irpError, ref empty);
-                                    text = text + irpError.FieldName + "#" + empty;
+                                    cviewMessages = cviewMessages + irpError.FieldName + "#" + empty;
                                     // Marks a failure reported by the service itself, as opposed
                                     // to a finding about the carrier. Registrants are then not
                                     // stamped as checked today.
                                     if (irpError.FieldName == Constants.CviewErrorCodes.ERROR_FROM_CVIEW)
                                     {
-                                        flag2 = true;
+                                        cviewServiceFailed = true;
                                     }
                                     // Intrastate fleets get non-blocking warnings (isError false).
                                     // All other fleet types get blocking errors. None of these can
@@ -316,7 +316,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             }
                             // flag is set only when this carrier produced no message text and no
                             // service failure.
-                            if (StringUtil.isBlank(text) && !flag2)
+                            if (StringUtil.isBlank(cviewMessages) && !cviewServiceFailed)
                             {
                                 flag = true;
                             }
@@ -325,10 +325,10 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                             // empty here anyway.
                             if (!StringUtil.equalsIgnoreCaseOr(supplementDto.SuppTypeInd, new string[2] { "EOD", "EOU" }))
                             {
-                                List<RegistrantDto> list3 = registrantList.Where((RegistrantDto a) => a.UsdotNo == key).ToList();
-                                foreach (RegistrantDto item3 in list3)
+                                List<RegistrantDto> carrierRegistrants = registrantList.Where((RegistrantDto a) => a.UsdotNo == key).ToList();
+                                foreach (RegistrantDto item3 in carrierRegistrants)
                                 {
-                                    if (flag2)
+                                    if (cviewServiceFailed)
                                     {
                                         // MinValue clears the check date, so the carrier is not
                                         // treated as checked after a service failure.
@@ -338,7 +338,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                                     {
                                         item3.CviewCheckDt = DateTime.Today.Date;
                                     }
-                                    item3.CviewError = text;
+                                    item3.CviewError = cviewMessages;
                                     item3.LastUpdUserId = sessionContext.getUserId();
                                     item3.LastUpdTs = DateTime.Now;
                                     _iVehicleCommandService.updateRegistrant(item3);
