@@ -299,28 +299,28 @@ namespace PermitServiceLayer.Service.Impl
 
                     var axleUids = new List<int> { axleWgtUid, rwgAxleWgtUid };
                     int assignedAxleUids = 0;
-                    foreach (var obj in PermitLoadChartValDtoVos)
+                    foreach (var loadChartVal in PermitLoadChartValDtoVos)
                     {
-                        if (obj.WeightSpcOnly == "Y")
+                        if (loadChartVal.WeightSpcOnly == "Y")
                         {
                             // Only the first two chart values flagged WeightSpcOnly "Y" can take
                             // an axle uid: the first gets the uid of the first axle set and the
                             // second that of the second set. A third "Y" entry would index past
                             // the end of axleUids and throw, rolling back the whole transaction.
-                            obj.AxleUid = axleUids[assignedAxleUids++];
+                            loadChartVal.AxleUid = axleUids[assignedAxleUids++];
                         }
                         else
                         {
-                            obj.AxleUid = 0;
+                            loadChartVal.AxleUid = 0;
                         }
-                        obj.LoadChartUid = loadChartUid;
+                        loadChartVal.LoadChartUid = loadChartUid;
 
-                        obj.LastUpdTs = DateTime.Now;
-                        obj.LastUpdUserid = context.UserId.ToUpper().Trim();
-                        obj.OfficeId = context.OfficeId;
+                        loadChartVal.LastUpdTs = DateTime.Now;
+                        loadChartVal.LastUpdUserid = context.UserId.ToUpper().Trim();
+                        loadChartVal.OfficeId = context.OfficeId;
 
-                        mcsPermitLoadChartValDao.insertMcsPermitLoadChartValDto(obj);
-                        transLog.insertTransLog(context, transId, DBTablesNames.MCS_PERMIT_LOAD_CHART_VAL, "I", "A", programGrpInd, obj.getString());
+                        mcsPermitLoadChartValDao.insertMcsPermitLoadChartValDto(loadChartVal);
+                        transLog.insertTransLog(context, transId, DBTablesNames.MCS_PERMIT_LOAD_CHART_VAL, "I", "A", programGrpInd, loadChartVal.getString());
                     }
 
                     context.ApplNbr = odSupplementDto.ApplicationNbr;
