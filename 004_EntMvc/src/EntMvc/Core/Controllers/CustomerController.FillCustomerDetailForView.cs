@@ -256,35 +256,35 @@ namespace EntMvc.Core.Controllers
             {
                 foreach (EntNsfCheckDto EntNsfCheckDt in MainClient.NsfCheck)
                 {
-                    NsfClientVM obj = new NsfClientVM();
+                    NsfClientVM nsfClient = new NsfClientVM();
                     // A check amount of zero or less is shown as blank rather than 0.
                     if (EntNsfCheckDt.CheckAmt > 0)
                     {
-                        obj.CheckAmt = EntNsfCheckDt.CheckAmt;
+                        nsfClient.CheckAmt = EntNsfCheckDt.CheckAmt;
                     }
                     else
                     {
-                        obj.CheckAmt = null;
+                        nsfClient.CheckAmt = null;
                     }
                     // DateTime.MinValue stands for "no date" and is shown as blank.
                     if (EntNsfCheckDt.CheckDate != DateTime.MinValue)
                     {
-                        obj.CheckDate = EntNsfCheckDt.CheckDate;
+                        nsfClient.CheckDate = EntNsfCheckDt.CheckDate;
                     }
                     else
                     {
-                        obj.CheckDate = null;
+                        nsfClient.CheckDate = null;
                     }
                     // A check number that is null or only whitespace is shown as blank.
                     if (EntNsfCheckDt.CheckNo != null && EntNsfCheckDt.CheckNo.Trim() != "")
                     {
-                        obj.CheckNbr = EntNsfCheckDt.CheckNo.ToString();
+                        nsfClient.CheckNbr = EntNsfCheckDt.CheckNo.ToString();
                     }
                     else
                     {
-                        obj.CheckNbr = null;
+                        nsfClient.CheckNbr = null;
                     }
-                    mdlCustomerDetails.NsfClient.Add(obj);
+                    mdlCustomerDetails.NsfClient.Add(nsfClient);
                 }
             }
 
@@ -295,8 +295,8 @@ namespace EntMvc.Core.Controllers
             {
                 for (int i = 0; (i < Convert.ToInt32(Constants.UtilSettings.NsfCheckEntry)); i++)
                 {
-                    NsfClientVM obj = new NsfClientVM();
-                    mdlCustomerDetails.NsfClient.Add(obj);
+                    NsfClientVM nsfClient = new NsfClientVM();
+                    mdlCustomerDetails.NsfClient.Add(nsfClient);
                 }
             }
 
