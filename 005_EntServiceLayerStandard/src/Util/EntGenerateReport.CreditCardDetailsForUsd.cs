@@ -64,17 +64,17 @@ namespace EntServiceLayer.Standard.Util
                     if (mvDepositDto != null)
                     {
                         cdLocationDto = _CdLocationQueryService.getCdLocationDto(mvDepositDto.LocId);
-                        String str1 = string.Empty;
-                        String str2 = string.Empty;
+                        String locName = string.Empty;
+                        String locationLine = string.Empty;
                         if (cdLocationDto != null)
                         {
-                            str1 = cdLocationDto.LocName;
+                            locName = cdLocationDto.LocName;
                             // Builds one comma-joined line and splits it back on commas, so the
                             // location name, street, "city jurisdiction zip" and phone become
                             // address[0..3]. A ten-digit phone such as 5551234567 becomes
                             // 555-123-4567; any other length is kept as it is.
-                            str2 = str1 + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? cdLocationDto.PhoneNo.Substring(0, 3) + "-" + cdLocationDto.PhoneNo.Substring(3, 3) + "-" + cdLocationDto.PhoneNo.Substring(6) : cdLocationDto.PhoneNo);
-                            address = str2.Split(',');
+                            locationLine = locName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? cdLocationDto.PhoneNo.Substring(0, 3) + "-" + cdLocationDto.PhoneNo.Substring(3, 3) + "-" + cdLocationDto.PhoneNo.Substring(6) : cdLocationDto.PhoneNo);
+                            address = locationLine.Split(',');
                         }
                     }
 
@@ -152,11 +152,11 @@ namespace EntServiceLayer.Standard.Util
                     {
                         mvDepositDto = _mvDepositDao.getMvDepositDto(recon.DepId.ConvertToInt());
                     }
-                    String str1 = string.Empty;
-                    str1 = cdLocationDto.LocName;
+                    String locName = string.Empty;
+                    locName = cdLocationDto.LocName;
 
-                    string str2 = str1 + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? cdLocationDto.PhoneNo.Substring(0, 3) + "-" + cdLocationDto.PhoneNo.Substring(3, 3) + "-" + cdLocationDto.PhoneNo.Substring(6) : cdLocationDto.PhoneNo);
-                    String[] address = str2.Split(',');
+                    string locationLine = locName + ", " + cdLocationDto.Address + ", " + cdLocationDto.City + " " + cdLocationDto.Jur + " " + AppUtil.convertZipCode(cdLocationDto.PostCd, cdLocationDto.Jur) + ", " + (cdLocationDto.PhoneNo.Trim().Length == 10 ? cdLocationDto.PhoneNo.Substring(0, 3) + "-" + cdLocationDto.PhoneNo.Substring(3, 3) + "-" + cdLocationDto.PhoneNo.Substring(6) : cdLocationDto.PhoneNo);
+                    String[] address = locationLine.Split(',');
                     var bank = _CdBanksDao.getCdBanksDto(mvCashdrDto.BankCd);
                     String bankName = mvCashdrDto.BankCd;
                     if (bank != null)
