@@ -1080,17 +1080,17 @@ namespace Utility.Core.Util
 
         private static List<SelectListItemVo> selectList(IEnumerable<SelectListItemVo> items, bool addEmptyEntry, string selectedValue, string emptyEntryText = "")
         {
-            List<SelectListItemVo> list = new List<SelectListItemVo>();
+            List<SelectListItemVo> selectListItems = new List<SelectListItemVo>();
             if (addEmptyEntry)
             {
-                list.Add(new SelectListItemVo { Text = emptyEntryText ?? string.Empty, Value = string.Empty });
+                selectListItems.Add(new SelectListItemVo { Text = emptyEntryText ?? string.Empty, Value = string.Empty });
             }
             foreach (SelectListItemVo item in items)
             {
                 item.Selected = StringUtil.isNotBlank(selectedValue) && item.Value == selectedValue;
-                list.Add(item);
+                selectListItems.Add(item);
             }
-            return list;
+            return selectListItems;
         }
 
         /// <summary>
