@@ -41,13 +41,13 @@ namespace IRPMvc.Core.Controllers
             WeightGroupVM st = new WeightGroupVM();
             if (StringUtil.equalsIgnoreCase(wgtGroupType, "P"))
             {
-                Dictionary<string, string> list1 = _iCodeTableQueryService.getAllCodeTable("MAXGWT", webContext.UserLanguagePref);
-                Dictionary<string, string> list2 = _iCodeTableQueryService.getAllCodeTable("CAMAXGWT", webContext.UserLanguagePref);
+                Dictionary<string, string> maxGrossWeights = _iCodeTableQueryService.getAllCodeTable("MAXGWT", webContext.UserLanguagePref);
+                Dictionary<string, string> caMaxGrossWeights = _iCodeTableQueryService.getAllCodeTable("CAMAXGWT", webContext.UserLanguagePref);
                 FleetDto fleetDto = _iFleetQueryService.getFleet(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
                 // Keys are sorted as numbers, so "8000" comes before "10000", which a string sort
                 // would reverse. Any non-numeric key makes Convert.ToInt32 throw.
-                list1 = list1.OrderBy(a => Convert.ToInt32(a.Key)).ToDictionary(a => a.Key, a => a.Value);
-                list2 = list2.OrderBy(a => Convert.ToInt32(a.Key)).ToDictionary(a => a.Key, a => a.Value);
+                maxGrossWeights = maxGrossWeights.OrderBy(a => Convert.ToInt32(a.Key)).ToDictionary(a => a.Key, a => a.Value);
+                caMaxGrossWeights = caMaxGrossWeights.OrderBy(a => Convert.ToInt32(a.Key)).ToDictionary(a => a.Key, a => a.Value);
 
                 if (Constants.IsShowOtherOptionInMaxGrossWgt)
                 {
@@ -59,14 +59,14 @@ namespace IRPMvc.Core.Controllers
                             // appears only when the setting is on, the fleet exists and the fleet
                             // is not a trailer fleet. Dictionary.Add throws if the label is
                             // already a key.
-                            list1.Add(AppResources.lblOther, "O");
-                            list2.Add(AppResources.lblOther, "O");
+                            maxGrossWeights.Add(AppResources.lblOther, "O");
+                            caMaxGrossWeights.Add(AppResources.lblOther, "O");
                         }
                     }
                 }
 
-                st.MaxGrossWeights = Constants.AppUtil.getSelectListItemsWithOutCode(list1, false, "").ToSelectListItems();
-                st.MaxGrossWeightsCA = Constants.AppUtil.getSelectListItemsWithOutCode(list2, false, "").ToSelectListItems();
+                st.MaxGrossWeights = Constants.AppUtil.getSelectListItemsWithOutCode(maxGrossWeights, false, "").ToSelectListItems();
+                st.MaxGrossWeightsCA = Constants.AppUtil.getSelectListItemsWithOutCode(caMaxGrossWeights, false, "").ToSelectListItems();
                 // The account number must be numeric for Convert.ToInt32.
                 st.WgtGroupNo = _iWeightGroupQueryService.getNextWeightGroupNbr(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber);
             }
