@@ -34,39 +34,39 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
             {
                 // The same converted object goes to either the correction DAO or the
                 // original-correction DAO. The IRP function and the operation level decide which.
-                var obj = convertOrgVehicle(tempvehicleSupplementDto, corUid, irpSessionContext);
+                var correctionVehicleSupplement = convertOrgVehicle(tempvehicleSupplementDto, corUid, irpSessionContext);
                 // AUD splits on IsIntrastateFleet. Non-intrastate fleets go to the correction
                 // table and intrastate fleets to the original table (the third branch).
                 if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "AUD") && !irpSessionContext.IsIntrastateFleet)
                 {
-                    _correctionVehicleSupplementDao.update(obj);
+                    _correctionVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 else if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "EOD") && StringUtil.equalsIgnoreCase(irpSessionContext.getOperationLevel(),ErrorCorrectionModule.Mileage))
                 {
-                    _correctionVehicleSupplementDao.update(obj);
+                    _correctionVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 else if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "AUD") && irpSessionContext.IsIntrastateFleet)
 
                 {
-                    _correctionOriginalVehicleSupplementDao.update(obj);
+                    _correctionOriginalVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 else if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "EOD") && StringUtil.equalsIgnoreCase(irpSessionContext.getOperationLevel(), ErrorCorrectionModule.Fleet))
                 {
-                    _correctionVehicleSupplementDao.update(obj);
+                    _correctionVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 else if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "EOD") && StringUtil.equalsIgnoreCase(irpSessionContext.getOperationLevel(), ErrorCorrectionModule.Vehicle))
                 {
-                    _correctionOriginalVehicleSupplementDao.update(obj);
+                    _correctionOriginalVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 else if (StringUtil.equalsIgnoreCase(irpSessionContext.getIrpFunction(), "EOD") && StringUtil.equalsIgnoreCase(irpSessionContext.getOperationLevel(), ErrorCorrectionModule.Weight))
                 {
-                    _correctionOriginalVehicleSupplementDao.update(obj);
+                    _correctionOriginalVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 else
                 {
                     // Any function or level not matched above falls to the original-correction
                     // table. So EOD Vehicle, EOD Weight and every unknown combination end up here.
-                    _correctionOriginalVehicleSupplementDao.update(obj);
+                    _correctionOriginalVehicleSupplementDao.update(correctionVehicleSupplement);
                 }
                 VehicleDto vehicleDto = null;
                 RegistrantDto registrantDto = null;
