@@ -84,19 +84,19 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         int successCount = 0;
 
 
-                        List<PermitDto> list1 = item.Value.Where(a => a.PermitType.equalsIgnoreCase("HAP")).ToList();
-                        List<PermitDto> list2 = item.Value.Where(a => a.PermitType.equalsIgnoreCase("HMP")).ToList();
+                        List<PermitDto> hapPermits = item.Value.Where(a => a.PermitType.equalsIgnoreCase("HAP")).ToList();
+                        List<PermitDto> hmpPermits = item.Value.Where(a => a.PermitType.equalsIgnoreCase("HMP")).ToList();
 
-                        if (list1.Count > 0)
+                        if (hapPermits.Count > 0)
                         {
                             successCount++;
                         }
-                        if (list2.Count > 0)
+                        if (hmpPermits.Count > 0)
                         {
                             successCount++;
                         }
 
-                        if (list1.Count > 0)
+                        if (hapPermits.Count > 0)
                         {
                             try
                             {
@@ -104,7 +104,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                 // so it ends at 1 on success and 0 on failure.
                                 renewalReportHAPCount++;
 
-                                _EntGenerateReport.generateRenewalNoticeBatchProcessHAPReport(context, RenewalYear, item.Key, list1, isBatch, errors);
+                                _EntGenerateReport.generateRenewalNoticeBatchProcessHAPReport(context, RenewalYear, item.Key, hapPermits, isBatch, errors);
                             }
                             catch (Exception hapException)
                             {
@@ -114,12 +114,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             }
                         }
 
-                        if (list2.Count > 0)
+                        if (hmpPermits.Count > 0)
                         {
                             try
                             {
                                 renewalReportHMPCount++;
-                                _EntGenerateReport.generateRenewalNoticeBatchProcessHMPReport(context, RenewalYear, item.Key, list2, isBatch, errors);
+                                _EntGenerateReport.generateRenewalNoticeBatchProcessHMPReport(context, RenewalYear, item.Key, hmpPermits, isBatch, errors);
                             }
                             catch (Exception hmpException)
                             {
