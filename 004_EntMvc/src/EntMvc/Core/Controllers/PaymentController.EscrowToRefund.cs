@@ -34,7 +34,7 @@ namespace EntMvc.Core.Controllers
         private void bindAppType(EscrowDepositVM model)
         {
             List<CdAppDto> webMemoryCache = this._cdAppQueryService.getCdAppDtoList();
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
+            Dictionary<string, string> applications = new Dictionary<string, string>();
             // The prepayment function offers only the IRP application and the UIIPR and CIIPR pay
             // types. The application dropdown is always disabled here. The escrow type dropdown is
             // disabled too when fewer than two pay types remain, since there is nothing to choose.
@@ -43,25 +43,25 @@ namespace EntMvc.Core.Controllers
                 foreach (CdAppDto cdApp in webMemoryCache)
                 {
                     if (cdApp.AppId == "IRP")
-                                    dictionary.Add(cdApp.AppId, cdApp.AppDesc);
+                                    applications.Add(cdApp.AppId, cdApp.AppDesc);
                 }
                 model.ApplicationList =
                    Constants.AppUtil.getSelectListItemsWithCode(
-                       dictionary, false, "").ToSelectListItems();
-                List<CdPayTypeDto> list = this._CodeTableQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<CdPayTypeDto>();
-                list = list.Where<CdPayTypeDto>((Func<CdPayTypeDto, bool>)(a => StringUtil.equalsIgnoreCaseOr(a.PayType, new string[2]
+                       applications, false, "").ToSelectListItems();
+                List<CdPayTypeDto> payTypes = this._CodeTableQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<CdPayTypeDto>();
+                payTypes = payTypes.Where<CdPayTypeDto>((Func<CdPayTypeDto, bool>)(a => StringUtil.equalsIgnoreCaseOr(a.PayType, new string[2]
                     {
             "UIIPR",
             "CIIPR"
                     }))).ToList<CdPayTypeDto>();
-                Dictionary<string, string> dictionary2 = list.ToDictionary((Func<CdPayTypeDto, string>)(a => a.PayType), (Func<CdPayTypeDto, string>)(b => b.PayTypeDesc));
-                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(dictionary2, false, "").ToSelectListItems();
+                Dictionary<string, string> escrowTypes = payTypes.ToDictionary((Func<CdPayTypeDto, string>)(a => a.PayType), (Func<CdPayTypeDto, string>)(b => b.PayTypeDesc));
+                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(escrowTypes, false, "").ToSelectListItems();
                 this.disablePropList[CelticGenericHtmlHelper.cIdForController<EscrowDepositVM, string>(this._EscrowDepositVMHelper, (Expression<Func<EscrowDepositVM, string>>)(m => m.EscrowType)).ToString()] = false;
                 this.disablePropList[CelticGenericHtmlHelper.cIdForController<EscrowDepositVM, string>(this._EscrowDepositVMHelper, (Expression<Func<EscrowDepositVM, string>>)(m => m.ApplicationType)).ToString()] = true;
                 List<string> stringList = new List<string>();
                 // A single pay type leaves no choice for the user to make, so its dropdown is
                 // locked.
-                if (dictionary2.Count < 2)
+                if (escrowTypes.Count < 2)
                     stringList.Add("EscrowType");
                 stringList.Add("ApplicationType");
                 ((BaseViewModel)model).setDisableProp(stringList);
@@ -71,14 +71,14 @@ namespace EntMvc.Core.Controllers
                 foreach (CdAppDto cdAppDto in webMemoryCache)
                 {
                     if (StringUtil.equalsIgnoreCaseOr(cdAppDto.AppId, new string[2] { "IRP", "O/O" }))
-                        dictionary.Add(cdAppDto.AppId, cdAppDto.AppDesc);
+                        applications.Add(cdAppDto.AppId, cdAppDto.AppDesc);
                 }
                 // Unlike the prepayment list, this list is built with the code flag set and
                 // "ESCIFT" passed in.
-                model.ApplicationList = Constants.AppUtil.getSelectListItemsWithCode(dictionary, true, "ESCIFT").ToSelectListItems();
-                List<Utility.Standard.Dto.Enterprise.CdPayTypeDto> list = this._CdTabQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<Utility.Standard.Dto.Enterprise.CdPayTypeDto>();
-                Dictionary<string, string> dictionary3 = new Dictionary<string, string>();
-                foreach (Utility.Standard.Dto.Enterprise.CdPayTypeDto cdPayTypeDto in list)
+                model.ApplicationList = Constants.AppUtil.getSelectListItemsWithCode(applications, true, "ESCIFT").ToSelectListItems();
+                List<Utility.Standard.Dto.Enterprise.CdPayTypeDto> payTypes = this._CdTabQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<Utility.Standard.Dto.Enterprise.CdPayTypeDto>();
+                Dictionary<string, string> escrowTypes = new Dictionary<string, string>();
+                foreach (Utility.Standard.Dto.Enterprise.CdPayTypeDto cdPayTypeDto in payTypes)
                 {
                     if (StringUtil.equalsIgnoreCaseOr(cdPayTypeDto.PayType, new string[6]
                     {
@@ -89,20 +89,20 @@ namespace EntMvc.Core.Controllers
             "UIESCCNG",
             "UIESCENT"
                     }))
-                        dictionary3.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
+                        escrowTypes.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
                     // UIESCOPA is offered only when the license application is present. The two CI
                     // escrow types are offered only in a Canadian jurisdiction.
                     if (Constants.IsLicenseAppPresent && StringUtil.equalsIgnoreCase(cdPayTypeDto.PayType, "UIESCOPA"))
-                        dictionary3.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
+                        escrowTypes.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
                     if (Constants.IsCanadianJurisdiction && StringUtil.equalsIgnoreCaseOr(cdPayTypeDto.PayType, new string[2]
                     {
             "CIESCENT",
             "CIESCIRP"
                     }))
-                        dictionary3.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
+                        escrowTypes.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
                 }
                 model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(
-                    dictionary3, false, "").ToSelectListItems();
+                    escrowTypes, false, "").ToSelectListItems();
                 // A blank, preselected first entry makes the user pick an escrow type on purpose.
                 model.EscrowTypeList.Insert(0, new SelectListItem()
                 {
@@ -113,9 +113,9 @@ namespace EntMvc.Core.Controllers
             }
             if (webContext.IrpFunction.Equals("BOND_DEPOSIT"))
             {
-                List<CdPayTypeDto> list = this._CdTabQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<CdPayTypeDto>();
-                Dictionary<string, string> dictionary4 = new Dictionary<string, string>();
-                foreach (CdPayTypeDto cdPayTypeDto in list)
+                List<CdPayTypeDto> payTypes = this._CdTabQueryService.getPayTypeDtos(webContext.ToSessionContext()).ToList<CdPayTypeDto>();
+                Dictionary<string, string> bondTypes = new Dictionary<string, string>();
+                foreach (CdPayTypeDto cdPayTypeDto in payTypes)
                 {
                     if (StringUtil.equalsIgnoreCaseOr(cdPayTypeDto.PayType, new string[4]
                     {
@@ -124,11 +124,11 @@ namespace EntMvc.Core.Controllers
             "UIBNDCNG",
             "UIBNDLPG"
                     }))
-                        dictionary4.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
+                        bondTypes.Add(cdPayTypeDto.PayType, cdPayTypeDto.PayTypeDesc);
                 }
                 // Bond deposits offer only the four UIBND pay types and pass "BNDIFT" into the
                 // list builder.
-                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(dictionary4, false, "BNDIFT").ToSelectListItems();
+                model.EscrowTypeList = Constants.AppUtil.getSelectListItemsWithCode(bondTypes, false, "BNDIFT").ToSelectListItems();
             }
         }
 
