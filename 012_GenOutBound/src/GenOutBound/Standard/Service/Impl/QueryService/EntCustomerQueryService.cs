@@ -184,19 +184,19 @@ namespace GenOutbound.Standard.Service.Impl.QueryService
 		public List<MvCustomerDto> getMvCustomerDtosByCustType(string custType)
 		{
 			logger.debug("Entering EntCustomerServiceImpl.getMvCustomerDtosByCustType()");
-			List<MvCustomerDto> list = null;
+			List<MvCustomerDto> customers = null;
 			try
 			{
 				RestManager rest = RestManagerFactory.CreateRestManager();
 				rest.setUrl(pepareApiUrl("/getMvCustomerDtosByCustType"));
 				rest.addParameter("custType", custType);
-				list = rest.getForObject<List<MvCustomerDto>>("");
+				customers = rest.getForObject<List<MvCustomerDto>>("");
 			}
 			catch (Exception e)
 			{
 				throw new Exception("Exception in EntCustomerQueryService.getMvCustomerDtosByCustType():" + e.Message, e);
 			}
-			return list;
+			return customers;
 		}
 		
 		public MvCustOrgDto getMvCustOrgDto(int can)
@@ -484,18 +484,18 @@ namespace GenOutbound.Standard.Service.Impl.QueryService
 		{
 			// This placeholder instance is always replaced when the post succeeds; if the post
 			// throws, the method rethrows and never reaches the return.
-			EntClientDto obj = new EntClientDto();
+			EntClientDto savedClient = new EntClientDto();
 			try
 			{
 				RestManager rest = RestManagerFactory.CreateRestManager();
 				rest.setUrl(pepareApiUrl("/setEntClientAccount"));
-				obj = rest.postForObject<EntClientDto>(entClientDto);
+				savedClient = rest.postForObject<EntClientDto>(entClientDto);
 			}
 			catch (Exception e)
 			{
 				throw new Exception("Exception in EntCustomerCommandService.saveEntClientAccount():" + e.Message, e);
 			}			
-			return obj.can;
+			return savedClient.can;
 		}
 		/// <summary>
 		/// can and uid travel as parameters while the DTO is the request body. Like
@@ -503,20 +503,20 @@ namespace GenOutbound.Standard.Service.Impl.QueryService
 		/// </summary>
 		public int setEntClientBussDto(EntClientDto entClientDto, int can, int uid)
 		{
-			EntClientDto obj = new EntClientDto();
+			EntClientDto savedClient = new EntClientDto();
 			try
 			{
 				RestManager rest = RestManagerFactory.CreateRestManager();
 				rest.setUrl(pepareApiUrl("/setEntClientBussDto"));
 				rest.addParameter("can", can);
 				rest.addParameter("uid", uid);
-				obj = rest.postForObject<EntClientDto>(entClientDto);
+				savedClient = rest.postForObject<EntClientDto>(entClientDto);
 			}
 			catch (Exception e)
 			{
 				throw new Exception("Exception in EntCustomerCommandService.setEntClientBussDto():" + e.Message, e);
 			}			
-			return obj.can;
+			return savedClient.can;
 		}
 		/// <summary>
 		/// The server's response is discarded; only an exception shows that the save failed.
