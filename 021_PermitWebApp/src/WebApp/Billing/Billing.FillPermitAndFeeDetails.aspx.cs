@@ -54,8 +54,8 @@ namespace WebApp.Billing
         private void TransactTabMenu_TabClick(object LinkButton, string CommandName)
         {
 
-            OdowTabAction obj = new OdowTabAction();
-            String destinationUrl = obj.GotoMenu(CommandName);
+            OdowTabAction tabAction = new OdowTabAction();
+            String destinationUrl = tabAction.GotoMenu(CommandName);
             Response.Redirect(destinationUrl);
         }
         private void fillAccDetails(GenUtil.Dto.Enterprise.EntClientDto entClientDto, ODSupplementDto ODSupplementDto)
@@ -370,21 +370,21 @@ namespace WebApp.Billing
 
                 List<System.Xml.Linq.XElement> xmlRuleSetCollections = new List<System.Xml.Linq.XElement>();
 
-                SpecialConditionService obj = odowServiceLocator.GetSpecialConditionService();
-                xmlRuleSetCollections.AddRange(obj.GetRulsetCollection(XmlCollectionElement.xml_rules, ExecutionType.Normal, 0));
+                SpecialConditionService specialConditionService = odowServiceLocator.GetSpecialConditionService();
+                xmlRuleSetCollections.AddRange(specialConditionService.GetRulsetCollection(XmlCollectionElement.xml_rules, ExecutionType.Normal, 0));
                 // Only rule sets with reference code WAIVE_FLAG are evaluated. Any one of them
                 // that validates waives every fee.
-                xmlRuleSetCollections = obj.GetRulsetCollectionByRefCode(xmlRuleSetCollections, "WAIVE_FLAG", null).ToList();
+                xmlRuleSetCollections = specialConditionService.GetRulsetCollectionByRefCode(xmlRuleSetCollections, "WAIVE_FLAG", null).ToList();
 
                 AppErrors appMsgErrors = new AppErrors();
 
                 foreach (var item in xmlRuleSetCollections)
                 {
                     bool validatedFlag = false;
-                    GenUtil.Dto.OO.Vo.XMLCondBussinessRuleVO xMLCondBussinessRuleVO = obj.XEelementToXMLCondBussinessRuleVO(item, context);
+                    GenUtil.Dto.OO.Vo.XMLCondBussinessRuleVO xMLCondBussinessRuleVO = specialConditionService.XEelementToXMLCondBussinessRuleVO(item, context);
                     // Validation messages are gathered here but never shown. A failed rule only
                     // leaves the fees as they are.
-                    appMsgErrors.addAppErrors(obj.ValidateXMLCondBussinessRuleVO(xMLCondBussinessRuleVO, parameterVo, out validatedFlag));
+                    appMsgErrors.addAppErrors(specialConditionService.ValidateXMLCondBussinessRuleVO(xMLCondBussinessRuleVO, parameterVo, out validatedFlag));
                     if (validatedFlag)
                     {
                         foreach (var suppFeeDto in lstOfFees)
