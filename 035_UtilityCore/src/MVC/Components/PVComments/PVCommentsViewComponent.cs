@@ -121,8 +121,8 @@ namespace Utility.Core.MVC.Components.PVComments
                 nullCommentVM.DefaultAccessLevel = DefaultAccessLevel.Trim();
                 if (DefaultAccessLevel == "R")
                 {
-                    string str1 = utilSettings.RestrictedUser;
-                    string[] RestUserRoles = str1.Split(',');
+                    string restrictedUserSetting = utilSettings.RestrictedUser;
+                    string[] RestUserRoles = restrictedUserSetting.Split(',');
                     if (StringUtil.equalsIgnoreCaseOr(webContext.Role, RestUserRoles) == false)
                     {
                         nullCommentVM.DefaultAccessLevel = "I";
@@ -265,9 +265,9 @@ namespace Utility.Core.MVC.Components.PVComments
             }
             else
             {
-                string str1 = this.utilSettings.RestrictedUser;
+                string restrictedUserSetting = this.utilSettings.RestrictedUser;
 
-                string[] RestUserRoles = str1.Split(',');
+                string[] RestUserRoles = restrictedUserSetting.Split(',');
                 bool isRestUser = StringUtil.equalsIgnoreCaseOr(webContext.Role, RestUserRoles);
                 if (isRestUser == false)
                 {
