@@ -399,14 +399,14 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 context.OfficeId = " ";
                 context.UserId = UserId.BatchProcess;
                 fleetDtos = _fleetDao.getFleetDtosWithInsuranceExpired(DateTime.Today, new string[] { FleetStatusCodes.ACTIVE });
-                foreach (var obj in fleetDtos)
+                foreach (var fleet in fleetDtos)
                 {
-                    LetterNotificationDto letterNotificationDto = _iCorrespondenceQueryService.getLetterNotificationDto(obj.AccountNbr, obj.FleetNbr, obj.FltExpYear,
-                            obj.FltExpMonth, 0, "INS_EXP");
+                    LetterNotificationDto letterNotificationDto = _iCorrespondenceQueryService.getLetterNotificationDto(fleet.AccountNbr, fleet.FleetNbr, fleet.FltExpYear,
+                            fleet.FltExpMonth, 0, "INS_EXP");
 
                     if (letterNotificationDto == null)
                     {
-                        if (!obj.EMailID.isEmpty())
+                        if (!fleet.EMailID.isEmpty())
                         {
 
                         }
