@@ -667,7 +667,7 @@ public partial class FleetQueryService : IFleetQueryService
                         var activeVehicleArr = _fleetVehicleDao
                             .fetchActiveVehicle(context.AccountNumber, context.FleetNumber, context.OldFleetExpCcYy,
                                 context.OldFleetExpMm);
-                        var list = new List<string>();
+                        var recentHeavyVins = new List<string>();
                         var i = 0;
 
                         while (activeVehicleArr != null && i < activeVehicleArr.Length)
@@ -675,16 +675,16 @@ public partial class FleetQueryService : IFleetQueryService
                             var registrantVar = _registrantDao.fetchRegistrantDetails(activeVehicleArr[i].RegId);
                             if (registrantVar != null)
                             {
-                                var num = 0;
+                                var grossWeight = 0;
                                 // Interstate fleets take weight from the supplement service;
                                 // intrastate fleets use the registrant's own gross weight.
                                 if (!context.IsIntrastateFleet)
-                                    num = _iVehicleSupplementCommandSevice.getGVW(context.AccountNumber,
+                                    grossWeight = _iVehicleSupplementCommandSevice.getGVW(context.AccountNumber,
                                         context.FleetNumber,
                                         context.FleetExpCcYy, context.FleetExpMm, 0, registrantVar.WeightGroupNo,
                                         UtilSettings.BaseJuris);
                                 else
-                                    num = registrantVar.GrossWgtQ;
+                                    grossWeight = registrantVar.GrossWgtQ;
 
                                 var datetimeVar1 = StringUtil.ConvertToDateTime(registrantVar.PurchaseDt);
                                 var datetimeVar2 = DateTime.Now;
@@ -697,12 +697,12 @@ public partial class FleetQueryService : IFleetQueryService
                                     // Vehicles above the GVW54999 setting and purchased after
                                     // today minus 60 days are collected, only when
                                     // Is60DaysValidation is on.
-                                    if (num > StringUtil.ConvertToInt(UtilSettings.GVW54999) &&
+                                    if (grossWeight > StringUtil.ConvertToInt(UtilSettings.GVW54999) &&
                                         datetimeVar1 > datetimeVar3)
                                     {
                                         var vehicleVar = _vehicleDao.getAllVehicleDetails(registrantVar.VehicleID);
                                         if (vehicleVar != null)
-                                            list.Add(vehicleVar.VIN.ToUpper());
+                                            recentHeavyVins.Add(vehicleVar.VIN.ToUpper());
                                     }
                                 }
                             }
@@ -710,14 +710,14 @@ public partial class FleetQueryService : IFleetQueryService
                             i++;
                         }
 
-                        if (list.Count > 0)
+                        if (recentHeavyVins.Count > 0)
                         {
                             // A VIN can repeat across active vehicles, so duplicates are removed
                             // before the list goes into the message.
-                            list = list.Distinct().ToList();
+                            recentHeavyVins = recentHeavyVins.Distinct().ToList();
                             appErrorsVar.addAppError(new AppError(
                                 UtilSettings.ErrorMessages(IRPVEH344) + " For VIN ID: [" +
-                                StringUtil.getCommaSeparatedStringFromList(list.ToList()) + "].", false,
+                                StringUtil.getCommaSeparatedStringFromList(recentHeavyVins.ToList()) + "].", false,
                                 false, context.IsInternal));
                         }
                     }
