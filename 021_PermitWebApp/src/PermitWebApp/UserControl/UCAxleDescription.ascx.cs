@@ -441,7 +441,7 @@ namespace PermitWebApp.UserControl
 
         public List<PermitAxleWgtDtoVo> getPermitAxleWgtDtoVos(bool isForConfirm)
         {
-            var list = new List<PermitAxleWgtDtoVo>();
+            var axleWeights = new List<PermitAxleWgtDtoVo>();
             foreach (ListViewDataItem item in lsvAxleDtlEdit.Items)
             {
                 var permitDto = new PermitAxleWgtDtoVo();
@@ -511,25 +511,25 @@ namespace PermitWebApp.UserControl
                 if (txtIntraAxleSpacing.Text.Trim() != string.Empty)
                     permitDto.InterAxleSpacing = decimal.Parse(txtIntraAxleSpacing.Text.Trim());
 
-                list.Add(permitDto);
+                axleWeights.Add(permitDto);
             }
-            return list;
+            return axleWeights;
         }
 
         public List<PermitAxleWgtDtoVo> getPermitAxleWgtDtoVosConfirm(bool isForConfirm)
         {
-            List<PermitAxleWgtDtoVo> list = getPermitAxleWgtDtoVos(isForConfirm);
+            List<PermitAxleWgtDtoVo> axleWeights = getPermitAxleWgtDtoVos(isForConfirm);
             // Rows with a blank equipment type are dropped, except rows marked as other equipment,
             // which are kept even when their free-text type is blank.
-            list = list.Where(a => a.EquipType.Trim() != string.Empty || a.OtherEquipmentType_F == true).ToList();
-            if (list.Count > 0)
+            axleWeights = axleWeights.Where(a => a.EquipType.Trim() != string.Empty || a.OtherEquipmentType_F == true).ToList();
+            if (axleWeights.Count > 0)
             {
                 // After filtering, the last kept row is the final axle. Its spacing is forced back
                 // to the -1 "no value" marker so that a spacing typed on a row that is now last is
                 // ignored.
-                list.Last().InterAxleSpacing = -1;
+                axleWeights.Last().InterAxleSpacing = -1;
             }
-            return list;
+            return axleWeights;
         }
 
         public AppErrors validatePermitAxleWgtDtoVo(List<PermitAxleWgtDtoVo> permitAxleWgtDtoVos)
