@@ -395,7 +395,7 @@ namespace IRPMvc.Core.Controllers
 
         private ActionResult VehicleRenewalEntry_CheckRegistration(VehicleRenewalEntryVM model)
         {
-            bool flag = false;
+            bool plateMismatch = false;
             // Only vehicle supplement rows of type "RWC" in the current supplement are checked
             // against the external registration service.
             List<VehicleSupplementDto> vehicleSupplementDtos = _iVehicleQueryService.fetchVehicleSuppDetails(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, new string[] { "RWC" });
@@ -446,13 +446,13 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     if (!StringUtil.equalsIgnoreCase(responseDto.LcsPlateInfo.Plate, registrantDto.PlateNbr))
                                     {
-                                        flag = true;
+                                        plateMismatch = true;
                                         this.errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH488, new string[] { vehicleDto.VIN, registrantDto.PlateNbr, responseDto.LcsPlateInfo.Plate }));
                                     }
                                 }
                                 else if (responseDto.LcsPlateInfo != null || registrantDto.PlateNbr != null)
                                 {
-                                    flag = true;
+                                    plateMismatch = true;
                                     this.errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH488, new string[] { vehicleDto.VIN, (registrantDto.PlateNbr == null ? "" : registrantDto.PlateNbr), (responseDto.LcsPlateInfo == null ? "" : responseDto.LcsPlateInfo.Plate) }));
                                 }
                             }
@@ -467,7 +467,7 @@ namespace IRPMvc.Core.Controllers
             }
 
             // The IRPVEH487 message is added only when the check found no mismatch and no errors.
-            if (Constants.AppUtil.extractErrors(this.errors) == null && !flag)
+            if (Constants.AppUtil.extractErrors(this.errors) == null && !plateMismatch)
             {
                 this.errors.addAppError(UtilSettings.ApplicationMessages(Constants.ErrorMessages.IRPVEH487));
             }
@@ -516,7 +516,7 @@ namespace IRPMvc.Core.Controllers
             this.ModelState.Clear();
             SessionContext sessionContext = webContext.ToSessionContext();
             int vehicleAdded = _iVehicleQueryService.fetchVehicleSuppCountForAddedVehicleRenewal(sessionContext);
-            bool flag2 = true;
+            bool proceedWithCancel = true;
 
             // This is the default outcome. The renewal page is shown again with the current model
             // unless a later branch redirects.
@@ -560,17 +560,17 @@ namespace IRPMvc.Core.Controllers
 
                     if (auth.IsAuthenticated)
                     {
-                        flag2 = true;
+                        proceedWithCancel = true;
                     }
                     else
                     {
-                        flag2 = false;
+                        proceedWithCancel = false;
                         model.overrideAuthenticatorVM = auth;
                         _CoreUtil.setModelErrors(errors, this.ModelState);
                     }
                 }
 
-                if (flag2)
+                if (proceedWithCancel)
                 {
                     if (Constants.AppUtil.extractErrors(errors) != null)
                     {
