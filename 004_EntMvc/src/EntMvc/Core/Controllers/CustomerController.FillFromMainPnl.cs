@@ -474,16 +474,16 @@ namespace EntMvc.Core.Controllers
 			string token = null;
 			// Only documents whose reference number converts to an integer above zero are sent,
 			// and each one sent requests its own token.
-			foreach (DocumentsVo obj in allDocumetVos)
+			foreach (DocumentsVo documentVo in allDocumetVos)
 			{
-				if (StringUtil.ConvertToInt(obj.DocumentRefNo) > 0)
+				if (StringUtil.ConvertToInt(documentVo.DocumentRefNo) > 0)
 				{
 					string tokenID = _ServiceUtil.getTokenId();
 					String[] HeadersCommon = { "packageType", "can", "suppAmendNo", "fleet", "supFuel", "tin", "usdot", "name", "returnExpYear", "documentSelectType" };
 					// The values array is matched to HeadersCommon by position, so both arrays
 					// must keep the same order and length, and the name is cut to 30 characters.
-					String[] ValuesCommon = { "IRP", webContext.AccountNumber.ToString(), "0", "0", "NCS", MainClient.tin.ToString(), MainClient.usdotNo.ToString(), MainClient.bussClient.BussName.Length > 30 ? MainClient.bussClient.BussName.Substring(0, 30) : MainClient.bussClient.BussName, "0", obj.DocumentCode };
-					token = _iDocumentIndexUpdateCommandService.generateUpdateDocumentIndex(StringUtil.ConvertToInt(obj.DocumentRefNo), Constants.UtilSettings.BaseJuris, HeadersCommon, ValuesCommon, _ServiceUtil.getCelticEncrypted(webContext.UserId), _ServiceUtil.getCelticEncrypted(webContext.UserPass), new Base64Encoder().getEncoded(webContext.LocId.ToString()), tokenID, webContext.UserLanguagePref);
+					String[] ValuesCommon = { "IRP", webContext.AccountNumber.ToString(), "0", "0", "NCS", MainClient.tin.ToString(), MainClient.usdotNo.ToString(), MainClient.bussClient.BussName.Length > 30 ? MainClient.bussClient.BussName.Substring(0, 30) : MainClient.bussClient.BussName, "0", documentVo.DocumentCode };
+					token = _iDocumentIndexUpdateCommandService.generateUpdateDocumentIndex(StringUtil.ConvertToInt(documentVo.DocumentRefNo), Constants.UtilSettings.BaseJuris, HeadersCommon, ValuesCommon, _ServiceUtil.getCelticEncrypted(webContext.UserId), _ServiceUtil.getCelticEncrypted(webContext.UserPass), new Base64Encoder().getEncoded(webContext.LocId.ToString()), tokenID, webContext.UserLanguagePref);
 					// Any non-empty reply from the document system is recorded as an application
 					// error for each document, so several documents can add several messages.
 					if (!StringUtil.isEmpty(token))
