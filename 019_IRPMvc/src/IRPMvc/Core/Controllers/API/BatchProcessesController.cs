@@ -116,9 +116,9 @@ namespace IRPMvc.Core.Controllers.API
 
                         if (Constants.AppUtil.extractErrors(errors) != null || Constants.AppUtil.extractMessages(errors) != null)
                         {
-                            var list = Constants.AppUtil.extractString(errors);
-                            list = list.Replace("<li>", string.Empty).Replace("</li><li>", "\n").Replace("</li>", string.Empty);
-                            logger.CommonProcess(list + " for Client ID-" + batchDto.getAccountNbr().ToString() + " Fleet No-" + batchDto.getFltNbr().ToString("000") + " Fleet Exp Year-" + batchDto.getFltExpCcYy().ToString() + " Supp No-" + batchDto.getSuppNbr().ToString("000"));
+                            var errorText = Constants.AppUtil.extractString(errors);
+                            errorText = errorText.Replace("<li>", string.Empty).Replace("</li><li>", "\n").Replace("</li>", string.Empty);
+                            logger.CommonProcess(errorText + " for Client ID-" + batchDto.getAccountNbr().ToString() + " Fleet No-" + batchDto.getFltNbr().ToString("000") + " Fleet Exp Year-" + batchDto.getFltExpCcYy().ToString() + " Supp No-" + batchDto.getSuppNbr().ToString("000"));
                         }
 
                     }
