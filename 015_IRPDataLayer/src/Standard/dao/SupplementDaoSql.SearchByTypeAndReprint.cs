@@ -262,10 +262,10 @@ namespace IRPDataLayer.Standard.Dao
                 dataReader = command.ExecuteReader();
                 while (dataReader.Read())
                 {
-                    SupplementDto obj = new SupplementDto();
+                    SupplementDto supplementDto = new SupplementDto();
                     // The newly built DTO is replaced by the one rsToDto returns.
-                    obj = rsToDto(dataReader);
-                    supplementList.Add(obj);
+                    supplementDto = rsToDto(dataReader);
+                    supplementList.Add(supplementDto);
                 }
             }
             catch (Exception e)
