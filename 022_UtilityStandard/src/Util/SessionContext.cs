@@ -663,7 +663,7 @@ namespace Utility.Standard.Util
 		/// </summary> 
 		public void setParentRin(int i)
         {
-            _parentRin = (int)i;
+            _parentRin = i;
         }
 
         [DataMember]
@@ -684,7 +684,7 @@ namespace Utility.Standard.Util
 		 /// </summary> 
 		public void setCan(int i)
         {
-            can = (int)i;
+            can = i;
         }
         
         /// <summary> 
@@ -695,7 +695,7 @@ namespace Utility.Standard.Util
             // AccountNumber is another name for the same field as Can. Setting either one changes
             // both, and reset clears them together.
             get { return can; }
-            set { can = (int)value; }
+            set { can = value; }
         }
         /// <summary> 
         /// Gets the Session variable 'accountNumber'. 
@@ -732,7 +732,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setFlFleetRin(int s)
         {
-            this.flFleetRin = (int)s;
+            this.flFleetRin = s;
         }
 
         [DataMember]
@@ -753,7 +753,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setFleetExpCcYy(short s)
         {
-            this.fleetExpCcYy = (short)s;
+            this.fleetExpCcYy = s;
         }
 
         [DataMember]
@@ -774,7 +774,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setFleetExpMm(short s)
         {
-            this.fleetExpMm = (short)s;
+            this.fleetExpMm = s;
         }
 
         [DataMember]
@@ -795,7 +795,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setFleetNumber(short s)
         {
-            this.fleetNumber = (short)s;
+            this.fleetNumber = s;
         }
 
         [DataMember]
@@ -858,7 +858,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setSessionNbr(int l)
         {
-            this.sessionNbr = (int)l;
+            this.sessionNbr = l;
         }
 
         [DataMember]
@@ -1016,7 +1016,7 @@ namespace Utility.Standard.Util
 		/// </summary> 
 		public void setInvoicenumber(int i)
         {
-            this.invoicenumber = (int)i;
+            this.invoicenumber = i;
         }
 
         [DataMember]
@@ -1037,7 +1037,7 @@ namespace Utility.Standard.Util
 		/// </summary> 
 		public void setTin(int i)
         {
-            this._tin = (int)i;
+            this._tin = i;
         }
 
         [DataMember]
@@ -1058,7 +1058,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setOldFleetExpCcYy(short s)
         {
-            this._oldFleetExpCcYy = (short)s;
+            this._oldFleetExpCcYy = s;
         }
 
         [DataMember]
@@ -1079,7 +1079,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setOldFleetExpMm(short s)
         {
-            this._oldFleetExpMm = (short)s;
+            this._oldFleetExpMm = s;
         }
 
         [DataMember]
@@ -1124,7 +1124,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setOldFleetNumber(short s)
         {
-            this._oldFleetNumber = (short)s;
+            this._oldFleetNumber = s;
         }
 
         [DataMember]
@@ -1145,7 +1145,7 @@ namespace Utility.Standard.Util
         /// </summary> 
         public void setOldSupplementNbr(short s)
         {
-            this._oldSupplementNbr = (short)s;
+            this._oldSupplementNbr = s;
         }
 
         /// <summary>
@@ -1471,7 +1471,7 @@ namespace Utility.Standard.Util
 		/// </summary> 
 		public void setUsdot(int usdot)
 		{
-			this.usdotNo = (int)usdot;
+			this.usdotNo = usdot;
 		}
         /// <summary> 
         /// Gets the business date. 

@@ -361,25 +361,25 @@ namespace Utility.Standard.Dto.Enterprise
                 // WorkstationId, matching the write order in getString.
                 tempArray = dtoEncry.stringDecryption(tempString, num);
 
-                this.ActionGrp = (String)tempArray[count++];
-                this.BoInd = (String)tempArray[count++];
+                this.ActionGrp = tempArray[count++];
+                this.BoInd = tempArray[count++];
                 // Convert.ToInt32 returns 0 for a null element but throws FormatException for an
                 // empty or non-numeric one. Either way the assignments before this one are already
                 // applied, leaving the object partly overwritten.
                 this.Can = Convert.ToInt32(tempArray[count++]);
                 // Empty timestamp segments come from DateTime.MinValue in getString.
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.CreateUserid = (String)tempArray[count++];
-                this.ImgAfterRef = (String)tempArray[count++];
-                this.ImgBeforeRef = (String)tempArray[count++];
+                this.CreateUserid = tempArray[count++];
+                this.ImgAfterRef = tempArray[count++];
+                this.ImgBeforeRef = tempArray[count++];
                 this.LastUpdTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.LastUpdUserid = (String)tempArray[count++];
+                this.LastUpdUserid = tempArray[count++];
                 this.SessnId = Convert.ToInt32(tempArray[count++]);
                 this.SrvcTransId = Convert.ToInt32(tempArray[count++]);
-                this.TabActionInd = (String)tempArray[count++];
-                this.TabName = (String)tempArray[count++];
+                this.TabActionInd = tempArray[count++];
+                this.TabName = tempArray[count++];
                 this.TransLogNbr = Convert.ToInt32(tempArray[count++]);
-                this.WorkstationId = (String)tempArray[count++];
+                this.WorkstationId = tempArray[count++];
 
 
             }

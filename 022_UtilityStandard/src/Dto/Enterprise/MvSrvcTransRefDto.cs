@@ -267,14 +267,14 @@ namespace Utility.Standard.Dto.Enterprise
                 // gives 0 on null. Fields assigned before a failing line keep their new values.
                 this.Can = Convert.ToInt32(tempArray[count++]);
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.CreateUserid = (String)tempArray[count++];
-                this.KeyIdx = (String)tempArray[count++];
-                this.KeyNm = (String)tempArray[count++];
+                this.CreateUserid = tempArray[count++];
+                this.KeyIdx = tempArray[count++];
+                this.KeyNm = tempArray[count++];
                 this.LastUpdTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.LastUpdUserid = (String)tempArray[count++];
+                this.LastUpdUserid = tempArray[count++];
                 this.SessnId = Convert.ToInt32(tempArray[count++]);
                 this.SrvcTransId = Convert.ToInt32(tempArray[count++]);
-                this.WorkstationId = (String)tempArray[count++];
+                this.WorkstationId = tempArray[count++];
 
 
             }

@@ -713,45 +713,45 @@ namespace Utility.Standard.Dto.Enterprise
                 tempArray = dtoEncry.stringDecryption(tempString, num);
 
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.CreateUserid = (String)tempArray[count++];
-                this.InstantTitlePrint = (String)tempArray[count++];
-                this.InvtProdNbr = (String)tempArray[count++];
+                this.CreateUserid = tempArray[count++];
+                this.InstantTitlePrint = tempArray[count++];
+                this.InvtProdNbr = tempArray[count++];
                 this.LastUpdTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.LastUpdUserid = (String)tempArray[count++];
-                this.OdoCd = (String)tempArray[count++];
-                this.OdoLeg = (String)tempArray[count++];
+                this.LastUpdUserid = tempArray[count++];
+                this.OdoCd = tempArray[count++];
+                this.OdoLeg = tempArray[count++];
                 // Convert.ToInt32 throws FormatException for an empty or non-numeric segment and
                 // returns 0 for null. Properties set before the failing line stay changed.
                 this.OdoRdg = Convert.ToInt32(tempArray[count++]);
-                this.OosJur = (String)tempArray[count++];
+                this.OosJur = tempArray[count++];
                 this.PurchaseDt = StringUtil.ConvertToDateTime(tempArray[count++]);
                 // Convert.ToDecimal parses with the current culture, so the separator must match
                 // the one used in getString.
                 this.SalePrice = Convert.ToDecimal(tempArray[count++]);
                 this.SalvagePercent = Convert.ToDecimal(tempArray[count++]);
                 this.SrvcTransId = Convert.ToInt32(tempArray[count++]);
-                this.TaxExemptChar = (String)tempArray[count++];
-                this.TitleAppCnty = (String)tempArray[count++];
-                this.TitleCancelRsn = (String)tempArray[count++];
-                this.TitleDupInd = (String)tempArray[count++];
+                this.TaxExemptChar = tempArray[count++];
+                this.TitleAppCnty = tempArray[count++];
+                this.TitleCancelRsn = tempArray[count++];
+                this.TitleDupInd = tempArray[count++];
                 // Empty date segments stand for DateTime.MinValue on the writing side.
                 this.TitleIssueTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.TitleNbr = (String)tempArray[count++];
+                this.TitleNbr = tempArray[count++];
                 this.TitlePrintTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.TitleStatInd = (String)tempArray[count++];
+                this.TitleStatInd = tempArray[count++];
                 this.TitleStatTs = StringUtil.ConvertToDateTime(tempArray[count++]);
                 this.TitleSuf = Convert.ToInt32(tempArray[count++]);
-                this.TitleTypInd = (String)tempArray[count++];
-                this.TrFrmJur = (String)tempArray[count++];
-                this.TrFrmTitle = (String)tempArray[count++];
-                this.TrToJur = (String)tempArray[count++];
-                this.TrToTitle = (String)tempArray[count++];
+                this.TitleTypInd = tempArray[count++];
+                this.TrFrmJur = tempArray[count++];
+                this.TrFrmTitle = tempArray[count++];
+                this.TrToJur = tempArray[count++];
+                this.TrToTitle = tempArray[count++];
                 // TradeVal and the fee-like decimals before it round-trip as text, so their
                 // precision is whatever decimal.ToString produced.
                 this.TradeVal = Convert.ToDecimal(tempArray[count++]);
-                this.VehCondF = (String)tempArray[count++];
+                this.VehCondF = tempArray[count++];
                 this.VehId = Convert.ToInt32(tempArray[count++]);
-                this.WorkstationId = (String)tempArray[count++];
+                this.WorkstationId = tempArray[count++];
 
 
             }

@@ -326,20 +326,20 @@ namespace Utility.Standard.Dto.Enterprise
                 tempArray = dtoEncry.stringDecryption(tempString, num);
 
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.CreateUserid = (String)tempArray[count++];
+                this.CreateUserid = tempArray[count++];
                 // Convert.ToInt32 gives 0 for null and throws FormatException for an empty or
                 // non-numeric segment. Earlier assignments are kept when it throws.
                 this.FinTransId = Convert.ToInt32(tempArray[count++]);
-                this.GlCd = (String)tempArray[count++];
+                this.GlCd = tempArray[count++];
                 this.LastUpdTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.LastUpdUserid = (String)tempArray[count++];
+                this.LastUpdUserid = tempArray[count++];
                 // Convert.ToDecimal parses with the current culture, matching how getString wrote
                 // the amount only when both sides share that culture.
                 this.SrvcFeeAmt = Convert.ToDecimal(tempArray[count++]);
                 this.SrvcFeePaid = Convert.ToDecimal(tempArray[count++]);
-                this.SrvcFeeType = (String)tempArray[count++];
-                this.WorkstationId = (String)tempArray[count++];
-                this.OfficeId = (String)tempArray[count++];
+                this.SrvcFeeType = tempArray[count++];
+                this.WorkstationId = tempArray[count++];
+                this.OfficeId = tempArray[count++];
                 this.SessionNbr = Convert.ToInt32(tempArray[count++]);
                 this.SrvcTransId = Convert.ToInt32(tempArray[count++]);
             }

@@ -253,7 +253,7 @@ namespace Utility.Standard.Dto.IRP
         public void setObject(string addString)
         {
             int arraySize = 17;
-            string[] strValue = new string[(int)arraySize];
+            string[] strValue = new string[arraySize];
 
             DtoEncryptDecrypt dtoDecrypt = new DtoEncryptDecrypt();
 

@@ -89,7 +89,7 @@ namespace Utility.Standard.Util.Invocation
                     if (responseTask.Result.IsSuccessStatusCode)
                     {
                         string data = responseTask.Result.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-                        myDeserializedObjList = (T)Newtonsoft.Json.JsonConvert.DeserializeObject<T>(data);
+                        myDeserializedObjList = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(data);
                         return myDeserializedObjList;
                     }
                     else
@@ -183,7 +183,7 @@ namespace Utility.Standard.Util.Invocation
                 T myDeserializedObjList;
                 try
                 {
-                    myDeserializedObjList = (T)Newtonsoft.Json.JsonConvert.DeserializeObject<T>(data);
+                    myDeserializedObjList = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(data);
                 }
                 catch(Exception ex)
                 {
