@@ -201,7 +201,7 @@ namespace IRPMvc.Core.Controllers
                         iFltExpCCYY = StringUtil.ConvertToShort(arguments[2]);
                         iFltExpMM = StringUtil.ConvertToShort(arguments[3]);
                         iSupNo = StringUtil.ConvertToShort(arguments[4]);
-                        sPreparedBy = (string)arguments[5];
+                        sPreparedBy = arguments[5];
 
                         // Added for display or print.
                         string Url = string.Empty;
@@ -253,7 +253,7 @@ namespace IRPMvc.Core.Controllers
                 else
                 {
                     // Blank search fields become -1, matching the sentinel the grid query uses.
-                    iAccNo = StringUtil.ConvertToInt(model.AccountNO ?? (int)-1);
+                    iAccNo = StringUtil.ConvertToInt(model.AccountNO ?? -1);
                     iFltNo = StringUtil.ConvertToShort(model.FleetNo ?? (short)-1);
                     iFltExpCCYY = StringUtil.ConvertToShort(model.FleetExpYear ?? (short)-1);
                     iFltExpMM = StringUtil.ConvertToShort(model.FleetExpMonth ?? (short)-1);

@@ -30,10 +30,10 @@ namespace IRPMvc.Core.Controllers
             // each fit in a short. A larger value wraps silently instead of failing.
             SessionContext sessionContext = webContext.ToSessionContext();
             int accountNbr = Convert.ToInt32(webContext.AccountNumber);
-            short fleetNbr = (short)webContext.FleetNumber;
-            short fleetExpCcyy = (short)webContext.FleetExpCcYy;
-            short fleetExpmm = (short)webContext.FleetExpMm;
-            short suppNbr = (short)webContext.SupplementNbr;
+            short fleetNbr = webContext.FleetNumber;
+            short fleetExpCcyy = webContext.FleetExpCcYy;
+            short fleetExpmm = webContext.FleetExpMm;
+            short suppNbr = webContext.SupplementNbr;
 
             string SuppDesc = webContext.SupplementDesc;
             string suppEffDate = webContext.SupplementStatus;
@@ -146,9 +146,9 @@ namespace IRPMvc.Core.Controllers
             crTypeCodeUS.Add("UIISC"); // International Surcharge for USD
             List<string> crSuppTypeList = new List<string>();
             crSuppTypeList.Add("IRP");
-            custCreditEscrowListCA = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList((int)accountNbr, crSuppTypeList, crSuppNbrList, crTypeCodeCA,
+            custCreditEscrowListCA = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList(accountNbr, crSuppTypeList, crSuppNbrList, crTypeCodeCA,
                 Constants.paymentStatusInd.AVIALABLE, true);
-            List<MvCustCrEscrowDto> custCreditEscrowListUS = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList((int)accountNbr, crSuppTypeList, crSuppNbrList, crTypeCodeUS,
+            List<MvCustCrEscrowDto> custCreditEscrowListUS = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList(accountNbr, crSuppTypeList, crSuppNbrList, crTypeCodeUS,
                 Constants.paymentStatusInd.AVIALABLE, true);
             if (custCreditEscrowListCA.Count > 0)
             {
@@ -176,9 +176,9 @@ namespace IRPMvc.Core.Controllers
             prePaidTypeCodeCA.Add("CIIPR"); // Prepaid Funds CA
             prePaidTypeCodeUS.Add("UIIPR"); // Prepaid Funds US
             crSuppTypeList.Add("IRP");
-            prePaidEscrowListCA = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList((int)accountNbr, crSuppTypeList, crSuppNbrList, prePaidTypeCodeCA,
+            prePaidEscrowListCA = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList(accountNbr, crSuppTypeList, crSuppNbrList, prePaidTypeCodeCA,
                 Constants.paymentStatusInd.AVIALABLE, true);
-            List<MvCustCrEscrowDto> prePaidEscrowListUS = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList((int)accountNbr, crSuppTypeList, crSuppNbrList, prePaidTypeCodeUS,
+            List<MvCustCrEscrowDto> prePaidEscrowListUS = _iBillingQueryService.getMaxAvailableProcessedCustCrEscrowDtoList(accountNbr, crSuppTypeList, crSuppNbrList, prePaidTypeCodeUS,
                 Constants.paymentStatusInd.AVIALABLE, true);
             if (prePaidEscrowListCA.Count > 0)
             {

@@ -498,8 +498,8 @@ namespace IRPMvc.Core.Controllers
             batchDto.setStatus('N');
             // These casts throw when either date is null, before any batch record is built or
             // inserted.
-            System.DateTime supplementDto_getBillReceiptD = (System.DateTime)supplementDto.BillReceiptD;
-            System.DateTime supplementDto_getInvoiceD = (System.DateTime)supplementDto.InvoiceD;
+            System.DateTime supplementDto_getBillReceiptD = supplementDto.BillReceiptD;
+            System.DateTime supplementDto_getInvoiceD = supplementDto.InvoiceD;
 
             DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();
             // The parameters form a fixed positional list. Each value is encrypted and followed by

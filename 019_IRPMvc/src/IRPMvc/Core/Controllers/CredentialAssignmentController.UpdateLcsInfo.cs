@@ -69,7 +69,7 @@ namespace IRPMvc.Core.Controllers
 
             FleetDto srcVehicleFleetDetailsDto = null;
             if (srcVehicleSupplement != null)
-                srcVehicleFleetDetailsDto = _iFleetQueryService.fetchFleetDto((int)srcVehicleSupplement.AccountNo, (short)srcVehicleSupplement.FleetNo, (short)srcVehicleSupplement.FltExpYr, (short)srcVehicleSupplement.FltExpM);
+                srcVehicleFleetDetailsDto = _iFleetQueryService.fetchFleetDto(srcVehicleSupplement.AccountNo, srcVehicleSupplement.FleetNo, srcVehicleSupplement.FltExpYr, srcVehicleSupplement.FltExpM);
 
             if (StringUtil.equalsIgnoreCase(model.OverrideFromLcs, UIConstants.GenericYes))
             {

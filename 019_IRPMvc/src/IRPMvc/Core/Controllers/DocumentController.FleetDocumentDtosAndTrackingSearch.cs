@@ -560,7 +560,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     sortDir = SortDirection.ASC;
                     string[] sortFields = { "ACCOUNT_NBR", "FL_NBR", "FL_EXP_CCYY", "FL_EXP_MM", "SUP_NBR", "SUP_TYPE_IND", "SUP_STAT_IND" };
-                    _CoreUtil.getSortExpressionsForDataTable(Request, (JQueryDataTableParamModel)param, sortFields, out sortExp, out sortDir);
+                    _CoreUtil.getSortExpressionsForDataTable(Request, param, sortFields, out sortExp, out sortDir);
                     // If the grid sends no usable sort column, results are ordered by account
                     // number.
                     if (StringUtil.isBlank(sortExp))
@@ -570,7 +570,7 @@ namespace IRPMvc.Core.Controllers
                 }
                 else
                 {
-                    sortDir = DocumentTrackingSearchSorting((JQueryDataTableParamModel)param, ref sortExp);
+                    sortDir = DocumentTrackingSearchSorting(param, ref sortExp);
                 }
 
                 // With no vehicle criteria, the search lists supplements for the fleet criteria.

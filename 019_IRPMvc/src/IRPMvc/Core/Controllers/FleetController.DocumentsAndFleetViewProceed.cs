@@ -99,7 +99,7 @@ namespace IRPMvc.Core.Controllers
             mcsDocumentDto.LastUpdTs = System.DateTime.Now;
             mcsDocumentDto.LastUpdUserid = webContext.UserId;
             // A blank docNbr is stored as 0 rather than parsed.
-            mcsDocumentDto.DocNbr = Util.StringUtil.isNotBlank(docNbr) ? Util.StringUtil.ConvertToInt(docNbr) : (int)0;
+            mcsDocumentDto.DocNbr = Util.StringUtil.isNotBlank(docNbr) ? Util.StringUtil.ConvertToInt(docNbr) : 0;
             mcsDocumentDto.WorkStationId = webContext.WorkstationId;
             mcsDocumentDto.DocType = DocType;
             return mcsDocumentDto;

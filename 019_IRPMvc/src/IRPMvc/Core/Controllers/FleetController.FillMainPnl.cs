@@ -181,7 +181,7 @@ namespace IRPMvc.Core.Controllers
 
                 if (fleetModel.SrvcProviderId != 0)
                 {
-                    srvcProviderVo = _iCustomerQueryService.getEntClientDtoByCan((int)fleetModel.SrvcProviderId);
+                    srvcProviderVo = _iCustomerQueryService.getEntClientDtoByCan(fleetModel.SrvcProviderId);
                 }
 
                 // A non-zero provider id with no active client record adds GEN1330. Filling still

@@ -120,7 +120,7 @@ namespace IRPMvc.Core.Controllers
                 {
                     // Other functions resolve the CAN from the account number before looking up
                     // the client.
-                    int Can = (int)_iAccountQueryService.getCan(webContext.AccountNumber);
+                    int Can = _iAccountQueryService.getCan(webContext.AccountNumber);
                     entClientDto = _iCustomerQueryService.getEntClientDtoByCan(Can);
                 }
                 if (entClientDto != null)

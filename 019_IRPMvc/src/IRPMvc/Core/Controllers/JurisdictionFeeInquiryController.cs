@@ -324,11 +324,11 @@ namespace IRPMvc.Core.Controllers
                 // The fleet month is always logged as 0.
                 short fleetMonth = Convert.ToInt16(0);
 
-                mcsEventLogDto.AccountNbr = (int)accountNo;
-                mcsEventLogDto.FlNbr = (short)fleetNo;
-                mcsEventLogDto.FlExpCcyy = (short)fleetYear;
-                mcsEventLogDto.FlExpMm = (short)fleetMonth;
-                mcsEventLogDto.FlExpMm = (short)fleetMonth;
+                mcsEventLogDto.AccountNbr = accountNo;
+                mcsEventLogDto.FlNbr = fleetNo;
+                mcsEventLogDto.FlExpCcyy = fleetYear;
+                mcsEventLogDto.FlExpMm = fleetMonth;
+                mcsEventLogDto.FlExpMm = fleetMonth;
                 // Joined in the order account, fleet, year, supplement, VIN, with CmndStrSep
                 // between them. A null VIN leaves nothing after the last separator.
                 mcsEventLogDto.Eventdata = mcsEventLogDto.AccountNbr.ToString() + CmndStrSep + fleetNo + CmndStrSep

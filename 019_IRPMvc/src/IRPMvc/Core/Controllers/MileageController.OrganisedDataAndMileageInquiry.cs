@@ -228,7 +228,7 @@ namespace IRPMvc.Core.Controllers
             bool baseJuris100Perc = false;
             for (int i = 0; i < convertedMileageDtos.Count; i++)
             {
-                MileageDto dto = (MileageDto)convertedMileageDtos[i];
+                MileageDto dto = convertedMileageDtos[i];
                 if (dto == null)
                 {
                     continue;
@@ -373,7 +373,7 @@ namespace IRPMvc.Core.Controllers
             decimal extraPer = 100 - totPerc;
             for (int j = 0; j < convertedMileageDtos.Count; j++)
             {
-                MileageDto dto = (MileageDto)convertedMileageDtos[j];
+                MileageDto dto = convertedMileageDtos[j];
                 if (dto == null)
                 {
                     continue;
@@ -412,7 +412,7 @@ namespace IRPMvc.Core.Controllers
             decimal extraPer = 100 - totPerc;
             for (int j = 0; j < convertedMileageDtos.Count; j++)
             {
-                MileageDto dto = (MileageDto)convertedMileageDtos[j];
+                MileageDto dto = convertedMileageDtos[j];
                 if (dto == null)
                 {
                     continue;
@@ -501,7 +501,7 @@ namespace IRPMvc.Core.Controllers
 								}
 								// Runs after every branch, using the model name taken from the
 								// chosen result.
-								_CoreUtil.DoWebProLogicForIrpOO(false, false, (object) _CoreUtil.getModelNameFromActionResult(_actionResult), webContext);
+								_CoreUtil.DoWebProLogicForIrpOO(false, false, _CoreUtil.getModelNameFromActionResult(_actionResult), webContext);
 								return _actionResult;
 						}
         public void SetMcsEventLog(MileageInquiryVM model)

@@ -263,11 +263,11 @@ namespace IRPMvc.Core.Controllers
                 // normal cancel passes 0 instead.
                 if (IsErrorCorr || IsAudit)
                 {
-                    isErrorEnterprise = iIrpTransLogCommandService.irpCorrBackOut((int)transLogSessionNbr, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null);
+                    isErrorEnterprise = iIrpTransLogCommandService.irpCorrBackOut(transLogSessionNbr, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null);
                 }
                 else
                 {
-                    isErrorEnterprise = iIrpTransLogCommandService.backOut((int)0, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null);
+                    isErrorEnterprise = iIrpTransLogCommandService.backOut(0, GenServiceLayer.Standard.Util.TransLog.MICRO_PAYMENT_PROCESS, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null);
                 }
             }
 
@@ -387,7 +387,7 @@ namespace IRPMvc.Core.Controllers
             if (Constants.AppUtil.extractErrors(isErrorEnterprise) == null)
             {
                 int transLogSessionNbr = Convert.ToInt32(_iTransLogQueryService.getOldServiceTransId(webContext.SessionNbr));
-                isErrorEnterprise = iIrpTransLogCommandService.backOut((int)transLogSessionNbr, appErrorMessageCode, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null, false);
+                isErrorEnterprise = iIrpTransLogCommandService.backOut(transLogSessionNbr, appErrorMessageCode, webContext.ToSessionContext(), string.Empty, Constants.UtilSettings.BaseJuris, null, false);
             }
             if (Constants.AppUtil.extractErrors(isErrorEnterprise) == null)
             {

@@ -156,7 +156,7 @@ namespace IRPMvc.Core.Controllers
                             {
                                 // Each selected row is looked up by its own supplement number and
                                 // VIN, not by the supplement on the search form.
-                                Utility.Standard.Dto.IRP.VehicleSupplementDto supplementVeh = _iVehicleQueryService.fetchVehicleSuppDetailsByVinInd(accountNo, (short)fleetNo, (short)fltExpYear, (short)fltExpMonth, (Int16)StringUtil.ConvertToShort(reprintVehicleRow.SupNo), reprintVehicleRow.VIN);
+                                Utility.Standard.Dto.IRP.VehicleSupplementDto supplementVeh = _iVehicleQueryService.fetchVehicleSuppDetailsByVinInd(accountNo, (short)fleetNo, (short)fltExpYear, (short)fltExpMonth, StringUtil.ConvertToShort(reprintVehicleRow.SupNo), reprintVehicleRow.VIN);
                                 vehiclesuppdtoList.Add(supplementVeh);
                             }
                             if (vehiclesuppdtoList.Count > 0)
@@ -375,19 +375,19 @@ namespace IRPMvc.Core.Controllers
             {
                 id = "SUP_NBR";
             }
-            Utility.Standard.Dto.IRP.FleetDto fleet = _iFleetQueryService.getFleet(accountNo, (short)fleetNumber, (short)fleetExpCcYy, (short)fleetExpMm);
+            Utility.Standard.Dto.IRP.FleetDto fleet = _iFleetQueryService.getFleet(accountNo, fleetNumber, fleetExpCcYy, fleetExpMm);
             if (fleet != null)
                 fleetExpMm = fleet.getFltExpMonth();
 
             Utility.Standard.Util.SessionContext sessionContext = webContext.ToSessionContext();
             webContext.AccountNumber = accountNo;
-            webContext.FleetNumber = (short)fleetNumber;
-            webContext.FleetExpCcYy = (Int16)fleetExpCcYy;
-            webContext.FleetExpMm = (Int16)fleetExpMm;
-            webContext.SupplementNbr = (short)suppNo;
+            webContext.FleetNumber = fleetNumber;
+            webContext.FleetExpCcYy = fleetExpCcYy;
+            webContext.FleetExpMm = fleetExpMm;
+            webContext.SupplementNbr = suppNo;
             sessionContext.setUserId(webContext.UserId);
             sessionContext.setUserLanguagePref(webContext.UserLanguagePref);
-            Boolean isFRP = _iFleetSupplementQueryService.isFRPFleet(System.Convert.ToInt32(sessionContext.AccountNumber), (short)sessionContext.FleetNumber, (short)sessionContext.FleetExpCcYy, (short)sessionContext.FleetExpMm);
+            Boolean isFRP = _iFleetSupplementQueryService.isFRPFleet(System.Convert.ToInt32(sessionContext.AccountNumber), sessionContext.FleetNumber, sessionContext.FleetExpCcYy, sessionContext.FleetExpMm);
             sessionContext.IsFRPFleet = isFRP;
             if (fleet != null)
             {
@@ -404,7 +404,7 @@ namespace IRPMvc.Core.Controllers
                 // Integer division turns the row offset into a 1-based page, assuming the grid
                 // page length equals BLOCK_SIZE. With BLOCK_SIZE 10, offset 20 gives page 3.
                 int pageNum = param.iDisplayStart / System.Convert.ToInt32(Utility.Standard.Util.Constants.UtilSettings.BLOCK_SIZE) + 1;
-                allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, (short)fleetNumber, (Int16)fleetExpCcYy, (Int16)fleetExpMm, (short)suppNo, plateNo, vinNo, unitNo, sessionContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, pageNum, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref count).ToList();
+                allSelectedVehicleDto = _iVehicleQueryService.fetchvehiclesupplementforReprintDeleteVehicleLetter(id, direction, accountNo, fleetNumber, fleetExpCcYy, fleetExpMm, suppNo, plateNo, vinNo, unitNo, sessionContext.IsInternal ? System.DateTime.MinValue : System.DateTime.Now, pageNum, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref count).ToList();
             }
             model.isDisplayGrid = true;
             Utility.Standard.Dto.IRP.VehicleSelectionDto[] vehicleList = allSelectedVehicleDto.ToArray();

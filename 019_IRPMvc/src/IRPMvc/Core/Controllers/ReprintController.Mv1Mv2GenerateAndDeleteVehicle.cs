@@ -112,7 +112,7 @@ namespace IRPMvc.Core.Controllers
                         webContext.UserId = oriContext.getUserId();
                         webContext.UserLanguagePref = oriContext.getUserLanguagePref();
                         //UI - Issue - 19-MAR-2015 - UI preservation  -Start
-                        var disableProrate = _iFleetSupplementQueryService.isFRPFleet(Convert.ToInt32(webContext.AccountNumber), (short)webContext.FleetNumber, (short)webContext.FleetExpCcYy, (short)webContext.FleetExpMm);
+                        var disableProrate = _iFleetSupplementQueryService.isFRPFleet(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
                         webContext.IsFRPFleet = disableProrate;
                         //UI - Issue - 19-MAR-2015 - UI preservation  - End
                         if (vehicleDetails != null && vehicleDetails.Tables[0].Rows.Count > 0)
@@ -220,7 +220,7 @@ namespace IRPMvc.Core.Controllers
                                 webContext.SupplementNbr = dbAllVehList[iSelectedVeh].SuppNo;
 
                                 //UI - Issue - 19-MAR-2015-UI preservation - Start
-                                var disableProrate = _iFleetSupplementQueryService.isFRPFleet(Convert.ToInt32(webContext.AccountNumber), (short)webContext.FleetNumber, (short)webContext.FleetExpCcYy, (short)webContext.FleetExpMm);
+                                var disableProrate = _iFleetSupplementQueryService.isFRPFleet(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
                                 webContext.IsFRPFleet = disableProrate;
                                 //UI - Issue - 19-MAR-2015 - UI preservation - End
 
@@ -232,7 +232,7 @@ namespace IRPMvc.Core.Controllers
                                     // ("SHP") supplement whose cross-reference equals the current
                                     // number, the context takes that supplement's own number
                                     // instead.
-                                    SupplementDto suppDtoShp = _iSupplementQueryService.getSupplement(Convert.ToInt32(webContext.AccountNumber), (short)webContext.FleetNumber, (short)webContext.FleetExpCcYy, (short)webContext.FleetExpMm, webContext.SupplementNbr);
+                                    SupplementDto suppDtoShp = _iSupplementQueryService.getSupplement(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);
                                     if (suppDtoShp != null && StringUtil.equalsIgnoreCase(suppDtoShp.getSuppTypeInd(), "SHP") && suppDtoShp.getSuppNbrXref() == webContext.SupplementNbr)
                                     {
                                         webContext.SupplementNbr = suppDtoShp.getSuppNbr();

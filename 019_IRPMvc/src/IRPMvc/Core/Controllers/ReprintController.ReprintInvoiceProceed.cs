@@ -84,12 +84,12 @@ namespace IRPMvc.Core.Controllers
                 }
                 if (ModelState.IsValid)
                 {
-                    Int32 accountNbr = (Int32)(-1);
+                    Int32 accountNbr = -1;
                     short fleetNbr = (short)-1;
                     short fleetExpYy = (short)-1;
                     short suppNbr = (short)-1;
                     short fleetExpMm = (short)-1;
-                    int InvoiceNbr = (int)-1;
+                    int InvoiceNbr = -1;
                     AppErrors deliveryErrors = new AppErrors();
 
                     accountNbr = Convert.ToInt32(model.AccountNo);
@@ -473,7 +473,7 @@ namespace IRPMvc.Core.Controllers
 
             int tatalItems = 0;
             Boolean hasMoreRecords = false;
-            int pageNumber = (int)(param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE)) + 1;
+            int pageNumber = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             DataSet reverseSupDS = _iSupplementQueryService.getSupplementDSforReprintInvoice(Convert.ToInt32(pageNumber),
                                                             Constants.UtilSettings.BlockSize, sortCol, OrderDir,
                                                             accountNo, fleetNo, fleetExpYear, fleetExpMonth,

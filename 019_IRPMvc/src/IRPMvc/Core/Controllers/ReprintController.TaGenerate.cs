@@ -478,7 +478,7 @@ namespace IRPMvc.Core.Controllers
                                 int accountNumber = acnbr;                                
                                 short flNumber = Convert.ToInt16(flnbr);
                                 short flExpyear = Convert.ToInt16(flyear);
-                                short supplementNo = (short)supnbr;
+                                short supplementNo = supnbr;
                                 short flExpMonth = Convert.ToInt16(flmonth);
 
                                 eventDto.AccountNbr = accountNumber;

@@ -256,7 +256,7 @@ public partial class ReprintController : BaseController
         }
         // This runs for every path except Quit. It receives the model name taken from whichever
         // result the button produced.
-        this._CoreUtil.DoWebProLogicForIrpOO(false, false, (object)this._CoreUtil.getModelNameFromActionResult(actionResult), this.webContext);
+        this._CoreUtil.DoWebProLogicForIrpOO(false, false, this._CoreUtil.getModelNameFromActionResult(actionResult), this.webContext);
         return actionResult;
     }
     private ActionResult RenewalSelection_Select(RenewalSelectionVM model)

@@ -44,12 +44,12 @@ namespace IRPMvc.Core.Controllers
             // Every function except REI and RWC needs a supplement effective date before the
             // search runs.
             if (!StringUtil.equalsIgnoreCaseOr(webContext.IrpFunction,
-             new string[] { "REI", "RWC" }) && (model as SupplementSearchViewModel).suppEffectiveDate == null)
+             new string[] { "REI", "RWC" }) && model.suppEffectiveDate == null)
             {
                 errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblSupplementEffectiveDate));
                 _CoreUtil.setModelErrors(errors, this.ModelState);
 
-                return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
             }
             else
             {
@@ -107,7 +107,7 @@ namespace IRPMvc.Core.Controllers
                     {
                         errors.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1003));
                         _CoreUtil.setModelErrors(errors, this.ModelState);
-                        return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                        return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                     }
                     if (Constants.IsCommonCustomerAllowed)
                     { IsCMVInfoMatch = _iSupplementQueryService.compareInfoWithCMVSClient(ClientDto.can, fleetDtos[0], ref lstFieldname, SessionContext); }
@@ -158,7 +158,7 @@ namespace IRPMvc.Core.Controllers
                                     ErrorMessages.IRPSUPP61, webContext.SupplementDescHeader
                                                            , _iCodeTableQueryService.getCodeTableDesc(CodeTableCodes.FLTTYPEI, fleetDtos[0].FltType.ToString(), webContext.UserLanguagePref)));
                             _CoreUtil.setModelErrors(errors, this.ModelState);
-                            return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                            return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                         }
 
                     }
@@ -205,7 +205,7 @@ namespace IRPMvc.Core.Controllers
                         if (Constants.AppUtil.extractErrors(errorsReInstate) != null)
                         {
                             _CoreUtil.setModelErrors(errorsReInstate, this.ModelState);
-                            return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                            return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                         }
                     }
 
@@ -778,7 +778,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     webContext.IrpMessage = string.Empty;
                                     _CoreUtil.setModelErrors(errors, this.ModelState);
-                                    return View(ControllerConstants.DisplayPage.Supplement.ToString(), (model as SupplementSearchViewModel));
+                                    return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                                 }
                                 else
                                 {
@@ -800,7 +800,7 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     webContext.IrpMessage = string.Empty;
                                     _CoreUtil.setModelErrors(errors, this.ModelState);
-                                    return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                                    return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                                 }
                                 else
                                 {
@@ -828,7 +828,7 @@ namespace IRPMvc.Core.Controllers
                                     webContext.IrpMessage = string.Empty;
                                     webContext.AppErrors.Clear();
                                     _CoreUtil.setModelErrors(errors, this.ModelState);
-                                    return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                                    return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                                 }
                                 else
                                 {
@@ -855,7 +855,7 @@ namespace IRPMvc.Core.Controllers
                         model.FleetNbr = fleetNo != 0 ? fleetNo : (short?)null;
                         model.FltExpYear = fltExpYear != 0 ? fltExpYear : (short?)null;
                         model.isDisplayCustGrid = true;
-                        return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                        return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
                     }
                 }
                 else if (fleetDtos.Count() >= 1)
@@ -879,7 +879,7 @@ namespace IRPMvc.Core.Controllers
                     _CoreUtil.setModelErrors(appErrors, this.ModelState);
                 }
 
-                return View(ControllerConstants.DisplayPage.Supplement.ToString(), model as SupplementSearchViewModel);
+                return View(ControllerConstants.DisplayPage.Supplement.ToString(), model);
             }
         }
     }

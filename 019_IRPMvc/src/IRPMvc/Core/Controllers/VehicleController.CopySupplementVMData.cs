@@ -21,7 +21,7 @@ namespace IRPMvc.Core.Controllers
             // value beyond the target type's range throws OverflowException.
             int AccountNo = this.Request.Form["AccountNo"].ToString().Trim() == string.Empty ? -1 : Convert.ToInt32(Request.Form["AccountNo"].ToString()); ;
             // The same -1 rule applies here, with Int16 limits.
-            short fleetNO = this.Request.Form["FleetNo"].ToString().Trim() == string.Empty ? (( short)(( short)-1)) : Convert.ToInt16(Request.Form["FleetNo"].ToString());
+            short fleetNO = this.Request.Form["FleetNo"].ToString().Trim() == string.Empty ? (( short)-1) : Convert.ToInt16(Request.Form["FleetNo"].ToString());
             short fltExpMonth = this.Request.Form["FleetExpMonth"].ToString().Trim() == string.Empty ? (( short)(-1)) : Convert.ToInt16(Request.Form["FleetExpMonth"].ToString());
             short fltExpYear = this.Request.Form["FleetExpYear"].ToString().Trim() == string.Empty ? (( short)(-1)) : Convert.ToInt16(Request.Form["FleetExpYear"].ToString());
             short supplementNo = this.Request.Form["SupplementNo"].ToString().Trim() == string.Empty ? (( short)(-1)) : Convert.ToInt16(Request.Form["SupplementNo"].ToString());

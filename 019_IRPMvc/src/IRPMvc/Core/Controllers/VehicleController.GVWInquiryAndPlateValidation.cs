@@ -51,7 +51,7 @@ namespace IRPMvc.Core.Controllers
                 DateTime currentDate;
                 DateTime currentDateMinus60Days;
                 currentDate = DateTime.Now;
-                currentDate = (DateTime)(currentDate.Date).ConvertToDateTime();
+                currentDate = (currentDate.Date).ConvertToDateTime();
                 currentDateMinus60Days = currentDate.AddDays(-60);
                 if (webContext.IrpFunction.equalsIgnoreCaseOr(new[] { "AVE", "AAC", "AFL", "XFF", "AXV", "CVF", "CVN" }) ||
                     ((webContext.IrpFunction.equalsIgnoreCaseOr(new[] { "RWC", "CMB" })) && (webContext.VehSupp.equalsIgnoreCaseOr(new[] { "AVE", "CVF" }))) ||
@@ -133,7 +133,7 @@ namespace IRPMvc.Core.Controllers
                 SessionContext sessionContext = webContext.ToSessionContext();
                 if (!webContext.IsInternal)
                 {
-                    appErrors = _webUserUtilityIRP.checkForServiceProvider(model.AccountNo.HasValue ? Convert.ToInt32(model.AccountNo) : 0, (Int16?)model.FleetNo != null ? Convert.ToInt16(model.FleetNo) : (Int16)0, (Int16?)model.ExpirationYear != null ? Convert.ToInt16(model.ExpirationYear) : (Int16)0, sessionContext);
+                    appErrors = _webUserUtilityIRP.checkForServiceProvider(model.AccountNo.HasValue ? Convert.ToInt32(model.AccountNo) : 0, model.FleetNo != null ? Convert.ToInt16(model.FleetNo) : (Int16)0, model.ExpirationYear != null ? Convert.ToInt16(model.ExpirationYear) : (Int16)0, sessionContext);
                     if (Constants.AppUtil.extractErrors(appErrors) != null)
                     {
                         model.isDisplayGrid = false;
@@ -160,7 +160,7 @@ namespace IRPMvc.Core.Controllers
                 var currentPage = 1;
                 var blockSize = Constants.UtilSettings.BlockSize.ConvertToInt();
 
-                Int16 SuppNo = (Int16?)model.SupplementNo != null ? Convert.ToInt16(model.SupplementNo) : (Int16)(-1);
+                Int16 SuppNo = model.SupplementNo != null ? Convert.ToInt16(model.SupplementNo) : (Int16)(-1);
 
                 DataSet dsDeleteVehGVWInq = new DataSet();
                 
@@ -218,7 +218,7 @@ namespace IRPMvc.Core.Controllers
             var sortColumnIndex = ((string)Request.Form["iSortCol_0"]).ConvertToInt();
             var sortDirection = Request.Form["sSortDir_0"]; // asc or desc
 
-            var currentPage = (int)(param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1;
+            var currentPage = param.iDisplayStart / Constants.UtilSettings.BlockSize + 1;
             var blockSize = Constants.UtilSettings.BlockSize.ConvertToInt();
 
             DataSet dsDeleteVehGVWInq = new DataSet();

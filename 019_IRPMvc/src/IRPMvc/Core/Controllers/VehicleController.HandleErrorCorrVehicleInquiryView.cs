@@ -170,7 +170,7 @@ namespace IRPMvc.Core.Controllers
                     // ------------- LOADING JURISDICTION FEES FOR A SUPPLEMENT ------------
                     // ---------------------------------------------------------------------
                     var jurisFeesArray = new List<KeyValuePair<string, decimal[]>>();
-                    jurisFeesArray = _iVehicleQueryService.getJurisFees(acctNbr, (short)fltNbr, (short)fltExpMo, (short)fltExpYr, (short)uniqueId, UtilSettings.BaseJuris, 0, true);
+                    jurisFeesArray = _iVehicleQueryService.getJurisFees(acctNbr, fltNbr, fltExpMo, fltExpYr, uniqueId, UtilSettings.BaseJuris, 0, true);
                     CorrectionSupplementFeeDto[] suppJurisFeesDtos = null;
                     suppJurisFeesDtos = _iAuditBillingQueryService.getSuppFeeFor(acctNbr, fltNbr, fltExpYr, fltExpMo, cartId);
                     // Supplement fee totals and waive flags are collected only when fee rows exist

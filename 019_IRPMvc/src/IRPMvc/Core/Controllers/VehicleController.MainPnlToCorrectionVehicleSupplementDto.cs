@@ -251,8 +251,8 @@ namespace IRPMvc.Core.Controllers
                                                                      ref credti, ref cntystateCredit);
 
             // These computed credits are the final values for the two county credit fields.
-            vehicleSupplementDto.CntyStateCreditAmt = (decimal)cntystateCredit;
-            vehicleSupplementDto.CNTYCreditAmt = (decimal)credti;
+            vehicleSupplementDto.CntyStateCreditAmt = cntystateCredit;
+            vehicleSupplementDto.CNTYCreditAmt = credti;
             //Services inspection fee
             vehicleSupplementDto.InspectionFeeOvrrd = vehicleDetailsVM.InspectionFeeOverride ? "Y" : "N";
             vehicleSupplementDto.ReInspectionFeeOvrrd = vehicleDetailsVM.ReInspectionFeeOverride ? "Y" : "N";

@@ -47,7 +47,7 @@ namespace IRPMvc.Core.Controllers
             vehicleSupplementDto.setDistinctiveTagF(" ");
             vehicleSupplementDto.setFedVehUseTaxF(" ");
             vehicleSupplementDto.setFeeCompInd(" ");
-            vehicleSupplementDto.setFleetNo((Int16)webContext.FleetNumber);
+            vehicleSupplementDto.setFleetNo(webContext.FleetNumber);
             vehicleSupplementDto.setFltExpCcYy(Convert.ToInt16(vehicleDetailsVM.ExpirationYear));
             vehicleSupplementDto.setFltExpMm(Convert.ToInt16(vehicleDetailsVM.ExpirationMonth));
             vehicleSupplementDto.setInvAssignf("N");
@@ -141,7 +141,7 @@ namespace IRPMvc.Core.Controllers
             else
                 vehicleSupplementDto.setSafeF("N");
             vehicleSupplementDto.setSalesTaxF(" ");
-            vehicleSupplementDto.setSupNo((Int16)webContext.SupplementNbr);
+            vehicleSupplementDto.setSupNo(webContext.SupplementNbr);
             vehicleSupplementDto.setTfr180DayF(" ");
             vehicleSupplementDto.setTfrFrmAcNbr(0);
             vehicleSupplementDto.setTfrFrmFleetMm(0);
@@ -358,7 +358,7 @@ namespace IRPMvc.Core.Controllers
                 registrantDto.setFactoryPrice(Convert.ToDecimal(vehicleDetailsVM.FactoryPrice == string.Empty ? "0" : vehicleDetailsVM.FactoryPrice));
             }
 
-            registrantDto.setFleetNo((Int16)webContext.FleetNumber);
+            registrantDto.setFleetNo(webContext.FleetNumber);
             registrantDto.setFltExpCcYy(Convert.ToInt16(vehicleDetailsVM.ExpirationYear));
             registrantDto.setFltExpMm(Convert.ToInt16(vehicleDetailsVM.ExpirationMonth));
             registrantDto.setLastUpdTs(DateTime.Now);

@@ -267,7 +267,7 @@ namespace IRPMvc.Core.Controllers
             // When the base jurisdiction is MB, the county argument is ignored and an empty county
             // is passed to the query.
             county = StringUtil.equalsIgnoreCase(Constants.UtilSettings.BaseJuris, "MB") ? string.Empty : county;
-            cdHighWayDistDtoList = (List<CdHighwayDistDto>)_iCdHighwayDistQueryService.GetHighwayDistList(county);
+            cdHighWayDistDtoList = _iCdHighwayDistQueryService.GetHighwayDistList(county);
 
             return Json(cdHighWayDistDtoList);
         }

@@ -88,7 +88,7 @@ namespace IRPMvc.Core.Controllers
             // at 0.
             if (registrantDto.PurchaseMCad == 0 && registrantDto.PurchaseMUsd != 0)
             {
-                decimal Exchangerate = (decimal)_iBillingQueryService.getCurrentExchangeRate(registrantDto.PurchaseDt);
+                decimal Exchangerate = _iBillingQueryService.getCurrentExchangeRate(registrantDto.PurchaseDt);
                 if (Exchangerate > 0)
                     registrantDto.PurchaseMCad = registrantDto.PurchaseMUsd / Convert.ToDecimal(Exchangerate);
                 else

@@ -149,7 +149,7 @@ namespace IRPMvc.Core.Controllers
             foreach (DocumentsVo documentVo in DocumentsVoList)
             {
                 string DocCategoryDesc, DocStatusDesc;
-                string _DocStatusCode = _iDocumentQueryService.getMcsDocumentDto((int)documentVo.DocNo).DocStatInd;
+                string _DocStatusCode = _iDocumentQueryService.getMcsDocumentDto(documentVo.DocNo).DocStatInd;
                 DocStatusDesc = _iCodeTableQueryService.getCodeTableDescWithHyphen("DOCSTAT", _DocStatusCode, webContext.UserLanguagePref);
                 string _DocumentCatCode = documentVo.DocumentCode;
                 DocCategoryDesc = _DocumentCatCode;

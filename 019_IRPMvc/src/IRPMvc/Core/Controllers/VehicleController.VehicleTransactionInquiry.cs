@@ -210,7 +210,7 @@ namespace IRPMvc.Core.Controllers
         [NonAction]
         private void bindFICmvSuppType(VehicleTransactionInquiryVM model)
         {
-            model.SupplementTypeList = ((Dictionary<string, string>)_iCodeTableQueryService.getAllCodeTable("SUPPTYPE", webContext.UserLanguagePref))
+            model.SupplementTypeList = _iCodeTableQueryService.getAllCodeTable("SUPPTYPE", webContext.UserLanguagePref)
                                 .getSelectListItemsWithCode(true,"").ToList().ToSelectListItems();
             if (!Constants.IsIntrastateAllowed)
             {

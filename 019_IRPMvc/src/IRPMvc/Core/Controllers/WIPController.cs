@@ -618,7 +618,7 @@ namespace IRPMvc.Core.Controllers
                     {
 
                         int invoiceNbr = supplementDto.UId;
-                        CorrectionDto correctionDto = _iWorkInProgressQueryService.get(accountNbr, fltNbr, fltExpCcYy, fltExpMm, (int)invoiceNbr);
+                        CorrectionDto correctionDto = _iWorkInProgressQueryService.get(accountNbr, fltNbr, fltExpCcYy, fltExpMm, invoiceNbr);
                         string nextModule = _iWorkInProgressQueryService.getNextModuleForErrorCorrection(supplementDto.SuppTypeInd, supplementDto.SuppStateInd, accountNbr, fltNbr, fltExpCcYy, fltExpMm, supNbr, invoiceNbr, correctionDto.getSuppNbr(), isAuditPayment, webContext.IsIntrastateFleet);
                         _iWorkInProgressQueryService.populateIrpSessionContextForErrorCorrection(supplementDto, correctionDto, sessionContext);
                         result = getCorrespondingPageNameForErrorCorrection(nextModule);

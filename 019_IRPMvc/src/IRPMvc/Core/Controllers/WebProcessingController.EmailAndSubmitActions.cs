@@ -137,7 +137,7 @@ namespace IRPMvc.Core.Controllers
             // was posted.
             if (mdlSubmit.AccountNo != null)
             {
-                int accountCanNo = (int)_iAccountQueryService.getCan((int)mdlSubmit.AccountNo);
+                int accountCanNo = _iAccountQueryService.getCan((int)mdlSubmit.AccountNo);
                 entClientDto = _iCustomerQueryService.getEntClientDtoByCan(accountCanNo);
             }
 

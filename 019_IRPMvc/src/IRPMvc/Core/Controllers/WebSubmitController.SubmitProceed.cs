@@ -270,7 +270,7 @@ namespace IRPMvc.Core.Controllers
                         lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.GEN1226, AppResources.lblPreferredLoc));
                     }
                 }
-                FleetDto fleetobj = _iFleetQueryService.getFleet(iAcctNbr, sFleetNbr, (short)sFleetExpCcyy, sFleetExpMm);
+                FleetDto fleetobj = _iFleetQueryService.getFleet(iAcctNbr, sFleetNbr, sFleetExpCcyy, sFleetExpMm);
                 if (fleetobj != null && fleetobj.EMailID.isBlank())
                 {
                     lobjValidationErr.addAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.IRPWEBP74));

@@ -88,7 +88,7 @@ namespace IRPMvc.Core.Controllers
             string deleteButton = context.IsInternal && voSupportDocuments.Count > 0 ? "Y" : "N";
             string userId = context.UserId;
             string isSubmitted = "false";
-            McsIrWebProcessDto mcsIrWebProcessDto = _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDto(accountNo, jurLd, (short)fleetNo, (short)expiredMonth, userId);
+            McsIrWebProcessDto mcsIrWebProcessDto = _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDto(accountNo, jurLd, fleetNo, expiredMonth, userId);
             if (mcsIrWebProcessDto != null && mcsIrWebProcessDto.StatusInd.equalsIgnoreCaseOr("CLS", "PEN")) { isSubmitted = "true"; }
             var results = (from t in voSupportDocuments
                            select new object[]

@@ -49,14 +49,14 @@ namespace IRPMvc.Core.Controllers
             try
             {
                 int accountNbr = StringUtil.ConvertToInt(mdlSubmit.AccountNo);
-                short flExpCcyy = (Int16)StringUtil.ConvertToShort(mdlSubmit.FltExpYear);
-                short flExpMm = (Int16)StringUtil.ConvertToShort(mdlSubmit.FltExpMm);
-                short flNbr = (Int16)StringUtil.ConvertToShort(mdlSubmit.FleetNbr);
-                short supNbr = (Int16)StringUtil.ConvertToShort(mdlSubmit.SupplementNo);
+                short flExpCcyy = StringUtil.ConvertToShort(mdlSubmit.FltExpYear);
+                short flExpMm = StringUtil.ConvertToShort(mdlSubmit.FltExpMm);
+                short flNbr = StringUtil.ConvertToShort(mdlSubmit.FleetNbr);
+                short supNbr = StringUtil.ConvertToShort(mdlSubmit.SupplementNo);
                 // Every web-processing document row for this account, fleet, expiry and supplement
                 // is read once here. The matching steps below pick their Uid1 from this list by
                 // VIN and document type rather than querying again.
-                List<Utility.Standard.Dto.IRP.McsIrWebProcessDocDto> webProcessingDtoGetDocList = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(accountNbr, (Int16)flExpCcyy, (Int16)flNbr, (Int16)supNbr, -1, string.Empty, (Int16)flExpMm, string.Empty, false);
+                List<Utility.Standard.Dto.IRP.McsIrWebProcessDocDto> webProcessingDtoGetDocList = _iMcsIrWebProcessDocQueryService.getMcsIrWebProcessDocDtos(accountNbr, flExpCcyy, flNbr, supNbr, -1, string.Empty, flExpMm, string.Empty, false);
                 // This first pass writes nothing. It only sets isselectFlag when at least one row
                 // is selected, so the "nothing selected" error below can stop the whole update
                 // pass.
@@ -156,10 +156,10 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     isselectFlag = true;
                                     webAppContext.AccountNumber = accountNbr;
-                                    webAppContext.FleetNumber = (Int16)flNbr;
-                                    webAppContext.FleetExpCcYy = (Int16)flExpCcyy;
-                                    webAppContext.FleetExpMm = (Int16)flExpMm;
-                                    webAppContext.SupplementNbr = (Int16)supNbr;
+                                    webAppContext.FleetNumber = flNbr;
+                                    webAppContext.FleetExpCcYy = flExpCcyy;
+                                    webAppContext.FleetExpMm = flExpMm;
+                                    webAppContext.SupplementNbr = supNbr;
                                     webAppContext.RegistrantName = mdlSubmit.LegalName;
                                     Utility.Standard.Dto.IRP.VehicleDto vehicleDto = null;
                                     Utility.Standard.Dto.IRP.RegistrantDto registrantDto = null;
@@ -312,10 +312,10 @@ namespace IRPMvc.Core.Controllers
                                 {
                                     isselectFlag = true;
                                     webAppContext.AccountNumber = accountNbr;
-                                    webAppContext.FleetNumber = (Int16)flNbr;
-                                    webAppContext.FleetExpCcYy = (Int16)flExpCcyy;
-                                    webAppContext.FleetExpMm = (Int16)flExpMm;
-                                    webAppContext.SupplementNbr = (Int16)supNbr;
+                                    webAppContext.FleetNumber = flNbr;
+                                    webAppContext.FleetExpCcYy = flExpCcyy;
+                                    webAppContext.FleetExpMm = flExpMm;
+                                    webAppContext.SupplementNbr = supNbr;
                                     webAppContext.RegistrantName = mdlSubmit.LegalName;
                                     Utility.Standard.Dto.IRP.VehicleDto viewModelVehicleDto = null;
                                     Utility.Standard.Dto.IRP.RegistrantDto registrantDto = null;
@@ -432,10 +432,10 @@ namespace IRPMvc.Core.Controllers
                             {
                                 isselectFlag = true;
                                 webAppContext.AccountNumber = accountNbr;
-                                webAppContext.FleetNumber = (Int16)flNbr;
-                                webAppContext.FleetExpCcYy = (Int16)flExpCcyy;
-                                webAppContext.FleetExpMm = (Int16)flExpMm;
-                                webAppContext.SupplementNbr = (Int16)supNbr;
+                                webAppContext.FleetNumber = flNbr;
+                                webAppContext.FleetExpCcYy = flExpCcyy;
+                                webAppContext.FleetExpMm = flExpMm;
+                                webAppContext.SupplementNbr = supNbr;
                                 webAppContext.RegistrantName = mdlSubmit.LegalName;
                                 Utility.Standard.Dto.IRP.VehicleDto viewModelVehicleDto = null;
                                 Utility.Standard.Dto.IRP.RegistrantDto registrantDto = null;

@@ -157,7 +157,7 @@ namespace IRPMvc.Core.Controllers
                     foreach(VehicleSupplementDto v in fleetDetails)
                     {
                         VehicleList.Add(_iVehicleQueryService.fetchVehicleDetails(v.VehID, v.SeqNo));
-                        McsDocumentRelIrp.AddRange(_iDocumentQueryService.getMcsDocumentRelIrpLastUpdateDtoList((int)StringUtil.ConvertToInt(accNo), (int)StringUtil.ConvertToInt(flNbr), (int)StringUtil.ConvertToInt(flExpyr), (int)StringUtil.ConvertToInt(flExpmm), v.VehID, mdlSubmit.documentName));
+                        McsDocumentRelIrp.AddRange(_iDocumentQueryService.getMcsDocumentRelIrpLastUpdateDtoList(StringUtil.ConvertToInt(accNo), StringUtil.ConvertToInt(flNbr), StringUtil.ConvertToInt(flExpyr), StringUtil.ConvertToInt(flExpmm), v.VehID, mdlSubmit.documentName));
                     }
 
                     //check Document status is Outstanidng only 

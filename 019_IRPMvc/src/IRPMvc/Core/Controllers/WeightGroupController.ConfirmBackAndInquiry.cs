@@ -102,7 +102,7 @@ namespace IRPMvc.Core.Controllers
                     mdlWgtGroup.WgtGroupNo.Value,
                     webContext.FleetExpCcYy,
                     webContext.FleetExpMm,
-                    webContext.SupplementNbr) as WeightGroupDto;
+                    webContext.SupplementNbr);
                 // A group already on file keeps its type, number and weights. For a new group,
                 // only internal users may choose the number.
                 if (currentWgtGrpDto != null)
@@ -509,7 +509,7 @@ namespace IRPMvc.Core.Controllers
             if (Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 // Searching always starts on page 1, sorted by ACCOUNT_NBR ascending.
-                dsWghtGrpList = this.getWeightGroupList(incommingAccountNo, (short)incommingFleetNo, incommingFleetExpCcYy, weightGrpNbr, incommingCvorNo, incommingCvor, prevPageNo, orderBy, ordering, ref totalCount);
+                dsWghtGrpList = this.getWeightGroupList(incommingAccountNo, incommingFleetNo, incommingFleetExpCcYy, weightGrpNbr, incommingCvorNo, incommingCvor, prevPageNo, orderBy, ordering, ref totalCount);
 
 
                 if (dsWghtGrpList.Tables[0].Rows.Count == 0)

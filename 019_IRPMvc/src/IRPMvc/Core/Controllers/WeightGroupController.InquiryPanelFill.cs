@@ -147,7 +147,7 @@ namespace IRPMvc.Core.Controllers
             {
                 mdlWgtGroup.UsdotNbr = fleetDto.UsdotNbr > 0 ? fleetDto.UsdotNbr.ToString().PadLeft(9, '0') : "";
                 mdlWgtGroup.fleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleetDto.FltType, webContext.UserLanguagePref);
-                mdlWgtGroup.Tin = (Int32)fleetDto.TinNbr;
+                mdlWgtGroup.Tin = fleetDto.TinNbr;
             }
             SupplementDto supplementdto = _iSupplementQueryService.getSupplement((int)mdlWgtGroup.AccountNo, StringUtil.ConvertToShort(mdlWgtGroup.FleetNo), (short)mdlWgtGroup.FleetExpYear, Convert.ToInt16(mdlWgtGroup.FleetExpMonth), StringUtil.ConvertToShort(mdlWgtGroup.SupplementNo));
             if (supplementdto != null)
@@ -277,7 +277,7 @@ namespace IRPMvc.Core.Controllers
             {
                 mdlWgtGroup.UsdotNbr = fleetDto.UsdotNbr > 0 ? fleetDto.UsdotNbr.ToString().PadLeft(9, '0') : "";
                 mdlWgtGroup.fleetType = _iCodeTableQueryService.getCodeTableDescWithHyphen("FLTTYPE", fleetDto.FltType, webContext.UserLanguagePref);
-                mdlWgtGroup.Tin = (Int32)fleetDto.TinNbr;
+                mdlWgtGroup.Tin = fleetDto.TinNbr;
                 mdlWgtGroup.LegalName = fleetDto.RegistrantName;
                 mdlWgtGroup.DBA = fleetDto.DBA;
             }

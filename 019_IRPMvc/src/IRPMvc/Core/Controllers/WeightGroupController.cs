@@ -293,7 +293,7 @@ namespace IRPMvc.Core.Controllers
             }
 
 
-            FleetDto flTypeFleetDtos = _iFleetQueryService.getFleet(Convert.ToInt32(webContext.AccountNumber), (short)webContext.FleetNumber, (short)webContext.FleetExpCcYy, (short)webContext.FleetExpMm);
+            FleetDto flTypeFleetDtos = _iFleetQueryService.getFleet(Convert.ToInt32(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm);
             if (flTypeFleetDtos != null)
             {
                 // The fleet type description and webContext.FleetType are set only when the fleet

@@ -445,7 +445,7 @@ namespace IRPMvc.Core.Controllers.API
                             // year N-1, month M. The sum is computed as int and then cast back to
                             // short.
                             SupplementDto prevSupplementDto = _supplementDao.getSupplement(accountNbr, fleetNbr,
-                               (short)(fleetExpYear-1), (short)(fleetExpMonth), supplementNbr);
+                               (short)(fleetExpYear-1), fleetExpMonth, supplementNbr);
                             if (prevSupplementDto != null)
                                 prevSupplementDto.getSuppTypeInd();
 

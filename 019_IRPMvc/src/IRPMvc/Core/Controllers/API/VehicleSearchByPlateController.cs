@@ -127,7 +127,7 @@ namespace IRPMvc.Core.Controllers.API
                                 mcsEventLog.EventTs = DateTime.Now;
                                 mcsEventLog.EventType = Constants.EventLog.VEH_SEARCH_BY_PLATE;
                                 mcsEventLog.WorkStationId = webContext.WorkstationId;
-                                _iMcsEventLogCommandService.insertMcsEventLogDto(mcsEventLog, ((WebSessionContext)webContext).ToSessionContext());
+                                _iMcsEventLogCommandService.insertMcsEventLogDto(mcsEventLog, webContext.ToSessionContext());
                             }
 
                             addressDto = _iAddressQueryService.getAddress(fleetVehicleDto.AccountNo, "M", AppType.IRP, fleetVehicleDto.FltNbr, fleetVehicleDto.FltExpCcYy);
