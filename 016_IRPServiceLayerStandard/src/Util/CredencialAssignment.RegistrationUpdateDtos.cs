@@ -366,7 +366,7 @@ namespace IRPServiceLayer.Standard.Util
             mcsIrRemanufacturedPlate.FlExpCcyy = (int)fleetDto.FltExpYear;
             mcsIrRemanufacturedPlate.FlExpMm = (int)fleetDto.FltExpMonth;
             mcsIrRemanufacturedPlate.SupNbr = (int)registrantDto.SupNo;
-            mcsIrRemanufacturedPlate.VehId = (int)registrantDto.VehicleID;
+            mcsIrRemanufacturedPlate.VehId = registrantDto.VehicleID;
             mcsIrRemanufacturedPlate.SeqNbr = vehicleDto.SequenceNo;
             // PaymentDate uses the current clock, while create and update times use the shared
             // timestamp, so the two can differ slightly.

@@ -208,7 +208,7 @@ namespace IRPServiceLayer.Standard.Util
                                 {
                                     T_NonAppMiles += originalMiles;
                                 }
-                                var originalTFM = Math.Round(Convert.ToDecimal((Decimal)T_Miles), 0);
+                                var originalTFM = Math.Round(Convert.ToDecimal(T_Miles), 0);
 
                                 var totalManFeeAdj = (decimal)0;
                                 foreach (CorrectionVehicleFeeDto correctionVehicleFee in originalVehicleFeeDtos)
@@ -235,7 +235,7 @@ namespace IRPServiceLayer.Standard.Util
                                 {
                                     if (StringUtil.equalsIgnoreCase(mcsIrAuditFeeAdjustmentDtos[feecounter].Jur, jur))
                                     {
-                                        adjustmentValue = (decimal)mcsIrAuditFeeAdjustmentDtos[feecounter].FeeDueM;
+                                        adjustmentValue = mcsIrAuditFeeAdjustmentDtos[feecounter].FeeDueM;
                                         // Removing inside the loop is safe here only because the
                                         // loop breaks right after.
                                         mcsIrAuditFeeAdjustmentDtos.Remove(mcsIrAuditFeeAdjustmentDtos[feecounter]);
@@ -462,7 +462,7 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             if (StringUtil.equalsIgnoreCase(mcsIrAuditFeeAdjustmentDtos[feecounter].Jur, jur))
                             {
-                                manualAdjustment = (decimal)mcsIrAuditFeeAdjustmentDtos[feecounter].FeeDueM;
+                                manualAdjustment = mcsIrAuditFeeAdjustmentDtos[feecounter].FeeDueM;
                                 mcsIrAuditFeeAdjustmentDtos.Remove(mcsIrAuditFeeAdjustmentDtos[feecounter]);
                                 break;
                             }
@@ -498,7 +498,7 @@ namespace IRPServiceLayer.Standard.Util
                         }
                         // These rounded running totals are computed but are not written to any
                         // row.
-                        var T_FO = Math.Round(Convert.ToDecimal((Decimal)T_Miles), 0);
+                        var T_FO = Math.Round(Convert.ToDecimal(T_Miles), 0);
                         T_BaseMilePer += orginalMilesPer;
                         T_Miles_Audit += correctedMiles;
                         if (StringUtil.equalsIgnoreCase(correctionMileageDto.MileageType, "A"))
@@ -521,7 +521,7 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             T_AppMiles_Audit += correctedMiles;
                         }
-                        var T_AuditFO = Math.Round(Convert.ToDecimal((Decimal)T_Miles_Audit), 0);
+                        var T_AuditFO = Math.Round(Convert.ToDecimal(T_Miles_Audit), 0);
                         T_AuditMilePer += correctedMilesPer;
                         T_TotalFees += orginalFO;
                         T_AuditFees += orginalMO;
@@ -622,7 +622,7 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             if (StringUtil.equalsIgnoreCase(mcsIrAuditFeeAdjustmentDtos[feecounter].Jur, jur))
                             {
-                                manualAdjustment = (decimal)mcsIrAuditFeeAdjustmentDtos[feecounter].FeeDueM;
+                                manualAdjustment = mcsIrAuditFeeAdjustmentDtos[feecounter].FeeDueM;
                                 mcsIrAuditFeeAdjustmentDtos.Remove(mcsIrAuditFeeAdjustmentDtos[feecounter]);
                                 break;
                             }
@@ -654,7 +654,7 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             T_AppMiles_Audit += correctedMiles;
                         }
-                        var T_AuditFO = Math.Round(Convert.ToDecimal((Decimal)T_Miles_Audit), 0);
+                        var T_AuditFO = Math.Round(Convert.ToDecimal(T_Miles_Audit), 0);
                         T_AuditMilePer += correctedMilesPer;
                         T_AuditFees += orginalMO;
                         T_FeeDue += deu;

@@ -192,37 +192,37 @@ namespace IRPServiceLayer.Standard.Util
                         indx = indx + 1;
                         count = count + 1;
                         excelFile.getCell(indx, 0);
-                        excelFile.setCellValue(((String)itemRow.Field<string>("AccountNo")));
+                        excelFile.setCellValue(itemRow.Field<string>("AccountNo"));
                         excelFile.setCellStyle(fontRegular, cellFormatLeft, true);
                         excelFile.getCell(indx, 1);
                         // The Permit Year column is filled from "FleetExpDt", and every cell reads
                         // its column as a string. A column of any other type makes Field<string>
                         // throw an InvalidCastException.
-                        excelFile.setCellValue(((String)itemRow.Field<string>("FleetExpDt")));
+                        excelFile.setCellValue(itemRow.Field<string>("FleetExpDt"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 2);
-                        excelFile.setCellValue(((String)itemRow.Field<string>("CarrierType")));
+                        excelFile.setCellValue(itemRow.Field<string>("CarrierType"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 3);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("FleetType")));
+                        excelFile.setCellValue(itemRow.Field<string>("FleetType"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 4);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("Name1")));
+                        excelFile.setCellValue(itemRow.Field<string>("Name1"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 5);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("DBAName")));
+                        excelFile.setCellValue(itemRow.Field<string>("DBAName"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 6);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("SuppType")));
+                        excelFile.setCellValue(itemRow.Field<string>("SuppType"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 7);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("SuppCreateDate")));
+                        excelFile.setCellValue(itemRow.Field<string>("SuppCreateDate"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 8);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("SuppPaymentDate")));
+                        excelFile.setCellValue(itemRow.Field<string>("SuppPaymentDate"));
                         excelFile.setCellStyle(null, null, false);
                         excelFile.getCell(indx, 9);
-                        excelFile.setCellValue(((string)itemRow.Field<string>("Name2")));
+                        excelFile.setCellValue(itemRow.Field<string>("Name2"));
                         excelFile.setCellStyle(null, null, false);
                     }
                     // Each block ends with a count row and then one blank row, which comes from

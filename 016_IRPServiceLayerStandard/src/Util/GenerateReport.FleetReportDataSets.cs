@@ -45,7 +45,7 @@ namespace IRPServiceLayer.Standard.Util
             waterMarkText = irpSettings.WaterMarkTxt;
             reportRow["watermark"] = waterMarkText;
             reportInfoDataTable.Rows.Add(reportRow);
-            var fleetData = _fleetDao.getActiveFleetsAndAddr(fltexpYear, (short)fltexpMonth, fltype, countyDistribution);
+            var fleetData = _fleetDao.getActiveFleetsAndAddr(fltexpYear, fltexpMonth, fltype, countyDistribution);
             var fleetAddressPhy = fleetData.Where(a => a.AddrTypInd == "P").ToList();
 
             var fleetAddressMailing = fleetData.Where(a => a.AddrTypInd == "M").ToList();
@@ -109,11 +109,11 @@ namespace IRPServiceLayer.Standard.Util
                                 // ignored.
                                 if (reg.TitleJur == utilSettings.BaseJuris)
                                 {
-                                    PostMileage = (long)vehSup.Mileage;
+                                    PostMileage = vehSup.Mileage;
                                 }
                                 else
                                 {
-                                    PreMileage = (long)vehSup.Mileage;
+                                    PreMileage = vehSup.Mileage;
                                 }
                             }
                         }
@@ -140,11 +140,11 @@ namespace IRPServiceLayer.Standard.Util
                         {
                             if (reg.TitleJur == utilSettings.BaseJuris)
                             {
-                                PostMileage = (long)vehSup.Mileage;
+                                PostMileage = vehSup.Mileage;
                             }
                             else
                             {
-                                PreMileage = (long)vehSup.Mileage;
+                                PreMileage = vehSup.Mileage;
                             }
                         }
                     }

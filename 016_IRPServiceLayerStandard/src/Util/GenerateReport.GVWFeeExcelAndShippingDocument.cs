@@ -82,7 +82,7 @@ namespace IRPServiceLayer.Standard.Util
             int rownum = 1;
 
             excelFormat.getCell(rownum, 3);
-            excelFormat.setCellValue((String)(AppResources.lblRunDate + AppResources.lblcolon).Trim());
+            excelFormat.setCellValue((AppResources.lblRunDate + AppResources.lblcolon).Trim());
             excelFormat.setCellStyle(tmText, cellHeaderFormatAlighRight, true);
 
             excelFormat.getCell(rownum, 4);

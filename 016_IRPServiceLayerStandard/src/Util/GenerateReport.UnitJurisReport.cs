@@ -519,11 +519,11 @@ namespace IRPServiceLayer.Standard.Util
                 // French layout when CredLangPref is "F", otherwise the English one.
                 if (_fleetDto != null && !StringUtil.equalsIgnoreCase(_fleetDto.CMVFleetType, CMV_FLEET_TYPES.INTRASTATE))
                 {
-                    appUtil.reportLoadAndExportToDisk(false, false, StringUtil.equalsIgnoreCase(_fleetDto.CredLangPref, "F") ? (String)Urls.CrystalRepots.InvoiceUnitJurFeesFrench : (String)Urls.CrystalRepots.InvoiceUnitJurFees, invoiceReportDs, String.Empty, String.Empty, stgPdfReportFileName, false);
+                    appUtil.reportLoadAndExportToDisk(false, false, StringUtil.equalsIgnoreCase(_fleetDto.CredLangPref, "F") ? Urls.CrystalRepots.InvoiceUnitJurFeesFrench : Urls.CrystalRepots.InvoiceUnitJurFees, invoiceReportDs, String.Empty, String.Empty, stgPdfReportFileName, false);
                 }
                 else
                 {
-                    appUtil.reportLoadAndExportToDisk(false, false, (String)Urls.CrystalRepots.InvoiceUnitJurFeesIntrastate, invoiceReportDs, String.Empty, String.Empty, stgPdfReportFileName, false);
+                    appUtil.reportLoadAndExportToDisk(false, false, Urls.CrystalRepots.InvoiceUnitJurFeesIntrastate, invoiceReportDs, String.Empty, String.Empty, stgPdfReportFileName, false);
                 }
 
                 printReport(stgPdfReportFileName, AppResources.hdrInvoiceDetails, context);

@@ -29,7 +29,7 @@ namespace IRPServiceLayer.Standard.Util
         /// </summary>
         public string generateUpdatedVoucherReport(SessionContext context, SupplementDto supplementDto)
         {
-            int accNbr = (Int32)Convert.ToInt32(context.getAccountNumber());
+            int accNbr = Convert.ToInt32(context.getAccountNumber());
             short fleetNbr = context.getFleetNumber();
             short expCC = context.getSupplementNbr();
             short expYY = context.getFleetExpCcYy();
@@ -240,7 +240,7 @@ namespace IRPServiceLayer.Standard.Util
                         // quick succession.
                         performDate = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
                         String pdfName = "Installment_Voucher_Q" + i.ToString() + "_" + accNbr.ToString() + "." + fleetNbr.ToString() + "." + expYY.ToString() + "." + fleet.getFltExpMonth().ToString() + "." + suppNo.ToString() + "." + performDate;
-                        pdfName = (String)appUtil.getReportFileName(pdfName, Constants.CredentialFileSuffix.PDF, context.getUserId());
+                        pdfName = appUtil.getReportFileName(pdfName, Constants.CredentialFileSuffix.PDF, context.getUserId());
                         String physicalPath = ReportFolderPath.IRP.InvoicepdfReportFilePath + pdfName;
 
                         dr2["Key1"] = mcsPaymentPlanDto.PlanNo.ToString();
@@ -264,7 +264,7 @@ namespace IRPServiceLayer.Standard.Util
                     {
                         performDate = DateTime.Now.ToString("MM.dd.yyyy.HH.mm.ss.fff");
                         String mergedPdfName = "Invoice_Voucher_" + accNbr.ToString() + "." + fleetNbr.ToString() + "." + expYY.ToString() + "." + fleet.getFltExpMonth().ToString() + "." + suppNo.ToString() + "." + performDate;
-                        mergedPdfName = (String)appUtil.getReportFileName(mergedPdfName, Constants.CredentialFileSuffix.PDF, context != null ? context.UserId : string.Empty);
+                        mergedPdfName = appUtil.getReportFileName(mergedPdfName, Constants.CredentialFileSuffix.PDF, context != null ? context.UserId : string.Empty);
                         invoiceUpdatedReportFileName = appUtil.mergePdfFiles(pdfFiles, mergedPdfFilePath, mergedPdfName, false);
                     }
                 }
@@ -336,7 +336,7 @@ namespace IRPServiceLayer.Standard.Util
                 // The name uses the plan's own PlanNo, unlike the updated-invoice path, which
                 // numbers vouchers by position.
                 String pdfName = "Installment_Voucher_Q" + paymentPlanNo.ToString() + "_" + accNbr.ToString() + "." + fleetNbr.ToString() + "." + expYY.ToString() + "." + fleet.getFltExpMonth().ToString() + "." + suppNo.ToString() + "." + performDate;
-                pdfName = (String)appUtil.getReportFileName(pdfName, Constants.CredentialFileSuffix.PDF, context.getUserId());
+                pdfName = appUtil.getReportFileName(pdfName, Constants.CredentialFileSuffix.PDF, context.getUserId());
                 String path = ReportFolderPath.IRP.InstallmentPlanNoticeVoucherFilePath + dateForFolder + "\\";
                 if (!Directory.Exists(path))
                 {

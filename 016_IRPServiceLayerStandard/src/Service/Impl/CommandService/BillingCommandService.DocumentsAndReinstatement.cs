@@ -685,7 +685,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                 _vehicleFeeDao.getHalfPaymentAmount(accountNbr, fltNbr, fltExpMM, fltExpcCYY, supNbr, ref firstHalf_Amount, ref secondHalfM);
                 secondHalfM = _vehicleFeeDao.getBaseVehiclesSecondHalfFees(
-                        (int)(accountNbr), fltNbr, fltExpMM, fltExpcCYY, supNbr);
+                        accountNbr, fltNbr, fltExpMM, fltExpcCYY, supNbr);
                 firstHalfM = (firstHalf_Amount - secondHalfM);
             }
 

@@ -42,7 +42,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
             trOptions.IsolationLevel = IsolationLevel.ReadCommitted;
             // Both transaction scopes use read-committed isolation and a timeout in whole minutes
             // taken from the settings.
-            trOptions.Timeout = new TimeSpan(0, (int)Constants.IrpSettings.TransactionTimeout, 0);
+            trOptions.Timeout = new TimeSpan(0, Constants.IrpSettings.TransactionTimeout, 0);
 
             TransactionScope txdelete = null;
 
@@ -63,7 +63,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 // fails, the old fees are restored by the rollback.
                 using (txdelete = new TransactionScope(TransactionScopeOption.Required, trOptions))
                 {
-                    var suppdtofess = _suppFeeDao.getSuppFeeFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr);
+                    var suppdtofess = _suppFeeDao.getSuppFeeFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr);
                     // These administrative fee types are kept through the recalculation. Every
                     // other supplement fee is deleted and rebuilt below. The same list is used to
                     // read them back as credits further down, so both lists must change together.
@@ -73,17 +73,17 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     foreach (SuppFeeDto f in suppdtofess)
                     {
                         _suppFeeDao.deleteSupplementFee(suppDto.AccountNbr, suppDto.FltNbr,
-                            suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr, f.AdmFeeType);
+                            suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, f.AdmFeeType);
                     }
 
                     _vehSupFeeDao.deleteVehSuppFeeDto(suppDto.AccountNbr,
-                        suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr, "SHP");
+                        suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, "SHP");
 
                     // Jurisdictions ID and ON keep their ADM vehicle supplement fees. All others
                     // have them cleared along with SHP.
                     if (!StringUtil.equalsIgnoreCaseOr(Constants.UtilSettings.BaseJuris, "ID", "ON"))
                         _vehSupFeeDao.deleteVehSuppFeeDto(suppDto.AccountNbr,
-                            suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr, "ADM");
+                            suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, "ADM");
 
                     txdelete.Complete();
                     txdelete = null;
@@ -94,7 +94,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     ActivityLog _activityLog = this._activityLog;
                     // The supplement is read before any update, so its stored mailing method can
                     // be compared with the requested one.
-                    SupplementDto supplementDtoBeforeEdit = _iBillingQueryService.searchSupplementsFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr);
+                    SupplementDto supplementDtoBeforeEdit = _iBillingQueryService.searchSupplementsFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr);
                     if (mailIn)
                     {
                         calculateMailingFee(context, suppDto, entInvDto,
@@ -105,7 +105,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     // changes. The before and after audit rows bracket the update.
                     if (!StringUtil.equalsIgnoreCase(supplementDtoBeforeEdit.MailF, (mailIn ? Constants.MailingMethods.Mail_In : Constants.MailingMethods.Walk_In)))
                     {
-                        SupplementDto old_suppDto = _supplementDao.getSupplement(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr);
+                        SupplementDto old_suppDto = _supplementDao.getSupplement(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr);
 
                         translog.insertTransLog(
                             context,
@@ -125,23 +125,23 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
 
                     newTotal = _vehicleFeeDao.getVehiclesFeesAllOne(suppDto.AccountNbr,
-                      suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr, "U", "Y");
+                      suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, "U", "Y");
 
                     // Canadian jurisdictions keep "C" vehicle fees as a separate credit total.
                     // Elsewhere they are added into the main total.
                     if (Constants.IsCanadianJurisdiction)
                     {
                         newTotalCredit = _vehicleFeeDao.getVehiclesFeesAllOne(suppDto.AccountNbr,
-                       suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr, "C", "Y");
+                       suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, "C", "Y");
                     }
                     else
                     {
                         newTotal += _vehicleFeeDao.getVehiclesFeesAllOne(suppDto.AccountNbr,
-                            suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr, "C", "Y");
+                            suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr, "C", "Y");
                     }
 
                     var mcsIrSupFeeUsdDtos = _mcsIrSupFeeUsdDao.getMcsIrSupFeeUsdDtos(suppDto.getAccountNbr(), "NSF",
-                         suppDto.getFltExpCcYy(), (short)suppDto.getFltExpMm(), suppDto.getFltNbr(), suppDto.getSuppNbr());
+                         suppDto.getFltExpCcYy(), suppDto.getFltExpMm(), suppDto.getFltNbr(), suppDto.getSuppNbr());
 
                     // A null result from the lookup is treated as no NSF rows.
                     for (int i = 0; (mcsIrSupFeeUsdDtos != null) && i < mcsIrSupFeeUsdDtos.Count; i++)
@@ -162,7 +162,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     }
 
 
-                    List<SuppFeeDto> suppdtofees = _suppFeeDao.getSuppFeeFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr);
+                    List<SuppFeeDto> suppdtofees = _suppFeeDao.getSuppFeeFor(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr);
                     // The kept fee rows are counted only toward the credit total, whatever the
                     // jurisdiction.
                     suppdtofees = suppdtofees.Where(a => StringUtil.equalsIgnoreCaseOr(a.AdmFeeType, "NSF", "NSA", "NSC", "NSP", "DFC", "TLL", "DEN")).ToList();
@@ -194,7 +194,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                     VehicleSupplementDto[] vehicleSupplementDto = null;
 
-                    vehicleSupplementDto = _vehicleSupplementDao.fetchVehicleSuppDetails(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, (short)suppDto.FltExpMm, suppDto.SuppNbr);
+                    vehicleSupplementDto = _vehicleSupplementDao.fetchVehicleSuppDetails(suppDto.AccountNbr, suppDto.FltNbr, suppDto.FltExpCcYy, suppDto.FltExpMm, suppDto.SuppNbr);
 
                     decimal LatePentryFee = 0.00m;
                     int months_late = 0;

@@ -320,7 +320,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 FleetDto fleetDto = _fleetDao.fetchFleet(supplementDto.getAccountNbr(),
                                                              supplementDto.getFltNbr(),
                                                              supplementDto.getFltExpCcYy(),
-                                                             (short)supplementDto.FltExpMm);
+                                                             supplementDto.FltExpMm);
 
                 List<VehicleSupplementDto> vehicleSupplements = _vehicleSupplementDao.fetchVehicleSuppDetails(supplementDto.AccountNbr,
                                                                         supplementDto.FltNbr, supplementDto.FltExpCcYy,
@@ -362,8 +362,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                 {
                     fleetNbr = supplementDto.FltNbr;//Fleet Number.
                     fleetCcYY = supplementDto.FltExpCcYy;//Fleet Exp CCYY
-                    fleetMm = (short)supplementDto.FltExpMm;//fleetMM
-                    suppNbr = (short)supplementDto.SuppNbr;//supplement Number
+                    fleetMm = supplementDto.FltExpMm;//fleetMM
+                    suppNbr = supplementDto.SuppNbr;//supplement Number
                     invoiceNbr = InvNo;
                 }
 

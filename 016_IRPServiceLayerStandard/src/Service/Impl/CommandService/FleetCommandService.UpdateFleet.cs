@@ -525,7 +525,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                                     // The cast to short wraps silently if the sequence ever goes
                                     // past 32767.
-                                    pwrOfAttorneyDto.setSeqNo((short)nextSequence);
+                                    pwrOfAttorneyDto.setSeqNo(nextSequence);
                                     pwrOfAttorneyDto.setStatusInd("A");
                                     pwrOfAttorneyDto.setLastUpdTs(now);
                                     pwrOfAttorneyDto.OfficeId = irpSessionContext.OfficeId;

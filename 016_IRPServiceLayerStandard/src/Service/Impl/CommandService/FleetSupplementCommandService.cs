@@ -98,7 +98,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         // 2025, and expiry 6/2024 gives 1 Jul 2024.
                         if (fleetDto.getFltExpMonth() == 12)
                         {
-                            fleetEffDate = new DateTime((int)(fleetDto.getFltExpYear() + 1), 1, 1);
+                            fleetEffDate = new DateTime(fleetDto.getFltExpYear() + 1, 1, 1);
                         }
                         else
                         {

@@ -936,9 +936,9 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     {
                         mcsEventLogDto.EventType = Constants.EventLog.CANCEL_APPLICATION;
                     }
-                    mcsEventLogDto.FlNbr = (short)irpSessionContext.getFleetNumber();
-                    mcsEventLogDto.FlExpCcyy = (short)irpSessionContext.getFleetExpCcYy();
-                    mcsEventLogDto.FlExpMm = (short)irpSessionContext.getFleetExpMm();
+                    mcsEventLogDto.FlNbr = irpSessionContext.getFleetNumber();
+                    mcsEventLogDto.FlExpCcyy = irpSessionContext.getFleetExpCcYy();
+                    mcsEventLogDto.FlExpMm = irpSessionContext.getFleetExpMm();
                     mcsEventLogDto.ApplicationType = irpSessionContext.ApplicationType.Trim() == "" ? "IRP" : irpSessionContext.ApplicationType;
                     mcsEventLogDto.SupNbr = (int)irpSessionContext.SupplementNbr;
                     if (supp != null) mcsEventLogDto.SupType = supp.SuppTypeInd;

@@ -193,7 +193,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     for (int i = 0; i < mileageDtos.Count; i++)
                     {
                         // Null entries are skipped, not treated as errors.
-                        MileageDto m = (MileageDto)mileageDtos[i];
+                        MileageDto m = mileageDtos[i];
                         if (m == null)
                         {
                             continue;
@@ -235,7 +235,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         int maxWeight = 0;
                         for (int h = 0; h < allJurisMaxWeights.Length; h++)
                         {
-                            CdJurDto cdJurisDto = (CdJurDto)allJurisMaxWeights[h];
+                            CdJurDto cdJurisDto = allJurisMaxWeights[h];
                             if (cdJurisDto != null && cdJurisDto.Jur.Trim().ToUpper() == sJurisdictions.Trim().ToUpper())
                             {
                                 maxWeight = Convert.ToInt32(cdJurisDto.MaxWeight);
@@ -454,7 +454,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         MileageDto mileageObj = null;
                         for (int j = 0; j < mileageDetails.Count; j++)
                         {
-                            mileageObj = (MileageDto)mileageDetails[j];
+                            mileageObj = mileageDetails[j];
                             if (StringUtil.equalsIgnoreCase(mileageObj.getJur(), jur))
                             {
                                 flag = true;
@@ -517,7 +517,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     irpSessionContext, null);
                 for (int i = 0; i < mileageDtos.Count; i++)
                 {
-                    MileageDto m = (MileageDto)mileageDtos[i];
+                    MileageDto m = mileageDtos[i];
                     if (m == null)
                     {
                         continue;
@@ -556,7 +556,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                     int jurWgtQ = 0;
                     for (int h = 0; h < allJurisMaxWeights.Length; h++)
                     {
-                        CdJurDto cdJurisDto = (CdJurDto)allJurisMaxWeights[h];
+                        CdJurDto cdJurisDto = allJurisMaxWeights[h];
                         if (cdJurisDto != null && cdJurisDto.Jur.Trim().Equals(sJurisdictions.Trim()))
                         {
                             jurWgtQ = Convert.ToInt32(cdJurisDto.MaxWeight);

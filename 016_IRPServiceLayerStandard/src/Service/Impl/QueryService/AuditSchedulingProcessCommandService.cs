@@ -810,7 +810,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
             auditSelectionIrpDtlsDto.setSampleId(samplingDto.getSampleId());
             auditSelectionIrpDtlsDto.setAccountNbr(fltDto.getAccountNbr());
             auditSelectionIrpDtlsDto.setFlNbr(fltDto.getFleetNbr());
-            auditSelectionIrpDtlsDto.setFlExpMm((short)fltDto.getFltExpMonth());
+            auditSelectionIrpDtlsDto.setFlExpMm(fltDto.getFltExpMonth());
             auditSelectionIrpDtlsDto.setFlExpCcyy(fltDto.getFltExpYear());
             auditSelectionIrpDtlsDto.setLastUpdTs(DateTime.Now);
             auditSelectionIrpDtlsDto.setLastUpdUserid(samplingDto.getLastUpdUserid());

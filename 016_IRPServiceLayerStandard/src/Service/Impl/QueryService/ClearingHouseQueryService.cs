@@ -1844,7 +1844,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
                 WS_TABLE_YEARS_IN_SERVICE = 0;
                 WS_TABLE_FROM_EFF_YR = (short)WS_REG_EFCTV_DATE.Year;
                 WS_TABLE_FROM_EFF_MO = (short)WS_REG_EFCTV_DATE.Month;
-                WS_TABLE_VEHICLE_WEIGHT = (int)REG_COMB_GROSS_WGT;
+                WS_TABLE_VEHICLE_WEIGHT = REG_COMB_GROSS_WGT;
 
                 if (!StringUtil.equalsIgnoreCase(CLRGHSE_LBS_KILOGRAM_IND, "P"))
                 {

@@ -797,7 +797,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.QueryService
 				// The half-year date is the last day of the month six months before fleet expiry.
 				// For example, an expiry month of 3 in 2025 gives 9 + 12 → month 9 of 2024, so the
 				// date is 2024-09-30.
-				fixMonthForHalf = (int)(dto2.getFltExpMonth()-6);
+				fixMonthForHalf = dto2.getFltExpMonth()-6;
 				fixYearForHalf= (dto2.getFltExpYear());
 				if (fixMonthForHalf <1)
 				{

@@ -454,7 +454,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
                 {
                     // With no supplement, the invoice may belong to an installment plan. Its label
                     // is the upper-cased installment header.
-                    List<McsPaymentPlanDto> mcsInstallmentPlanDtos = _iMcsPaymentPlanQueryService.getMcsPaymentPlanDto((int)invoiceNo);
+                    List<McsPaymentPlanDto> mcsInstallmentPlanDtos = _iMcsPaymentPlanQueryService.getMcsPaymentPlanDto(invoiceNo);
                     if (mcsInstallmentPlanDtos != null && mcsInstallmentPlanDtos.Count > 0)
                     {
                         returnStr = StringUtil.upperCase(AppResources.hdrInstallmentPayment);

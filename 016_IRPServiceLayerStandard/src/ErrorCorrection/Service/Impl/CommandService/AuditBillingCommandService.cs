@@ -338,13 +338,13 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                                     // 15 Nov. AddMonths clamps the day, so 31 Mar minus one month
                                     // gives the last day of February.
                                     DateTime janStartDate = suppDto.BillReceiptD.AddMonths(-1);
-                                    DateTime firstDueDate = (DateTime)Constants.AppUtil.LastDayOfMonthFromDateTime(suppDto.BillReceiptD);
+                                    DateTime firstDueDate = Constants.AppUtil.LastDayOfMonthFromDateTime(suppDto.BillReceiptD);
                                     DateTime last3Date = janStartDate.AddMonths(3);
-                                    last3Date = (DateTime)Constants.AppUtil.LastDayOfMonthFromDateTime(last3Date);
+                                    last3Date = Constants.AppUtil.LastDayOfMonthFromDateTime(last3Date);
                                     DateTime last6Date = janStartDate.AddMonths(6);
-                                    last6Date = (DateTime)Constants.AppUtil.LastDayOfMonthFromDateTime(last6Date);
+                                    last6Date = Constants.AppUtil.LastDayOfMonthFromDateTime(last6Date);
                                     DateTime last9Date = janStartDate.AddMonths(9);
-                                    last9Date = (DateTime)Constants.AppUtil.LastDayOfMonthFromDateTime(last9Date);
+                                    last9Date = Constants.AppUtil.LastDayOfMonthFromDateTime(last9Date);
                                     string programID = ((BaseSessionContext)irpSessionContext).UserId.Trim();
 
                                     // Always four installments, numbered 1 to 4 in PlanNo.

@@ -182,7 +182,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     }
 
                     VehicleSupplementDto[] arrVehSupplement = _vehicleSupplementDao.fetchVehicleSuppDetails(accountNbr, fleetNbr,
-                    (short)fltExpCcYy, fltExpMm, supplementDto.SuppNbr);
+                    fltExpCcYy, fltExpMm, supplementDto.SuppNbr);
                     for (int i = 0; arrVehSupplement != null && i < arrVehSupplement.Length; i++)
                     {
                         VehicleSupplementDto arrVehSuppDto = arrVehSupplement[i];
@@ -291,7 +291,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                     }
 
                     McsIrVehSpecialFeesDto[] arrVehSpecialFees = _vehicleFeeDao.getVehSpecialFeesDtos(accountNbr, fleetNbr,
-                    (short)fltExpCcYy, fltExpMm, supplementDto.SuppNbr);
+                    fltExpCcYy, fltExpMm, supplementDto.SuppNbr);
                     for (int i = 0; arrVehSpecialFees != null && i < arrVehSpecialFees.Length; i++)
                     {
                         McsIrVehSpecialFeesDto mcsIrVehSpecialFeesDto = arrVehSpecialFees[i];
@@ -511,7 +511,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                         deleteBetweenSupplementFromOri(irpSessionContext, corr_suppDto, corUid);
                     }
                     VehicleSupplementDto[] arrVehSup = _vehicleSupplementDao.fetchVehicleSuppDetails(accountNbr, fleetNbr,
-                    (short)fltExpCcYy, fltExpMm, corr_suppDto.getCorSuppNbr());
+                    fltExpCcYy, fltExpMm, corr_suppDto.getCorSuppNbr());
 
                     CorrectionVehicleFeeDto[] arrVehFeeCol = null;
 
@@ -572,7 +572,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
                             // This is to check if a modify FA & MA are issued for a CVR, TRANSFER or AVE 
                             CorrectionVehicleSupplementDto[] arrCorrVehSupD = _correctionVehicleSupplementDao.fetchSubsequentSuppDetails(accountNbr, fleetNbr,
-                                (short)fltExpCcYy, fltExpMm, corr_suppDto.getSuppNbr(), corr_suppDto.getCorUid(), vehSuppDto.getVehId());
+                                fltExpCcYy, fltExpMm, corr_suppDto.getSuppNbr(), corr_suppDto.getCorUid(), vehSuppDto.getVehId());
 
                             // Later supplements for the same vehicle are written again, so that
                             // they stay consistent after this supplement has been replaced. For
@@ -606,7 +606,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
 
                             // This is to check if a modify FA & MA are issued for a CVR, TRANSFER or AVE 
                             CorrectionVehicleSupplementDto[] arrCorrVehSupD = _correctionVehicleSupplementDao.fetchSubsequentSuppDetails(accountNbr, fleetNbr,
-                                (short)fltExpCcYy, fltExpMm, corr_suppDto.getSuppNbr(), corUid, vehSuppDto.getVehId());
+                                fltExpCcYy, fltExpMm, corr_suppDto.getSuppNbr(), corUid, vehSuppDto.getVehId());
 
                             for (int intCorVehicleSupplement = 0; intCorVehicleSupplement < arrCorrVehSupD.Length; intCorVehicleSupplement++)
                             {

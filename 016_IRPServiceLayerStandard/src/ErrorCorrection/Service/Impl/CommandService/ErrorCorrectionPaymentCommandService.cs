@@ -1251,7 +1251,7 @@ namespace IRPServiceLayer.Standard.ErrorCorrection.Service.Impl.CommandService
                 // goes to the trans log and it then takes the corrected fields.
                 cFltDto = correctionFleetDto;
                 FleetDto fltDto = null;
-                fltDto = _fleetDao.fetchFleet(cFltDto.getAccountNbr(), cFltDto.getFleetNbr(), (short)cFltDto.getFltExpYear(), (short)cFltDto.getFltExpMonth());
+                fltDto = _fleetDao.fetchFleet(cFltDto.getAccountNbr(), cFltDto.getFleetNbr(), cFltDto.getFltExpYear(), cFltDto.getFltExpMonth());
                 cFltDto = fltDto;
                 irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_FL_HIST, "I", "A", TransLog.MICRO_PAYMENT_PROCESS, flHistDto.getString());
                 irpTransLog.insertTransLog(irpSessionContext, irpSessionContext.getTransectionId(), DBTablesNames.MCS_IR_FL, "U", "B", TransLog.MICRO_PAYMENT_PROCESS, fltDto.getString());

@@ -120,7 +120,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl
             CorrectionSupplementDto correctionSupplementDtoTemp = null;
             // The lookup key comes from the session context's old supplement number, not from the
             // supplement object passed in, so both must describe the same supplement.
-            correctionSupplementDtoTemp = (CorrectionSupplementDto)this._correctionSupplementDao.get(
+            correctionSupplementDtoTemp = this._correctionSupplementDao.get(
                 irpSessionContext.getAccountNumber(),
                 irpSessionContext.getFleetNumber(),
                 irpSessionContext.getFleetExpCcYy(),

@@ -215,7 +215,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService {
 				if (supplementDtos != null) {
 					for (int i = 0; i < supplementDtos.Length; i++) {
 
-						SupplementDto suppDto = (SupplementDto)supplementDtos[i];
+						SupplementDto suppDto = supplementDtos[i];
 						if (suppDto == null) {
 							continue;
 						}
@@ -237,7 +237,7 @@ namespace IRPServiceLayer.ErrorCorrection.Service.Impl.QueryService {
 				for (int j = 0; (filteredSuppDtos != null) && (j < filteredSuppDtos.Count); j++) {
 
 					bool finalMatrixCheck = true;
-					SupplementDto suppDto = (SupplementDto)filteredSuppDtos[j];
+					SupplementDto suppDto = filteredSuppDtos[j];
 
 					if (suppDto != null) {
 						tempSuppType = suppDto.getSuppTypeInd();
