@@ -192,7 +192,7 @@ namespace EntMvc.Core.Controllers
             model.TransPerToDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)).ToString(Constants.DateFormat);
             model.DateCheckRec = DateTime.Now.ToString(Constants.DateFormat);
             model.RegPerc = StringUtil.ConvertToDecimal(Constants.IrpSettings.RegPerc);
-            return View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+            return View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
         }
 
 		/// <summary>
@@ -267,7 +267,7 @@ namespace EntMvc.Core.Controllers
             // Marking the model as an inquiry lets the view choose the read-only layout.
             model.IsInquiry = true; // This variable is used to decide the View name
             model.Jurlist = _cdJurQueryService.getJur(true).ToSelectListItems();
-            ActionResult actionResult = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+            ActionResult actionResult = View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
             // The id comes encrypted in the query string. When it is absent, an empty id is
             // converted and looked up.
             string idStr = Constants.AppUtil.getQueryStringValue("id");
@@ -276,7 +276,7 @@ namespace EntMvc.Core.Controllers
                 id = _ServiceUtil.getCelticDecryptionForUrl(HttpUtility.HtmlDecode(idStr));
             DtoToModel(_aavTManagementQueryService.getMcsAavtDepositDto(StringUtil.ConvertToInt(id)), model);
             // The view set earlier is replaced here, so only the read-only view is ever returned.
-            actionResult = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagementView).ToString(), model);
+            actionResult = View(ControllerConstants.DisplayPage.Displayed_AavtManagementView.ToString(), model);
             
             return actionResult;
         }
@@ -291,7 +291,7 @@ namespace EntMvc.Core.Controllers
         {
             model.Jurlist = _cdJurQueryService.getJur(true).ToSelectListItems();
 
-            ActionResult retVal = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+            ActionResult retVal = View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
 
             if (ModelState.IsValid)
             {
@@ -307,13 +307,13 @@ namespace EntMvc.Core.Controllers
                     // editable. A blank BatchNo is treated as a first batch.
                     setEnableDisableBatchNo((int)(model.BatchNo ?? 0), model);
                     _CoreUtil.setModelErrors(serverErrors, this.ModelState);
-                    retVal = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+                    retVal = View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
                 }
                 else
                 {
                     // A successful Proceed does not save yet. It shows the confirmation view, and
                     // the insert happens in AavtManagementView_Proceed.
-                    retVal = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagementView).ToString(), model);
+                    retVal = View(ControllerConstants.DisplayPage.Displayed_AavtManagementView.ToString(), model);
                 }
             }
             else
@@ -360,7 +360,7 @@ namespace EntMvc.Core.Controllers
             // jurisdiction, so the lock state matches the stored batches and not the posted value.
             int batchNo = _aavTManagementQueryService.getBatchNo(transmittalPeriod.Month.ToString("00"), transmittalPeriod.Year.ToString(), model.Jur);
             setEnableDisableBatchNo(batchNo, model);
-            return View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+            return View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
         }
 
 		/// <summary>
@@ -650,7 +650,7 @@ namespace EntMvc.Core.Controllers
                 model.IsDisplayGrid = false;
             }
             model.Jurlist = _cdJurQueryService.getJur(true).ToSelectListItems();
-            return View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+            return View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
         }
 
 		/// <summary>
@@ -813,7 +813,7 @@ namespace EntMvc.Core.Controllers
             DateTime transmittalPeriod = StringUtil.ConvertToDateTime(model.TransPerToDate);
             model.BatchNo = (model.BatchNo == null) ? null : (short?)_aavTManagementQueryService.getBatchNo(transmittalPeriod.Month.ToString("00"), transmittalPeriod.Year.ToString(), model.Jur);
             model.IsUpdate = true;
-            retVal = View(((ControllerConstants.DisplayPage)ControllerConstants.DisplayPage.Displayed_AavtManagement).ToString(), model);
+            retVal = View(ControllerConstants.DisplayPage.Displayed_AavtManagement.ToString(), model);
             return retVal;
         }
     }

@@ -201,7 +201,7 @@ namespace EntMvc.Core.Controllers
 
             // A null FromDate gives an empty string from Nullable.ToString(), so a missing date
             // skips all the FromDate checks.
-            if (StringUtil.isNotBlank(((string)(model.FromDate.ToString().Trim()))))
+            if (StringUtil.isNotBlank(model.FromDate.ToString().Trim()))
             {
                 if (!StringUtil.isDateInFormat(StringUtil.DateToString(StringUtil.ConvertToDateTime(model.FromDate))))
                 {
@@ -220,7 +220,7 @@ namespace EntMvc.Core.Controllers
                 }
             }
             #region Todate Error Code
-            if (StringUtil.isNotBlank(((string)(model.ToDate.ToString().Trim()))))
+            if (StringUtil.isNotBlank(model.ToDate.ToString().Trim()))
             {
                 if (!StringUtil.isDateInFormat(StringUtil.DateToString((StringUtil.ConvertToDateTime(model.ToDate)))))
                 {

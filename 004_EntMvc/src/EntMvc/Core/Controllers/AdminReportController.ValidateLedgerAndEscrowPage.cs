@@ -27,7 +27,7 @@ namespace EntMvc.Core.Controllers
         {
             if (StringUtil.equalsIgnoreCase(webContext.IrpFunction, "ENT_LEDGER"))
             {
-                if (model.PaymentDateOption != null && StringUtil.equalsIgnoreCase((string)model.PaymentDateOption, "PAYMENT_DATE"))
+                if (model.PaymentDateOption != null && StringUtil.equalsIgnoreCase(model.PaymentDateOption, "PAYMENT_DATE"))
                 {
                     appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblPaymentFromDate, model.FromDate));
                     appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblToDate, model.ToDate));
@@ -49,7 +49,7 @@ namespace EntMvc.Core.Controllers
                     // The deposit date is the only field checked for this option. A missing
                     // PaymentDate is validated as an empty string, so the required-date rule can
                     // report it. A null or unknown date option adds no date error.
-                    if (model.PaymentDateOption != null && StringUtil.equalsIgnoreCase((string)model.PaymentDateOption, "DEPOSIT_DATE")){
+                    if (model.PaymentDateOption != null && StringUtil.equalsIgnoreCase(model.PaymentDateOption, "DEPOSIT_DATE")){
                         
                     appErrors.addAppErrors(Constants.AppUtil.ValidateDate(AppResources.lblDepoDate, model.PaymentDate.HasValue ? StringUtil.DateToString(model.PaymentDate.Value) : string.Empty));
 
@@ -95,7 +95,7 @@ namespace EntMvc.Core.Controllers
                 }
                 else
                 {
-                    appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, (string)model.EmailId));
+                    appErrors.addAppErrors(Constants.AppUtil.ValidateEmailId(AppResources.lblEmailAddress, model.EmailId));
                 }
             }
         }

@@ -1538,7 +1538,7 @@ namespace EntMvc.Core.Controllers
             {
                 var mcsAuditSelectionCriteriaDtlsDto = new Utility.Standard.Dto.Enterprise.McsAuditSelectionCriteriaDtlsDto();
                 mcsAuditSelectionCriteriaDtlsDto.CriteriaId = model.criteriaSelectionDto[i].CriteriaId;
-                mcsAuditSelectionCriteriaDtlsDto.Wgt = (decimal)model.criteriaSelectionDto[i].Weightage;
+                mcsAuditSelectionCriteriaDtlsDto.Wgt = model.criteriaSelectionDto[i].Weightage;
                 mcsAuditSelectionCriteriaDtlsDto.LastUpdTs = DateTime.Now;
                 mcsAuditSelectionCriteriaDtlsDto.LastUpdUserid = webContext.UserId;
                 mcsAuditSelectionCriteriaDtlsDtos.Add(mcsAuditSelectionCriteriaDtlsDto);

@@ -1020,7 +1020,7 @@ namespace EntMvc.Core.Controllers
             else
             {
                 //Fleet Number is required in pk. Fleet Number is location no. In case of non fuel fleets, pass -1
-                short fleetNumber = model.LocNo.HasValue ? (short)model.LocNo.Value : (short)Constants.AppUtil.NEG_ONE;
+                short fleetNumber = model.LocNo.HasValue ? model.LocNo.Value : (short)Constants.AppUtil.NEG_ONE;
                 // The stored row is read before the update and written to history, so each history
                 // row holds the state before one change. When no row is found, no history row is
                 // written and the update still runs.

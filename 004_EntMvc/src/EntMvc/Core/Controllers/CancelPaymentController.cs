@@ -485,7 +485,7 @@ namespace EntMvc.Core.Controllers
                 decimal totalAmt = 0;
                 for (int totalamtcount = 0; totalamtcount < mvFinPayDtoCurrencyCheckList.Count; totalamtcount++)
                 {
-                    totalAmt += (decimal)mvFinPayDtoCurrencyCheckList[totalamtcount].PayAmt;
+                    totalAmt += mvFinPayDtoCurrencyCheckList[totalamtcount].PayAmt;
                 }
                 mvFinPayDto1.PayAmt = StringUtil.ConvertToDecimal(totalAmt.ToString("0.00"));
                 mvFinPayDto1.PaymentType = "Total";

@@ -859,7 +859,7 @@ namespace EntMvc.Core.Controllers
             DataSet myData = new DataSet();
 
             myData = _mcsClientSupportQueryService.getMcsClientSupportDto(userId, AccountNo, Fromdate, Todate, ServiceLocation,
-                                (param.iDisplayStart / (int)Constants.UtilSettings.BlockSize) + 1,
+                                (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1,
                                 sortExp, direction, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref iTotalRecords);
 
             List<string[]> result = new List<string[]>();
@@ -1258,7 +1258,7 @@ namespace EntMvc.Core.Controllers
                                     activitylogdto.AccountNbr = webContext.AccountNumber;
                                     activitylogdto.FlExpCcyy = (int)webContext.FleetExpCcYy;
                                     activitylogdto.FlExpMm = (int)webContext.FleetExpMm;
-                                    activitylogdto.FlNbr = (short)webContext.FleetNumber;
+                                    activitylogdto.FlNbr = webContext.FleetNumber;
                                     activitylogdto.ActivityCode = (model.Operationname);
                                     activitylogdto.ActivityDetails = (("#CITSIssueID:" + model.CitsIssueID_inv));
                                     activitylogdto.SupportUserID = (suppportUserid);
@@ -1329,7 +1329,7 @@ namespace EntMvc.Core.Controllers
                     SupplementDto suppDto = _iIRPQueryService.getSupplement(StringUtil.ConvertToInt(webContext.AccountNumber), webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr);
                     if (suppDto != null)
                     {
-                        McsIrWebProcessDto mcsIrWebProcessDto = _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDto((int)webContext.AccountNumber, (short)webContext.FleetExpCcYy, (short)webContext.FleetNumber, (short)webContext.SupplementNbr, string.Empty);
+                        McsIrWebProcessDto mcsIrWebProcessDto = _iMcsIrWebProcessingQueryService.getMcsIrWebProcessDto(webContext.AccountNumber, webContext.FleetExpCcYy, webContext.FleetNumber, webContext.SupplementNbr, string.Empty);
                         if (mcsIrWebProcessDto == null)
                         {
                             _iEntInvoiceCommandService.InsertintoWebProcess(webContext.AccountNumber, webContext.FleetNumber, webContext.FleetExpCcYy, webContext.FleetExpMm, webContext.SupplementNbr, suppportUserid, suppDto, model.web_userid, webContext.ToSessionContext());

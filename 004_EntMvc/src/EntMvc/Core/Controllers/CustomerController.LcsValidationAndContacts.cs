@@ -114,7 +114,7 @@ namespace EntMvc.Core.Controllers
                 iTotalRecords = totalCount,
                 iTotalDisplayRecords = totalCount,
                 aaData = customerSearchVMValues,
-                hasExcessRecords = ((Int32)totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
+                hasExcessRecords = (totalCount > Convert.ToInt32(UtilSettings.CLIENT_SIDE_MAX_RECORDS))
             });
         }
 

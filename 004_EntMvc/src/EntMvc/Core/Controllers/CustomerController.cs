@@ -171,7 +171,7 @@ namespace EntMvc.Core.Controllers
         public override ActionResult ProcessRequest(IFormCollection incommingFormCollection, DisplayPage displayPage)
         {
             // Each display page maps to its own handler. A page not listed here returns null.
-            switch ((DisplayPage)displayPage)
+            switch (displayPage)
             {
 
                 case DisplayPage.CustomerSearch:
@@ -196,7 +196,7 @@ namespace EntMvc.Core.Controllers
                 case DisplayPage.CustomerHistoryDetails: // the history tree's links (ShowTreeView: the account, or a version by its time stamp)
                     {
                         // With no id, CustomerUpdateSearch_GridSelect's redirect: the customer picked (webContext.AccountNumber) to update.
-                        if ((DisplayPage)displayPage == DisplayPage.CustomerNewUpdate && Utility.Standard.Util.StringUtil.isBlank(Utility.Standard.Util.Constants.AppUtil.getQueryStringValue(nameof(CommonKeys.id))))
+                        if (displayPage == DisplayPage.CustomerNewUpdate && Utility.Standard.Util.StringUtil.isBlank(Utility.Standard.Util.Constants.AppUtil.getQueryStringValue(nameof(CommonKeys.id))))
                         {
                             return this.HandleCustomerDetail(incommingFormCollection);
                         }

@@ -638,7 +638,7 @@ namespace EntMvc.Core.Controllers
             CdPmtTypeDto[] cdPmtypes = GetPermitTypes(false, false);
             // Only permit types with the renewal flag set to "Y" are offered.
             cdPmtypes = cdPmtypes.Where(p => StringUtil.equalsIgnoreCase(p.RenewalF, "Y")).ToArray();
-            model.PermitTypeList = (List<SelectListItem>)Constants.AppUtil.getPermitTypeSelectListItemsWithCode(cdPmtypes, true, "").ToSelectListItems();
+            model.PermitTypeList = Constants.AppUtil.getPermitTypeSelectListItemsWithCode(cdPmtypes, true, "").ToSelectListItems();
 
             var eletType = _CodeTableQueryService.getAllCodeTable("DELTYPE", webContext.UserLanguagePref);
             // Fax is offered only for the PermitReprintRenewalNotice function.
@@ -662,7 +662,7 @@ namespace EntMvc.Core.Controllers
             {
                 eletType.Remove("P");
             }
-            model.ElectronicDelieveryType = (List<SelectListItem>)Constants.AppUtil.getSelectListItemsWithCode(eletType, false, "").ToSelectListItems();
+            model.ElectronicDelieveryType = Constants.AppUtil.getSelectListItemsWithCode(eletType, false, "").ToSelectListItems();
         }
 
         #endregion

@@ -289,7 +289,7 @@ namespace EntMvc.Core.Controllers
             this.webContext.AccountNumber = Convert.ToInt32(Convert.ToString(decryptedStrings[0]));
             this.webContext.AccountNumber = Convert.ToInt32(Convert.ToString(decryptedStrings[0]));
             // The permit year fills both PermitCcYy and FleetExpCcYy.
-            this.webContext.PermitCcYy = (short) StringUtil.ConvertToShort(Convert.ToString(decryptedStrings[1]));
+            this.webContext.PermitCcYy = StringUtil.ConvertToShort(Convert.ToString(decryptedStrings[1]));
             this.webContext.FleetExpCcYy = StringUtil.ConvertToShort(Convert.ToString(decryptedStrings[1]));
             this.webContext.PermitType = Convert.ToString(decryptedStrings[2]);
             this.webContext.RegistrantName = Convert.ToString(decryptedStrings[3]);

@@ -195,7 +195,7 @@ namespace EntMvc.Core.Controllers
                     List<CommentDtoVO> comments = new List<CommentDtoVO>();
                     // Zeros here stand for no vehicle and no filter, so the documents of the whole
                     // supplement and permit type are returned.
-                    documents = _DocumentQueryService.getMcsDocumentRelIrpDtoListWithVehId(webContext.AccountNumber, 0, (int)webContext.FleetExpCcYy, (int)0, currentYearSup.SupNo, 0, permit.PermitType);
+                    documents = _DocumentQueryService.getMcsDocumentRelIrpDtoListWithVehId(webContext.AccountNumber, 0, (int)webContext.FleetExpCcYy, 0, currentYearSup.SupNo, 0, permit.PermitType);
                     // The first panel holds comments of the permit's own type, and the second
                     // holds INVFO comments. Each panel is created only if its query returns rows,
                     // so a missing panel stays null.

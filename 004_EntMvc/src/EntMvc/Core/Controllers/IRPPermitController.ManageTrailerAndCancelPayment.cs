@@ -568,7 +568,7 @@ namespace EntMvc.Core.Controllers
                 sortExp = "FL_NBR";
             }
             // Pages are 1-based. For example, iDisplayStart 50 with BLOCK_SIZE 25 gives page 3.
-            int intCurrentPage = (int)(param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1);
+            int intCurrentPage = param.iDisplayStart / Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE) + 1;
             int totalRows = -1;
             int blockSize = int.Parse(Constants.UtilSettings.BLOCK_SIZE);
             DataSet dsPermitSupp = null;

@@ -267,7 +267,7 @@ namespace EntMvc.Core.Controllers
             bool VendorF = false;
             VendorF = CheckForVendorLocation(webContext);
 
-            DataSet ds = (DataSet)_PermitQueryService.getDataForPermitInquiry(accountNbr, permitType, permitNbr, permitCcyy, legalName, pageNbr, searchSortExpression, searchSortDirection, pageSize, ref matchCount, reqType, prevPermitNbr, VendorF, UnitNbr);
+            DataSet ds = _PermitQueryService.getDataForPermitInquiry(accountNbr, permitType, permitNbr, permitCcyy, legalName, pageNbr, searchSortExpression, searchSortDirection, pageSize, ref matchCount, reqType, prevPermitNbr, VendorF, UnitNbr);
 
             DataSet dsnew = new DataSet();
             // Keeps each distinct PERMIT_NBR once; the loop below keeps the first row per permit

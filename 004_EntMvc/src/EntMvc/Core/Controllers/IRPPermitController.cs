@@ -372,7 +372,7 @@ namespace EntMvc.Core.Controllers
             {
                 // The cast is needed because this switch compares against Buttons values; a button
                 // with no case leaves actionResult null and falls through to the default view.
-                switch ((Buttons)bulkRenewalPermitDetailsVM.form_button_Name)
+                switch (bulkRenewalPermitDetailsVM.form_button_Name)
                 {
                     case Buttons.cmdProceed:
                         actionResult = BulkRenewalPermitDetails_Proceed(bulkRenewalPermitDetailsVM, incommingFormCollection);

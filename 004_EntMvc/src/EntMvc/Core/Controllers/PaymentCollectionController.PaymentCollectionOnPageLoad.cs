@@ -202,7 +202,7 @@ namespace EntMvc.Core.Controllers
                     netAmount = netAmount + Math.Round(entInvoiceDto.CART_PAY_AMT_USD, MidpointRounding.AwayFromZero);
                     //IAP-740
                     var invoiceNbrs = new List<int>();
-                    invoiceNbrs.Add((int)entInvoiceDto.InvoiceNo);
+                    invoiceNbrs.Add(entInvoiceDto.InvoiceNo);
 
                     if (StringUtil.equalsIgnoreCase(entInvoiceDto.AppType,"IRP"))
                         supplements.AddRange(_irpQueryService.getSupplementByInvoiceNbrs(invoiceNbrs));
@@ -212,8 +212,8 @@ namespace EntMvc.Core.Controllers
                     }
                 }
 
-                TotalPaymentsAmount = (decimal)totalamt;
-                TotalPaymentsAmountCAD = (decimal)totalamtCAD;
+                TotalPaymentsAmount = totalamt;
+                TotalPaymentsAmountCAD = totalamtCAD;
 
                 // ENTPAY109 is raised only when neither the US nor the Canadian total is positive.
                 // A cart with only a CAD balance still passes.

@@ -251,8 +251,8 @@ namespace EntMvc.Core.Controllers
             ActionResult actionResult = (ActionResult)null;
             // Form values are bound before the dropdowns are rebuilt, so the lists always reflect
             // the current session. A non-postback request simply renders the search page.
-            this.TryUpdateModelAsync<EscrowToRefundViewModel>((EscrowToRefundViewModel)refundViewModel).Wait();
-            this.bindAppType((EscrowToRefundViewModel)refundViewModel);
+            this.TryUpdateModelAsync<EscrowToRefundViewModel>(refundViewModel).Wait();
+            this.bindAppType(refundViewModel);
             if (this.IsPostBack)
             {
                 switch (((BaseViewModel)refundViewModel).form_button_Name)
@@ -288,8 +288,8 @@ namespace EntMvc.Core.Controllers
         {
             EscrowToRefundViewModel refundViewModel = new EscrowToRefundViewModel();
             ActionResult actionResult = (ActionResult)null;
-            this.TryUpdateModelAsync<EscrowToRefundViewModel>((EscrowToRefundViewModel)refundViewModel).Wait();
-            this.bindAppType((EscrowToRefundViewModel)refundViewModel);
+            this.TryUpdateModelAsync<EscrowToRefundViewModel>(refundViewModel).Wait();
+            this.bindAppType(refundViewModel);
             if (this.IsPostBack)
             {
                 switch (((BaseViewModel)refundViewModel).form_button_Name)
@@ -548,7 +548,7 @@ namespace EntMvc.Core.Controllers
         {
             EscrowInquiryVM escrowInquiryVm = new EscrowInquiryVM();
             ActionResult actionResult = (ActionResult)null;
-            this.TryUpdateModelAsync<EscrowInquiryVM>((EscrowInquiryVM)escrowInquiryVm).Wait();
+            this.TryUpdateModelAsync<EscrowInquiryVM>(escrowInquiryVm).Wait();
             if (this.IsPostBack)
             {
                 switch (((BaseViewModel)escrowInquiryVm).form_button_Name)

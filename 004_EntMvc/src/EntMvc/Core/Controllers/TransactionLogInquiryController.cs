@@ -763,7 +763,7 @@ namespace EntMvc.Core.Controllers
                     if (model.ApplicationType == "O")
                     {
                         model.AccountNo = (int?)dsRetVal.Tables[0].Rows[0]["ACCOUNT_NBR"];
-                        model.FleetNo = (string)dsRetVal.Tables[0].Rows[0]["PERMIT_NBR"].ToString();
+                        model.FleetNo = dsRetVal.Tables[0].Rows[0]["PERMIT_NBR"].ToString();
                         model.FleetExpYear = (short?)dsRetVal.Tables[0].Rows[0]["PERMIT_CCYY"];
                         // Only the O/O header shows a legal name. It is looked up by account
                         // number, and this assumes the client lookup returns a client with

@@ -135,7 +135,7 @@ namespace EntMvc.Core.Controllers.API
                             mvWebPay.CardType = mvWebPayDto.CardType;   
                         }
                         webContext.UserId = mvWebPay.LastUpdUserid;
-	                    mvWebPay.LastUpdTs = (System.DateTime) DateTime.Now;
+	                    mvWebPay.LastUpdTs = DateTime.Now;
 	                    if (!(webContext.UserId == null))
                         {
                             mvWebPay.LastUpdUserid = webContext.UserId;
@@ -147,7 +147,7 @@ namespace EntMvc.Core.Controllers.API
                             updateEscrowDetails(can, mvWebPay, posPadResponse, mainFrameUserId, mvWebPayDto.BackoutType);
                         }
                         mvWebPay.PayStatInd = mvWebPayDto.PayStatInd;
-	                    mvWebPay.ReceiveTs = (System.DateTime) DateTime.Now;
+	                    mvWebPay.ReceiveTs = DateTime.Now;
                         mvWebPay.BackoutType = mvWebPayDto.BackoutType;
                         mvWebPay.TraceNumber = mvWebPayDto.TraceNumber;
                         logger.info("Data in mvWebPayDto being updated from an API: " + mvWebPayDto.getString());
