@@ -209,7 +209,7 @@ namespace EntServiceLayer.Standard.Util
 
                                     // Data rows are written only for a non-blank key. A blank or
                                     // null key leaves just the record type and header rows.
-                                    if (StringUtil.isNotBlank((string)c.Key))
+                                    if (StringUtil.isNotBlank(c.Key))
                                     {
                                         var subgroupquery3 = from a in c.AsEnumerable()
                                                              select a;
@@ -312,7 +312,7 @@ namespace EntServiceLayer.Standard.Util
                                             ++s;
                                             // For a blank RecordType, only the header rows of this
                                             // block are written, with no widget rows under them.
-                                            if (StringUtil.isNotBlank((string)b.Key))
+                                            if (StringUtil.isNotBlank(b.Key))
                                             {
                                                 var subgroupquery1 = from a in b.AsEnumerable()
                                                                      select a;

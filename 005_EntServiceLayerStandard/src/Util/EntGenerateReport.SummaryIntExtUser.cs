@@ -67,7 +67,7 @@ namespace EntServiceLayer.Standard.Util
                             CdLocationDto locDto = new CdLocationDto();
                             // locDto is fetched for every entry but not read afterwards. Each
                             // group looks its office up again through _CdLocationDao.
-                            locDto = (CdLocationDto)_CdLocationQueryService.getCdLocationDto(objActivityLogDto[i].OfficeId);
+                            locDto = _CdLocationQueryService.getCdLocationDto(objActivityLogDto[i].OfficeId);
 
                             #endregion User Info
 
@@ -108,7 +108,7 @@ namespace EntServiceLayer.Standard.Util
                                         dr["UserType"] = (AppResources.lblInternal).ToUpper();
 
                                     dr["USER_ID"] = Convert.ToString(objActivityLogDto[i].getUserId());
-                                    CdLocationDto loctionDto = (CdLocationDto)_CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
+                                    CdLocationDto loctionDto = _CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
                                     // The office shows as "id-name" when the location is known and
                                     // as the bare id otherwise. The permit group uses " - " with
                                     // spaces instead.
@@ -154,7 +154,7 @@ namespace EntServiceLayer.Standard.Util
                                         dr["UserType"] = (AppResources.lblInternal).ToUpper();
 
                                     dr["USER_ID"] = Convert.ToString(objActivityLogDto[i].getUserId());
-                                    CdLocationDto loctionDto = (CdLocationDto)_CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
+                                    CdLocationDto loctionDto = _CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
                                     dr["OFFICE_ID"] = loctionDto != null ? objActivityLogDto[i].getOfficeId() + "-" + loctionDto.LocName : objActivityLogDto[i].getOfficeId();
                                     dr["AppType"] = "ENTPERMITS";
                                     dr["ACCOUNT_NBR"] = objActivityLogDto[i].TotalEntPmtAccounts.ToString();
@@ -196,7 +196,7 @@ namespace EntServiceLayer.Standard.Util
                                         dr["UserType"] = (AppResources.lblInternal).ToUpper();
 
                                     dr["USER_ID"] = Convert.ToString(objActivityLogDto[i].getUserId());
-                                    CdLocationDto loctionDto = (CdLocationDto)_CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
+                                    CdLocationDto loctionDto = _CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
                                     dr["OFFICE_ID"] = loctionDto != null ? objActivityLogDto[i].getOfficeId() + "-" + loctionDto.LocName : objActivityLogDto[i].getOfficeId();
 
                                     dr["AppType"] = AppResources.lblDefaultTitleEnterprise.Trim().ToUpper();
@@ -277,7 +277,7 @@ namespace EntServiceLayer.Standard.Util
                                         dr["UserType"] = (AppResources.lblInternal).ToUpper();
 
                                     dr["USER_ID"] = Convert.ToString(objActivityLogDto[i].getUserId());
-                                    CdLocationDto loctionDto = (CdLocationDto)_CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
+                                    CdLocationDto loctionDto = _CdLocationDao.getCdLocationDto(Convert.ToString(objActivityLogDto[i].getOfficeId()));
 
                                     dr["OFFICE_ID"] = loctionDto != null ? objActivityLogDto[i].getOfficeId() + " - " + loctionDto.LocName : objActivityLogDto[i].getOfficeId();
                                     dr["AppType"] = (AppResources.lblAppTypeOO).ToUpper();

@@ -1077,7 +1077,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     dto.setLastUpdUserid(mcsAuditSamplingDto.getLastUpdUserid());
                     ((McsAuditSelectionIrpDtlsDto)dto).TotalHighMpgCnt = addHighMpgCnt;
                     ((McsAuditSelectionIrpDtlsDto)dto).TotalLowMpgCnt = addLowMpgCnt;
-                    ((McsAuditSelectionIrpDtlsDto)dto).TotalStaticMpgCnt = (int)addStaticMlgCnt;
+                    ((McsAuditSelectionIrpDtlsDto)dto).TotalStaticMpgCnt = addStaticMlgCnt;
                     ((McsAuditSelectionIrpDtlsDto)dto).TotalZeroFuelCnt = addZeroFuelCnt;
                     ((McsAuditSelectionIrpDtlsDto)dto).TotalDistinctJurCnt = totalJurCnt;
                     ((McsAuditSelectionIrpDtlsDto)dto).TotalQtrCnt = addQtr;
@@ -1312,7 +1312,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     trxmax = (((McsAuditSelectionIrpDtlsDto)irpDtsDto).TotalUnit > 0 && trxmax < ((decimal)(((McsAuditSelectionIrpDtlsDto)irpDtsDto).MlgSum) / ((McsAuditSelectionIrpDtlsDto)irpDtsDto).TotalUnit)) ? ((decimal)(((McsAuditSelectionIrpDtlsDto)irpDtsDto).MlgSum) / ((McsAuditSelectionIrpDtlsDto)irpDtsDto).TotalUnit) : trxmax;
                     _auditSelectionIrpDtlsDao.updateMcsAuditSelectionIrpDtlsDto(irpDtsDto);
                 }
-                mcsAuditSamplingDto.MaxMilprVeh = (decimal)trxmax;
+                mcsAuditSamplingDto.MaxMilprVeh = trxmax;
                 // This is a pooled figure (total miles over total units), not the mean of each
                 // row's ratio. Example: rows of 1,000 miles / 2 units, 3,000 / 1 and 500 / 0 give
                 // MaxMilprVeh 3,000 and TotalMilprVeh 4,500 / 3 = 1,500, while the row ratios
@@ -1608,7 +1608,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     outputDto.setFlNbr((short)ifTaxReturnJurisDtos[i].FL_NBR);
                     outputDto.setJur(ifTaxReturnJurisDtos[i].JUR);
                     // The (int) cast drops any fractional miles.
-                    outputDto.setMlg((int)ifTaxReturnJurisDtos[i].TOTAL_MILES);
+                    outputDto.setMlg(ifTaxReturnJurisDtos[i].TOTAL_MILES);
                     outputDto.setMlgTypeInd("");
                     outputDto.setPercentage1(0);
                     outputDto.FuelType = ifTaxReturnJurisDtos[i].FUEL_TYPE;

@@ -1966,7 +1966,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         foreach (MvInvPayDto mvInvPayDto in mvInvPayDtos)
                         {
                             List<MvSrvcTransFeeDto> srvices = new List<MvSrvcTransFeeDto>();
-                            EntInvoiceDto entInvoiceDto = _EntInvoiceQueryService.fetchInvDtls((int)mvInvPayDto.InvId);
+                            EntInvoiceDto entInvoiceDto = _EntInvoiceQueryService.fetchInvDtls(mvInvPayDto.InvId);
                             InvoiceDetailsRequestVo invoiceDetailsRequestVo = new InvoiceDetailsRequestVo();
                             List<FeeDetailsRequestVo> feeDetailsRequestVos = new List<FeeDetailsRequestVo>();
                             // Only invoices from these program areas are added to the request.

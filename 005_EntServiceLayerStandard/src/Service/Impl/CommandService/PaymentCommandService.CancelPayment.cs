@@ -241,7 +241,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             // FinPayDt is cast directly, so it must have a value. A payment dated
                             // today takes the card path, where the methods are split by pay type.
                             // A payment from any earlier day is treated as a single credit block.
-                            DateTime finTransDate = (DateTime)mvFinPayDtoObj.FinPayDt;
+                            DateTime finTransDate = mvFinPayDtoObj.FinPayDt;
                             finTransDate = finTransDate.Date;
                             isCrCardPayment = finTransDate.Equals(DateTime.Today.Date) ? true : false;
 

@@ -387,7 +387,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     
                     for (int i = 0; i < insertPrRxStatements.Count; i++)
                     {
-                        rxStmFeeDto = (MvTransFeeDistDto)insertPrRxStatements[i];
+                        rxStmFeeDto = insertPrRxStatements[i];
                         bool feeExists = false;
                         foreach (MvTransFeeDistDto rsFeedto in trFeeDistList)
                         {
@@ -1136,7 +1136,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                     if(refundTransDto.RefundMUsd>0)
                     {
                         MvTransFeeDistDto mvTransFeeDistDto = new MvTransFeeDistDto();
-                        mvTransFeeDistDto.SrvcFeePaid = mvTransFeeDistDto.SrvcFeeAmt = (decimal)refundTransDto.RefundMUsd * 1;
+                        mvTransFeeDistDto.SrvcFeePaid = mvTransFeeDistDto.SrvcFeeAmt = refundTransDto.RefundMUsd * 1;
                         mvTransFeeDistDto.GlCd = " ";
                         mvTransFeeDistDto.SrvcFeeType = "REFUND";
                         mvTransFeeDistDto.FinTransId = mvFinPayDto.FinTransId;
@@ -1161,7 +1161,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         foreach (CdGlCodeSrvcTypeDto cdGlCodeSrvcTypeDto in cdGlCodeSrvcTypeDtos1)
                         {
                             MvTransFeeDistDto mvTransFeeDistDto1 = new MvTransFeeDistDto();
-                            mvTransFeeDistDto1.SrvcFeePaid = mvTransFeeDistDto1.SrvcFeeAmt = (decimal)escrowDto[0].CrAmtCur * cdGlCodeSrvcTypeDto.DistPercentage;
+                            mvTransFeeDistDto1.SrvcFeePaid = mvTransFeeDistDto1.SrvcFeeAmt = escrowDto[0].CrAmtCur * cdGlCodeSrvcTypeDto.DistPercentage;
                             mvTransFeeDistDto1.GlCd = cdGlCodeSrvcTypeDto.GlCd;
                             mvTransFeeDistDto1.SrvcFeeType =cdGlCodeSrvcTypeDto.SrvcFeeType;
                             mvTransFeeDistDto1.FinTransId = mvFinPayDto.FinTransId;

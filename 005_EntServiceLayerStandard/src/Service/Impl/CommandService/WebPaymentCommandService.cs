@@ -445,7 +445,7 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
 
                 if (output != null && AppUtil.extractErrors(output.AppErrors) == null && output.ResponseDto != null)
                 {
-                    token = ((GetTokenResponseDto)(object)output.ResponseDto).Token;
+                    token = ((GetTokenResponseDto)output.ResponseDto).Token;
                     mvWebPayDto.Token = token;
                     UpdateWebPaymentDto(mvWebPayDto, mvWebPayDto.PayStatInd, context, false);
                 }

@@ -220,7 +220,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                         case "Select based on high mpg": CriteriaValue = vo.TotalQtrCnt == 0 ? 0 : (decimal)vo.TotalHighMpgCnt / (decimal)vo.TotalQtrCnt; break;
                         case "Select based on low mpg": CriteriaValue = vo.TotalQtrCnt == 0 ? 0 : (decimal)vo.TotalLowMpgCnt / (decimal)vo.TotalQtrCnt; break;
                         case "Static mpg": CriteriaValue = vo.TotalQtrCnt == 0 ? 0 : (decimal)vo.TotalStaticMpgCnt / (decimal)vo.TotalQtrCnt; break;
-                        case "Zero fuel": CriteriaValue = vo.TotalMlgQ == 0 ? 0 : (decimal)vo.TotalZeroFuelCnt / (decimal)vo.TotalMlgQ; break;
+                        case "Zero fuel": CriteriaValue = vo.TotalMlgQ == 0 ? 0 : vo.TotalZeroFuelCnt / (decimal)vo.TotalMlgQ; break;
                         // This criterion uses the raw count rather than a ratio, so its points
                         // grow with the count itself.
                         case "Rep mil each qurtr": CriteriaValue = (decimal)vo.TotalRepMilCnt; break;

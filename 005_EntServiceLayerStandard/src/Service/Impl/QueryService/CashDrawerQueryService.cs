@@ -1271,7 +1271,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     Dictionary<String, decimal> payTypeMap = new Dictionary<String, decimal>();
                     // Pay-type totals are read for the last payment of the cart only, since
                     // mvFinPayDto holds whichever payment was read last.
-                    payTypeMap = (Dictionary<String, decimal>)_finPayMethodDao.getPayTypeDtosByFinId(mvFinPayDto.FinTransId);
+                    payTypeMap = _finPayMethodDao.getPayTypeDtosByFinId(mvFinPayDto.FinTransId);
                     List<CdPayTypeDto> cdPayTypes = _CodeTableQueryService.getPayTypeDtosWithoutOrderBy(context);
                     DepositCashDrawerVO depositCashDrawerVO = new DepositCashDrawerVO();
                     // Every configured pay type gets an entry, so all rows line up column for

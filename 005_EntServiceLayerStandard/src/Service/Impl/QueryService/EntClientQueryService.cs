@@ -1622,7 +1622,7 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                             {
                                 // The fleet checks run per fleet returned for the IRP account
                                 // number.
-                                List<FleetDto> fleetList = _irpQueryService.getFleetWithMaxYear((int)accountDto.AccountNbr);
+                                List<FleetDto> fleetList = _irpQueryService.getFleetWithMaxYear(accountDto.AccountNbr);
                                 foreach (FleetDto fleet in fleetList)
                                 {
                                     isSubContractorExist = true;
