@@ -164,7 +164,7 @@ namespace IRPDataLayer.Standard.Dao {
             _daoImpl.PopulateIDbDataParameter(paramArray[2], "fltype", fltype);
             _daoImpl.AddRange(statement, paramArray);
 
-            rs = (IDataReader)statement.ExecuteReader();
+            rs = statement.ExecuteReader();
 
             while (rs.Read()) {
                results.Add(rsToDto(rs));

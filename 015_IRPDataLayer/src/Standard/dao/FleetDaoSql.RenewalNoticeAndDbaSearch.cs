@@ -236,7 +236,7 @@ namespace IRPDataLayer.Standard.Dao
                 int parameterCount = 0;
                 // Each of the four filters is used only when it is not -1. The account number is
                 // compared as an int, and the other three as short.
-                if (accountNbr != (int)-1)
+                if (accountNbr != -1)
                 {
                     key_string = ConcateSqlQueryUtil.concateSqlQuery(key_string, " ACCOUNT_NBR = @ACCOUNT_NBR_IN ");
                     parameterCount++;

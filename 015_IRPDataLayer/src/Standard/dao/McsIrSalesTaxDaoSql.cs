@@ -379,7 +379,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(idps[i++], "SUP_NBR", supNbr);
                 _daoImpl.PopulateIDbDataParameter(idps[i++], "VEH_ID", vehId);
                 _daoImpl.AddRange(cmd, idps);
-                rs = (IDataReader)cmd.ExecuteReader();
+                rs = cmd.ExecuteReader();
                 // A single Read, not a loop, so at most one dto comes back.
                 if (rs.Read())
                 {
@@ -581,7 +581,7 @@ namespace IRPDataLayer.Standard.Dao
                 _daoImpl.PopulateIDbDataParameter(idps[i++], "START_DT", startDt);
                 _daoImpl.PopulateIDbDataParameter(idps[i++], "END_DT", endDt);
                 _daoImpl.AddRange(cmd, idps);
-                rs = (IDataReader)cmd.ExecuteReader();
+                rs = cmd.ExecuteReader();
                 // Each row becomes its own dto. Rows come back in whatever order the database
                 // returns them, since the query has no ORDER BY.
                 while (rs.Read())

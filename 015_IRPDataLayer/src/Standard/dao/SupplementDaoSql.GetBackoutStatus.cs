@@ -56,7 +56,7 @@ namespace IRPDataLayer.Standard.Dao
                 // stays empty. The method then returns "Y".
                 if (supplement != null)
                 {
-                    suppTypeInd = ((SupplementDto)supplement).getSuppTypeInd();
+                    suppTypeInd = supplement.getSuppTypeInd();
                     if (suppTypeInd != null)
                     {
                         // The matrix row is keyed by the type of the supplement being backed out.

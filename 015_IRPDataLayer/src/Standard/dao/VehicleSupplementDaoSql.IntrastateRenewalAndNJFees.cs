@@ -385,7 +385,7 @@ namespace IRPDataLayer.Standard.Dao
 				{
 					// rsToDto maps one row at the reader's current position, so it must be called
 					// only after Read has returned true.
-					VehicleSupplementDto vehicleDto = (VehicleSupplementDto)rsToDto(reader);
+					VehicleSupplementDto vehicleDto = rsToDto(reader);
 					vehicleList.Add(vehicleDto);
 				}
 			}
@@ -495,7 +495,7 @@ namespace IRPDataLayer.Standard.Dao
 				reader = cmd.ExecuteReader();
 				while (reader.Read())
 				{
-					VehicleSupplementDto vehicleDto = (VehicleSupplementDto) rsToDto(reader);
+					VehicleSupplementDto vehicleDto = rsToDto(reader);
 					vehicleList.Add(vehicleDto);
 				}
 			}

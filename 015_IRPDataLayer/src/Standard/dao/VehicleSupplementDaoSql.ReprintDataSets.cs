@@ -135,7 +135,7 @@ namespace IRPDataLayer.Standard.Dao
                 // The array has exactly paramCount slots. Each Populate call below fills the next
                 // slot through icount, so the checks here must stay in the same order and under
                 // the same conditions as the ones that built the query.
-                IDbDataParameter[] commandParameters = _daoImpl.CreateIDbDataParameter((IDbCommand)selectCommand, paramCount);
+                IDbDataParameter[] commandParameters = _daoImpl.CreateIDbDataParameter(selectCommand, paramCount);
                 int icount = 0;
                 if (accountNo != -1)
                 {

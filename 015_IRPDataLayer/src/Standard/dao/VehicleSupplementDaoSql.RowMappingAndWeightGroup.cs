@@ -396,10 +396,10 @@ namespace IRPDataLayer.Standard.Dao
                 // Parameters are filled in this order under the _IN names the SQL text expects. If
                 // a parameter is added or removed, the count passed above must change with it.
                 _daoImpl.PopulateIDbDataParameter(parms[m++],"ACCOUNT_NBR_IN", account_nbr);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_NBR_IN",(short)fleet_nbr);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_CCYY_IN",(short)fleet_exp_ccyy);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_MM_IN",(short)fleet_Exp_Mm);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"SUP_NBR_IN",(short)sup_nbr);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_NBR_IN",fleet_nbr);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_CCYY_IN",fleet_exp_ccyy);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_MM_IN",fleet_Exp_Mm);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"SUP_NBR_IN",sup_nbr);
                 _daoImpl.PopulateIDbDataParameter(parms[m++],"WGT_GROUP_NBR_IN",wgtGrpNbr);
                 _daoImpl.AddRange(cmd, parms);
                 // Each Read() advances to the next row before rsToDto copies it, so each row
@@ -475,9 +475,9 @@ namespace IRPDataLayer.Standard.Dao
                 IDbDataParameter[] parms = _daoImpl.CreateIDbDataParameter(cmd, 5);
                 int m = 0;
                 _daoImpl.PopulateIDbDataParameter(parms[m++],"ACCOUNT_NBR_IN", account_nbr);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_NBR_IN",(short)fleet_nbr);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_CCYY_IN",(short)fleet_exp_ccyy);
-                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_MM_IN",(short)fleet_Exp_Mm);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_NBR_IN",fleet_nbr);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_CCYY_IN",fleet_exp_ccyy);
+                _daoImpl.PopulateIDbDataParameter(parms[m++],"FL_EXP_MM_IN",fleet_Exp_Mm);
                 _daoImpl.PopulateIDbDataParameter(parms[m++],"WGT_GROUP_NBR_IN",wgtGrpNbr);
                 _daoImpl.AddRange(cmd, parms);
                 rs = cmd.ExecuteReader();

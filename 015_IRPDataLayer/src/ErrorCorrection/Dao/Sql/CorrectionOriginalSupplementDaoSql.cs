@@ -354,7 +354,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
 
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_IN_COR_ORI_SUP);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_IN_COR_ORI_SUP);
 
                 setStatement(null, stmt, correctionOriginalSupplementDto);
 
@@ -516,7 +516,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
 
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_UP_COR_ORI_SUP);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_UP_COR_ORI_SUP);
                 setStatement(null, stmt, correctionOriginalSupplementDto);
                 stmt.ExecuteNonQuery();
             }
@@ -568,7 +568,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
 
                 conn = _daoImpl.getDatabaseConnection();
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_DEL_COR_ORI_SUP);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_DEL_COR_ORI_SUP);
 
                 // Six parameters are created, one for each placeholder in the delete statement.
                 // The names must match the SQL, including COR_UID_IN.
@@ -622,7 +622,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             try
             {
                 conn = _daoImpl.getDatabaseConnection();
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_DEL_COR_ORI_SUP_DETAILS);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_DEL_COR_ORI_SUP_DETAILS);
 
                 // A single parameter is enough, because this delete filters on the correction id
                 // alone.
@@ -682,7 +682,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
 
                 conn = _daoImpl.getDatabaseConnection();
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_GET_COR_ORI_SUP);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_GET_COR_ORI_SUP);
 
                 IDbDataParameter[] prams = _daoImpl.CreateIDbDataParameter(stmt, 6);
 
@@ -757,7 +757,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
 
                 conn = _daoImpl.getDatabaseConnection();
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_GET_COR_ORI_SUP_DETAILS);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_GET_COR_ORI_SUP_DETAILS);
 
                 IDbDataParameter[] prams = _daoImpl.CreateIDbDataParameter(stmt, 5);
 
@@ -959,7 +959,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
 
                 conn = _daoImpl.getDatabaseConnection();
-                stmt = (IDbCommand)_daoImpl.CreateIDbCommand(conn, SQL_FETCH_VEH_ID_DETAILS);
+                stmt = _daoImpl.CreateIDbCommand(conn, SQL_FETCH_VEH_ID_DETAILS);
 
                 // SUP_NBR_IN here is the lower bound for the strictly-greater comparison, not an
                 // equality match.

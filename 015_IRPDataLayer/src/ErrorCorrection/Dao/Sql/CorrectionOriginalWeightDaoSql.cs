@@ -134,7 +134,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
         {
             if (methodName == null)
             {
-                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter((IDbCommand)pStmt, 16);
+                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter(pStmt, 16);
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "ACCOUNT_NBR_IN", correctionWeightDto.getAccountNbr());
                 _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "FL_NBR_IN", correctionWeightDto.getFltNbr());
@@ -177,7 +177,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
                 stmt = _daoImpl.CreateIDbCommand(conn, SQL_DEL_COR_ORI_WGT_DETAILS);
-                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter((IDbCommand)stmt, 5);
+                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter(stmt, 5);
 
                 _daoImpl.PopulateIDbDataParameter(parameterArray[0], "ACCOUNT_NBR_IN", accountNbr);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[1], "FL_NBR_IN", fltNbr);
@@ -222,7 +222,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
                 stmt = _daoImpl.CreateIDbCommand(conn, SQL_DEL_EOU_COR_ORI_WGT_DETAILS);
-                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter((IDbCommand)stmt, 1);
+                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter(stmt, 1);
 
                 _daoImpl.PopulateIDbDataParameter(parameterArray[0], "COR_UID_IN", corUid);
                 _daoImpl.AddRange(stmt, parameterArray);
@@ -267,7 +267,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
                 stmt = _daoImpl.CreateIDbCommand(conn, SQL_GET_COR_ORI_WGT_DETAILS);
-                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter((IDbCommand)stmt, 5);
+                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter(stmt, 5);
 
                 _daoImpl.PopulateIDbDataParameter(parameterArray[0], "ACCOUNT_NBR_IN", accountNbr);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[1], "FL_NBR_IN", fltNbr);
@@ -376,7 +376,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 // Each placeholder in SQL_FETCH_SINGLE_WGT has its own name, so the repeated
                 // values are bound once per occurrence, giving twelve parameters. The count must
                 // match the entries filled below.
-                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter((IDbCommand)stmt, 12);
+                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter(stmt, 12);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[0], "account_nbr_IN", carrierAcNbr);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[1], "fl_nbr_IN", fleetNbr);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[2], "jur_IN", juris);
@@ -439,7 +439,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             {
                 conn = _daoImpl.getDatabaseConnection();
                 stmt = _daoImpl.CreateIDbCommand(conn, SQL_FETCH_WEIGHT_DETAILS_FOR_WTGROUPNO);
-                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter((IDbCommand)stmt, 7);
+                IDbDataParameter[] parameterArray = _daoImpl.CreateIDbDataParameter(stmt, 7);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[0], "ACCOUNT_NBR_IN", accountNo);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[1], "FL_NBR_IN", fleetNo);
                 _daoImpl.PopulateIDbDataParameter(parameterArray[2], "FL_EXP_CCYY_IN", fleetExpYear);

@@ -1029,7 +1029,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 // If rows came back but none matched the base jurisdiction, slot 0 still holds the
                 // placeholder with a null Jur, so it is dropped. AZ and NV with base CA give [AZ,
                 // NV].
-                if (vect.Count > 0 && ((CorrectionVehicleFeeDto)vect[0]).Jur == null)
+                if (vect.Count > 0 && vect[0].Jur == null)
                 {
                     vect.RemoveAt(0);
                 }

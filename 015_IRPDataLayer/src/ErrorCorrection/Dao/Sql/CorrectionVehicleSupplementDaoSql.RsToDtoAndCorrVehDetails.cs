@@ -183,7 +183,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 
                 // getShortValue already returns the type the variable needs, so the cast does not
                 // change the value.
-                Int16 creditMm = (Int16)_daoImpl.getShortValue(rs, "CREDIT_MM_NBR");
+                Int16 creditMm = _daoImpl.getShortValue(rs, "CREDIT_MM_NBR");
                 dtoImp.setCreditMm(creditMm);
 
                 string srvcTypeInd = _daoImpl.getStringValue(rs, "SRVC_TYPE_IND");
@@ -313,7 +313,7 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 dtoImp.ReInspectionFeeOvrrd = _daoImpl.getStringValue(rs, "VEH_RINS_FEE_AMT_OVERRIDE_F");
                 dtoImp.LateInspectionFeeOvrrd = _daoImpl.getStringValue(rs, "VEH_LATE_INSP_FEE_AMT_OVERRIDE_F");
                 // The mileage value is cast to long before it is stored in Mileage.
-                dtoImp.Mileage = (long)_daoImpl.getLongValue(rs, "MLG");
+                dtoImp.Mileage = _daoImpl.getLongValue(rs, "MLG");
                 dtoImp.MileageType = _daoImpl.getStringValue(rs, "MLG_TYPE_IND");
                 dtoImp.CountyCode = _daoImpl.getIntValue(rs, "COUNTY_CD");
                 dtoImp.HighwayDistCode = _daoImpl.getIntValue(rs, "HIGHWAY_DIST_CD");

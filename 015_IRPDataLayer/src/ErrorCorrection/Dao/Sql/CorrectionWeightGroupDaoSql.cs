@@ -274,16 +274,16 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
             if (rs != null)
             {
                 dto = new CorrectionWeightGroupDto();
-                int accountnbr = (int)_daoImpl.getIntValue(rs, "ACCOUNT_NBR");
+                int accountnbr = _daoImpl.getIntValue(rs, "ACCOUNT_NBR");
                 dto.setCarrierAcNbr(accountnbr);
 
                 short fltNbr = _daoImpl.getShortValue(rs, "FL_NBR");
                 dto.setFltNbr(fltNbr);
 
-                int wgtGrpNbr = (int)_daoImpl.getIntValue(rs, "WGT_GROUP_NBR");
+                int wgtGrpNbr = _daoImpl.getIntValue(rs, "WGT_GROUP_NBR");
                 dto.setWgtGroupNbr(wgtGrpNbr);
 
-                dto.setCorUid((int)_daoImpl.getIntValue(rs, "COR_UID"));
+                dto.setCorUid(_daoImpl.getIntValue(rs, "COR_UID"));
 
                 short fltExpCcYy = _daoImpl.getShortValue(rs, "FL_EXP_CCYY");
                 dto.setFltExpCcYy(fltExpCcYy);
@@ -291,10 +291,10 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 short fltExpMm = _daoImpl.getShortValue(rs, "FL_EXP_MM");
                 dto.setFltExpMm(fltExpMm);
 
-                int maxGrossWgtQ = (int)_daoImpl.getIntValue(rs, "MAX_GROSS_WGT_LBS");
+                int maxGrossWgtQ = _daoImpl.getIntValue(rs, "MAX_GROSS_WGT_LBS");
                 dto.setMaxGrossWgtQ(maxGrossWgtQ);
 
-                int oldMaxGrsWgtQ = (int)_daoImpl.getIntValue(rs, "OLD_MAX_GROSS_WGT_LBS");
+                int oldMaxGrsWgtQ = _daoImpl.getIntValue(rs, "OLD_MAX_GROSS_WGT_LBS");
                 dto.setOldMaxGrossWgtQ(oldMaxGrsWgtQ);
 
                 short supNbr = _daoImpl.getShortValue(rs, "SUP_NBR");
@@ -305,9 +305,9 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
 
                 dto.setLastUpdTs(_daoImpl.getDateTimeValue(rs, "LAST_UPD_TS"));
                 dto.setlastUpdUserId(_daoImpl.getStringValue(rs, "LAST_UPD_USERID"));
-                dto.MaxGrossWgtKgs = (int)_daoImpl.getIntValue(rs, "MAX_GROSS_WGT_KGS");
+                dto.MaxGrossWgtKgs = _daoImpl.getIntValue(rs, "MAX_GROSS_WGT_KGS");
                 dto.OfficeId = _daoImpl.getStringValue(rs, "OFFICE_ID");
-                dto.OldMaxGrossWgtKgs = (int)_daoImpl.getIntValue(rs, "OLD_MAX_GROSS_WGT_KGS");
+                dto.OldMaxGrossWgtKgs = _daoImpl.getIntValue(rs, "OLD_MAX_GROSS_WGT_KGS");
                 dto.WorkStationId = _daoImpl.getStringValue(rs, "WORKSTATION_ID");
             }
             return dto;
