@@ -237,10 +237,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 int idx = 0;
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "ACCOUNT_NBR", accountNbr);
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "AMENDMENT_NBR", amendmentNbr);
-                _daoImpl.PopulateIDbDataParameter(parms[idx++], "FL_NBR", (short)flNbr);
+                _daoImpl.PopulateIDbDataParameter(parms[idx++], "FL_NBR", flNbr);
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "FUEL_TYPE", fuelType);
-                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_QTR", (short)returnQtr);
-                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_YEAR", (short)returnYear);
+                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_QTR", returnQtr);
+                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_YEAR", returnYear);
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "APP_TYPE_IND", appTypeInd);
 
                 _daoImpl.AddRange(cmd, parms);
@@ -343,10 +343,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 int idx = 0;
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "ACCOUNT_NBR", accountNbr);
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "AMENDMENT_NBR", amendmentNbr);
-                _daoImpl.PopulateIDbDataParameter(parms[idx++], "FL_NBR", (short)flNbr);
+                _daoImpl.PopulateIDbDataParameter(parms[idx++], "FL_NBR", flNbr);
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "FUEL_TYPE", fuelType);
-                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_QTR", (short)returnQtr);
-                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_YEAR", (short)returnYear);
+                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_QTR", returnQtr);
+                _daoImpl.PopulateIDbDataParameter(parms[idx++], "RETURN_YEAR", returnYear);
                 _daoImpl.PopulateIDbDataParameter(parms[idx++], "APP_TYPE_IND", appTypeInd);
 
                 _daoImpl.AddRange(cmd, parms);

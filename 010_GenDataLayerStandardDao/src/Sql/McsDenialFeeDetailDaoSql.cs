@@ -291,7 +291,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(para[paraIndex++], "FL_NBR", flNbr);
                 _daoImpl.PopulateIDbDataParameter(para[paraIndex++], "SUP_NBR", supNbr);
                 _daoImpl.AddRange(stmt, para);
-                reader = (IDataReader)stmt.ExecuteReader();
+                reader = stmt.ExecuteReader();
                 // rsToDto is called once per row. The reader is never null here, so each list
                 // entry is a populated DTO.
                 while (reader.Read())
@@ -345,7 +345,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(para[paraIndex++], "FL_EXP_CCYY", flExpCcyy);
                 _daoImpl.PopulateIDbDataParameter(para[paraIndex++], "FL_NBR", flNbr);
                 _daoImpl.AddRange(stmt, para);
-                reader = (IDataReader)stmt.ExecuteReader();
+                reader = stmt.ExecuteReader();
                 while (reader.Read())
                 {
                     mcsDenialFeeDetailDtoList.Add(rsToDto(reader));
@@ -399,7 +399,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(para[paraIndex++], "FL_NBR", flNbr);
                 _daoImpl.PopulateIDbDataParameter(para[paraIndex++], "SUP_NBR", supNbr);
                 _daoImpl.AddRange(stmt, para);
-                reader = (IDataReader)stmt.ExecuteReader();
+                reader = stmt.ExecuteReader();
                 while (reader.Read())
                 {
                     mcsDenialFeeDetailDtoList.Add(rsToDto(reader));

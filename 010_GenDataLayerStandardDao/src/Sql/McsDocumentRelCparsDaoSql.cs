@@ -33,7 +33,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 conn = this._daoImpl.getDatabaseConnection();
                 stmt = this._daoImpl.CreateIDbCommand(conn, SQL_INSERT_MCS_DOCUMENT_REL_CPARS);
-                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, (int)15);
+                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, 15);
                 int n = 0;
                 _daoImpl.PopulateIDbDataParameter(((param[n++])), "DOC_NBR", (mcsDocumentRelCparsDto.getDocNbr()));
                 _daoImpl.PopulateIDbDataParameter(((param[n++])), "ACCOUNT_NBR", (mcsDocumentRelCparsDto.getAccountNbr()));
@@ -79,7 +79,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 conn = this._daoImpl.getDatabaseConnection();
                 stmt = this._daoImpl.CreateIDbCommand(conn, SQL_GET_MCS_DOCUMENT_REL_CPARS);
-                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, (int)1);
+                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, 1);
                 int n = 0;
                 _daoImpl.PopulateIDbDataParameter(((param[n++])), "DOC_NBR", (docNbr));
                 _daoImpl.AddRange(stmt, param);
@@ -119,7 +119,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 conn = this._daoImpl.getDatabaseConnection();
                 stmt = this._daoImpl.CreateIDbCommand(conn, SQL_UPDATE_MCS_DOCUMENT_REL_CPARS);
-                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, (int)15);
+                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, 15);
                 int n = 0;
                 _daoImpl.PopulateIDbDataParameter((param[n++]), "ACCOUNT_NBR", (mcsDocumentRelCparsDto.getAccountNbr()));
                 _daoImpl.PopulateIDbDataParameter((param[n++]), "DOC_TYPE", (mcsDocumentRelCparsDto.getDocType()));
@@ -166,7 +166,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 conn = this._daoImpl.getDatabaseConnection();
                 stmt = this._daoImpl.CreateIDbCommand(conn, SQL_DELETE_MCS_DOCUMENT_REL_CPARS);
-                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, (int)1);
+                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, 1);
                 int n = 0;
                 _daoImpl.PopulateIDbDataParameter(((param[n++])), "DOC_NBR", (docNbr));
                 _daoImpl.AddRange(stmt, param);
@@ -278,7 +278,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             {
                 conn = this._daoImpl.getDatabaseConnection();
                 stmt = this._daoImpl.CreateIDbCommand(conn, SQL_GET_MCS_DOCUMENT_REL_CPARS_LIST_FOR_ACCOUNT);
-                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, (int)2);
+                IDbDataParameter[] param = this._daoImpl.CreateIDbDataParameter(stmt, 2);
                 int n = 0;
                 _daoImpl.PopulateIDbDataParameter((param[n++]), "ACCOUNT_NBR", (accountNbr));
                 _daoImpl.PopulateIDbDataParameter((param[n++]), "MODULE_NAME", (moduleName));

@@ -182,7 +182,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, FETCH_SEQ_NBR);
+                cStmt = _daoImpl.CreateIDbCommand(connection, FETCH_SEQ_NBR);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 4);
                 _daoImpl.PopulateIDbDataParameter(args[0], "CAN", can);
                 _daoImpl.PopulateIDbDataParameter(args[1], "FL_NBR", fleetno);
@@ -226,7 +226,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, INSERT_POWER_ATTORNEY);
+                cStmt = _daoImpl.CreateIDbCommand(connection, INSERT_POWER_ATTORNEY);
                 setStatement(null, cStmt, pwrOfAttorneyDto);
                 cStmt.ExecuteNonQuery();
                 isInserted = true;
@@ -322,7 +322,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, SQL_GET_PWR_ATTORNEYS);
+                cStmt = _daoImpl.CreateIDbCommand(connection, SQL_GET_PWR_ATTORNEYS);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 4);
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(args[i++], "CAN",
@@ -416,7 +416,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, GET_IF_PWR_ATTORNEY);
+                cStmt = _daoImpl.CreateIDbCommand(connection, GET_IF_PWR_ATTORNEY);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 5);
 
                 _daoImpl.PopulateIDbDataParameter(args[0], "CAN",
@@ -478,7 +478,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, GET_PWR_ATTRONEY_HIST);
+                cStmt = _daoImpl.CreateIDbCommand(connection, GET_PWR_ATTRONEY_HIST);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 5);
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(args[i++], "CAN",
@@ -534,7 +534,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, DELETE_PWR_OF_ATTORNEY);
+                cStmt = _daoImpl.CreateIDbCommand(connection, DELETE_PWR_OF_ATTORNEY);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 6);
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(args[i++], "CAN",
@@ -588,7 +588,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, GET_PWR_ATTRONEY_HIST_FOR_IRP);
+                cStmt = _daoImpl.CreateIDbCommand(connection, GET_PWR_ATTRONEY_HIST_FOR_IRP);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 5);
                 int i = 0;
                 _daoImpl.PopulateIDbDataParameter(args[i++], "CAN", can);
@@ -639,7 +639,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             try
             {
                 connection = _daoImpl.getDatabaseConnection();
-                cStmt = (IDbCommand)_daoImpl.CreateIDbCommand(connection, SQL_DEL_PWR_ATTORNEY);
+                cStmt = _daoImpl.CreateIDbCommand(connection, SQL_DEL_PWR_ATTORNEY);
                 IDbDataParameter[] args = _daoImpl.CreateIDbDataParameter(cStmt, 4);
 
                 // These names must match the @..._IN placeholders in SQL_DEL_PWR_ATTORNEY.
