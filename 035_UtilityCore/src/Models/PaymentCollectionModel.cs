@@ -261,7 +261,7 @@ namespace Utility.Core.Models
             // The null-conditional operator keeps a null invoice list as null instead of throwing.
             // The cast pins each converted element to InvoiceReportVO so that ToList produces the
             // list type the data object expects.
-            paymentCollectionVo.invoiceVOs = this.invoiceVOs?.Select(a => (InvoiceReportVO)a.ToInvoiceReportVO()).ToList();
+            paymentCollectionVo.invoiceVOs = this.invoiceVOs?.Select(a => a.ToInvoiceReportVO()).ToList();
             paymentCollectionVo.IrpEsc = this.IrpEsc;
             paymentCollectionVo.OPAEsc = this.OPAEsc;
             paymentCollectionVo.IrpEscCad = this.IrpEscCad;

@@ -633,7 +633,7 @@ namespace Utility.Core.Util
 			List<AppMsg> appMsgList = new List<AppMsg>();
 			if (httpContextAccessor.HttpContext != null && httpContextAccessor.HttpContext.Session.GetSessionContext() != null)
 			{
-				WebSessionContext webSessionContext = (WebSessionContext)httpContextAccessor.HttpContext.Session.GetSessionContext();
+				WebSessionContext webSessionContext = httpContextAccessor.HttpContext.Session.GetSessionContext();
 
 				var langPref = string.Empty;
 				// Web users with preference "F" get "fr"; everyone else gets "en".
@@ -1639,7 +1639,7 @@ namespace Utility.Core.Util
 			WebSessionContext webSessionContext = null;
 			if (httpContextAccessor.HttpContext != null && httpContextAccessor.HttpContext.Session.GetSessionContext() != null)
 			{
-				webSessionContext = (WebSessionContext)httpContextAccessor.HttpContext.Session.GetSessionContext();
+				webSessionContext = httpContextAccessor.HttpContext.Session.GetSessionContext();
 			}
 			if (lcsMessages.ContainsKey(Irpcode))
 			{
@@ -1684,7 +1684,7 @@ namespace Utility.Core.Util
 				String langPref = Constants.LanguagePreferences.ENGLISH;
 				if (httpContextAccessor.HttpContext != null && httpContextAccessor.HttpContext.Session.GetSessionContext() != null)
 				{
-					WebSessionContext webSessionContext = (WebSessionContext)httpContextAccessor.HttpContext.Session.GetSessionContext();
+					WebSessionContext webSessionContext = httpContextAccessor.HttpContext.Session.GetSessionContext();
 					if (webSessionContext != null && StringUtil.equalsIgnoreCase(webSessionContext.UserLanguagePref, "F"))
 					{
 						langPref = "F";
