@@ -251,8 +251,8 @@ namespace Utility.Standard.Dto.Enterprise
         {
             // Segment count expected from stringDecryption. It has to stay equal to the ten
             // segments getString writes.
-            int num = 10;
-            String[] tempArray = new String[num];
+            int fieldCount = 10;
+            String[] tempArray = new String[fieldCount];
             DtoEncryptDecrypt dtoEncry = new DtoEncryptDecrypt();
 
             try
@@ -261,20 +261,20 @@ namespace Utility.Standard.Dto.Enterprise
                 int count = 0;
                 // Positions follow getString: Can is 0, KeyIdx is 3, KeyNm is 4 and WorkstationId
                 // is 9.
-                tempArray = dtoEncry.stringDecryption(tempString, num);
+                tempArray = dtoEncry.stringDecryption(tempString, fieldCount);
 
                 // Convert.ToInt32 throws FormatException on an empty or non-numeric segment and
                 // gives 0 on null. Fields assigned before a failing line keep their new values.
                 this.Can = Convert.ToInt32(tempArray[count++]);
                 this.CreateTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.CreateUserid = (String)tempArray[count++];
-                this.KeyIdx = (String)tempArray[count++];
-                this.KeyNm = (String)tempArray[count++];
+                this.CreateUserid = tempArray[count++];
+                this.KeyIdx = tempArray[count++];
+                this.KeyNm = tempArray[count++];
                 this.LastUpdTs = StringUtil.ConvertToDateTime(tempArray[count++]);
-                this.LastUpdUserid = (String)tempArray[count++];
+                this.LastUpdUserid = tempArray[count++];
                 this.SessnId = Convert.ToInt32(tempArray[count++]);
                 this.SrvcTransId = Convert.ToInt32(tempArray[count++]);
-                this.WorkstationId = (String)tempArray[count++];
+                this.WorkstationId = tempArray[count++];
 
 
             }
