@@ -410,7 +410,7 @@ namespace EntMvc.Core.Controllers
                         getRequiredParamtersFromFormPostRequest(base64Decoder, out LocationId, out userId,
                             out token, out callingAppType, out parentSession, out communicationString);
 
-                        if (StringUtil.isNotBlank(userId) && StringUtil.isNotBlank(LocationId))
+                        if (StringUtil.isNotBlank(userId) && StringUtil.isNotBlank(LocationId) && _ServiceUtil.getTokenIdAuthenticated(token))
                         {
                             vActionResult = authenticateUserFromExternalApplication(loginModel, Errors, ref redirectionUrl
                                 , redirect, ref loadMenu, LocationId, userId);
