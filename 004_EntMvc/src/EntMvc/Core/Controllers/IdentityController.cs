@@ -225,7 +225,8 @@ namespace EntMvc.Core.Controllers
             MvUserDto _MvUserDto = _IMvUserQueryService.getMvUserDto(UserId);
 
             //Saving PS Email 
-            if (StringUtil.isNotEmpty(psEmailClaim) && _MvUserDto != null && StringUtil.isEmpty(_MvUserDto.PsUserEmail))
+            if (StringUtil.isNotEmpty(psEmailClaim) && _MvUserDto != null && StringUtil.isEmpty(_MvUserDto.PsUserEmail)
+                && oidClaim != null && oidClaim.Equals(_IMvUserSecurityQueryService.getMvUserSecurityDtoByUserId(UserId)?.SsoOid))
             {
                 logger.info("Email claim received: " + psEmailClaim);
                 _IMvUserQueryService.updatePsUserEmail(UserId, psEmailClaim);
