@@ -181,6 +181,25 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_CMVS_post_without_the_agency_s_token_stays_on_the_sign_in_form()
+        {
+            start(irp: false);
+            string encoded(string text) => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(text));
+            var request = new HttpRequestMessage(HttpMethod.Post, url("/Enterprise/Login/ProcessRequest/LOGIN_PAGE"))
+            {
+                Content = new FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    ["callingAppType"] = encoded("CMVS"), ["userId"] = encoded("ADMIN"), ["locationId"] = encoded("HQ"),
+                }),
+            };
+            request.Headers.Referrer = new Uri(url("/Enterprise/"));
+            HttpResponseMessage posted = browser.SendAsync(request).Result;
+
+            Assert.Equal(HttpStatusCode.OK, posted.StatusCode);
+            Assert.Contains("name=\"Password\"", posted.Content.ReadAsStringAsync().Result);   // the sign-in form, no one signed in
+        }
+
+        [Fact]
         public void An_inactive_user_and_an_empty_field_are_refused_with_their_messages()
         {
             start(irp: false);
