@@ -171,8 +171,9 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                         serviceProviderInv = _irpQueryService.IRPinvoicetAssociatedForUser(can, context.SrvcProviderCan, invNbrs2.ToArray());
                         // Ownership is settled by count. Each lookup appends the invoice numbers
                         // it recognises, IRP first, then IFTA when that app is present, then
-                        // enterprise invoices. Only if the combined list still differs in size
-                        // from the search results is the cart flagged as an error.
+                        // enterprise invoices whose permit supplements are the provider's. Only if
+                        // the combined list still differs in size from the search results is the
+                        // cart flagged as an error.
                         if (serviceProviderInv.Count != lPostPaymentSearchDto.Count)
                         {
                             if (Constants.IsIFTAAppPresent)
@@ -181,7 +182,8 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                             }
                             if (serviceProviderInv.Count != lPostPaymentSearchDto.Count)
                             {
-                                serviceProviderInv.AddRange(_EntInvoiceQueryService.getInvoiceDtos(invNbrs2.ToArray()).Select(a => a.InvoiceNo).ToList());
+                                Dictionary<int, bool> providerPermitInv = _ooQueryService.getInvoiceNosByServiceProvider(invNbrs2, context.SrvcProviderCan);
+                                serviceProviderInv.AddRange(_EntInvoiceQueryService.getInvoiceDtos(invNbrs2.ToArray()).Where(a => providerPermitInv[a.InvoiceNo]).Select(a => a.InvoiceNo).ToList());
                                 if (serviceProviderInv.Count != lPostPaymentSearchDto.Count)
                                 {
                                     isErrorFound = true;
