@@ -461,8 +461,11 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
 
                 string token = mAccountReqDto.TOKEN_ID;
                 mPaymentHistListDto.ProblemDtos = _mobileServiceUtil.ValidateToken(ref token);
+                // A valid token reads the history of its own user's account, or of any account
+                // when its user is internal.
+                MvUserDto tokenUser = mPaymentHistListDto.ProblemDtos.PassFailFlag != 4 ? _MvUserQueryService.getMvUserDto(_MobileDao.FetchTokenDetails(token).USER_ID) : null;
 
-                if (mPaymentHistListDto.ProblemDtos.PassFailFlag != 4)
+                if (tokenUser != null && (tokenUser.UserType == "I" || tokenUser.AccountNo == Convert.ToInt32(mAccountReqDto.can)))
                 {
 
                     List<MPaymentHistDto> mPaymentHistDto = _paymentQueryService.GetPaymentHistory(Convert.ToInt32(mAccountReqDto.can));
