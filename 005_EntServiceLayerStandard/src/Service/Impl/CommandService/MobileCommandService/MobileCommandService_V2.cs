@@ -474,7 +474,10 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService.MobileCommandServ
                 uicMaster = _mobileServiceUtil.AlterUICMasterNew(sessionContext, null, "MD", "PH", inputParams, string.Empty, "MD", true);
                 string tokenId = mAccountReqDto.TOKEN_ID;
                 mPaymentHistListDto.ProblemDtos = _mobileServiceUtil.ValidateToken(ref tokenId);
-                if (mPaymentHistListDto.ProblemDtos.PassFailFlag != ((int)MMobileErrorFlags.CanRetry))
+                // A valid token reads the history of its own user's account, or of any account
+                // when its user is internal.
+                MvUserDto tokenUser = mPaymentHistListDto.ProblemDtos.PassFailFlag != ((int)MMobileErrorFlags.CanRetry) ? _MvUserQueryService.getMvUserDto(_MobileDao.FetchTokenDetails(tokenId).USER_ID) : null;
+                if (tokenUser != null && (tokenUser.UserType == "I" || tokenUser.AccountNo == Convert.ToInt32(mAccountReqDto.can)))
                 {
                     List<MPaymentHistDto> mPaymentHistDtoList = _paymentQueryService.GetPaymentHistory(Convert.ToInt32(mAccountReqDto.can));
                     mPaymentHistListDto.PaymentHistoryDtos = mPaymentHistDtoList;
