@@ -82,6 +82,11 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
             DataSet dsadHoc = null;
             try
             {
+                // The query run is held to the same read-only check as the one the buttons validate.
+                if (AppUtil.extractErrors(validateQuery(new AdHocVo() { QueryTxt = query })) != null)
+                {
+                    throw new Exception(UtilSettings.ErrorMessages(ErrorMessages.GEN1114));
+                }
                 dsadHoc = _adHocDao.fetchUserQuery(query, count);
             }
             catch (Exception ex)
@@ -190,7 +195,9 @@ namespace EntServiceLayer.Standard.Service.Impl.QueryService
                     AdHocQueryType.ALTER + "|" +
                     AdHocQueryType.COMMIT + "|" +
                     AdHocQueryType.ROLLBACK + "|" +
-                    AdHocQueryType.BEGIN +
+                    AdHocQueryType.BEGIN + "|" +
+                    // Statements that change data, rights or the server without the words above.
+                    "MERGE|INTO|EXEC|EXECUTE|GRANT|REVOKE|DENY|SHUTDOWN|KILL|DBCC|BACKUP|RESTORE" +
                     #endregion
                     @")\b", RegexOptions.IgnoreCase))
                 {
