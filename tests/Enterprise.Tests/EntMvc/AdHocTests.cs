@@ -57,5 +57,17 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("Only a SELECT query can be run.", site.Text);
             Assert.DoesNotContain("<th>", site.Page);
         }
+
+        [Fact]
+        public void A_select_that_copies_rows_into_a_new_table_is_refused()
+        {
+            const string copy = "SELECT NICK_NAME INTO MCS_AD_HOC_COPY FROM MCS_AD_HOC";
+            using var site = new EntSite();
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("ADHOC");
+            site.post("AdHoc/ProcessRequest/AdHoc", ("form_button_Name", "Proceed"), ("QueryTxt", copy), ("hiddenSelectedQuery", copy), ("NoOfRows", "10"));
+            Assert.Contains("Only a SELECT query can be run.", site.Text);
+            Assert.DoesNotContain("<th>", site.Page);
+        }
     }
 }
