@@ -247,6 +247,16 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_mobile_web_user_gets_his_own_accounts_payment_history_and_not_anothers()
+        {
+            string token = program.Post("/v1/UserAuthJSONService", "{\"UserId\":\"WEBUSER\",\"Password\":\"Web#2000\",\"CORE_APP_VRSN\":\"1.0.0\"}").GetProperty("TokenID").GetString();
+            int flag(int can) => program.Post("/v1/GetPaymentHistory", "{\"CORE_APP_VRSN\":\"1.0.0\",\"USER_ID\":\"WEBUSER\",\"TOKEN_ID\":\"" + token + "\",\"can\":\"" + can + "\"}").GetProperty("ProblemDtos").GetProperty("PassFailFlag").GetInt32();
+
+            Assert.Equal(0, flag(1000001));   // his account
+            Assert.Equal(4, flag(1000002));   // AGENT's
+        }
+
+        [Fact]
         public void Weigh_locations_are_found_with_a_token_and_refused_without()
         {
             program.Scalar("INSERT INTO CD_WEIGHT_LOCATION (WLOC_ID, OFFICE_NAME, PHYSICAL_ADD, LATITUDE, LONGITUDE) VALUES ('W1', 'NORTH SCALE', '12 HWY 7', 43.5, -80.25)");
