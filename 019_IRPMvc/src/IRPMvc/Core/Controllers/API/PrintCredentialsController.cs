@@ -12,6 +12,9 @@ namespace IRPMvc.Core.Controllers.API
 	public class PrintCredentialsController : ControllerBase
 	{
 		private readonly ISessionQueryService _iSessionQueryService;
+		// The folders the credential documents listed to the print client are written in (cab card, MV1, MV2, vehicle permit, shipping document).
+		private static readonly string[] CredentialFolders = { Constants.ReportFolderPath.IRP.CabCardPdf, Constants.ReportFolderPath.IRP.MV1PdfPath,
+			Constants.ReportFolderPath.IRP.MV2PdfPath, Constants.ReportFolderPath.IRP.VehiclePermitPdfPath, Constants.ReportFolderPath.IRP.ShippingDocument };
 
 		public PrintCredentialsController(ISessionQueryService iSessionQueryService)
 		{
@@ -25,7 +28,7 @@ namespace IRPMvc.Core.Controllers.API
 			try
 			{
 				string path = request;
-				if (!System.IO.File.Exists(path))
+				if (!System.IO.File.Exists(path) || !Array.Exists(CredentialFolders, folder => System.IO.Path.GetFullPath(path).StartsWith(System.IO.Path.GetFullPath(folder), StringComparison.Ordinal)))
 				{
 					response.ErrorCode = 2;
 					response.ErrorMessage = "File not found";
