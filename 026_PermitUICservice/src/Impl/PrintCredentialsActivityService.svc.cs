@@ -4,6 +4,7 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using GenUtil.Dto.vo;
 using GenUtil.Util;
+using GenUtil.Util.OO;
 using PermitServiceLayer.Service;
 
 namespace PermitUIC.service.Impl
@@ -22,7 +23,8 @@ namespace PermitUIC.service.Impl
             try
             {
                 string localPath = request.DocLocator;
-                if (!File.Exists(localPath))
+                // Only the documents written under the service's output folder (Config.xml currentDirectory) are sent.
+                if (!File.Exists(localPath) || !Path.GetFullPath(localPath).StartsWith(Path.GetFullPath(ODOWSettings.CurrentDirectory), StringComparison.Ordinal))
                 {
                     getPDFResponse.ErrorCode = 2; // Means, that file not found. 
                     getPDFResponse.ErrorMessage = "File not found";
