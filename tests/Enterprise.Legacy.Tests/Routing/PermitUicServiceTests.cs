@@ -46,7 +46,9 @@ namespace Enterprise.Legacy.Tests.Routing
         [Fact]
         public void PrintCredentialsSendsTheDocumentAsBase64OrFileNotFound()
         {
-            string file = Path.Combine(Path.GetTempPath(), "credential-" + Guid.NewGuid().ToString("N") + ".pdf");
+            // A document under the service's output folder (its Config.xml currentDirectory), where the post payment writes them.
+            Directory.CreateDirectory("/tmp/PermitUICservice/");
+            string file = Path.Combine("/tmp/PermitUICservice/", "credential-" + Guid.NewGuid().ToString("N") + ".pdf");
             File.WriteAllBytes(file, new byte[] { 0x25, 0x50, 0x44, 0x46, 1, 2, 3 });
             IPrintCredentialsActivity client = new ChannelFactory<IPrintCredentialsActivity>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue },
                 new EndpointAddress(hosts.PermitUicUrl("/WCF/PrintCredentialsActivityService.svc"))).CreateChannel();
@@ -59,6 +61,23 @@ namespace Enterprise.Legacy.Tests.Routing
                 Assert.Equal(0, found.ErrorCode);
                 Assert.Equal(2, missing.ErrorCode);
                 Assert.Equal("File not found", missing.ErrorMessage);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void PrintCredentialsSendsNoFileOutsideTheServicesOutputFolder()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "credential-" + Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(file, new byte[] { 0x25, 0x50, 0x44, 0x46, 1, 2, 3 });
+            IPrintCredentialsActivity client = new ChannelFactory<IPrintCredentialsActivity>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue },
+                new EndpointAddress(hosts.PermitUicUrl("/WCF/PrintCredentialsActivityService.svc"))).CreateChannel();
+            try
+            {
+                GetPDFResponse outside = client.getPDFForPrinting(new GetPDFRequest { DocLocator = file, FileNameAndType = "PDF" });
+
+                Assert.Null(outside.FileBase64);
+                Assert.Equal(2, outside.ErrorCode);
             }
             finally { File.Delete(file); }
         }
