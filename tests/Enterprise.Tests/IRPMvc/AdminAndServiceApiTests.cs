@@ -503,5 +503,25 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal("{\"root\":\"Authentication Problem\"}", ask("").Content.ReadAsStringAsync().Result);
             Assert.False(ask("&Username=ADMIN&Password.Value=wrong").IsSuccessStatusCode);
         }
+
+        [Fact]
+        public void The_print_API_sends_a_cab_card_and_no_file_outside_the_credential_folders()
+        {
+            byte[] pdf = { 0x25, 0x50, 0x44, 0x46, 1, 2, 3 };
+            string name = "CabCard_" + Guid.NewGuid().ToString("N") + ".pdf", folder = Utility.Standard.Util.Constants.ReportFolderPath.IRP.CabCardPdf;
+            string card = System.IO.Path.Combine(folder, name), other = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name);
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllBytes(card, pdf);
+            System.IO.File.WriteAllBytes(other, pdf);
+            try
+            {
+                JsonElement sent = Call(program.IrpPort, "/IRP/api/PrintCredentials/getPDFForPrinting?request=" + Uri.EscapeDataString(card));
+                JsonElement outside = Call(program.IrpPort, "/IRP/api/PrintCredentials/getPDFForPrinting?request=" + Uri.EscapeDataString(other));
+
+                Assert.Equal(Convert.ToBase64String(pdf), sent.GetProperty("FileBase64").GetString());
+                Assert.Equal(2, outside.GetProperty("ErrorCode").GetInt32());
+            }
+            finally { System.IO.File.Delete(card); System.IO.File.Delete(other); }
+        }
     }
 }
