@@ -64,8 +64,8 @@ namespace EntDataLayer.Standard.Dao.Sql
 
             try
             {
-                //Getting new AuthCode
-                int authCode = getAUTH_CDSeq();
+                //Getting new AuthCode: six random digits, not guessable from another user's code
+                int authCode = System.Security.Cryptography.RandomNumberGenerator.GetInt32(100000, 1000000);
                 conn = _daoImpl.getDatabaseConnection();
                 cmd = _daoImpl.CreateIDbCommand(conn, query);
                 IDbDataParameter[] param = _daoImpl.CreateIDbDataParameter(cmd, 6);
