@@ -110,8 +110,8 @@ CREATE TABLE dbo.MV_APP_ROLE_HIST (
 );
 GO
 
--- The registration form's verification codes of a pending mobile user (003 MvMBLVerificationDaoSql: the code from
--- its sequence, ended by END_TS when a new one is asked for).
+-- The registration form's verification codes of a pending mobile user (003 MvMBLVerificationDaoSql: six random
+-- digits, ended by END_TS when a new one is asked for).
 CREATE TABLE dbo.MV_MBL_VERIFICATION (
     AUTH_CD        varchar(20)  NOT NULL,
     USER_ID        varchar(100) NOT NULL,
