@@ -314,6 +314,26 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_pending_mobile_user_s_second_verification_code_does_not_follow_the_first()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("MBL_CREATEUSER");
+            site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBREG67"), ("UserName", "MOBILE REGISTRANT 67"), ("EmailAddress", "mobreg67@example.com"));
+            site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));
+            for (int i = 0; i < 2; i++)                                              // the code asked for twice
+            {
+                site.get("/Enterprise/");
+                site.post("Login/ProcessRequest/LOGIN_PAGE", ("form_button_Name", "Register"));
+                site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "BEGINREGRISTRATION"));
+                site.post("GeneralPublic/ProcessRequest/RegistrationForm", ("form_button_Name", "PROCEED"), ("UserId", "MOBREG67"), ("EmailID", "mobreg67@example.com"));
+            }
+            int first = Convert.ToInt32(site.scalar("SELECT MIN(AUTH_CD) FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG67'"));
+            int second = Convert.ToInt32(site.scalar("SELECT MAX(AUTH_CD) FROM dbo.MV_MBL_VERIFICATION WHERE USER_ID = 'MOBREG67'"));
+            Assert.InRange(first, 100000, 999999);                                  // six digits, as before
+            Assert.NotEqual(1, second - first);                                     // not the next number after the first
+        }
+
+        [Fact]
         public void A_user_s_registration_code_is_saved_with_its_end_date_and_mailed()
         {
             site.signIn("ADMIN", "Admin#2000");
