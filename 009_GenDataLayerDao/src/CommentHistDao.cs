@@ -27,7 +27,6 @@ namespace GenDataLayer.Dao
         /// <summary>
         /// This returns the total row count for the same filters as getDsCommentHistForInquiry. It
         /// is used alongside that method for paging, so both must apply identical criteria.
-        /// accessLevels is taken here but not by the paged query.
         /// </summary>
         int getCommentHistDtosCountForInquiry(int commentNbr, int permitno, string permitStatus, int usdot, string plateNo, 
                         string permitDate, string clerkName, string issuedTo, string[] accessLevels);
@@ -38,7 +37,7 @@ namespace GenDataLayer.Dao
         /// to System.Web.
         /// </summary>
         DataSet getDsCommentHistForInquiry(int commentNbr, int permitno, string permitStatus, int usdot, string plateNo, 
-               string permitDate, string clerkName, string issuedTo, string sortexpression, System.Web.UI.WebControls.SortDirection direction, int pagesize, int pageindex);
+               string permitDate, string clerkName, string issuedTo, string sortexpression, System.Web.UI.WebControls.SortDirection direction, int pagesize, int pageindex, string[] accessLevels);
 
         // gets List of CommentDtosVO
         List<CommentDtoVO> commentHistForAccountInquiry(int accountNbr, int permitYear, int seqNbr,
