@@ -451,7 +451,7 @@ namespace GenDataLayer.Dao.Sql
         public DataSet getDsCommentHistForInquiry(int commentNbr,
             int permitno, string permitStatus, int usdot, string plateNo, string permitDate,
             string clerkName, string issuedTo, String sortexpression, SortDirection direction,
-            int pagesize, int pageindex)
+            int pagesize, int pageindex, string[] accessLevels)
         {
             logger.debug("Entering in McsCommentHistDaoSql.getDsCommentHistForInquiry()");
             DbConnection dbConnection = null;
@@ -507,6 +507,10 @@ namespace GenDataLayer.Dao.Sql
                 {
                     Select_From_Query += " AND H.HIST_TS <= @HIST_TS";
                     size++;
+                }
+                if (accessLevels.Length > 0)
+                {
+                    Select_From_Query += this.addQueryArray(" AND H.ACCESS_LEVEL", accessLevels);
                 }
                 SQL_QUERY = Select_Query + Select_From_Query + ")";
 
