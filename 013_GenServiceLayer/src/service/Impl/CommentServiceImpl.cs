@@ -373,7 +373,7 @@ namespace GenServiceLayer.service.Impl
                 {
                     totalCount = GenDaoFactory.getCommentHistDao().getCommentHistDtosCountForInquiry(commentNbr, permitNbr, permitStatus, usdot, platenbr, permitDate, clerkName, issuedTo, accesslevel);
                 }
-                ds = GenDaoFactory.getCommentHistDao().getDsCommentHistForInquiry(commentNbr, permitNbr, permitStatus, usdot, platenbr, permitDate, clerkName, issuedTo, sortexpression, direction, pagesize, pageindex);
+                ds = GenDaoFactory.getCommentHistDao().getDsCommentHistForInquiry(commentNbr, permitNbr, permitStatus, usdot, platenbr, permitDate, clerkName, issuedTo, sortexpression, direction, pagesize, pageindex, accesslevel);
             }
             catch (DaoException e)
             {
