@@ -35,7 +35,7 @@ namespace GenDataLayer.Standard.Dao {
         /// Paged. totalCount is passed by ref and returns the full match count.
         /// </summary>
         DataSet getDsCommentHistForInquiry(int commentNbr,string permitDate,int currentindex,
-                                                               string sortExpression, SortDirection SortDirection, int count, ref int totalCount);
+                                                               string sortExpression, SortDirection SortDirection, int count, ref int totalCount, string[] accessLevels);
 
         /// <summary>
         /// Three-part overload removes one history row.
