@@ -600,8 +600,9 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// <param name="SortDirection"></param>
         /// <param name="count"></param>
         /// <param name="totalCount"></param>
+        /// <param name="accessLevels"></param>
         /// <returns></returns>
-        public DataSet getDsCommentHistForInquiry(int commentNbr, string permitDate, int currentindex, string sortExpression, SortDirection SortDirection, int count, ref int totalCount)
+        public DataSet getDsCommentHistForInquiry(int commentNbr, string permitDate, int currentindex, string sortExpression, SortDirection SortDirection, int count, ref int totalCount, string[] accessLevels)
         {
             logger.debug("Entering in McsCommentHistDaoSql.getDsCommentHistForInquiry()");
 
@@ -644,6 +645,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 {
                     SQL += " AND H.HIST_TS <=@HIST_TS";
                     arrayLength = arrayLength + 1;
+                }
+                if (accessLevels.Length != 0)
+                {
+                    SQL += _daoImpl.addQueryArray(" AND H.ACCESS_LEVEL", accessLevels);
                 }
                 SQL = SQL + " ORDER BY " + sortExpression + " " + Direction + " ";
                 con = _daoImpl.getDatabaseConnection();
