@@ -121,7 +121,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
             isTimeOut = false;
             try
             {
-                ds = _CommentHistDao.getDsCommentHistForInquiry(commentNbr, permitDate, currentindex, sortExpression, SortDirection, count, ref totalCount);
+                ds = _CommentHistDao.getDsCommentHistForInquiry(commentNbr, permitDate, currentindex, sortExpression, SortDirection, count, ref totalCount, getAccessLevels(context));
             }
             catch (DaoException e)
             {
