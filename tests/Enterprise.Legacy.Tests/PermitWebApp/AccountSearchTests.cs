@@ -167,6 +167,32 @@ namespace Enterprise.Legacy.Tests.PermitWebApp
             Assert.DoesNotContain("ESCORT CANCELLED", history);
         }
 
+        /// <summary>A comment whose earlier text was internal: a web user who opens its history is not shown that text.</summary>
+        [Fact]
+        public void AWebUserIsNotShownACommentsInternalEarlierText()
+        {
+            int can = NewAccount(site, "ELM FREIGHT", "555000032");
+            const string Comment = "ctl00$MainContent$CommentView1$";
+            foreach (var text in new[] { "Yard note", "Public note" })
+            {
+                var admin = OpenDetails(site, can);
+                if (text == "Public note") Press(admin, ("__EVENTTARGET", Comment + "grdComment$ctl02$ctl00"));
+                Press(admin, (Comment + "commentTxt", text), (Comment + "addUpdateCommentBtn", "add Update Comment"));
+                Press(admin, ("ctl00$MainContent$ddlServiceLocation", "PO"), ("ctl00$MainContent$btnProceed", "Proceed"));
+                Press(admin, ("ctl00$MainContent$btnCProceed", "Proceed"));
+                Assert.Contains("Account " + can + " is updated.", admin.Page);
+            }
+            site.Sql("UPDATE dbo.MCS_COMMENT_HIST SET ACCESS_LEVEL = 'I' WHERE COMMENT_TXT = 'YARD NOTE'"); // the earlier text was internal
+            var user = OpenDetails(site, can);
+            Press(user, ("__EVENTTARGET", Comment + "grdComment$ctl02$HistoryLbtn"));
+            string link = System.Text.RegularExpressions.Regex.Match(user.Page, @"[^']*/Comment/CommentHistoryInquiry\.aspx\?[^']+").Value;
+            var web = new EntCounter(site.EntUrl, "WEBUSER", "Web#2000");
+            web.Get("/PVMenu/ProcessRequest/PROCESS_REQUEST?item=O%2FO&tabId=13");                   // the permit home
+            string history = web.Get(new Uri(new Uri(user.Address), link).ToString());
+            Assert.Contains("Comment History Enquiry", history);
+            Assert.DoesNotContain("YARD NOTE", history);
+        }
+
         [Fact]
         public void AnAccountWithNeitherNscNorExemptionIsNotOpened()
         {
