@@ -761,6 +761,10 @@ namespace IRPMvc.Core.Controllers
                     recordCount = StringUtil.ConvertToInt(str[13]);
 
                 }
+                if (!webContext.IsInternal && Constants.AppUtil.extractErrors(_webUserUtilityIRP.checkForServiceProvider(model.AccountNo, (short)model.FleetNbr, (short)model.Year, webContext.ToSessionContext())) != null)
+                {
+                    return Json(new { one = returnStr });
+                }
                 int lastRowNumber = 0;
                 String unitNbr = "";
                 int rNumCount = 0;
