@@ -81,6 +81,36 @@ namespace Enterprise.Tests.IRPMvc
         }
 
         [Fact]
+        public void An_internet_users_tree_pages_list_his_own_accounts_supplements_and_not_another_accounts()
+        {
+            IrpSite.User admin = program.SignIn();
+            foreach (int can in IrpSite.Customers) program.AccountWithFleet(admin, can);
+            // A carrier's internet user (role INTERNETUSER) of account 500002, made as 02_security.sql makes WEBUSER, with the web user's menu.
+            if (Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MV_USER WHERE USER_ID = 'NETUSER'")) == 0)
+                program.Execute("INSERT INTO dbo.MV_ROLE (ROLE_ID, ROLE_NAME, ROLE_DESC, ROLE_DISABLED_F, LAST_UPD_TS, LAST_UPD_USERID) VALUES (90, 'INTERNETUSER', 'INTERNETUSER', 'N', '2000-01-01', 'SYSTEM');"
+                    + "INSERT INTO dbo.MV_ROLE_TAB (ROLE_ID, TAB_ID, LAST_UPD_TS, LAST_UPD_USERID) SELECT 90, TAB_ID, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE_TAB WHERE ROLE_ID = 2;"
+                    + "INSERT INTO dbo.MV_ROLE_FUNCTION (ROLE_ID, FUNCTION_ID, LAST_UPD_TS, LAST_UPD_USERID) SELECT 90, FUNCTION_ID, '2000-01-01', 'SYSTEM' FROM dbo.MV_ROLE_FUNCTION WHERE ROLE_ID = 2;"
+                    + "INSERT INTO dbo.MV_USER (USER_ID, USER_NAME, USER_TYPE, USER_STATUS_IND, USER_BEGIN_DT, USER_LANG_PREF, LOGIN_ATTEMPT_COUNT, IS_FIRST_LOGIN_IND, ACCOUNT_NBR, OFFICE_ID, DEFAULT_LOC_ID, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                    + "('NETUSER', 'ZENITH WEB USER', 'W', 'A', '2000-01-01', 'E', 0, 'N', 500002, 'WEB', 'WEB', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');"
+                    + "INSERT INTO dbo.MV_USER_SECURITY (USER_ID, PASSWORD_EFF_TS, USER_PASSWORD, PASSWORD_RESET_REQ_F, USER_SECRET_QUESTION, USER_SECRET_ANSWER, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                    + "('NETUSER', '2000-01-01', 'Net#2000', 'N', 'OFFICE', 'WEB', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');"
+                    + "INSERT INTO dbo.MV_USER_ROLE (USER_ID, ROLE_ID, LOC_ID, CD_EFF_DT, CREATE_TS, CREATE_USERID, LAST_UPD_TS, LAST_UPD_USERID) VALUES ('NETUSER', 90, 'WEB', '2000-01-01', '2000-01-01', 'SYSTEM', '2000-01-01', 'SYSTEM');");
+            var user = new IrpSite.User(program);
+            user.Get("/Enterprise/");
+            user.Press("Login", ("UserName", "NETUSER"), ("Password", "Net#2000"));
+            user.Press("Agree");
+            user.Get("/Enterprise/PVMenu/ProcessRequest/PROCESS_REQUEST?item=IRP&tabId=12");
+            Assert.EndsWith("/IRP/General/ProcessRequest/Default", user.Address);
+
+            // The tree's Next>> link under a fleet's supplements (its key in plain text: account, year, fleet, month, the first row).
+            string Supplements(int can) => System.Text.Json.JsonDocument.Parse(user.Post("/IRP/PVTreeView/insertNodes", ("args", string.Join("\u0080", "SupplementExpand", can, "year",
+                program.Scalar("SELECT FL_EXP_CCYY FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can), "Fleet", 1, "Month", program.Scalar("SELECT FL_EXP_MM FROM dbo.MCS_IR_FL WHERE ACCOUNT_NBR = " + can),
+                "Supp", 0, "StartIndex", 1, "Tot", 0)))).RootElement.GetProperty("one").GetString();
+            Assert.Contains("Supplement/ProcessRequest/SupplementInquiry?id=", Supplements(500002));
+            Assert.Equal("", Supplements(500001));   // another carrier's account: nothing (was its supplements)
+        }
+
+        [Fact]
         public void Update_account_saves_the_account_page_as_changed()
         {
             IrpSite.User user = program.SignIn();
