@@ -988,8 +988,8 @@ GROUP  BY Account_nbr
             queryDictionary.Add("pageNbr",pageNbr);
             queryDictionary.Add("pageSize",pageSize);
 
-            // Only SortDirection.NONE gives ascending order; both other values give descending.
-            string orderBy = SortDirection == SortDirection.NONE ? "ASC" : "DESC";//Get order by direction (from SortDirection)
+            // Only SortDirection.Ascending gives ascending order; Descending and NONE give descending.
+            string orderBy = SortDirection == SortDirection.Ascending ? "ASC" : "DESC";//Get order by direction (from SortDirection)
             IDbDataAdapter dbAdapter = _daoImpl.CreateIDbDataAdapter();
             DataSet dataSet = new DataSet();
             IDbConnection dbConn = null;
