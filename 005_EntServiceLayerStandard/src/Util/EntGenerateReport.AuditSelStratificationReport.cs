@@ -48,14 +48,13 @@ namespace EntServiceLayer.Standard.Util
                 var auditselectionlarge = new List<AuditSchedulingFinalDataVO>();
                 var auditselection = _auditSelectionCalcDtlsDao.getAuditSelectionVOforStratificationExcelReport(
                     mcsAuditSamplingDto.SampleId);
-                // Rows are ordered by SizeF descending, then by account number, then by weighted
-                // points descending. The quotas below keep the first rows of each size in this
-                // order, so within a size the lowest account numbers are taken first, not the
-                // highest scores.
+                // Rows are ordered by SizeF descending, then by weighted points descending, then
+                // by account number. The quotas below keep the first rows of each size in this
+                // order, so within a size the highest scores are taken first.
                 auditselection =
                     auditselection.OrderByDescending(a => a.SizeF)
+                        .ThenByDescending(a => StringUtil.ConvertToDecimal(a.TotalWgtPoint))
                         .ThenBy(a => a.AccountNbr)
-                        .ThenByDescending(a => a.TotalWgtPoint)
                         .ToList();
 
                 #region :: IFTA Fleet and IRP Fleet available->Condition
