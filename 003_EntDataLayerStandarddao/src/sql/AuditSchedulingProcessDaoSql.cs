@@ -530,6 +530,15 @@ namespace EntDataLayer.Standard.Dao.Sql
             return auditSelectionIrpDtlsDto;
         }
 		
+        /// <summary>
+        /// One account's fuel-tax mileage per fleet for one registration year, all four quarters
+        /// added. HAVING drops fleets with no positive mileage, and the largest fleet comes first.
+        /// </summary>
+        private static String SQL_FOR_SINGLE_ACC_IFTA = "SELECT CAN, FL_NBR, REG_YEAR_CCYY, SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL + Q3_MLG_TOTAL + Q4_MLG_TOTAL) AS MLGSUM FROM "
+                                                    + IftaSCHEMA_TRANS
+                                                    + ".MCS_IF_MLG WHERE REG_YEAR_CCYY = @REG_YEAR_CCYY AND CAN = @CAN GROUP BY CAN, FL_NBR, REG_YEAR_CCYY"
+                                                    + " HAVING SUM (Q1_MLG_TOTAL + Q2_MLG_TOTAL + Q3_MLG_TOTAL + Q4_MLG_TOTAL) > 0 ORDER BY MLGSUM desc ";
+
 		/// <summary>
 		/// Sizes a single account against thresholds already set on mcsAuditSamplingDto, such as
 		/// those written by setSizeOfAccount. Returns null when no row is read.
@@ -551,7 +560,7 @@ namespace EntDataLayer.Standard.Dao.Sql
                 try
                 {
                     conn = _daoImpl.getDatabaseConnection();
-                    command = _daoImpl.CreateIDbCommand(conn, SQL_SMALL_MEDIUM_LARGE_ACCOUNT);
+                    command = _daoImpl.CreateIDbCommand(conn, SQL_FOR_SINGLE_ACC_IFTA);
                     IDbDataParameter[] parameters = _daoImpl.CreateIDbDataParameter(command, NUMBEROFPARAMS);
                     int u = 0;
                     _daoImpl.PopulateIDbDataParameter(parameters[u++], "REG_YEAR_CCYY", regYear-1);
