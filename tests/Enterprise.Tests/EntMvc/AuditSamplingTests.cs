@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -101,6 +102,28 @@ namespace Enterprise.Tests.EntMvc
             site.post("AuditSelection/ProcessRequest/AUDIT_TRACKING", ("form_button_Name", "SAVE_SELECTION"), ("grid_argument", "#" + first));   // its row alone ticked
             Assert.Contains("The selected accounts are saved for auditing.", site.Text);
             Assert.Equal("T", site.scalar("SELECT SAMPLE_STAT_IND FROM MCS_AUDIT_SAMPLING"));
+        }
+    
+
+        [Fact]
+        public void A_large_samples_fleets_sorted_by_account_number_ascending_come_lowest_first()
+        {
+            using var site = new EntSite();
+            // more fleets than the grids sort in the browser (CLIENT_SIDE_MAX_RECORDS 500), so the list is sorted and paged by the query
+            site.scalar("INSERT INTO dbo.MCS_IR_FL (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, FL_STATUS_IND, FL_CARRIER_TYPE_IND, LAST_UPD_TS, LAST_UPD_USERID) VALUES "
+                + string.Join(", ", Enumerable.Range(500101, 510).Select(a => "(" + a + ", 1, 2031, 12, 'A', 'PC', '2026-01-01', 'TEST')")) + ";"
+                + "INSERT INTO dbo.MCS_IR_MLG (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, JUR, MLG, MLG_PERCENT, SUP_NBR, MLG_TYPE_IND) "
+                + "SELECT ACCOUNT_NBR, 1, 2031, 12, 'OH', (ACCOUNT_NBR - 500000) * 100, 100, 0, 'A' FROM dbo.MCS_IR_FL WHERE FL_EXP_CCYY = 2031;"
+                + Fleets.Substring(Fleets.IndexOf("INSERT INTO dbo.MCS_FL_ADDR")));
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AUDIT_SAMPLING");
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "sorted 2031"),
+                ("AuditorName", "SMITH"), ("SamplingType", "S"), ("SamplePercentage", "100"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
+            Assert.Equal(510, System.Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM MCS_AUDIT_SELECTION_IRP_DTLS")));
+
+            string fleets = site.grid("AuditSelection/getselectionDetails", ("sColumns", "ACCOUNT_NBR"), ("sSortDir_0", "asc"), ("LargeThreshold", ""), ("SmallThreshold", ""));
+            Assert.Equal(Enumerable.Range(500101, 25).Select(a => a.ToString()),
+                Regex.Matches(fleets, "\\[\"\\d+\",\"(\\d+)\"").Select(m => m.Groups[1].Value));
         }
     
 
