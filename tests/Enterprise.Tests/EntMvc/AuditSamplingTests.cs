@@ -128,6 +128,33 @@ namespace Enterprise.Tests.EntMvc
     
 
         [Fact]
+        public void The_stratification_report_takes_each_sizes_highest_scored_fleets_up_to_its_count()
+        {
+            using var site = new EntSite();
+            site.scalar(Fleets + ";UPDATE dbo.MCS_IR_MLG SET MLG = 50001 WHERE ACCOUNT_NBR = 500072");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("AUDIT_SAMPLING");
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"), ("Application", "IRP"), ("SampleName", "strata 2031"),
+                ("AuditorName", "JONES"), ("SamplingType", "S"), ("SamplePercentage", "100"), ("CountyCd", "ALL"), ("AuditYear", "2031"), ("AuditYearDuration", "1"));
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"));      // the thresholds kept
+            site.post("AuditSelection/ProcessRequest/AUDIT_SAMPLING", ("form_button_Name", "PROCEED"));      // on to the criteria
+            site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "PROCEED"), ("criteriaSelectionDto[0].Weightage", "0"),
+                ("criteriaSelectionDto[2].Weightage", "50"), ("criteriaSelectionDto[4].Weightage", "30"));
+
+            // one medium fleet asked for: of 500072 (0 points), 500073 and 500074 (80 each), the first with the most points
+            site.post("AuditSelection/ProcessRequest/CRITERIA_SELECTION", ("form_button_Name", "PROCEED"), ("selectEDC", "D"), ("grid_argument", "#Stratification"), ("MediumAccount", "1"));
+            Assert.Contains("The Audit Selection Report is shown.", site.Text);
+            using (var pdf = new iTextSharp.text.pdf.PdfReader(site.download("/Enterprise/General/ProcessRequest/FileReportDownload")))
+            {
+                string text = string.Concat(Enumerable.Range(1, pdf.NumberOfPages)
+                    .SelectMany(p => Regex.Matches(System.Text.Encoding.ASCII.GetString(pdf.GetPageContent(p)), "\\(([^)]*)\\)").Select(m => m.Groups[1].Value))).Replace(" ", "");
+                Assert.Contains("500073", text);
+                Assert.DoesNotContain("500072", text);
+            }
+        }
+    
+
+        [Fact]
         public void A_random_sample_draws_its_percentage_of_the_years_fleets_once_each()
         {
             using var site = new EntSite();
