@@ -3087,7 +3087,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral(@"').val();
         }
         else if (data == ""F"") {
-            data += $('#");
+            data = $('#");
             Write(Html.IdFor(m => m.outPutModelSelect));
             WriteLiteral("').val() + \"^\" + $('#");
             Write(Html.IdFor(m => m.TAFaxNo));
