@@ -40,7 +40,7 @@ namespace AspNetCoreGeneratedDocument
                 Write(CelticGenericHtmlHelper.cValidationSummary(Html, false));
                 // The header component is given its own page constant. The header text comes from
                 // the inventory resources.
-                Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.HAZARDOUS_INQUIRY, model = new PageHeaderModel { PageDetail = AppResources.hdrInventory, EntFun = AppResources.hdrInvInquiry } }));
+                Write(await Component.InvokeAsync(PVPageHeaderViewComponent.ComponentName, new { displayPage = ControllerConstants.DisplayPage.INVENTORY_INQUIRY, model = new PageHeaderModel { PageDetail = AppResources.hdrInventory, EntFun = AppResources.hdrInvInquiry } }));
                 // These hidden fields hold the values of the last submitted search. The grid
                 // scripts read them on every page request, so they must be written from the model
                 // even when the matching text box is not shown for the current type.
