@@ -102,6 +102,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_trailer_added_on_the_details_page_is_listed_in_its_trailers()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            details(site);
+            proceed(site, "1HGCM82633A004352", "JOHN DOE");
+            Assert.Contains("is not registered in IRP", site.Text);               // the details page again, with its trailer list
+            string address = Regex.Match(site.Page, "function addVehicle\\(\\)[\\s\\S]*?url: '([^']*)'").Groups[1].Value;   // where the add button's script posts the form
+            site.post(new Uri(new Uri("http://localhost/Enterprise/IRPPermit/ProcessRequest/PermitIssuance"), address).AbsolutePath, ("sender_button", "Add"),
+                ("CopyTrailerVIN", "1GRAA0621KB700001"), ("CopyTrailerMake", "GDAN"), ("CopyTrailerModelYear", "2019"));
+
+            Assert.Contains("\"TrailerVIN\":\"1GRAA0621KB700001\"", site.Page);   // the trailer list the script redraws its grid from
+        }
+
+        [Fact]
         public void A_permit_without_its_permitting_person_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
