@@ -257,7 +257,7 @@ namespace EntMvc.Core.Controllers.API
 							objCRSVehicleInquiryResponseDto.Purchase_Date = registrantDto.PurchaseDt.ToString("MMddyyyy");
 							objCRSVehicleInquiryResponseDto.Title_Jurisdiction = registrantDto.TitleJur;
 							objCRSVehicleInquiryResponseDto.Title_No = registrantDto.TitleNo;
-							objCRSVehicleInquiryResponseDto.Owner_Name = registrantDto.TitleNo;
+							objCRSVehicleInquiryResponseDto.Owner_Name = registrantDto.OwnerName;
 							objCRSVehicleInquiryResponseDto.Plate_No = registrantDto.PlateNbr;
 							objCRSVehicleInquiryResponseDto.Plate_Type = registrantDto.PlateType;
 							objCRSVehicleInquiryResponseDto.Plate_Year = registrantDto.PlateCcYy;
