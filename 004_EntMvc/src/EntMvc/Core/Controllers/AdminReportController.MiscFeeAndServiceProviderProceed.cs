@@ -52,7 +52,7 @@ namespace EntMvc.Core.Controllers
                 _EntGenerateReport.ElectronicDeliveryType = model.ElecDevType;
                 _EntGenerateReport.ElectronicDeliveryDetails = model.Printer;
                 string fileName = string.Empty;
-                if (model.ElecDevType.Equals("D"))
+                if (model.ElecDevType == "D")
                 {
                     // The upper date bound is ToDate plus one day, so the whole last day falls
                     // inside the range. For example, ToDate 03/31 is passed as 04/01.
@@ -75,7 +75,7 @@ namespace EntMvc.Core.Controllers
                     ViewBag.JavaScript = reportName;
 
                 }
-                else if (model.ElecDevType.Equals("E"))
+                else if (model.ElecDevType == "E")
                 {
                     // An e-mail address is required only for delivery type "E". A blank or
                     // all-space value is reported as missing, before the format check runs.
@@ -107,7 +107,7 @@ namespace EntMvc.Core.Controllers
                         ViewBag.JavaScript = reportName;
                     }
                 }
-                else if (model.ElecDevType.Equals("P"))
+                else if (model.ElecDevType == "P")
                 {
                     fileName = _EntGenerateReport.GenerateMiscellaneousFeeReport(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), serviceLocation, model.UserId, model.FeeType, errors, ref bReturn, webContext.ToSessionContext());
                     // Print delivery puts the generator's Message into the page as a message
@@ -116,7 +116,7 @@ namespace EntMvc.Core.Controllers
                     errors2.addAppError(new AppError(_EntGenerateReport.Message, false));                
                    
                 }
-                else if (model.ElecDevType.Equals("X")) //Excel for MiscellaneousFeeReport
+                else if (model.ElecDevType == "X") //Excel for MiscellaneousFeeReport
                 {
                     fileName = _EntGenerateReport.GenerateMiscellaneousFeeReportInExcel(model.FromDate.ConvertToDateTime(), model.ToDate.ConvertToDateTime().AddDays(1), serviceLocation, model.UserId, model.FeeType,errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
@@ -211,13 +211,13 @@ namespace EntMvc.Core.Controllers
                     ViewBag.JavaScript = reportName;
 
                 }
-                else if (model.ElecDevType.Equals("P"))
+                else if (model.ElecDevType == "P")
                 {
                     fileName = _EntGenerateReport.GenerateServiceProviderAccountReport(model.AccountNO.ToString(), model.FleetExpYear.ToString(), errors, ref bReturn, webContext.ToSessionContext());
                     errors2.addAppError(new AppError(_EntGenerateReport.Message, false));
 
                 }
-                else if (model.ElecDevType.Equals("X")) //Excel for ServiceProviderAccountReport
+                else if (model.ElecDevType == "X") //Excel for ServiceProviderAccountReport
                 {
                     fileName = _EntGenerateReport.GenerateServiceProviderAccountReportInExcel(model.AccountNO.ToString(), model.FleetExpYear.ToString(), errors, ref bReturn, webContext.ToSessionContext());
                     if (bReturn)
