@@ -898,7 +898,7 @@ namespace EntMvc.Core.Controllers
             BindTinDropDown(mdlCensusSearch);
             // Only the session Id decides what is reloaded. Values the user has typed on the page
             // are discarded.
-            if (Utility.Core.SessionExtensions.Get<string>(session, "Id") != null)
+            if (StringUtil.isNotBlank(Utility.Core.SessionExtensions.Get<string>(session, "Id")))
             {
                 string Id = Utility.Core.SessionExtensions.Get<string>(session, "Id").ToString();
                 getDataFromDatabaseUsingSession(Id, mdlCensusSearch);
