@@ -386,7 +386,7 @@ namespace GenDataLayer.Standard.Dao.Sql {
         /// <summary>
         /// Searches logs with optional filters, sorting and paging, and fills a DataSet. A blank
         /// logId, a DateTime.MinValue date, or a user of blank or "ALL" (any case) leaves that
-        /// filter out. Totalcount is never assigned here.
+        /// filter out. A Totalcount of -1 is filled with the filtered total.
         /// </summary>
         public System.Data.DataSet getExceptionLogDto(String logId, DateTime startdate, DateTime enddate, String loguserid, int currentindex, String sortExpression, SortDirection sortdirection, int count, ref int Totalcount) {
 
@@ -467,12 +467,18 @@ namespace GenDataLayer.Standard.Dao.Sql {
                 if (StringUtil.isNotBlank(loguserid) && !(StringUtil.equalsIgnoreCase(loguserid, "ALL"))) {
                     _daoImpl.PopulateIDbDataParameter(commandParameters[paraIndex++], "LAST_UPD_USERID", loguserid);
                 }
-                // A count of -1 asks for the total row count of the filtered query first. That
-                // total is then used as the page size in the paged call.
-                if (count == -1) {
-                    count = _daoImpl.givePagedCount(con, commandParameters, command.CommandText);
+                // A Totalcount of -1 asks for the total row count of the filtered query first; it is
+                // written back through the ref parameter. A count of -1 then takes that total as
+                // the page size in the paged call.
+                if (Totalcount == -1) {
+                    Totalcount = _daoImpl.givePagedCount(con, commandParameters, command.CommandText);
                 }
-                da.SelectCommand = _daoImpl.givePaged(con, commandParameters, command.CommandText, currentindex, count, sql, sortingdirection, count);
+                if (count == -1) {
+                    count = Totalcount;
+                }
+                // The page's row numbers follow the ORDER BY built above, passed whole with no
+                // separate direction; with none, the rows are numbered as they come.
+                da.SelectCommand = _daoImpl.givePaged(con, commandParameters, command.CommandText, currentindex, count, sortExpression, "", Totalcount);
 
                 da.Fill(ds);
             } catch (DbException e) {
