@@ -282,16 +282,17 @@ namespace EntMvc.Core.Controllers
             int iTotalRecords = -1;
             string sortExp;
             SortDirection direction1 = SortDirection.Descend;
-            string[] sortColumns = { "LOG_ID", "LOG_USERID", "LAST_UDP_TS" };
+            string[] sortColumns = { "LOG_ID", "LOG_USERID", "LAST_UPD_TS" };
             _CoreUtil.getSortExpressionsForDataTable(Request, param, sortColumns, out sortExp, out direction1);
             if (StringUtil.isBlank(sortExp))
-                sortExp = "CREATE_USERID";
+                sortExp = "LOG_ID";
 
             int displayStart = param.iDisplayStart / param.iDisplayLength + 1;
 
             DataSet myData = new DataSet();
 
-            myData = _ExceptionLogsQueryService.getExceptionLogDto(logId, fromDate, toDate, userId, 1, "", SortDirection.Ascending, 10, ref totalRows);
+            myData = _ExceptionLogsQueryService.getExceptionLogDto(logId, fromDate, toDate, userId, (param.iDisplayStart / Constants.UtilSettings.BlockSize) + 1,
+                sortExp.Trim(), direction1, Convert.ToInt32(Constants.UtilSettings.BLOCK_SIZE), ref iTotalRecords);
 
             string celticParam = string.Empty;
             if (myData.Tables[0].Rows.Count == 1)
