@@ -168,6 +168,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_CRS_vehicle_inquiry_answers_the_owner_of_a_VIN()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900201, '1FDUF5GT0BEA20201', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR, OWNER_NAME, TITLE_NBR) VALUES (900201, 900201, 'ABC201', 'U1', 'ACME LEASING', 'T900201');"
+                + "INSERT INTO dbo.MCS_IR_FL_VEH (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, VEH_ID, SEQ_NBR, REG_ID) VALUES (500001, 1, 2027, 12, 900201, 1, 900201)");   // a truck registered in IRP
+
+            site.get("API/CRSInquiry/GetVehicleInformation?vin=1FDUF5GT0BEA20201");
+
+            Assert.Contains("\"Title_No\":\"T900201\"", site.Page);
+            Assert.Contains("\"Owner_Name\":\"ACME LEASING\"", site.Page);
+        }
+
+        [Fact]
         public void A_CRS_customer_whose_zip_is_not_his_city_s_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
