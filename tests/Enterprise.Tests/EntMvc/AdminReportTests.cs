@@ -64,6 +64,17 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("ACME TRUCKING", cells);
         }
 
+        /// <summary>The miscellaneous fee report asked for with no delivery type picked: nothing is made, the screen again.</summary>
+        [Fact]
+        public void A_miscellaneous_fee_report_asked_for_without_a_delivery_type_shows_its_screen_again()
+        {
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("MISCELLANEOUS_FEE_REPORT");
+            cashier.Press("PROCEED", ("FromDate", CashierProgram.Today), ("ToDate", CashierProgram.Today), ("ServiceLocation", "ALL"), ("ElecDevType", ""));
+            Assert.Contains("name=\"ElecDevType\"", cashier.Page);
+            Assert.DoesNotContain("FileReportDownload", cashier.Page);
+        }
+
         /// <summary>The ledger sums a check (UICHK) into its check column: the row shows the payment's amount again there.</summary>
         [Fact]
         public void The_ledger_lists_a_check_payment_in_its_check_column()
