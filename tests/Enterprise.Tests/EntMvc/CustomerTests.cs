@@ -298,6 +298,20 @@ namespace Enterprise.Tests.EntMvc
             Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_IR_PRISM_CENSUS WHERE US_DOT_NBR = 530401")));
         }
 
+        /// <summary>Refresh on the add page of a new record (no record opened): the empty add page again, what was typed discarded.</summary>
+        [Fact]
+        public void The_census_add_page_of_a_new_record_refreshes_to_an_empty_page()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+            site.post("Census/ProcessRequest/CENSUS_SEARCH", ("form_button_Name", "CLK_ADD"));
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_REFRESH"), ("USDOTNo", "530402"), ("LegalName", "HARBOR HAULING"));
+
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Matches("id=\"LegalName\"[^>]*value=\"\"", site.Page);
+            Assert.DoesNotContain("HARBOR HAULING", site.Page);
+        }
+
         [Fact]
         public void A_customer_found_by_the_inquiry_opens_with_his_details_addresses_and_comments()
         {
