@@ -539,10 +539,10 @@ namespace EntMvc.Core.Controllers
                     model.LegalName = custArray[2];
                     model.CustomerTypeID = custArray[3];
                     
-                    if (StringUtil.isNotBlank(custArray[17]))
+                    if (StringUtil.isNotBlank(custArray[18]))
                     {
                         // USDOT is left-padded to nine digits, so "7781" becomes "000007781".
-                        model.USDOTNo = custArray[17].PadLeft(9, '0');
+                        model.USDOTNo = custArray[18].PadLeft(9, '0');
                     }
                     // The zip is prefilled only when the carrier's physical jurisdiction is the
                     // base jurisdiction, with hyphens removed ("12345-6789" becomes "123456789").
