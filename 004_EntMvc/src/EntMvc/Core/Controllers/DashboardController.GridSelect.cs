@@ -411,13 +411,16 @@ namespace EntMvc.Core.Controllers {
                             webContext.CartId = cartId;
 
                             var mvCartDto = _CartQueryService.getMvCartDto(cartId);
-                            // PMT has no on-hold branch. A held cart is checked for a completed
-                            // payment and for ownership only.
                             if (isAnyTransactionLocked) {
 
                                 actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
                                     displayPage = ControllerConstants.DisplayPage.PaymentCollection,
                                     callFrom = _ServiceUtil.getCelticEncrypted("Y")
+                                });
+                            } else if (cartOnHold) {
+                                webContext.AppErrors.AddAppError(Constants.UtilSettings.ApplicationMessages(ErrorMessages.ENTPAY192, args[2]));
+                                actionResult = this.RedirectToAction("ProcessRequest", "PaymentCollection", new {
+                                    displayPage = ControllerConstants.DisplayPage.PaymentCollection
                                 });
                             } else if (arePaymentsSuccessful) {
                                 actionResult = this.RedirectToAction("ProcessRequest", "Dashboard", new {
