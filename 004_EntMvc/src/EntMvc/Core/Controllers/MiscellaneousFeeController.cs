@@ -950,7 +950,7 @@ namespace EntMvc.Core.Controllers
 
             };
             model.commentsVM1.CommentList = model.commentsVM1.SetCommentList(commentDtoList);
-            McsMiscellaneousDto mcsMiscellaneousDto = _MiscellaneousFeeQueryService.getMcsMiscellaneousDto(model.CustomerNbr.ToString(), entInvoiceDto.InvoiceNo.ToString(),entInvoiceDto.SessionNbr.ToString());
+            McsMiscellaneousDto mcsMiscellaneousDto = entInvoiceDto != null ? _MiscellaneousFeeQueryService.getMcsMiscellaneousDto(model.CustomerNbr.ToString(), entInvoiceDto.InvoiceNo.ToString(),entInvoiceDto.SessionNbr.ToString()) : null;
             if (entInvoiceDto != null)
             {
                 model.LegalName = entClientDto.bussClient.BussName;
@@ -987,7 +987,7 @@ namespace EntMvc.Core.Controllers
             }
             foreach (MiscellaneousFeeVM.FeeDetailRow li in model.FeeDetailRows)
             {
-                McsMiscellaneousFeeDto mcsMiscellaneousFeeDto = _MiscellaneousFeeQueryService.getMcsMiscellaneousFeeForInquiryDto(model.CustomerNbr.ToString(), entInvoiceDto.SessionNbr.ToString(), li.FeeCode);
+                McsMiscellaneousFeeDto mcsMiscellaneousFeeDto = entInvoiceDto != null ? _MiscellaneousFeeQueryService.getMcsMiscellaneousFeeForInquiryDto(model.CustomerNbr.ToString(), entInvoiceDto.SessionNbr.ToString(), li.FeeCode) : null;
                 if (mcsMiscellaneousFeeDto != null)
                 {
                     li.SrvfeeAmt = mcsMiscellaneousFeeDto.SrvcFeeAmt.ToString();
@@ -1266,7 +1266,7 @@ namespace EntMvc.Core.Controllers
 
             };
             model.commentsVM1.CommentList = model.commentsVM1.SetCommentList(commentDtoList);
-            McsMiscellaneousDto mcsMiscellaneousDto = _MiscellaneousFeeQueryService.getMcsMiscellaneousDto(model.CustomerNbr.ToString(), entInvoiceDto.InvoiceNo.ToString(),entInvoiceDto.SessionNbr.ToString());
+            McsMiscellaneousDto mcsMiscellaneousDto = entInvoiceDto != null ? _MiscellaneousFeeQueryService.getMcsMiscellaneousDto(model.CustomerNbr.ToString(), entInvoiceDto.InvoiceNo.ToString(),entInvoiceDto.SessionNbr.ToString()) : null;
             if (entInvoiceDto != null)
             {
                 model.Sessionno = entInvoiceDto.SessionNbr.ToString();
@@ -1308,7 +1308,7 @@ namespace EntMvc.Core.Controllers
             }
             foreach (MiscellaneousFeeInquiryVM.FeeDetailRow li in model.FeeDetailRows)
             {
-                McsMiscellaneousFeeDto mcsMiscellaneousFeeDto = _MiscellaneousFeeQueryService.getMcsMiscellaneousFeeForInquiryDto(model.CustomerNbr.ToString(), entInvoiceDto.SessionNbr.ToString(), li.FeeCode);
+                McsMiscellaneousFeeDto mcsMiscellaneousFeeDto = entInvoiceDto != null ? _MiscellaneousFeeQueryService.getMcsMiscellaneousFeeForInquiryDto(model.CustomerNbr.ToString(), entInvoiceDto.SessionNbr.ToString(), li.FeeCode) : null;
                 if (mcsMiscellaneousFeeDto != null)
                 {
                     li.SrvfeeAmt = mcsMiscellaneousFeeDto.SrvcFeeAmt;
