@@ -250,7 +250,7 @@ namespace EntMvc.Core.Controllers
 
             mvUserDto.UserBeginDt = StringUtil.ConvertToDateTime(model.StartDate);
             mvUserDto.UserEndDt = StringUtil.ConvertToDateTime(model.EndDate);
-            mvUserDto.UserEmail = model.EmailAddress.Trim();
+            mvUserDto.UserEmail = model.EmailAddress?.Trim();
             mvUserDto.UserType = model.UserType;
             if (StringUtil.equalsIgnoreCase(mvUserDto.UserType, "W") && StringUtil.equalsIgnoreCase(Convert.ToString(Constants.UtilSettings.AuthenticationForExternalUser), "T") && !Constants.UtilSettings.IdentityServerEnabled)
                 mvUserDto.IsFirstLoginInd = "Y";
