@@ -36,6 +36,16 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_fee_inquiry_for_an_invoice_number_no_invoice_has_shows_the_fee_lines_without_amounts()
+        {
+            program.OpenDayAndDrawer();
+            CashierProgram.Cashier cashier = program.SignIn();
+            cashier.Menu("MISC_FEE_INQUIRY");
+            cashier.Get("/MiscellaneousFee/ProcessRequest/MISC_FEE_INQUIRY_DETAIL?Accno=" + CashierProgram.Account + "&Invoiceid=999999");
+            Assert.Equal("DUPRC", cashier.Field("FeeDetailRows[0].FeeCode"));
+        }
+
+        [Fact]
         public void The_fee_work_in_progress_opens_an_unpaid_fee_at_its_detail_view()
         {
             program.OpenDayAndDrawer();
