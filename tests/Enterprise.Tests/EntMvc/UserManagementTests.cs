@@ -256,6 +256,17 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void A_mobile_user_created_without_the_optional_e_mail_is_saved()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("MBL_CREATEUSER");
+            site.post("UserManagement/ProcessRequest/MobileCreateUser", ("form_button_Name", "Proceed"), ("UserId", "MOBDRV72"), ("UserName", "MOBILE DRIVER 72"), ("EmailAddress", ""));
+            site.post("UserManagement/ProcessRequest/DisplayPage150", ("form_button_Name", "PROCEED"));   // the preference page
+            Assert.Contains("User MOBDRV72 is created.", site.Text);
+            Assert.Equal("P", site.scalar("SELECT USER_STATUS_IND FROM dbo.MV_USER WHERE USER_ID = 'MOBDRV72'"));
+        }
+
+        [Fact]
         public void The_user_report_still_offers_every_user_type_after_the_mobile_user_page()
         {
             site.signIn("ADMIN", "Admin#2000");
