@@ -443,14 +443,12 @@ namespace EntServiceLayer.Standard.Service.Impl.CommandService
                                                     break;
                                                 }
                                             }
-                                            // This is inside the loop over l_lstSupplementDto, so
-                                            // when that list is empty the quarterly check is never
-                                            // reached.
-                                            if (l_lstSupplementDto.Count() == 0)
-                                            {
-                                                //For cancel quarterly
-                                                l_AppErrors.addAppErrors(_mcsPaymentPlanQueryService.checkCancelQuarter(l_lstMvInvPayDto[0].InvId));
-                                            }
+                                        }
+                                        // Only when the payment rows have no supplement.
+                                        if (l_lstSupplementDto.Count() == 0)
+                                        {
+                                            //For cancel quarterly
+                                            l_AppErrors.addAppErrors(_mcsPaymentPlanQueryService.checkCancelQuarter(l_lstMvInvPayDto[0].InvId));
                                         }
                                     }
                                     #endregion IRP invoice verification
