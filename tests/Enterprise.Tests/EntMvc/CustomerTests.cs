@@ -168,6 +168,20 @@ namespace Enterprise.Tests.EntMvc
         }
 
         [Fact]
+        public void The_CRS_vehicle_inquiry_answers_the_owner_of_a_VIN()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.scalar("INSERT INTO dbo.MCS_IR_VEH (VEH_ID, VIN_ID, MODEL_CCYY, MODEL_MAKE_IND, BODY_STYLE_IND, SEQ_NBR) VALUES (900201, '1FDUF5GT0BEA20201', '2020', 'FORD', 'TK', 1);"
+                + "INSERT INTO dbo.MCS_IR_REG (REG_ID, VEH_ID, PLATE_NBR, UNIT_NBR, OWNER_NAME, TITLE_NBR) VALUES (900201, 900201, 'ABC201', 'U1', 'ACME LEASING', 'T900201');"
+                + "INSERT INTO dbo.MCS_IR_FL_VEH (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, VEH_ID, SEQ_NBR, REG_ID) VALUES (500001, 1, 2027, 12, 900201, 1, 900201)");   // a truck registered in IRP
+
+            site.get("API/CRSInquiry/GetVehicleInformation?vin=1FDUF5GT0BEA20201");
+
+            Assert.Contains("\"Title_No\":\"T900201\"", site.Page);
+            Assert.Contains("\"Owner_Name\":\"ACME LEASING\"", site.Page);
+        }
+
+        [Fact]
         public void A_CRS_customer_whose_zip_is_not_his_city_s_is_refused()
         {
             site.signIn("ADMIN", "Admin#2000");
@@ -282,6 +296,20 @@ namespace Enterprise.Tests.EntMvc
             Assert.Contains("The census record is updated.", site.Text);
             Assert.Contains("HARBOR HAULING INC", site.grid("Census/getCensusList", search));
             Assert.Equal(1, Convert.ToInt32(site.scalar("SELECT COUNT(*) FROM dbo.MCS_IR_PRISM_CENSUS WHERE US_DOT_NBR = 530401")));
+        }
+
+        /// <summary>Refresh on the add page of a new record (no record opened): the empty add page again, what was typed discarded.</summary>
+        [Fact]
+        public void The_census_add_page_of_a_new_record_refreshes_to_an_empty_page()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+            site.post("Census/ProcessRequest/CENSUS_SEARCH", ("form_button_Name", "CLK_ADD"));
+            site.post("Census/ProcessRequest/CENSUS_ADD", ("form_button_Name", "CLK_REFRESH"), ("USDOTNo", "530402"), ("LegalName", "HARBOR HAULING"));
+
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Matches("id=\"LegalName\"[^>]*value=\"\"", site.Page);
+            Assert.DoesNotContain("HARBOR HAULING", site.Page);
         }
 
         [Fact]
