@@ -45,11 +45,10 @@ namespace com.welvidex.feecalc.juris.ca
             logger.Debug("VehicleUnlaedenWeight = " + vehicleUnladenWeight);
 
             double vehicleUnlaedenWeightFee = 0;
-            // The three weight bands are tested separately. Under 10000 gets the unladen-weight
-            // fee. Over 10000 gets the CVRA, CTIP and TT-type registration lookups. A weight of
-            // exactly 10000 falls in neither: it gets no unladen fee and no CVRA fees, and it is
-            // registered as type AA.
-            if(maximumGrossWeight < 10000)
+            // The weight bands are tested separately. Up to 10000 gets the unladen-weight fee.
+            // Over 10000 gets the CVRA, CTIP and TT-type registration lookups. A weight of exactly
+            // 10000 gets the unladen fee and is registered as type AA.
+            if(maximumGrossWeight < 10001)
             {
                 // The hand-check key is built by string concatenation from the same arguments, in
                 // the same order, as the getFeeRate call below. If either one changes, the other
@@ -372,8 +371,8 @@ namespace com.welvidex.feecalc.juris.ca
 
 		    double vehicleUnlaedenWeightFee = 0;
 		    // Uses the same 10000 boundary as getNewFees. A maximum gross weight of exactly 10000
-		    // also gets no unladen-weight fee here.
-		    if (maximumGrossWeight < 10000)
+		    // also gets the unladen-weight fee here.
+		    if (maximumGrossWeight < 10001)
 		    {
 		        response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction()
 		                                                                       + FeeTypes.UF
