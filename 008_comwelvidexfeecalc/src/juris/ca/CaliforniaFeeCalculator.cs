@@ -153,9 +153,9 @@ namespace com.welvidex.feecalc.juris.ca
 			logger.Debug("VehicleUnlaedenWeight = " + vUnladenWeight);
 
 			double vUnLeadenWaitTransactionFee = 0.0;
-			// The unladen weight fee applies only below 10000 gross. The CVRA fees apply only
-			// above 10000. A gross weight of exactly 10000 gets neither.
-			if (Gvwr < 10000)
+			// The unladen weight fee applies only up to 10000 gross. The CVRA fees apply only
+			// above 10000. A gross weight of exactly 10000 gets the unladen weight fee.
+			if (Gvwr < 10001)
 			{
 				// Each key string is built from the same arguments as the getFeeRate call that
 				// follows it. Any change to the arguments must be made in both places, or the
@@ -308,7 +308,7 @@ namespace com.welvidex.feecalc.juris.ca
 			logger.Debug("VehicleUnlaedenWeight = " + vUnladenWeight);
 
 			double vUnLeadenWaitTransactionFee = 0.0;
-			if (Gvwr < 10000)
+			if (Gvwr < 10001)
 			{
                 response.set(HandCalcKeys.OLD_VEHICLE_UNLEADEN_WEIGHT_FEE_KEY, jurisdiction.getJurisdiction() + FeeTypes.UF + VehicleTypes.AA + getVehicleAxles(vehicle) + CarrierTypes.ALL + CommadityClasses.A + 0 + vehicle.getFeeComputationDate() + vUnladenWeight + vehicle.getMonths() + true);
                 vUnLeadenWaitTransactionFee = getFeeRate(jurisdiction.getJurisdiction(), FeeTypes.UF, VehicleTypes.AA, getVehicleAxles(vehicle), CarrierTypes.ALL, CommadityClasses.A, 0, vehicle.getFeeComputationDate(), vUnladenWeight, vehicle.getMonths(), true);
