@@ -137,7 +137,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Service.Impl
                     lcsVehicle.Axles = vrsx01plateattachenquiryResponse.VEH.AXLESNUM;
                     lcsVehicle.BodtType = vrsx01plateattachenquiryResponse.VEH.BODYTYPE;
                     lcsVehicle.Brand = vrsx01plateattachenquiryResponse.VEH.BRAND;
-                    lcsVehicle.Colour = vrsx01plateattachenquiryResponse.VEH.BRANDDATE;
+                    lcsVehicle.Colour = vrsx01plateattachenquiryResponse.VEH.COLOUR;
                     lcsVehicle.Cylinders = vrsx01plateattachenquiryResponse.VEH.CYLINDERSNUM;
                     lcsVehicle.EmptyWeight = vrsx01plateattachenquiryResponse.VEH.EMPTYWEIGHTNUM;
                     lcsVehicle.Make = vrsx01plateattachenquiryResponse.VEH.MAKE;

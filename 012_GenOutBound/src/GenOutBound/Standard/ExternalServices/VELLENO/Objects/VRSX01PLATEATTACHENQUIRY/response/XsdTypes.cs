@@ -161,6 +161,7 @@ namespace GenOutbound.Standard.ExternalServices.VELLENO.Objects.VRSX01PLATEATTAC
         public string BODYTYPE { get; set; }
         public string BRAND { get; set; }
         public string BRANDDATE { get; set; }
+        public string COLOUR { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("CYLINDERS-NUM")]
         public string CYLINDERSNUM { get; set; }
         [System.Xml.Serialization.XmlElementAttribute("EMPTY-WEIGHT-NUM")]
