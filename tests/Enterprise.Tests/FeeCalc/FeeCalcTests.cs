@@ -9,6 +9,7 @@ using com.welvidex.feecalc.dao;
 using com.welvidex.feecalc.driver;
 using com.welvidex.feecalc.dto;
 using com.welvidex.feecalc.factory;
+using com.welvidex.feecalc.juris.ca;
 using com.welvidex.feecalc.juris.co;
 using com.welvidex.feecalc.juris.ct;
 using com.welvidex.feecalc.juris.ks;
@@ -269,6 +270,31 @@ namespace Enterprise.Tests.FeeCalc
 
             // 0.021 * (40000 * 0.75) * 12 / 12, as the recorded formula shows
             Assert.Equal(630.0, double.Parse(response.get(HandCalcKeys.OLD_OWNERSHIP_TAX_FEE)), 6);
+        }
+
+        [Fact]
+        public void CaliforniaVehicleOfExactly10000PaysTheUnladenWeightFee()
+        {
+            FeeCalcSetup.UseRates(r => r.getFeeType() == FeeTypes.UF ? 150 : 0);
+            Jurisdiction ca = new Jurisdiction();
+            ca.setJurisdiction("CA");
+            JurisWeightMap weights = new JurisWeightMap();
+            weights.setJurisWeight("CA", 10000);
+            WeightGroupBase weightGroup = new WeightGroupBase();
+            weightGroup.setWeightGroup(1, weights);
+            VehicleBase vehicle = new VehicleBase();
+            vehicle.setWeightGroupNumber(1);
+            vehicle.setUnladenWeight(6000);
+            vehicle.setMonths(12);
+            vehicle.setFeeComputationDate(new DateTime(2009, 3, 15));
+            FleetBase fleet = new FleetBase();
+            fleet.setEffectiveDate(new DateTime(2009, 3, 15));
+            Query query = new Query();
+            VehicleFeeResponse response = new VehicleFeeResponse(query, ca, fleet, vehicle, null, null, "AVE");
+
+            new CaliforniaFeeCalculator01012009().getNewFees(query, fleet, ca, weightGroup, vehicle, response);
+
+            Assert.Equal(150.0, double.Parse(response.get(HandCalcKeys.NEW_VEHICLE_UNLEADEN_WEIGHT_FEE)), 6);
         }
 
         [Fact]
