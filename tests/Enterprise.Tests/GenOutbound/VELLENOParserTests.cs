@@ -143,6 +143,21 @@ namespace Enterprise.Tests.GenOutbound
             Assert.Equal("20250228", vehicle.LcsPlateInfo.ValEndDate);
         }
 
+        [Fact]
+        public void Plate_attach_enquiry_reply_gives_the_vehicle_its_colour()
+        {
+            IUtilSettings settings = Fake<IUtilSettings>(name => name == "get_IsVELLENOAvailable" ? "Y" : null);
+            var reply = new AttachEnquiryResponse.VRSX01PLATEATTACHENQUIRY
+            {
+                MSGS = new AttachEnquiryResponse.LCSMSGS { STATUS = "0" },
+                VEH = new AttachEnquiryResponse.LCSVEH { VIN = "1FUJA6CK14LM94383", BRANDDATE = "20240301", COLOUR = "RED" }
+            };
+
+            LcsVehicleDto vehicle = new VELLENOParserPlateAttachEnquiryImpl(null, settings).ConvertXmlToVRSX01PLATEATTACHENQUIRY(Serialize(reply), new AppErrors());
+
+            Assert.Equal("RED", vehicle.Colour);
+        }
+
         private static AppError[] AppUtilErrors(AppErrors errors)
         {
             return errors.AppError != null && errors.AppError.Length > 0 ? errors.AppError : null;
