@@ -308,6 +308,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                     selectSql += "AND R.REFUND_TRANS =@REFUND_TRANS ";
                     i++;
                 }
+                conn = _daoImpl.getDatabaseConnection();
                 selectCmd = _daoImpl.CreateIDbCommand(conn, selectSql);
 
                 // The array length i must equal the number of values filled below. Every guard
