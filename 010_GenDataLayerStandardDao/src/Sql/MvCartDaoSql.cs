@@ -1420,7 +1420,7 @@ namespace GenDataLayer.Standard.Dao.Sql
                " WHERE A.CART_ID = B.CART_ID " +
                " AND B.CART_STAT_IND = 'O'";
 
-        private static String GET_CART_DTO_BY_FIN_TRANS = "SELECT C.* FROM " + SCHEMA_TRANS + ".MV_CART C, MV_INVOICE_PAY IP WHERE C.CART_ID = IP.CART_ID AND IP.FINANCIAL_TRANS = @FINANCIAL_TRANS";
+        private static String GET_CART_DTO_BY_FIN_TRANS = "SELECT C.* FROM " + SCHEMA_TRANS + ".MV_CART C, " + SCHEMA_TRANS + ".MV_INVOICE_PAY IP WHERE C.CART_ID = IP.CART_ID AND IP.FINANCIAL_TRANS = @FINANCIAL_TRANS";
 
         private static string SQL_INSERTED_INTO_RMS = "Select * from " + SCHEMA + ".MCS_RMS_BATCH\r\n" +
             "            where CMCS_ID = @CMCS_ID\r\n" +
