@@ -73,5 +73,13 @@ namespace Enterprise.Tests.DataLayer
 
             Assert.Empty(unbound());
         }
+
+        [Fact]
+        public void TheDeletedVehicleRefundSearchForConfirmationSendsItsQuery()
+        {
+            Assert.ThrowsAny<Exception>(() => refunds.searchForRefundDeleteVehicleForConfim(1234, 0, 0, -1, "", "APP", "", 0));
+
+            Assert.Empty(unbound());
+        }
     }
 }
