@@ -615,8 +615,8 @@ namespace GenServiceLayer.Standard.Util
                     case 'D':
                         if (transLogDto.getRowImageTyeInd()[0] == 'B')
                         {
-                            // For a deleted invoice, only the log entry is marked. No row is
-                            // reinserted here.
+                            // The deleted invoice is recreated from its before image.
+                            _EntInvoiceDao.insertInv(beforeEntInvoiceDto);
                             _TransLogDao.updateTransLog(transLogDto.getServiceTransID(),
                                            transLogDto.getTransLogUid(),
                                            irpContext.getUserId());
