@@ -279,10 +279,11 @@ namespace PermitServiceLayer.Util
                         }
                         break;
                     case 'D':
-                        // For a before image of a deleted invoice, the entry is only marked and no
-                        // row is reinserted, unlike the document back-outs below.
+                        // For a before image of a deleted invoice, the row is recreated from it and
+                        // the entry marked, like the document back-outs below.
                         if (transLogDto.getRowImageTyeInd()[0] == 'B')
                         {
+                            entInvoiceDao.insertInv(logDto);
                             transLogDao.updateTransLog(transLogDto.getServiceTransID(), transLogDto.getTransLogUid(), irpContext.getUserId());
                         }
                         break;
