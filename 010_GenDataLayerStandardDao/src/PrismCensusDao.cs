@@ -46,7 +46,7 @@ namespace GenDataLayer.Standard.Dao
 
         int fetchVehicleCensusDtosCount(int usdotNo, string vin, string PlateNbr, string regJur, string targetHistInd);
 
-        int fetchPrismCensusDtosCount(int tin, int usdotNo, string dbaName, string phyZipCode);
+        int fetchPrismCensusDtosCount(int tin, int usdotNo, string dbaName, string phyZipCode, string legalName);
 
         int fetchPrismCarrierDtosCount(int tin, int usdotNo, string dbaName, string phyZipCode, string targetHistInd);
 

@@ -1934,7 +1934,7 @@ namespace GenDataLayer.Standard.Dao.Sql
         /// <summary>
         /// This method is used to count the Prism Census records.
         /// </summary>
-        public int fetchPrismCensusDtosCount(int tin, int usdotNo, string dbaName, String PhyZipCode)
+        public int fetchPrismCensusDtosCount(int tin, int usdotNo, string dbaName, String PhyZipCode, String LegalName)
         {
             logger.debug("Entering in PrismCensusDaoSql.fetchPrismCensusDtosCount()");
 
@@ -1950,6 +1950,7 @@ namespace GenDataLayer.Standard.Dao.Sql
             logParamMap.Add("usdotNo", usdotNo);
             logParamMap.Add("dbaName", dbaName);
             logParamMap.Add("phyZipCode", PhyZipCode);
+            logParamMap.Add("LegalName", LegalName);
             try
             {
                 //adding more filters.
@@ -1995,14 +1996,23 @@ namespace GenDataLayer.Standard.Dao.Sql
                     strWhereCondition = strWhereCondition + " WHERE PHYS_ZIP_CD LIKE @PHYS_ZIP_CD";
                     iParameterIndex = iParameterIndex + 1;
                 }
+                if (!StringUtil.isBlank(LegalName) && iParameterIndex != 0)
+                {
+                    strWhereCondition = strWhereCondition + " AND LEGAL_NAME LIKE @LEGAL_NAME";
+                    iParameterIndex = iParameterIndex + 1;
+                }
+                else if (!StringUtil.isBlank(LegalName))
+                {
+                    strWhereCondition = strWhereCondition + " WHERE LEGAL_NAME LIKE @LEGAL_NAME";
+                    iParameterIndex = iParameterIndex + 1;
+                }
 
                 strSQLCondition = SQL + strWhereCondition;
 
                 _conn = _daoImpl.getDatabaseConnection();
                 _command = _daoImpl.CreateIDbCommand(_conn, strSQLCondition);
 
-                // Same filter set as fetchPrismCensusDtos, minus the LegalName filter, so a search
-                // with a legal name will report a total that ignores that filter.
+                // Same filter set as fetchPrismCensusDtos, so the total matches the rows it pages.
                 IDbDataParameter[] dbDataParameters = _daoImpl.CreateIDbDataParameter(_command, iParameterIndex);
                 int i = 0;
                 if (usdotNo > 0)
@@ -2020,6 +2030,10 @@ namespace GenDataLayer.Standard.Dao.Sql
                 if (PhyZipCode != null && PhyZipCode.Length > 0)
                 {
                     _daoImpl.PopulateIDbDataParameter(dbDataParameters[i++], "PHYS_ZIP_CD", PhyZipCode + "%");
+                }
+                if (!StringUtil.isBlank(LegalName))
+                {
+                    _daoImpl.PopulateIDbDataParameter(dbDataParameters[i++], "LEGAL_NAME", _daoImpl.getNameSearchWildCard(LegalName));
                 }
                 _daoImpl.AddRange(_command, dbDataParameters);
 

@@ -418,7 +418,7 @@ namespace GenServiceLayer.Standard.Service.Impl.QueryService
                 // call.
                 if (totalCount == 0)
                 {
-                    totalCount = _PrismCensusDao.fetchPrismCensusDtosCount(tin, usdotNo, dbaName, phyZipCode);
+                    totalCount = _PrismCensusDao.fetchPrismCensusDtosCount(tin, usdotNo, dbaName, phyZipCode, legalName);
                 }
 
                 ds = _PrismCensusDao.fetchPrismCensusDtos(pageIndex, pageSize, sortExpression, direction, tin, usdotNo, dbaName, phyZipCode, legalName);
