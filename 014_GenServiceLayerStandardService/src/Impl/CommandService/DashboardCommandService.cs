@@ -61,19 +61,12 @@ namespace GenServiceLayer.Standard.Service.Impl.CommandService
                 {
                     foreach (var currentUserWidget in currentUserWidgetList)
                     {
-                        foreach (var mvuserwidget in userWidgetList)
+                        // A submitted type that no stored widget has, compared ignoring case, is
+                        // a change.
+                        if (!userWidgetList.Any(mvuserwidget => StringUtil.equalsIgnoreCase(mvuserwidget.WidgetType, currentUserWidget.WidgetType)))
                         {
-                            // Every stored type is checked against every submitted widget, so with
-                            // two or more differing types a change is flagged even when both sets
-                            // match. Contains is a substring, case-sensitive test: submitted "AB"
-                            // against stored "A" passes.
-                            if (!currentUserWidget.WidgetType.Contains(mvuserwidget.WidgetType))
-                            {
-                                isChanged = true;
-                                // Only leaves the inner loop; the outer loop keeps running, but
-                                // the flag stays set.
-                                break;
-                            }
+                            isChanged = true;
+                            break;
                         }
                     }
                 }
