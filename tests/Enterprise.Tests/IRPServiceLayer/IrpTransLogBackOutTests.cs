@@ -99,5 +99,16 @@ namespace Enterprise.Tests.IRPServiceLayer
             Assert.Equal("LUCAS", written.Cnty);
             Assert.Equal("Y", written.ValidAddressInd);
         }
+
+        [Fact]
+        public void AnInvoiceDeleteIsUndoneByPuttingTheInvoiceBack()
+        {
+            EntInvoiceDto invoice = new EntInvoiceDto { InvoiceNo = 500, AccountNo = 100 };
+            fakes.Of<TransLogDao>().Returns["fetchTransLog"] = a => new[] { new TransLogDto { TransLogUid = 1, Db2_Table_Name = DBTablesNames.MCS_INVOICE, Table_Action_Ind = "D", Row_Image_Type_Ind = "B", Row_Image_Text = invoice.getString() } };
+
+            fakes.Build<IrpTransLog>().transLogBackOut(9, 0, "", context);
+
+            Assert.Equal(500, ((EntInvoiceDto)fakes.Of<EntInvoiceDao>().Calls.Single(c => c.Method == "insertInv").Args[0]).InvoiceNo);
+        }
     }
 }
