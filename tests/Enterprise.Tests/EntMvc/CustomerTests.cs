@@ -435,5 +435,15 @@ namespace Enterprise.Tests.EntMvc
             site.get("Dashboard/LoadAddwidgets?widgetViewLoc=C");
             Assert.Contains("{\"Code\":\"CIN\",\"isEnabled\":true", site.Page);
         }
+
+        [Fact]
+        public void The_census_search_by_legal_name_counts_only_the_records_it_lists()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_PRISM_CENSUS (US_DOT_NBR, LEGAL_NAME, PHYS_ZIP_CD, PHYS_STATE_CD, OFF_PHONE_NBR) VALUES (530403, 'ACME TRUCKING', '43215', 'OH', ''), (530404, 'BETA FREIGHT', '43215', 'OH', '')");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+
+            Assert.Contains("\"iTotalRecords\":1,", site.grid("Census/getCensusList", ("sColumns", "US_DOT_NBR"), ("USDOT", ""), ("LegalName", "ACME"), ("DbaName", ""), ("Zip", "")));
+        }
     }
 }
