@@ -445,5 +445,19 @@ namespace Enterprise.Tests.EntMvc
 
             Assert.Contains("\"iTotalRecords\":1,", site.grid("Census/getCensusList", ("sColumns", "US_DOT_NBR"), ("USDOT", ""), ("LegalName", "ACME"), ("DbaName", ""), ("Zip", "")));
         }
+
+        [Fact]
+        public void Saving_the_customer_360_widgets_unchanged_keeps_their_saved_order()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("CUST_DASHBOARD");
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_CONTINUE"), ("Can", "1"));
+            site.scalar("INSERT INTO dbo.CD_WIDGET (WIDGET_TYPE, CD_DESC, VW_LOC) VALUES ('CHS', 'HISTORY', 'C'); INSERT INTO dbo.MV_USER_WIDGET (USER_ID, WIDGET_TYPE, POS_ORDER) VALUES ('ADMIN', 'CIN', 2), ('ADMIN', 'CHS', 1)");
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SAVE_WIDGET_CONFIGURATION"), ("Can", "1"),
+                ("addWidgets[0].WidgetType", "CIN"), ("addWidgets[0].IsSelected", "true"), ("addWidgets[1].WidgetType", "CHS"), ("addWidgets[1].IsSelected", "true"));
+            Assert.Equal(2, site.scalar("SELECT POS_ORDER FROM dbo.MV_USER_WIDGET WHERE WIDGET_TYPE = 'CIN'"));
+        }
     }
 }
