@@ -149,9 +149,8 @@ namespace IRPDataLayer.ErrorCorrection.Dao.Sql
                 _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "LAST_UPD_TS_IN", correctionWeightDto.getLastUpdTs());
                 _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "LAST_UPD_USERID_IN", correctionWeightDto.getLastUpdUserId());
                 _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "OFFICE_ID_IN", correctionWeightDto.OfficeId);
-                // The kilogram columns are filled from the same getters as the pound columns.
-                _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "WGT_KGS_IN", correctionWeightDto.getWgtQ());
-                _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "OLD_WGT_KGS_IN", correctionWeightDto.getOldWgtQ());
+                _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "WGT_KGS_IN", correctionWeightDto.WgtKgs);
+                _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "OLD_WGT_KGS_IN", correctionWeightDto.OldWgtKgs);
                // This name has no _IN suffix because the insert statement uses @WORKSTATION_ID.
                _daoImpl.PopulateIDbDataParameter(parameterArray[i++], "WORKSTATION_ID", correctionWeightDto.WorkStationId);
                 _daoImpl.AddRange(pStmt, parameterArray);
