@@ -250,19 +250,21 @@ namespace IRPDataLayer.Standard.Dao
 
             if (StringUtil.equalsIgnoreCaseOr(SortExpression, "UNIT_NBR", "PLATE_NBR"))
             {
-                SortExpression = "D." + SortExpression;
+                SortExpression = "result." + SortExpression;
             }
             else if (StringUtil.equalsIgnoreCaseOr(SortExpression, "VIN_ID"))
             {
-                SortExpression = "C." + SortExpression;
+                SortExpression = "result." + SortExpression;
             }
 
             try
             {
+                checkSortExpression(SortExpression);
+
                 // Row numbers are assigned inside the subquery, before the unit, VIN and plate
                 // filters are applied outside it. rnum is therefore the vehicle's position in the
-                // whole unfiltered list ordered by VIN_ID, not its position among the matches.
-                string sql = "select * from (select ROW_NUMBER() over (order by VIN_ID ASC) rnum, result.* from \r\n                          (Select\r\n                           C.VIN_ID, D.UNIT_NBR, D.PLATE_NBR, A.VEH_ID, A.SEQ_NBR " +
+                // whole unfiltered list in the requested sort, not its position among the matches.
+                string sql = "select * from (select ROW_NUMBER() over (order by " + SortExpression + " " + strSortDirection + ") rnum, result.* from \r\n                          (Select\r\n                           C.VIN_ID, D.UNIT_NBR, D.PLATE_NBR, A.VEH_ID, A.SEQ_NBR " +
                              "                           from " + SCHEMA_TRANS + ".MCS_IR_FL_VEH A, " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP B, " + SCHEMA_TRANS + ".MCS_IR_VEH C, " + SCHEMA_TRANS + ".MCS_IR_REG D \r\n                           WHERE A.ACCOUNT_NBR = B.ACCOUNT_NBR \r\n                           AND A.FL_NBR = B.FL_NBR \r\n                           AND A.FL_EXP_CCYY = B.FL_EXP_CCYY \r\n                           AND A.FL_EXP_MM = B.FL_EXP_MM \r\n                           AND A.VEH_ID = B.VEH_ID \r\n                           AND B.VEH_ID = C.VEH_ID \r\n                           AND B.SEQ_NBR = C.SEQ_NBR \r\n                           AND B.REG_ID = D.REG_ID \r\n                           AND A.VEH_STATUS_IND = 'A' \r\n                           AND A.ACCOUNT_NBR = @ACCOUNT_NBR_IN \r\n                           AND A.FL_NBR = @FL_NBR_IN \r\n                           AND A.FL_EXP_CCYY = @FL_EXP_CCYY_IN \r\n                           AND A.FL_EXP_MM = @FL_EXP_MM_IN \r\n                           AND A.VEH_ID NOT IN \r\n                           (SELECT VEH_ID FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN \r\n                           AND FL_NBR = @FL_NBR_IN AND FL_EXP_CCYY = @FL_EXP_CCYY_IN \r\n                           AND FL_EXP_MM = @FL_EXP_MM_IN AND SUP_NBR = @SUP_NBR_IN)\r\n                           AND B.SUP_NBR = (Select Max(SUP_NBR) from " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP \r\n                           Where ACCOUNT_NBR =A.ACCOUNT_NBR \r\n                           AND FL_NBR = A.FL_NBR \r\n                           AND FL_EXP_CCYY = A.FL_EXP_CCYY \r\n                           AND FL_EXP_MM = A.FL_EXP_MM \r\n                           AND VEH_ID = A.VEH_ID)\r\n" +
                              "                           AND A.VEH_ID NOT IN (SELECT VEH_ID FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP WHERE ACCOUNT_NBR = @ACCOUNT_NBR_IN\r\n                             AND FL_NBR = @FL_NBR_IN AND FL_EXP_CCYY = @FL_EXP_CCYY_IN \r\n                             AND FL_EXP_MM = @FL_EXP_MM_IN AND SUP_NBR > @SUP_NBR_IN \r\n                             AND SRVC_TYPE_IND IN ('AVE','AXT','AFT') )";
 
