@@ -74,5 +74,16 @@ namespace Enterprise.Tests.DataLayer
             Assert.Contains("MCS_IR_COR_ORI_VEH_SUP", command.CommandText);
             Assert.Empty(unbound);
         }
+
+        [Fact]
+        public void AnOriginalWeightIsSavedWithItsKilograms()
+        {
+            CorrectionWeightDto weight = new CorrectionWeightDto { WgtKgs = 11793 };
+            weight.setWgtQ(26000);
+
+            Assert.ThrowsAny<Exception>(() => new CorrectionOriginalWeightDaoSql(dao).insert(weight));
+
+            Assert.Equal(11793, lastCommand().command.Parameters["@WGT_KGS_IN"].Value);
+        }
     }
 }
