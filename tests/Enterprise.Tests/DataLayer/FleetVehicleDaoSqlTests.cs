@@ -61,5 +61,14 @@ namespace Enterprise.Tests.DataLayer
             Assert.DoesNotContain("where", command.CommandText.Substring(command.CommandText.LastIndexOf(')')), StringComparison.OrdinalIgnoreCase);
             Assert.Equal(5, command.Parameters.Count);
         }
+
+        [Fact]
+        public void ThePageOfAVehicleToDeleteIsCountedInTheListsSort()
+        {
+            Assert.ThrowsAny<Exception>(() => new FleetVehicleDaoSql(dao).fetchDeleteVehicleDtosPageNo(
+                "UNIT_NBR", SortDirection.DESC, 1234, 1, 2026, 6, 2, "U7", "", "", 20, new string[0]));
+
+            Assert.Contains("over (order by result.UNIT_NBR DESC)", dao.Connection.Commands.Single().CommandText);
+        }
     }
 }
