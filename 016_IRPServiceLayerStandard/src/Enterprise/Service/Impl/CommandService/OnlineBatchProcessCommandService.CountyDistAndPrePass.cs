@@ -346,7 +346,8 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.CommandService
                 List<string> readFileList = new List<string>();
                 for (int f = 0; f < fileNames.Length; f++)
                 {
-                    McsFileUploadDto mcsfileUploadDto = new McsFileUploadDto();
+                    // No upload row is looked up by file name, so every file in the folder is read.
+                    McsFileUploadDto mcsfileUploadDto = null;
                     if (mcsfileUploadDto != null)
                     {
                         batchResponse.Info.AppendLine("Duplicate file to read : " + Path.GetFileName(fileNames[f]));
