@@ -253,13 +253,12 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
 
                 strMsg = "Batch Credential failed. [Account Number : " + batchDto.ACCOUNT_NBR + ", Fleet Number : " + batchDto.FL_NBR.ToString("000") +
                            ", Fleet Expiration Year : " + batchDto.FL_EXP_CCYY + ", Fleet Expiration Month : " + batchDto.getFltExpMm().ToString("00") + ", Supplement Number : " + batchDto.SUP_NBR.ToString("000") + "] [" + exc.Message + "]";
-                // The message is appended to batchResponse.Info only when it is longer than 256
-                // characters, and then only its first 256.
+                // The message is cut to its first 256 characters and appended to batchResponse.Info.
                 if (strMsg.Length > 256)
                 {
                     strMsg = strMsg.Substring(0, 256);
-                    batchResponse.Info.AppendLine(strMsg);
                 }
+                batchResponse.Info.AppendLine(strMsg);
 
                 logger.fatal("Exception while fetching BatchQueryService.performCredential().", exc);
                 throw new Exception("Exception while BatchQueryService.performCredential() ." + exc.Message, exc);
