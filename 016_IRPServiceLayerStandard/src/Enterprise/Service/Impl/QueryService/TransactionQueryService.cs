@@ -88,7 +88,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
         /// conversion, so amount must carry a one-character prefix such as the "$" used by the
         /// defaults below. An empty string throws. An unknown payment type changes nothing.
         /// </summary>
-        protected void setAmountAccordingToPaymentType(string amount, string payType, DataRow row, ref decimal userUIVCH, ref decimal userUIMOR, ref decimal userUIISC, ref decimal userUIECH, ref decimal userUICSH, ref decimal userUICRD, ref decimal userUICHK, decimal userUICEF)
+        protected void setAmountAccordingToPaymentType(string amount, string payType, DataRow row, ref decimal userUIVCH, ref decimal userUIMOR, ref decimal userUIISC, ref decimal userUIECH, ref decimal userUICSH, ref decimal userUICRD, ref decimal userUICHK, ref decimal userUICEF)
         {
             switch (payType)
             {
