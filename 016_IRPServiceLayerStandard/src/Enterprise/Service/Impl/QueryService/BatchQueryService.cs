@@ -241,6 +241,7 @@ namespace IRPServiceLayer.Standard.Enterprise.Service.Impl.QueryService
                                ", Fleet Expiration Year : " + batchDto.FL_EXP_CCYY + ", Fleet Expiration Month : " + batchDto.getFltExpMm().ToString("00") + ", Supplement Number : " + batchDto.SUP_NBR.ToString("000") + "] [" + appUtil.extractString(irpErrors) + "]";
                     if (strMsg.Length > 256)
                         strMsg = strMsg.Substring(0, 256);
+                    batchResponse.Info.AppendLine(strMsg);
                 }
             }
             catch (Exception exc)
