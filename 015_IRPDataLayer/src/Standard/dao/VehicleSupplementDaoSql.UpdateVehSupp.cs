@@ -33,7 +33,7 @@ namespace IRPDataLayer.Standard.Dao
                 // 149.
                 int index = 0;
                 _daoImpl.PopulateIDbDataParameter(parameters[index++], "ADM_F", mcsIrVehSupDto.AdmF);
-                _daoImpl.PopulateIDbDataParameter(parameters[index++], "ADVALOREM_F", mcsIrVehSupDto.getAdmF());
+                _daoImpl.PopulateIDbDataParameter(parameters[index++], "ADVALOREM_F", mcsIrVehSupDto.getAdvalorenF());
                 _daoImpl.PopulateIDbDataParameter(parameters[index++], "BACK_MONTH_Q", mcsIrVehSupDto.BackMonthQ);
                 _daoImpl.PopulateIDbDataParameter(parameters[index++], "BACK_WEIGHT_Q", mcsIrVehSupDto.BackWgt);
                 _daoImpl.PopulateIDbDataParameter(parameters[index++], "BCK_FEE_PENALTY_DT", mcsIrVehSupDto.BackRegExpCcYyMm);
