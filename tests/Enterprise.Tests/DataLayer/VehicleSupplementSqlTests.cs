@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using IRPDataLayer.Standard.Dao;
 using Microsoft.Extensions.Configuration;
 using Utility.Standard.DataLayer.Abstract;
+using Utility.Standard.Dto.IRP;
 using Utility.Standard.Interface;
 using Utility.Standard.Util;
 using Utility.Standard.Vo.Enterprise;
@@ -68,6 +69,16 @@ namespace Enterprise.Tests.DataLayer
 
             Assert.ThrowsAny<Exception>(() => vehicleSupplements.fetchvehiclesupplementforreprintprerenewalTACount(1234, 1, 2026, -1, "", "", ""));
             Assert.Empty(unbound());
+        }
+
+        [Fact]
+        public void AVehicleSupplementUpdateKeepsItsAdValoremFlag()
+        {
+            VehicleSupplementDto vehicle = new VehicleSupplementDto { AdmF = "N", AdvalorenF = "Y" };
+
+            Assert.ThrowsAny<Exception>(() => vehicleSupplements.updateVehSupp(vehicle));
+
+            Assert.Equal("Y", dao.Connection.Commands.Single().Parameters["@ADVALOREM_F"].Value);
         }
     }
 }
