@@ -106,7 +106,6 @@ namespace IRPDataLayer.Standard.Dao
     "            veh.WGT_INCRS_F," +
     "            veh.LESSEE_CUSTOMER," +
     "            veh.LATE_PEN_F," +
-    "            veh.BCK_FEE_PENALTY_DT," +
     "            veh.LIEN_HOLDER," +
     "            veh.WORKSTATION_ID,veh.CNTY_CREDIT_AMT  ," +
     "            veh.HORSE_POWER,veh.LUGGAGE_F," +
@@ -222,7 +221,6 @@ namespace IRPDataLayer.Standard.Dao
      "            veh.WGT_INCRS_F," +
      "            veh.LESSEE_CUSTOMER," +
      "            veh.LATE_PEN_F," +
-     "            veh.BCK_FEE_PENALTY_DT," +
      "            veh.LIEN_HOLDER," +
      "            veh.WORKSTATION_ID, veh.CNTY_CREDIT_AMT  ," +
      "            veh.HORSE_POWER,veh.LUGGAGE_F," +
