@@ -117,6 +117,19 @@ namespace IRPDataLayer.Standard.Dao
     "            veh.CNTY_FEE," +
     "            veh.CALRARIO_SPTRUCK_F," +
     "            veh.PURCH_DT_WITHIN_SUP_EFF_MMYY," +
+    "            veh.CHNG_SUP_EFF_DT_F,veh.OFFICE_ID,veh.EXISTING_PLATE_F,veh.EXISTING_PLATE_NBR,veh.FOR_REPORTING," +
+    "            veh.WAIVE_F,veh.CHRG_RPL_VEH_PER_IND,veh.STKR_FEE_OVERRIDE_F,veh.HVUT_TYPE,veh.PLATE_FEE_OVERRIDE_F," +
+    "            veh.CAB_CARD_FEE_OVERRIDE_F,veh.STKR_ASSIGN_F,veh.TEMP_AUTH_FEE_OVERRIDE_F,veh.CNTY_USE_TAX_EXEMPTION_F," +
+    "            veh.TAX_ADJ_AMT,veh.CNTY_CREDIT_CON_AMT,veh.REFUND_IND,veh.PLATE_RETURN_DT,veh.ORI_VEH_INSP_FEE_AMT," +
+    "            veh.ORI_VEH_RINS_FEE_AMT,veh.ORI_VEH_LATE_INSP_FEE_AMT,veh.VEH_PARKING_FEE_AMT,veh.VEH_INSP_FEE_AMT," +
+    "            veh.VEH_RINS_FEE_AMT,veh.VEH_LATE_INSP_FEE_AMT,veh.VEH_INSP_FEE_AMT_OVERRIDE_F,veh.VEH_RINS_FEE_AMT_OVERRIDE_F," +
+    "            veh.VEH_LATE_INSP_FEE_AMT_OVERRIDE_F,veh.MLG,veh.MLG_TYPE_IND,veh.COUNTY_CD,veh.HIGHWAY_DIST_CD," +
+    "            veh.OPERATION_TYPE_CD,veh.REMANUFACTURE_F,veh.ACTUAL_MLG_VERIFIED_F,veh.PERMIT_CREDIT_CON_AMT," +
+    "            veh.PERMIT_CREDIT_AMT,veh.PERMIT_ISSUE_DATE,veh.PERMIT_NUMBER,veh.PORT_LOCATION,veh.BADGE_NBR," +
+    "            veh.SECOND_PLATE_F,veh.SECOND_PLATE_FEE_OVERRIDE_F,veh.PVT_DEALER_F,veh.DEALER_NAME,veh.DEALER_PLATE_STATE," +
+    "            veh.PURCH_LOC,veh.HST_SALES_TYPE_IND,veh.HST_NBR,veh.HST_SELL_DEALER_NBR,veh.HST_SELL_DEALER_OVR_NBR," +
+    "            veh.HST_BUYER_DEALER_NBR,veh.HST_BUYER_DEALER_OVR_NBR,veh.HST_EXEMPTION_CD,veh.TAXABLE_M,veh.CHRG_RPL_VEH_STKR_IND," +
+    "            veh.CAB_CARD_COMMENT," +
     "            veh.BASE_JUR_CREDIT_WAIVE_F         " +
     "        FROM " + SCHEMA_TRANS + ".MCS_IR_VEH_SUP veh, " + SCHEMA_TRANS + ".MCS_IR_FL_VEH fveh," + SCHEMA_TRANS + ".MCS_IR_REG R" +
     "        WHERE veh.ACCOUNT_NBR = @ACCOUNT_NBR_IN AND " +
