@@ -80,5 +80,23 @@ namespace Enterprise.Tests.DataLayer
 
             Assert.Equal("Y", dao.Connection.Commands.Single().Parameters["@ADVALOREM_F"].Value);
         }
+
+        [Fact]
+        public void APageOfVehiclesForCredentialsCanBeRead()
+        {
+            Assert.ThrowsAny<Exception>(() => vehicleSupplements.fetchVehicleSuppDetailsForCredentials(1234, 1, 2026, 3, 1, 1, 20));
+
+            // An empty row of the columns the query selects; like SQL Server, DataTable refuses a column named twice.
+            string text = dao.Connection.Commands.Single().CommandText;
+            DataTable row = new DataTable();
+            foreach (Match column in Regex.Matches(text.Remove(text.IndexOf(" FROM ", StringComparison.Ordinal)), @"veh\.(\w+)"))
+            {
+                row.Columns.Add(column.Groups[1].Value);
+            }
+            row.Rows.Add();
+            IDataReader reader = row.CreateDataReader();
+            reader.Read();
+            Assert.NotNull(typeof(VehicleSupplementDaoSql).GetMethod("rsToDto", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vehicleSupplements, new object[] { reader }));
+        }
     }
 }
