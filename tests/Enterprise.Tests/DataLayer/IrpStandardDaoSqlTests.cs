@@ -88,5 +88,24 @@ namespace Enterprise.Tests.DataLayer
             new TSql160Parser(true).Parse(new StringReader(dao.Connection.Commands.Single().CommandText), out IList<ParseError> errors);
             Assert.Empty(errors.Select(e => e.Message));
         }
+
+        [Fact]
+        public void AWebProcessRecordFoundByStatusCanBeRead()
+        {
+            WebProcessingDaoSql webProcessing = new WebProcessingDaoSql(dao);
+            Assert.ThrowsAny<Exception>(() => webProcessing.fetchWebProcessingInfoByStatus(1001, 0, 0, 0, 0, "PEN", ""));
+
+            // An empty row of the columns the query selects.
+            string text = dao.Connection.Commands.Single().CommandText;
+            DataTable row = new DataTable();
+            foreach (string column in text.Substring(6, text.IndexOf(" FROM ", StringComparison.Ordinal) - 6).Split(','))
+            {
+                row.Columns.Add(column.Trim());
+            }
+            row.Rows.Add();
+            IDataReader reader = row.CreateDataReader();
+            reader.Read();
+            Assert.NotNull(webProcessing.rsToDto(reader));
+        }
     }
 }
