@@ -435,5 +435,29 @@ namespace Enterprise.Tests.EntMvc
             site.get("Dashboard/LoadAddwidgets?widgetViewLoc=C");
             Assert.Contains("{\"Code\":\"CIN\",\"isEnabled\":true", site.Page);
         }
+
+        [Fact]
+        public void The_census_search_by_legal_name_counts_only_the_records_it_lists()
+        {
+            site.scalar("INSERT INTO dbo.MCS_IR_PRISM_CENSUS (US_DOT_NBR, LEGAL_NAME, PHYS_ZIP_CD, PHYS_STATE_CD, OFF_PHONE_NBR) VALUES (530403, 'ACME TRUCKING', '43215', 'OH', ''), (530404, 'BETA FREIGHT', '43215', 'OH', '')");
+            site.signIn("ADMIN", "Admin#2000");
+            site.menu("CENSUS_SEARCH");
+
+            Assert.Contains("\"iTotalRecords\":1,", site.grid("Census/getCensusList", ("sColumns", "US_DOT_NBR"), ("USDOT", ""), ("LegalName", "ACME"), ("DbaName", ""), ("Zip", "")));
+        }
+
+        [Fact]
+        public void Saving_the_customer_360_widgets_unchanged_keeps_their_saved_order()
+        {
+            site.signIn("ADMIN", "Admin#2000");
+            enter("ACME TRUCKING", "123456789", "acme@example.com");
+            site.menu("CUST_DASHBOARD");
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_CONTINUE"), ("Can", "1"));
+            site.scalar("INSERT INTO dbo.CD_WIDGET (WIDGET_TYPE, CD_DESC, VW_LOC) VALUES ('CHS', 'HISTORY', 'C'); INSERT INTO dbo.MV_USER_WIDGET (USER_ID, WIDGET_TYPE, POS_ORDER) VALUES ('ADMIN', 'CIN', 2), ('ADMIN', 'CHS', 1)");
+
+            site.post("Dashboard/ProcessRequest/CUSTOMER_360", ("form_button_Name", "ACTION_SAVE_WIDGET_CONFIGURATION"), ("Can", "1"),
+                ("addWidgets[0].WidgetType", "CIN"), ("addWidgets[0].IsSelected", "true"), ("addWidgets[1].WidgetType", "CHS"), ("addWidgets[1].IsSelected", "true"));
+            Assert.Equal(2, site.scalar("SELECT POS_ORDER FROM dbo.MV_USER_WIDGET WHERE WIDGET_TYPE = 'CIN'"));
+        }
     }
 }
