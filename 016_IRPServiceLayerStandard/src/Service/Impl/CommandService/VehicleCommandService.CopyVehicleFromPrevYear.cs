@@ -512,8 +512,10 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                             {
                                 // This handles vehs added and deleted in Supp but not in Fleet (delete in supp is taken as data entry error since veh do not exist in PREV. year)
                                 VehicleSupplementDto vehSupNbrCurrent = _vehicleSupplementDao.getVehicleSupplementDetails(accountNumber, fleetNumber, fleetExpCcYy, fleetExpMm, (short)0, copyVeh.getVehId());
+                                // With no prior-year supplement that is not open, the values read from
+                                // last year's row below are blank: reason DEL and no deletion date.
                                 VehicleSupplementDto vehSupOld = _vehicleSupplementDao.fetchVehicleSupplementWithMaxSupNbrSuppNotOpen(accountNumber, fleetNumber, irpSessionContext.getOldFleetExpCcYy(),
-                                     irpSessionContext.getOldFleetExpMm(), copyVeh.getVehId());
+                                     irpSessionContext.getOldFleetExpMm(), copyVeh.getVehId()) ?? new VehicleSupplementDto();
                                 // Vehicles whose current supplement-0 row is already a DEV are
                                 // left alone, so a deletion is not recorded twice.
                                 if (vehSupNbrCurrent != null && !StringUtil.equalsIgnoreCaseOr(vehSupNbrCurrent.getSrvcTypeInd(), new string[] { "DEV" }))
