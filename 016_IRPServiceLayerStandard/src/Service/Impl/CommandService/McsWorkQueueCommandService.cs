@@ -183,8 +183,8 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
 
                                 // Sending happens before Complete, so an exception from it rolls
                                 // back the comments, the status update and the notification row.
-                                appErrors = _iCorrespondenceCommandService.sendEmailForAllApp(context, "IRP", new List<string> { "" },
-                                    mailVo, Email, emailType, "Email", null);
+                                appErrors.addAppErrors(_iCorrespondenceCommandService.sendEmailForAllApp(context, "IRP", new List<string> { "" },
+                                    mailVo, Email, emailType, "Email", null));
                             }
                         }
                         // This is reached only when every step above succeeded. An exception skips
