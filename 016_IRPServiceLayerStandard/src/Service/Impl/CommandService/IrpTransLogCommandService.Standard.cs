@@ -343,6 +343,7 @@ namespace IRPServiceLayer.Standard.Service.Impl.CommandService
                         if (Constants.IsApplicationEscrow)
                         {
                             escrowPayTypeListDebit.Add("UIESCIRP");
+                            escrowPayTypeListCredit.Add("CIESCIRP");
                             aPPTypeList.Add("IRP");
                             aPPTypeList.Add("CMV");
                             aPPTypeString = "IRP";
