@@ -142,7 +142,7 @@ namespace IRPServiceLayer.Standard.Util
 
 
             dRowAccountInfo["AccountInfoCan"] = fleet.getAccountNbr();
-            dRowAccountInfo["PhAddr1"] = utilSettings.AppUrlPathForEmailNotification;
+            dRowAccountInfo["PhAddr1"] = physAddressDto.Line1;
             dRowAccountInfo["PhAddr2"] = phAddrCity;
             // Intrastate fleets are labelled "Full Fee", and all others "IRP".
             dRowAccountInfo["CVOR"] = StringUtil.equalsIgnoreCase(fleet.CMVFleetType,Constants.CMV_FLEET_TYPES.INTRASTATE) ? "Full Fee" : "IRP" ;
