@@ -162,7 +162,7 @@ namespace IRPServiceLayer.Standard.Util
                     address = addr.CityDesc + "  " + addr.JUR + "  " + appUtil.convertZipCode(addr.ZIP, addr.JUR);
 
                     drAcct["AccountInfoCan"] = fleet.getAccountNbr();
-                    drAcct["PhAddr1"] = utilSettings.AppUrlPathForEmailNotification;
+                    drAcct["PhAddr1"] = phoneNoAfterFormat;
                     drAcct["PhAddr2"] = address;
                     drAcct["Key1"] = "Y";
                     drAcct["CVOR"] = StringUtil.equalsIgnoreCase(fleet.CMVFleetType, Constants.CMV_FLEET_TYPES.INTRASTATE) ? "Full Fee" : "IRP";
