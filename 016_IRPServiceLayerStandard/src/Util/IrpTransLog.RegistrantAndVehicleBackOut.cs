@@ -385,10 +385,13 @@ namespace IRPServiceLayer.Standard.Util
                             // Only in the before image we are handling the DELETE
                             //      Else-leave it as it is
                             rowImageTyeInd = transLogDto.getRowImageTyeInd()[0];
-                            // For a vehicle delete, only the log entry is marked as processed. No
-                            // row is inserted in this branch.
+                            // A deleted vehicle is restored from its before image, with the
+                            // last-update time and user set to the current session.
                             if (rowImageTyeInd == 'B')
                             {
+                                transAfterVehicleDto.setLastUpdTs(DateTime.Now);
+                                transAfterVehicleDto.setLastUpdUserId(irpContext.getUserId());
+                                _vehicleDao.insertVehicle(transAfterVehicleDto);
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(), transLogDto.getTransLogUid(), irpContext.getUserId());
                             }
 
