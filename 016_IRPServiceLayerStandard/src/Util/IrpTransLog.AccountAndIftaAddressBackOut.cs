@@ -380,6 +380,7 @@ namespace IRPServiceLayer.Standard.Util
                                 transAfteraddrDto.AppInd, transAfteraddrDto.TypeInd,
                             transAfteraddrDto.Uid1, (int)transAfteraddrDto.FltNbr
                             , Convert.ToInt16(transAfteraddrDto.FltExpYear));
+                            _addressDao.insertAddress(trBeforeAddrDto);
                             _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
                                transLogDto.getTransLogUid(), irpContext.getUserId());
                             _transLogDao.updateTransLog(transLogDto.getServiceTransID(),
@@ -428,6 +429,7 @@ namespace IRPServiceLayer.Standard.Util
                 strChanged += "[TypeInd]";
             }
             newDto.TypeInd = mergeData(dbDistributeDto.TypeInd, transAfterDistributeDto.TypeInd, transBeforeDistributeDto.TypeInd);
+            newDto.AppInd = mergeData(dbDistributeDto.AppInd, transAfterDistributeDto.AppInd, transBeforeDistributeDto.AppInd);
             // Timestamps are compared through their string form. Differences finer than ToString
             // shows, such as milliseconds under the default format, are not treated as changes.
             if (dbDistributeDto.ServiceTs.ToString() != transAfterDistributeDto.ServiceTs.ToString())
@@ -448,6 +450,7 @@ namespace IRPServiceLayer.Standard.Util
             newDto.CountyCode = mergeData(dbDistributeDto.CountyCode, transAfterDistributeDto.CountyCode, transBeforeDistributeDto.CountyCode);
             newDto.CountyDesc = mergeData(dbDistributeDto.CountyDesc, transAfterDistributeDto.CountyDesc, transBeforeDistributeDto.CountyDesc);
             newDto.Country = mergeData(dbDistributeDto.Country, transAfterDistributeDto.Country, transBeforeDistributeDto.Country);
+            newDto.ValidAddressInd = mergeData(dbDistributeDto.ValidAddressInd, transAfterDistributeDto.ValidAddressInd, transBeforeDistributeDto.ValidAddressInd);
             newDto.LastUpdTs = mergeData(dbDistributeDto.LastUpdTs, transAfterDistributeDto.LastUpdTs, transBeforeDistributeDto.LastUpdTs);
             newDto.LastUpdUserId = mergeData(dbDistributeDto.LastUpdUserId, transAfterDistributeDto.LastUpdUserId, transBeforeDistributeDto.LastUpdUserId);
             newDto.Uid1 = mergeData(dbDistributeDto.Uid1, transAfterDistributeDto.Uid1, transBeforeDistributeDto.Uid1);
