@@ -289,6 +289,7 @@ namespace IRPServiceLayer.Standard.Util
 
                             if (!change)
                             {
+                                _vehSuppFeeDao.updateMcsIrVehSupFeeDto(vehSuppFeeDto3);
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(), transLogDto.getTransLogUid(), irpContext.getUserId());
                                 _transLogDao.updateTransLog(transLogDto.getServiceTransID(), otherTransLogDto.getTransLogUid(), irpContext.getUserId());
                                 backedOut = true;
@@ -389,6 +390,8 @@ namespace IRPServiceLayer.Standard.Util
             newDto.VehicleId = margeData(dbOwnerRegAddrDto.VehicleId, transAfterOwnerRegAddrDto.VehicleId, transBeforeOwnerRegAddrDto.VehicleId);
             newDto.AdmFeeType = margeData(dbOwnerRegAddrDto.AdmFeeType, transAfterOwnerRegAddrDto.AdmFeeType, transBeforeOwnerRegAddrDto.AdmFeeType);
             newDto.AdmFeeM = margeData(dbOwnerRegAddrDto.AdmFeeM, transAfterOwnerRegAddrDto.AdmFeeM, transBeforeOwnerRegAddrDto.AdmFeeM);
+            newDto.OrigAdmFeeM = margeData(dbOwnerRegAddrDto.OrigAdmFeeM, transAfterOwnerRegAddrDto.OrigAdmFeeM, transBeforeOwnerRegAddrDto.OrigAdmFeeM);
+            newDto.WaiveFlag = margeData(dbOwnerRegAddrDto.WaiveFlag, transAfterOwnerRegAddrDto.WaiveFlag, transBeforeOwnerRegAddrDto.WaiveFlag);
             newDto.LastUpdTs = margeData(dbOwnerRegAddrDto.LastUpdTs, transAfterOwnerRegAddrDto.LastUpdTs, transBeforeOwnerRegAddrDto.LastUpdTs);
             newDto.LastUpdUserid = margeData(dbOwnerRegAddrDto.LastUpdUserid, transAfterOwnerRegAddrDto.LastUpdUserid, transBeforeOwnerRegAddrDto.LastUpdUserid);
             newDto.OfficeId = margeData(dbOwnerRegAddrDto.OfficeId, transAfterOwnerRegAddrDto.OfficeId, transBeforeOwnerRegAddrDto.OfficeId);
