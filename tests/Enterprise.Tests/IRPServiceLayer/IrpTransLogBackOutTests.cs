@@ -110,5 +110,21 @@ namespace Enterprise.Tests.IRPServiceLayer
 
             Assert.Equal(500, ((EntInvoiceDto)fakes.Of<EntInvoiceDao>().Calls.Single(c => c.Method == "insertInv").Args[0]).InvoiceNo);
         }
+
+        [Fact]
+        public void AVehicleDeleteIsUndoneByPuttingTheVehicleBack()
+        {
+            VehicleDto vehicle = new VehicleDto();
+            vehicle.setVehId(42);
+            vehicle.setSeqNo(1);
+            vehicle.setVin("1FTEW1EP5JFA00001");
+            fakes.Of<TransLogDao>().Returns["fetchTransLog"] = a => new[] { new TransLogDto { TransLogUid = 1, Db2_Table_Name = DBTablesNames.MCS_IR_VEH, Table_Action_Ind = "D", Row_Image_Type_Ind = "B", Row_Image_Text = vehicle.getString() } };
+
+            fakes.Build<IrpTransLog>().transLogBackOut(9, 0, "", context);
+
+            VehicleDto restored = (VehicleDto)fakes.Of<VehicleDao>().Calls.Single(c => c.Method == "insertVehicle").Args[0];
+            Assert.Equal(42, restored.getVehId());
+            Assert.Equal("1FTEW1EP5JFA00001", restored.getVin());
+        }
     }
 }
