@@ -126,5 +126,34 @@ namespace Enterprise.Tests.IRPServiceLayer
             Assert.Equal(42, restored.getVehId());
             Assert.Equal("1FTEW1EP5JFA00001", restored.getVin());
         }
+
+        private static AddressDto fleetAddress(string line1) => new AddressDto
+        {
+            AccountNbr = 100,
+            AppInd = "I",
+            TypeInd = "M",
+            Uid1 = 7,
+            FltNbr = 1,
+            FltExpYear = 2026,
+            FltExpMonth = 6,
+            ServiceTs = new System.DateTime(2026, 1, 5, 10, 0, 0),
+            Line1 = line1,
+            CityDesc = "TOLEDO",
+            ValidAddressInd = "Y",
+        };
+
+        [Fact]
+        public void AFleetAddressUpdateIsUndoneByWritingBackItsEarlierAddress()
+        {
+            fakes.Of<AddressDao>().Returns["getHistAddressByTimestamp"] = a => fleetAddress("2 NEW ST");
+
+            backOut(DBTablesNames.MCS_FL_ADDRESS, fleetAddress("2 NEW ST").getString(), fleetAddress("1 OLD ST").getString());
+
+            AddressDto written = (AddressDto)fakes.Of<AddressDao>().Calls.Single(c => c.Method == "insertAddress").Args[0];
+            Assert.Equal("1 OLD ST", written.Line1);
+            Assert.Equal(7, written.Uid1);
+            Assert.Equal("I", written.AppInd);
+            Assert.Equal("Y", written.ValidAddressInd);
+        }
     }
 }
