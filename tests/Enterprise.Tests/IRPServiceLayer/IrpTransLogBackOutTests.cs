@@ -155,5 +155,33 @@ namespace Enterprise.Tests.IRPServiceLayer
             Assert.Equal("I", written.AppInd);
             Assert.Equal("Y", written.ValidAddressInd);
         }
+
+        private static VehicleSuppFeeDto vehicleFee(decimal amount) => new VehicleSuppFeeDto
+        {
+            AccountNbr = 100,
+            FltNbr = 1,
+            FltExpCcyy = 2026,
+            FltExpMm = 6,
+            SuppNbr = 2,
+            VehicleId = 42,
+            AdmFeeType = "PLT",
+            AdmFeeM = amount,
+            OrigAdmFeeM = 25m,
+            WaiveFlag = "S",
+        };
+
+        [Fact]
+        public void AVehicleSupplementFeeUpdateIsUndoneByWritingBackItsEarlierAmount()
+        {
+            fakes.Of<VehSupFeeDao>().Returns["getVehicleSupplementFee"] = a => vehicleFee(0m);
+
+            backOut(DBTablesNames.MCS_IR_VEH_SUP_FEE, vehicleFee(0m).getString(), vehicleFee(25m).getString());
+
+            VehicleSuppFeeDto written = (VehicleSuppFeeDto)fakes.Of<VehSupFeeDao>().Calls.Single(c => c.Method == "updateMcsIrVehSupFeeDto").Args[0];
+            Assert.Equal(25m, written.AdmFeeM);
+            Assert.Equal("PLT", written.AdmFeeType);
+            Assert.Equal(25m, written.OrigAdmFeeM);
+            Assert.Equal("S", written.WaiveFlag);
+        }
     }
 }
