@@ -355,14 +355,14 @@ Write(await Component.InvokeAsync(IRPMvc.Core.Components.IRPPVPageHeader.IRPPVPa
         var length = 0;
         for (var char in text) {
             length++;
+            if (text[char] == '\n') {
+                length++;
+            }
             if (length > maxLength) {
                 break;
             }
             if (char == ""endsWith"") {
                 break;
-            }
-            if (text[char] == '\n') {
-                length++;
             }
             newText += text[char];
         }
