@@ -363,19 +363,19 @@ namespace AspNetCoreGeneratedDocument
                 }, ""sWidth"": ""2%""
             },
             { ""sName"": """);
-            Write("ACCOUNT_NBR");
-            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
-            Write("FL_NBR");
-            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
-            Write("FL_EXP_MM");
-            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
-            Write("FL_EXP_CCYY");
-            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
             Write("SUP_NBR");
             WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
             Write("SUP_TYPE_IND");
             WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
             Write("SUP_STAT_IND");
+            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
+            Write("ACCOUNT_NBR");
+            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
+            Write("FL_NBR");
+            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
+            Write("FL_EXP_CCYY");
+            WriteLiteral("\", \"sClass\": \"leftAlign\" },\r\n            { \"sName\": \"");
+            Write("FL_EXP_MM");
             WriteLiteral("\", \"sClass\": \"leftAlign\" }\r\n            ]\r\n        });\r\n    });\r\n</script>\r\n");
         }
         #pragma warning restore 1998
