@@ -157,6 +157,22 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Equal(DateTime.Today.AddDays(10), Convert.ToDateTime(program.Scalar("SELECT SUP_EFF_DT FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500013 AND SUP_NBR = 0")));
         }
 
+        /// <summary>The update effective date grid sorted by its Supplement No header (its columns named as the page's script names them) lists the account's open supplements by number.</summary>
+        [Fact]
+        public void The_update_effective_date_grid_sorts_by_the_header_clicked()
+        {
+            IrpProgram.User user = accountWithFleet(500018);
+            if (Convert.ToInt32(program.Scalar("SELECT COUNT(*) FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500018")) == 1)   // a second open supplement
+                program.Execute("INSERT INTO dbo.MCS_IR_SUP (ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, SUP_NBR, SUP_TYPE_IND, SUP_STAT_IND, SUP_EFF_DT, CREATE_TS, LAST_UPD_TS, LAST_UPD_USERID) "
+                    + "SELECT ACCOUNT_NBR, FL_NBR, FL_EXP_CCYY, FL_EXP_MM, 1, SUP_TYPE_IND, SUP_STAT_IND, SUP_EFF_DT, CREATE_TS, LAST_UPD_TS, LAST_UPD_USERID FROM dbo.MCS_IR_SUP WHERE ACCOUNT_NBR = 500018");
+            user.Menu("UPDATE EFFECTIVE DATE");
+            user.Press("BUTTON_PROCEED", ("AccountNO", "500018"));
+            string columns = string.Join(",", System.Text.RegularExpressions.Regex.Matches(user.Page, "\"sName\": \"([^\"]*)\"").Select(m => m.Groups[1].Value));
+            JObject grid = JObject.Parse(user.Grid("/IRP/UpdateSuppEffctDate/getSupplementList", ("sColumns", columns), ("iSortCol_0", "1"), ("sSortDir_0", "desc"),
+                ("AccountNo", "500018"), ("FleetNo", ""), ("FleetExpYear", ""), ("SupplementNo", "")));
+            Assert.Equal(new[] { "001", "000" }, grid["aaData"].Select(r => (string)r[1]));
+        }
+
         [Fact]
         public void A_new_registrants_effective_date_before_the_fleets_is_refused()
         {
