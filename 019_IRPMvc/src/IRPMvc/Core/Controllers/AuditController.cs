@@ -1049,7 +1049,7 @@ namespace IRPMvc.Core.Controllers
             IAccountQueryService iAccountQueryService = this._iAccountQueryService;
             // The account is read before the model check so the not-found and privacy messages can
             // name it.
-            var account = iAccountQueryService.getAccount(auditProcessSearchVmForRENEWAL.AccountNo.Value);
+            var account = auditProcessSearchVmForRENEWAL.AccountNo.HasValue ? iAccountQueryService.getAccount(auditProcessSearchVmForRENEWAL.AccountNo.Value) : null;
             if (this.ModelState.IsValid)
             {
                 if (account == null)
