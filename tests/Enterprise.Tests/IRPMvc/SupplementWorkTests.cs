@@ -137,7 +137,7 @@ namespace Enterprise.Tests.IRPMvc
         {
             user.Menu("UPDATE EFFECTIVE DATE");
             user.Press("BUTTON_PROCEED", ("AccountNO", can.ToString()));
-            JObject grid = JObject.Parse(user.Grid("/IRP/UpdateSuppEffctDate/getSupplementList", ("sColumns", "Fl_EXP_CCYY,ACCOUNT_NBR,FL_NBR,FL_EXP_MM,FL_EXP_CCYY,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND"),
+            JObject grid = JObject.Parse(user.Grid("/IRP/UpdateSuppEffctDate/getSupplementList", ("sColumns", "Fl_EXP_CCYY,SUP_NBR,SUP_TYPE_IND,SUP_STAT_IND,ACCOUNT_NBR,FL_NBR,FL_EXP_CCYY,FL_EXP_MM"),
                 ("AccountNo", can.ToString()), ("FleetNo", ""), ("FleetExpYear", ""), ("SupplementNo", "")));
             string[] row = grid["aaData"].Single().ToObject<string[]>();
             Assert.Equal(new[] { "000", "AAC", "O - OPEN" }, row.Skip(1).Take(3));
