@@ -1050,7 +1050,9 @@ namespace IRPMvc.Core.Controllers
             // The account is read before the model check so the not-found and privacy messages can
             // name it.
             var account = auditProcessSearchVmForRENEWAL.AccountNo.HasValue ? iAccountQueryService.getAccount(auditProcessSearchVmForRENEWAL.AccountNo.Value) : null;
-            if (this.ModelState.IsValid)
+            // The account, fleet and expiry year are read as numbers below, so a blank one is refused here.
+            appErrors.addAppErrors(Constants.AppUtil.ValidateForRequiredFields(new Dictionary<string, string> { { AppResources.lblAccountNo, auditProcessSearchVm.AccountNo.ToString() }, { AppResources.lblFleetNo, auditProcessSearchVm.FleetNo.ToString() }, { AppResources.lblFleetExpirationYear, auditProcessSearchVm.FleetExpCcYy.ToString() } }, webContext.ApplicationType));
+            if (this.ModelState.IsValid && Constants.AppUtil.extractErrors(appErrors) == null)
             {
                 if (account == null)
                 {
