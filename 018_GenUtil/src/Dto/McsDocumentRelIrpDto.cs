@@ -209,6 +209,8 @@ namespace GenUtil.Dto {
 				returnStr += enDecrypt.stringEncryption(Convert.ToString(this.SupNbr)) + "##";
 				returnStr += enDecrypt.stringEncryption(Convert.ToString(this.VehId)) + "##";
 				returnStr += enDecrypt.stringEncryption(Convert.ToString(this.WorkStationId)) + "##";
+				returnStr += enDecrypt.stringEncryption(this.DocStatus == null ? "" : this.DocStatus.Trim()) + "##";
+				returnStr += enDecrypt.stringEncryption(Convert.ToString(this.DocRefNbr)) + "##";
 			} catch(Exception e) {
 				throw e;
 			}
@@ -221,7 +223,7 @@ namespace GenUtil.Dto {
 		/// property at the same index, so reordering either method shifts every later value.
 		/// </summary>
 		public void setObject(String tempString) {
-			int size = 14;
+			int size = 15;
 			String[] strArr = new String[size];
 			DtoEncryptDecrypt enDecrypt = new DtoEncryptDecrypt();
 
@@ -249,6 +251,8 @@ namespace GenUtil.Dto {
 				this.SupNbr = Convert.ToInt16(strArr[i++]);
 				this.VehId = Convert.ToInt32(strArr[i++]);
 				this.WorkStationId = strArr[i++];
+				this.DocStatus = strArr[i++];
+				this.DocRefNbr = StringUtil.ConvertToLongInt(strArr[i++]);
 			} catch(Exception e) {
 				throw e;
 			}
