@@ -310,6 +310,8 @@ namespace Utility.Standard.Dto.IRP
 
 					 tempString = tempString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.VehId)) + "##";
 					tempString = tempString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.WorkStationId)) + "##";
+					tempString = tempString + dtoEncryptDecrypt.stringEncryption((this.DocStatus==null)?"":this.DocStatus.Trim()) + "##";
+					tempString = tempString + dtoEncryptDecrypt.stringEncryption(Convert.ToString(this.DocRefNbr)) + "##";
 			 
 			}
 			catch(Exception exception)
@@ -324,7 +326,7 @@ namespace Utility.Standard.Dto.IRP
 		public void setObject(String tempString)
 		{
 			// The field count passed to stringDecryption.
-			int noOfElement = 14;	// no. of parameters need to be set in the object
+			int noOfElement = 15;	// no. of parameters need to be set in the object
 			String [] data = new String [noOfElement];		
 			DtoEncryptDecrypt dtoEncryptDecrypt = new DtoEncryptDecrypt();		// DTO String decryptor
 
@@ -358,6 +360,8 @@ namespace Utility.Standard.Dto.IRP
 
 					 this.VehId = Convert.ToInt32(data[i++]);
 					this.WorkStationId = data[i++];
+					this.DocStatus = data[i++];
+					this.DocRefNbr = StringUtil.ConvertToLongInt(data[i++]);
 			}
 			catch(Exception exception)
 			{
