@@ -24,11 +24,9 @@ namespace GenUtil.Dto.OO.Vo
         }
         
         /// <summary>
-        /// Id and RefCode each carry both attribute and element mappings; the serializer rejects
-        /// that mix when it builds a serializer for this type, so changes here need a serialization
-        /// test.
+        /// Id is mapped to an element, as the serializer takes no nullable attribute; RefCode is an
+        /// attribute, as the rules files write it. Changes here need a serialization test.
         /// </summary>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         public System.Nullable<int> Id
         {
@@ -38,7 +36,6 @@ namespace GenUtil.Dto.OO.Vo
 
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         public string RefCode
         {
             get { return _refCode; }
