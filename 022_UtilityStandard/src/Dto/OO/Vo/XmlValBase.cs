@@ -23,7 +23,6 @@ namespace Utility.Standard.Dto.OO.Vo
             get { return this.executionTypeField; }
             set { this.executionTypeField = value; }
         }
-        [XmlAttribute()]
         [XmlElement(IsNullable = true)]
         public int? Id
         {
@@ -31,7 +30,6 @@ namespace Utility.Standard.Dto.OO.Vo
             set { this._id = value; }
         }
         [XmlAttribute()]
-        [XmlElement(IsNullable = true)]
         public string RefCode
         {
             get { return this._refCode; }
