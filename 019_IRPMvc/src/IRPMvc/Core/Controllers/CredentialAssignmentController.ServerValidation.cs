@@ -61,6 +61,12 @@ namespace IRPMvc.Core.Controllers
             McsIrCredAssignDto mcsDto = _mcsIrCredAssignDao.getFirstRecordForCredentialAssignment(acctNumber, fleetNumber, fleetExpyy, fleetExpMonth, suppNo);
             SupplementDto supplementDto = _supplementDao.getSupplement(acctNumber, fleetNumber, fleetExpyy, fleetExpMonth, suppNo);
             RegistrantDto registrantDto = _registrantDao.fetchRegistrantDetails(StringUtil.ConvertToInt(model.hfRegId));
+            if (registrantDto == null)
+            {
+                errors.addAppError(Constants.UtilSettings.ErrorMessages(ErrorMessages.IRPVEH000));
+                _CoreUtil.setModelErrors(errors, this.ModelState);
+                return;
+            }
             FleetDto fleetDto = _iFleetQueryService.getFleet(acctNumber, fleetNumber, fleetExpyy, fleetExpMonth);
             VehicleDto vehDto = _iVehicleQueryService.fetchVehicleDetails(registrantDto.VehicleID);
             
