@@ -1,3 +1,4 @@
+using GenUtil.Dto;
 using GenUtil.Util;
 using Xunit;
 
@@ -24,6 +25,18 @@ namespace Enterprise.Legacy.Tests.GenUtil
 
             string[] fields = new DtoEncryptDecrypt().stringDecryption(whole, 4);
             Assert.Equal(new[] { "a#b/c", "", "x", "" }, fields);
+        }
+
+        [Fact]
+        public void AVehicleDocumentReadsBackItsStatusAndReferenceNumber()
+        {
+            McsDocumentRelIrpDto read = new McsDocumentRelIrpDto();
+            read.setObject(new McsDocumentRelIrpDto { DocNbr = 5, DocStatus = "R", DocRefNbr = 4000000001, WorkStationId = "WS1" }.getString());
+
+            Assert.Equal(5, read.DocNbr);
+            Assert.Equal("WS1", read.WorkStationId);
+            Assert.Equal("R", read.DocStatus);
+            Assert.Equal(4000000001, read.DocRefNbr);
         }
     }
 }
