@@ -177,5 +177,17 @@ namespace Enterprise.Tests.UtilityStandardTests
             Assert.Equal("", read.getRequesterName());
             Assert.Equal("W", read.getRequestType());
         }
+
+        [Fact]
+        public void AVehicleDocumentReadsBackItsStatusAndReferenceNumber()
+        {
+            McsDocumentRelIrpDto read = new McsDocumentRelIrpDto();
+            read.setObject(new McsDocumentRelIrpDto { DocNbr = 5, DocStatus = "R", DocRefNbr = 4000000001, WorkStationId = "WS1" }.getString());
+
+            Assert.Equal(5, read.DocNbr);
+            Assert.Equal("WS1", read.WorkStationId);
+            Assert.Equal("R", read.DocStatus);
+            Assert.Equal(4000000001, read.DocRefNbr);
+        }
     }
 }
