@@ -103,5 +103,19 @@ namespace Enterprise.Legacy.Tests.PermitService
             Assert.Equal("See Condition 3 and Condition 4.", conditions[1].EnText);
             Assert.Equal("Voir Condition 3 et Condition 4.", conditions[1].FrText);
         }
+
+        [Fact]
+        public void ARuleIsReadAndWrittenByAnXmlSerializer()
+        {
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(XMLEditBusinessRuleVO));
+            var read = (XMLEditBusinessRuleVO)serializer.Deserialize(new System.IO.StringReader(Rule));
+            Assert.Equal("validations", read.ExecutionType);
+            Assert.Equal("FLAG", read.RefCode);
+
+            read.Id = 28;
+            var written = new System.IO.StringWriter();
+            serializer.Serialize(written, read);
+            Assert.Equal(28, ((XMLEditBusinessRuleVO)serializer.Deserialize(new System.IO.StringReader(written.ToString()))).Id);
+        }
     }
 }
