@@ -17,5 +17,18 @@ namespace Enterprise.Tests.UtilityStandardTests
 
             Assert.Equal("Hélène Côté, Trois-Rivières", back.SessionContextSerialized);
         }
+
+        [Fact]
+        public void ARuleValueObjectRoundTripsItsExecutionTypeIdAndReferenceCode()
+        {
+            var rule = new Utility.Standard.Dto.OO.Vo.XMLEditBusinessRuleVO { ExecutionType = "validations", Id = 28, RefCode = "FLAG" };
+
+            string xml = SerializationUtil.SerializeObject(rule);
+            var back = SerializationUtil.DeSerializeObject(xml, new Utility.Standard.Dto.OO.Vo.XMLEditBusinessRuleVO());
+
+            Assert.Equal("validations", back.ExecutionType);
+            Assert.Equal(28, back.Id);
+            Assert.Equal("FLAG", back.RefCode);
+        }
     }
 }
