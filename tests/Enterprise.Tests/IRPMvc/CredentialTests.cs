@@ -229,5 +229,18 @@ namespace Enterprise.Tests.IRPMvc
             Assert.Contains("Plate 9999PZ is not found on the licensing system.", user.Messages());
             Assert.EndsWith("/IRP/VEHICLE/ProcessRequest/VEHICLE_DETAILS", user.Address);
         }
+
+        /// <summary>A Proceed on the credential entry page whose registrant is not found (no registrant id posted) is refused
+        /// on the entry page.</summary>
+        [Fact]
+        public void A_credential_proceed_for_a_registrant_not_found_is_refused_on_the_entry_page()
+        {
+            IrpSite.User user = program.SignIn();
+            user.Post("/IRP/CredentialAssignment/ProcessRequest/CREDENTIAL_ASSIGNMENT_CONTROLLERCONST",
+                ("form_button_Name", "CREDENTIAL_ASSIGNMENT_PROCEED_BTN_CONST"), ("hfRegId", ""));
+
+            Assert.Equal(new[] { "No vehicle of the fleet matches" }, user.Messages());   // IRPVEH000, as the vehicle pages report a registrant not found
+            Assert.EndsWith("/IRP/CredentialAssignment/ProcessRequest/CREDENTIAL_ASSIGNMENT_CONTROLLERCONST", user.Address);
+        }
     }
 }
