@@ -110,5 +110,78 @@ namespace Enterprise.Tests.IRPServiceLayer
 
             Assert.Equal(500, ((EntInvoiceDto)fakes.Of<EntInvoiceDao>().Calls.Single(c => c.Method == "insertInv").Args[0]).InvoiceNo);
         }
+
+        [Fact]
+        public void AVehicleDeleteIsUndoneByPuttingTheVehicleBack()
+        {
+            VehicleDto vehicle = new VehicleDto();
+            vehicle.setVehId(42);
+            vehicle.setSeqNo(1);
+            vehicle.setVin("1FTEW1EP5JFA00001");
+            fakes.Of<TransLogDao>().Returns["fetchTransLog"] = a => new[] { new TransLogDto { TransLogUid = 1, Db2_Table_Name = DBTablesNames.MCS_IR_VEH, Table_Action_Ind = "D", Row_Image_Type_Ind = "B", Row_Image_Text = vehicle.getString() } };
+
+            fakes.Build<IrpTransLog>().transLogBackOut(9, 0, "", context);
+
+            VehicleDto restored = (VehicleDto)fakes.Of<VehicleDao>().Calls.Single(c => c.Method == "insertVehicle").Args[0];
+            Assert.Equal(42, restored.getVehId());
+            Assert.Equal("1FTEW1EP5JFA00001", restored.getVin());
+        }
+
+        private static AddressDto fleetAddress(string line1) => new AddressDto
+        {
+            AccountNbr = 100,
+            AppInd = "I",
+            TypeInd = "M",
+            Uid1 = 7,
+            FltNbr = 1,
+            FltExpYear = 2026,
+            FltExpMonth = 6,
+            ServiceTs = new System.DateTime(2026, 1, 5, 10, 0, 0),
+            Line1 = line1,
+            CityDesc = "TOLEDO",
+            ValidAddressInd = "Y",
+        };
+
+        [Fact]
+        public void AFleetAddressUpdateIsUndoneByWritingBackItsEarlierAddress()
+        {
+            fakes.Of<AddressDao>().Returns["getHistAddressByTimestamp"] = a => fleetAddress("2 NEW ST");
+
+            backOut(DBTablesNames.MCS_FL_ADDRESS, fleetAddress("2 NEW ST").getString(), fleetAddress("1 OLD ST").getString());
+
+            AddressDto written = (AddressDto)fakes.Of<AddressDao>().Calls.Single(c => c.Method == "insertAddress").Args[0];
+            Assert.Equal("1 OLD ST", written.Line1);
+            Assert.Equal(7, written.Uid1);
+            Assert.Equal("I", written.AppInd);
+            Assert.Equal("Y", written.ValidAddressInd);
+        }
+
+        private static VehicleSuppFeeDto vehicleFee(decimal amount) => new VehicleSuppFeeDto
+        {
+            AccountNbr = 100,
+            FltNbr = 1,
+            FltExpCcyy = 2026,
+            FltExpMm = 6,
+            SuppNbr = 2,
+            VehicleId = 42,
+            AdmFeeType = "PLT",
+            AdmFeeM = amount,
+            OrigAdmFeeM = 25m,
+            WaiveFlag = "S",
+        };
+
+        [Fact]
+        public void AVehicleSupplementFeeUpdateIsUndoneByWritingBackItsEarlierAmount()
+        {
+            fakes.Of<VehSupFeeDao>().Returns["getVehicleSupplementFee"] = a => vehicleFee(0m);
+
+            backOut(DBTablesNames.MCS_IR_VEH_SUP_FEE, vehicleFee(0m).getString(), vehicleFee(25m).getString());
+
+            VehicleSuppFeeDto written = (VehicleSuppFeeDto)fakes.Of<VehSupFeeDao>().Calls.Single(c => c.Method == "updateMcsIrVehSupFeeDto").Args[0];
+            Assert.Equal(25m, written.AdmFeeM);
+            Assert.Equal("PLT", written.AdmFeeType);
+            Assert.Equal(25m, written.OrigAdmFeeM);
+            Assert.Equal("S", written.WaiveFlag);
+        }
     }
 }
